@@ -1,0 +1,58 @@
+using System.Diagnostics;
+
+namespace FenteDex.Admin.BackupFunctions
+{
+    /// <summary>
+    /// Static helpers that hand out EventLog instances bound to this service's event sources.
+    /// </summary>
+    public static class Events
+    {
+        private static EventLog _eventLog;
+
+        public static EventLog EvtLog
+        {
+            get
+            {
+                // Creating a source needs administrative rights. The check runs on every access,
+                // so a source deleted at runtime is recreated.
+                if (!EventLog.SourceExists("SVC - Restore"))
+                    EventLog.CreateEventSource("SVC - Restore", "CYBEVIA - Backup Restore");
+
+                // ReSharper disable once InvertIf
+                if (_eventLog == null)
+                {
+                    _eventLog = new EventLog { Source = "SVC - Restore" };
+
+                    // Keeps the log from refusing writes once it is full. The oldest entries are
+                    // overwritten, with no minimum retention in days.
+                    _eventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+                }
+
+                return _eventLog;
+            }
+            set => _eventLog = value;
+        }
+
+        /// <summary>
+        /// Task 0 shares the cached default log. Any other id gets its own source and log, for
+        /// example 7 gives "SVC7 - Restore" in "CYBEVIA7 - Backup Restore".
+        /// </summary>
+        public static EventLog EventLogTaskId(int taskId)
+        {
+            if (taskId == 0)
+                return EvtLog;
+
+            var SVCSource = $"SVC{taskId} - Restore";
+            var LogName = $"CYBEVIA{taskId} - Backup Restore";
+
+            if (!EventLog.SourceExists(SVCSource))
+                EventLog.CreateEventSource(SVCSource, LogName);
+
+            // A new instance is built on every call and is not cached, unlike EvtLog.
+            var evtLog = new EventLog { Source = SVCSource };
+            evtLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+
+            return evtLog;
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace FenteDex.Admin.Framework
+{
+    public class NFSeException : Exception
+    {
+        /// <summary>
+        /// Hides Exception.Message. Read through an Exception reference, the "NFSe: " prefix is not
+        /// seen.
+        /// </summary>
+        public new string Message { get; set; }
+
+        public NFSeException(string message)
+        {
+            this.Message = $"NFSe: {message}";
+        }
+
+        protected NFSeException(SerializationInfo info, StreamingContext context)
+        {
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using Syncfusion.Windows.Forms.Tools;
+using System.Windows.Forms;
+using Janus.Windows.UI.Dock;
+
+namespace FenteDex.Admin.FrameworkAdmin.Library.UI
+{
+    public class TabPageSetupNew
+    {
+        public void Show(UserControl uc, Syncfusion.Windows.Forms.Tools.TabControlAdv t, out bool IsNew)
+        {
+            TabPageAdv temp = SearchTabPage(uc, t);
+
+            if (temp == null)
+            {
+                uc.Dock = DockStyle.Fill;
+                uc.BackColor = System.Drawing.Color.Transparent;
+                // A leading "**" in the tag is dropped from the tab caption, so tab text matches
+                // the tag without it.
+                temp = new TabPageAdv(uc.Tag.ToString().Replace("**", string.Empty));
+                temp.Controls.Add(uc);
+                t.TabPages.Add(temp);
+                IsNew = true;
+            }
+            else
+            {
+                IsNew = false;
+            }
+
+
+            t.SelectedTab = temp;
+
+        }
+
+        private TabPageAdv SearchTabPage(UserControl uc, Syncfusion.Windows.Forms.Tools.TabControlAdv t)
+        {
+            // Tags starting with "**" are never matched, so such screens always open a new tab; a
+            // " *" marker in a tab caption is ignored when comparing.
+            if (uc.Tag.ToString().Length <= 2 || uc.Tag.ToString().Substring(0, 2) != "**")
+            {
+                foreach (TabPageAdv tabpage in t.TabPages)
+                    if (tabpage.Text.Replace(" *", "") == uc.Tag.ToString())
+                        return tabpage;
+            }
+
+            return null;
+        }
+
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace FenteDex.Admin.FrameworkAdmin
+{
+    public class NFSeException : Exception
+    {
+        public string Message { get; set; }
+        /// <summary>
+        /// The text is kept in this type's own Message with the prefix "NFSe: ". base() receives
+        /// none.
+        /// </summary>
+        public NFSeException(string message) : base()
+        {
+            Message = $"NFSe: {message}";
+        }
+
+        protected NFSeException(SerializationInfo info, StreamingContext context) : base()
+        {
+        }
+    }
+}

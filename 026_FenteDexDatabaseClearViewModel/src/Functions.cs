@@ -1,0 +1,51 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+
+namespace FenteDex.DatabaseClear.ViewModel
+{
+    public static class Functions
+    {
+        /// <summary>
+        /// With IsReturn set, the first column of the last row read is returned as text, or empty
+        /// if there are no rows. Otherwise the text is split on every "GO", even inside names, and
+        /// each piece runs separately.
+        /// </summary>
+        public static string ExecuteCommand(SqlConnection tsContext, SqlTransaction tsTransaction, string sql, bool IsReturn = false)
+        {
+            using (SqlCommand cmd = tsContext.CreateCommand())
+            {
+                // The timeout is one day, because deletes on large tables can run for a long time.
+                cmd.CommandTimeout = 86400;
+                cmd.CommandType = CommandType.Text;
+                cmd.Transaction = tsTransaction;
+
+                if (IsReturn)
+                {
+                    cmd.CommandText = sql;
+                    // The reader must be closed before the next command on this connection. Here
+                    // it is released only when the command is disposed.
+                    SqlDataReader cmdDataReader = cmd.ExecuteReader();
+
+                    string szResult = string.Empty;
+                    while (cmdDataReader.Read())
+                    {
+                        szResult = cmdDataReader[0].ToString();
+                    }
+
+                    return szResult;
+                }
+                else
+                {
+                    foreach (string strCmd in sql.Split(new string[] { "GO" }, StringSplitOptions.None))
+                    {
+                        cmd.CommandText = strCmd;
+                        cmd.ExecuteNonQuery();
+                    }
+
+                    return string.Empty;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace FenteDex.DatabaseConversion.Model
+{
+    /// <summary>
+    /// Town row. C002_UF is kept as plain text next to the C005_UF navigation, so the model does
+    /// not say which column links the two.
+    /// </summary>
+    public class C002_Municipios
+    {
+        public string C002_GeoCodigo { get; set; }
+        public string C002_Nome { get; set; }
+        public string C002_UF { get; set; }
+        public int C002_ID { get; set; }
+        public string C002_IDANP { get; set; }
+        public string C002_InicioValidade { get; set; }
+        public string C002_FinalValidade { get; set; }
+    
+        /// <summary>
+        /// Navigation to the state row. Being virtual lets Entity Framework load it on demand
+        /// through a proxy.
+        /// </summary>
+        public virtual C005_UF C005_UF { get; set; }
+    }
+}

@@ -1,0 +1,22 @@
+using System.ComponentModel;
+
+namespace FenteDex.Framework.DFe
+{
+    /// <summary>
+    /// Description holds the label shown, for example "80mm em A4" for Continuo_80mmEmA4.
+    /// </summary>
+    public enum Orientacao
+    {
+        [Description("Retrato")]
+        Retrato,
+
+        [Description("Paisagem")]
+        Paisagem,
+
+        [Description("80mm")]
+        Continuo_80mm,
+
+        [Description("80mm em A4")]
+        Continuo_80mmEmA4,
+    }
+}

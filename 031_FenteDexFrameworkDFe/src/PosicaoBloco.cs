@@ -1,0 +1,11 @@
+namespace FenteDex.Framework.DFe
+{
+    /// <summary>
+    /// Implicit values, with Topo as 0 and the default.
+    /// </summary>
+    public enum PosicaoBloco
+    {
+        Topo,
+        Base
+    }
+}

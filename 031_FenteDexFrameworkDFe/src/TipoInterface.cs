@@ -1,0 +1,15 @@
+using System.ComponentModel;
+
+namespace FenteDex.Framework.DFe
+{
+    /// <summary>
+    /// Lan is described as "ETHE", not as its member name.
+    /// </summary>
+    public enum TipoInterface
+    {
+        [Description("ETHE")]
+        Lan,
+        [Description("WIFI")]
+        Wifi
+    }
+}

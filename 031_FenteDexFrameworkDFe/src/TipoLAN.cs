@@ -1,0 +1,17 @@
+using System.ComponentModel;
+
+namespace FenteDex.Framework.DFe
+{
+    /// <summary>
+    /// Description text matches the member name, including the casing of PPPoE.
+    /// </summary>
+    public enum TipoLan
+    {
+        [Description("DHCP")]
+        DHCP,
+        [Description("PPPoE")]
+        PPPoE,
+        [Description("IPFIX")]
+        IPFIX,
+    }
+}

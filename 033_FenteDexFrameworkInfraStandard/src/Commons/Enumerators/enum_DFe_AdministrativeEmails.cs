@@ -1,0 +1,16 @@
+namespace FenteDex.Framework.InfraStandard.Commons.Enumerators {
+    using System.ComponentModel.DataAnnotations;
+
+    public enum enum_DFe_AdministrativeEmails {
+        /// <summary>
+        /// Implicit values 0 to 6 follow declaration order; Certificate is zero, the default.
+        /// </summary>
+        Certificate,
+        Incidente,
+        Backup,
+        DFe,
+        Boleto,
+        Vendas,
+        Faturas
+    }
+}

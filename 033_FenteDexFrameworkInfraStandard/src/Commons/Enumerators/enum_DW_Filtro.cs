@@ -1,0 +1,22 @@
+using FenteDex.Framework.InfraStandard.Commons.Attributes;
+
+namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
+{
+    public enum enum_DW_Filtro
+    {
+        /// <summary>
+        /// Values start at 1, so 0 is not a valid filter. Display carries the label shown to the
+        /// user.
+        /// </summary>
+        [Enums(display = "Base Dados")]
+        Base_Dados = 1,
+
+
+        [Enums(display = "Servidores (Disponivel)")]
+        Servidores = 2,
+
+
+        [Enums(display = "Arquivos Gerado (60 dias)")]
+        Arquivos = 3
+    }
+}

@@ -1,0 +1,27 @@
+using System.ComponentModel;
+
+namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
+{
+    /// <summary>
+    /// Defini em qual local será alocada as informações do parametros para a requisição.
+    /// </summary>
+    public enum enum_DW_Parameters
+    {
+        /// <summary>
+        /// None has no Description, so code that reads the description must handle its absence.
+        /// </summary>
+        None = 0,
+
+        [Description("Informa na URL sem incluir um LABEL do campo como parametros")]
+        Url_Path = 1,
+
+        [Description("Informa na URL incluindo um LABEL do campo como parametros")]
+        Url_Query = 2,
+
+        [Description("Informa no OBJETO da requisição como parametros")]
+        Body_Raw = 3,
+
+        [Description("Informa na OBJETO da requisição campos extras")]
+        Header = 4
+    }
+}

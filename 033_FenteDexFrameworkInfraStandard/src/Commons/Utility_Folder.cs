@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Extensions;
+using FenteDex.Framework.InfraStandard.Proxy;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace FenteDex.Framework.InfraStandard.Commons
+{
+    /// <summary>
+    /// Folder helpers used by the log writers.
+    /// </summary>
+    public static class Utility_Folder
+    {
+        /// <summary>
+        /// Faz a Criação do Caminho
+        /// </summary>
+        /// <param name="sPath">Caminho do Folder</param>
+        public static bool CreatePath(string sPath)
+        {
+            // A path whose last four characters start with "." is taken as a file name, and its
+            // directory is created instead. For "log.txt" the directory part is created. A folder
+            // whose name ends in something like ".bak" is treated the same way.
+            if (sPath.Length > 4)
+            {
+                var extension = sPath.Right(4);
+
+                if (extension.StartsWith("."))
+                    sPath = Path.GetDirectoryName(sPath);
+                else if (!extension.EndsWith("\\"))
+                    sPath += "\\";
+            }
+
+            if (!Directory.Exists(sPath))
+                Directory.CreateDirectory(sPath);
+
+            return true;
+        }
+
+        /// <summary>
+        /// Same listing as Utility_Events.GetPathsLogs, with the path required and given first.
+        /// </summary>
+        public static List<Proxy_FilesLog> GetPathsLogs(string sPath, bool IsRecursive = false)
+        {
+            List<Proxy_FilesLog> listaObjeto = new List<Proxy_FilesLog>();//Busca as pastas
+            int code = 1;
+
+            foreach (var paths in Directory.GetDirectories(sPath))
+            {
+                listaObjeto.Add(new Proxy_FilesLog { Id = code++, Dir = new DirectoryInfo(paths) });
+
+                if (IsRecursive && Directory.GetDirectories(paths).Count() > 0)
+                    listaObjeto.AddRange(GetPathsLogs(paths, IsRecursive));//Caso tenha recursividade
+            }
+
+            return listaObjeto;
+        }
+
+        /// <summary>
+        /// Método para Limpar as pastas criadas há mais dias que o informado
+        /// </summary>
+        /// <param name="sPath"></param>
+        /// <param name="days"></param>
+        public static void FoldersClear(string sPath, int days = 1)
+        {
+            try
+            {
+                // Only the direct subfolders of sPath are checked, and age is taken from the
+                // creation time, not the folder name. All errors are swallowed, so one folder that
+                // cannot be deleted also stops the deletion of the rest.
+                foreach (var files in GetPathsLogs(sPath).Where(folder => folder.Dir.CreationTime.DateDiff(DateTime.Now, DateIntervalEnum.Days) > days).OrderByDescending(folder => folder.Dir.CreationTime).ToList())
+                    files.Dir.Delete(true);
+            }
+            catch (Exception) { }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace FenteDex.SynchService.ModelPdv
+{
+    using System;
+    
+    public partial class T010_NumerosDeNFEmitidas
+    {
+        public string IDModelo { get; set; }
+        public System.DateTime T010_DataHora { get; set; }
+        /// <summary>
+        /// A number marked as voided still keeps its row, so the sequence of issued numbers stays
+        /// complete.
+        /// </summary>
+        public bool T010_IsInutilizado { get; set; }
+        public int T010_ID { get; set; }
+    
+        public virtual Modelo___Notas_Fiscais Modelo___Notas_Fiscais { get; set; }
+    }
+}

@@ -1,0 +1,35 @@
+using System;
+using System.Linq;
+using System.ServiceProcess;
+using System.Text;
+using System.Windows.Forms;
+
+namespace FenteDex.SynchService.Service {
+    internal static class InitializeService {
+        /// <summary>
+        ///     Initializes the windows service
+        /// </summary>
+        private static void Main() {
+            try {
+                ServiceBase[] servicesToRun = { new ServicoThread() };
+                if ( servicesToRun.First().ExitCode == 0 ) {
+                    ServiceBase.Run( servicesToRun );
+                }
+            } catch (Exception erro) {
+                // Messages are joined outermost first, and each inner message is followed by a
+                // newline.
+                var stringBuilder = new StringBuilder();
+                stringBuilder.Append( erro.Message );
+                while (erro.InnerException != null) {
+                    erro = erro.InnerException;
+                    stringBuilder.Append( erro.Message + Environment.NewLine );
+                }
+
+                // ServiceNotification lets the box appear from a service process, which has no
+                // interactive desktop of its own.
+                MessageBox.Show(stringBuilder.ToString(), "FenteDex", MessageBoxButtons.OK, MessageBoxIcon.Hand,
+                                MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
+            }
+        }
+    }
+}

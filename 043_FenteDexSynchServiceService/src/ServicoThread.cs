@@ -1,0 +1,74 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.ServiceProcess;
+using System.Text;
+using System.Windows.Forms;
+using FenteDex.SynchService.ViewModel;
+using FenteDex.SynchService.ViewModel.Base;
+
+namespace FenteDex.SynchService.Service {
+    public class ServicoThread : ServiceBase {
+        private readonly Manager _oManager;
+        private IContainer components;
+
+        /// <summary>
+        ///     Constructor
+        /// </summary>
+        public ServicoThread() {
+            InitializeComponent();
+            try {
+                // When the log fills, older entries are overwritten so writes do not fail.
+                EventLog.ModifyOverflowPolicy( OverflowAction.OverwriteAsNeeded, 0 );
+                _oManager = new Manager();
+                Log.WriteEntry( "TS - Portal Service: está sendo Inicializado...", EventLogEntryType.Information );
+            } catch (Exception e) {
+                // ExitCode 1 is set before rethrowing, and the rethrow reaches Main, which shows
+                // the message box.
+                EventLog.WriteEntry( e.Message, EventLogEntryType.Error );
+                ExitCode = 1;
+                throw new Exception( e.Message, e.InnerException );
+            }
+        }
+
+        /// <summary>
+        /// Failures are shown on screen and not rethrown, so the start is not reported as failed.
+        /// </summary>
+        protected override void OnStart( string[] args ) {
+            try {
+                _oManager.Initialize();
+                // This entry is written before StartTask, so it appears even if StartTask then
+                // throws.
+                Log.WriteEntry( "TS - Synch Service: inicializado com Sucesso...", EventLogEntryType.Information );
+                _oManager.StartTask();
+            } catch (Exception erro) {
+                var stringBuilder = new StringBuilder();
+                stringBuilder.Append( erro.Message );
+                while (erro.InnerException != null) {
+                    erro = erro.InnerException;
+                    stringBuilder.Append( erro.Message + Environment.NewLine );
+                }
+                MessageBox.Show( stringBuilder.ToString(), "FenteDex", MessageBoxButtons.OK, MessageBoxIcon.Hand,
+                                 MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification );
+            }
+        }
+
+        protected override void OnStop() {
+            // The work is halted before the stop entry is logged.
+            _oManager.StopTask();
+            Log.WriteEntry( "TS - Synch Service: foi parado!" );
+        }
+
+        protected override void Dispose( bool disposing ) {
+            if ( disposing && components != null ) {
+                components.Dispose();
+            }
+            base.Dispose( disposing );
+        }
+
+        private void InitializeComponent() {
+            components = new Container();
+            ServiceName = "ServicoThread";
+        }
+    }
+}

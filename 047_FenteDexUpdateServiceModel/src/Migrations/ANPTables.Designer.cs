@@ -1,0 +1,28 @@
+namespace FenteDex.UpdateService.Model.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+
+    [GeneratedCode("EntityFramework.Migrations", "6.2.0-61023")]
+    public sealed partial class ANPTables : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(ANPTables));
+
+        string IMigrationMetadata.Id
+        {
+            get { return "201806141044569_ANPTables"; }
+        }
+
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace FenteDex.UpdateService.Model.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.3-40302")]
+    public sealed partial class CorrectR008_IsDesativado : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(CorrectR008_IsDesativado));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201507061807430_CorrectR008_IsDesativado"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace FenteDex.UpdateService.Model.Migrations
+{
+    using System.Data.Entity.Migrations;
+    
+    public partial class CorrectR008_IsDesativado : DbMigration
+    {
+        /// <summary>
+        /// Applying this changes no schema; only its Id and model snapshot are recorded.
+        /// </summary>
+        public override void Up()
+        {
+        }
+        
+        public override void Down()
+        {
+        }
+    }
+}
