@@ -1,7 +1,6 @@
 //Framework
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
-using FenteDex.Framework.InfraStandard.Commons.Interfaces;
 using FenteDex.Framework.Model.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;

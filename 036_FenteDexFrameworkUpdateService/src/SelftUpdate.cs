@@ -7,7 +7,7 @@ using System.Text;
 using System.Threading;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.Extensions;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 using System.Data.SqlClient;
 namespace FenteDex.Framework.UpdateService
 {

@@ -1,7 +1,5 @@
-namespace FenteDex.Framework.Infra.Enums
+namespace FenteDex.Framework.Infra.Enums.EscPos
 {
-    public static class EscPos
-    {
         #region "Propriedades"
 
         /// <summary>
@@ -15,5 +13,4 @@ namespace FenteDex.Framework.Infra.Enums
         }
 
         #endregion
-    }
 }

@@ -18,7 +18,10 @@ namespace FenteDex.Framework.Infra.Extensions
         Hora,
         Minuto,
         Mês,
-        Segundo
+        Segundo,
+        Hour = Hora,
+        Minute = Minuto,
+        Second = Segundo
     }
     #endregion
 }

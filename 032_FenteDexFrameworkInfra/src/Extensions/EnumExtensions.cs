@@ -13,7 +13,7 @@ namespace FenteDex.Framework.Infra.Extensions
     /// <summary>
     /// Keys are the enum values cast to int, so only int-compatible enum values convert cleanly.
     /// </summary>
-    public static IDictionary<int, System.String> ValuesToDictionary(Type t)
+    public static IDictionary<int, System.String> ValuesToDictionary(this Type t)
     {
       if (!t.IsEnum)
       {
@@ -24,6 +24,8 @@ namespace FenteDex.Framework.Infra.Extensions
               .Cast<object>()
               .ToDictionary(v => (int)v, v => GetEnumDescription((Enum)Enum.ToObject(t, v)));
     }
+
+    public static String GetStringValue(this Enum enumerationValue) => GetEnumDescription(enumerationValue);
 
     /// <summary>
     /// A DescriptionAttribute takes priority over a DisplayAttribute; with neither, the member name

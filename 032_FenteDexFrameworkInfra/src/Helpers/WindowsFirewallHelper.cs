@@ -231,3 +231,13 @@ public class WindowsFirewallHelper
         return lineEntry;
     }
 }
+
+/// <summary>
+/// One line of netstat -a -n -o: protocol, local port and owning process id.
+/// </summary>
+public class PRC
+{
+    public string Protocol { get; set; }
+    public int Port { get; set; }
+    public int PID { get; set; }
+}

@@ -14,6 +14,6 @@ namespace FenteDex.Framework.Infra.Mensagens
         }
 
         public IS002Metadata Objeto { get; set; }
-        public FenteDex.Framework.Infra.ShowMode Modo { get; set; }
+        public ShowMode Modo { get; set; }
     }
 }

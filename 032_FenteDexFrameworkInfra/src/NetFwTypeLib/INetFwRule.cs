@@ -49,7 +49,7 @@ namespace NetFwTypeLib
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[SpecialName]
-		public extern void _VtblGap1_16();
+		void _VtblGap1_16();
 
 		/// <summary>
 		/// Dispatch id 11 follows the gap, so ids 3 to 10 belong to the skipped members.
@@ -62,7 +62,7 @@ namespace NetFwTypeLib
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[SpecialName]
-		public extern void _VtblGap2_2();
+		void _VtblGap2_2();
 
 		[DispId(13)]
 		string InterfaceTypes { [return: MarshalAs(UnmanagedType.BStr)] [DispId(13)] get; [DispId(13)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
@@ -72,7 +72,7 @@ namespace NetFwTypeLib
 
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[SpecialName]
-		public extern void _VtblGap3_6();
+		void _VtblGap3_6();
 
 		[DispId(18)]
 		NET_FW_ACTION_ Action { [DispId(18)] get; [DispId(18)] [param: In] set; }

@@ -17,7 +17,7 @@ namespace NetFwTypeLib
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall)]
         [SpecialName]
-        public extern void _VtblGap1_1();
+        void _VtblGap1_1();
 
         [MethodImpl(MethodImplOptions.InternalCall)]
         [DispId(2)]

@@ -47,7 +47,10 @@ namespace FenteDex.Framework.Infra.Security
                 {
                     CryptoStream cStream = new CryptoStream(mStream, desCrypto.CreateDecryptor(_Key, _IV), CryptoStreamMode.Read);
                     byte[] bytes = new byte[inputByteArray.Length];
-                    var nLenght = cStream.Read(bytes, 0, bytes.Length);
+                    // CryptoStream may hand back fewer bytes per Read on .NET (Core), so read to the end.
+                    int nLenght = 0, read;
+                    while ((read = cStream.Read(bytes, nLenght, bytes.Length - nLenght)) > 0)
+                        nLenght += read;
                     result = Encoding.UTF8.GetString(bytes, 0, nLenght);
                 }
             }

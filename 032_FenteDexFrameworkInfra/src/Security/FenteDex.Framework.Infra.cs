@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Net.NetworkInformation;
 using System.Security.Cryptography;
 using NetFwTypeLib;
-using FenteDex.Framework.InfraStandard.Security;
-using FenteDex.Framework.Model;
 
 #if NET462 || FenteDex_Cf_Desk || FenteDex_Cf_WinMobile
 using System.Management;
@@ -34,10 +32,8 @@ namespace FenteDex.Framework.Infra.Security
         IncompleteData = 8,
     }
 }
-namespace FenteDex.Framework.Infra.Enums
+namespace FenteDex.Framework.Infra.Enums.Intpos
 {
-    public static class Intpos
-    {
         public enum enum_intpos_path
         {
             Req = 0,
@@ -80,7 +76,6 @@ namespace FenteDex.Framework.Infra.Enums
             RecargaCelular = 10,
 
         }
-    }
 }
 
 namespace FenteDex.Framework.Infra.Security

@@ -231,7 +231,7 @@ namespace FenteDex.Framework.Infra.UpdateService
             string szArquivo = Path.GetFullPath(Path.Combine(di.FullName, fileName));
             logs.AppendLine($"    -> Arquivo: {szArquivo}");
 
-            string basePath = Path.TrimEndingDirectorySeparator(di.FullName) + Path.DirectorySeparatorChar;
+            string basePath = di.FullName.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
             if (!szArquivo.StartsWith(basePath, StringComparison.OrdinalIgnoreCase))
             {
                 logs.AppendLine("    -> Nome de arquivo do instalador inválido!");

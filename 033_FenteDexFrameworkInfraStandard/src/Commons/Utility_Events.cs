@@ -92,7 +92,7 @@ namespace FenteDex.Framework.InfraStandard.Commons
                 Utility_Folder.CreatePath(sPath);
                 // File name example: operator description, then "_" and the bank only when the
                 // bank is not Default, then "[Aut_<IDTransacao>] [Nsu_<NSU>].json".
-                objects.NameFile = Path.Combine(sPath, objects.eOperadora.GetEnumDescription() + (objects.eBanco == enum_BankCielo.Default ? string.Empty : "_" + objects.eBanco.GetEnumDescription().ToUpper()) + " [Aut_" + objects.IDTransacao + "] [Nsu_" + objects.NSU + "].json");
+                objects.NameFile = Path.Combine(sPath, objects.eOperadora.GetEnumDescription() + (objects.eBanco == enum_DW_Bancos.nenhum ? string.Empty : "_" + objects.eBanco.GetEnumDescription().ToUpper()) + " [Aut_" + objects.IDTransacao + "] [Nsu_" + objects.NSU + "].json");
             }
 
             // Busy-waits with no delay and no timeout until no other handle holds the file; a lock

@@ -28,8 +28,8 @@ namespace FenteDex.Framework.InfraStandard.Commons
 
                 if (extension.StartsWith("."))
                     sPath = Path.GetDirectoryName(sPath);
-                else if (!extension.EndsWith("\\"))
-                    sPath += "\\";
+                else if (!extension.EndsWith(Path.DirectorySeparatorChar.ToString()))
+                    sPath += Path.DirectorySeparatorChar;
             }
 
             if (!Directory.Exists(sPath))

@@ -7,6 +7,21 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         /// </summary>
         Unknown = 0,
         CPF = 1,
-        CNPJ = 2
+        CNPJ = 2,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        Cnpj = CNPJ,
+        Cpf = CPF,
+        JURIDICO = CNPJ,
+        Indefinido = Unknown,
+        Invalid = Unknown,
+        NA = Unknown,
+        NaoDefinido = Unknown,
+        Nenhum = Unknown,
+        NotDefined = Unknown,
+        Nulo = Unknown,
+        desconhecido = Unknown,
+        InscricaoEstadual = 3,
     }
 }

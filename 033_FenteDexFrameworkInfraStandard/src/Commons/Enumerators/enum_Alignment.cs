@@ -9,6 +9,10 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Left,
         Right,
         Center,
+
+        AlignmentLeft = Left,
+        esq = Left,
+        AlignRight = Right,
     }
 
 }

@@ -11,5 +11,16 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         SERIAL,
         [Description("Ethernet")]
         ETHERNET,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Description("Serial")]
+        COM = SERIAL,
+        [Description("Serial")]
+        Serial = SERIAL,
+        [Description("Ethernet")]
+        ETH = ETHERNET,
+        [Description("Ethernet")]
+        Ethernet = ETHERNET,
     }
 }

@@ -38,5 +38,11 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators {
         HIRO_IdentFID,
         #endregion
 
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Description("WAYNE - FUSION (IDENTIFID)")]
+        ModeloFusionFido = FUSION_IdentiFID,
+        [Description("COMPANY - CBC (BRIDGE ID)")]
+        CBC_BRIDGE_ID = 12,
     }
 }

@@ -61,6 +61,43 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         /// </summary>
         [BeltaDexFormaPgtoAtt(Display = "Cartão Crédito Parc", NameDBT011 = "Cartão", NameAttClienteEspecial = "FPAGTO_CartaoTEF_C", NameAttDescontoPDV = "Valor_A_Prazo")]
         Cartao_Credito_Parc,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [BeltaDexFormaPgtoAtt(Display = "Cartão Crédito", NameDBT011 = "Cartão", NameAttClienteEspecial = "FPAGTO_CartaoTEF_C", NameAttDescontoPDV = "Valor_A_Prazo")]
+        CartaoCredito = Cartao_Credito,
+        [BeltaDexFormaPgtoAtt(Display = "Cartão Débito", NameDBT011 = "Cartão", NameAttClienteEspecial = "FPAGTO_CartaoTEF_D", NameAttDescontoPDV = "Valor_A_Vista")]
+        CartaoDebito = Cartao_Debito,
+        [BeltaDexFormaPgtoAtt(Display = "Carteira Digital", NameDBT011 = "Cartão", NameAttClienteEspecial = "FPAGTO_CarteiraDigital", NameAttDescontoPDV = "Valor_A_Vista")]
+        CarteiraDigital = Carteira_Digital,
+        [BeltaDexFormaPgtoAtt(Display = "Cartão", NameDBT011 = "Cartão", NameAttClienteEspecial = "FPAGTO_CartaoTEF", NameAttDescontoPDV = "Valor_A_Vista;Valor_A_Prazo")]
+        Cartão = Cartao,
+        [BeltaDexFormaPgtoAtt(Display = "Pix", NameDBT011 = "Cartão", NameAttClienteEspecial = "FPAGTO_Pix", NameAttDescontoPDV = "Valor_A_Vista")]
+        PIX = Pix,
+        [BeltaDexFormaPgtoAtt(Display = "Frota")]
+        Frota = 16,
+        [BeltaDexFormaPgtoAtt(Display = "Haver")]
+        Haver = 17,
+        [BeltaDexFormaPgtoAtt(Display = "Indefinido")]
+        Indefinido = 18,
+        [BeltaDexFormaPgtoAtt(Display = "Maquina")]
+        Maquina = 19,
+        [BeltaDexFormaPgtoAtt(Display = "Multiplo")]
+        Multiplo = 20,
+        [BeltaDexFormaPgtoAtt(Display = "NotaConsignada")]
+        NotaConsignada = 21,
+        [BeltaDexFormaPgtoAtt(Display = "Outras")]
+        Outras = 22,
+        [BeltaDexFormaPgtoAtt(Display = "Outras")]
+        Outros = Outras,
+        [BeltaDexFormaPgtoAtt(Display = "PgtoImediato")]
+        PgtoImediato = 23,
+        [BeltaDexFormaPgtoAtt(Display = "SemiIntegrado_Celular")]
+        SemiIntegrado_Celular = 24,
+        [BeltaDexFormaPgtoAtt(Display = "SemiIntegrado_Pix")]
+        SemiIntegrado_Pix = 25,
+        [BeltaDexFormaPgtoAtt(Display = "TicketAbastecimento")]
+        TicketAbastecimento = 26,
     }
 
     /// <summary>

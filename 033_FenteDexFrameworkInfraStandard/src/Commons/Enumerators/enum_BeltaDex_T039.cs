@@ -21,5 +21,9 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         EnvioEmail_DFe = 12,
         EnvioEmail_Suporte = 13,
         EnvioEmail_FenteDex = 14,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        SolicitarComandoEscPos = 15,
     }
 }

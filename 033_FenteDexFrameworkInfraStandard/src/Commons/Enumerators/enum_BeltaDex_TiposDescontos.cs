@@ -9,5 +9,11 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         ValorUnitario = 1,
         ValorAD = 2,
         ValorCadastro = 3,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        DescontoBonificacao = 4,
+        DescontoNoItem = 5,
+        PromocaoPostoFidelidade = 6,
     }
 }

@@ -19,6 +19,19 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators {
         [Display(Name = "P12")]
         P12,
         [Display(Name = "CER")]
-        Cer
+        Cer,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Display(Name = "PFX")]
+        eCerticadoPFX = Pfx,
+        [Display(Name = "CRT")]
+        eCertificadoCRT = Crt,
+        [Display(Name = "KEY")]
+        eCertificadoPrivateKey = Key,
+        [Display(Name = "CSR")]
+        eCertificadoRequisicaoAssinaturaCertificado = Csr,
+        [Display(Name = "PRIVATE")]
+        eCertificadoPrivate = 7,
     }
 }

@@ -11,6 +11,11 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators {
         DFe,
         Boleto,
         Vendas,
-        Faturas
+        Faturas,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        Na = 7,
+        TI = 8,
     }
 }

@@ -14,6 +14,25 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Await = 6,
         Menu = 7,
         QrCode = 8,
-        Message = 9
+        Message = 9,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        Input_Confirma = Confirmation,
+        Input_Menu = Menu,
+        Input_Numeric = Numeric,
+        Input_QrCode = QrCode,
+        Input_String = Alphanumeric,
+        Input_Wait = Await,
+        KeyboardType = Alphanumeric,
+        ListMessage = Menu,
+        MoneyType = Currency,
+        QuestionMessage = Confirmation,
+        TextMessage = Message,
+        VoidType = None,
+        Input_WaitReadBuffer = 10,
+        ProtectedKeyboardType = 11,
+        QuestionMessageOrganized = 12,
+        TranscationType = 13,
     }
 }

@@ -17,6 +17,11 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
 
 
         [Enums(display = "Arquivos Gerado (60 dias)")]
-        Arquivos = 3
+        Arquivos = 3,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Enums(display = "Base Dados")]
+        Banco_Dados = Base_Dados,
     }
 }

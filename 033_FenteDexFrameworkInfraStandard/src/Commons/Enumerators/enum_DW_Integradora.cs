@@ -15,6 +15,33 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Techtef = 1,
 
         [Enums(display = "Techpay", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Integradoras.Techpay.png")]
-        Techpay = 2
+        Techpay = 2,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Enums(display = "Nenhum")]
+        Nenhuma = Nenhum,
+        [Enums(display = "Techpay", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Integradoras.Techpay.png")]
+        TechPay = Techpay,
+        [Enums(display = "Banco")]
+        Banco = 3,
+        [Enums(display = "DigitSi")]
+        DigitSi = 4,
+        [Enums(display = "INTPOS")]
+        INTPOS = 5,
+        [Enums(display = "Pagarme")]
+        Pagarme = 6,
+        [Enums(display = "Pagseguro")]
+        Pagseguro = 7,
+        [Enums(display = "Pagveloz")]
+        Pagveloz = 8,
+        [Enums(display = "Positivo")]
+        Positivo = 9,
+        [Enums(display = "Tef")]
+        Tef = 10,
+        [Enums(display = "URL")]
+        URL = 11,
+        [Enums(display = "Wallet")]
+        Wallet = 12,
     }
 }

@@ -22,6 +22,26 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Body_Raw = 3,
 
         [Description("Informa na OBJETO da requisição campos extras")]
-        Header = 4
+        Header = 4,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Description("Informa no OBJETO da requisição como parametros")]
+        Body = Body_Raw,
+        [Description("Informa no OBJETO da requisição como parametros")]
+        body = Body_Raw,
+        [Description("Informa na OBJETO da requisição campos extras")]
+        Headers = Header,
+        [Description("Informa na OBJETO da requisição campos extras")]
+        header = Header,
+        [Description("Informa na URL incluindo um LABEL do campo como parametros")]
+        QueryString = Url_Query,
+        [Description("Informa na URL incluindo um LABEL do campo como parametros")]
+        query = Url_Query,
+        [Description("Informa na URL sem incluir um LABEL do campo como parametros")]
+        Url = Url_Path,
+        [Description("Informa na URL sem incluir um LABEL do campo como parametros")]
+        path = Url_Path,
+        tls = 5,
     }
 }

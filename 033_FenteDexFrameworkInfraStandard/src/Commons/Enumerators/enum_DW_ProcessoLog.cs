@@ -30,6 +30,27 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         OrdemCobranca = 6,
 
         [Description("Gerado Reimpressão por função Administrativa")]
-        ReimpressaoAdm = 7
+        ReimpressaoAdm = 7,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        Aguardando_Dispositivo = 8,
+        Autorizacao = 9,
+        Cancelado = 10,
+        Cancelamento = 11,
+        Cancelar = 12,
+        CommunicateTransacao = 13,
+        Concluido = 14,
+        Confirmacao = 15,
+        DesfazerCancelamento = 16,
+        EditaTransacao_Cancelada = 17,
+        Financeiro = 18,
+        GetIntencaoCompra = 19,
+        Status = 20,
+        Sucesso = 21,
+        error = 22,
+        fim = 23,
+        loop = 24,
+        warning = 25,
     }
 }

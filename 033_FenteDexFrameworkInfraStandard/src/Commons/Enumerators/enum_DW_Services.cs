@@ -24,6 +24,22 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Webhook_Configurar = 12,
         Webhook_ConfigurarCallback = 13,
         Webhook_Exibir = 14,
-        Playload_Recuperar = 15
+        Playload_Recuperar = 15,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        PIX_CobrancaCreate = Cobranca_Criar,
+        PIX_CobrancaLista = List,
+        PIX_CobrancaRead = Cobranca_Consultar,
+        PIX_CobrancaRevisar = Cobranca_Revisar,
+        PIX_DevolucaoRead = Pagamento_ConsultarDevolucao,
+        PIX_PixRead = Pagamento_Consultar,
+        PIX_RecuperarPayload_Req = Playload_Recuperar,
+        PIX_SolicitarDevolucao_Req = Pagamento_Devolucao,
+        PIX_WebhookCancelar = Webhook_Cancelar,
+        PIX_WebhookConfigurar = Webhook_Configurar,
+        PIX_WebhookConfigurarCallback = Webhook_ConfigurarCallback,
+        PIX_WebhookExibir = Webhook_Exibir,
+        pix = 16,
     }
 }

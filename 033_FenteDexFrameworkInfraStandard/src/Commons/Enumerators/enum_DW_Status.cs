@@ -21,6 +21,43 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Cancelada = 3,
 
         [Description("EmEspera")]
-        Espera = 4
+        Espera = 4,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Description("EmAberto")]
+        Aberta = EmAberto,
+        [Description("EmAberto")]
+        Gerado = EmAberto,
+        [Description("Concluida")]
+        Aprovada = Concluida,
+        [Description("Concluida")]
+        Aprovado = Concluida,
+        [Description("Concluida")]
+        Confirmada = Concluida,
+        [Description("Concluida")]
+        Pago = Concluida,
+        [Description("Concluida")]
+        pago = Concluida,
+        [Description("Concluida")]
+        Processada = Concluida,
+        [Description("Concluida")]
+        Computed = Concluida,
+        [Description("Cancelada")]
+        Cancelado = Cancelada,
+        [Description("Cancelada")]
+        cancelado = Cancelada,
+        [Description("Cancelada")]
+        Canceled = Cancelada,
+        [Description("EmEspera")]
+        Pendente = Espera,
+        [Description("EmEspera")]
+        pendente = Espera,
+        [Description("EmEspera")]
+        EmConfirmacao = Espera,
+        [Description("EmEspera")]
+        analise = Espera,
+        Erro = 5,
+        Error = Erro,
     }
 }

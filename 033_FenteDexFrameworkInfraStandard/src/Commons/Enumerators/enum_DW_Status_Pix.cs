@@ -24,5 +24,9 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         [Description("Removida_Pagadors")]
         REMOVIDA_PELO_PSP = 4,
 
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Description("Removida_Pagadors")]
+        Removida_Pelo_PSP = REMOVIDA_PELO_PSP,
     }
 }

@@ -14,6 +14,11 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Step2 = 1,
 
         [Display(Name = "Step3")]
-        Step3 = 2
+        Step3 = 2,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Display(Name = "Step0")]
+        Step0 = 3,
     }
 }

@@ -27,6 +27,12 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         /// <para>3 - Com a autorização realizada na DS Portal, a DS Pos providencia a chamada.</para>
         /// <para>4 - Envia o código da função no Tef e autoriza a chamada.</para>
         /// </summary>
-        Administrativo = 3
+        Administrativo = 3,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        AdmDiscada = 4,
+        AdmMenu = 5,
+        RegistroEvento = 6,
     }
 }

@@ -18,5 +18,12 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
 
         [Description("Integração - Brasil Melhor (Taxistas)")]
         BrasilBestTaxi,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Description("Integração - Comunicação via Arquivos")]
+        File = ExchangeFiles,
+        [Description("Integração - Comunicação via WebService")]
+        WS = ExchangeWebService,
     }
 }

@@ -54,5 +54,18 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
 
         [Display(Name = "VIEW")]
         View,
+
+        // Names used by the callers: aliases keep the value of the member they stand for;
+        // the others are new values after the existing ones.
+        [Display(Name = "GET")]
+        GET = Get,
+        [Display(Name = "PUT")]
+        PUT = Put,
+        [Display(Name = "PATCH")]
+        PATCH = Patch,
+        [Display(Name = "POST")]
+        POST = Post,
+        [Display(Name = "DELETE")]
+        DELETE = Delete,
     }
 }

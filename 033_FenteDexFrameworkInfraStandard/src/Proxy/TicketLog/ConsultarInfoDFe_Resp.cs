@@ -9,6 +9,6 @@ namespace FenteDex.Framework.InfraStandard.Proxy.TicketLog
 		public string razaoSocial { get; set; }
 		public string inscricaoEstadual { get; set; }
 		public string cfop { get; set; }
-		public ConsultarInfoDFe_Endereco_Resp endereco { get; set; }
+		public Proxy_Ticket_ConsultarInfoDFe_Endereco_Resp endereco { get; set; }
 	}
 }

@@ -42,6 +42,20 @@ namespace FenteDex.Framework.InfraStandard.Proxy.Utilitarios
 
 		public string IdMovto { get; set; }
 
+		public string Codigo { get; set; }
+
+		public string Nome { get; set; }
+
+		public string Tipo { get; set; }
+
+		public string UnidadeMedida { get; set; }
+
+		public float Qtde { get; set; }
+
+		public float ValorUnitario { get; set; }
+
+		public float Valor { get; set; }
+
 
 		public List<Proxy_Fidelidade_Produtos> Produtos { get; set; }
 	}

@@ -2,7 +2,6 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
-using FenteDex.Framework.InfraStandard.Context;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model.Extensions;
 

@@ -36,12 +36,12 @@ namespace FenteDex.Framework.Model.Extensions
         }
 
         /// <summary>
-        /// The property stays mapped only when eChoice equals eType. In every other mode it is
-        /// ignored.
+        /// The property stays mapped only when typeLoad equals eType (Default when not given). In
+        /// every other mode it is ignored.
         /// </summary>
-        public static EntityTypeBuilder<TProperty> NotMapped<TProperty>(this EntityTypeBuilder<TProperty> value, Expression<Func<TProperty, object>> prop, enum_NotMappedEFCore eChoice, enum_NotMappedEFCore eType) where TProperty : class
+        public static EntityTypeBuilder<TProperty> NotMapped<TProperty>(this EntityTypeBuilder<TProperty> value, Expression<Func<TProperty, object>> prop, enum_NotMappedEFCore typeLoad, enum_NotMappedEFCore eType = enum_NotMappedEFCore.Default) where TProperty : class
         {
-            if (eChoice == eType) return value;
+            if (typeLoad == eType) return value;
 
             return value.Ignore(prop);
         }

@@ -12,7 +12,6 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 namespace FenteDex.Framework.Model.Functions
 {
     using FenteDex.Framework.InfraStandard.Commons.Extensions;
-    using FenteDex.Framework.InfraStandard.Commons.Globals;
     using FenteDex.Framework.InfraStandard.Model;
 
     /// <summary>

@@ -1,0 +1,178 @@
+// Stand-in for Microsoft SQL Server (engine part): the catalog views clients read (sys.*, INFORMATION_SCHEMA.*,
+// sysdatabases) as TEMP views over sqlite_master, and OBJECT_ID/SCHEMA_ID and friends.
+using System;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+
+namespace FenteDex.Stubs.SqlServer
+{
+    public sealed partial class SqliteEngine
+    {
+        const string UserTables = "m.type = 'table' AND m.name NOT LIKE 'sqlite!_%' ESCAPE '!' AND m.name NOT LIKE '!_!_tsql!_%' ESCAPE '!'";
+
+        static readonly string[] CatalogViews =
+        {
+            $@"""sys.tables"" AS SELECT t_tname(m.name) AS name, t_objid(m.name) AS object_id, t_schema_id(t_sname(m.name)) AS schema_id, 0 AS principal_id,
+                'U' AS type, 'USER_TABLE' AS type_desc, 0 AS parent_object_id, 0 AS is_ms_shipped, '2020-01-01 00:00:00' AS create_date, '2020-01-01 00:00:00' AS modify_date
+                FROM main.sqlite_master m WHERE {UserTables}",
+            $@"""sys.views"" AS SELECT t_tname(m.name) AS name, t_objid(m.name) AS object_id, t_schema_id(t_sname(m.name)) AS schema_id,
+                'V' AS type, 'VIEW' AS type_desc, 0 AS parent_object_id, 0 AS is_ms_shipped FROM main.sqlite_master m WHERE m.type = 'view'",
+            @"""sys.objects"" AS SELECT name, object_id, schema_id, type, type_desc, parent_object_id, is_ms_shipped FROM ""sys.tables""
+                UNION ALL SELECT name, object_id, schema_id, type, type_desc, parent_object_id, is_ms_shipped FROM ""sys.views""",
+            @"""sys.sysobjects"" AS SELECT name, object_id AS id, type AS xtype, type, 0 AS parent_obj, schema_id AS uid FROM ""sys.objects""",
+            $@"""sys.schemas"" AS SELECT name, t_schema_id(name) AS schema_id, 1 AS principal_id FROM (SELECT 'dbo' AS name UNION SELECT 'guest' UNION SELECT 'INFORMATION_SCHEMA'
+                UNION SELECT 'sys' UNION SELECT name FROM main.__tsql_schema UNION SELECT t_sname(m.name) FROM main.sqlite_master m WHERE {UserTables})",
+            $@"""sys.columns"" AS SELECT t_objid(m.name) AS object_id, p.name AS name, p.cid + 1 AS column_id, t_typename(p.type) AS type_name,
+                t_typelen(p.type) AS max_length, 0 AS precision, 0 AS scale, CASE WHEN p.""notnull"" THEN 0 ELSE 1 END AS is_nullable,
+                CASE WHEN i.col IS NOT NULL THEN 1 ELSE 0 END AS is_identity, 0 AS is_computed, 0 AS system_type_id, 0 AS user_type_id
+                FROM main.sqlite_master m JOIN pragma_table_info(m.name) p LEFT JOIN main.__tsql_identity i ON i.tbl = m.name AND i.col = p.name COLLATE NOCASE
+                WHERE {UserTables}",
+            @"""sys.syscolumns"" AS SELECT object_id AS id, name, column_id AS colid FROM ""sys.columns""",
+            $@"""sys.indexes"" AS SELECT t_objid(m.name) AS object_id, CASE WHEN il.origin = 'pk' THEN 'PK_' || t_tname(m.name) ELSE substr(il.name, instr(il.name, '@') + 1) END AS name,
+                il.seq + 1 AS index_id, 2 AS type, 'NONCLUSTERED' AS type_desc, il.""unique"" AS is_unique, CASE WHEN il.origin = 'pk' THEN 1 ELSE 0 END AS is_primary_key,
+                CASE WHEN il.origin = 'u' THEN 1 ELSE 0 END AS is_unique_constraint, 0 AS is_disabled
+                FROM main.sqlite_master m JOIN pragma_index_list(m.name) il WHERE {UserTables}",
+            $@"""sys.foreign_keys"" AS SELECT 'FK_' || t_tname(m.name) || '_' || fk.""table"" AS name, t_objid(m.name) AS parent_object_id, t_objid(fk.""table"") AS referenced_object_id,
+                0 AS is_disabled FROM main.sqlite_master m JOIN pragma_foreign_key_list(m.name) fk WHERE {UserTables} AND fk.seq = 0",
+            @"""sys.default_constraints"" AS SELECT NULL AS name, 0 AS object_id, 0 AS parent_object_id, 0 AS parent_column_id, NULL AS definition WHERE 0",
+            @"""sys.extended_properties"" AS SELECT 0 AS class, 0 AS major_id, 0 AS minor_id, NULL AS name, NULL AS value WHERE 0",
+            @"""sys.triggers"" AS SELECT NULL AS name, 0 AS object_id, 0 AS parent_id, 0 AS is_disabled WHERE 0",
+            $@"""information_schema.tables"" AS SELECT t_db_name() AS TABLE_CATALOG, t_sname(m.name) AS TABLE_SCHEMA, t_tname(m.name) AS TABLE_NAME,
+                CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE
+                FROM main.sqlite_master m WHERE ({UserTables}) OR m.type = 'view'",
+            $@"""information_schema.columns"" AS SELECT t_db_name() AS TABLE_CATALOG, t_sname(m.name) AS TABLE_SCHEMA, t_tname(m.name) AS TABLE_NAME, p.name AS COLUMN_NAME,
+                p.cid + 1 AS ORDINAL_POSITION, p.dflt_value AS COLUMN_DEFAULT, CASE WHEN p.""notnull"" THEN 'NO' ELSE 'YES' END AS IS_NULLABLE,
+                t_typename(p.type) AS DATA_TYPE, t_charlen(p.type) AS CHARACTER_MAXIMUM_LENGTH, t_precision(p.type) AS NUMERIC_PRECISION,
+                t_scale(p.type) AS NUMERIC_SCALE, NULL AS DATETIME_PRECISION, NULL AS COLLATION_NAME
+                FROM main.sqlite_master m JOIN pragma_table_info(m.name) p WHERE ({UserTables}) OR m.type = 'view'",
+            $@"""information_schema.table_constraints"" AS SELECT t_db_name() AS CONSTRAINT_CATALOG, t_sname(m.name) AS CONSTRAINT_SCHEMA, 'PK_' || t_tname(m.name) AS CONSTRAINT_NAME,
+                t_db_name() AS TABLE_CATALOG, t_sname(m.name) AS TABLE_SCHEMA, t_tname(m.name) AS TABLE_NAME, 'PRIMARY KEY' AS CONSTRAINT_TYPE
+                FROM main.sqlite_master m JOIN pragma_index_list(m.name) il WHERE {UserTables} AND il.origin = 'pk'",
+        };
+
+        /// <summary>A stable object id for a SQLite table name.</summary>
+        static long ObjId(string local)
+        {
+            uint h = 2166136261;
+            foreach (var ch in local.ToLowerInvariant()) h = (h ^ ch) * 16777619;
+            return (h & 0x3FFFFFFF) + 1000;
+        }
+
+        static long? SchemaId(State st, string name)
+        {
+            switch (name?.ToLowerInvariant())
+            {
+                case null: return null;
+                case "dbo": return 1;
+                case "guest": return 2;
+                case "information_schema": return 3;
+                case "sys": return 4;
+            }
+            var known = Scalar(st, "SELECT count(*) FROM __tsql_schema WHERE name = @n", ("@n", name)) is long a && a > 0
+                || Scalar(st, "SELECT count(*) FROM sqlite_master WHERE name LIKE @n", ("@n", name + ".%")) is long b && b > 0;
+            return known ? 5 + ObjId(name) % 100000 : null;
+        }
+
+        static long? ObjectId(State st, string name)
+        {
+            var parts = NameParts(name);
+            if (parts.Count == 0) return null;
+            var local = SqlGen.LocalName(parts.Count > 1 ? parts[^2] : null, parts[^1]);
+            var schema = local.StartsWith("#") ? "temp" : "main";
+            var found = Scalar(st, $"SELECT name FROM {schema}.sqlite_master WHERE type IN ('table', 'view') AND name = @n COLLATE NOCASE", ("@n", local)) as string;
+            if (found == null)
+            {
+                var key = Scalar(st, "SELECT name FROM sqlite_master WHERE type = 'table' AND sql LIKE @c", ("@c", "%CONSTRAINT " + SqlGen.Q(parts[^1]) + " %")) as string;
+                if (key == null) return null;
+                return ObjId(key + "/" + parts[^1]);
+            }
+            return ObjId(found);
+        }
+
+        void RegisterCatalogFunctions(State st)
+        {
+            var c = st.Conn;
+            c.CreateFunction("t_objid", (string n) => ObjId(n));
+            c.CreateFunction("t_sname", (string n) => SqlGen.SplitLocal(n).schema);
+            c.CreateFunction("t_tname", (string n) => SqlGen.SplitLocal(n).name);
+            c.CreateFunction("t_typename", (string t) => SqlValues.Column("", t).SqlType);
+            c.CreateFunction("t_typelen", (string t) => { var x = SqlValues.Column("", t); return (long)(x.SqlType.StartsWith("n") && x.MaxLength > 0 ? x.MaxLength * 2 : x.MaxLength); });
+            c.CreateFunction("t_charlen", (string t) => { var x = SqlValues.Column("", t); return SqlValues.IsString(x.SqlType) || x.SqlType.Contains("binary") ? (long?)x.MaxLength : null; });
+            c.CreateFunction("t_precision", (string t) => { var x = SqlValues.Column("", t); return x.Precision > 0 ? (long?)x.Precision : x.SqlType == "int" ? 10 : x.SqlType == "bigint" ? 19 : null; });
+            c.CreateFunction("t_scale", (string t) => { var x = SqlValues.Column("", t); return x.Precision > 0 || x.SqlType.EndsWith("int") ? (long?)x.Scale : null; });
+            c.CreateFunction("t_col_name", (long obj, long col) =>
+                TableNames(st).Select(t => SqlGen.LocalName(t.Schema, t.Table)).Where(t => ObjId(t) == obj)
+                    .Select(t => st.Columns(t).ElementAtOrDefault((int)col - 1).Name).FirstOrDefault());
+            c.CreateFunction("t_object_name", (long obj) => TableNames(st).Where(t => ObjId(SqlGen.LocalName(t.Schema, t.Table)) == obj).Select(t => t.Table).FirstOrDefault());
+            c.CreateFunction("t_schema_name", (object id) => id == null || id is DBNull ? "dbo" : null);
+            c.CreateFunction("t_objectproperty", (long? obj, string prop) =>
+            {
+                var table = TableNames(st).Select(t => SqlGen.LocalName(t.Schema, t.Table)).FirstOrDefault(t => ObjId(t) == obj);
+                if (table == null) return (long?)null;
+                switch (prop?.ToLowerInvariant())
+                {
+                    case "istable": case "isusertable": return 1;
+                    case "tablehasforeignref":
+                        return TableNames(st).Any(t => Scalar(st, "SELECT count(*) FROM pragma_foreign_key_list(@t) WHERE \"table\" = @r COLLATE NOCASE",
+                            ("@t", SqlGen.LocalName(t.Schema, t.Table)), ("@r", table)) is long n && n > 0) ? 1 : 0;
+                    case "tablehasforeignkey": return Scalar(st, "SELECT count(*) FROM pragma_foreign_key_list(@t)", ("@t", table)) is long k && k > 0 ? 1 : 0;
+                    case "tablehasidentity": return Identity(st, table) != null ? 1 : 0;
+                    case "tablehasprimarykey": return Scalar(st, "SELECT count(*) FROM pragma_table_info(@t) WHERE pk > 0", ("@t", table)) is long p && p > 0 ? 1 : 0;
+                    default: return 0;
+                }
+            });
+            c.CreateFunction("t_indexproperty", (long? obj, string index, string prop) => (long?)null);
+            c.CreateFunction("t_columnproperty", (long? obj, string col, string prop) =>
+            {
+                var table = TableNames(st).Select(t => SqlGen.LocalName(t.Schema, t.Table)).FirstOrDefault(t => ObjId(t) == obj);
+                if (table == null) return (long?)null;
+                var type = st.ColumnType(table, col);
+                if (type == null) return null;
+                return prop?.ToLowerInvariant() switch
+                {
+                    "isidentity" => Identity(st, table)?.Col.Equals(col, StringComparison.OrdinalIgnoreCase) == true ? 1 : 0,
+                    "allowsnull" => Scalar(st, "SELECT \"notnull\" FROM pragma_table_info(@t) WHERE name = @c COLLATE NOCASE", ("@t", table), ("@c", col)) is long nn && nn == 0 ? 1 : 0,
+                    "precision" => SqlValues.Column("", type).MaxLength,
+                    _ => 0,
+                };
+            });
+        }
+
+        /// <summary>Before a statement runs: attaches the other databases it names, creates the catalog views.</summary>
+        void Prepare(State st, SqlGen gen)
+        {
+            foreach (var db in gen.Attach)
+            {
+                if (Scalar(st, "SELECT count(*) FROM pragma_database_list WHERE name = @n COLLATE NOCASE", ("@n", db)) is long n && n > 0) continue;
+                var path = DbPath(db) ?? throw new SqlServerException(911, $"Database '{db}' does not exist. Make sure that the name is entered correctly.");
+                Exec(st, $"ATTACH DATABASE @p AS {SqlGen.Q(db)}", ("@p", path));
+            }
+            if (gen.Catalog.Count == 0) return;
+            if (!st.CatalogReady)
+            {
+                foreach (var v in CatalogViews) Exec(st, "CREATE TEMP VIEW IF NOT EXISTS " + v);
+                st.CatalogReady = true;
+            }
+            foreach (var c in gen.Catalog)
+            {
+                if (c == "sys.databases" || c == "sys.sysdatabases")
+                {
+                    Exec(st, "DROP TABLE IF EXISTS temp.\"sys.databases\"; CREATE TEMP TABLE \"sys.databases\"(name TEXT COLLATE NOCASE, database_id INTEGER, state INTEGER, state_desc TEXT,"
+                        + " recovery_model_desc TEXT, compatibility_level INTEGER, collation_name TEXT, create_date TEXT, is_read_only INTEGER, user_access_desc TEXT);"
+                        + " DROP TABLE IF EXISTS temp.\"sys.sysdatabases\"; CREATE TEMP TABLE \"sys.sysdatabases\"(name TEXT COLLATE NOCASE, dbid INTEGER, filename TEXT, crdate TEXT, status INTEGER);");
+                    int id = 1;
+                    foreach (var db in DatabaseNames())
+                    {
+                        var path = DbPath(db);
+                        var created = System.IO.File.Exists(path) ? System.IO.File.GetCreationTime(path).ToString(SqlValues.DateFormat) : "2020-01-01 00:00:00";
+                        Exec(st, "INSERT INTO temp.\"sys.databases\" VALUES (@n, @i, 0, 'ONLINE', 'SIMPLE', 160, 'SQL_Latin1_General_CP1_CI_AS', @d, 0, 'MULTI_USER');"
+                            + " INSERT INTO temp.\"sys.sysdatabases\" VALUES (@n, @i, @p, @d, 0)", ("@n", db), ("@i", id++), ("@d", created), ("@p", path));
+                        if (id == 2) id = 5;
+                    }
+                }
+                else if (Scalar(st, "SELECT count(*) FROM temp.sqlite_master WHERE name = @n", ("@n", c)) is long k && k == 0)
+                    throw new SqlServerException(208, $"Invalid object name '{c}'.");
+            }
+        }
+    }
+}

@@ -1,0 +1,205 @@
+// Stand-in for Microsoft SQL Server (engine part): runs T-SQL batches, parsed with ScriptDom, on SQLite.
+// Each database is a SQLite file <name>.sqlite in the data folder (master too). dbo.T is the SQLite table
+// "T", schema.T is "schema.T"; identity columns are kept in __tsql_identity, catalog views are TEMP views.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Microsoft.Data.Sqlite;
+using Microsoft.SqlServer.TransactSql.ScriptDom;
+
+namespace FenteDex.Stubs.SqlServer
+{
+    public sealed partial class SqliteEngine : ISqlEngine
+    {
+        public const string Version = "Microsoft SQL Server 2022 (RTM) - 16.0.1000.6 (X64) Developer Edition (stand-in on SQLite)";
+        readonly string folder;
+        static readonly object FileLock = new object();
+
+        public SqliteEngine(string dataFolder)
+        {
+            folder = Path.GetFullPath(dataFolder);
+            Directory.CreateDirectory(folder);
+        }
+
+        /// <summary>What the engine keeps per client connection (Session.EngineState).</summary>
+        internal sealed class State
+        {
+            public SqliteConnection Conn;
+            public string Database;
+            public Session Session;
+            public bool CatalogReady;
+            public readonly Dictionary<string, (object Value, string Type)> Vars = new Dictionary<string, (object, string)>(StringComparer.OrdinalIgnoreCase);
+            public readonly Dictionary<string, long> NextId = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
+
+            public string VariableType(string name) => Vars.TryGetValue(name, out var v) ? v.Type : null;
+
+            public List<(string Name, string Type)> Columns(string local)
+            {
+                var list = new List<(string, string)>();
+                using var cmd = Conn.CreateCommand();
+                cmd.CommandText = "SELECT name, type FROM pragma_table_info(@t)";
+                cmd.Parameters.AddWithValue("@t", local);
+                using var r = cmd.ExecuteReader();
+                while (r.Read()) list.Add((r.GetString(0), r.GetString(1)));
+                return list;
+            }
+
+            public string ColumnType(string local, string col) =>
+                Columns(local).FirstOrDefault(c => c.Name.Equals(col, StringComparison.OrdinalIgnoreCase)).Type;
+        }
+
+        // ---------- databases and connections ----------
+
+        string DbPath(string name)
+        {
+            var file = Directory.EnumerateFiles(folder, "*.sqlite")
+                .FirstOrDefault(f => Path.GetFileNameWithoutExtension(f).Equals(name, StringComparison.OrdinalIgnoreCase));
+            return file ?? (name.Equals("master", StringComparison.OrdinalIgnoreCase) ? Path.Combine(folder, "master.sqlite") : null);
+        }
+
+        IEnumerable<string> DatabaseNames() =>
+            new[] { "master" }.Concat(Directory.EnumerateFiles(folder, "*.sqlite").Select(Path.GetFileNameWithoutExtension)
+                .Where(n => !n.Equals("master", StringComparison.OrdinalIgnoreCase)).OrderBy(n => n, StringComparer.OrdinalIgnoreCase));
+
+        State GetState(Session session)
+        {
+            if (session.EngineState is State st && st.Database.Equals(session.Database, StringComparison.OrdinalIgnoreCase)) return st;
+            (session.EngineState as State)?.Conn.Dispose();
+            var path = DbPath(session.Database) ?? throw new SqlServerException(4060, $"Cannot open database \"{session.Database}\" requested by the login. The login failed.", 11);
+            st = new State { Database = Path.GetFileNameWithoutExtension(path), Session = session };
+            if (st.Database.Equals("master", StringComparison.OrdinalIgnoreCase)) st.Database = "master";
+            st.Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false, DefaultTimeout = 30 }.ToString());
+            st.Conn.Open();
+            Exec(st, "PRAGMA foreign_keys = ON; CREATE TABLE IF NOT EXISTS __tsql_identity(tbl TEXT PRIMARY KEY COLLATE NOCASE, col TEXT, seed INTEGER, incr INTEGER, last INTEGER);"
+                + " CREATE TABLE IF NOT EXISTS __tsql_schema(name TEXT PRIMARY KEY COLLATE NOCASE);");
+            SqlValues.Register(st.Conn, session, n => ObjectId(st, n), n => SchemaId(st, n));
+            st.Conn.CreateFunction("t_db_id", (string n) => DatabaseNames().Select((d, i) => (d, i)).Where(x => x.d.Equals(n, StringComparison.OrdinalIgnoreCase)).Select(x => (long?)(x.i == 0 ? 1 : x.i + 4)).FirstOrDefault());
+            st.Conn.CreateFunction("t_db_name", (long id) => DatabaseNames().Where((d, i) => (i == 0 ? 1 : i + 4) == id).FirstOrDefault());
+            RegisterCatalogFunctions(st);
+            st.Conn.CreateFunction("t_next", (string t) => st.NextId[t] = st.NextId[t] + Identity(st, t).Value.Incr);
+            session.EngineState = st;
+            session.Database = st.Database;
+            return st;
+        }
+
+        static void Exec(State st, string sql, params (string, object)[] ps)
+        {
+            using var cmd = st.Conn.CreateCommand();
+            cmd.CommandText = sql;
+            foreach (var (n, v) in ps) cmd.Parameters.AddWithValue(n, v ?? DBNull.Value);
+            cmd.ExecuteNonQuery();
+        }
+
+        static object Scalar(State st, string sql, params (string, object)[] ps)
+        {
+            using var cmd = st.Conn.CreateCommand();
+            cmd.CommandText = sql;
+            foreach (var (n, v) in ps) cmd.Parameters.AddWithValue(n, v ?? DBNull.Value);
+            var r = cmd.ExecuteScalar();
+            return r is DBNull ? null : r;
+        }
+
+        // ---------- ISqlEngine ----------
+
+        public IEnumerable<Result> Execute(Session session, string sql, IReadOnlyList<SqlParam> parameters)
+        {
+            var st = GetState(session);
+            var script = Parse(sql);
+            var outputs = parameters?.Where(p => p.IsOutput).ToList();
+            st.Vars.Clear();
+            foreach (var p in parameters ?? Array.Empty<SqlParam>())
+                st.Vars[p.Name.StartsWith("@") ? p.Name : "@" + p.Name] = (SqlValues.ToStorage(p.Value), (p.SqlType ?? "nvarchar").ToLowerInvariant());
+            foreach (var batch in script.Batches)
+            {
+                var tableVars = new List<string>();
+                foreach (var stmt in batch.Statements)
+                {
+                    List<Result> results;
+                    try { results = Run(GetState(session), stmt, tableVars).ToList(); }
+                    catch (ReturnSignal) { break; }
+                    catch (SqliteException e) { throw Map(e); }
+                    foreach (var r in results) yield return r;
+                }
+                foreach (var t in tableVars) Exec(GetState(session), $"DROP TABLE IF EXISTS temp.{SqlGen.Q(t)}");
+                if (batch != script.Batches.Last()) st.Vars.Clear();
+            }
+            if (outputs != null && outputs.Count > 0)
+            {
+                st = GetState(session);
+                yield return new Result
+                {
+                    OutputParams = outputs.ToDictionary(p => p.Name, p =>
+                    {
+                        var name = p.Name.StartsWith("@") ? p.Name : "@" + p.Name;
+                        var v = st.Vars.TryGetValue(name, out var x) ? x.Value : DBNull.Value;
+                        return SqlValues.FromStorage(v, SqlValues.Column(name, TypeTokenOf(p.SqlType)));
+                    }),
+                };
+            }
+        }
+
+        static string TypeTokenOf(string sqlType) => (sqlType ?? "nvarchar").ToLowerInvariant().Replace("(", "_").Replace(")", "").Replace(",", "_").Replace(" ", "");
+
+        public void BeginTransaction(Session session)
+        {
+            var st = GetState(session);
+            if (session.TransactionDepth++ == 0) Exec(st, "BEGIN");
+        }
+
+        public void Commit(Session session)
+        {
+            if (session.TransactionDepth == 0) throw new SqlServerException(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
+            if (--session.TransactionDepth == 0) Exec(GetState(session), "COMMIT");
+        }
+
+        public void Rollback(Session session)
+        {
+            if (session.TransactionDepth == 0) throw new SqlServerException(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
+            session.TransactionDepth = 0;
+            Exec(GetState(session), "ROLLBACK");
+        }
+
+        public void Close(Session session)
+        {
+            (session.EngineState as State)?.Conn.Dispose();
+            session.EngineState = null;
+            session.TransactionDepth = 0;
+        }
+
+        // ---------- parsing and errors ----------
+
+        static TSqlScript Parse(string sql)
+        {
+            var parser = new TSql160Parser(true);
+            var fragment = parser.Parse(new StringReader(sql ?? ""), out var errors);
+            if (errors.Count > 0)
+                throw new SqlServerException(102, $"Incorrect syntax near line {errors[0].Line}: {errors[0].Message}", 15);
+            return (TSqlScript)fragment;
+        }
+
+        static SqlServerException Map(SqliteException e)
+        {
+            var msg = e.Message.Replace("SQLite Error " + e.SqliteErrorCode + ": ", "").Trim('.', '\'');
+            switch (e.SqliteExtendedErrorCode)
+            {
+                case 787: return new SqlServerException(547, "The statement conflicted with the FOREIGN KEY constraint. " + msg);
+                case 275: return new SqlServerException(547, "The statement conflicted with the CHECK constraint. " + msg);
+                case 1555: return new SqlServerException(2627, "Violation of PRIMARY KEY constraint. Cannot insert duplicate key in object. " + msg, 14);
+                case 2067: return new SqlServerException(2601, "Cannot insert duplicate key row in object with unique index. " + msg, 14);
+                case 1299: return new SqlServerException(515, "Cannot insert the value NULL into column; column does not allow nulls. " + msg);
+            }
+            var m = System.Text.RegularExpressions.Regex.Match(msg, @"no such table: (?:\w+\.)?(.+?)'?$");
+            if (m.Success) return new SqlServerException(208, $"Invalid object name '{m.Groups[1].Value}'.");
+            m = System.Text.RegularExpressions.Regex.Match(msg, @"no such column: (?:.+\.)?""?([^""]+?)""?(?: - should.*)?$");
+            if (m.Success) return new SqlServerException(207, $"Invalid column name '{m.Groups[1].Value}'.");
+            m = System.Text.RegularExpressions.Regex.Match(msg, @"(?:table|index) (.+) already exists");
+            if (m.Success) return new SqlServerException(2714, $"There is already an object named {m.Groups[1].Value} in the database.");
+            if (msg.Contains("syntax error")) return new SqlServerException(102, "Incorrect syntax: " + msg, 15);
+            return new SqlServerException(50000, msg);
+        }
+
+        sealed class ReturnSignal : Exception { }
+    }
+}

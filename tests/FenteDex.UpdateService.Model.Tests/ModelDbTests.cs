@@ -1,0 +1,85 @@
+using System;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.Data.SqlClient;
+using System.Linq;
+using FenteDex.Tests;
+using Xunit;
+
+namespace FenteDex.UpdateService.Model.Tests
+{
+    /// <summary>
+    /// The update service's database (ModelDb) on the stand-in SQL Server. The service itself sets
+    /// MigrateDatabaseToLatestVersion, which reads each migration's Target from .resx files the first commit
+    /// lacks; these tests create the schema from the model (CreateDatabaseIfNotExists, EF's default).
+    /// </summary>
+    public class ModelDbTests : IClassFixture<SqlServerStub>
+    {
+        public ModelDbTests(SqlServerStub server)
+        {
+            server.PointConnectionString("ModelDb");
+            Database.SetInitializer(new CreateFromModel<ModelDb>());
+        }
+
+        static C003_Entity Client(string cnpj) => new C003_Entity
+        {
+            C003_CNPJ_CPF = cnpj, C003_Nome = "Posto Teste", C003_DataCadastro = new DateTime(2021, 10, 1), C003_IsCliente = true,
+            C003_IsInadimplente = true, C004_ID = 1
+        };
+
+        [Fact]
+        public void A_client_and_a_release_with_its_chunks_are_stored_and_found_as_the_service_reads_them()
+        {
+            var releaseId = Guid.NewGuid();
+            int attachId;
+            using (var db = new ModelDb())
+            {
+                db.C003Entities.Add(Client("11.111.111/0001-11"));
+                var release = new S004_Releases
+                {
+                    S004_Id = releaseId, C006_Id = 1, S004_Name = "BeltaDex", S004_Version = "6.1.19", S004_Build = 19,
+                    S004_DateRelease = new DateTime(2021, 10, 5, 13, 30, 0), S004_ProductId = Guid.NewGuid()
+                };
+                var attach = new S005_ReleasesAttachs { S005_Type = "EXE", S005_Name = "setup.exe", S005_Size = 3, S005_Hash = "5289df737df57326fcdd22597afb1fac" };
+                attach.S010_ReleasesChuncks.Add(new S010_ReleasesChuncks { S010_Position = 3, S010_Data = new byte[] { 1, 2, 3 } });
+                release.S005_Releases_Anexos.Add(attach);
+                db.S004Releases.Add(release);
+                db.SaveChanges();
+                attachId = attach.S005_Id;
+            }
+
+            using (var db = new ModelDb())
+            {
+                var client = db.C003Entities.AsNoTracking().FirstOrDefault(c => c.C003_CNPJ_CPF == "11.111.111/0001-11");
+                Assert.True(client.C003_IsInadimplente);
+                Assert.False(client.C003_IsDesativado);
+
+                var chunk = db.S010ReleasesChuncks.FirstOrDefault(c => c.S005_Id == attachId && c.S010_Position == 3);
+                Assert.Equal(new byte[] { 1, 2, 3 }, chunk.S010_Data);
+                Assert.Equal(chunk.S010_Position, chunk.S005_Releases_Anexos.S005_Size);
+                Assert.Equal(new DateTime(2021, 10, 5, 13, 30, 0), chunk.S005_Releases_Anexos.S004_Releases.S004_DateRelease);
+            }
+        }
+
+        [Fact]
+        public void A_client_that_is_still_referenced_cannot_be_deleted()
+        {
+            int clientId;
+            using (var db = new ModelDb())
+            {
+                var client = Client("22.222.222/0001-22");
+                client.S016_Sistema_Status.Add(new S016_Sistema_Status { C006_ID = 1, S016_Versao = "6.1.19", S016_Mensagem = "ok" });
+                db.C003Entities.Add(client);
+                db.SaveChanges();
+                clientId = client.C003_ID;
+            }
+
+            using (var db = new ModelDb())
+            {
+                db.C003Entities.Remove(db.C003Entities.Single(c => c.C003_ID == clientId));
+                var error = Assert.Throws<DbUpdateException>(() => db.SaveChanges());
+                Assert.Equal(547, Assert.IsType<SqlException>(error.GetBaseException()).Number);
+            }
+        }
+    }
+}
