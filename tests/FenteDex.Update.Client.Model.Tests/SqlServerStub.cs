@@ -44,7 +44,6 @@ namespace FenteDex.Tests
         /// <summary>stubs/SqlServer/bin/(same configuration as the tests)/net10.0/SqlServer.dll.</summary>
         static string FindServer()
         {
-            if (Environment.GetEnvironmentVariable("TMPSTUB") != null) return Environment.GetEnvironmentVariable("TMPSTUB");
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             var configuration = dir.FullName.Contains($"{Path.DirectorySeparatorChar}Release{Path.DirectorySeparatorChar}") ? "Release" : "Debug";
             for (; dir != null; dir = dir.Parent)

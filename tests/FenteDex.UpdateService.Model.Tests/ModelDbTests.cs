@@ -68,7 +68,11 @@ namespace FenteDex.UpdateService.Model.Tests
             using (var db = new ModelDb())
             {
                 var client = Client("22.222.222/0001-22");
-                client.S016_Sistema_Status.Add(new S016_Sistema_Status { C006_ID = 1, S016_Versao = "6.1.19", S016_Mensagem = "ok" });
+                client.S016_Sistema_Status.Add(new S016_Sistema_Status
+                {
+                    S016_Versao = "6.1.19", S016_Mensagem = "ok",
+                    C006_SoftwaresComercializados = new C006_SoftwaresComercializados { C006_Descricao = "BeltaDex", C006_Versao = "6.1.19" }
+                });
                 db.C003Entities.Add(client);
                 db.SaveChanges();
                 clientId = client.C003_ID;

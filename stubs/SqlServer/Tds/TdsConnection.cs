@@ -37,6 +37,7 @@ namespace FenteDex.Stubs.SqlServer.Tds
                 {
                     var msg = TdsReader.ReadMessage(_net);
                     if (msg == null) break;
+                    if (Environment.GetEnvironmentVariable("TDSTRACE") != null) Console.Error.WriteLine($"{DateTime.Now:HH:mm:ss.fff} #{GetHashCode()} type {msg.Type} len {msg.Data.Length} {(msg.Type == 1 ? Encoding.Unicode.GetString(msg.Data, 22, Math.Min(200, msg.Data.Length - 22)) : msg.Type == 3 ? Encoding.Unicode.GetString(msg.Data, 22, Math.Min(300, msg.Data.Length - 22)) : "")}".Replace("\n", " ").Replace("\r", " "));//TMPTRACE
                     if ((msg.Status & 0x18) != 0) ResetConnection();
                     switch (msg.Type)
                     {

@@ -24,6 +24,6 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
 
         // Names used by the callers: aliases keep the value of the member they stand for;
         // the others are new values after the existing ones.
-        SolicitarComandoEscPos = 15,
+        SolicitarComandoEscPos = GerarImpressaoViaESCPOS,
     }
 }

@@ -39,8 +39,8 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Pago = Concluida,
         [Description("Concluida")]
         pago = Concluida,
-        [Description("Concluida")]
-        Processada = Concluida,
+        [Description("EmAberto")]
+        Processada = EmAberto,
         [Description("Concluida")]
         Computed = Concluida,
         [Description("Cancelada")]

@@ -60,8 +60,6 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         [Description("Service")]
         sService = Service,
         [Description("Service")]
-        WorkerService = Service,
-        [Description("Service")]
         Server = Service,
         [Description("Service")]
         TsService = Service,
@@ -139,6 +137,8 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         All = 17,
         [Description("nenhum")]
         nenhum = 18,
+        [Description("WorkerService")]
+        WorkerService = 19,
         [Description("FenteDex")]
         WINDOW = FenteDex,
         [Description("AppBackup")]
