@@ -17,8 +17,14 @@ namespace FenteDex.Stubs.SqlServer
                 FROM main.sqlite_master m WHERE {UserTables}",
             $@"""sys.views"" AS SELECT t_tname(m.name) AS name, t_objid(m.name) AS object_id, t_schema_id(t_sname(m.name)) AS schema_id,
                 'V' AS type, 'VIEW' AS type_desc, 0 AS parent_object_id, 0 AS is_ms_shipped FROM main.sqlite_master m WHERE m.type = 'view'",
+            @"""sys.modules"" AS SELECT t_tname(name) AS name, t_objid(name) AS object_id, t_schema_id(t_sname(name)) AS schema_id, type,
+                CASE type WHEN 'P' THEN 'SQL_STORED_PROCEDURE' WHEN 'FN' THEN 'SQL_SCALAR_FUNCTION' ELSE 'SQL_TRIGGER' END AS type_desc,
+                CASE WHEN parent IS NULL THEN 0 ELSE t_objid(parent) END AS parent_object_id, 0 AS is_ms_shipped, disabled AS is_disabled, sql AS definition FROM main.__tsql_module",
             @"""sys.objects"" AS SELECT name, object_id, schema_id, type, type_desc, parent_object_id, is_ms_shipped FROM ""sys.tables""
-                UNION ALL SELECT name, object_id, schema_id, type, type_desc, parent_object_id, is_ms_shipped FROM ""sys.views""",
+                UNION ALL SELECT name, object_id, schema_id, type, type_desc, parent_object_id, is_ms_shipped FROM ""sys.views""
+                UNION ALL SELECT name, object_id, schema_id, type, type_desc, parent_object_id, is_ms_shipped FROM ""sys.modules""",
+            @"""sys.procedures"" AS SELECT name, object_id, schema_id, type, type_desc FROM ""sys.modules"" WHERE type = 'P'",
+            @"""sys.sql_modules"" AS SELECT object_id, definition FROM ""sys.modules""",
             @"""sys.sysobjects"" AS SELECT name, object_id AS id, type AS xtype, type, 0 AS parent_obj, schema_id AS uid FROM ""sys.objects""",
             $@"""sys.schemas"" AS SELECT name, t_schema_id(name) AS schema_id, 1 AS principal_id FROM (SELECT 'dbo' AS name UNION SELECT 'guest' UNION SELECT 'INFORMATION_SCHEMA'
                 UNION SELECT 'sys' UNION SELECT name FROM main.__tsql_schema UNION SELECT t_sname(m.name) FROM main.sqlite_master m WHERE {UserTables})",
@@ -36,7 +42,7 @@ namespace FenteDex.Stubs.SqlServer
                 0 AS is_disabled FROM main.sqlite_master m JOIN pragma_foreign_key_list(m.name) fk WHERE {UserTables} AND fk.seq = 0",
             @"""sys.default_constraints"" AS SELECT NULL AS name, 0 AS object_id, 0 AS parent_object_id, 0 AS parent_column_id, NULL AS definition WHERE 0",
             @"""sys.extended_properties"" AS SELECT 0 AS class, 0 AS major_id, 0 AS minor_id, NULL AS name, NULL AS value WHERE 0",
-            @"""sys.triggers"" AS SELECT NULL AS name, 0 AS object_id, 0 AS parent_id, 0 AS is_disabled WHERE 0",
+            @"""sys.triggers"" AS SELECT name, object_id, parent_object_id AS parent_id, is_disabled, 0 AS is_ms_shipped, 'OBJECT_OR_COLUMN' AS parent_class_desc FROM ""sys.modules"" WHERE type = 'TR'",
             $@"""information_schema.tables"" AS SELECT t_db_name() AS TABLE_CATALOG, t_sname(m.name) AS TABLE_SCHEMA, t_tname(m.name) AS TABLE_NAME,
                 CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE
                 FROM main.sqlite_master m WHERE ({UserTables}) OR m.type = 'view'",
@@ -79,7 +85,8 @@ namespace FenteDex.Stubs.SqlServer
             if (parts.Count == 0) return null;
             var local = SqlGen.LocalName(parts.Count > 1 ? parts[^2] : null, parts[^1]);
             var schema = local.StartsWith("#") ? "temp" : "main";
-            var found = Scalar(st, $"SELECT name FROM {schema}.sqlite_master WHERE type IN ('table', 'view') AND name = @n COLLATE NOCASE", ("@n", local)) as string;
+            var found = Scalar(st, $"SELECT name FROM {schema}.sqlite_master WHERE type IN ('table', 'view') AND name = @n COLLATE NOCASE", ("@n", local)) as string
+                ?? (schema == "main" ? Scalar(st, "SELECT name FROM __tsql_module WHERE name = @n", ("@n", local)) as string : null);
             if (found == null)
             {
                 var key = Scalar(st, "SELECT name FROM sqlite_master WHERE type = 'table' AND sql LIKE @c", ("@c", "%CONSTRAINT " + SqlGen.Q(parts[^1]) + " %")) as string;
@@ -121,7 +128,12 @@ namespace FenteDex.Stubs.SqlServer
                     default: return 0;
                 }
             });
-            c.CreateFunction("t_indexproperty", (long? obj, string index, string prop) => (long?)null);
+            c.CreateFunction("t_indexproperty", (long? obj, string index, string prop) =>
+            {
+                var table = TableNames(st).Select(t => SqlGen.LocalName(t.Schema, t.Table)).FirstOrDefault(t => ObjId(t) == obj);
+                if (table == null || !(prop ?? "").Equals("IndexID", StringComparison.OrdinalIgnoreCase)) return (long?)null;
+                return Scalar(st, "SELECT seq + 2 FROM pragma_index_list(@t) WHERE name = @n COLLATE NOCASE", ("@t", table), ("@n", table + "@" + index)) as long?;
+            });
             c.CreateFunction("t_columnproperty", (long? obj, string col, string prop) =>
             {
                 var table = TableNames(st).Select(t => SqlGen.LocalName(t.Schema, t.Table)).FirstOrDefault(t => ObjId(t) == obj);

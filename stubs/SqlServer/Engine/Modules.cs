@@ -140,7 +140,6 @@ namespace FenteDex.Stubs.SqlServer
             {
                 var trg = (TriggerStatementBody)Module(st, name, "TR");
                 if (!trg.TriggerActions.Any(a => a.TriggerActionType == action)) continue;
-                var savedIns = st.Session.EngineState;
                 Exec(st, "DROP TABLE IF EXISTS temp.inserted; DROP TABLE IF EXISTS temp.deleted;"
                     + $" CREATE TEMP TABLE inserted AS {insertedSql ?? $"SELECT * FROM {Q(table)} WHERE 0"};"
                     + $" CREATE TEMP TABLE deleted AS {deletedSql ?? $"SELECT * FROM {Q(table)} WHERE 0"};");

@@ -327,7 +327,7 @@ namespace FenteDex.Stubs.SqlServer
                             case "sp_configure": case "sp_addextendedproperty": case "sp_updateextendedproperty": case "sp_reset_connection":
                                 return None;
                             default:
-                                throw new SqlServerException(2812, $"Could not find stored procedure '{pr.ProcedureReference.ProcedureReference.Name.BaseIdentifier.Value}'.");
+                                return CallProcedure(st, pr) ?? throw new SqlServerException(2812, $"Could not find stored procedure '{pr.ProcedureReference.ProcedureReference.Name.BaseIdentifier.Value}'.");
                         }
                     }
                 default: throw new SqlServerException(40000, "This form of EXECUTE is not supported by the SQL Server stand-in.");
@@ -435,7 +435,7 @@ namespace FenteDex.Stubs.SqlServer
                 case DbccCommand.CheckIdent:
                     {
                         var v0 = d.Literals[0].Value;
-                        var p = NameParts(v0 is ColumnReferenceExpression cr ? string.Join(".", cr.MultiPartIdentifier.Identifiers.Select(i => i.Value)) : Convert.ToString(Eval(st, v0)));
+                        var p = NameParts(v0 is ColumnReferenceExpression cr ? string.Join(".", cr.MultiPartIdentifier.Identifiers.Select(i => i.Value)) : v0 is IdentifierLiteral il ? il.Value : Convert.ToString(Eval(st, v0)));
                         var local = SqlGen.LocalName(p.Count > 1 ? p[^2] : null, p[^1]);
                         if (d.Literals.Count > 2)
                             Exec(st, "UPDATE __tsql_identity SET last = @v WHERE tbl = @t", ("@v", Convert.ToInt64(Eval(st, d.Literals[2].Value))), ("@t", local));

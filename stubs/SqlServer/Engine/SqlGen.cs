@@ -152,7 +152,9 @@ namespace FenteDex.Stubs.SqlServer
                         case "count_big": return "bigint";
                         case "getdate": case "getutcdate": case "eomonth": return "datetime";
                         case "sysdatetime": case "sysutcdatetime": return "datetime2";
-                        case "dateadd": return f.Parameters.Count == 3 ? TypeOf(f.Parameters[2]) ?? "datetime" : "datetime";
+                        case "dateadd":
+                            var dt = f.Parameters.Count == 3 ? TypeOf(f.Parameters[2]) : null;
+                            return dt == null || IsTextType(dt) || !dt.StartsWith("date") && !dt.StartsWith("time") && dt != "smalldatetime" ? "datetime" : dt;
                         case "newid": case "newsequentialid": return "uniqueidentifier";
                         case "scope_identity": case "ident_current": return "decimal_38_0";
                         case "db_name": case "schema_name": case "object_name": return "nvarchar_128";
@@ -313,6 +315,8 @@ namespace FenteDex.Stubs.SqlServer
 
         string Function(FunctionCall f)
         {
+            if (f.CallTarget is MultiPartIdentifierCallTarget ct)
+                return $"t_udf({Lit(LocalName(ct.MultiPartIdentifier.Identifiers.Last().Value, f.FunctionName.Value))}" + string.Concat(f.Parameters.Select(p => ", " + E(p))) + ")";
             if (f.CallTarget != null) throw Unsupported(f);
             var name = f.FunctionName.Value.ToLowerInvariant();
             string over = f.OverClause == null ? "" : " OVER (" +
@@ -377,6 +381,7 @@ namespace FenteDex.Stubs.SqlServer
                 case InPredicate i:
                     return $"{E(i.Expression)} {(i.NotDefined ? "NOT " : "")}IN (" + (i.Subquery != null ? Query(i.Subquery.QueryExpression, null) : string.Join(", ", i.Values.Select(E))) + ")";
                 case ExistsPredicate ex: return "EXISTS (" + Query(ex.Subquery.QueryExpression, null) + ")";
+                case UpdateCall u: return $"t_updated({Lit(u.Identifier.Value)}) = 1";
                 case BooleanTernaryExpression t:
                     return $"{E(t.FirstExpression)} {(t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? "NOT " : "")}BETWEEN {E(t.SecondExpression)} AND {E(t.ThirdExpression)}";
                 default: throw Unsupported(b);

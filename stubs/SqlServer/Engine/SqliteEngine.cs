@@ -30,6 +30,7 @@ namespace FenteDex.Stubs.SqlServer
             public string Database;
             public Session Session;
             public bool CatalogReady;
+            public ICollection<string> Updated;   // columns of the UPDATE whose trigger runs (UPDATE(col))
             public readonly Dictionary<string, (object Value, string Type)> Vars = new Dictionary<string, (object, string)>(StringComparer.OrdinalIgnoreCase);
             public readonly Dictionary<string, long> NextId = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
 
@@ -72,12 +73,15 @@ namespace FenteDex.Stubs.SqlServer
             if (st.Database.Equals("master", StringComparison.OrdinalIgnoreCase)) st.Database = "master";
             st.Conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false, DefaultTimeout = 30 }.ToString());
             st.Conn.Open();
-            Exec(st, "PRAGMA foreign_keys = ON; CREATE TABLE IF NOT EXISTS __tsql_identity(tbl TEXT PRIMARY KEY COLLATE NOCASE, col TEXT, seed INTEGER, incr INTEGER, last INTEGER);"
-                + " CREATE TABLE IF NOT EXISTS __tsql_schema(name TEXT PRIMARY KEY COLLATE NOCASE);");
+            Exec(st, "PRAGMA journal_mode = WAL; PRAGMA foreign_keys = ON; CREATE TABLE IF NOT EXISTS __tsql_identity(tbl TEXT PRIMARY KEY COLLATE NOCASE, col TEXT, seed INTEGER, incr INTEGER, last INTEGER);"
+                + " CREATE TABLE IF NOT EXISTS __tsql_schema(name TEXT PRIMARY KEY COLLATE NOCASE);"
+                + " CREATE TABLE IF NOT EXISTS __tsql_module(name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, parent TEXT COLLATE NOCASE, sql TEXT, disabled INTEGER);");
             SqlValues.Register(st.Conn, session, n => ObjectId(st, n), n => SchemaId(st, n));
             st.Conn.CreateFunction("t_db_id", (string n) => DatabaseNames().Select((d, i) => (d, i)).Where(x => x.d.Equals(n, StringComparison.OrdinalIgnoreCase)).Select(x => (long?)(x.i == 0 ? 1 : x.i + 4)).FirstOrDefault());
             st.Conn.CreateFunction("t_db_name", (long id) => DatabaseNames().Where((d, i) => (i == 0 ? 1 : i + 4) == id).FirstOrDefault());
             RegisterCatalogFunctions(st);
+            st.Conn.CreateFunction("t_udf", (object[] args) => CallFunction(st, args));
+            st.Conn.CreateFunction("t_updated", (string col) => st.Updated == null || st.Updated.Contains(col) ? 1L : 0L);
             st.Conn.CreateFunction("t_next", (string t) => st.NextId[t] = st.NextId[t] + Identity(st, t).Value.Incr);
             session.EngineState = st;
             session.Database = st.Database;
@@ -200,6 +204,6 @@ namespace FenteDex.Stubs.SqlServer
             return new SqlServerException(50000, msg);
         }
 
-        sealed class ReturnSignal : Exception { }
+        sealed class ReturnSignal : Exception { public object Value; }
     }
 }

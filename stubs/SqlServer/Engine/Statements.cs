@@ -78,7 +78,7 @@ namespace FenteDex.Stubs.SqlServer
                         }
                         return all;
                     }
-                case ReturnStatement: throw new ReturnSignal();
+                case ReturnStatement ret: throw new ReturnSignal { Value = ret.Expression == null ? null : Eval(st, ret.Expression) };
                 case PrintStatement: return None;
                 case ThrowStatement th:
                     throw new SqlServerException(th.ErrorNumber == null ? 50000 : Convert.ToInt32(Eval(st, th.ErrorNumber)), Convert.ToString(Eval(st, th.Message)));
@@ -117,8 +117,17 @@ namespace FenteDex.Stubs.SqlServer
                 case AlterTableAddTableElementStatement add: AlterAdd(st, add); return None;
                 case AlterTableAlterColumnStatement alc: AlterColumn(st, alc); return None;
                 case AlterTableDropTableElementStatement drp: AlterDrop(st, drp); return None;
-                case AlterTableConstraintModificationStatement: case AlterTableTriggerModificationStatement:
-                case EnableDisableTriggerStatement: case SetIdentityInsertStatement:
+                case AlterTableConstraintModificationStatement: case SetIdentityInsertStatement:
+                    return None;
+                case AlterTableTriggerModificationStatement atm:
+                    EnableTriggers(st, new SqlGen(st).LocalName(atm.SchemaObjectName), atm.All, atm.TriggerNames.Select(n => n.Value), atm.TriggerEnforcement == TriggerEnforcement.Enable);
+                    return None;
+                case EnableDisableTriggerStatement ed:
+                    EnableTriggers(st, ed.TriggerObject?.Name == null ? null : new SqlGen(st).LocalName(ed.TriggerObject.Name), ed.All,
+                        ed.TriggerNames.Select(n => SqlGen.LocalName(n.SchemaIdentifier?.Value, n.BaseIdentifier.Value)), ed.TriggerEnforcement == TriggerEnforcement.Enable);
+                    return None;
+                case DropProcedureStatement: case DropFunctionStatement: case DropTriggerStatement:
+                    DropModules(st, (DropObjectsStatement)s);
                     return None;
                 case DropTableStatement dt:
                     foreach (var o in dt.Objects)
@@ -170,6 +179,7 @@ namespace FenteDex.Stubs.SqlServer
                 case DbccStatement dbcc: return Dbcc(st, dbcc);
                 default:
                     if (s.GetType().Name.StartsWith("Set") && !(s is SetVariableStatement)) return None;   // SET options: accepted, no effect
+                    if (DefineModule(st, s)) return None;
                     throw new SqlServerException(40000, $"The SQL Server stand-in does not support {s.GetType().Name} (line {s.StartLine}).");
             }
         }
@@ -370,7 +380,27 @@ namespace FenteDex.Stubs.SqlServer
                 outCols = new List<GenColumn>();
                 sql += gen.Returning(spec.OutputClause?.SelectColumns ?? spec.OutputIntoClause.SelectColumns, local, outCols);
             }
-            return Dml(st, gen, sql, outCols, spec.OutputIntoClause, addId ? local : null);
+            var before = HasTriggers(st, local) ? Scalar(st, $"SELECT coalesce(max(rowid), 0) FROM {Q(local)}") : null;
+            var result = Dml(st, gen, sql, outCols, spec.OutputIntoClause, addId ? local : null);
+            if (before != null) Fire(st, local, TriggerActionType.Insert, $"SELECT * FROM {Q(local)} WHERE rowid > {before}", null, null);
+            return result;
+        }
+
+        /// <summary>Fires the triggers after a statement, keeping the statement's SCOPE_IDENTITY and @@ROWCOUNT.</summary>
+        void Fire(State st, string local, TriggerActionType action, string inserted, string deleted, ICollection<string> updated)
+        {
+            var (id, count) = (st.Session.LastIdentity, st.Session.LastRowCount);
+            FireTriggers(st, local, action, inserted, deleted, updated);
+            (st.Session.LastIdentity, st.Session.LastRowCount) = (id, count);
+        }
+
+        /// <summary>Before an UPDATE/DELETE on a table with triggers: the rowids it touches (temp.__affected) and
+        /// their rows as they were (temp.__old).</summary>
+        void Snapshot(State st, SqlGen gen, string target, string from, string where, string local)
+        {
+            var alias = target.Substring(target.LastIndexOf(" AS ", StringComparison.Ordinal) + 4);
+            Exec2(st, gen, $"DROP TABLE IF EXISTS temp.__affected; CREATE TEMP TABLE __affected AS SELECT {alias}.rowid AS rid FROM {target}{(from != null ? ", " + from : "")}{where}");
+            Exec(st, $"DROP TABLE IF EXISTS temp.__old; CREATE TEMP TABLE __old AS SELECT * FROM {Q(local)} WHERE rowid IN (SELECT rid FROM temp.__affected)");
         }
 
         /// <summary>The target of UPDATE/DELETE, resolving an alias from the FROM clause; 'from' gets the other
@@ -431,7 +461,12 @@ namespace FenteDex.Stubs.SqlServer
                 outCols = new List<GenColumn>();
                 sql += gen.Returning(spec.OutputClause?.SelectColumns ?? spec.OutputIntoClause.SelectColumns, local, outCols);
             }
-            return Dml(st, gen, sql, outCols, spec.OutputIntoClause, null);
+            bool trig = HasTriggers(st, local);
+            if (trig) Snapshot(st, gen, target, from, where, local);
+            var result = Dml(st, gen, sql, outCols, spec.OutputIntoClause, null);
+            if (trig) Fire(st, local, TriggerActionType.Update, $"SELECT * FROM {Q(local)} WHERE rowid IN (SELECT rid FROM temp.__affected)", "SELECT * FROM temp.__old",
+                spec.SetClauses.OfType<AssignmentSetClause>().Select(a => a.Column.MultiPartIdentifier.Identifiers.Last().Value).ToHashSet(StringComparer.OrdinalIgnoreCase));
+            return result;
         }
 
         static string Conditions(SqlGen gen, string on, WhereClause w)
@@ -460,7 +495,11 @@ namespace FenteDex.Stubs.SqlServer
                 outCols = new List<GenColumn>();
                 sql += gen.Returning(spec.OutputClause?.SelectColumns ?? spec.OutputIntoClause.SelectColumns, local, outCols);
             }
-            return Dml(st, gen, sql, outCols, spec.OutputIntoClause, null);
+            bool trig = HasTriggers(st, local);
+            if (trig) Snapshot(st, gen, target, from, Conditions(gen, on, spec.WhereClause), local);
+            var result = Dml(st, gen, sql, outCols, spec.OutputIntoClause, null);
+            if (trig) Fire(st, local, TriggerActionType.Delete, null, "SELECT * FROM temp.__old", null);
+            return result;
         }
 
         /// <summary>MERGE as clients send it to insert a batch of rows (source VALUES, ON 1=0, WHEN NOT MATCHED

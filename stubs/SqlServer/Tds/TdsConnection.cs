@@ -37,20 +37,27 @@ namespace FenteDex.Stubs.SqlServer.Tds
                 {
                     var msg = TdsReader.ReadMessage(_net);
                     if (msg == null) break;
-                    if (Environment.GetEnvironmentVariable("TDSTRACE") != null) Console.Error.WriteLine($"{DateTime.Now:HH:mm:ss.fff} #{GetHashCode()} type {msg.Type} len {msg.Data.Length} {(msg.Type == 1 ? Encoding.Unicode.GetString(msg.Data, 22, Math.Min(200, msg.Data.Length - 22)) : msg.Type == 3 ? Encoding.Unicode.GetString(msg.Data, 22, Math.Min(300, msg.Data.Length - 22)) : "")}".Replace("\n", " ").Replace("\r", " "));//TMPTRACE
                     if ((msg.Status & 0x18) != 0) ResetConnection();
-                    switch (msg.Type)
+                    try
                     {
-                        case 0x12: PreLogin(); break;
-                        case 0x10: if (!Login(msg)) return; break;
-                        case 0x01: Batch(msg); break;
-                        case 0x03: Rpc(msg); break;
-                        case 0x0E: TransactionManager(msg); break;
-                        case 0x06: _out.Done(0xFD, TdsWriter.DoneAttn, 0, 0); break;
-                        default:
-                            _out.Error(4002, 1, 16, "The incoming tabular data stream (TDS) protocol stream is incorrect.", ServerName);
-                            _out.Done(0xFD, TdsWriter.DoneError, 0, 0);
-                            break;
+                        switch (msg.Type)
+                        {
+                            case 0x12: PreLogin(); break;
+                            case 0x10: if (!Login(msg)) return; break;
+                            case 0x01: Batch(msg); break;
+                            case 0x03: Rpc(msg); break;
+                            case 0x0E: TransactionManager(msg); break;
+                            case 0x06: _out.Done(0xFD, TdsWriter.DoneAttn, 0, 0); break;
+                            default: throw new SqlServerException(4002, "The incoming tabular data stream (TDS) protocol stream is incorrect.");
+                        }
+                    }
+                    catch (Exception e) when (!(e is System.IO.IOException || e is SocketException))
+                    {
+                        // A request the front end could not read or a value it could not encode: the reply
+                        // written so far is dropped and the client gets the error instead of a broken stream.
+                        _out.Clear();
+                        _out.Error(e is SqlServerException se ? se.Number : 50000, 1, 16, e.Message, ServerName);
+                        _out.Done(0xFD, TdsWriter.DoneError, 0, 0);
                     }
                     _out.Flush(_net);
                 }
@@ -244,13 +251,7 @@ namespace FenteDex.Stubs.SqlServer.Tds
                     var p = new SqlParam { Name = r.BVarChar() };
                     p.IsOutput = (r.Byte() & 1) != 0;
                     var type = new ResultColumn();
-                    try { p.Value = r.TypedValue(type); }
-                    catch (SqlServerException e)
-                    {
-                        _out.Error(e.Number, e.State, e.Class, e.Message, ServerName);
-                        _out.Done(0xFD, TdsWriter.DoneError, 0, 0);
-                        return;
-                    }
+                    p.Value = r.TypedValue(type);
                     p.SqlType = type.SqlType;
                     values.Add(p);
                     types.Add(type);

@@ -20,6 +20,7 @@ namespace FenteDex.Stubs.SqlServer.Tds
         readonly MemoryStream _buf = new MemoryStream();
         public int PacketSize = 4096;
 
+        public void Clear() => _buf.SetLength(0);
         public void Byte(byte b) => _buf.WriteByte(b);
         public void Bytes(byte[] b) => _buf.Write(b, 0, b.Length);
         public void UShort(int v) { Byte((byte)v); Byte((byte)(v >> 8)); }
