@@ -2658,6 +2658,7 @@ CREATE TABLE [Clientes - Valores Personalizados] (
     [IDGrupoProduto] int NULL,
     [Valor] float NULL,
     [TipoValor] int NOT NULL,
+    [TipoFP] nvarchar(1) NULL,
     CONSTRAINT [PK_Clientes - Valores Personalizados] PRIMARY KEY ([Código]),
     CONSTRAINT [FK_Clientes - Valores Personalizados_Clientes_Cliente] FOREIGN KEY ([Cliente]) REFERENCES [Clientes] ([Código]),
     CONSTRAINT [FK_Clientes - Valores Personalizados_Grupos_IDGrupoProduto] FOREIGN KEY ([IDGrupoProduto]) REFERENCES [Grupos] ([Código]),

@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Linq;
 using System.ServiceModel;
 using System.Xml.Serialization;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 using FenteDex.Framework.ServicesInfo;
 using FenteDex.Update.Client.Model;
 

@@ -3,7 +3,7 @@ using System.Text;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 using FenteDex.Update.Client.Model;
 
 namespace FenteDex.Update.Client.ViewModel

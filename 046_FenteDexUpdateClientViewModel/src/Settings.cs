@@ -5,7 +5,7 @@ using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Serialization;
 using FenteDex.Framework.Infra;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 
 namespace FenteDex.Update.Client.ViewModel
 {
@@ -59,8 +59,9 @@ namespace FenteDex.Update.Client.ViewModel
             if (string.IsNullOrEmpty(this.ServerName))
                 LoadOldSettings();
 
-            // Overwritten on every load, so a ServerUri stored in the file is never used.
-            ServerUri = "http://updates.example/tsusrest5/Service.svc/";
+            // The vendor's address is the default when the file holds none.
+            if (string.IsNullOrEmpty(ServerUri))
+                ServerUri = "http://updates.example/tsusrest5/Service.svc/";
             return this;
         }
 

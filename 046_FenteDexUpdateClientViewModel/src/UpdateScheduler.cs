@@ -18,10 +18,10 @@ using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.DataContracts;
 using FenteDex.Framework.Infra.Extensions;
 using FenteDex.Framework.Infra.Helpers;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
+using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.UpdateService;
 using FenteDex.Update.Client.Model;
-using FenteDex.Update.Client.ViewModel.Contracts;
 using Timer = System.Threading.Timer;
 
 #endregion

@@ -38,6 +38,9 @@ namespace FenteDex.UpdateService.Model
             Client = 2,
             City = 3,
             State = 4,
+            Version = Build,
+            CNPJ = Client,
+            StateAcronym = State,
         }
     }
 }

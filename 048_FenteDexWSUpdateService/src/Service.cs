@@ -17,8 +17,8 @@ using System.Text;
 using System.Threading;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.DataContracts;
-using FenteDex.Framework.Infra.Extensions;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.UpdateService.Model;
 using FenteDex.UpdateService.Model.POCO;
@@ -79,7 +79,14 @@ namespace FenteDex.WS.UpdateService
             }
 
             Log = new EventLog(LOG_NAME, Environment.MachineName, LOG_SOURCE);
-            Log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+            try
+            {
+                Log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+            }
+            catch (NotSupportedException)
+            {
+                // Mono's event logs have no overflow policy.
+            }
             Log.Source = LOG_SOURCE;
         }
 

@@ -6,9 +6,7 @@ using System.ServiceModel;
 using System.ServiceModel.Web;
 using FenteDex.Framework.Infra.DataContracts;
 using System.Data.Entity;
-using FenteDex.UpdateService.Model.Models;
 using FenteDex.Framework.Infra;
-using FenteDex.WS.UpdateService.CommonStuff;
 using FenteDex.WS.UpdateService.Contracts;
 
 namespace FenteDex.WS.UpdateService
@@ -132,6 +130,6 @@ namespace FenteDex.WS.UpdateService
         [FaultContract(typeof(FaultHandler))]
         [OperationContract]
         [WebInvoke(Method = "POST", UriTemplate = "updateclientconcentrator", ResponseFormat = WebMessageFormat.Json, RequestFormat = WebMessageFormat.Json)]
-        bool UpdateClientConcentrator(List<Concentrator> concentrator);
+        bool UpdateClientConcentrator(List<Contracts.Concentrator> concentrator);
     }
 }

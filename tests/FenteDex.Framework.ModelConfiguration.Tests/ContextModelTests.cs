@@ -25,6 +25,15 @@ namespace FenteDex.Framework.ModelConfiguration.Tests
             Assert.Equal(new[] { "T016_IDNF", "T017_nItem" }, model.FindEntityType(typeof(T017_NFeEntradaITEMS)).FindPrimaryKey().Properties.Select(p => p.Name));
         }
 
+        [Fact]
+        public void ShippedSchemaScript_IsTheCreateScriptOfTheModel()
+        {
+            using var context = new ContextModel(ConnectionString);
+            var shipped = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Schema", "BeltaDex.sql")).Replace("\r", "");
+
+            Assert.Contains(context.Database.GenerateCreateScript().Replace("\r", ""), shipped);
+        }
+
         [Theory]
         [InlineData("DateDiff", "DATEDIFF(SECOND, [t].[T008_DataHora], GETDATE()) > 30")]
         [InlineData("DatePart", "DATEPART(HOUR, [t].[T008_DataHora]) = 5")]

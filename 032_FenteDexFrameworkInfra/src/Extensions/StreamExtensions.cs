@@ -8,6 +8,21 @@ namespace FenteDex.Framework.Infra.Extensions
     public static class StreamExtensions
     {
         /// <summary>
+        /// All the bytes of the stream, from its start when it can seek.
+        /// </summary>
+        public static byte[] ReadToEnd(this Stream stream)
+        {
+            if (stream.CanSeek)
+                stream.Position = 0;
+
+            using (var memory = new MemoryStream())
+            {
+                stream.CopyTo(memory);
+                return memory.ToArray();
+            }
+        }
+
+        /// <summary>
         /// Lazily reads the stream in chunks of at most length bytes, each a fresh array, so
         /// callers may keep chunks after the next one is read. For a 10-byte stream and length 4,
         /// it can yield 4, 4 and 2 bytes.

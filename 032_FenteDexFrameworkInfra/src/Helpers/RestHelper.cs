@@ -10,6 +10,44 @@ namespace FenteDex.Framework.Infra.Helpers
 {
 	public static class RestHelper
 	{
+		/// <summary>
+		/// GET of serveruri + service + parameters; the JSON reply is read into T. Any failure
+		/// gives default(T) unless IsThrowError is set.
+		/// </summary>
+		public static T GetResponse<T>(string serveruri,
+										  string service,
+										  string parameters,
+										  string headerBearer = "",
+										  string userProxy = "",
+										  string passProxy = "",
+										  string uriProxy = "",
+										  bool IsThrowError = false)
+		{
+			try
+			{
+				var request = (HttpWebRequest)WebRequest.Create(Path.Combine(serveruri, service) + parameters);
+				request.UserAgent = "FenteDex.App";
+				request.Accept = "application/json";
+
+				if (!string.IsNullOrEmpty(headerBearer))
+					request.Headers.Add("Authorization", "Bearer " + headerBearer);
+
+				if (!string.IsNullOrEmpty(uriProxy))
+					request.Proxy = new WebProxy(uriProxy, true) { Credentials = new NetworkCredential(userProxy, passProxy) };
+
+				using (var response = (HttpWebResponse)request.GetResponse())
+				using (var readStream = new StreamReader(response.GetResponseStream()))
+					return JsonConvert.DeserializeObject<T>(readStream.ReadToEnd());
+			}
+			catch
+			{
+				if (IsThrowError)
+					throw;
+
+				return default(T);
+			}
+		}
+
 		public static T PostResponse<T>(string serveruri,
 										   string service,
 										   object value,

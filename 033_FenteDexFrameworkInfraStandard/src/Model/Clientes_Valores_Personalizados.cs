@@ -26,6 +26,12 @@ namespace FenteDex.Framework.InfraStandard.Model
         /// </summary>
         public int TipoValor { get; set; }
 
+        /// <summary>
+        /// Payment kind the value applies to; "*" for any.
+        /// </summary>
+        [StringLength(1)]
+        public string TipoFP { get; set; }
+
         public virtual Clientes Clientes { get; set; }
 
         public virtual Produtos Produtos { get; set; }

@@ -1,7 +1,6 @@
 using System.Data.Entity;
 using System.Runtime.Serialization;
 using FenteDex.Framework.Infra.DataContracts;
-using FenteDex.UpdateService.Model.Models;
 using FenteDex.WS.UpdateService.Properties;
 
 namespace FenteDex.WS.UpdateService.Contracts

@@ -103,7 +103,16 @@ namespace FenteDex.Stubs.SqlServer
             c.CreateFunction("t_sname", (string n) => SqlGen.SplitLocal(n).schema);
             c.CreateFunction("t_tname", (string n) => SqlGen.SplitLocal(n).name);
             c.CreateFunction("t_typename", (string t) => SqlValues.Column("", t).SqlType);
-            c.CreateFunction("t_typelen", (string t) => { var x = SqlValues.Column("", t); return (long)(x.SqlType.StartsWith("n") && x.MaxLength > 0 ? x.MaxLength * 2 : x.MaxLength); });
+            c.CreateFunction("t_typelen", (string t) =>
+            {
+                var x = SqlValues.Column("", t);
+                return (long)(x.SqlType switch
+                {
+                    "bigint" or "float" or "datetime" or "datetime2" or "money" => 8, "int" or "real" => 4, "smallint" => 2, "tinyint" or "bit" => 1,
+                    "uniqueidentifier" => 16, "date" => 3, "time" => 5, "datetimeoffset" => 10, "decimal" or "numeric" => x.Precision > 19 ? 17 : 9,
+                    _ => x.SqlType.StartsWith("n") && x.MaxLength > 0 ? x.MaxLength * 2 : x.MaxLength,
+                });
+            });
             c.CreateFunction("t_charlen", (string t) => { var x = SqlValues.Column("", t); return SqlValues.IsString(x.SqlType) || x.SqlType.Contains("binary") ? (long?)x.MaxLength : null; });
             c.CreateFunction("t_precision", (string t) => { var x = SqlValues.Column("", t); return x.Precision > 0 ? (long?)x.Precision : x.SqlType == "int" ? 10 : x.SqlType == "bigint" ? 19 : null; });
             c.CreateFunction("t_scale", (string t) => { var x = SqlValues.Column("", t); return x.Precision > 0 || x.SqlType.EndsWith("int") ? (long?)x.Scale : null; });

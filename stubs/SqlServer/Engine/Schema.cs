@@ -37,6 +37,7 @@ namespace FenteDex.Stubs.SqlServer
                 }
                 if (st.Database.Equals(name, StringComparison.OrdinalIgnoreCase)) throw new SqlServerException(3702, $"Cannot drop database \"{name}\" because it is currently in use.");
                 foreach (var f in new[] { path, path + "-journal", path + "-wal", path + "-shm" }) File.Delete(f);
+                ForgetIdentity(st, null, path);
             }
         }
 
@@ -54,6 +55,7 @@ namespace FenteDex.Stubs.SqlServer
             if (notNull) sb.Append(" NOT NULL");
             if (SqlGen.IsTextType(token)) sb.Append(" COLLATE NOCASE");
             if (c.DefaultConstraint != null) sb.Append(" DEFAULT (").Append(gen.E(c.DefaultConstraint.Expression)).Append(')');
+            else if (token == "timestamp") sb.Append(" DEFAULT (t_rowversion())");
             foreach (var k in c.Constraints)
             {
                 switch (k)
@@ -399,7 +401,9 @@ namespace FenteDex.Stubs.SqlServer
                         lock (FileLock)
                         {
                             var target = DbPath(name) ?? Path.Combine(folder, name + ".sqlite");
+                            foreach (var f in new[] { target + "-wal", target + "-shm" }) File.Delete(f);
                             File.Copy(file, target, true);
+                            ForgetIdentity(st, null, target);
                         }
                         return None;
                     }
@@ -438,7 +442,10 @@ namespace FenteDex.Stubs.SqlServer
                         var p = NameParts(v0 is ColumnReferenceExpression cr ? string.Join(".", cr.MultiPartIdentifier.Identifiers.Select(i => i.Value)) : v0 is IdentifierLiteral il ? il.Value : Convert.ToString(Eval(st, v0)));
                         var local = SqlGen.LocalName(p.Count > 1 ? p[^2] : null, p[^1]);
                         if (d.Literals.Count > 2)
+                        {
                             Exec(st, "UPDATE __tsql_identity SET last = @v WHERE tbl = @t", ("@v", Convert.ToInt64(Eval(st, d.Literals[2].Value))), ("@t", local));
+                            ForgetIdentity(st, local);
+                        }
                         return None;
                     }
                 case DbccCommand.ShrinkDatabase: case DbccCommand.ShrinkFile:

@@ -120,6 +120,7 @@ namespace FenteDex.Stubs.SqlServer
             return DateTime.Parse(s, Inv, DateTimeStyles.None);
         }
 
+        static long rowVersion = DateTime.UtcNow.Ticks / 1000;   // timestamp/rowversion values: one increasing counter
         static string DateText(DateTime d) => d.ToString(DateFormat, Inv);
         static object Null(object v) => v == null || v is DBNull ? null : v;
 
@@ -184,6 +185,7 @@ namespace FenteDex.Stubs.SqlServer
         /// <summary>Registers the T-SQL functions (named t_*) on a connection; 'session' gives @@ROWCOUNT and the identity.</summary>
         public static void Register(SqliteConnection c, Session session, Func<string, long?> objectId, Func<string, long?> schemaId)
         {
+            c.CreateFunction("t_rowversion", () => { var b = BitConverter.GetBytes(System.Threading.Interlocked.Increment(ref rowVersion)); Array.Reverse(b); return b; });
             c.CreateFunction("t_getdate", () => DateText(DateTime.Now));
             c.CreateFunction("t_getutcdate", () => DateText(DateTime.UtcNow));
             c.CreateFunction("t_newid", () => Guid.NewGuid().ToString("D").ToUpperInvariant());

@@ -16,6 +16,17 @@ namespace FenteDex.Stubs.SqlServer
         public const string Version = "Microsoft SQL Server 2022 (RTM) - 16.0.1000.6 (X64) Developer Edition (stand-in on SQLite)";
         readonly string folder;
         static readonly object FileLock = new object();
+        // Identity values handed out by this process, per database file and table: sessions whose transactions
+        // do not see each other's rows yet still get distinct values, as SQL Server's identity does.
+        static readonly Dictionary<string, long> Issued = new Dictionary<string, long>();
+        static string IdentityKey(State st, string table) => (st.Conn.DataSource + "|" + table).ToLowerInvariant();
+
+        /// <summary>Forgets the identity values handed out for a table (null: all tables of the database).</summary>
+        static void ForgetIdentity(State st, string table, string path = null)
+        {
+            var prefix = ((path ?? st.Conn.DataSource) + "|" + table).ToLowerInvariant();
+            lock (Issued) foreach (var k in Issued.Keys.Where(k => table == null ? k.StartsWith(prefix) : k == prefix).ToList()) Issued.Remove(k);
+        }
 
         public SqliteEngine(string dataFolder)
         {
@@ -33,6 +44,7 @@ namespace FenteDex.Stubs.SqlServer
             public ICollection<string> Updated;   // columns of the UPDATE whose trigger runs (UPDATE(col))
             public readonly Dictionary<string, (object Value, string Type)> Vars = new Dictionary<string, (object, string)>(StringComparer.OrdinalIgnoreCase);
             public readonly Dictionary<string, long> NextId = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
+            public readonly Dictionary<string, long> IdIncrement = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
 
             public string VariableType(string name) => Vars.TryGetValue(name, out var v) ? v.Type : null;
 
@@ -82,7 +94,15 @@ namespace FenteDex.Stubs.SqlServer
             RegisterCatalogFunctions(st);
             st.Conn.CreateFunction("t_udf", (object[] args) => CallFunction(st, args));
             st.Conn.CreateFunction("t_updated", (string col) => st.Updated == null || st.Updated.Contains(col) ? 1L : 0L);
-            st.Conn.CreateFunction("t_next", (string t) => st.NextId[t] = st.NextId[t] + Identity(st, t).Value.Incr);
+            st.Conn.CreateFunction("t_next", (string t) =>
+            {
+                lock (Issued)
+                {
+                    var key = IdentityKey(st, t);
+                    var next = Math.Max(st.NextId[t], Issued.TryGetValue(key, out var i) ? i : long.MinValue) + st.IdIncrement[t];
+                    return Issued[key] = st.NextId[t] = next;
+                }
+            });
             session.EngineState = st;
             session.Database = st.Database;
             return st;

@@ -142,6 +142,7 @@ namespace FenteDex.Stubs.SqlServer
                         }
                         Exec(st, $"DROP TABLE {schema}.{Q(local)}");
                         Exec(st, "DELETE FROM __tsql_identity WHERE tbl = @t", ("@t", local));
+                        ForgetIdentity(st, local);
                     }
                     return None;
                 case TruncateTableStatement tt:
@@ -149,6 +150,7 @@ namespace FenteDex.Stubs.SqlServer
                         var local = new SqlGen(st).LocalName(tt.TableName);
                         Exec(st, $"DELETE FROM {new SqlGen(st).Table(tt.TableName)}");
                         Exec(st, "UPDATE __tsql_identity SET last = NULL WHERE tbl = @t", ("@t", local));
+                        ForgetIdentity(st, local);
                         return None;
                     }
                 case CreateIndexStatement ci:
@@ -346,6 +348,7 @@ namespace FenteDex.Stubs.SqlServer
             var last = Scalar(st, $"SELECT max(coalesce((SELECT last FROM __tsql_identity WHERE tbl = @t), @s - @i), coalesce((SELECT max({Q(col)}) FROM {Q(local)}), @s - @i))",
                 ("@t", local), ("@s", id.Seed), ("@i", id.Incr));
             st.NextId[local] = Convert.ToInt64(last);
+            st.IdIncrement[local] = id.Incr;
         }
 
         Result Insert(State st, InsertSpecification spec, WithCtesAndXmlNamespaces ctes) => InsertWith(st, new SqlGen(st), spec, ctes);
@@ -365,7 +368,11 @@ namespace FenteDex.Stubs.SqlServer
                     source = next == null ? "DEFAULT VALUES" : $"VALUES ({next})";
                     break;
                 case ValuesInsertSource v:
-                    source = "VALUES " + string.Join(", ", v.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select(gen.E).Concat(next == null ? Array.Empty<string>() : new[] { next })) + ")"));
+                    var types = local == null ? null : st.Columns(local).ToDictionary(c => c.Name, c => c.Type, StringComparer.OrdinalIgnoreCase);
+                    var names = cols.Count > 0 ? cols : types?.Keys.ToList();
+                    source = "VALUES " + string.Join(", ", v.RowValues.Select(r => "(" + string.Join(", ", r.ColumnValues.Select((x, i) =>
+                        Normalize(types != null && i < names.Count && types.TryGetValue(names[i], out var t) ? t : null, gen.E(x)))
+                        .Concat(next == null ? Array.Empty<string>() : new[] { next })) + ")"));
                     break;
                 case SelectInsertSource s:
                     var q = gen.Query(s.Select, null);
@@ -382,9 +389,20 @@ namespace FenteDex.Stubs.SqlServer
             }
             var before = HasTriggers(st, local) ? Scalar(st, $"SELECT coalesce(max(rowid), 0) FROM {Q(local)}") : null;
             var result = Dml(st, gen, sql, outCols, spec.OutputIntoClause, addId ? local : null);
+            if (id != null && !addId && result.RecordsAffected > 0)
+                st.Session.LastIdentity = Scalar(st, $"SELECT {Q(id.Value.Col)} FROM {Q(local)} WHERE rowid = last_insert_rowid()");
             if (before != null) Fire(st, local, TriggerActionType.Insert, $"SELECT * FROM {Q(local)} WHERE rowid > {before}", null, null);
             return result;
         }
+
+        /// <summary>A value stored into a column of the given type, in the form the engine keeps that type.</summary>
+        static string Normalize(string type, string value) => type switch
+        {
+            "datetime" or "datetime2" or "smalldatetime" => $"t_datetime({value})",
+            "date" => $"t_date({value})",
+            "uniqueidentifier" => $"t_guid({value})",
+            _ => value,
+        };
 
         /// <summary>Fires the triggers after a statement, keeping the statement's SCOPE_IDENTITY and @@ROWCOUNT.</summary>
         void Fire(State st, string local, TriggerActionType action, string inserted, string deleted, ICollection<string> updated)
@@ -446,13 +464,15 @@ namespace FenteDex.Stubs.SqlServer
             {
                 if (!(c is AssignmentSetClause a) || a.Column == null || a.Variable != null) throw new SqlServerException(40000, "Only SET column = value is supported in UPDATE by the SQL Server stand-in.");
                 var col = Q(a.Column.MultiPartIdentifier.Identifiers.Last().Value);
-                var v = gen.E(a.NewValue);
+                var v = Normalize(local == null ? null : st.ColumnType(local, a.Column.MultiPartIdentifier.Identifiers.Last().Value), gen.E(a.NewValue));
                 return col + " = " + a.AssignmentKind switch
                 {
                     AssignmentKind.Equals => v, AssignmentKind.AddEquals => $"{col} + {v}", AssignmentKind.SubtractEquals => $"{col} - {v}",
                     AssignmentKind.MultiplyEquals => $"{col} * {v}", AssignmentKind.DivideEquals => $"{col} / {v}", _ => throw new SqlServerException(40000, "Unsupported assignment."),
                 };
             }).ToList();
+            if (local != null)
+                sets.AddRange(st.Columns(local).Where(c => c.Type == "timestamp").Select(c => Q(c.Name) + " = t_rowversion()"));
             var where = Conditions(gen, on, spec.WhereClause);
             var sql = $"UPDATE {target} SET {string.Join(", ", sets)}" + (from != null ? " FROM " + from : "") + where;
             List<GenColumn> outCols = null;

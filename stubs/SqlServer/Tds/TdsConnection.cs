@@ -37,29 +37,8 @@ namespace FenteDex.Stubs.SqlServer.Tds
                 {
                     var msg = TdsReader.ReadMessage(_net);
                     if (msg == null) break;
-                    if ((msg.Status & 0x18) != 0) ResetConnection();
-                    try
-                    {
-                        switch (msg.Type)
-                        {
-                            case 0x12: PreLogin(); break;
-                            case 0x10: if (!Login(msg)) return; break;
-                            case 0x01: Batch(msg); break;
-                            case 0x03: Rpc(msg); break;
-                            case 0x0E: TransactionManager(msg); break;
-                            case 0x06: _out.Done(0xFD, TdsWriter.DoneAttn, 0, 0); break;
-                            default: throw new SqlServerException(4002, "The incoming tabular data stream (TDS) protocol stream is incorrect.");
-                        }
-                    }
-                    catch (Exception e) when (!(e is System.IO.IOException || e is SocketException))
-                    {
-                        // A request the front end could not read or a value it could not encode: the reply
-                        // written so far is dropped and the client gets the error instead of a broken stream.
-                        _out.Clear();
-                        _out.Error(e is SqlServerException se ? se.Number : 50000, 1, 16, e.Message, ServerName);
-                        _out.Done(0xFD, TdsWriter.DoneError, 0, 0);
-                    }
-                    _out.Flush(_net);
+                    if (msg.Type == 0x53) { Mars(msg.Data); break; }
+                    if (!Dispatch(msg, _net)) break;
                 }
             }
             catch (Exception e) when (e is System.IO.IOException || e is SocketException || e is ObjectDisposedException) { }
@@ -70,13 +49,81 @@ namespace FenteDex.Stubs.SqlServer.Tds
             }
         }
 
-        void PreLogin()
+        /// <summary>Answers one request message on the given stream; false when the connection must end.</summary>
+        bool Dispatch(TdsReader msg, System.IO.Stream reply)
         {
+            if ((msg.Status & 0x18) != 0) ResetConnection();
+            try
+            {
+                switch (msg.Type)
+                {
+                    case 0x12: PreLogin(msg); break;
+                    case 0x10: if (!Login(msg)) return false; break;
+                    case 0x01: Batch(msg); break;
+                    case 0x03: Rpc(msg); break;
+                    case 0x0E: TransactionManager(msg); break;
+                    case 0x06: _out.Done(0xFD, TdsWriter.DoneAttn, 0, 0); break;
+                    default: throw new SqlServerException(4002, "The incoming tabular data stream (TDS) protocol stream is incorrect.");
+                }
+            }
+            catch (Exception e) when (!(e is System.IO.IOException || e is SocketException))
+            {
+                // A request the front end could not read or a value it could not encode: the reply
+                // written so far is dropped and the client gets the error instead of a broken stream.
+                _out.Clear();
+                _out.Error(e is SqlServerException se ? se.Number : 50000, 1, 16, e.Message, ServerName);
+                _out.Done(0xFD, TdsWriter.DoneError, 0, 0);
+            }
+            _out.Flush(reply);
+            return true;
+        }
+
+        /// <summary>MARS: after login the client frames each TDS packet in an SMP header (16 bytes: 0x53, flags,
+        /// session id, length, sequence number, window). All sessions share this connection's state; a request
+        /// is answered whole when its last packet arrives, on the session it came from.</summary>
+        void Mars(byte[] start)
+        {
+            const byte Syn = 0x01, Fin = 0x04, Data = 0x08;
+            var sessions = new Dictionary<ushort, SmpSession>();
+            var head = new byte[16];
+            Array.Copy(start, head, 8);
+            if (!TdsReader.Fill(_net, head, 8, 16)) return;
+            while (true)
+            {
+                byte flags = head[1];
+                ushort sid = BitConverter.ToUInt16(head, 2);
+                var payload = new byte[BitConverter.ToInt32(head, 4) - 16];
+                if (!TdsReader.Fill(_net, payload, 0, payload.Length)) return;
+                if ((flags & Syn) != 0) sessions[sid] = new SmpSession(_net, sid);
+                else if ((flags & Fin) != 0) sessions.Remove(sid);
+                else if ((flags & Data) != 0 && sessions.TryGetValue(sid, out var session))
+                {
+                    session.Received = BitConverter.ToUInt32(head, 8);
+                    session.Pending.Write(payload, 0, payload.Length);
+                    if (payload.Length > 1 && (payload[1] & 1) != 0)
+                    {
+                        var msg = TdsReader.ReadMessage(new System.IO.MemoryStream(session.Pending.ToArray()));
+                        session.Pending.SetLength(0);
+                        if (!Dispatch(msg, session)) return;
+                    }
+                    else session.Ack();
+                }
+                if (!TdsReader.Fill(_net, head, 0, 16)) return;
+            }
+        }
+
+        void PreLogin(TdsReader r)
+        {
+            // The client's options: token, offset, length (big-endian) until 0xFF. MARS is granted as asked.
+            byte mars = 0;
+            for (int at = 0; at + 5 <= r.Data.Length && r.Data[at] != 0xFF; at += 5)
+                if (r.Data[at] == 4) mars = r.Data[(r.Data[at + 1] << 8) | r.Data[at + 2]];
+
             // VERSION, ENCRYPTION (2 = not supported), INSTOPT, THREADID, MARS, then the terminator.
             var options = new (byte Token, byte[] Data)[]
             {
                 (0, new byte[] { 16, 0, 0x03, 0xE8, 0, 0 }), (1, new byte[] { 2 }), (2, new byte[] { 0 }),
-                (3, new byte[0]), (4, new byte[] { 0 })
+                (3, new byte[0]), (4, new byte[] { mars })
             };
             int offset = options.Length * 5 + 1;
             foreach (var (token, data) in options)
@@ -156,8 +203,8 @@ namespace FenteDex.Stubs.SqlServer.Tds
         }
 
         /// <summary>Runs a statement and writes its results; in an RPC the DONEs are DONEINPROC and output
-        /// parameters come back as RETURNVALUE. Returns false when an error was sent.</summary>
-        bool Run(string sql, List<SqlParam> parameters, List<ResultColumn> types, bool inProc, Action beforeReturnValues = null)
+        /// parameters come back as RETURNVALUE.</summary>
+        void Run(string sql, List<SqlParam> parameters, List<ResultColumn> types, bool inProc, Action beforeReturnValues = null)
         {
             var results = new List<Result>();
             SqlServerException error = null;
@@ -209,7 +256,6 @@ namespace FenteDex.Stubs.SqlServer.Tds
             }
             else if (error == null)
                 _out.Done(done, 0, 0, 0);
-            return error == null;
         }
 
         /// <summary>Tells the client of a transaction begun or ended by the statements (BEGIN TRAN, COMMIT).</summary>

@@ -15,7 +15,8 @@ namespace FenteDex.Stubs.SqlServer.Tds
 
         TdsReader(byte type, byte status, byte[] data) { Type = type; Status = status; Data = data; }
 
-        /// <summary>Reads packets until end-of-message; null when the client has gone.</summary>
+        /// <summary>Reads packets until end-of-message; null when the client has gone. A MARS (SMP) header
+        /// comes back as a message of type 0x53 holding its first 8 bytes.</summary>
         public static TdsReader ReadMessage(Stream net)
         {
             var body = new MemoryStream();
@@ -24,21 +25,21 @@ namespace FenteDex.Stubs.SqlServer.Tds
             bool started = false;
             while (true)
             {
-                if (!Fill(net, head, 8)) return null;
+                if (!Fill(net, head, 0, 8)) return null;
+                if (!started && head[0] == 0x53) return new TdsReader(0x53, 0, head);
                 if (!started) { type = head[0]; first = head[1]; started = true; }
                 status = head[1];
                 int len = (head[2] << 8) | head[3];
                 var part = new byte[len - 8];
-                if (!Fill(net, part, part.Length)) return null;
+                if (!Fill(net, part, 0, part.Length)) return null;
                 body.Write(part, 0, part.Length);
                 if ((status & 1) != 0) break;
             }
             return new TdsReader(type, first, body.ToArray());
         }
 
-        static bool Fill(Stream s, byte[] buf, int n)
+        public static bool Fill(Stream s, byte[] buf, int got, int n)
         {
-            int got = 0;
             while (got < n)
             {
                 int r;

@@ -39,9 +39,11 @@ namespace FenteDex.Stubs.SqlServer.Tds
             {
                 int n = Math.Min(max, data.Length - pos);
                 bool last = pos + n >= data.Length;
-                var head = new byte[] { type, (byte)(last ? 1 : 0), (byte)((n + 8) >> 8), (byte)(n + 8), 0, 0, (byte)id++, 0 };
-                net.Write(head, 0, 8);
-                net.Write(data, pos, n);
+                var packet = new byte[n + 8];
+                packet[0] = type; packet[1] = (byte)(last ? 1 : 0); packet[2] = (byte)((n + 8) >> 8); packet[3] = (byte)(n + 8);
+                packet[6] = (byte)id++;
+                Array.Copy(data, pos, packet, 8, n);
+                net.Write(packet, 0, packet.Length);                // one write per packet: one SMP frame under MARS
                 pos += n;
             } while (pos < data.Length);
             net.Flush();
