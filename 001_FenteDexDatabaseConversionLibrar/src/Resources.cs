@@ -31,6 +31,12 @@ namespace FenteDex.DatabaseConversion.Library
             Destino = 2,
             Resume = 3,
             Execution = 4,
+            // The same five wizard steps under the names the conversion view model uses.
+            Inicial = Origem,
+            CampoOrigem = OrigemFind,
+            CampoOrigemCredenciais = Destino,
+            CampoDestinoCredenciais = Resume,
+            Conversao = Execution,
         }
 
         public enum Enum_BD

@@ -19,8 +19,8 @@ namespace Service
             try
             {
                 // Lets the log overwrite old entries when full, so startup and stop entries keep
-                // being written.
-                EventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+                // being written. Mono's event log has no overflow policy and throws NotSupportedException.
+                try { EventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
 
                 updService = new UpdateScheduler();
 

@@ -8,7 +8,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using static System.Net.Mime.MediaTypeNames;
 using static FenteDex.Framework.InfraStandard.Commons.Extensions.enumerators;
-using static FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Proxy;
 using System.IO;

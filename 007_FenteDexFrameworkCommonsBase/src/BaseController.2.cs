@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Security.Cryptography;
 using FenteDex.Framework.InfraStandard.Commons;
-using FenteDex.Framework.Model.Entities;
-using FenteDex.Framework.DfeStandard.Commons;
 using FenteDex.Framework.CommonsBase.Properties;
 
 namespace FenteDex.Framework.CommonsBase

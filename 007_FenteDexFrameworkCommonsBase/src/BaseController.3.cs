@@ -17,11 +17,8 @@ using FenteDex.Framework.InfraStandard.Proxy;
 using System.ComponentModel.DataAnnotations;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Commons;
-using FenteDex.Framework.InfraStandard.Proxy.SivaLiberti;
 using FenteDex.Framework.InfraStandard.Proxy.Utilitarios;
 using Newtonsoft.Json;
-using FenteDex.Framework.InfraStandard.Proxy.BuildPos;
-using FenteDex.Framework.CommonsBase.Utilitarios;
 using FenteDex.Framework.CommonsBase.Integracoes.Fidelidade;
 
 
@@ -241,7 +238,7 @@ namespace FenteDex.Framework.CommonsBase
 						Cidade = GetEmpresa.Cidade,
 						UF = GetEmpresa.UF
 					},
-					Pgtos = pgtos != null ? pgtos.GroupBy(a => a.T011_FormaDePagto).Select(a => new Proxy_Fidelidade_Pagamentos() { eFpgto = MapEnumFormaDePagamento(a.Key), ValorBruto = (float)a.Sum(b => b.T011_Valor) }).ToList() : null,
+					Pgtos = pgtos != null ? pgtos.GroupBy(a => a.T011_FormaDePagto).Select(a => new Proxy_Fidelidade_Pagamentos() { eFpgto = ToFormaPgto(a.Key), ValorBruto = (float)a.Sum(b => b.T011_Valor) }).ToList() : null,
 					Itens = vendas != null ? vendas.GroupBy(a => new { a.IDProduto, a.Unidade, a.Descricao, a.Valor_Unitario }).Select(a => new Proxy_Fidelidade_Itens
 					{
 						Codigo = a.Key.IDProduto,

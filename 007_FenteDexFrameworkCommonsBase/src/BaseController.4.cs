@@ -8,17 +8,11 @@ using Gma.QrCodeNet.Encoding;
 using Gma.QrCodeNet.Encoding.Windows.Render;
 using Microsoft.EntityFrameworkCore;
 using FenteDex.Framework.Infra;
-using FenteDex.Framework.Infra.Collections;
 using FenteDex.Framework.Infra.EscPos;
-using FenteDex.Framework.InfraStandard.Attributes;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Commons.Html;
-using FenteDex.Framework.InfraStandard.Implements;
-using FenteDex.Framework.InfraStandard.Interface;
-using FenteDex.Framework.InfraStandard.Log;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 

@@ -22,7 +22,7 @@ using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.InfraStandard.Proxy;
 using FenteDex.Framework.Model;
 using FenteDex.Framework.Model.Functions;
-using static FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 
 namespace FenteDex.Framework.CommonsBase
 {

@@ -7,7 +7,6 @@ using System.Net.Mail;
 using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.EntityFrameworkCore;
-using FenteDex.Framework.DfeStandard;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;

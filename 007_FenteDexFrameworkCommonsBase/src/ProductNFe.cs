@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using FenteDex.Framework.DfeStandard;
 
 namespace FenteDex.Framework.CommonsBase
 {

@@ -9,7 +9,7 @@ using System.Threading;
 using System.Windows;
 using FenteDex.DatabaseClear.ViewModel.Properties;
 using FenteDex.Framework.Infra.Extensions;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 
 
 namespace FenteDex.DatabaseClear.ViewModel

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using FenteDex.DatabaseClear.ViewModel.Properties;
 using System.Reflection;
 
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 
 namespace FenteDex.DatabaseClear.ViewModel
 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using FenteDex.Framework.DFe.Blocos;
 using FenteDex.Framework.DFe.Graphics;
+using FenteDex.Framework.DFe.Elementos;
 using FenteDex.Framework.DFe.Modelo;
 using FenteDex.Framework.DFe.NF;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;

@@ -1,4 +1,4 @@
-using org.pdfclown.documents;
+﻿using org.pdfclown.documents;
 using org.pdfclown.documents.contents.colorSpaces;
 using System;
 using System.Collections.Generic;
@@ -68,6 +68,11 @@ namespace FenteDex.Framework.DFe
         public ElementoBase Bloco_Produtos(DanfeViewModel viewModel, float widhtFolha)
         {
             return new NFSe_BlocoTabelaProdutosServicos(viewModel, EstiloPadrao);
+        }
+
+        public ElementoBase Bloco_Eventos(Modelo.DanfeViewModel viewModel, float widhtFolha)
+        {
+            throw new NotSupportedException();
         }
 
         private class NFSe_ReadXml

@@ -1,10 +1,11 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Text;
 using System.IO;
 using System.Linq;
 using FenteDex.Framework.DFe.Graphics;
+using FenteDex.Framework.DFe.Elementos;
 using org.pdfclown.documents;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 
@@ -69,6 +70,11 @@ namespace FenteDex.Framework.DFe
         public ElementoBase Bloco_Produtos(Modelo.DanfeViewModel viewModel, float widhtFolha)
         {
             return new CFe_BlocoTabelaProdutosServicos(viewModel,EstiloPadrao);
+        }
+
+        public ElementoBase Bloco_Eventos(Modelo.DanfeViewModel viewModel, float widhtFolha)
+        {
+            throw new NotSupportedException();
         }
         #endregion
 

@@ -1,4 +1,4 @@
-using System.ComponentModel;
+﻿using System.ComponentModel;
 
 namespace FenteDex.Framework.DFe
 {
@@ -18,5 +18,8 @@ namespace FenteDex.Framework.DFe
 
         [Description("80mm em A4")]
         Continuo_80mmEmA4,
+
+        /// <summary>The landscape sheet under the name the stub text uses.</summary>
+        Horizontal = Paisagem,
     }
 }

@@ -15,6 +15,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Serialization;
 using FenteDex.Framework.DFe.Blocos;
 using FenteDex.Framework.DFe.Graphics;
+using FenteDex.Framework.DFe.Elementos;
 using FenteDex.Framework.DFe.Modelo;
 using Image = System.Drawing.Image;
 using Encoder = System.Drawing.Imaging.Encoder;

@@ -37,7 +37,8 @@ namespace FenteDex.Update.Client.ViewModel
             if (!EventLog.Exists(LOG_NAME)) EventLog.CreateEventSource(new EventSourceCreationData(LOG_SOURCE, LOG_NAME));
 
             LogEventos = new EventLog(LOG_NAME, Environment.MachineName, LOG_SOURCE);
-            LogEventos.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+            // Mono's event log has no overflow policy and throws NotSupportedException.
+            try { LogEventos.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
             LogEventos.Source = LOG_SOURCE;
         }
 

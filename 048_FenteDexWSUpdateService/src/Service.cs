@@ -60,7 +60,8 @@ namespace FenteDex.WS.UpdateService
 
                 if (string.IsNullOrEmpty(address))
                 {
-                    address = (properties[RemoteEndpointMessageProperty.Name] as RemoteEndpointMessageProperty).Address;
+                    // Mono's self-host transport gives no remote endpoint; the client is then recorded as loopback.
+                    address = (properties[RemoteEndpointMessageProperty.Name] as RemoteEndpointMessageProperty)?.Address ?? IPAddress.Loopback.ToString();
                 }
 
                 return address;

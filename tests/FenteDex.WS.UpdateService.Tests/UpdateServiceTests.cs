@@ -203,6 +203,16 @@ namespace FenteDex.WS.UpdateService.Tests
         }
 
         [Fact]
+        public void A_failed_operation_answers_500_with_its_reason_and_the_host_keeps_serving()
+        {
+            var error = Assert.Throws<WebException>(() => _service.Get($"getupdate?clientid=1&updateid={Guid.NewGuid()}"));
+            Assert.StartsWith("Release não encontrado!", (string)JToken.Parse(error.Message)["Reason"]);
+            Assert.Equal(HttpStatusCode.InternalServerError, ((HttpWebResponse)((WebException)error.InnerException).Response).StatusCode);
+
+            Assert.Equal(-1, (int)_service.Get("validateclient/99999999000199"));
+        }
+
+        [Fact]
         public void Updateclientmodulesinfo_stores_the_build_and_the_modules_of_the_station()
         {
             int clientId;
@@ -227,6 +237,46 @@ namespace FenteDex.WS.UpdateService.Tests
                 Assert.Equal("19", client.R004_C003XC006.Single().R004_Build);
                 Assert.Equal("2.1.0", client.R008_ER_SC_Modules.Single(m => m.R008_Module == "FenteDex.Nfe").R008_Version);
             }
+        }
+    
+
+        [Fact]
+        public void Updateclientconcentrator_replaces_the_equipment_of_the_station_with_the_reported_one()
+        {
+            int clientId;
+            using (var db = new ModelDb())
+            {
+                var client = Client(db, "50.000.000/0001-50");
+                db.SaveChanges();
+                clientId = client.C003_ID;
+            }
+
+            foreach (var firmware in new[] { "1.0", "2.0" })
+                Assert.True((bool)_service.Post("updateclientconcentrator", new[]
+                {
+                    new { ClientCnpj = "50.000.000/0001-50", AutomationType = 0, AutomationModel = 0, AutomationCommunicationType = 1, AutomationFirmwareVersion = firmware }
+                }));
+
+            using (var db = new ModelDb())
+            {
+                var equipment = db.C003Entities.Include(c => c.S023_Equipamentos).Single(c => c.C003_ID == clientId).S023_Equipamentos.Single();
+                Assert.Equal(new[] { "Super Gerente", "COMPANY - CBC", "Ethernet", "2.0" },
+                    new[] { equipment.S023_EquipmentType, equipment.S023_AutomationModel, equipment.S023_ComunicationType, equipment.S023_AutomationFirmwareVersion });
+            }
+        }
+
+        [Fact]
+        public void Pendenciesdfe_stores_the_pending_count_and_answers_the_dfe_block_of_the_client()
+        {
+            using (var db = new ModelDb())
+            {
+                Client(db, "11.222.333/0001-81").C003_DfeIsBloqueio = true;
+                db.SaveChanges();
+            }
+
+            Assert.True((bool)_service.Get("pendenciesdfe?cnpj=11222333000181&numberpendencies=3"));
+            using (var db = new ModelDb())
+                Assert.Equal(3, db.C003Entities.Single(c => c.C003_CNPJ_CPF == "11.222.333/0001-81").C003_DfeQtdePendente);
         }
     }
 }

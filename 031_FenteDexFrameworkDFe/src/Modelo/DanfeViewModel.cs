@@ -1,9 +1,6 @@
 using System.IO;
 using System;
 using System.Linq;
-using FenteDex.Framework.DFe.Modelo.NFSe;
-using FenteDex.Framework.DFe.NC.Danfe.Nfse;
-using FenteDex.Framework.DFe.Servicos;
 
 namespace FenteDex.Framework.DFe.Modelo
 {

@@ -2,9 +2,6 @@ using System;
 using System.Xml;
 using System.IO;
 using System.Collections.Generic;
-using FenteDex.Framework.DFe.Servicos;
-using FenteDex.Framework.DFe.Utils;
-using FenteDex.Framework.DFe.Servicos.Modelo;
 
 #pragma warning disable 1591
 

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 
@@ -51,6 +51,22 @@ namespace FenteDex.Framework.DFe.Modelo
         /// <summary>
         /// The lists start empty, not null, so an MDF-e without road data still renders.
         /// </summary>
+        /// <summary>modal of the MDF-e.</summary>
+        public enum tpModal
+        {
+            Rodoviario = 1,
+            Aereo = 2,
+            Aquaviario = 3,
+            Ferroviario = 4,
+        }
+
+        /// <summary>tpEvento codes of the MDF-e events read here.</summary>
+        public enum tpEvento
+        {
+            Cancelamento = 110111,
+            Encerramento = 110112,
+        }
+
         public vm_MDFe()
         {
             this.Emitente = new EmpresaViewModel();

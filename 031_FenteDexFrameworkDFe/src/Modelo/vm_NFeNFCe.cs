@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using FenteDex.Framework.DFe.Servicos.Modelo.NFe;
 
 namespace FenteDex.Framework.DFe.Modelo
 {

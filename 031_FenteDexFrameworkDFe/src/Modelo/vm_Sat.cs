@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Xml.Serialization;
 using System.Collections.Generic;
-using FenteDex.Framework.DFe.Servicos.Modelo.NFe;
 
 namespace FenteDex.Framework.DFe.Modelo
 {

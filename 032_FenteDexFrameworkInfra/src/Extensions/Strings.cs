@@ -34,6 +34,11 @@ namespace FenteDex.Framework.Infra.Extensions
 
         public static string ToCpfCnpj(this string value) => InfraStrings.ToCPFCNPJ(value);
 
+        /// <summary>
+        /// Called as Strings.IsNumeric(text); the rule is Bool.IsNumeric.
+        /// </summary>
+        public static bool IsNumeric(string value) => Bool.IsNumeric(value);
+
         public static string SubstringLenght(this string value, int lenght)
         {
             if (string.IsNullOrEmpty(value))

@@ -120,7 +120,9 @@ namespace FenteDex.Stubs.SqlServer
                 TableNames(st).Select(t => SqlGen.LocalName(t.Schema, t.Table)).Where(t => ObjId(t) == obj)
                     .Select(t => st.Columns(t).ElementAtOrDefault((int)col - 1).Name).FirstOrDefault());
             c.CreateFunction("t_object_name", (long obj) => TableNames(st).Where(t => ObjId(SqlGen.LocalName(t.Schema, t.Table)) == obj).Select(t => t.Table).FirstOrDefault());
-            c.CreateFunction("t_schema_name", (object id) => id == null || id is DBNull ? "dbo" : null);
+            c.CreateFunction("t_schema_name", () => "dbo");
+            c.CreateFunction("t_schema_name", (long id) => id == 1 ? "dbo" : id == 2 ? "guest" : id == 3 ? "INFORMATION_SCHEMA" : id == 4 ? "sys"
+                : TableNames(st).Select(t => t.Schema).Append(null).FirstOrDefault(n => n == null || SchemaId(st, n) == id));
             c.CreateFunction("t_objectproperty", (long? obj, string prop) =>
             {
                 var table = TableNames(st).Select(t => SqlGen.LocalName(t.Schema, t.Table)).FirstOrDefault(t => ObjId(t) == obj);

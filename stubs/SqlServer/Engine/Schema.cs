@@ -104,6 +104,11 @@ namespace FenteDex.Stubs.SqlServer
                 .SelectMany(u => u.Columns.Select(x => x.Column.MultiPartIdentifier.Identifiers.Last().Value)).ToHashSet(StringComparer.OrdinalIgnoreCase);
             var parts = def.ColumnDefinitions.Select(c => ColumnDef(gen, c, pk))
                 .Concat(def.TableConstraints.Where(c => !(c is DefaultConstraintDefinition)).Select(c => ConstraintDef(gen, c))).ToList();
+            if (identityTable != null)
+            {
+                Exec(st, "DELETE FROM __tsql_identity WHERE tbl = @t", ("@t", identityTable));
+                ForgetIdentity(st, identityTable);
+            }
             foreach (var c in def.ColumnDefinitions.Where(c => c.IdentityOptions != null))
             {
                 if (identityTable == null) continue;

@@ -40,7 +40,7 @@ namespace FenteDex.Stubs.SqlServer
 
         /// <summary>The SQLite table name of a T-SQL schema and table: dbo.T is "T", upd.T is "upd.T".</summary>
         public static string LocalName(string schema, string name) =>
-            schema == null || schema.Equals("dbo", StringComparison.OrdinalIgnoreCase) ? name : schema + "." + name;
+            string.IsNullOrEmpty(schema) || schema.Equals("dbo", StringComparison.OrdinalIgnoreCase) ? name : schema + "." + name;
 
         public static (string schema, string name) SplitLocal(string local)
         {
@@ -147,7 +147,7 @@ namespace FenteDex.Stubs.SqlServer
                     {
                         case "count": case "len": case "charindex": case "datediff": case "datepart": case "year": case "month": case "day":
                         case "object_id": case "schema_id": case "datalength": case "db_id": case "isnumeric": case "row_number": case "rank": case "dense_rank":
-                        case "checksum":
+                        case "checksum": case "ascii": case "unicode": case "isdate":
                             return "int";
                         case "count_big": return "bigint";
                         case "getdate": case "getutcdate": case "eomonth": return "datetime";
@@ -162,6 +162,7 @@ namespace FenteDex.Stubs.SqlServer
                             return f.Parameters.Count > 0 ? TypeOf(f.Parameters[0]) : null;
                         case "format": case "upper": case "lower": case "ltrim": case "rtrim": case "trim": case "substring": case "replace":
                         case "replicate": case "concat": case "left": case "right": case "stuff": case "reverse": case "space": case "str":
+                        case "char": case "nchar": case "string_agg":
                             return "nvarchar_4000";
                         default: return null;
                     }
@@ -336,6 +337,12 @@ namespace FenteDex.Stubs.SqlServer
                 case "scope_identity": case "ident_current": return "t_scope_identity()";
                 case "db_name": return f.Parameters.Count == 0 ? "t_db_name()" : $"t_db_name({Args(f)})";
                 case "db_id": return $"t_db_id({Args(f)})";
+                case "char": case "nchar": return $"char({Args(f)})";
+                case "ascii": case "unicode": return $"unicode({Args(f)})";
+                case "string_agg": return $"group_concat({Args(f)})";
+                case "square": return $"(({E(f.Parameters[0])}) * ({E(f.Parameters[0])}))";
+                case "isdate": return $"t_isdate({Args(f)})";
+                case "rand": return "((random() % 1000000 + 1000000) % 1000000 / 1000000.0)";
                 case "object_id": case "schema_id": case "serverproperty": case "len": case "datalength": case "charindex": case "replicate":
                 case "space": case "reverse": case "stuff": case "format": case "floor": case "ceiling": case "power": case "sqrt":
                 case "str": case "eomonth": case "isnumeric": case "checksum":
@@ -370,7 +377,7 @@ namespace FenteDex.Stubs.SqlServer
                         BooleanComparisonType.NotEqualToBrackets or BooleanComparisonType.NotEqualToExclamation => "<>",
                         _ => throw Unsupported(c),
                     };
-                    return $"{E(c.FirstExpression)} {op} {E(c.SecondExpression)}";
+                    return $"{Side(c.FirstExpression, c.SecondExpression)} {op} {Side(c.SecondExpression, c.FirstExpression)}";
                 case BooleanBinaryExpression bb:
                     return $"({B(bb.FirstExpression)} {(bb.BinaryExpressionType == BooleanBinaryExpressionType.And ? "AND" : "OR")} {B(bb.SecondExpression)})";
                 case BooleanNotExpression n: return $"NOT ({B(n.Expression)})";
@@ -379,13 +386,26 @@ namespace FenteDex.Stubs.SqlServer
                 case LikePredicate l:
                     return $"{E(l.FirstExpression)} {(l.NotDefined ? "NOT " : "")}LIKE {E(l.SecondExpression)}" + (l.EscapeExpression != null ? " ESCAPE " + E(l.EscapeExpression) : "");
                 case InPredicate i:
-                    return $"{E(i.Expression)} {(i.NotDefined ? "NOT " : "")}IN (" + (i.Subquery != null ? Query(i.Subquery.QueryExpression, null) : string.Join(", ", i.Values.Select(E))) + ")";
+                    return $"{E(i.Expression)} {(i.NotDefined ? "NOT " : "")}IN (" + (i.Subquery != null ? Query(i.Subquery.QueryExpression, null) : string.Join(", ", i.Values.Select(v => Side(v, i.Expression)))) + ")";
                 case ExistsPredicate ex: return "EXISTS (" + Query(ex.Subquery.QueryExpression, null) + ")";
                 case UpdateCall u: return $"t_updated({Lit(u.Identifier.Value)}) = 1";
                 case BooleanTernaryExpression t:
-                    return $"{E(t.FirstExpression)} {(t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? "NOT " : "")}BETWEEN {E(t.SecondExpression)} AND {E(t.ThirdExpression)}";
+                    return $"{E(t.FirstExpression)} {(t.TernaryExpressionType == BooleanTernaryExpressionType.NotBetween ? "NOT " : "")}BETWEEN {Side(t.SecondExpression, t.FirstExpression)} AND {Side(t.ThirdExpression, t.FirstExpression)}";
                 default: throw Unsupported(b);
             }
+        }
+
+        /// <summary>A value compared with 'other': a date literal compared with a date column takes the form the
+        /// engine stores dates in ('2020-01-01T00:00:00.000' and '2020-01-01' become '2020-01-01 00:00:00').</summary>
+        string Side(ScalarExpression value, ScalarExpression other)
+        {
+            if (value is StringLiteral s && System.Text.RegularExpressions.Regex.IsMatch(s.Value, @"^\s*(\d{4}-\d{2}-\d{2}|\d{8})([ T]|\s*$)")
+                && TypeOf(other) is string t && (t.StartsWith("date") || t == "smalldatetime"))
+            {
+                try { return Lit(SqlValues.ToDateTime(s.Value).ToString(SqlValues.DateFormat, System.Globalization.CultureInfo.InvariantCulture)); }
+                catch (FormatException) { }
+            }
+            return E(value);
         }
 
         // ---------- queries ----------
@@ -452,6 +472,7 @@ namespace FenteDex.Stubs.SqlServer
         {
             var sb = new StringBuilder();
             if (q.OrderByClause != null) sb.Append(' ').Append(OrderBy(q.OrderByClause));
+            if (top != null && top.Percent && top.Expression is IntegerLiteral { Value: "100" }) top = null;   // TOP 100 PERCENT: all rows
             if (top != null)
             {
                 if (top.Percent) throw Unsupported(top);
@@ -520,6 +541,21 @@ namespace FenteDex.Stubs.SqlServer
                     return $"{TableRef(j.FirstTableReference)} {kind} {TableRef(j.SecondTableReference)} ON {B(j.SearchCondition)}";
                 case UnqualifiedJoin u when u.UnqualifiedJoinType == UnqualifiedJoinType.CrossJoin:
                     return $"{TableRef(u.FirstTableReference)} CROSS JOIN {TableRef(u.SecondTableReference)}";
+                case UnqualifiedJoin u when u.SecondTableReference is QueryDerivedTable d && IsSingleRow(d.QueryExpression)
+                                            && (u.UnqualifiedJoinType == UnqualifiedJoinType.OuterApply || u.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply):
+                    {
+                        // SQLite has no APPLY: a subquery of at most one row becomes one correlated subquery per column.
+                        var left = TableRef(u.FirstTableReference);
+                        var cols = new List<GenColumn>();
+                        var q = Query(d.QueryExpression, cols);
+                        Register(d.Alias.Value, cols, d.Columns);
+                        Substitute ??= new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                        for (int i = 0; i < cols.Count; i++)
+                            Substitute[d.Alias.Value + "." + (i < d.Columns.Count ? d.Columns[i].Value : cols[i].Name)] = $"(SELECT {Q(cols[i].Name)} FROM ({q}) LIMIT 1)";
+                        return u.UnqualifiedJoinType == UnqualifiedJoinType.CrossApply
+                            ? $"{left} JOIN (SELECT 1) AS {Q(d.Alias.Value)} ON EXISTS ({q})"
+                            : $"{left} LEFT JOIN (SELECT 1) AS {Q(d.Alias.Value)} ON 1";
+                    }
                 case JoinParenthesisTableReference p: return "(" + TableRef(p.Join) + ")";
                 case QueryDerivedTable d:
                     {
@@ -541,6 +577,9 @@ namespace FenteDex.Stubs.SqlServer
                 default: throw Unsupported(t);
             }
         }
+
+        static bool IsSingleRow(QueryExpression q) => q is QuerySpecification s && s.TopRowFilter != null && !s.TopRowFilter.Percent
+            && (s.TopRowFilter.Expression is IntegerLiteral { Value: "1" } || s.TopRowFilter.Expression is ParenthesisExpression { Expression: IntegerLiteral { Value: "1" } });
 
         // ---------- DML ----------
 

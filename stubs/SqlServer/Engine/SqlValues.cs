@@ -234,6 +234,7 @@ namespace FenteDex.Stubs.SqlServer
                 : a is long la && b is long lb ? la + lb
                 : (object)(Convert.ToDouble(a, Inv) + Convert.ToDouble(b, Inv)));
             c.CreateFunction("t_checksum", (object v) => (long)(Convert.ToString(v, Inv) ?? "").GetHashCode());
+            c.CreateFunction("t_isdate", (object v) => v is string s && s.Length >= 6 && DateTime.TryParse(s, Inv, DateTimeStyles.None, out _) ? 1L : 0L);
             c.CreateFunction("t_isnumeric", (object v) => v is long || v is double || v is string s && double.TryParse(s, NumberStyles.Float, Inv, out _) ? 1L : 0L);
         }
 

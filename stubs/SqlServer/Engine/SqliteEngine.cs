@@ -41,6 +41,7 @@ namespace FenteDex.Stubs.SqlServer
             public string Database;
             public Session Session;
             public bool CatalogReady;
+            public readonly HashSet<string> NoCheck = new HashSet<string>(StringComparer.OrdinalIgnoreCase);   // ALTER TABLE ... NOCHECK CONSTRAINT
             public ICollection<string> Updated;   // columns of the UPDATE whose trigger runs (UPDATE(col))
             public readonly Dictionary<string, (object Value, string Type)> Vars = new Dictionary<string, (object, string)>(StringComparer.OrdinalIgnoreCase);
             public readonly Dictionary<string, long> NextId = new Dictionary<string, long>(StringComparer.OrdinalIgnoreCase);
@@ -79,7 +80,8 @@ namespace FenteDex.Stubs.SqlServer
         State GetState(Session session)
         {
             if (session.EngineState is State st && st.Database.Equals(session.Database, StringComparison.OrdinalIgnoreCase)) return st;
-            (session.EngineState as State)?.Conn.Dispose();
+            var previous = session.EngineState as State;
+            previous?.Conn.Dispose();
             var path = DbPath(session.Database) ?? throw new SqlServerException(4060, $"Cannot open database \"{session.Database}\" requested by the login. The login failed.", 11);
             st = new State { Database = Path.GetFileNameWithoutExtension(path), Session = session };
             if (st.Database.Equals("master", StringComparison.OrdinalIgnoreCase)) st.Database = "master";
@@ -89,6 +91,7 @@ namespace FenteDex.Stubs.SqlServer
                 + " CREATE TABLE IF NOT EXISTS __tsql_schema(name TEXT PRIMARY KEY COLLATE NOCASE);"
                 + " CREATE TABLE IF NOT EXISTS __tsql_module(name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, parent TEXT COLLATE NOCASE, sql TEXT, disabled INTEGER);");
             SqlValues.Register(st.Conn, session, n => ObjectId(st, n), n => SchemaId(st, n));
+            st.Conn.CreateFunction("t_db_id", () => DatabaseNames().Select((d, i) => (d, i)).Where(x => x.d.Equals(st.Database, StringComparison.OrdinalIgnoreCase)).Select(x => (long?)(x.i == 0 ? 1 : x.i + 4)).FirstOrDefault());
             st.Conn.CreateFunction("t_db_id", (string n) => DatabaseNames().Select((d, i) => (d, i)).Where(x => x.d.Equals(n, StringComparison.OrdinalIgnoreCase)).Select(x => (long?)(x.i == 0 ? 1 : x.i + 4)).FirstOrDefault());
             st.Conn.CreateFunction("t_db_name", (long id) => DatabaseNames().Where((d, i) => (i == 0 ? 1 : i + 4) == id).FirstOrDefault());
             RegisterCatalogFunctions(st);
@@ -103,6 +106,7 @@ namespace FenteDex.Stubs.SqlServer
                     return Issued[key] = st.NextId[t] = next;
                 }
             });
+            if (previous != null) foreach (var kv in previous.Vars) st.Vars[kv.Key] = kv.Value;   // variables outlive USE
             session.EngineState = st;
             session.Database = st.Database;
             return st;
@@ -134,7 +138,11 @@ namespace FenteDex.Stubs.SqlServer
             var outputs = parameters?.Where(p => p.IsOutput).ToList();
             st.Vars.Clear();
             foreach (var p in parameters ?? Array.Empty<SqlParam>())
-                st.Vars[p.Name.StartsWith("@") ? p.Name : "@" + p.Name] = (SqlValues.ToStorage(p.Value), (p.SqlType ?? "nvarchar").ToLowerInvariant());
+            {
+                var token = TypeTokenOf(p.SqlType);
+                if (!token.Contains('_') && (SqlValues.IsString(token) || token.EndsWith("binary"))) token += "_max";
+                st.Vars[p.Name.StartsWith("@") ? p.Name : "@" + p.Name] = (SqlValues.ToStorage(p.Value), token);
+            }
             foreach (var batch in script.Batches)
             {
                 var tableVars = new List<string>();
@@ -143,7 +151,7 @@ namespace FenteDex.Stubs.SqlServer
                     List<Result> results;
                     try { results = Run(GetState(session), stmt, tableVars).ToList(); }
                     catch (ReturnSignal) { break; }
-                    catch (SqliteException e) { throw Map(e); }
+                    catch (SqliteException e) { throw Map(e, stmt); }
                     foreach (var r in results) yield return r;
                 }
                 foreach (var t in tableVars) Exec(GetState(session), $"DROP TABLE IF EXISTS temp.{SqlGen.Q(t)}");
@@ -169,7 +177,7 @@ namespace FenteDex.Stubs.SqlServer
         public void BeginTransaction(Session session)
         {
             var st = GetState(session);
-            if (session.TransactionDepth++ == 0) Exec(st, "BEGIN");
+            if (session.TransactionDepth++ == 0) Exec(st, "BEGIN IMMEDIATE");   // takes the write lock now: a deferred one could not upgrade later in WAL mode
         }
 
         public void Commit(Session session)
@@ -187,7 +195,8 @@ namespace FenteDex.Stubs.SqlServer
 
         public void Close(Session session)
         {
-            (session.EngineState as State)?.Conn.Dispose();
+            var previous = session.EngineState as State;
+            previous?.Conn.Dispose();
             session.EngineState = null;
             session.TransactionDepth = 0;
         }
@@ -203,13 +212,16 @@ namespace FenteDex.Stubs.SqlServer
             return (TSqlScript)fragment;
         }
 
-        static SqlServerException Map(SqliteException e)
+        static SqlServerException Map(SqliteException e, TSqlStatement stmt)
         {
             var msg = e.Message.Replace("SQLite Error " + e.SqliteErrorCode + ": ", "").Trim('.', '\'');
+            var kind = stmt switch { InsertStatement => "INSERT", UpdateStatement => "UPDATE", DeleteStatement => "DELETE", MergeStatement => "MERGE", _ => "" };
             switch (e.SqliteExtendedErrorCode)
             {
-                case 787: return new SqlServerException(547, "The statement conflicted with the FOREIGN KEY constraint. " + msg);
-                case 275: return new SqlServerException(547, "The statement conflicted with the CHECK constraint. " + msg);
+                case 787:
+                    return new SqlServerException(547, kind == "DELETE" ? "The DELETE statement conflicted with the REFERENCE constraint. " + msg
+                        : $"The {kind} statement conflicted with the FOREIGN KEY constraint. " + msg);
+                case 275: return new SqlServerException(547, $"The {kind} statement conflicted with the CHECK constraint. " + msg);
                 case 1555: return new SqlServerException(2627, "Violation of PRIMARY KEY constraint. Cannot insert duplicate key in object. " + msg, 14);
                 case 2067: return new SqlServerException(2601, "Cannot insert duplicate key row in object with unique index. " + msg, 14);
                 case 1299: return new SqlServerException(515, "Cannot insert the value NULL into column; column does not allow nulls. " + msg);

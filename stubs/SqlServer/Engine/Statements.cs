@@ -43,7 +43,7 @@ namespace FenteDex.Stubs.SqlServer
                     {
                         var name = tv.Body.VariableName.Value;
                         Exec(st, $"DROP TABLE IF EXISTS temp.{Q(name)}");
-                        Exec(st, CreateTableSql(st, "temp." + Q(name), name, tv.Body.Definition, null));
+                        Exec(st, CreateTableSql(st, "temp." + Q(name), name, tv.Body.Definition, name));
                         tableVars.Add(name);
                         return None;
                     }
@@ -83,6 +83,7 @@ namespace FenteDex.Stubs.SqlServer
                 case ThrowStatement th:
                     throw new SqlServerException(th.ErrorNumber == null ? 50000 : Convert.ToInt32(Eval(st, th.ErrorNumber)), Convert.ToString(Eval(st, th.Message)));
                 case RaiseErrorStatement re:
+                    if (Convert.ToInt32(Eval(st, re.SecondParameter)) <= 10) return None;   // severity 0-10: a message, not an error
                     throw new SqlServerException(50000, Convert.ToString(Eval(st, re.FirstParameter)));
                 case BeginTransactionStatement: BeginTransaction(session); return None;
                 case CommitTransactionStatement: Commit(session); return None;
@@ -111,14 +112,22 @@ namespace FenteDex.Stubs.SqlServer
                     {
                         var local = new SqlGen(st).LocalName(ct.SchemaObjectName);
                         var temp = local.StartsWith("#");
-                        Exec(st, CreateTableSql(st, (temp ? "temp." : "") + Q(local), local, ct.Definition, temp ? null : local));
+                        Exec(st, CreateTableSql(st, (temp ? "temp." : "") + Q(local), local, ct.Definition, local));
                         return None;
                     }
                 case AlterTableAddTableElementStatement add: AlterAdd(st, add); return None;
                 case AlterTableAlterColumnStatement alc: AlterColumn(st, alc); return None;
                 case AlterTableDropTableElementStatement drp: AlterDrop(st, drp); return None;
-                case AlterTableConstraintModificationStatement: case SetIdentityInsertStatement:
-                    return None;
+                case SetIdentityInsertStatement: return None;
+                case AlterTableConstraintModificationStatement cm:
+                    {
+                        // NOCHECK CONSTRAINT: SQLite checks foreign keys per connection, so while any table has them
+                        // switched off the connection checks none (only outside a transaction, as SQLite allows).
+                        var local = new SqlGen(st).LocalName(cm.SchemaObjectName);
+                        if (cm.ConstraintEnforcement == ConstraintEnforcement.NoCheck) st.NoCheck.Add(local); else st.NoCheck.Remove(local);
+                        if (session.TransactionDepth == 0) Exec(st, $"PRAGMA foreign_keys = {(st.NoCheck.Count == 0 ? "ON" : "OFF")}");
+                        return None;
+                    }
                 case AlterTableTriggerModificationStatement atm:
                     EnableTriggers(st, new SqlGen(st).LocalName(atm.SchemaObjectName), atm.All, atm.TriggerNames.Select(n => n.Value), atm.TriggerEnforcement == TriggerEnforcement.Enable);
                     return None;
@@ -306,7 +315,7 @@ namespace FenteDex.Stubs.SqlServer
         (string Sql, string Local) Target(SqlGen gen, TableReference t) => t switch
         {
             NamedTableReference n => (gen.Table(n.SchemaObject), gen.LocalName(n.SchemaObject)),
-            VariableTableReference v => ("temp." + Q(v.Variable.Name), null),
+            VariableTableReference v => ("temp." + Q(v.Variable.Name), v.Variable.Name),
             _ => throw new SqlServerException(40000, $"The SQL Server stand-in does not support {t.GetType().Name} as a DML target."),
         };
 

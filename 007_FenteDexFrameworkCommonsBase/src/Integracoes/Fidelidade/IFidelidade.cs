@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using FenteDex.Framework.InfraStandard.Proxy.Utilitarios;
 using FenteDex.Framework.Model;
-using FenteDex.Framework.InfraStandard.Proxy.Context;
 
 namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
 {

@@ -7,7 +7,6 @@ using System.Linq.Expressions;
 using System.Net;
 using System.Text;
 using Newtonsoft.Json;
-using FenteDex.Framework.CommonsBase.DFE.Utilitarios;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Converters;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;

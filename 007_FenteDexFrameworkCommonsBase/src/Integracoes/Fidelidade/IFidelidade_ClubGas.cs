@@ -6,8 +6,6 @@ using FenteDex.Framework.CommonsBase.Integracoes;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Commons.RestHelper;
-using FenteDex.Framework.Infra.Extension;
-using FenteDex.Framework.InfraStandard.Dapper;
 using FenteDex.Framework.InfraStandard.DataContract;
 using FenteDex.Framework.InfraStandard.Proxy;
 using FenteDex.Framework.InfraStandard.Proxy.Utilitarios;

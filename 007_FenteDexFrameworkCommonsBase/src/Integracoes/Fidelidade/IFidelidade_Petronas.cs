@@ -9,7 +9,6 @@ using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Converters;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Commons.Misc;
 using FenteDex.Framework.InfraStandard.Commons.RestHelper;
 using FenteDex.Framework.InfraStandard.Proxy.Utilitarios;
 using FenteDex.Framework.Model;
@@ -68,7 +67,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
             {
                 // The setting is read again on each access, and a missing value becomes
                 // String.Empty.
-                String r = baseCtrl.GetSysConfig(ConstS084_Field_DFe_Petronas_Cnpj, String.Empty, BaseController.enum_SysConfig.DFe, "");
+                String r = baseCtrl.GetSysConfig<string>(ConstS084_Field_DFe_Petronas_Cnpj, String.Empty, BaseController.enum_SysConfig.DFe, "");
 
                 if (String.IsNullOrEmpty(r))
                     return String.Empty;
@@ -97,7 +96,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         {
             get
             {
-                String r = baseCtrl.GetSysConfig(ConstS084_Field_DFe_Petronas_Url, String.Empty, BaseController.enum_SysConfig.DFe, "");
+                String r = baseCtrl.GetSysConfig<string>(ConstS084_Field_DFe_Petronas_Url, String.Empty, BaseController.enum_SysConfig.DFe, "");
 
                 if (String.IsNullOrEmpty(r))
                     return String.Empty;
@@ -110,7 +109,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         {
             get
             {
-                String r = baseCtrl.GetSysConfig(ConstS084_Field_DFe_Petronas_User, String.Empty, BaseController.enum_SysConfig.DFe, "");
+                String r = baseCtrl.GetSysConfig<string>(ConstS084_Field_DFe_Petronas_User, String.Empty, BaseController.enum_SysConfig.DFe, "");
 
                 if (String.IsNullOrEmpty(r))
                     return String.Empty;
@@ -123,7 +122,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         {
             get
             {
-                String r = baseCtrl.GetSysConfig(ConstS084_Field_DFe_Petronas_Senha, String.Empty, BaseController.enum_SysConfig.DFe, "");
+                String r = baseCtrl.GetSysConfig<string>(ConstS084_Field_DFe_Petronas_Senha, String.Empty, BaseController.enum_SysConfig.DFe, "");
 
                 if (String.IsNullOrEmpty(r))
                     return String.Empty;

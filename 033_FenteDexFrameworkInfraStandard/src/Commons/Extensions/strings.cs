@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -59,6 +59,11 @@ namespace FenteDex.Framework.InfraStandard.Commons.Extensions
         {
             return RemoveIlegalCharsDFe(value)?.Left(maxLength).Trim();
         }
+
+        /// <summary>
+        /// Same as RemoveIlegalChars: symbols dropped, accents removed.
+        /// </summary>
+        public static string RemoveSymbolsDiacritics(this string value) => RemoveIlegalChars(value);
 
         public static string RemoveIlegalCharsOnlyLetters(this string value)
         {
@@ -180,6 +185,24 @@ namespace FenteDex.Framework.InfraStandard.Commons.Extensions
         public static string ToEncodeBase64(this string file)
         {
             return Convert.ToBase64String(File.ReadAllBytes(file));
+        }
+
+        /// <summary>
+        /// The UTF-8 text whose Base64 is given.
+        /// </summary>
+        public static string ToDecodeBase64(this string value)
+        {
+            return System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(value));
+        }
+
+        /// <summary>
+        /// Substring that stops at the end of the text instead of throwing; null stays null.
+        /// </summary>
+        public static string ToSubstringDelimiter(this string value, int start, int length)
+        {
+            if (value == null || start >= value.Length)
+                return value == null ? null : string.Empty;
+            return value.Substring(start, Math.Min(length, value.Length - start));
         }
 
         /// <summary>

@@ -1,0 +1,119 @@
+using System;
+using System.Configuration;
+using System.Data.Entity;
+using System.Data.SqlClient;
+using System.Linq;
+using FenteDex.DatabaseConversion.Model;
+using FenteDex.DatabaseConversion.View.Properties;
+using FenteDex.Framework.Infra;
+using FenteDex.Tests;
+using Xunit;
+using static FenteDex.DatabaseConversion.Library.Resources;
+
+namespace FenteDex.DatabaseConversion.ViewModel.Tests
+{
+    /// <summary>
+    /// The conversion job (ImportBase.ImportaBase) from a Seller database (SQL Server) into a
+    /// BeltaDex database, both on the stand-in SQL Server.
+    /// </summary>
+    public class ImportBaseTests : IClassFixture<SqlServerStub>
+    {
+        /// <summary>
+        /// The suite's settings provider names its file after the entry assembly, which a test
+        /// domain lacks.
+        /// </summary>
+        class TestSettingsManager : SettingsManager
+        {
+            public override string ApplicationName { get => "FenteDex.Tests"; set { } }
+        }
+
+        readonly SqlServerStub server;
+
+        public ImportBaseTests(SqlServerStub server)
+        {
+            this.server = server;
+            // The settings provider keeps its file under %CommonProgramFiles%\FenteDex.
+            Environment.SetEnvironmentVariable("CommonProgramFiles", server.DataFolder);
+            foreach (SettingsProperty property in Settings.Default.Properties)
+                property.Provider = new TestSettingsManager();
+            server.PointConnectionString("DBEntities");
+            Database.SetInitializer(new CreateFromModel<DBEntities>());
+        }
+
+        void Execute(string database, string sql)
+        {
+            using (var conn = new SqlConnection($"data source=127.0.0.1,{server.Port};initial catalog={database};user id=sa;password=stub"))
+            {
+                conn.Open();
+                using (var cmd = new SqlCommand(sql, conn))
+                    cmd.ExecuteNonQuery();
+            }
+        }
+
+        [Fact]
+        public void Seller_registers_are_copied_into_BeltaDex()
+        {
+            Execute("master", "CREATE DATABASE Seller");
+            Execute("Seller", @"CREATE TABLE Grupo (Codigo nvarchar(6), Nome nvarchar(40));
+                INSERT INTO Grupo VALUES ('1', 'Bebidas'), ('2', 'Conveniencia');
+                CREATE TABLE Fornecedor (Codigo int, Bairro nvarchar(30), CEP nvarchar(9), Cidade nvarchar(30), CPF nvarchar(14), CNPJ nvarchar(18),
+                    DataInclusao datetime, Contato nvarchar(30), Email nvarchar(60), InscricaoEstadual nvarchar(18), Endereco_Complemento nvarchar(30),
+                    Endereco nvarchar(60), Endereco_Numero nvarchar(10), Nome nvarchar(60), Obs nvarchar(60), Telefone1 nvarchar(15), Fax nvarchar(15),
+                    Telefone2 nvarchar(15), Estado nvarchar(2));
+                INSERT INTO Fornecedor VALUES (12, 'Centro', '01310-100', 'Sao Paulo', NULL, '12.345.678/0001-99', '2020-05-04', 'Ana', 'ana@example.com',
+                    '110042490114', '', 'Rua A', '10', 'Distribuidora Ltda', '', '(11)3333-4444', '', '', 'SP');
+                CREATE TABLE Cliente (Codigo nvarchar(6), Bairro nvarchar(30), CEP nvarchar(9), Cidade nvarchar(30), CNPJ_CPF nvarchar(18),
+                    Data_do_Cadastro datetime, Contato nvarchar(30), IE nvarchar(18), Ativo bit, Endereco nvarchar(60), Endereco_Numero nvarchar(10),
+                    Nome nvarchar(60), Nome_Fantasia nvarchar(60), Observacao nvarchar(60), RG nvarchar(18), Telefone1 nvarchar(15), Fax nvarchar(15),
+                    Telefone2 nvarchar(15), Estado nvarchar(2), Endereco_Complemento nvarchar(30));
+                INSERT INTO Cliente VALUES ('C-7', 'Centro', '', 'Sao Paulo', '12345678901', '2021-01-02', '', '', 1, 'Rua B', '20',
+                    'Joao', '', '', '12345', '11987654321', '', '', 'SP', '');
+                CREATE TABLE UnidadesSPED (Sigla nvarchar(6), Descricao nvarchar(30));
+                INSERT INTO UnidadesSPED VALUES ('UN', 'Unidade'), ('KG', NULL);
+                CREATE TABLE Situacao_Tributaria_ICMS (Cod_Situacao_Tributaria_ICMS nvarchar(3), Descricao_CST_ICMS nvarchar(80));
+                INSERT INTO Situacao_Tributaria_ICMS VALUES ('060', 'ICMS cobrado anteriormente por substituição tributária');
+                CREATE TABLE Produtos (Codigo nvarchar(14), Tributacao float, Descricao nvarchar(60), Grupo int, Unidade nvarchar(6), Preco money,
+                    Cod_Situacao_Tributaria_ICMS nvarchar(3), Cod_NCM nvarchar(10), CFOP_Entrada int, CFOP_Saida int);
+                INSERT INTO Produtos VALUES ('7891234567895', 18, 'Refrigerante 2L', 1, 'CX', 8.5, '060', '22021000', 5102, 6102);");
+
+            using (var db = new DBEntities())
+            {
+                db.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102" });
+                db.SaveChanges();
+            }
+
+            var job = new ImportBase();
+            job.FileCommon.Sistema_Origem = (int)Enum_Program.Seller;
+            job.FileCommon.Tipo_BancoDados = (int)Enumeradores.BancoDados.SqlServer;
+            job.FileCommon.Sqlserver_Servidor = $"127.0.0.1,{server.Port}";
+            job.FileCommon.Sqlserver_BancoDados = "Seller";
+            job.FileCommon.Sqlserver_Usuario = "sa";
+            job.FileCommon.Sqlserver_Senha = "stub";
+            Base._dbCnn = null;
+
+            job.ImportaBase();
+
+            Assert.Equal("Processo concluído com sucesso...", job.Info_Linha1);
+            using (var db = new DBEntities())
+            {
+                Assert.Equal(new[] { "1 BEBIDAS", "2 CONVENIENCIA" }, db.Grupos.OrderBy(g => g.Código).AsEnumerable().Select(g => g.Código + " " + g.Descrição));
+                Assert.Equal(new int?[] { 1, 2 }, db.SubGrupos.OrderBy(s => s.Código).Select(s => s.Grupo));
+
+                var fornecedor = db.Fornecedores.Single();
+                Assert.Equal(("000012", "12.345.678/0001-99", "01.310-100", "(11)3333-4444"), (fornecedor.Código, fornecedor.CGC, fornecedor.CEP, fornecedor.Telefone1));
+
+                var cliente = db.Clientes.Single();
+                Assert.Equal(("000007", "123.456.789-01", "ISENTO", false), (cliente.Código, cliente.CPF, cliente.IE, cliente.Bloqueado));
+
+                Assert.Equal(new[] { "KG KG", "UN Unidade" }, db.C003_UnidadesDeMedida.OrderBy(u => u.C003_Unidade).AsEnumerable().Select(u => u.C003_Unidade + " " + u.C003_Descricao));
+
+                // A 13-digit barcode gives way to the product code padded to 14 digits; the unknown
+                // unit becomes UN; only the CFOP known in S010_CFOP is linked.
+                var produto = db.Produtos.Include(p => p.R001_ProdutosComercializados_CFOP).Single();
+                Assert.Equal(("07891234567895", "UN", "FF", "60", 1, 1), (produto.Código, produto.Unidade, produto.Situação_Tributária, produto.CST_Saida, produto.Grupo, produto.SubGrupo));
+                var cfop = produto.R001_ProdutosComercializados_CFOP.Single();
+                Assert.Equal(("5.102", true), (cfop.S010_ID, cfop.R001_IsDentroUF));
+            }
+        }
+    }
+}

@@ -1,0 +1,176 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Security.Cryptography.Xml;
+using System.Threading;
+using System.Xml;
+using FenteDex.Framework.DFe;
+using FenteDex.Framework.DFe.Modelo;
+using FenteDex.Framework.DFe.NF;
+using UglyToad.PdfPig;
+using Xunit;
+
+namespace FenteDex.Framework.DFe.Tests
+{
+    public class DFeTests : IDisposable
+    {
+        private readonly CultureInfo _old = Thread.CurrentThread.CurrentCulture;
+
+        public DFeTests()
+        {
+            // The XML readers parse numbers the way the stations do, under pt-BR.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+        }
+
+        public void Dispose() => Thread.CurrentThread.CurrentCulture = _old;
+
+        private const string Chave = "35240111222333000144550010000012341000012345";
+
+        /// <summary>A small authorised model-55 NF-e with two items.</summary>
+        private static string NFe55(int itens = 2) =>
+            "<nfeProc versao=\"4.00\" xmlns=\"http://www.portalfiscal.inf.br/nfe\"><NFe><infNFe Id=\"NFe" + Chave + "\" versao=\"4.00\">" +
+            "<ide><cUF>35</cUF><cNF>00001234</cNF><natOp>VENDA DE MERCADORIA</natOp><mod>55</mod><serie>1</serie><nNF>1234</nNF>" +
+            "<dhEmi>2024-01-15T10:30:00-03:00</dhEmi><tpNF>1</tpNF><idDest>1</idDest><cMunFG>3550308</cMunFG><tpImp>1</tpImp><tpEmis>1</tpEmis>" +
+            "<cDV>5</cDV><tpAmb>2</tpAmb><finNFe>1</finNFe><indFinal>1</indFinal><indPres>1</indPres><procEmi>0</procEmi><verProc>T1</verProc></ide>" +
+            "<emit><CNPJ>11222333000144</CNPJ><xNome>POSTO EXEMPLO LTDA</xNome><enderEmit><xLgr>AV EXEMPLO</xLgr><nro>100</nro><xBairro>CENTRO</xBairro>" +
+            "<cMun>3550308</cMun><xMun>SAO PAULO</xMun><UF>SP</UF><CEP>01001000</CEP></enderEmit><IE>111222333444</IE><CRT>3</CRT></emit>" +
+            "<dest><CNPJ>22333444000155</CNPJ><xNome>CLIENTE TESTE SA</xNome><enderDest><xLgr>RUA B</xLgr><nro>5</nro><xBairro>JARDIM</xBairro>" +
+            "<cMun>3550308</cMun><xMun>SAO PAULO</xMun><UF>SP</UF><CEP>01002000</CEP></enderDest><indIEDest>9</indIEDest></dest>" +
+            string.Concat(Enumerable.Range(1, itens).Select(i =>
+                "<det nItem=\"" + i + "\"><prod><cProd>" + i + "</cProd><cEAN>SEM GTIN</cEAN><xProd>GASOLINA COMUM ITEM " + i + "</xProd><NCM>27101259</NCM>" +
+                "<CFOP>5656</CFOP><uCom>LT</uCom><qCom>10.0000</qCom><vUnCom>5.5000</vUnCom><vProd>55.00</vProd><cEANTrib>SEM GTIN</cEANTrib>" +
+                "<uTrib>LT</uTrib><qTrib>10.0000</qTrib><vUnTrib>5.5000</vUnTrib><indTot>1</indTot></prod>" +
+                "<imposto><ICMS><ICMS00><orig>0</orig><CST>00</CST><modBC>3</modBC><vBC>55.00</vBC><pICMS>18.00</pICMS><vICMS>9.90</vICMS></ICMS00></ICMS></imposto></det>")) +
+            "<total><ICMSTot><vBC>110.00</vBC><vICMS>19.80</vICMS><vBCST>0.00</vBCST><vST>0.00</vST><vProd>110.00</vProd><vFrete>0.00</vFrete><vSeg>0.00</vSeg>" +
+            "<vDesc>0.00</vDesc><vII>0.00</vII><vIPI>0.00</vIPI><vPIS>0.00</vPIS><vCOFINS>0.00</vCOFINS><vOutro>0.00</vOutro><vNF>110.00</vNF></ICMSTot></total>" +
+            "<transp><modFrete>9</modFrete></transp><infAdic><infCpl>OBSERVACAO DE TESTE</infCpl></infAdic></infNFe></NFe>" +
+            "<protNFe versao=\"4.00\"><infProt><tpAmb>2</tpAmb><chNFe>" + Chave + "</chNFe><dhRecbto>2024-01-15T10:31:00-03:00</dhRecbto>" +
+            "<nProt>135240000012345</nProt><cStat>100</cStat><xMotivo>Autorizado o uso da NF-e</xMotivo></infProt></protNFe></nfeProc>";
+
+        private static byte[] Pdf(DanfeViewModel vm)
+        {
+            using (var danfe = new Danfe(vm))
+            using (var ms = new MemoryStream())
+            {
+                danfe.Gerar();
+                danfe.Salvar(ms);
+                return ms.ToArray();
+            }
+        }
+
+        private static string Texto(PdfDocument pdf) => string.Join("\n", pdf.GetPages().Select(p => string.Join(" ", p.GetWords().Select(w => w.Text))));
+
+        [Fact]
+        public void Danfe_of_an_NFe_has_its_key_issuer_and_items()
+        {
+            var vm = DanfeViewModelCreator.CriarDeStringXml(NFe55(), Orientacao.Retrato);
+            Assert.Equal(Documento.NFe, vm.Documento);
+
+            using (var pdf = PdfDocument.Open(Pdf(vm)))
+            {
+                Assert.Equal(1, pdf.NumberOfPages);
+                var texto = Texto(pdf);
+                Assert.Contains("POSTO EXEMPLO LTDA", texto);
+                Assert.Contains("3524 0111 2223 3300 0144", texto);
+                Assert.Contains("ITEM 2", texto);
+                Assert.Contains("110,00", texto);
+                Assert.Contains("135240000012345", texto);
+            }
+        }
+
+        [Fact]
+        public void Danfe_continues_the_item_table_on_more_sheets()
+        {
+            var vm = DanfeViewModelCreator.CriarDeStringXml(NFe55(120), Orientacao.Retrato);
+
+            using (var pdf = PdfDocument.Open(Pdf(vm)))
+            {
+                Assert.True(pdf.NumberOfPages > 1);
+                var texto = Texto(pdf);
+                Assert.Contains("ITEM 1 ", texto + " ");
+                Assert.Contains("ITEM 120", texto);
+                Assert.Contains("Folha 1/" + pdf.NumberOfPages, texto);
+            }
+        }
+
+        [Fact]
+        public void Danfce_of_the_sample_NFCe_is_one_continuous_page()
+        {
+            var xml = new IDocAux_NFCe().Xml(StatusXML.Autorizacao);
+            var vm = DanfeViewModelCreator.CriarDeStringXml(xml, Orientacao.Continuo_80mm);
+
+            using (var pdf = PdfDocument.Open(Pdf(vm)))
+            {
+                Assert.Equal(1, pdf.NumberOfPages);
+                var texto = Texto(pdf);
+                Assert.Contains("DANFCE", texto);
+                Assert.Contains("OLEO DIESEL", texto);
+            }
+        }
+
+        [Fact]
+        public void Signed_NFe_verifies_with_SignedXml_and_fails_once_changed()
+        {
+            using (var rsa = RSA.Create(2048))
+            {
+                var req = new CertificateRequest("CN=POSTO EXEMPLO LTDA:11222333000144", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+                using (var cert = req.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(1)))
+                {
+                    var nfe = XmlTools_NFe();
+                    var signed = XmlTools.Sign(nfe, cert, "infNFe", "NFe", false);
+
+                    var doc = new XmlDocument { PreserveWhitespace = false };
+                    doc.LoadXml(signed);
+                    Assert.True(Verificar(doc, cert));
+
+                    doc.GetElementsByTagName("vNF")[0].InnerText = "999.00";
+                    Assert.False(Verificar(doc, cert));
+                }
+            }
+        }
+
+        private static string XmlTools_NFe()
+        {
+            var xml = new XmlDocument();
+            xml.LoadXml(NFe55(1));
+            return xml.GetElementsByTagName("NFe")[0].OuterXml;
+        }
+
+        private static bool Verificar(XmlDocument doc, X509Certificate2 cert)
+        {
+            var signed = new SignedXml(doc);
+            signed.LoadXml((XmlElement)doc.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl)[0]);
+            return signed.CheckSignature(cert, true);
+        }
+
+        [Fact]
+        public void NFe_model_round_trips_through_XmlSerializer()
+        {
+            var proc = Utils_UnSerializer(NFe55(1));
+            Assert.Equal("55", proc.NFe.Dados.Identificacao.mod);
+            Assert.Equal("POSTO EXEMPLO LTDA", proc.NFe.Dados.Emitente.xNome);
+            Assert.Equal("01001000", proc.NFe.Dados.Emitente.Endereco.CEP);
+            Assert.Equal("9.90", proc.NFe.Dados.ProdutosServicos[0].Imposto.ICMS.GetType().GetProperties()
+                .Select(p => p.GetValue(proc.NFe.Dados.ProdutosServicos[0].Imposto.ICMS) as ICMS_Base).First(i => i != null).vICMS);
+
+            var ser = new System.Xml.Serialization.XmlSerializer(typeof(NFeProc_Root));
+            var sw = new StringWriter();
+            ser.Serialize(sw, proc);
+            var again = Utils_UnSerializer(sw.ToString());
+
+            Assert.Equal(proc.NFe.Dados.Id, again.NFe.Dados.Id);
+            Assert.Equal("110.00", again.NFe.Dados.Totais.ICMSTot.vNF);
+            Assert.Equal("1", again.NFe.Dados.ProdutosServicos.Single().nItem);
+            Assert.Equal("135240000012345", again.Protocolo.Single().infProt.Protocolo);
+        }
+
+        private static NFeProc_Root Utils_UnSerializer(string xml)
+        {
+            var ser = new System.Xml.Serialization.XmlSerializer(typeof(NFeProc_Root));
+            return (NFeProc_Root)ser.Deserialize(new StringReader(xml));
+        }
+    }
+}

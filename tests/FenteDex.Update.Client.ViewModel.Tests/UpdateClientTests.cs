@@ -1,0 +1,115 @@
+using System;
+using System.Data.SqlClient;
+using System.Linq;
+using FenteDex.Tests;
+using Xunit;
+
+namespace FenteDex.Update.Client.ViewModel.Tests
+{
+    /// <summary>The stand-in SQL Server with a station database holding the BeltaDex columns the update client uses.</summary>
+    public sealed class StationDatabase : IDisposable
+    {
+        public SqlServerStub Server { get; } = new SqlServerStub();
+        public string ServerName => $"127.0.0.1,{Server.Port}";
+
+        public StationDatabase()
+        {
+            Execute("master", "CREATE DATABASE [Station]");
+            Execute("Station", "CREATE TABLE Empresa (CNPJ nvarchar(18) NULL, [Data_Expiração] nvarchar(20) NOT NULL, Expirou bit NULL, " +
+                               "tsus_connection nvarchar(255) NULL, LastUpdate_ID int NOT NULL, VersaoConveniencia bit NULL, CRT nvarchar(1) NULL)");
+            Execute("Station", "CREATE TABLE S043_Servicos (S043_Servico nvarchar(100) NOT NULL, S043_Estacao nvarchar(20) NOT NULL, " +
+                               "S043_Versao nvarchar(20) NOT NULL, S043_IsDesativado bit NOT NULL, S043_ProductId uniqueidentifier NULL)");
+            Execute("Station", "INSERT INTO Empresa VALUES ('11.222.333/0001-81', '31/12/2030', 0, NULL, 19, 0, '3')");
+        }
+
+        public object[] Empresa(params string[] columns)
+        {
+            using (var conn = Open("Station"))
+            using (var reader = new SqlCommand($"SELECT {string.Join(", ", columns)} FROM Empresa", conn).ExecuteReader())
+            {
+                reader.Read();
+                return columns.Select((c, i) => reader[i]).ToArray();
+            }
+        }
+
+        void Execute(string database, string sql)
+        {
+            using (var conn = Open(database))
+                new SqlCommand(sql, conn).ExecuteNonQuery();
+        }
+
+        SqlConnection Open(string database)
+        {
+            var conn = new SqlConnection($"data source={ServerName};initial catalog={database};user id=sa;password=stub;Encrypt=false");
+            conn.Open();
+            return conn;
+        }
+
+        public void Dispose() => Server.Dispose();
+    }
+
+    public class UpdateClientTests : IClassFixture<StationDatabase>, IClassFixture<ProgramDomain>, IDisposable
+    {
+        readonly StationDatabase _db;
+        readonly ProgramDomain _program;
+        readonly UpdateServiceListener _service = new UpdateServiceListener();
+
+        public UpdateClientTests(StationDatabase db, ProgramDomain program)
+        {
+            _db = db;
+            _program = program;
+        }
+
+        public void Dispose() => _service.Dispose();
+
+        [Fact]
+        public void Saved_settings_are_what_the_next_start_loads_with_the_password_encrypted_once()
+        {
+            var station = _program.Station;
+            station.Configure("127.0.0.1,1", "secret", "Station", _service.Uri);
+            var loaded = station.LoadedSettings();
+
+            Assert.Equal(new[] { "127.0.0.1,1", "secret", "TSUS_db", "Station", _service.Uri }, loaded.Where((v, i) => i != 2));
+            Assert.NotEqual("secret", loaded[2]);
+
+            // The screen shows the stored (encrypted) value; saving it again keeps the same password.
+            station.Configure("127.0.0.1,1", loaded[2], "Station", _service.Uri);
+            Assert.Equal("secret", station.LoadedSettings()[1]);
+        }
+
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void DoWork_downloads_the_release_in_chunks_and_keeps_it_only_when_its_MD5_matches(bool md5Matches)
+        {
+            var file = new byte[70000];
+            new Random(7).NextBytes(file);
+            _service.File = file;
+            _service.AttachId = md5Matches ? 11 : 12;
+            _service.Md5 = UpdateServiceListener.Md5Of(md5Matches ? file : new byte[1]);
+            var station = _program.Station;
+            station.Configure(_db.ServerName, "stub", "Station", _service.Uri);
+
+            station.DoWork(_db.Server.Port);
+
+            var chunks = _service.Requests.Where(r => r.Contains("getupdatechunck")).ToList();
+            Assert.Equal(new[] { "&chunckposition=65536", "&chunckposition=70000" }, chunks.Select(r => r.Substring(r.IndexOf('&', r.IndexOf("attachid")))));
+            Assert.Equal(md5Matches ? file : null, station.StoredAttachment(_service.ReleaseId));
+            Assert.EndsWith($"Initial Catalog=TSUS_db;Data Source={_db.ServerName}", (string)_db.Empresa("tsus_connection")[0]);
+        }
+
+        [Fact]
+        public void A_client_the_update_service_refuses_is_marked_expired_and_gets_no_update()
+        {
+            _service.ValidateClient = 0;
+            var station = _program.Station;
+            station.Configure(_db.ServerName, "stub", "Station", _service.Uri);
+
+            station.DoWork(_db.Server.Port);
+
+            Assert.Equal(new object[] { "", true }, _db.Empresa("[Data_Expiração]", "Expirou"));
+            Assert.Contains("GET /svc/hasnewupdate/", _service.Requests);
+            Assert.DoesNotContain(_service.Requests, r => r.Contains("getupdate"));
+        }
+    }
+}

@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Serialization.Json;
+using System.Security.Cryptography;
+using System.Threading;
+using FenteDex.Framework.Infra.DataContracts;
+
+namespace FenteDex.Update.Client.ViewModel.Tests
+{
+    /// <summary>
+    /// The vendor's update web service (048) on a loopback port, for one release with one attachment:
+    /// the GET operations the client calls, answered with the data contracts in WCF's JSON form
+    /// (DataContractJsonSerializer), and every POST answered true. Chunks are 64 KiB, each stored
+    /// under the position where it ends.
+    /// </summary>
+    public sealed class UpdateServiceListener : IDisposable
+    {
+        readonly HttpListener _listener = new HttpListener();
+        public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
+        public string Uri { get; }
+        public int ValidateClient { get; set; } = 1;
+        public Guid ProductId { get; } = Guid.NewGuid();
+        public Guid ReleaseId { get; } = Guid.NewGuid();
+        public int AttachId { get; set; } = 1;
+        public byte[] File { get; set; } = new byte[0];
+        public string Md5 { get; set; }
+
+        public UpdateServiceListener()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            Uri = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/svc/";
+            probe.Stop();
+            _listener.Prefixes.Add(Uri);
+            _listener.Start();
+            new Thread(Serve) { IsBackground = true }.Start();
+        }
+
+        public static string Md5Of(byte[] data) => BitConverter.ToString(MD5.Create().ComputeHash(data)).Replace("-", "").ToLower();
+
+        void Serve()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = _listener.GetContext(); } catch (HttpListenerException) { return; } catch (ObjectDisposedException) { return; }
+                Requests.Enqueue(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery);
+                using (var response = context.Response)
+                {
+                    response.ContentType = "application/json; charset=utf-8";
+                    var answer = Answer(context.Request);
+                    var json = new MemoryStream();
+                    new DataContractJsonSerializer(answer.GetType()).WriteObject(json, answer);
+                    response.OutputStream.Write(json.ToArray(), 0, (int)json.Length);
+                }
+            }
+        }
+
+        object Answer(HttpListenerRequest request)
+        {
+            var operation = request.Url.AbsolutePath.Substring(new System.Uri(Uri).AbsolutePath.Length);
+            if (request.HttpMethod == "POST") return true;
+            if (operation.StartsWith("validateclient/")) return ValidateClient;
+            if (operation.StartsWith("hasnewupdate/"))
+                return operation == "hasnewupdate/" ? new List<NewUpdateInfo>()
+                    : new List<NewUpdateInfo> { new NewUpdateInfo { ProductId = ProductId, UpdateId = ReleaseId, VersaoExe = "6.1.19" } };
+            if (operation == "getupdate")
+                return new UpdateInfo
+                {
+                    Id = ReleaseId, ProductId = ProductId, Version = "6.1.19", Build = 19, ReleaseDate = DateTime.Now,
+                    UpdateAttachments = { new UpdateAttachment { Id = AttachId, FileName = "setup.exe", IsExecutable = true, Md5 = Md5, Parameters = "/S", Size = File.Length } }
+                };
+            // getupdatechunck
+            var position = long.Parse(request.QueryString["chunckposition"]);
+            var start = (position - 1) / 65536 * 65536;
+            return new AttachChunck { AttachId = AttachId, Id = (int)(start / 65536) + 1, Position = position, Data = File.Skip((int)start).Take((int)(position - start)).ToArray() };
+        }
+
+        public void Dispose() => _listener.Close();
+    }
+}
