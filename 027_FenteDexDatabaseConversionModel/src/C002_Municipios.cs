@@ -1,8 +1,8 @@
 namespace FenteDex.DatabaseConversion.Model
 {
     /// <summary>
-    /// Town row. C002_UF is kept as plain text next to the C005_UF navigation, so the model does
-    /// not say which column links the two.
+    /// Town row. C002_UF holds the state's sigla and is the key behind the C005_UF navigation
+    /// (see DBEntities).
     /// </summary>
     public class C002_Municipios
     {

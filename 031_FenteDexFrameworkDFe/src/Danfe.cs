@@ -89,6 +89,8 @@ namespace FenteDex.Framework.DFe
         private void GerarContinuo(List<BlocoBase> blocos, ElementoBase produtos, float largura)
         {
             float margem = ViewModel.Margem;
+            if (produtos?.Tabela != null)
+                produtos.Tabela.Width = largura;
             float alturaProdutos = produtos?.Tabela?.AlturaNecessaria() ?? 0f;
             if (produtos != null)
                 produtos.Height = alturaProdutos + Estilo_CabecalhoAltura(produtos) + 1f;

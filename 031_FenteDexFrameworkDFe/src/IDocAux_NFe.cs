@@ -171,14 +171,19 @@ namespace FenteDex.Framework.DFe
 
         private class NFe_BlocoIdentificacao : BlocoBase
         {
+            private readonly CampoMultilinha danfe;
+
+            /// <summary>The sheet number goes under the DANFE title.</summary>
+            public override System.Drawing.RectangleF? RetanguloNumeroFolhas => new System.Drawing.RectangleF(danfe.X, danfe.Y + danfe.Height - 4f, danfe.Width, 3.5f);
+
             public NFe_BlocoIdentificacao(DanfeViewModel viewModel, Estilo estilo, bool isPaintLoop, float widhtFolha) : base(viewModel, estilo, isPaintLoop, widhtFolha)
             {
                 var vm = viewModel.vm_NFeNFCe;
                 var emitente = new CampoMultilinha(viewModel, "Identificação do emitente", string.Join("\n", vm.Emitente.RazaoSocial, vm.Emitente.EnderecoLinha1, vm.Emitente.EnderecoLinha2, vm.Emitente.EnderecoLinha3), estilo, AlinhamentoHorizontal.Centro);
-                var danfe = new CampoMultilinha(viewModel, null, string.Format("DANFE\nDocumento Auxiliar da Nota Fiscal Eletrônica\n{0} - {1}\nNº {2:000000000}\nSérie {3:000}", viewModel.TipoNF, viewModel.TipoNF == 0 ? "Entrada" : "Saída", vm.NfNumero, vm.NfSerie), estilo, AlinhamentoHorizontal.Centro);
+                danfe = new CampoMultilinha(viewModel, null, string.Format("DANFE\nDocumento Auxiliar da Nota Fiscal Eletrônica\n{0} - {1}\nNº {2:000000000}\nSérie {3:000}", viewModel.TipoNF, viewModel.TipoNF == 0 ? "Entrada" : "Saída", vm.NfNumero, vm.NfSerie), estilo, AlinhamentoHorizontal.Centro);
                 var chave = new VerticalStack(viewModel).Add(
-                    new Barcode128C(viewModel, vm.ChaveAcesso, estilo, 75f) { Height = 12f },
-                    new Campo(viewModel, "Chave de acesso", Formatador.FormatarChaveAcesso(vm.ChaveAcesso), estilo, AlinhamentoHorizontal.Centro),
+                    new Barcode128C(viewModel, vm.ChaveAcesso, estilo, 75f) { Height = 11f },
+                    new CampoMultilinha(viewModel, "Chave de acesso", Formatador.FormatarChaveAcesso(vm.ChaveAcesso), estilo, AlinhamentoHorizontal.Centro),
                     new CampoMultilinha(viewModel, null, "Consulta de autenticidade no portal nacional da NF-e www.nfe.fazenda.gov.br/portal ou no site da Sefaz Autorizadora", estilo, AlinhamentoHorizontal.Centro) { IsConteudoNegrito = false, Height = 6f });
                 MainVerticalStack.Add(new FlexibleLine(viewModel) { Height = 26f }.ComElemento(emitente).ComElemento(danfe).ComElemento(chave).ComLarguras(0, 22, 45));
                 AdicionarLinhaCampos().ComCampo("Natureza da operação", vm.NaturezaOperacao).ComCampo("Protocolo de autorização de uso", vm.ProtocoloComDtHr, AlinhamentoHorizontal.Centro).ComLarguras(0, 45);
@@ -250,17 +255,17 @@ namespace FenteDex.Framework.DFe
                 _cabecalho = new CabecalhoBloco(viewModel, estilo, "Dados dos produtos / serviços", AlinhamentoHorizontal.Esquerda);
                 Tabela = new Tabela(viewModel, estilo)
                     .ComColuna(9f, AlinhamentoHorizontal.Centro, 0, false, "CÓDIGO")
-                    .ComColuna(0f, AlinhamentoHorizontal.Esquerda, 0, true, "DESCRIÇÃO")
+                    .ComColuna(0f, AlinhamentoHorizontal.Esquerda, 0, false, "DESCRIÇÃO")
                     .ComColuna(7f, AlinhamentoHorizontal.Centro, 0, false, "NCM/SH")
                     .ComColuna(4.5f, AlinhamentoHorizontal.Centro, 0, false, "O/CST")
                     .ComColuna(4.5f, AlinhamentoHorizontal.Centro, 0, false, "CFOP")
                     .ComColuna(4f, AlinhamentoHorizontal.Centro, 0, false, "UN")
-                    .ComColuna(8f, AlinhamentoHorizontal.Direita, 4, false, "QUANT.")
-                    .ComColuna(8f, AlinhamentoHorizontal.Direita, 4, false, "VALOR", "UNIT.")
-                    .ComColuna(8f, AlinhamentoHorizontal.Direita, 2, false, "VALOR", "TOTAL")
-                    .ComColuna(7f, AlinhamentoHorizontal.Direita, 2, false, "B.CÁLC", "ICMS")
-                    .ComColuna(7f, AlinhamentoHorizontal.Direita, 2, false, "VALOR", "ICMS")
-                    .ComColuna(4.5f, AlinhamentoHorizontal.Direita, 2, false, "ALÍQ.", "ICMS");
+                    .ComColuna(8f, AlinhamentoHorizontal.Direita, 0, false, "QUANT.")
+                    .ComColuna(8f, AlinhamentoHorizontal.Direita, 0, false, "VALOR", "UNIT.")
+                    .ComColuna(8f, AlinhamentoHorizontal.Direita, 0, false, "VALOR", "TOTAL")
+                    .ComColuna(7f, AlinhamentoHorizontal.Direita, 0, false, "B.CÁLC", "ICMS")
+                    .ComColuna(7f, AlinhamentoHorizontal.Direita, 0, false, "VALOR", "ICMS")
+                    .ComColuna(4.5f, AlinhamentoHorizontal.Direita, 0, false, "ALÍQ.", "ICMS");
                 foreach (var p in viewModel.vm_NFeNFCe.Produtos)
                     Tabela.AdicionarLinha(new List<string>
                     {

@@ -155,6 +155,12 @@ namespace FenteDex.Update.Client.ViewModel
             // Without the refresh, ConfigurationManager keeps serving the cached connection
             // strings from before the save.
             System.Configuration.ConfigurationManager.RefreshSection("connectionStrings");
+
+            // Mono's RefreshSection does not reload the saved file; there the loaded entry is not
+            // read-only and takes the new value in place.
+            var loaded = System.Configuration.ConfigurationManager.ConnectionStrings[section];
+            if (!loaded.IsReadOnly())
+                loaded.ConnectionString = connectionStringSection.ConnectionString;
         }
 
         /// <summary>

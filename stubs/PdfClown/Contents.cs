@@ -35,10 +35,6 @@ namespace org.pdfclown.documents.contents.fonts
             return Measure.MeasureString(text, Get(size)).Width;
         }
 
-        public double GetLineHeight(double size) => Get(size).GetHeight();
-        public double GetAscent(double size) { var f = Get(size); return size * f.CellAscent / f.CellSpace * f.GetHeight() / size; }
-        public double GetDescent(double size) => GetLineHeight(size) - GetAscent(size);
-
         private static XGraphics _measure;
         private static XGraphics Measure => _measure ?? (_measure = XGraphics.CreateMeasureContext(new XSize(1000, 1000), XGraphicsUnit.Point, XPageDirection.Downwards));
     }

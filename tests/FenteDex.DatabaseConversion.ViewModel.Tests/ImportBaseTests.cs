@@ -40,22 +40,29 @@ namespace FenteDex.DatabaseConversion.ViewModel.Tests
             Database.SetInitializer(new CreateFromModel<DBEntities>());
         }
 
-        void Execute(string database, string sql)
+        void Execute(string database, string sql, params (string Name, object Value)[] parameters)
         {
             using (var conn = new SqlConnection($"data source=127.0.0.1,{server.Port};initial catalog={database};user id=sa;password=stub"))
             {
                 conn.Open();
                 using (var cmd = new SqlCommand(sql, conn))
+                {
+                    foreach (var p in parameters)
+                        cmd.Parameters.AddWithValue(p.Name, p.Value);
                     cmd.ExecuteNonQuery();
+                }
             }
         }
 
-        [Fact]
-        public void Seller_registers_are_copied_into_BeltaDex()
+        /// <summary>
+        /// A small Seller database: two groups, a supplier, a customer, two units and one product
+        /// (barcode <paramref name="productCode"/>) of group <paramref name="productGroup"/>.
+        /// </summary>
+        ImportBase SellerJob(string database, string groupName, string productCode, string productGroup)
         {
-            Execute("master", "CREATE DATABASE Seller");
-            Execute("Seller", @"CREATE TABLE Grupo (Codigo nvarchar(6), Nome nvarchar(40));
-                INSERT INTO Grupo VALUES ('1', 'Bebidas'), ('2', 'Conveniencia');
+            Execute("master", "CREATE DATABASE " + database);
+            Execute(database, @"CREATE TABLE Grupo (Codigo nvarchar(6), Nome nvarchar(40));
+                INSERT INTO Grupo VALUES ('1', @grupo), ('2', 'Conveniencia');
                 CREATE TABLE Fornecedor (Codigo int, Bairro nvarchar(30), CEP nvarchar(9), Cidade nvarchar(30), CPF nvarchar(14), CNPJ nvarchar(18),
                     DataInclusao datetime, Contato nvarchar(30), Email nvarchar(60), InscricaoEstadual nvarchar(18), Endereco_Complemento nvarchar(30),
                     Endereco nvarchar(60), Endereco_Numero nvarchar(10), Nome nvarchar(60), Obs nvarchar(60), Telefone1 nvarchar(15), Fax nvarchar(15),
@@ -72,24 +79,30 @@ namespace FenteDex.DatabaseConversion.ViewModel.Tests
                 INSERT INTO UnidadesSPED VALUES ('UN', 'Unidade'), ('KG', NULL);
                 CREATE TABLE Situacao_Tributaria_ICMS (Cod_Situacao_Tributaria_ICMS nvarchar(3), Descricao_CST_ICMS nvarchar(80));
                 INSERT INTO Situacao_Tributaria_ICMS VALUES ('060', 'ICMS cobrado anteriormente por substituição tributária');
-                CREATE TABLE Produtos (Codigo nvarchar(14), Tributacao float, Descricao nvarchar(60), Grupo int, Unidade nvarchar(6), Preco money,
+                CREATE TABLE Produtos (Codigo nvarchar(14), Tributacao float, Descricao nvarchar(60), Grupo nvarchar(10), Unidade nvarchar(6), Preco money,
                     Cod_Situacao_Tributaria_ICMS nvarchar(3), Cod_NCM nvarchar(10), CFOP_Entrada int, CFOP_Saida int);
-                INSERT INTO Produtos VALUES ('7891234567895', 18, 'Refrigerante 2L', 1, 'CX', 8.5, '060', '22021000', 5102, 6102);");
-
-            using (var db = new DBEntities())
-            {
-                db.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102" });
-                db.SaveChanges();
-            }
+                INSERT INTO Produtos VALUES (@produto, 18, 'Produto ' + @produto, @produtoGrupo, 'CX', 8.5, '060', '22021000', 5102, 6102);", ("@grupo", groupName), ("@produto", productCode), ("@produtoGrupo", productGroup));
 
             var job = new ImportBase();
             job.FileCommon.Sistema_Origem = (int)Enum_Program.Seller;
             job.FileCommon.Tipo_BancoDados = (int)Enumeradores.BancoDados.SqlServer;
             job.FileCommon.Sqlserver_Servidor = $"127.0.0.1,{server.Port}";
-            job.FileCommon.Sqlserver_BancoDados = "Seller";
+            job.FileCommon.Sqlserver_BancoDados = database;
             job.FileCommon.Sqlserver_Usuario = "sa";
             job.FileCommon.Sqlserver_Senha = "stub";
             Base._dbCnn = null;
+            return job;
+        }
+
+        [Fact]
+        public void Seller_registers_are_copied_into_BeltaDex()
+        {
+            var job = SellerJob("Seller", "Bebidas", "7891234567895", "1");
+            using (var db = new DBEntities())
+            {
+                db.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102" });
+                db.SaveChanges();
+            }
 
             job.ImportaBase();
 
@@ -114,6 +127,20 @@ namespace FenteDex.DatabaseConversion.ViewModel.Tests
                 var cfop = produto.R001_ProdutosComercializados_CFOP.Single();
                 Assert.Equal(("5.102", true), (cfop.S010_ID, cfop.R001_IsDentroUF));
             }
+        }
+
+        [Fact]
+        public void A_failing_step_rolls_back_the_whole_conversion()
+        {
+            // The product's group is neither a code nor a known group name: Produtos fails after
+            // groups, suppliers and customers were written.
+            var job = SellerJob("SellerSemGrupo", "Lanches", "7890000000017", "SEM GRUPO");
+
+            job.ImportaBase();
+
+            Assert.Equal("Ocorreram erros no processo de importação...", job.Info_Linha1);
+            using (var db = new DBEntities())
+                Assert.False(db.Grupos.Any(g => g.Descrição == "LANCHES"));
         }
     }
 }

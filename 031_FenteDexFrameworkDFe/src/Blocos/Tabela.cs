@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using FenteDex.Framework.DFe.Graphics;
 using FenteDex.Framework.DFe.Modelo;
@@ -7,25 +8,26 @@ using FenteDex.Framework.DFe.Modelo;
 namespace FenteDex.Framework.DFe.Blocos
 {
     /// <summary>
-    /// One column of a Tabela. Largura is a percentage of the table width; 0 shares what the other
-    /// columns leave.
+    /// One column of a Tabela. A row of the table may take several printed lines: Linha says on
+    /// which of them the column is, and Largura is its percentage of that line (0 shares what the
+    /// other columns of the line leave).
     /// </summary>
     public class TabelaColuna
     {
-        public TabelaColuna(string[] cabecalho, float largura, AlinhamentoHorizontal alinhamento, int casasDecimais, bool quebrarLinha)
+        public TabelaColuna(string[] cabecalho, float largura, AlinhamentoHorizontal alinhamento, int linha, bool negrito)
         {
             Cabecalho = cabecalho ?? new string[0];
             Largura = largura;
             Alinhamento = alinhamento;
-            CasasDecimais = casasDecimais;
-            QuebrarLinha = quebrarLinha;
+            Linha = linha;
+            Negrito = negrito;
         }
 
         public string[] Cabecalho { get; }
         public float Largura { get; set; }
         public AlinhamentoHorizontal Alinhamento { get; }
-        public int CasasDecimais { get; }
-        public bool QuebrarLinha { get; }
+        public int Linha { get; }
+        public bool Negrito { get; }
     }
 
     /// <summary>
@@ -45,13 +47,15 @@ namespace FenteDex.Framework.DFe.Blocos
 
         public int QuantidadeLinhas => _linhas.Count;
 
-        public Fonte FonteCabecalho => Estilo.FonteCampoCabecalho;
+        private Fonte FonteCabecalho => Estilo.FonteCampoCabecalho;
 
-        public Fonte FonteConteudo => Estilo.CriarFonteRegular(Estilo.FonteCampoConteudo.Tamanho - 1f);
+        private Fonte FonteConteudo => Estilo.CriarFonteRegular(Estilo.FonteCampoConteudo.Tamanho - 1f);
 
-        public Tabela ComColuna(float larguraP, AlinhamentoHorizontal alinhamentoHorizontal, int casasDecimais, bool quebrarLinha, params string[] cabecalho)
+        private Fonte FonteConteudoNegrito => Estilo.CriarFonteNegrito(Estilo.FonteCampoConteudo.Tamanho - 1f);
+
+        public Tabela ComColuna(float larguraP, AlinhamentoHorizontal alinhamentoHorizontal, int linha, bool negrito, params string[] cabecalho)
         {
-            _colunas.Add(new TabelaColuna(cabecalho, larguraP, alinhamentoHorizontal, casasDecimais, quebrarLinha));
+            _colunas.Add(new TabelaColuna(cabecalho, larguraP, alinhamentoHorizontal, linha, negrito));
             return this;
         }
 
@@ -62,66 +66,84 @@ namespace FenteDex.Framework.DFe.Blocos
             _linhas.Add(linha);
         }
 
-        /// <summary>Columns of width 0 share equally what the others leave of 100%.</summary>
+        private IEnumerable<IGrouping<int, int>> Grupos => Enumerable.Range(0, _colunas.Count).GroupBy(i => _colunas[i].Linha).OrderBy(g => g.Key);
+
+        /// <summary>In each printed line, columns of width 0 share equally what the others leave of 100%.</summary>
         public void AjustarLarguraColunas()
         {
-            float soma = _colunas.Sum(c => c.Largura);
-            var livres = _colunas.Where(c => c.Largura == 0).ToList();
-            if (livres.Count > 0)
+            foreach (var g in Grupos)
+            {
+                var cols = g.Select(i => _colunas[i]).ToList();
+                float soma = cols.Sum(c => c.Largura);
+                var livres = cols.Where(c => c.Largura == 0).ToList();
                 foreach (var c in livres)
                     c.Largura = Math.Max(0, 100f - soma) / livres.Count;
+            }
         }
 
-        private float[] Larguras()
+        /// <summary>Left edge and width of each column, in millimetres.</summary>
+        private RectangleF[] Colunas()
         {
-            float soma = _colunas.Sum(c => c.Largura);
-            return _colunas.Select(c => soma > 0 ? Width * c.Largura / soma : Width / _colunas.Count).ToArray();
+            var r = new RectangleF[_colunas.Count];
+            foreach (var g in Grupos)
+            {
+                float soma = g.Sum(i => _colunas[i].Largura);
+                float x = X;
+                foreach (var i in g)
+                {
+                    float w = soma > 0 ? Width * _colunas[i].Largura / soma : Width / g.Count();
+                    r[i] = new RectangleF(x, 0, w, 0);
+                    x += w;
+                }
+            }
+            return r;
         }
 
-        private float AlturaCabecalho => _colunas.Count == 0 ? 0 : _colunas.Max(c => Math.Max(1, c.Cabecalho.Length)) * FonteCabecalho.AlturaLinha + 0.5f;
-
-        private float AlturaLinha(List<string> linha, float[] larguras)
+        private float AlturaGrupo(IGrouping<int, int> g, Func<int, string> texto, Fonte fonte, RectangleF[] cols)
         {
-            int n = 1;
-            for (int i = 0; i < linha.Count; i++)
-                n = Math.Max(n, Gfx.QuebrarLinhas(linha[i] ?? string.Empty, FonteConteudo, larguras[i] - 1f).Count);
-            return n * FonteConteudo.AlturaLinha + 0.5f;
+            int n = g.Max(i => Gfx.QuebrarLinhas(texto(i) ?? string.Empty, fonte, cols[i].Width - 1f).Count);
+            return n * fonte.AlturaLinha + 0.5f;
         }
+
+        private float AlturaCabecalho(RectangleF[] cols) => Grupos.Sum(g => AlturaGrupo(g, i => string.Join("\n", _colunas[i].Cabecalho), FonteCabecalho, cols));
+
+        private float AlturaLinha(List<string> linha, RectangleF[] cols) => Grupos.Sum(g => AlturaGrupo(g, i => linha[i], FonteConteudo, cols));
 
         /// <summary>Height that the header and every row still to be drawn need.</summary>
         public float AlturaNecessaria()
         {
-            var larguras = Larguras();
-            return AlturaCabecalho + _linhas.Skip(LinhaAtual).Sum(l => AlturaLinha(l, larguras));
+            var cols = Colunas();
+            return AlturaCabecalho(cols) + _linhas.Skip(LinhaAtual).Sum(l => AlturaLinha(l, cols)) + 0.5f;
+        }
+
+        private float DesenharLinha(Gfx gfx, float y, Func<int, string> texto, Fonte fonte, bool cabecalho, RectangleF[] cols)
+        {
+            foreach (var g in Grupos)
+            {
+                float h = AlturaGrupo(g, texto, fonte, cols);
+                foreach (var i in g)
+                {
+                    var r = new RectangleF(cols[i].X, y, cols[i].Width, h).InflatedRetangle(0.25f, 0.25f, 0.5f);
+                    var f = !cabecalho && _colunas[i].Negrito ? FonteConteudoNegrito : fonte;
+                    gfx.DrawString(texto(i), r, f, cabecalho ? AlinhamentoHorizontal.Centro : _colunas[i].Alinhamento, AlinhamentoVertical.Topo);
+                }
+                y += h;
+            }
+            return y;
         }
 
         public override void Draw(Gfx gfx)
         {
-            var larguras = Larguras();
-            float x = X;
-            for (int i = 0; i < _colunas.Count; i++)
-            {
-                var r = new System.Drawing.RectangleF(x, Y, larguras[i], AlturaCabecalho).InflatedRetangle(0.25f, 0.25f, 0.5f);
-                gfx.DrawString(string.Join("\n", _colunas[i].Cabecalho), r, FonteCabecalho, AlinhamentoHorizontal.Centro, AlinhamentoVertical.Centro);
-                x += larguras[i];
-            }
-            float y = Y + AlturaCabecalho;
+            var cols = Colunas();
+            float y = DesenharLinha(gfx, Y, i => string.Join("\n", _colunas[i].Cabecalho), FonteCabecalho, true, cols);
             gfx.DrawLine(X, y, X + Width, y, 0.25f);
 
             while (LinhaAtual < _linhas.Count)
             {
                 var linha = _linhas[LinhaAtual];
-                float h = AlturaLinha(linha, larguras);
-                if (y + h > Y + Height)
+                if (y + AlturaLinha(linha, cols) > Y + Height)
                     break;
-                x = X;
-                for (int i = 0; i < linha.Count; i++)
-                {
-                    var r = new System.Drawing.RectangleF(x, y, larguras[i], h).InflatedRetangle(0.25f, 0.25f, 0.5f);
-                    gfx.DrawString(linha[i], r, FonteConteudo, _colunas[i].Alinhamento, AlinhamentoVertical.Topo);
-                    x += larguras[i];
-                }
-                y += h;
+                y = DesenharLinha(gfx, y, i => linha[i], FonteConteudo, false, cols);
                 LinhaAtual++;
             }
             if (PossuiContorno)

@@ -65,7 +65,7 @@ namespace FenteDex.Framework.DFe.Elementos
                 using (var generator = new QRCodeGenerator())
                 using (var data = generator.CreateQrCode(code, QRCodeGenerator.ECCLevel.M))
                 {
-                    var png = new PngByteQRCode(data).GetGraphic(10);
+                    var png = new PngByteQRCode(data).GetGraphic(10, new byte[] { 0, 0, 0, 255 }, new byte[] { 255, 255, 255, 255 });
                     Logo = PdfImage.Get(new MemoryStream(png))?.ToXObject(viewModel.DocAuxiliar.PdfDocument);
                 }
             }

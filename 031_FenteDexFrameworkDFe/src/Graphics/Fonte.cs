@@ -20,8 +20,8 @@ namespace FenteDex.Framework.DFe.Graphics
 
         public float Tamanho { get; set; }
 
-        /// <summary>Height of one text line in millimetres.</summary>
-        public float AlturaLinha => (float)FonteInterna.GetLineHeight(Tamanho) * PtToMm;
+        /// <summary>Height of one text line in millimetres: the font size, with no leading.</summary>
+        public float AlturaLinha => Tamanho * PtToMm;
 
         public float MedirLarguraTexto(string texto) => (float)FonteInterna.GetWidth(texto ?? string.Empty, Tamanho) * PtToMm;
 

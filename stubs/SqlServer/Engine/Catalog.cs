@@ -156,6 +156,7 @@ namespace FenteDex.Stubs.SqlServer
                     "isidentity" => Identity(st, table)?.Col.Equals(col, StringComparison.OrdinalIgnoreCase) == true ? 1 : 0,
                     "allowsnull" => Scalar(st, "SELECT \"notnull\" FROM pragma_table_info(@t) WHERE name = @c COLLATE NOCASE", ("@t", table), ("@c", col)) is long nn && nn == 0 ? 1 : 0,
                     "precision" => SqlValues.Column("", type).MaxLength,
+                    "columnid" => st.Columns(table).FindIndex(c => c.Name.Equals(col, StringComparison.OrdinalIgnoreCase)) + 1,
                     _ => 0,
                 };
             });

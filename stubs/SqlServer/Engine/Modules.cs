@@ -87,7 +87,7 @@ namespace FenteDex.Stubs.SqlServer
         }
 
         /// <summary>EXEC of a stored procedure; null when there is none of that name.</summary>
-        List<Result> CallProcedure(State st, ExecutableProcedureReference pr)
+        List<Result> CallProcedure(State st, ExecutableProcedureReference pr, VariableReference returnStatus)
         {
             var n = pr.ProcedureReference.ProcedureReference.Name;
             if (!(Module(st, SqlGen.LocalName(n.SchemaIdentifier?.Value, n.BaseIdentifier.Value), "P") is ProcedureStatementBody proc)) return null;
@@ -103,8 +103,9 @@ namespace FenteDex.Stubs.SqlServer
                 vars[p.VariableName.Value] = (value, SqlGen.TypeToken(p.DataType));
                 if (arg != null && arg.IsOutput && arg.ParameterValue is VariableReference v) outputs.Add((p.VariableName.Value, v.Name));
             }
-            var results = RunBody(st, proc.StatementList, vars, out _);
+            var results = RunBody(st, proc.StatementList, vars, out var status);
             foreach (var (param, v) in outputs) Assign(st, v, vars[param].Item1);
+            if (returnStatus != null) Assign(st, returnStatus.Name, status ?? 0L);
             return results;
         }
 

@@ -334,7 +334,7 @@ namespace FenteDex.Stubs.SqlServer
                             case "sp_configure": case "sp_addextendedproperty": case "sp_updateextendedproperty": case "sp_reset_connection":
                                 return None;
                             default:
-                                return CallProcedure(st, pr) ?? throw new SqlServerException(2812, $"Could not find stored procedure '{pr.ProcedureReference.ProcedureReference.Name.BaseIdentifier.Value}'.");
+                                return CallProcedure(st, pr, spec.Variable) ?? throw new SqlServerException(2812, $"Could not find stored procedure '{pr.ProcedureReference.ProcedureReference.Name.BaseIdentifier.Value}'.");
                         }
                     }
                 default: throw new SqlServerException(40000, "This form of EXECUTE is not supported by the SQL Server stand-in.");

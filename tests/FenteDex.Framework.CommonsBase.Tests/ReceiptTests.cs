@@ -1,0 +1,83 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using FenteDex.Framework.InfraStandard.Proxy;
+using FenteDex.Framework.Model;
+using Xunit;
+
+namespace FenteDex.Framework.CommonsBase.Tests
+{
+    [Collection("StationDatabase")]
+    public class ReceiptTests
+    {
+        private readonly StationDatabase _database;
+
+        public ReceiptTests(StationDatabase database)
+        {
+            _database = database;
+        }
+
+        private static Proxy_Transacoes Payment() => new Proxy_Transacoes
+        {
+            ViaCliente = "VISA CREDITO\nAPROVADO",
+            ViaEstabelecimento = "NSU 123456",
+            DataHoraMov = new DateTime(2024, 5, 10, 8, 0, 0)
+        };
+
+        [Fact]
+        public void TefReceipt_GoesToTheNetworkPrinter_WithBothCopiesEachEndedByACut()
+        {
+            var settings = _database.UseSettings();
+            settings.Config_DigitalWallet_TipoImpressao = 2;
+            settings.Config_DigitalWallet_ParametroDeImpressao = "127.0.0.1";
+            // The network printer's port is fixed by the program.
+            var printer = new TcpListener(IPAddress.Loopback, 9000);
+            printer.Start();
+            try
+            {
+                var received = Task.Run(() =>
+                {
+                    using var client = printer.AcceptTcpClient();
+                    using var bytes = new MemoryStream();
+                    client.GetStream().CopyTo(bytes);
+                    return Encoding.ASCII.GetString(bytes.ToArray());
+                });
+
+                new BaseSoftware().ComprovantePagamento_Tef(Payment());
+
+                Assert.True(received.Wait(TimeSpan.FromSeconds(20)));
+                var text = received.Result;
+                Assert.StartsWith("\u001b@", text);
+                Assert.Contains("POSTO TESTE LTDA\n", text);
+                var cliente = text.IndexOf("VIA CLIENTE\n", StringComparison.Ordinal);
+                var estabelecimento = text.IndexOf("VIA ESTABELECIMENTO\n", StringComparison.Ordinal);
+                Assert.True(cliente >= 0 && estabelecimento > cliente);
+                Assert.Contains("VISA CREDITO\nAPROVADO\n", text.Substring(cliente, estabelecimento - cliente));
+                Assert.Contains("NSU 123456\n", text.Substring(estabelecimento));
+                Assert.Equal(2, text.Split("\u001dVA").Length - 1);
+            }
+            finally
+            {
+                printer.Stop();
+            }
+        }
+
+        [Fact]
+        public void TefReceipt_PrintedByTheClient_IsQueuedAsTextInT039()
+        {
+            var settings = _database.UseSettings();
+            settings.Config_DigitalWallet_IsPrintByTheClient = true;
+
+            new BaseSoftware().ComprovantePagamento_Tef(Payment());
+
+            using var context = new ContextModel(new BaseController().ConnectionString);
+            var request = context.T039_SolicitacoesGerais.Single();
+            Assert.Equal((int)enum_ECF_TipoSolicitacao.ImprimirComprovante, request.T039_Tipo);
+            Assert.Equal(((int)enum_EscPos_Tipo.ComprovanteTef).ToString(), request.T039_EscPos_Tipo);
+            Assert.Contains("VIA CLIENTE\nVISA CREDITO\nAPROVADO\n", request.T039_EscPos_Espelho.Replace("\r\n", "\n"));
+            Assert.Contains("{Guilhotina}\nVIA ESTABELECIMENTO\nNSU 123456", request.T039_EscPos_Espelho.Replace("\r\n", "\n"));
+            context.T039_SolicitacoesGerais.Remove(request);
+            context.SaveChanges();
+        }
+    }
+}
