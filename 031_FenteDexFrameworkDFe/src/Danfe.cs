@@ -123,16 +123,46 @@ namespace FenteDex.Framework.DFe
         private static float Estilo_CabecalhoAltura(ElementoBase e) => e.Estilo?.FonteBlocoCabecalho.AlturaLinha ?? 0f;
 
         /// <summary>
-        /// Sheets: top blocks from the top margin down, bottom blocks from the bottom margin up, and
-        /// the item table in the space between; pages are added until every row is drawn. Blocks
-        /// visible only on the first page are left out of the following pages.
+        /// Sheets: the blocks of the page loop (IsPaintLoop) with the item table, then, when the
+        /// document kind prints events and has some, the other blocks with the event table on
+        /// sheets of their own. The sheets are numbered once all are laid out.
         /// </summary>
         private void GerarFolhas(List<BlocoBase> blocos, ElementoBase produtos, float largura)
+        {
+            var numeros = new List<Tuple<Gfx, RectangleF>>();
+            int paginas = DesenharFolhas(blocos.Where(b => b.IsPaintLoop).ToList(), produtos, largura, numeros);
+
+            var blocosEventos = blocos.Where(b => !b.IsPaintLoop).ToList();
+            if (blocosEventos.Count > 0)
+            {
+                ElementoBase eventos;
+                try
+                {
+                    eventos = ViewModel.DocAuxiliar.Bloco_Eventos(ViewModel, largura);
+                }
+                catch (NotSupportedException)
+                {
+                    eventos = null;
+                }
+                if (eventos != null && !eventos.CompletamenteDesenhada)
+                    paginas += DesenharFolhas(blocosEventos, eventos, largura, numeros);
+            }
+
+            TotalPaginas = paginas;
+            for (int i = 0; i < numeros.Count; i++)
+                numeros[i].Item1.DrawString(string.Format("Folha {0}/{1}", i + 1, TotalPaginas), numeros[i].Item2, Estilo_Folhas(blocos), AlinhamentoHorizontal.Centro, AlinhamentoVertical.Centro);
+        }
+
+        /// <summary>
+        /// Top blocks from the top margin down, bottom blocks from the bottom margin up, and the
+        /// table element in the space between; sheets are added until every row is drawn. Blocks
+        /// visible only on the first sheet are left out of the following ones.
+        /// </summary>
+        private int DesenharFolhas(List<BlocoBase> blocos, ElementoBase tabela, float largura, List<Tuple<Gfx, RectangleF>> numeros)
         {
             float margem = ViewModel.Margem;
             var tamanho = TamanhoFolha(0);
             int pagina = 0;
-            var numeros = new List<Tuple<Gfx, RectangleF>>();
             do
             {
                 pagina++;
@@ -156,20 +186,17 @@ namespace FenteDex.Framework.DFe
                     b.SetPosition(margem, baseY);
                     b.Draw(gfx);
                 }
-                if (produtos == null)
+                if (tabela == null)
                     break;
-                produtos.SetPosition(margem, topo);
-                produtos.Width = largura;
-                produtos.Height = Math.Max(0f, baseY - topo);
-                produtos.Draw(gfx);
+                tabela.SetPosition(margem, topo);
+                tabela.Width = largura;
+                tabela.Height = Math.Max(0f, baseY - topo);
+                tabela.Draw(gfx);
                 if (pagina > 500)
                     throw new InvalidOperationException("Os itens não cabem na folha.");
             }
-            while (!produtos.CompletamenteDesenhada);
-
-            TotalPaginas = pagina;
-            for (int i = 0; i < numeros.Count; i++)
-                numeros[i].Item1.DrawString(string.Format("Folha {0}/{1}", i + 1, TotalPaginas), numeros[i].Item2, Estilo_Folhas(blocos), AlinhamentoHorizontal.Centro, AlinhamentoVertical.Centro);
+            while (!tabela.CompletamenteDesenhada);
+            return pagina;
         }
 
         private static Fonte Estilo_Folhas(List<BlocoBase> blocos) => blocos.First().Estilo.FonteNumeroFolhas.Clonar(8f);

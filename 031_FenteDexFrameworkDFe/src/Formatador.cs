@@ -116,8 +116,8 @@ namespace FenteDex.Framework.DFe
 
         /// <summary>
         /// Finds the municipality by its IBGE code in Municipios.xml (a ListaMunicipios document)
-        /// beside the assembly. Without that list, or for an unknown code, the state given is kept
-        /// and the city name is left empty.
+        /// beside the assembly. Without that list, or for an unknown code, the city name is left
+        /// empty and the state is the one given or, without one, the one the code starts with.
         /// </summary>
         public static Cidades GetNomeMunicipio(string uf, string codigoMunicipio)
         {
@@ -126,7 +126,20 @@ namespace FenteDex.Framework.DFe
                 var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Municipios.xml");
                 _municipios = File.Exists(path) ? (Utils.UnSerializer<CidadesViewModel>(File.ReadAllText(path))?.Municipios ?? new List<Cidades>()) : new List<Cidades>();
             }
-            return _municipios.FirstOrDefault(c => c.ibge == codigoMunicipio) ?? new Cidades { ibge = codigoMunicipio, UF = uf, Cidade = string.Empty };
+            return _municipios.FirstOrDefault(c => c.ibge == codigoMunicipio)
+                ?? new Cidades { ibge = codigoMunicipio, UF = string.IsNullOrWhiteSpace(uf) ? GetUFDoCodigoIbge(codigoMunicipio) : uf, Cidade = string.Empty };
         }
+
+        private static readonly Dictionary<string, string> UfPorCodigo = new Dictionary<string, string>
+        {
+            ["11"] = "RO", ["12"] = "AC", ["13"] = "AM", ["14"] = "RR", ["15"] = "PA", ["16"] = "AP", ["17"] = "TO",
+            ["21"] = "MA", ["22"] = "PI", ["23"] = "CE", ["24"] = "RN", ["25"] = "PB", ["26"] = "PE", ["27"] = "AL",
+            ["28"] = "SE", ["29"] = "BA", ["31"] = "MG", ["32"] = "ES", ["33"] = "RJ", ["35"] = "SP", ["41"] = "PR",
+            ["42"] = "SC", ["43"] = "RS", ["50"] = "MS", ["51"] = "MT", ["52"] = "GO", ["53"] = "DF",
+        };
+
+        /// <summary>The state of an IBGE municipality code, from its first two digits ("5201405" gives GO).</summary>
+        private static string GetUFDoCodigoIbge(string codigo) =>
+            codigo != null && codigo.Length >= 2 && UfPorCodigo.TryGetValue(codigo.Substring(0, 2), out var uf) ? uf : string.Empty;
     }
 }

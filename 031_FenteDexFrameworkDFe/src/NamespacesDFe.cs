@@ -1,4 +1,4 @@
-namespace FenteDex.Framework.DFe;
+﻿namespace FenteDex.Framework.DFe;
 
 using System.Xml.Linq;
 
@@ -14,6 +14,9 @@ public static class NamespacesDFe
     public const string Namespace_NFeNFCe = "http://www.portalfiscal.inf.br/nfe";
 
     public const string Namespace_CTe = "http://www.portalfiscal.inf.br/cte";
+
+    /// <summary>The CT-e namespace, under the name the CT-e serializers use.</summary>
+    public const string SchemasDFeCte = Namespace_CTe;
 
     public const string Namespace_MDFe = "http://www.portalfiscal.inf.br/mdfe";
 

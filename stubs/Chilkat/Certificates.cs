@@ -58,6 +58,7 @@ namespace Chilkat
             {
                 chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
                 chain.ChainPolicy.VerificationFlags = X509VerificationFlags.AllFlags;
+                chain.ChainPolicy.DisableCertificateDownloads = true;
                 chain.Build(Certificate);
                 var certificates = chain.ChainElements.Select(e => e.Certificate).ToList();
                 if (certificates.Count == 0)

@@ -1,6 +1,9 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
+using FenteDex.DatabaseClear.ViewModel.Properties;
+using FenteDex.Framework.Infra;
 using FenteDex.Tests;
 using GalaSoft.MvvmLight.Threading;
 using Xunit;
@@ -12,6 +15,15 @@ namespace FenteDex.DatabaseClear.ViewModel.Tests
     /// </summary>
     public class ClearBaseTests : IClassFixture<SqlServerStub>
     {
+        /// <summary>
+        /// The suite's settings provider names its file after the entry assembly, which a test
+        /// domain lacks.
+        /// </summary>
+        class TestSettingsManager : SettingsManager
+        {
+            public override string ApplicationName { get => "FenteDex.Tests"; set { } }
+        }
+
         readonly SqlServerStub server;
 
         public ClearBaseTests(SqlServerStub server)
@@ -19,6 +31,8 @@ namespace FenteDex.DatabaseClear.ViewModel.Tests
             this.server = server;
             // The settings provider keeps its file under %CommonProgramFiles%\FenteDex.
             Environment.SetEnvironmentVariable("CommonProgramFiles", server.DataFolder);
+            foreach (SettingsProperty property in Settings.Default.Properties)
+                property.Provider = new TestSettingsManager();
             // The progress list is filled through the dispatcher: the test thread is the UI thread.
             DispatcherHelper.Initialize();
         }
@@ -51,14 +65,14 @@ namespace FenteDex.DatabaseClear.ViewModel.Tests
             job.FileCommon.Usuario = "sa";
             job.FileCommon.Senha = "stub";
             job.FileCommon.BancoDados = "Posto";
-            job.Tabelas = new[] { "[Abastecimentos]", "[Clientes]", "[Itens]", "[Vendas]" }
+            job.Tabelas = new[] { "[Abastecimentos]", "[Clientes]", "[Vendas]", "[Itens]" }
                 .Select(t => new objTables { Table = t, IsSelected = job.Tabelas_Cadastros.Contains(t) }).ToList();
 
             job.ApagaBase();
 
             Assert.Equal("Processo concluído com sucesso...", job.Info_Linha1);
             Assert.Equal(1, Convert.ToInt32(Scalar("Posto", "SELECT COUNT(*) FROM [Clientes]")));
-            // [Itens] (truncated) is emptied before [Vendas], which it refers to (deleted).
+            // Deleting [Vendas] conflicts with [Itens], which refers to it: [Itens] is emptied first.
             foreach (var table in new[] { "[Abastecimentos]", "[Itens]", "[Vendas]" })
                 Assert.Equal(0, Convert.ToInt32(Scalar("Posto", $"SELECT COUNT(*) FROM {table}")));
             Assert.Equal(new[] { "[Abastecimentos]", "[Itens]", "[Vendas]" }, job.TabelasClear.Select(t => t.Table));

@@ -43,18 +43,19 @@ namespace FenteDex.Framework.CommonsBase.Tests
             Environment.SetEnvironmentVariable("CommonProgramFiles", folder);
             try
             {
-                BaseController.SettingFileStatic = new FileSettings
-                {
-                    Cred_ServerName = "servidor-posto", Cred_Database = "BeltaDex", Cred_User = "sa", Cred_Password = "Senha#Posto1", Cred_UrlWs = ""
-                };
+                // The station starts with no settings file: the program's defaults are loaded,
+                // the credentials typed in and saved.
+                NewStart();
+                var settings = BaseController.SettingFileStatic;
+                settings.Cred_ServerName = "servidor-posto";
+                settings.Cred_Password = "Senha#Posto1";
                 Assert.True(BaseController.SettingFile_Save());
 
                 var file = File.ReadAllText(Directory.GetFiles(folder, "*.settings").Single());
                 Assert.Contains("servidor-posto", file);
                 Assert.DoesNotContain("Senha#Posto1", file);
 
-                // A new start of the program has no settings in memory and reads the file.
-                typeof(BaseController).GetField("_settingFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+                NewStart();
                 Assert.Equal("Senha#Posto1", BaseController.SettingFileStatic.Cred_Password);
                 Assert.Contains("Password=Senha#Posto1;", new BaseController().ConnectionString);
             }
@@ -62,6 +63,12 @@ namespace FenteDex.Framework.CommonsBase.Tests
             {
                 Directory.Delete(folder, true);
             }
+        }
+
+        /// <summary>A new start of the program: no settings in memory, so they are read again.</summary>
+        private static void NewStart()
+        {
+            typeof(BaseController).GetField("_settingFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         private static void SetBuild(BaseController controller, int build)

@@ -25,7 +25,7 @@ namespace FenteDex.Framework.CommonsBase.Tests
         };
 
         [Fact]
-        public void TefReceipt_GoesToTheNetworkPrinter_WithBothCopiesEachEndedByACut()
+        public async Task TefReceipt_GoesToTheNetworkPrinter_WithBothCopiesEachEndedByACut()
         {
             var settings = _database.UseSettings();
             settings.Config_DigitalWallet_TipoImpressao = 2;
@@ -45,8 +45,8 @@ namespace FenteDex.Framework.CommonsBase.Tests
 
                 new BaseSoftware().ComprovantePagamento_Tef(Payment());
 
-                Assert.True(received.Wait(TimeSpan.FromSeconds(20)));
-                var text = received.Result;
+                Assert.Same(received, await Task.WhenAny(received, Task.Delay(TimeSpan.FromSeconds(20))));
+                var text = await received;
                 Assert.StartsWith("\u001b@", text);
                 Assert.Contains("POSTO TESTE LTDA\n", text);
                 var cliente = text.IndexOf("VIA CLIENTE\n", StringComparison.Ordinal);

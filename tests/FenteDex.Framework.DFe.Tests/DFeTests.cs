@@ -57,7 +57,6 @@ namespace FenteDex.Framework.DFe.Tests
             {
                 danfe.Gerar();
                 danfe.Salvar(ms);
-                File.WriteAllBytes("/tmp/dfe_" + vm.Orientacao + "_" + vm.vm_NFeNFCe.Produtos.Count + ".pdf", ms.ToArray()); // DEBUG
                 return ms.ToArray();
             }
         }

@@ -212,6 +212,28 @@ namespace FenteDex.Stubs.SqlServer
             return (TSqlScript)fragment;
         }
 
+        /// <summary>SQL Server names the child table that still references the rows of a DELETE; SQLite does not,
+        /// so the first referencing table whose key values still match a parent row is looked up.</summary>
+        static SqlServerException ReferenceConflict(State st, string parent)
+        {
+            foreach (var (schema, table) in TableNames(st))
+            {
+                var child = schema == "dbo" ? table : schema + "." + table;
+                var fks = new List<(string From, string To)>();
+                using (var cmd = st.Conn.CreateCommand())
+                {
+                    cmd.CommandText = $"SELECT \"from\", \"to\" FROM pragma_foreign_key_list({SqlGen.Lit(child)}) WHERE \"table\" = {SqlGen.Lit(parent)} COLLATE NOCASE";
+                    using var r = cmd.ExecuteReader();
+                    while (r.Read()) fks.Add((r.GetString(0), r.IsDBNull(1) ? null : r.GetString(1)));
+                }
+                foreach (var (from, to) in fks.Where(f => f.To != null))
+                    if (Scalar(st, $"SELECT 1 FROM {SqlGen.Q(child)} WHERE {SqlGen.Q(from)} IN (SELECT {SqlGen.Q(to)} FROM {SqlGen.Q(parent)}) LIMIT 1") != null)
+                        return new SqlServerException(547, $"The DELETE statement conflicted with the REFERENCE constraint \"FK_{table}_{SqlGen.SplitLocal(parent).name}\". " +
+                            $"The conflict occurred in database \"{st.Database}\", table \"{schema}.{table}\", column '{from}'.");
+            }
+            return null;
+        }
+
         static SqlServerException Map(SqliteException e, TSqlStatement stmt)
         {
             var msg = e.Message.Replace("SQLite Error " + e.SqliteErrorCode + ": ", "").Trim('.', '\'');

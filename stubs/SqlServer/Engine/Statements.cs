@@ -526,7 +526,9 @@ namespace FenteDex.Stubs.SqlServer
             }
             bool trig = HasTriggers(st, local);
             if (trig) Snapshot(st, gen, target, from, Conditions(gen, on, spec.WhereClause), local);
-            var result = Dml(st, gen, sql, outCols, spec.OutputIntoClause, null);
+            Result result;
+            try { result = Dml(st, gen, sql, outCols, spec.OutputIntoClause, null); }
+            catch (SqliteException e) when (e.SqliteExtendedErrorCode == 787 && ReferenceConflict(st, local) is { } conflict) { throw conflict; }
             if (trig) Fire(st, local, TriggerActionType.Delete, null, "SELECT * FROM temp.__old", null);
             return result;
         }
