@@ -12,7 +12,7 @@ using System.Threading;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 
-using static FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 
 /// <summary>
 /// Holds one connection, serial or TCP, to a pump controller and tracks lost and restored states so

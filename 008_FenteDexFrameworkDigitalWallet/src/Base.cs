@@ -1,5 +1,3 @@
-using FenteDex.Framework.DigitalWallet.Translate;
-using FenteDex.Framework.InfraStandard.Commons.Enumerators.Helpers;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Proxy;

@@ -4,23 +4,15 @@ using System.Net;
 using System.Linq;
 using Newtonsoft.Json;
 
-using FenteDex.Framework.DigitalWallet.Cob;
-using FenteDex.Framework.DigitalWallet.CobV;
-using FenteDex.Framework.DigitalWallet.CobSemVencimento;
 
 
-using FenteDex.Framework.InfraStandard.Procedures;
 using FenteDex.Framework.DigitalWallet.Pix;
-using FenteDex.Framework.DigitalWallet.Montador;
-using FenteDex.Framework.InfraStandard.Helpers;
 using System.Net.Http;
 using System;
-using FenteDex.Framework.DigitalWallet.DevolucaoPix;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using System.Security.Cryptography.X509Certificates;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Procedures.Entities;
 using Proxy = FenteDex.Framework.InfraStandard.Proxy;
 
 namespace FenteDex.Framework.DigitalWallet

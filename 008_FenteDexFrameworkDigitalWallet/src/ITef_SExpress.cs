@@ -9,8 +9,6 @@ using FenteDex.Framework.Infra.DataContracts;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Commons.Helpers;
-using FenteDex.Framework.InfraStandard.Logger;
 using FenteDex.Framework.InfraStandard.Proxy;
 
 namespace FenteDex.Framework.DigitalWallet

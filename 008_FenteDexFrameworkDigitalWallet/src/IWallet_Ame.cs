@@ -151,6 +151,32 @@ namespace FenteDex.Framework.DigitalWallet
         }
 
         /// <summary>
+        /// Reads the order back from the same route Cancelar deletes; a status outside the lists
+        /// leaves eStatus as it was.
+        /// </summary>
+        public Proxy_Transacoes Status(Proxy_Transacoes log, bool IsAdm = false)
+        {
+            try
+            {
+                var orders = endpoint.Ws_Request<Orders_DateTime, Orders_DateTime>(enum_Verbs.GET, enum_ContentTypeWs.JSon, Url_Services("/ordens/{0}", log.IDTransacao), GetHeader_Credentials());
+
+                if (new[] { enum_DW_Status_Ame.AUTHORIZED, enum_DW_Status_Ame.CAPTURED, enum_DW_Status_Ame.SUCCESS }.Contains(orders.Status))
+                {
+                    log.eStatus = enum_DW_Status.Aprovado;
+                    log.NSU = orders.Nsu.ToString();
+                }
+                else if (new[] { enum_DW_Status_Ame.DENIED, enum_DW_Status_Ame.CANCELED, enum_DW_Status_Ame.CANCELLED, enum_DW_Status_Ame.REFUNDED }.Contains(orders.Status))
+                    log.eStatus = enum_DW_Status.Cancelada;
+
+                return log;
+            }
+            catch (WebException ex)
+            {
+                throw new InvalidOperationException(ex.Response != null ? new StreamReader(ex.Response.GetResponseStream()).ReadToEnd() : ex.Message);
+            }
+        }
+
+        /// <summary>
         /// Ame has no query or listing here; these throw and BaseWallet passes the error on as
         /// InvalidOperationException.
         /// </summary>

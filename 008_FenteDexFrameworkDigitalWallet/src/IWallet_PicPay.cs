@@ -220,6 +220,14 @@ public class IWallet_PicPay : IWallet
         }
     }
 
+    /// <summary>
+    /// PicPay reads one payment only through its status route; there is no period listing and no
+    /// bank list.
+    /// </summary>
+    public Proxy_Transacoes Consulta(Proxy_Transacoes log) => Status(log);
+    public List<Proxy_Transacoes> Consulta_Periodo(DateTime dtInicio, DateTime dtFinal) => throw new NotImplementedException();
+    public List<Proxy_ListItem> Listagem_Bancos(bool IsLoad) => throw new NotImplementedException();
+
     public bool WebHookCadastrar(string urlCallback)
     {
         return true;

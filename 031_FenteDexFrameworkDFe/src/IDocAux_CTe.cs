@@ -1,4 +1,4 @@
-namespace FenteDex.Framework.DFe
+﻿namespace FenteDex.Framework.DFe
 {
 	using System;
 	using System.Collections.Generic;
@@ -1753,6 +1753,10 @@ namespace FenteDex.Framework.DFe
 			public CTe_BlocoEventos(DanfeViewModel viewModel, Estilo estilo, bool isPaintLoop, float widhtFolha) : base(viewModel, estilo, isPaintLoop, widhtFolha)
 			{
 				this.idEvento = new CTe_BlocoEventos.CTe_IdentificacaoEventos(this.Estilo, base.ViewModel);
+				this.ifdNfe = new CTe_BlocoEventos.CTe_NumeroNfEventos(this.Estilo, base.ViewModel);
+				// The issuer on the left and the events title with the sheet number in a column
+				// as wide as the key field on the right.
+				this.MainVerticalStack.Add((new FlexibleLine(viewModel) { Height = AlturaLinha1 }).ComElemento(this.idEvento).ComElemento(this.ifdNfe).ComLarguras(new float[] { 0f, LarguraCampoChaveNFe * 100f / widhtFolha }));
 			}
 
 			internal class CTe_IdentificacaoEventos : ElementoBase
@@ -1924,6 +1928,20 @@ namespace FenteDex.Framework.DFe
 
 			public CTe_BlocoTabelaEventos(DanfeViewModel viewModel, Estilo estilo) : base(estilo, viewModel)
 			{
+				this.Tabela = new FenteDex.Framework.DFe.Blocos.Tabela(viewModel, this.Estilo);
+				this.CabecalhoBloco = new CabecalhoBloco(viewModel, this.Estilo, "EVENTOS", AlinhamentoHorizontal.Esquerda);
+				this.Tabela.ComColuna(0f, AlinhamentoHorizontal.Esquerda, 0, false, new string[] { "EVENTO" }).ComColuna(8f, AlinhamentoHorizontal.Centro, 0, false, new string[] { "SEQ." }).ComColuna(18f, AlinhamentoHorizontal.Centro, 0, false, new string[] { "PROTOCOLO" }).ComColuna(18f, AlinhamentoHorizontal.Centro, 0, false, new string[] { "DATA/HORA REGISTRO" });
+				this.Tabela.AjustarLarguraColunas();
+				foreach (EventosViewModel evento in base.ViewModel.Vm_CTe.Eventos)
+				{
+					this.Tabela.AdicionarLinha(new List<string>()
+					{
+						string.IsNullOrWhiteSpace(evento.Correcao) ? evento.TipoEvento + " - " + evento.Descricao : evento.TipoEvento + " - " + evento.Descricao + ": " + evento.Correcao,
+						evento.SequenciaEvento.ToString(),
+						evento.Protocolo,
+						Formatador.FormatarDataHora(evento.DataHoraRecibimento)
+					});
+				}
 			}
 
 			public override void Draw(Gfx gfx)

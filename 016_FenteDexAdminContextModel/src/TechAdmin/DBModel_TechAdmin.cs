@@ -1,9 +1,6 @@
 using System.Data.Entity;
 using System.ComponentModel.DataAnnotations.Schema;
 using FenteDex.Admin.ContextModel.TechAdmin.Extensions;
-using FenteDex.Admin.ContextModel.TechAdmin.Configuration;
-using FenteDex.Admin.ContextModel.TechAdmin.ViewModels;
-using FenteDex.Admin.ContextModel.ModelEF;
 
 namespace FenteDex.Admin.ContextModel.TechAdmin
 {

@@ -1,0 +1,38 @@
+namespace FenteDex.SynchService.ModelPdv
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
+
+    [Table("Clientes")]
+    public partial class Clientes
+    {
+        [Key] public string Código { get; set; }
+        public string Nome { get; set; }
+        public string Endereço { get; set; }
+        public string Numero { get; set; }
+        public string Complemento { get; set; }
+        public string Bairro { get; set; }
+        public string Cidade { get; set; }
+        public string UF { get; set; }
+        public string CEP { get; set; }
+        public string CGC { get; set; }
+        public string CPF { get; set; }
+        public string IE { get; set; }
+        public string RG { get; set; }
+        public string Contato { get; set; }
+        public string EMail { get; set; }
+        public bool? Bloqueado { get; set; }
+        public bool? Cheque { get; set; }
+        public bool? Requisição { get; set; }
+        public bool? Vale_Cliente { get; set; }
+        public bool? Vale_Frete { get; set; }
+        public bool? Arquivo_Morto { get; set; }
+        public bool? ClienteEspecial { get; set; }
+        public decimal? Limite { get; set; }
+        public decimal? Saldo { get; set; }
+        public bool IsValorPersonalizadoSetaBico { get; set; }
+        public int? C018_ID { get; set; }
+        public DateTime? SynchPS_Stamp { get; set; }
+    }
+}
