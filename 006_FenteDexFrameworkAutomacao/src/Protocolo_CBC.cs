@@ -492,11 +492,11 @@ public class Protocolo_CBC : IProtocolo
     /// <param name="RxRetorno"></param>
     public void TrataRetorno(string resposta, string RxRetorno)
     {
-        // Device errors come back as a 4-character reply whose last two characters start with "?".
+        // Device errors come back as a 4-character reply "(?x)"; the code is the "?" and the letter after "(".
         // Any other reply passes through without checks.
         if (resposta.Length == 4)
         {
-            string resultado = resposta.Substring(2, 2);
+            string resultado = resposta.Substring(1, 2);
             if (resultado.StartsWith("?"))
             {
                 switch (resultado)

@@ -179,7 +179,7 @@ namespace FenteDex.Framework.Automacao
         {
             if (resposta.Length == 4)
             {
-                String strResp = resposta.Substring(2, 2);
+                String strResp = resposta.Substring(1, 2);
 
                 if (strResp.StartsWith("?"))
                 {

@@ -19,7 +19,6 @@ using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.InfraStandard.Proxy;
 using FenteDex.Framework.Model;
 using FenteDex.Framework.DigitalWallet;
-using FenteDex.Framework.DigitalWallet.Entities;
 
 namespace FenteDex.Framework.CommonsBase
 {

@@ -121,11 +121,11 @@ namespace FenteDex.Framework.DigitalWallet
             return strOperacao;
         }
         /// <summary>
-        /// Realiza o lançamento de Exceção da biblioteca EvviRa
+        /// Realiza o lançamento de Exceção das carteiras e do TEF
         /// </summary>
         /// <param name="banco"></param>
         /// <param name="ex"></param>
-        public void SetError_EvviRa(string caption, WebException ex, enumerators.enum_DW_Status eStatus, IBanco banco = null)
+        public void SetError_TechPay(string caption, WebException ex, enumerators.enum_DW_Status eStatus, IBanco banco = null)
         {
             // This method never returns normally. It always throws, either a DwException built
             // from the response body or the original exception.

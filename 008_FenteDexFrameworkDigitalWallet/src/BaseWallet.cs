@@ -22,6 +22,34 @@ namespace FenteDex.Framework.DigitalWallet
         {
             Inicializa(cartoes, empresa, IsHomologacao);
         }
+        /// <summary>
+        /// Builds the wallet parameters from the cards: every card with a digital operator becomes
+        /// one wallet, its bank read from the account's 3-digit bank code ("001" is Brasil).
+        /// </summary>
+        private void Inicializa(List<Proxy_CartoesCD> cartoes, Proxy_Empresa empresa, bool IsHomologacao)
+        {
+            var proxy_Parametro = new Proxy_Parametro
+            {
+                Empresa = empresa,
+                IsHomologacao = IsHomologacao,
+                TechPay = new System.Collections.ObjectModel.ObservableCollection<Proxy_Carteira>()
+            };
+
+            foreach (var _card in cartoes.Where(a => a.OperadoraDigital != null))
+            {
+                proxy_Parametro.TechPay.Add(new Proxy_Carteira()
+                {
+                    eIntegradora = (enum_DW_Integradora?)_card.Integradora,
+                    eOperadora = (enum_DW_Operadoras)_card.OperadoraDigital,
+                    eBanco = int.TryParse(_card.Contas_Correntes?.Banco, out var banco) ? (enum_DW_Bancos)banco : enum_DW_Bancos.Nenhum,
+                    eTipoChave = (enum_DW_Chave?)_card.Contas_Correntes?.TipoChavePix,
+                    ChaveDict = _card.Contas_Correntes?.ChavePix,
+                    ContaCorrente = _card.Contas_Correntes,
+                });
+            }
+
+            this.Proxy_Parametros = proxy_Parametro;
+        }
         private IWallet GetCarteira(Proxy_Transacoes transacao = null, enum_DW_Operadoras? eOperadora = null)
         {
             try

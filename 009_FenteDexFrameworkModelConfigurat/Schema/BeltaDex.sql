@@ -579,9 +579,9 @@ CREATE TABLE [S043_Servicos] (
     [S043_ComandoPendente] nvarchar(1) NULL,
     [S043_Check] nvarchar(32) NULL,
     [S043_ProductId] uniqueidentifier NULL,
-    [S043_IsSefazNFeDisponivel] bit NOT NULL,
-    [S043_IsSefazNFCeDisponivel] bit NOT NULL,
-    [S043_IsCertificadoVencido] bit NOT NULL,
+    [S043_IsSefazNFeDisponivel] bit NOT NULL DEFAULT CAST(0 AS bit),
+    [S043_IsSefazNFCeDisponivel] bit NOT NULL DEFAULT CAST(0 AS bit),
+    [S043_IsCertificadoVencido] bit NOT NULL DEFAULT CAST(0 AS bit),
     [S043_DtEnvio] datetime2 NULL,
     [S043_ConfigServiceBase64] nvarchar(max) NULL,
     CONSTRAINT [PK_S043_Servicos] PRIMARY KEY ([S043_Id])

@@ -21,5 +21,9 @@ public class S043_ServicosConfiguration : IEntityTypeConfiguration<S043_Servicos
     {
         builder.ToTable("S043_Servicos");
         builder.HasKey(o => o.S043_Id);
+        // The services' own INSERTs (035 and 032 ServiceInfo) leave these flags to the database default.
+        builder.Property(o => o.S043_IsSefazNFeDisponivel).HasDefaultValue(false);
+        builder.Property(o => o.S043_IsSefazNFCeDisponivel).HasDefaultValue(false);
+        builder.Property(o => o.S043_IsCertificadoVencido).HasDefaultValue(false);
     }
 }

@@ -33,9 +33,10 @@ EventLog.CreateEventSource(new EventSourceCreationData(source, logname));
 }
 CurrentBuild = currentbuild;
 LogEventos = new EventLog(logname, Environment.MachineName, source);
-LogEventos.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+// Mono's event log has no overflow policy and throws NotSupportedException.
+try { LogEventos.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
 LogEventos.Source = source;
-var cnFields = tsconnectionstring.Split(';').Select(cnnFieds => cnnFieds.Split('='));
+var cnFields = tsconnectionstring.Split(';').Select(cnnFieds => cnnFieds.Split(new[] { '=' }, 2));
 foreach (var field in cnFields)
 {
 switch (field.FirstOrDefault())

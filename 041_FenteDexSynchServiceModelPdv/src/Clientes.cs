@@ -34,5 +34,25 @@ namespace FenteDex.SynchService.ModelPdv
         public bool IsValorPersonalizadoSetaBico { get; set; }
         public int? C018_ID { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
+            public virtual System.Collections.Generic.ICollection<C001_Clientes_DiasDeFaturamento> C001_Clientes_DiasDeFaturamento { get; set; }
+        public virtual System.Collections.Generic.ICollection<C011_Clientes_AutorizadosDownloadXML> C011_Clientes_AutorizadosDownloadXML { get; set; }
+        public virtual System.Collections.Generic.ICollection<C013_CartoesFidelidade> C013_CartoesFidelidade { get; set; }
+        public virtual System.Collections.Generic.ICollection<Clientes___Valores_Personalizados> Clientes___Valores_Personalizados { get; set; }
+        public virtual System.Collections.Generic.ICollection<Dependentes> Dependentes { get; set; }
+        public string Estado_Civil { get; set; }
+        public string FAX { get; set; }
+        public string Referência_Financeira_Telefone1 { get; set; }
+        public string Referência_Financeira_Telefone2 { get; set; }
+        public string Referência_Financeira_Telefone3 { get; set; }
+        public string Referência_Financeira_Telefone4 { get; set; }
+        public string Referência_Financeira_Telefone5 { get; set; }
+        public string Referência_Pessoal_Telefone1 { get; set; }
+        public string Referência_Pessoal_Telefone2 { get; set; }
+        public string Referência_Pessoal_Telefone3 { get; set; }
+        public string Referência_Pessoal_Telefone4 { get; set; }
+        public DateTime? SynchExport_Stamp { get; set; }
+        public string Telefone1 { get; set; }
+        public string Telefone2 { get; set; }
+        public string Telefone3 { get; set; }
     }
 }

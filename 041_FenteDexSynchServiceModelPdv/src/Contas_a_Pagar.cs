@@ -12,5 +12,7 @@ namespace FenteDex.SynchService.ModelPdv
         public int? C023_ID { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
+            public DateTime? Data_Movimento { get; set; }
+        public DateTime? SynchExport_Stamp { get; set; }
     }
 }

@@ -51,5 +51,6 @@ namespace FenteDex.SynchService.ModelPdv
         public int? IDDependente { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
+            public DateTime? SynchExport_Stamp { get; set; }
     }
 }

@@ -33,5 +33,22 @@ namespace FenteDex.SynchService.ModelPdv
         public string POSJSonCfg { get; set; }
         public int TipoECF { get; set; }
         public string BuildPos { get; set; }
+            public DateTime? SynchExport_Stamp { get; set; }
+        public string TP_01 { get; set; }
+        public string TP_02 { get; set; }
+        public string TP_03 { get; set; }
+        public string TP_04 { get; set; }
+        public string TP_05 { get; set; }
+        public string TP_06 { get; set; }
+        public string TP_07 { get; set; }
+        public string TP_08 { get; set; }
+        public string TP_09 { get; set; }
+        public string TP_10 { get; set; }
+        public string TP_11 { get; set; }
+        public string TP_12 { get; set; }
+        public string TP_13 { get; set; }
+        public string TP_14 { get; set; }
+        public string TP_15 { get; set; }
+        public string TP_16 { get; set; }
     }
 }

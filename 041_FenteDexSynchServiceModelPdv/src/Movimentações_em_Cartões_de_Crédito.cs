@@ -46,5 +46,6 @@ namespace FenteDex.SynchService.ModelPdv
         public double TaxaAdiantamento { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
+            public DateTime? SynchExport_Stamp { get; set; }
     }
 }

@@ -64,5 +64,6 @@ namespace FenteDex.SynchService.ModelPdv
         public string FuncionarioIDCobranca { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
+            public DateTime? SynchExport_Stamp { get; set; }
     }
 }

@@ -55,5 +55,6 @@ namespace FenteDex.SynchService.ModelPdv
         public string JsonFidelidade { get; set; }
         public DateTime? SynchFidelidade_Stamp { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }
+            public virtual T009_Nfe_Retornos T009_Nfe_Retornos { get; set; }
     }
 }

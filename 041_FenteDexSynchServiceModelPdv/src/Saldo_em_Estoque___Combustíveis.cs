@@ -15,5 +15,6 @@ namespace FenteDex.SynchService.ModelPdv
         public string Código_Terceiro { get; set; }
         public decimal? Valor_Venda { get; set; }
         public double? QtdeSped { get; set; }
+            public DateTime? SynchExport_Stamp { get; set; }
     }
 }

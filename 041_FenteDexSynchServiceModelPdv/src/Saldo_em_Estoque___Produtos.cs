@@ -14,5 +14,6 @@ namespace FenteDex.SynchService.ModelPdv
         public double? Valor_Custo { get; set; }
         public decimal? Valor_Venda { get; set; }
         public double? Qtde_Almoxarifado { get; set; }
+            public DateTime? SynchExport_Stamp { get; set; }
     }
 }

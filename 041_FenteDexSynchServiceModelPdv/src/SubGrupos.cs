@@ -1,8 +1,11 @@
 namespace FenteDex.SynchService.ModelPdv
 {
     using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
     using System.Collections.Generic;
     
+    [Table("SubGrupos")]
     public partial class SubGrupos
     {
         /// <summary>
@@ -14,6 +17,7 @@ namespace FenteDex.SynchService.ModelPdv
             this.Produtos = new HashSet<Produtos>();
         }
     
+        [Key, DatabaseGenerated(DatabaseGeneratedOption.Identity)]
         public int Código { get; set; }
         public string Descrição { get; set; }
         public Nullable<int> Grupo { get; set; }

@@ -1,8 +1,11 @@
 namespace FenteDex.SynchService.ModelPdv
 {
     using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
     using System.Collections.Generic;
     
+    [Table("T006_CupomNominalPorMovimento")]
     public partial class T006_CupomNominalPorMovimento
     {
         /// <summary>
@@ -16,6 +19,7 @@ namespace FenteDex.SynchService.ModelPdv
             this.Movimentações_em_Cheques = new HashSet<Movimentações_em_Cheques>();
         }
     
+        [Key, DatabaseGenerated(DatabaseGeneratedOption.Identity)]
         public int T006_ID { get; set; }
         public string T006_NomeCliente { get; set; }
         public string T006_Endereco { get; set; }

@@ -1,12 +1,16 @@
 namespace FenteDex.SynchService.ModelPdv
 {
     using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
     
+    [Table("T009_Nfe_Retornos")]
     public partial class T009_Nfe_Retornos
     {
         /// <summary>
         /// Key also links to NotasFiscais_Movimentos, giving at most one return record per note.
         /// </summary>
+        [Key, DatabaseGenerated(DatabaseGeneratedOption.None)]
         public int T009_IDNF { get; set; }
         public int T009_NumeroTentativas { get; set; }
         public System.DateTime T009_DataHora_Solicitacao { get; set; }

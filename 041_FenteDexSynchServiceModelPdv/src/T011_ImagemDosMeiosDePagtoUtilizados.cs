@@ -1,7 +1,10 @@
 namespace FenteDex.SynchService.ModelPdv
 {
     using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
     
+    [Table("T011_ImagemDosMeiosDePagtoUtilizados")]
     public partial class T011_ImagemDosMeiosDePagtoUtilizados
     {
         public Nullable<int> IDCaixa { get; set; }
@@ -13,6 +16,7 @@ namespace FenteDex.SynchService.ModelPdv
         /// </summary>
         public Nullable<int> T011_CCF { get; set; }
         public Nullable<int> T011_COO { get; set; }
+        [Key, DatabaseGenerated(DatabaseGeneratedOption.Identity)]
         public int T011_ID { get; set; }
         public System.DateTime T011_DataHoraMovimento { get; set; }
         public string T011_FormaDePagto { get; set; }

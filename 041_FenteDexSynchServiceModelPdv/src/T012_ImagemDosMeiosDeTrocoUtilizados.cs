@@ -1,7 +1,10 @@
 namespace FenteDex.SynchService.ModelPdv
 {
     using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
     
+    [Table("T012_ImagemDosMeiosDeTrocoUtilizados")]
     public partial class T012_ImagemDosMeiosDeTrocoUtilizados
     {
         public Nullable<int> IDCaixa { get; set; }
@@ -13,6 +16,7 @@ namespace FenteDex.SynchService.ModelPdv
         /// </summary>
         public Nullable<int> T012_CCF { get; set; }
         public Nullable<int> T012_COO { get; set; }
+        [Key, DatabaseGenerated(DatabaseGeneratedOption.Identity)]
         public int T012_ID { get; set; }
         public System.DateTime T012_DataHoraMovimento { get; set; }
         public string T012_FormaDePagto { get; set; }

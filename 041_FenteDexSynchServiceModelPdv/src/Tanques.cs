@@ -1,8 +1,11 @@
 namespace FenteDex.SynchService.ModelPdv
 {
     using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
     using System.Collections.Generic;
     
+    [Table("Tanques")]
     public partial class Tanques
     {
         /// <summary>
@@ -23,6 +26,7 @@ namespace FenteDex.SynchService.ModelPdv
         /// Código is a string and a separate int ID also exists; related tables here such as
         /// Terceiros___Abastecimentos use the string Tanque.
         /// </summary>
+        [Key]
         public string Código { get; set; }
         public Nullable<double> Alíquota { get; set; }
         public Nullable<System.DateTime> Data_Última_Entrada { get; set; }

@@ -1,8 +1,11 @@
 namespace FenteDex.SynchService.ModelPdv
 {
     using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
     using System.Collections.Generic;
     
+    [Table("Turnos")]
     public partial class Turnos
     {
         /// <summary>
@@ -13,6 +16,7 @@ namespace FenteDex.SynchService.ModelPdv
             this.Funcionários = new HashSet<Funcionários>();
         }
     
+        [Key]
         public string Código { get; set; }
         /// <summary>
         /// Only the time part is likely meaningful; comparisons should ignore the date part.

@@ -5,7 +5,6 @@ using System.ServiceProcess;
 using System.Text;
 using System.Windows.Forms;
 using FenteDex.SynchService.ViewModel;
-using FenteDex.SynchService.ViewModel.Base;
 
 namespace FenteDex.SynchService.Service {
     public class ServicoThread : ServiceBase {

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Data;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Schema;
 using System.Data.Entity.Validation;
 using System.ServiceModel;
 

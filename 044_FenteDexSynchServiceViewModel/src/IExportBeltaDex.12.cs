@@ -5,14 +5,8 @@ namespace FenteDex.SynchService.ViewModel {
 	using System.Data.Entity.Infrastructure;
 	using System.Linq;
 	using System.Text;
-	using FenteDex.Framework.Infra.WPF;
 	using FenteDex.Framework.UpdateService;
-	using FenteDex.SynchService.Model_Integration;
 	using FenteDex.SynchService.ModelPdv;
-	using FenteDex.SynchService.ModelPortal;
-	using TS.Framework.Infra;
-	using TS.Framework.Infra.Logger;
-	using TS.Framework.Security.Server;
 
 	public partial class IExportBeltaDex : IExport  {
 
@@ -20,7 +14,7 @@ namespace FenteDex.SynchService.ViewModel {
 		/// Consulta Movimentação de Cheques Acumulado.
 		/// </summary> <param name="model">Model Pdv.</param> <param name="id">ID</param>
 		/// <returns>Record.</returns>
-		private IList MovimentacaoChequesAcumulado( DBModel model,  out string id ) {			
+		private IList MovimentacaoChequesAcumulado( DBModel model,  ref string id ) {			
 			StringBuilder cc = new StringBuilder( );
 			// Only rows with a null SynchExport_Stamp are unexported; ordering precedes Take so
 			// the batch of at most TakeMax rows is the same on each query, starting from the
@@ -58,7 +52,7 @@ namespace FenteDex.SynchService.ViewModel {
         /// Consulta Despesas.
         /// </summary> <param name="model">Model Mater.</param> <param name="id">ID</param>
         /// <returns>Record.</returns>
-        private IList Despesas(DBModel model, out string id)
+        private IList Despesas(DBModel model, ref string id)
         {
             var cc = new StringBuilder();
 			// Same batching as above, keyed by Código, while the exported identifier is Synch_ID.

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using FenteDex.SynchService.ModelPdv;
 using System.Text;
-using FenteDex.SynchService.Model;
 
 namespace FenteDex.SynchService.ViewModel
 {
@@ -61,7 +60,7 @@ namespace FenteDex.SynchService.ViewModel
                 // Every Synch_ID is followed by ConstDelSynch, so the list ends with a trailing
                 // delimiter. For example, IDs 7 and 9 give "7" + ConstDelSynch + "9" +
                 // ConstDelSynch.
-                cc.AppendFormat("{0}{1}", item.Synch_ID, ConstDelSynch);
+                cc.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
             }
             // An empty batch leaves id as an empty string.
             id = cc.ToString();

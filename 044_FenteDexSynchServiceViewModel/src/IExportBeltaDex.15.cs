@@ -1,20 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.Objects;
 using System.Linq;
 using System.Text;
 using System.Windows.Threading;
 using Newtonsoft.Json;
-using FenteDex.SynchService.Facade;
-using FenteDex.SynchService.Facade.MemberShip;
-using FenteDex.SynchService.Facade.Securitys;
-using FenteDex.SynchService.Facade.UpdateServices;
-using FenteDex.SynchService.Facade.Util;
-using FenteDex.SynchService.Model;
 using FenteDex.SynchService.ModelPdv;
-using FenteDex.SynchService.ModelPortal;
-using FenteDex.SynchService.Resources;
 using FenteDex.Framework.ServicesInfo;
 
 namespace FenteDex.SynchService.ViewModel

@@ -8,8 +8,6 @@ namespace FenteDex.SynchService.ViewModel
     using System.ServiceModel;
 
     using FenteDex.SynchService.ModelPdv;
-    using FenteDex.SynchService.ModelPortal;
-    using FenteDex.SynchService.ViewModel.ServiceReferenceUpdate;
     using System.Xml.Serialization;
     using System.Data.SqlClient;
     using System.ServiceModel.Channels;

@@ -6,10 +6,8 @@ using FenteDex.SynchService.ModelPdv;
 
 namespace FenteDex.SynchService.ViewModel
 {
-    public class IExportBeltaDex : IExport
+    public partial class IExportBeltaDex : IExport
     {
-        private const int TakeMax = 50;
-
         /// <summary>
         /// Returns at most fifty unexported rows and writes their sync identifiers to id, each
         /// followed by the delimiter. With no pending rows it returns an empty list and sets id to
@@ -42,7 +40,7 @@ namespace FenteDex.SynchService.ViewModel
                     imagem.T012_IsEstornado,
                     imagem.T012_Percentual,
                     imagem.T012_Valor,
-                    imagem.Códigos_de_Vendas == null
+                    Códigos_de_Vendas = imagem.Códigos_de_Vendas == null
                         ? null
                         : new
                         {

@@ -28,7 +28,7 @@ namespace FenteDex.SynchService.ViewModel
             // 5000 the database returns is left to it.
             var produtos = (from a in model.Produtos
                                  where a.SynchExport_Stamp == null
-                                 select a).Take(5000).OrderByDescending(a => a.Código).Take(this.TakeMax).Select(a =>
+                                 select a).Take(5000).OrderByDescending(a => a.Código).Take(TakeMax).Select(a =>
                                                  new
                                                  {
                                                      // The projection is materialised by the ToList

@@ -4,10 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
-using FenteDex.SynchService.Model;
 using FenteDex.SynchService.ModelPdv;
-using FenteDex.SynchService.ModelPortal;
-using FenteDex.SynchService.Service;
 
 namespace FenteDex.SynchService.ViewModel
 {

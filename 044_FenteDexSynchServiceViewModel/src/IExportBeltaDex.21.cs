@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using FenteDex.SynchService.ModelPdv;
 using System.Linq;
-using FenteDex.SynchService.Utils;
 using System.Text;
 
 namespace FenteDex.SynchService.ViewModel

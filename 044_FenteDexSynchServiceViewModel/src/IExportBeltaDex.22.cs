@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using FenteDex.SynchService.ModelPdv;
 using System.Windows.Forms;
-using FenteDex.SynchService.Model_Integration;
 
 
 namespace FenteDex.SynchService.ViewModel

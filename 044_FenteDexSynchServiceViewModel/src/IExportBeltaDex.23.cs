@@ -6,26 +6,14 @@ using System.Data;
 using System.Data.Entity;
 using System.Dynamic;
 using System.Linq;
-using System.Linq.Dynamic;
 using System.ServiceModel;
 using System.Text;
 using System.Windows;
 using GalaSoft.MvvmLight.Command;
-using FenteDex.Framework.Infra.WPF;
-using FenteDex.Framework.Infra.WPF.BindingHelpers;
-using FenteDex.Framework.Properties;
 using FenteDex.Framework.UpdateService;
-using FenteDex.SynchService.Infra.Helper;
-using FenteDex.SynchService.Integration;
-using FenteDex.SynchService.Model_Integration;
-using FenteDex.SynchService.ViewModel.Integration;
-using Expr = System.Linq.Dynamic.DynamicQueryable;
 using AddGeneric = System.Func<FenteDex.SynchService.ModelPdv.DBModel, System.Collections.IList>;
-using AddGenericPortal = System.Func<FenteDex.SynchService.ModelPortal.ResumeLoja, System.Collections.IList>;
 using Newtonsoft.Json;
-using IntegrationItem = FenteDex.SynchService.Integration.IntegrationItem;
 namespace FenteDex.SynchService.ViewModel {
-    using System.Dynamic;
 
     public partial class IExportBeltaDex : IExport {
         /// <summary>

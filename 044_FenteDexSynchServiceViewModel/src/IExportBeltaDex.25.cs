@@ -6,11 +6,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
-using FenteDex.SynchService.Model;
 using FenteDex.SynchService.ModelPdv;
-using FenteDex.SynchService.ModelPortal;
-using FenteDex.SynchService.No_SQL;
-using FenteDex.SynchService.Util;
 
 #endregion
 
@@ -63,27 +59,27 @@ namespace FenteDex.SynchService.ViewModel {
             /// that touches only that column can be kept from firing the trigger again.
             /// </summary>
             [SynchAtt(Display = "Creditos Recebidos", Table = "Créditos Recebidos", ColPk = "Synch_ID", Trigger = "_CreditosRecebidos_SSBeltaDexRep", IsAddTgDel = true, WS = "CreditosRecebidosPdv", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            CreditosRecebidos = 1,
+            RecebimentosCreditos = 1,
             [SynchAtt(Display = "Creditos Recebidos - CC", Table = "CreditosRecebidos_CC", ColPk = "Synch_ID", Trigger = "_CreditosRecebidosCC_SSBeltaDexRep", IsAddTgDel = true, WS = "CreditosRecebidosContaCorrentePdv", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            CreditosRecebidosContaCorrente = 2,
+            CreditosGeradosRecebidos = 2,
             [SynchAtt(Display = "Creditos - Saldos", Table = "Créditos", ColPk = "Synch_ID", Trigger = "_Creditos_SSBeltaDexRep", IsAddTgDel = true, WS = "CreditosPdv", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            Creditos = 3,
+            CreditosGerados = 3,
             [SynchAtt(Display = "Produtos - Saldo Principal", Table = "Produtos", ColPk = "Código", Trigger = "_Produtos_SSBeltaDexRep", WS = "PrincipalProdutosSaldo")]
-            ProdutosSaldoPrincipal = 4,
+            SaldoPrincipalProdutos = 4,
             [SynchAtt(Display = "Clientes - Saldo Principal", Table = "Clientes", ColPk = "Código", Trigger = "_Clientes_SSBeltaDexRep", WS = "PrincipalClientesSaldo")]
-            ClientesSaldoPrincipal = 5,
+            SaldoPrincipalClientes = 5,
             /// <summary>
             /// Trigger is an empty string here, unlike the other balance entries, so the tank
             /// balance is defined without a trigger name of its own.
             /// </summary>
             [SynchAtt(Display = "Tanques - Saldo Principal", Table = "Tanques", ColPk = "Código", Trigger = "", WS = "PrincipalTanquesSaldo")]
-            TanquesSaldoPrincipal = 6,
+            SaldoPrincipalTanques = 6,
             [SynchAtt(Display = "Bombas - Encerrantes", Table = "Bombas", ColPk = "Código", Trigger = "_Bombas_SSBeltaDexRep", WS = "PrincipalBombasEncerrantes")]
             BombasEncerrantes = 7,
             [SynchAtt(Display = "Impressora Fiscal", Table = "Impressoras Fiscais", ColPk = "Synch_ID", Trigger = "_ImpressorasFiscais_SSBeltaDexRep", IsAddTgDel = true, WS = "ImpressoraFiscal", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            ImpressoraFiscal = 8,
+            Ecf = 8,
             [SynchAtt(Display = "Movimentação de Caixas", Table = "Movimentações", ColPk = "Synch_ID", Trigger = "_Movimentacoes_SSBeltaDexRep", IsAddTgDel = true, WS = "MovimentacoesCaixa", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            MovimentacaoCaixa = 9,
+            MovimentacaoDeCaixa = 9,
             [SynchAtt(Display = "Movimentação de Abastecimentos", Table = "Movimentações em Vendas - Automação", ColPk = "Synch_ID", Trigger = "_MovimentoAutomacao_SSBeltaDexRep", IsAddTgDel = true, WS = "Abastecimentos", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
             MovimentacaoEmVendasAutomacao = 10,
             [SynchAtt(Display = "Sangria/Reforço", Table = "L001_SangriaSuprimento_MovimentacoesDeCaixa", ColPk = "Synch_ID", Trigger = "_SangriaSuprimento_SSBeltaDexRep", IsAddTgDel = true, WS = "SangriaOuReforco", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
@@ -99,11 +95,11 @@ namespace FenteDex.SynchService.ViewModel {
             [SynchAtt(Display = "Controle Bancário", Table = "Controle Bancário", ColPk = "Synch_ID", Trigger = "_ControleBancario_SSBeltaDexRep", IsAddTgDel = true, WS = "ControleBancario", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
             ControleBancario = 16,
             [SynchAtt(Display = "Mapa Resumo", Table = "Mapa Resumo", ColPk = "Synch_ID", Trigger = "_MapaResumo_SSBeltaDexRep", IsAddTgDel = true, WS = "MapaResumo", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            MapaResumo = 17,
+            MeioPagtoXCaixa = 17,
             [SynchAtt(Display = "Meios de Pagamento", Table = "T001_MeiosDePagtoUtilizadosNaECF", ColPk = "Synch_ID", Trigger = "_MeiosPgtos_SSBeltaDexRep", IsAddTgDel = true, WS = "MeiosDePagamento", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
             MeiosDePagamento = 18,
             [SynchAtt(Display = "Documentos Emitidos", Table = "T005_DocumentosEmitidosNoECF", ColPk = "Synch_ID", Trigger = "_DocsEmitidos_SSBeltaDexRep", IsAddTgDel = true, WS = "DocumentosEmitidosNaEcf", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            DocumentosEmitidosNaEcf = 19,
+            DocumentosEmitidos = 19,
             [SynchAtt(Display = "Movimentação de Cartões", Table = "Movimentações em Cartões de Crédito", ColPk = "Synch_ID", Trigger = "_MovimentoCartaoCredito_SSBeltaDexRep", IsAddTgDel = true, WS = "MovimentacoesCartaoCreditoOuDebito", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
             MovimentacaoCartoes = 20,
             [SynchAtt(Display = "Movimentação de Cheques", Table = "Movimentações em Cheques", ColPk = "Synch_ID", Trigger = "_MovimentoCheque_SSBeltaDexRep", IsAddTgDel = true, WS = "MovimentacoesCheque", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
@@ -115,17 +111,17 @@ namespace FenteDex.SynchService.ViewModel {
             [SynchAtt(Display = "Movimentação de Cheques Acumulado", Table = "Movimentações em Cheques - Acumulado", ColPk = "CPF_CGC", Trigger = "_MovimentoChequeAcumulado_SSBeltaDexRep", IsAddTgDel = true, WS = "MovimentacoesChequeAcumulado", TgFilterUpdt = "IF NOT(UPDATE({3}))")]
             MovimentacaoChequesAcumulado = 22,
             [SynchAtt(Display = "Saldo de Produto", Table = "Saldo em Estoque - Produtos", ColPk = "Synch_ID", Trigger = "_SaldoProdutos_SSBeltaDexRep", IsAddTgDel = true, WS = "SaldoProdutos", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            SaldoProduto = 23,
+            SaldoProdutos = 23,
             [SynchAtt(Display = "Saldo de Combustivel", Table = "Saldo em Estoque - Combustíveis", ColPk = "Synch_ID", Trigger = "_SaldoCombustivel_SSBeltaDexRep", IsAddTgDel = true, WS = "SaldoCombustivel", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            SaldoCombustivel = 24,
+            SaldoPrincipalCombustivel = 24,
             [SynchAtt(Display = "Terceiros", Table = "Terceiros - Abastecimentos", ColPk = "Synch_ID", Trigger = "_TerceirosAbastecimentos_SSBeltaDexRep", IsAddTgDel = true, WS = "TerceirosAbastecimentos", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            Terceiros = 25,
+            MovimentacaoDeContasTerceiros = 25,
             [SynchAtt(Display = "Notas Fiscais Eletronicas", Table = "NotasFiscais_Movimentos", ColPk = "Synch_ID", Trigger = "_NotasFiscaisMovimentos_SSBeltaDexRep", IsAddTgDel = true, WS = "NotaFiscalEletronica", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            NotasFiscais = 26,
+            NotaFiscal = 26,
             [SynchAtt(Display = "Descontinuidade de Encerrante", Table = "L004_IntervencoesTecnicasEmBombas", ColPk = "Synch_ID", Trigger = "_Intervencoes_SSBeltaDexRep", IsAddTgDel = true, WS = "DescontinuidadeDeEncerrante", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            DescontinuidadeEnc = 27,
+            DescontinuidadeEncerrante = 27,
             [SynchAtt(Display = "Lacres Utilizado na Bomba", Table = "L005_LacresUtilizadosEmBombas", ColPk = "Synch_ID", Trigger = "_LacreUtilizados_SSBeltaDexRep", IsAddTgDel = true, WS = "LacresUtilizados", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
-            LacresUtilizado = 28,
+            LacresUtilizados = 28,
             [SynchAtt(Display = "Lacres Removidos da Bomba", Table = "L014_LacresRemovidosEmBombas", ColPk = "Synch_ID", Trigger = "_LacreRemovidos_SSBeltaDexRep", IsAddTgDel = true, WS = "LacresRemovidos", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
             LacresRemovidos = 29,
             [SynchAtt(Display = "Imagem Meio de Pgto", Table = "T011_ImagemDosMeiosDePagtoUtilizados", ColPk = "Synch_ID", Trigger = "_ImagemMeiosPgtos_SSBeltaDexRep", IsAddTgDel = true, WS = "ImagemMeiosPagamento", IsCreateID = true, TgFilterUpdt = "IF NOT(UPDATE({3}))")]
@@ -140,7 +136,9 @@ namespace FenteDex.SynchService.ViewModel {
         /// </summary>
         private enum EnumSynchAux {
             [SynchAtt(Display = "Nota Fiscal Cliente", Table = "NotasFiscais_Clientes", ColPk = "Synch_ID", IsCreateID = true)]
-            NotaFiscalCliente = 0
+            NotaFiscalCliente = 0,
+            // The id files of key 0 (RemocaoDeRegistros) are deletions of S023_Movimentacao_Sincronizada.
+            KeepRegisters = 0
         }
     }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using FenteDex.SynchService.ModelPdv;
-using FenteDex.SynchService.ModelPortal;
 
 namespace FenteDex.SynchService.ViewModel
 {

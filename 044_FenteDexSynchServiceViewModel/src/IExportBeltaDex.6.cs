@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
-using FenteDex.SynchService.DAO;
 using FenteDex.SynchService.ModelPdv;
-using Base = FenteDex.SynchService.DAO.Base;
 
 #endregion
 

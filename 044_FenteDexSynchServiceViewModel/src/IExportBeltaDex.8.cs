@@ -5,7 +5,6 @@ using System.Data.Sql;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
-using FenteDex.SynchService.Model;
 using FenteDex.SynchService.ModelPdv;
 
 namespace FenteDex.SynchService.ViewModel

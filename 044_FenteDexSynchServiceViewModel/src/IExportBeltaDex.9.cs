@@ -4,7 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using FenteDex.SynchService.ModelPdv;
-using Virtue.Framework.Infra;
+using FenteDex.Framework.Infra;
 
 namespace FenteDex.SynchService.ViewModel
 {

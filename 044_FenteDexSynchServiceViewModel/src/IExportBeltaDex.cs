@@ -11,7 +11,6 @@ using System.Text;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.DataContracts;
 using FenteDex.Framework.Infra.Extensions;
-using FenteDex.Framework.Infra.Log;
 using FenteDex.SynchService.ModelPdv;
 
 namespace FenteDex.SynchService.ViewModel

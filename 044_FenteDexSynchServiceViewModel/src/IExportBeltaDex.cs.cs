@@ -6,10 +6,6 @@ using System.Windows;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using FenteDex.SynchService.ModelPdv;
-using FenteDex.SynchService.ModelPdv.Modelo_Dados;
-using FenteDex.SynchService.ModelPortal.Modelo_ConfigIntegracao;
-using Virtue.Framework.Base.Dialog;
-using SynchService.ViewModel.Base.Mensagens;
 
 namespace FenteDex.SynchService.ViewModel
 

@@ -5,12 +5,8 @@ namespace FenteDex.SynchService.ViewModel
     using System.Linq;
     using System.Text;
     using FenteDex.SynchService.ModelPortal;
-    using FenteDex.SynchService.BusinessTax;
-    using FenteDex.Framework.Security;
+    using FenteDex.Framework.Infra.Security;
     using Newtonsoft.Json;
-    using FenteDex.SynchService.ViewModel.Helpers;
-    using FenteDex.SynchService.ViewModel.Framework;
-    using FenteDex.Framework.Infra.BIC;
 
     public partial class IExportPortal : IExport
     {

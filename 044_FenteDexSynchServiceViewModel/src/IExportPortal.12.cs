@@ -6,7 +6,6 @@ using System.Text;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.ServicesInfo;
 using Newtonsoft.Json;
-using FenteDex.SynchService.Model_Integration;
 using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Data;
@@ -115,17 +114,17 @@ namespace FenteDex.SynchService.ViewModel
         enum EnumSynch
         {
             [SynchAtt(Display = "Empresa", Table = "Empresa", ColPk = "Id", Trigger = "_Empresa_SSPortal", WS = "api/Entities/Company", TgFilterUpdt = "IF (UPDATE(CNPJ) OR UPDATE(RazaoSocial) OR UPDATE(Fantasia) OR UPDATE(Cidade) OR UPDATE(UF))")]
-            Empresa = 0,
+            Empresas = 0,
             [SynchAtt(Display = "Plano de Conta", Table = "Plano de Contas", ColPk = "Código", Trigger = "_PlanoConta_SSPortal", WS = "api/Auxiliary/AccountPlan", TgFilterUpdt = "IF (UPDATE(Descrição))")]
-            PlanoDeConta = 1,
+            Planos = 1,
             [SynchAtt(Display = "Grupo", Table = "Grupos", ColPk = "Código", Trigger = "_Grupo_SSPortal", WS = "api/Product/Group", TgFilterUpdt = "IF (UPDATE(Descrição))")]
-            Grupo = 2,
+            Grupos = 2,
             [SynchAtt(Display = "Cliente", Table = "Clientes", ColPk = "Código", Trigger = "_Cliente_SSPortal", WS = "api/Entities/Client", TgFilterUpdt = "IF (UPDATE(CPF) OR UPDATE(CGC) OR UPDATE(Nome) OR UPDATE(Cidade) OR UPDATE(UF))")]
-            Cliente = 3,
+            Clientes = 3,
             [SynchAtt(Display = "Funcionario", Table = "Funcionários", ColPk = "Código", Trigger = "_Funcionarios_SSPortal", WS = "api/Entities/Functionary", IsCreateID = true, TgFilterUpdt = "IF (UPDATE(Nome) OR UPDATE(Cidade) OR UPDATE(UF))")]
-            Funcionario = 4,
+            Funcionarios = 4,
             [SynchAtt(Display = "Produto", Table = "Produtos", ColPk = "Código", Trigger = "_Produtos_SSPortal", WS = "api/Product/Product", IsCreateID = true, TgFilterUpdt = "IF (UPDATE(Código) OR UPDATE(IDANP) OR UPDATE(Descrição) OR UPDATE(Grupo) OR UPDATE(IsCombustivel))")]
-            Produto = 5,
+            Produtos = 5,
             /// <summary>
             /// Tanques has no Trigger or TgFilterUpdt, unlike the other members.
             /// </summary>
@@ -142,9 +141,9 @@ namespace FenteDex.SynchService.ViewModel
             [SynchAtt(Display = "Contas a Pagar", Table = "Contas a Pagar", ColPk = "Código", Trigger = "_Pagar_SSPortal", IsCreateID = true, WS = "api/Financial/FinancialMovement", TgFilterUpdt = "IF (UPDATE(Data_Pagamento) OR UPDATE(Data_Vencimento) OR UPDATE(Valor) OR UPDATE(Tipo_Documento))")]
             APagar = 9,
             [SynchAtt(Display = "Mov. Cheque", Table = "Movimentações em Cheques", ColPk = "Código", Trigger = "_Cheque_SSPortal", IsCreateID = true, WS = "api/Financial/FinancialMovement", TgFilterUpdt = "IF (UPDATE(Data_Compensado) OR UPDATE(Data_Vencimento) OR UPDATE(Valor) OR UPDATE(Banco))")]
-            Cheque = 10,
+            Cheques = 10,
             [SynchAtt(Display = "Mov. Cartão", Table = "Movimentações em Cartões de Crédito", ColPk = "Código", Trigger = "_Cartao_SSPortal", IsCreateID = true, WS = "api/Financial/FinancialMovement", TgFilterUpdt = "IF (UPDATE(Data_Compensado) OR UPDATE(Data_Vencimento) OR UPDATE(Valor) OR UPDATE(Cartão))")]
-            Cartao = 11,
+            Cartoes = 11,
             [SynchAtt(Display = "Mov. Balancete", Table = "Boletim de Caixa", ColPk = "Código", Trigger = "_BoletimDeCaixa_SSPortal", IsCreateID = true, WS = "api/Financial/BalanceSheet", TgFilterUpdt = "IF (UPDATE(Data_Movimento) OR UPDATE(Anterior) OR UPDATE(Plano_Conta) OR UPDATE(Tipo) OR UPDATE(Valor))")]
             Balancete = 12,
             [SynchAtt(Display = "Mov. Automacao", Table = "Movimentações em Vendas - Automação", ColPk = "Código", Trigger = "_Automacao_SSPortal", IsCreateID = true, WS = "api/Transaction/Supply", TgFilterUpdt = "IF (UPDATE(IDVenda) OR UPDATE(IDFuncionario) OR UPDATE(Venda) OR UPDATE(TipoDeUso) OR UPDATE(IDECF) OR UPDATE(COO))")]
@@ -155,7 +154,7 @@ namespace FenteDex.SynchService.ViewModel
             /// Compras uses the same trigger name and update filter as ComprasCab in EnumSynchAux.
             /// </summary>
             [SynchAtt(Display = "Mov. Compras", Table = "Lista Entradas Combustíveis", ColPk = "Codigo", Trigger = "_EntradasCombustiveis_SSPortal", IsCreateID = true, WS = "api/Financial/PurchaseFuel", TgFilterUpdt = "IF (UPDATE(IDProduto) OR UPDATE(Tanque) OR UPDATE(Qtde) OR UPDATE(Estoque_Inicial) OR UPDATE(Estoque_Final) OR UPDATE(Valor_Pago))")]
-            Compras = 15,
+            ComprasNf = 15,
             [SynchAtt(Display = "Mov. Dinheiro", Table = "T001_MeiosDePagtoUtilizadosNaECF", ColPk = "T001_ID", Trigger = "_MeiosDePagto_SSPortal", IsCreateID = true, WS = "api/Financial/FinancialMovement", TgFilterUpdt = "IF (UPDATE(IDVenda) OR UPDATE(T001_IsEstornado) OR UPDATE(T001_FormaPagto) OR UPDATE(IDECF) OR UPDATE(T001_COO))")]
             Dinheiro = 16,
         }

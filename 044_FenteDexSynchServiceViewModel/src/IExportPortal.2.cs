@@ -2,16 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using FenteDex.Framework.Infra.Mapping;
-using FenteDex.Framework.Infra.WPF.ViewModel;
-using FenteDex.SynchService.Model;
-using FenteDex.SynchService.Model.Partial;
-using FenteDex.SynchService.ViewModel.Controller;
 using System.Windows;
-using FenteDex.SynchService.ViewModel.Service;
-using FenteDex.Framework.TEF;
-using FenteDex.Framework.TEF.Service;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 using FenteDex.SynchService.ModelPortal;
 using FenteDex.SynchService.ViewModel.Properties;
 

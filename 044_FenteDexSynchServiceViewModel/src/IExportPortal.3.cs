@@ -6,17 +6,14 @@ namespace FenteDex.SynchService.ViewModel
     using System.Collections.Generic;
     using System.Linq;
     using System.Text;
-    using FenteDex.SynchService.Model;
-    using FenteDex.SynchService.ChannelManay;
     using FenteDex.Framework.ServicesInfo;
     using FenteDex.SynchService.ModelPortal;
     using System.Windows;
     using System.Data.Entity.Core.EntityClient;
     using System.Data.Entity.Core.Objects;
     using System.Data.Entity;
-    using FenteDex.SynchService.Model_Integration;
     using Newtonsoft.Json;
-    using FenteDex.Framework.Security;
+    using FenteDex.Framework.Infra.Security;
 
     public partial class IExportPortal : IExport
     {

@@ -17,9 +17,6 @@ namespace FenteDex.SynchService.ViewModel
     using System.Linq;
     using System.Net.Mail;
     using FenteDex.Framework.ServicesInfo;
-    using FenteDex.SynchService.Model_Integration;
-    using FenteDex.SynchService.Base;
-    using FenteDex.SynchService.Model;
 
     public partial class IExportPortal : IExport
     {

@@ -4,7 +4,6 @@ namespace FenteDex.SynchService.ViewModel
     using System.Collections.Generic;
     using System.Linq;
     using System.Text;
-    using Model_Integration;
     using ModelPdv;
 
     public partial class IExportPortal : IExport

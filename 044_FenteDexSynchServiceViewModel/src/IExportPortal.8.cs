@@ -47,7 +47,7 @@ namespace FenteDex.SynchService.ViewModel
 			// Enumerating here and again in ToList runs the query twice.
 			foreach (var x in result)
 			{
-				builder.AppendFormat("{0}{1}", x.IDPK, ConstDelSynch);
+				builder.AppendFormat("{0}{1}", x.IDPK, Base.ConstDelSynch);
 			}
 
 			id = builder.ToString();

@@ -13,11 +13,9 @@ using FenteDex.SynchService.ViewModel;
 using FenteDex.SynchService.ViewModel.Properties;
 using System.Linq;
 using System.Text;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 using System.Reflection;
-using FenteDex.SynchService.ViewModel;
 using System.Net;
-using FenteDex.SynchService.Model_Integration;
 using static FenteDex.SynchService.ViewModel.Resources;
 
 namespace FenteDex.SynchService.ViewModel

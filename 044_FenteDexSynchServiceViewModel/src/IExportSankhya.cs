@@ -26,7 +26,6 @@ using System.Security.Permissions;
 using System.Net.Sockets;
 
 
-using FenteDex.SynchService.Model_Integration;
 
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
@@ -35,8 +34,8 @@ using FenteDex.SynchService.ViewModel.Properties;
 
 using FenteDex.Framework.Infra.Extensions;
 using FenteDex.Framework.Infra;
-using FenteDex.Framework.Security;
-using FenteDex.SynchService.ViewModel.Modals;
+using FenteDex.Framework.Infra.Security;
+using FenteDex.SynchService.ModelPdv;
 
 namespace FenteDex.SynchService.ViewModel
 {

@@ -17,12 +17,11 @@ using System.Threading;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.DataContracts;
 using FenteDex.Framework.Infra.Extensions;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 using FenteDex.Framework.UpdateService;
 
 using FenteDex.SynchService.ModelPdv;
 
-using Virtue.Framework.Infra.Extensions;
 
 namespace FenteDex.SynchService.ViewModel
 {

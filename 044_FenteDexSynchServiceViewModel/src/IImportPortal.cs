@@ -6,10 +6,6 @@ using FenteDex.Framework.Infra;
 using FenteDex.Framework.UpdateService;
 using GalaSoft.MvvmLight.Messaging;
 using FenteDex.SynchService.ModelPortal;
-using FenteDex.SynchService.Model_Integration;
-using FenteDex.Framework.ServicesInfo.Data;
-using FenteDex.Framework.Journal;
-using FenteDex.SynchService.ViewModel.Synch;
 using Newtonsoft.Json;
 using FenteDex.SynchService.ModelPdv;
 
@@ -17,6 +13,11 @@ namespace FenteDex.SynchService.ViewModel
 {
 	public partial class IImportPortal : IImport
 	{
+		/// <summary>The Portal imports no table yet.</summary>
+		private enum EnumSynch
+		{
+		}
+
 		/// <summary>
 		/// Builds the list by casting each index 0..Count-1 to EnumSynch, so it matches the enum
 		/// only while its members are numbered 0, 1, 2... with no gaps.

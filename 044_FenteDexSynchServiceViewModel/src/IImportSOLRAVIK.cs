@@ -2,24 +2,18 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using FenteDex.SynchService.Model_Integration;
 using FenteDex.SynchService.ModelPdv;
-using FenteDex.SynchService.ModelPortal;
-using Virtue.Framework.Infra.Extensions;
-using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.Extensions;
+using FenteDex.Framework.Infra;
 using System.Data.Entity;
 using System.Data.Entity.Validation;
-using Resources = FenteDex.SynchService.Base.Resources;
 using System.Data.Entity.Migrations;
 using System.Xml.Linq;
 using Newtonsoft.Json;
 using System.Data.Common;
-using Virtue.Framework.Infra;
 using System.Collections;
 using System.Data.SqlClient;
 using System.ServiceModel;
-using Base = FenteDex.SynchService.Base;
 
 namespace FenteDex.SynchService.ViewModel
 {
@@ -129,6 +123,11 @@ namespace FenteDex.SynchService.ViewModel
         }
 
         private Token Token { get; set; }
+
+        /// <summary>SOLRAVIK keeps nothing in the local database for its import.</summary>
+        public void UpdateDB(SettingConfig_SS fileConfig)
+        {
+        }
 
         #region Escrita
 
@@ -292,7 +291,7 @@ namespace FenteDex.SynchService.ViewModel
             }
             else
             {
-                var dt = FenteDex.SynchService.Base.Resources.UnixTimeToDateTime(Token.expires_in);
+                var dt = Resources.UnixTimeToDateTime(Token.expires_in);
 
                 if (DateTime.Now.TimeOfDay > dt.TimeOfDay)
                 {
@@ -398,7 +397,7 @@ namespace FenteDex.SynchService.ViewModel
                 }
                 catch (DbEntityValidationException ex) //registros repetidos e validações de null.
                 {
-                    retVal = "0BancoDadosValidação() " + Virtue.Framework.Infra.Extensions.ExceptionExtensions.FullTextException(ex);
+                    retVal = "0BancoDadosValidação() " + ex.FullTextException();
                 }
                 catch (System.Data.Entity.Infrastructure.DbUpdateConcurrencyException ex) //modificações de alterações.
                 {
@@ -420,7 +419,7 @@ namespace FenteDex.SynchService.ViewModel
 
                     // The status flag picks the summary icon: 2 for error, 0 for success.
                     // Substring(1) drops the flag from the stored description.
-                    Base.ResumeSynch.Add(new Base.objResumeSynch() { Date = DateTime.Now, Description = retVal.Substring(1, retVal.Count() - 1), Table = ((EnumSynch)idRegister).GetTable(), TypeService = Resources.EnumTypeService.Import, TypeInformation = (Resources.EnumTypeImage)(retVal.Substring(0, 1) == "0" ? 2 : 0) });
+                    Base.ResumeSynch.Add(new objResumeSynch() { Date = DateTime.Now, Description = retVal.Substring(1, retVal.Count() - 1), Table = ((EnumSynch)idRegister).GetTable(), TypeService = Resources.EnumTypeService.Import, TypeInformation = (Resources.EnumTypeImage)(retVal.Substring(0, 1) == "0" ? 2 : 0) });
                 }
             }
 
@@ -474,7 +473,7 @@ namespace FenteDex.SynchService.ViewModel
 
                 // SetIdentity runs before the save, using the ID being written. The finally reseed
                 // runs whether or not the save succeeds.
-                FenteDex.SynchService.Base.Resources.SetIdentity(model, "Bombas", result.ID);
+                Resources.SetIdentity(model, "Bombas", result.ID);
 
                 model.Bombas.AddOrUpdate(a => a.Código, result);
                 ((DbContext)model).SaveChanges();
@@ -517,7 +516,7 @@ namespace FenteDex.SynchService.ViewModel
                     ((DbContext)model).Entry(item).State = EntityState.Added;
                 }
 
-                FenteDex.SynchService.Base.Resources.SetIdentity(model, "C007_Brindes", result.C007_ID);
+                Resources.SetIdentity(model, "C007_Brindes", result.C007_ID);
 
                 model.C007_Brindes.AddOrUpdate(a => a.C007_ID, result);
 
@@ -1172,7 +1171,7 @@ namespace FenteDex.SynchService.ViewModel
                 if (tnk != null)                
                     result.ID = tnk.ID;
 
-                FenteDex.SynchService.Base.Resources.SetIdentity(model, "Tanques", result.ID);
+                Resources.SetIdentity(model, "Tanques", result.ID);
 
                 result.SynchExport_Stamp = DateTime.Now;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using FenteDex.SynchService.ModelPdv;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.Extensions;
-using Virtue.Framework.Infra.Extensions;
 using System.Net;
 using System.Text;
 using System.Threading;

@@ -6,10 +6,9 @@ using GalaSoft.MvvmLight.Messaging;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.Extensions;
 using FenteDex.Framework.Infra.Mensagens;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 using FenteDex.SynchService.ModelPdv;
 using System.Collections.ObjectModel;
-using FenteDex.SynchService.Model_Integration;
 
 namespace FenteDex.SynchService.ViewModel
 {

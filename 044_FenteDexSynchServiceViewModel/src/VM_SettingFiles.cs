@@ -4,10 +4,9 @@ using System.Windows.Forms;
 
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
-using Virtue.Framework.Infra.Mensagens;
+using FenteDex.Framework.Infra.Mensagens;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.Extensions;
-using Virtue.Framework.Infra.Extensions;
 
 namespace FenteDex.SynchService.ViewModel
 {

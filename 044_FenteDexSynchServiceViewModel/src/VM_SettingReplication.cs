@@ -15,7 +15,7 @@ using FenteDex.Framework.Infra.DataContracts;
 using FenteDex.Framework.Infra.Extensions;
 using FenteDex.Framework.Infra.Mensagens;
 using FenteDex.SynchService.ModelPdv;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 
 namespace FenteDex.SynchService.ViewModel
 {

@@ -5,9 +5,9 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 
 using FenteDex.Framework.Infra;
-using FenteDex.Framework.Security;
+using FenteDex.Framework.Infra.Security;
 
-using Virtue.Framework.Infra.Mensagens;
+using FenteDex.Framework.Infra.Mensagens;
 
 
 namespace FenteDex.SynchService.ViewModel

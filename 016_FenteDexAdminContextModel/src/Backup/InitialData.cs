@@ -137,7 +137,7 @@ namespace FenteDex.Admin.ContextModel.Backup
                     U001_Email = "administrador@mail.example",
                     U001_Data_Cadastro = DateTime.Now,
                     U001_Desativado = false,
-                    U002_Perfil_ID = (int)EnumU002_Perfil_Usuario.Administrador
+                    U002_Perfil_ID = (int)U002_Perfil_Usuario_ENUM.Administrador
 
                 };
 

@@ -172,7 +172,7 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
 		  Property(a => a.C003_ProvedorEmail).HasColumnName( "C003_ProvedorEmail").IsOptional();
 		   
 		   //Mapeia a proprieadade de relacionamento 
-		  HasMany(a => a.C003_EntidadesDeRelacionamentosFilhos).WithRequired(a => a.C003_EntidadesDeRelacionamentos_Filhos).HasForeignKey(a => a.C003_ID_ResponsavelComercial).WillCascadeOnDelete(false);
+		  HasMany(a => a.C003_EntidadesDeRelacionamentosFilhos).WithOptional(a => a.C003_EntidadesDeRelacionamentos_Filhos).HasForeignKey(a => a.C003_ID_ResponsavelComercial).WillCascadeOnDelete(false);
 		   //Mapeia a proprieadade de relacionamento 
 		  HasRequired(a => a.C009_SobreLogin).WithRequiredPrincipal(a => a.C003_EntidadesDeRelacionamentos).WillCascadeOnDelete(true);
 		   //Mapeia a proprieadade de relacionamento 

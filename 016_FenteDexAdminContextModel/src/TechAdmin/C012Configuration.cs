@@ -39,7 +39,7 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
             // Cascade is off, so deleting an account that any entity or title still references
             // fails at the database instead of removing them.
             this.HasMany(a => a.C003_EntidadesDeRelacionamentos)
-                .WithRequired(a => a.C012_PlanosDeContas)
+                .WithOptional(a => a.C012_PlanosDeContas)
                 .HasForeignKey(a => a.C012_ID)
                 .WillCascadeOnDelete(false);
 

@@ -112,8 +112,7 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
         {
             using (var oDb = new DBModel_TechAdmin())
             {
-                // The connection is not opened here, so ExecuteScalar relies on it already being
-                // open.
+                oDb.Database.Connection.Open();
                 DbCommand command = oDb.Database.Connection.CreateCommand();
                 command.CommandText = "SELECT GETDATE()";
                 return (DateTime)command.ExecuteScalar();

@@ -61,7 +61,7 @@ namespace FenteDex.Admin.FrameworkAdmin.Library
                 {
                     LimparControles(c.Controls);
                 }
-                if (c is UI.TSTextBox || c is System.Windows.Forms.TextBox)
+                if (c is FrameworkAdmin.UI.TSTextBox || c is System.Windows.Forms.TextBox)
                 {
                     c.Text = "";
                 }

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using FenteDex.Admin.ContextModel.Visoes.SQL;
 
 namespace FenteDex.Admin.FrameworkAdmin.Library
 {

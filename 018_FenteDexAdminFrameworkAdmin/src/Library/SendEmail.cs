@@ -12,7 +12,6 @@ using System.Text;
 using System.Windows.Forms;
 using FenteDex.Admin.ContextModel.TechAdmin;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Commons.Helpers;
 
 namespace FenteDex.Admin.FrameworkAdmin.Library
 {

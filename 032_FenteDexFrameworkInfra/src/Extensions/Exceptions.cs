@@ -21,6 +21,11 @@ namespace FenteDex.Framework.Infra.Extensions
     }
 
     /// <summary>
+    /// Full text of an exception for a log: FullError (where it was thrown, then every message).
+    /// </summary>
+    public static String FullTextException(this Exception value) => FullError(value);
+
+    /// <summary>
     /// Lists the outer message followed by each inner exception message in turn, one per line.
     /// </summary>
     public static String FullMessage(this Exception value)

@@ -127,11 +127,8 @@ namespace FenteDex.Framework.Infra.Helpers
 						{
 							var json = readStream.ReadToEnd();
 
-							// The reply is parsed by the XML handler, so namespaces are stripped
-							// first despite the name json.
-							json = json.RemoveAllNamespaces();
-
-							T model = (T)XmlHandler.UnSerializer(json, typeof(T));
+							// The update web service (048) answers its POST operations in JSON.
+							T model = JsonConvert.DeserializeObject<T>(json);
 
 							readStream.Close();
 							receiveStream.Close();

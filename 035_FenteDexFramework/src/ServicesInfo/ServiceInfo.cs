@@ -41,7 +41,8 @@ namespace FenteDex.Framework.ServicesInfo
             }
 
             LogEventos = new EventLog(logname, Environment.MachineName, source);
-            LogEventos.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+            // Mono's event log has no overflow policy and throws NotSupportedException.
+            try { LogEventos.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
             LogEventos.Source = source;
 
             ConnectionsString = connectionstring;

@@ -12,11 +12,11 @@ namespace FenteDex.Update.Client.Model.Migrations
                 c => new
                     {
                         S001_Id = c.Guid(nullable: false),
-                        S001_ClientId = c.Guid(nullable: false),
-                        S001_Key = c.Int(nullable: false),
-                        S001_Hash = c.String(nullable: false, maxLength: 15, unicode: false),
-                        S001_Size = c.Int(nullable: false),
-                        S001_CreateDate = c.DateTime(nullable: false),
+                        S001_ProductId = c.Guid(nullable: false),
+                        C006_Id = c.Int(nullable: false),
+                        S001_Version = c.String(nullable: false, maxLength: 15, unicode: false),
+                        S001_Build = c.Int(nullable: false),
+                        S001_DeliveryDate = c.DateTime(nullable: false),
                     })
                 .PrimaryKey(t => t.S001_Id);
             
@@ -29,12 +29,12 @@ namespace FenteDex.Update.Client.Model.Migrations
                     {
                         S001_Id = c.Guid(nullable: false),
                         S002_Id = c.Int(nullable: false),
-                        S002_IsFolder = c.Boolean(nullable: false),
-                        S002_IsDeleteOld = c.Boolean(nullable: false),
-                        S002_subPath = c.String(nullable: false, maxLength: 100, unicode: false),
-                        S002_ServerHashFile = c.Binary(),
-                        S002_ControlAlgorithm = c.String(nullable: false, maxLength: 80, unicode: false),
-                        S002_ControlValue = c.String(unicode: false),
+                        S002_Ziped = c.Boolean(nullable: false),
+                        S002_IsExecutable = c.Boolean(nullable: false),
+                        S002_Name = c.String(nullable: false, maxLength: 100, unicode: false),
+                        S002_Attachment = c.Binary(),
+                        S002_AttachmentMD5 = c.String(nullable: false, maxLength: 80, unicode: false),
+                        S002_CommandLine = c.String(unicode: false),
                         S002_Size = c.Long(nullable: false),
                     })
                 .PrimaryKey(t => new { t.S001_Id, t.S002_Id })
@@ -50,8 +50,8 @@ namespace FenteDex.Update.Client.Model.Migrations
                     {
                         S002_Id = c.Int(nullable: false),
                         S003_Id = c.Int(nullable: false, identity: true),
-                        S003_Offset = c.Long(nullable: false),
-                        S003_ServerHashFileChunk = c.Binary(),
+                        S003_Posicao = c.Long(nullable: false),
+                        S003_Dados = c.Binary(),
                         S002_ReleasesAttachment_S001_Id = c.Guid(nullable: false),
                         S002_ReleasesAttachment_S002_Id = c.Int(nullable: false),
                     })

@@ -1,5 +1,5 @@
 using System;
-using static FenteDex.Admin.FrameworkAdmin.Library.UI.MainForm;
+using FenteDex.Admin.FrameworkAdmin.Library.UI.MainForm;
 
 namespace FenteDex.Admin.FrameworkAdmin.Library.UI
 {

@@ -1,7 +1,6 @@
 using System;
 using Syncfusion.Windows.Forms.Tools;
 using System.Windows.Forms;
-using Janus.Windows.UI.Dock;
 
 namespace FenteDex.Admin.FrameworkAdmin.Library.UI
 {

@@ -39,10 +39,10 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators {
         #endregion
 
         // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
+        // CBC_BRIDGE_ID is the CBC model with identification cards.
         [Description("WAYNE - FUSION (IDENTIFID)")]
         ModeloFusionFido = FUSION_IdentiFID,
-        [Description("COMPANY - CBC (BRIDGE ID)")]
-        CBC_BRIDGE_ID = 12,
+        [Description("COMPANY - CBC (IDENTIFID)")]
+        CBC_BRIDGE_ID = CBC_IdentFID,
     }
 }

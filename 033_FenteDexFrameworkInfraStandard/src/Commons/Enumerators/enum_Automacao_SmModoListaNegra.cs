@@ -8,12 +8,12 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators {
         ApagaTudo = 2,
 
         // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
-        BICO = 3,
-        Bomba = 4,
-        CARTAO = 5,
-        Cartoes = 6,
-        LIVRE = 7,
-        SistemaAmbos = 8,
+        // the protocols send C, B and L for ApagaTudo, PoeCartao and RemoveCartao.
+        BICO = PoeCartao,
+        Bomba = PoeCartao,
+        CARTAO = ApagaTudo,
+        Cartoes = ApagaTudo,
+        LIVRE = RemoveCartao,
+        SistemaAmbos = RemoveCartao,
     }
 }

@@ -9,16 +9,17 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators {
         PararAbastecimento = 3,
 
         // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
+        // the protocols send A, B, L and S for AutorizaBomba, BloquearBomba, LiberarBomba and
+        // PararAbastecimento.
         LiberaBomba = LiberarBomba,
         DesligaBomba = BloquearBomba,
-        LIBERADO = 4,
-        ModoA = 5,
-        ModoB = 6,
-        ModoL = 7,
-        ModoS = 8,
-        NORMAL = 9,
-        PRESET = 10,
-        STOP = 11,
+        LIBERADO = LiberarBomba,
+        ModoA = AutorizaBomba,
+        ModoB = BloquearBomba,
+        ModoL = LiberarBomba,
+        ModoS = PararAbastecimento,
+        NORMAL = AutorizaBomba,
+        PRESET = BloquearBomba,
+        STOP = PararAbastecimento,
     }
 }

@@ -188,6 +188,15 @@ namespace FenteDex.Framework.InfraStandard.Commons.Extensions
         }
 
         /// <summary>
+        /// The text as the system's default code page carries it (what an ANSI library receives);
+        /// null stays null.
+        /// </summary>
+        public static string ToEncodeDefault(this string value)
+        {
+            return value == null ? null : Encoding.Default.GetString(Encoding.Default.GetBytes(value));
+        }
+
+        /// <summary>
         /// The UTF-8 text whose Base64 is given.
         /// </summary>
         public static string ToDecodeBase64(this string value)

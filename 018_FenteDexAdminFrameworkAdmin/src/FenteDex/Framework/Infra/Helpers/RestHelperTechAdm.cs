@@ -4,6 +4,8 @@ using System.IO;
 using System.Net;
 using System.Text;
 using FenteDex.Admin.FrameworkAdmin.Library;
+using FenteDex.Framework.InfraStandard.Commons;
+using FenteDex.Framework.InfraStandard.Commons.Extensions;
 
 namespace FenteDex.Framework.Infra.Helpers
 {

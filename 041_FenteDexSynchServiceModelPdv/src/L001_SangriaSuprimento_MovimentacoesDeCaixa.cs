@@ -1,0 +1,13 @@
+namespace FenteDex.SynchService.ModelPdv
+{
+    using System;
+    using System.ComponentModel.DataAnnotations;
+    using System.ComponentModel.DataAnnotations.Schema;
+
+    /// <summary>Table absent from the 009 schema: the columns are the ones the synch service reads.</summary>
+    [Table("L001_SangriaSuprimento_MovimentacoesDeCaixa")]
+    public partial class L001_SangriaSuprimento_MovimentacoesDeCaixa
+    {
+            public DateTime? SynchExport_Stamp { get; set; }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.Linq;
+using FenteDex.Admin.ContextModel.TechAdmin;
+using FenteDex.Tests;
+using Xunit;
+
+namespace FenteDex.Admin.ContextModel.Tests
+{
+    /// <summary>
+    /// The back-office database (DBModel_TechAdmin) on the stand-in SQL Server. The context sets no
+    /// initializer (the schema is kept outside the code), so the fixture creates it from the model.
+    /// </summary>
+    public class TechAdminDb : IDisposable
+    {
+        public SqlServerStub Server { get; } = new SqlServerStub();
+
+        public TechAdminDb()
+        {
+            Server.PointConnectionString("DBModel_TechAdmin");
+            using (var db = new DBModel_TechAdmin())
+                ((IObjectContextAdapter)db).ObjectContext.CreateDatabase();
+        }
+
+        public void Dispose() => Server.Dispose();
+    }
+
+    public class TechAdminDbTests : IClassFixture<TechAdminDb>
+    {
+        [Fact]
+        public void A_client_saved_through_DbFenteDex_is_read_back_with_its_group()
+        {
+            using (var db = new DBModel_TechAdmin())
+            {
+                db.C004_GruposDeRelacionamento.Add(new C004_GruposDeRelacionamento { C004_ID = 1, C004_Descricao = "Clientes" });
+                db.SaveChanges();
+            }
+
+            DbFenteDex.Save(new C003_EntidadesDeRelacionamentos
+            {
+                C003_Nome = "Posto Teste", C003_CNPJ_CPF = "11.111.111/0001-11", C003_DataCadastro = new DateTime(2021, 10, 1),
+                C003_IsCliente = true, C004_ID = 1
+            });
+
+            using (var db = new DBModel_TechAdmin())
+            {
+                var client = db.C003_EntidadesDeRelacionamentos.Include(c => c.C004_GruposDeRelacionamento)
+                    .Single(c => c.C003_CNPJ_CPF == "11.111.111/0001-11");
+                Assert.True(client.C003_IsCliente);
+                Assert.Null(client.C015_ID);
+                Assert.Equal("Clientes", client.C004_GruposDeRelacionamento.C004_Descricao);
+            }
+        }
+    }
+}
