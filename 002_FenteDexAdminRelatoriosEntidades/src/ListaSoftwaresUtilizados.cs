@@ -5,8 +5,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Janus.Windows.UI;
-using Janus.Windows.UI.Dock;
 using Janus.Windows.UI.Tab;
 using FenteDex.Admin.ContextModel.TechAdmin;
 using FenteDex.Admin.FrameworkAdmin.Library;

@@ -191,7 +191,7 @@ public static class Strings
         return value.Space(lenD, " ", true).Space(lenE, " ", false);
     }
 
-    public static string LenghtSpace(this string value, int len, string chr, bool isLeft)
+    public static string LenghtSpace(this string value, int len, string chr = " ", bool isLeft = false)
     {
         string str = string.Empty;
         // A value already longer than the target is returned unchanged, not cut.

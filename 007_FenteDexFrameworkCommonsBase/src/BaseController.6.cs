@@ -49,8 +49,24 @@ namespace FenteDex.Framework.CommonsBase
             [Description("DFe")]
             DFe = 2,
             [Description("Update Service")]
-            UpdateService = 3
+            UpdateService = 3,
+            // Names the DFe service uses for its own settings.
+            [Description("DFe")]
+            isOptional = DFe,
+            [Description("DFe")]
+            ConfigServicoEmpresa = DFe,
+            [Description("DFe")]
+            Registry = DFe,
+            [Description("DFe")]
+            Estacao = DFe,
+            [Description("DFe")]
+            Settings = DFe,
         }
+
+        /// <summary>Prefix of the service names registered in S043 ("FenteDex.&lt;service&gt;").</summary>
+        public static string StrNameSystem => "FenteDex";
+        /// <summary>Owner of the TS servers, named in the messages.</summary>
+        public static string NameCompanyTS => "FenteDex";
 
         public enum enum_SysLicense : int
         {

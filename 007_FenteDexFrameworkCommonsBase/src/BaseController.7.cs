@@ -7,6 +7,9 @@ namespace FenteDex.Framework.CommonsBase
 {
     public partial class BaseController
     {
+        /// <summary>Name of the application shown in the messages of the services.</summary>
+        public static string NameApp => FenteDex.Framework.InfraStandard.Commons.Constants.Constants.Const_NameApp;
+
         /// <summary>
         /// Sends an administrative e-mail through the SMTP server kept in S084 (Email_* keys of
         /// the back office), from the Email_Usuario account. emailTo (addresses separated by ';'

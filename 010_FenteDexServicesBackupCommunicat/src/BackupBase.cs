@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data.SqlClient;
+using Microsoft.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Diagnostics;
 using System.IO;
@@ -11,6 +11,8 @@ using System.Linq;
 using System.Management;
 using System.Net;
 using System.Reflection;
+using System.Security.AccessControl;
+using System.Security.Principal;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -28,6 +30,7 @@ using FenteDex.Framework.InfraStandard.Commons.RestHelper;
 using FenteDex.Framework.InfraStandard.DataContract;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.InfraStandard.Proxy;
+using ScheduleInfo = FenteDex.Framework.Infra.DataContracts.ScheduleInfo;
 
 #endregion Usings
 
@@ -77,7 +80,7 @@ namespace FenteDex.Services.Backup.Communication
                 // whether the run succeeds or fails.
                 SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
                 //
-                var tempFileDestination = PathTmp + "\\" + Path.GetFileNameWithoutExtension(bckFileFullName) + ".bak";
+                var tempFileDestination = Path.Combine(PathTmp, Path.GetFileNameWithoutExtension(bckFileFullName) + ".bak");
 
                 // Empty entries are dropped, so a trailing ';' in the database list does not
                 // produce a backup of an empty name.
@@ -112,7 +115,7 @@ namespace FenteDex.Services.Backup.Communication
                     // caller's name must already carry the archive extension that compression
                     // produces. Every database in the list moves to that same target, so with more
                     // than one database the second move hits a file that already exists.
-                    File.Move(PathTmp + "\\" + Path.GetFileName(bckFileFullName), bckFileFullName);
+                    File.Move(Path.Combine(PathTmp, Path.GetFileName(bckFileFullName)), bckFileFullName);
 
                     server.ConnectionContext.Disconnect();
                 }
@@ -853,10 +856,31 @@ namespace FenteDex.Services.Backup.Communication
         }
 
         /// <summary>
-        /// This step is empty; it keeps its place in the sequence of ScheduledBackup.
+        /// Reorganizar os índices no dia e hora agendados
         /// </summary>
         private void ScheduledBackup_Step05()
         {
+            //verifica se o backup esta configurado para refazer os índices
+            if (SettingFileStatic.Config_Bkp_DoRearrangingIndex)
+            {
+                //segue apenas quando a data de refazer os índices já foi atingida
+                if (!(SettingFileStatic.Config_Bkp_NextRearrangingIndex > DateTime.Now.Date))
+                {
+                    //enquanto a hora não chegar informa pro cliente quando será executado
+                    if (Convert.ToDateTime(SettingFileStatic.Config_Bkp_HourIndex) > DateTime.Now)
+                    {
+                        if (SettingFileStatic.Config_Bkp_NextRearrangingIndex != DateTime.MinValue)
+                        {
+                            Utility_Events.SavePathLogs($"A reorganização de índices será realizado automaticamente em {SettingFileStatic.Config_Bkp_NextRearrangingIndex:dd/MM/yyyy} às {SettingFileStatic.Config_Bkp_HourIndex}", "",
+                                Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Information, nameof(ScheduledBackup_Step05));
+                            return;
+                        }
+                    }
+
+                    //chama o método que faz a reorganização dos índices
+                    treatmentsDatabase.RearrangingIndex();
+                }
+            }
         }
 
         /// <summary>
@@ -928,7 +952,7 @@ namespace FenteDex.Services.Backup.Communication
                         //
                         var bckFileName = this.ScheduledBackupExecute_SetType(backup, dbName);
 
-                        bckFileFullName = PathTmp + "\\" + bckFileName;
+                        bckFileFullName = Path.Combine(PathTmp, bckFileName);
 
                         // The backup is written into PathTmp; the finally block below clears that
                         // folder, so only the copies made in CopyToDestiny survive.
@@ -1181,7 +1205,7 @@ namespace FenteDex.Services.Backup.Communication
             // The archive is expected in the same folder as the .bak, with the extension that
             // belongs to the configured compressor. For example, 20240101120000_DB_x.bak in
             // PathTmp becomes 20240101120000_DB_x.zip when the extension is zip.
-            string path = fInfo.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(bckFileName) + "." + treatmentsZip.GetFileExtesion(SettingFileStatic.Config_Bkp_TypeZip);
+            string path = Path.Combine(fInfo.DirectoryName, Path.GetFileNameWithoutExtension(bckFileName) + "." + treatmentsZip.GetFileExtesion(SettingFileStatic.Config_Bkp_TypeZip));
 
             var file = "";
             var ordemBck = 0;
@@ -1202,7 +1226,7 @@ namespace FenteDex.Services.Backup.Communication
                 try
                 {
                     // Backup TSBM
-                    file = folder + "\\" + Path.GetFileNameWithoutExtension(bckFileName) + "." + treatmentsZip.GetFileExtesion(SettingFileStatic.Config_Bkp_TypeZip);
+                    file = Path.Combine(folder, Path.GetFileNameWithoutExtension(bckFileName) + "." + treatmentsZip.GetFileExtesion(SettingFileStatic.Config_Bkp_TypeZip));
 
                     // The overwrite flag is true, so a second run within the same second replaces
                     // the copy with the same name.
@@ -1728,6 +1752,20 @@ namespace FenteDex.Services.Backup.Communication
         /// <param name="path"></param>
         private void WorkDir_ACL_Config(string path)
         {
+            try
+            {
+                // Everyone gets Modify on the folder, inherited by its files and subfolders.
+                var directory = new DirectoryInfo(path);
+                DirectorySecurity accessControl = directory.GetAccessControl();
+                SecurityIdentifier identity = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
+                accessControl.AddAccessRule(new FileSystemAccessRule(identity, FileSystemRights.Modify | FileSystemRights.Synchronize, InheritanceFlags.ObjectInherit | InheritanceFlags.ContainerInherit, PropagationFlags.None, AccessControlType.Allow));
+                directory.SetAccessControl(accessControl);
+            }
+            catch (Exception e)
+            {
+                Utility_Events.SavePathLogs($"{nameof(WorkDir_ACL_Config)}: Diretório {path} não pode ser configurado com direitos de acesso (ACL).\n\n{e.FullMessage()}", "",
+                    Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(WorkDir_ACL_Config));
+            }
         }
 
         /// <summary>
@@ -1957,7 +1995,7 @@ namespace FenteDex.Services.Backup.Communication
 
             // The name is built from the first 14 characters of the archive name (the time stamp),
             // the CNPJ and the chunk count. The archive name must be at least 14 characters long.
-            using (StreamWriter txtFile = new StreamWriter($"{info.CaminhoChuncks}\\{info.NomeArquivo.Substring(0, 14)}_InfoChuncks_{info.CnpjCliente}_{info.QuantidadeChuncks}.txt"))
+            using (StreamWriter txtFile = new StreamWriter(Path.Combine(info.CaminhoChuncks, $"{info.NomeArquivo.Substring(0, 14)}_InfoChuncks_{info.CnpjCliente}_{info.QuantidadeChuncks}.txt")))
             {
                 txtFile.WriteLine("CNPJ do Cliente: " + info.CnpjCliente);
                 txtFile.WriteLine("Fantasia: " + info.Fantasia);
@@ -2898,6 +2936,28 @@ namespace FenteDex.Services.Backup.Communication
             FalhaUploadBckSrvCloud,
             VerificandoIntegridadoBD,
             EmProgressoGerandoChuncks,
+
+            // English names used by the backup forms, each one the same value as the member above
+            // of the same meaning.
+            InitBackup = Inicializando, Inicializing = Inicializando,
+            PerformingProcedure = RealizandoBackup, Backup = RealizandoBackup,
+            VerifyMidia = VerificandoBackup, VerifyBackup = VerificandoBackup,
+            Compress = CompactandoBackup, CompresssBackup = CompactandoBackup,
+            CopyToFolder = CopiandoBckPastaDestino, CopyToBackupFolder = CopiandoBckPastaDestino,
+            DeleteTemporaryFiles = ExcluindoArqTMP, ClearTempFolder = ExcluindoArqTMP,
+            SendEmail = EnviandoEMail,
+            Shrink = RealizandoShrink, DBShrink = RealizandoShrink,
+            SplitingFiles = GerandoChuncks, BreakingFile = GerandoChuncks,
+            GetListChunksToRestore = GerandoTXTChuncks, AssemblyList = GerandoTXTChuncks,
+            UploadSendToCloud = EnviandoBckSrvCloud, SendFile = EnviandoBckSrvCloud,
+            WaitingUploadEnd = EmProgressoEnvioBckSrvCloud, UploadFile = EmProgressoEnvioBckSrvCloud,
+            ClearFolder = LimpezaPastas, FinalizeFolder = LimpezaPastas,
+            EndUpload = FinalizandoEnvioBckSrvCloud, UploadCompleted = FinalizandoEnvioBckSrvCloud,
+            StartUploadCloud = UploadBckSrvCloud, CloudConnecting = UploadBckSrvCloud,
+            SendInfoToFenteDex = EnviandoInfoSrvFenteDex, CloudConnectingInfoTsp = EnviandoInfoSrvFenteDex,
+            FailSendToCloud = FalhaUploadBckSrvCloud, CloudConnectingInfoTspError = FalhaUploadBckSrvCloud,
+            CheckDatabaseIntegrity = VerificandoIntegridadoBD, CheckDBIntegrity = VerificandoIntegridadoBD,
+            GenerateChunks = EmProgressoGerandoChuncks,
         }
 
         public enum repairEnum

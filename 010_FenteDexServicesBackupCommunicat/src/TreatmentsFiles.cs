@@ -108,7 +108,7 @@ namespace FenteDex.Services.Backup.Communication
 
         public void DeleteOldDiferencialBackups(string pathBackup, int quantidade, DateTime lastBackupMaster)
         {
-            var dirDiferencial = new DirectoryInfo($@"{pathBackup}\arquivomorto\{lastBackupMaster:yyyy-MM-dd HHmm}\Diferenciais\");
+            var dirDiferencial = new DirectoryInfo(Path.Combine(pathBackup, "arquivomorto", $"{lastBackupMaster:yyyy-MM-dd HHmm}", "Diferenciais"));
 
             if (dirDiferencial.Exists)
             {
@@ -127,7 +127,7 @@ namespace FenteDex.Services.Backup.Communication
 
         public void DeleteOldMasterBackups(string pathBackup, int quantidade)
         {
-            var dir = new DirectoryInfo(pathBackup + @"\arquivomorto\");
+            var dir = new DirectoryInfo(Path.Combine(pathBackup, "arquivomorto"));
 
             if (dir.Exists)
             {
@@ -269,8 +269,8 @@ namespace FenteDex.Services.Backup.Communication
                     lastBackupMaster = DateTime.Now;
 
                 var dir = new DirectoryInfo(pathBackup);
-                var dirFileDead = pathBackup + $@"\arquivomorto\{lastBackupMaster:yyyy-MM-dd HHmm}\";
-                var dirFileDeadDiferential = dirFileDead + @"Diferenciais\";
+                var dirFileDead = Path.Combine(pathBackup, "arquivomorto", $"{lastBackupMaster:yyyy-MM-dd HHmm}");
+                var dirFileDeadDiferential = Path.Combine(dirFileDead, "Diferenciais");
 
                 var filesMoveDead = dir.GetFiles().Where(a => treatZip.Extensions.Contains(a.Extension)).ToList();
                 foreach (var item in filesMoveDead)
@@ -278,7 +278,7 @@ namespace FenteDex.Services.Backup.Communication
                     // Any file whose name contains "Diferencial" goes into the Diferenciais
                     // subfolder under the same dated folder.
                     var foldDest = item.Name.Contains("Diferencial") ? dirFileDeadDiferential : dirFileDead;
-                    var fileDest = foldDest + item.Name;
+                    var fileDest = Path.Combine(foldDest, item.Name);
 
                     // If a file with the same name is already at the destination, it is deleted
                     // first, because File.Move fails when the target exists.

@@ -6,18 +6,12 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using FenteDex.Framework.CommonsBase;
-using FenteDex.Framework.DFeStandard.IBPT;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Factories.WebServices;
-using FenteDex.Framework.InfraStandard.Helpers;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
-using FenteDex.Framework.Model.Entidades;
-using FenteDex.Framework.Model.Seguranca;
 using FenteDex.Framework.DFe;
-using FenteDex.Framework.DFe.IBPT;
 using FenteDex.Framework.DFe.MDF;
 
 namespace FenteDex.Services.Dfe.Communication

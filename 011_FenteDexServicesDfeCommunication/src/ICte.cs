@@ -133,7 +133,7 @@ public class ICte : ServiceController, IService
             catch (WrongSefazWSVersionException) { T008_SaveError(context, t008, "Versão do XML não suportada! Entre em contato com o SUPORTE!", dbTransaction); }
             catch (DbUpdateConcurrencyException) { context = null; }
             catch (CertificateExpirationException ex) { BaseController.EventLog_Write_DFe(ex.FullMessage(showStackTrace: false), this.NameThread, enum_Notification.erro); T008_SaveError(context, t008, ex.FullMessage(showStackTrace: false), dbTransaction); StatusPdvServiceDFe(string.Empty, true); Framework.Infra.Common.ParaServico(enum_ServiceOrApp.sService); }
-            catch (TryAgainException) { BaseController.EventLog_Write_DFe($"Falha ao transmitir DF-e. Tentativa {t008.T008_NumeroTentativas} de 3", this.NameThread); T008_SaveError(context, t008, "Tentativas de transmissão do DF-e excedidas! Entre em contato com o SUPORTE!", dbTransaction); }
+            catch (TryAgainException) { BaseController.EventLog_Write_DFe($"Falha ao transmitir DF-e. Tentativa {t008.T008_NumeroTentativas} de 3", this.NameThread, eEvent: enum_Notification.Info); T008_SaveError(context, t008, "Tentativas de transmissão do DF-e excedidas! Entre em contato com o SUPORTE!", dbTransaction); }
             catch (InvalidOperationException ex) { BaseController.EventLog_Write_DFe(ex.Message, this.NameThread, enum_Notification.erro); T008_SaveError(context, t008, ex.FullMessage(showStackTrace: false), dbTransaction); }
             catch (Exception ex) { BaseController.EventLog_Write_DFe($"{ex.FullMessage(showStackTrace: false)}\n\nStack:\n{ex.StackTrace}", this.NameThread, enum_Notification.erro); T008_SaveError(context, t008, ex.FullMessage(showStackTrace: false), dbTransaction); }
             finally { StatusPdvServiceDFe(t008.T008_Modelo, !this.IsInContingenciaOffLine_CTe); }
@@ -259,7 +259,7 @@ public class ICte : ServiceController, IService
                         msg.Append($"A SEFAZ-{this.GetUfEmpresa.C005_Sigla} retornou um protocolo inválido para o documento!\n");
                         msg.Append("O serviço gerou uma solicitação de atualização [Tipo:12]!\n\n");
                         msg.Append($"PROTOCOLO retornoado:\n{returnMsg}\n\n");
-                        BaseController.EventLog_Write_DFe(msg.ToString(), this.NameThread);
+                        BaseController.EventLog_Write_DFe(msg.ToString(), this.NameThread, eEvent: enum_Notification.Info);
                     }
 
                     // These fields are read again without a null check. A reply with no protocol
@@ -641,7 +641,7 @@ public class ICte : ServiceController, IService
             }
             catch (InvalidDataCanRemoveException e)
             {
-                BaseController.EventLog_Write_DFe($"Solicitação {t008.T008_Tipo}-{(enum_BeltaDex_T008)t008.T008_Tipo} de IDNF: {t008.T008_IDNF} foi removido da fila!\n{e.Message}", this.NameThread);
+                BaseController.EventLog_Write_DFe($"Solicitação {t008.T008_Tipo}-{(enum_BeltaDex_T008)t008.T008_Tipo} de IDNF: {t008.T008_IDNF} foi removido da fila!\n{e.Message}", this.NameThread, eEvent: enum_Notification.Info);
 
                 base.t008_Remove(context, t008);
                 context.SaveChanges();
@@ -653,7 +653,7 @@ public class ICte : ServiceController, IService
                 msg.Append("O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!\n");
                 msg.Append($"XML enviado:\n{e.Request.ToPrettyXml()}\n\n");
                 msg.Append($"XML resposta:\n{e.Response.ToPrettyXml()}\n\n");
-                BaseController.EventLog_Write_DFe(msg.ToString(), this.NameThread);
+                BaseController.EventLog_Write_DFe(msg.ToString(), this.NameThread, eEvent: enum_Notification.Info);
                 T008_SaveError(context, t008, e.Message + "\n\n Detalhes no LOG.", dbTransaction);
             }
 
@@ -853,14 +853,14 @@ public class ICte : ServiceController, IService
                     msg.Append("O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!\n");
                     msg.Append($"XML enviado:\n{e.Request.ToPrettyXml()}\n\n");
                     msg.Append($"XML resposta:\n{e.Response.ToPrettyXml()}\n\n");
-                    BaseController.EventLog_Write_DFe(msg.ToString(), this.NameThread);
+                    BaseController.EventLog_Write_DFe(msg.ToString(), this.NameThread, eEvent: enum_Notification.Info);
                     BaseControllerSvc.TimeAdjustCte = DateTime.Now.Subtract(DateTime.Now);
                 }
                 catch (WrongSefazWSVersionException) { tentativas++; if (tentativas <= 3) continue; }
                 catch (Exception e)
                 {
                     BaseControllerSvc.TimeAdjustCte = DateTime.Now.Subtract(DateTime.Now);
-                    BaseController.EventLog_Write_DFe($"Ocorreu um erro ao tentar obter o status do serviço ({this.DocXml.Doc.GetAtt_Modelo()}) - SEFAZ-{this.GetUfEmpresa.C005_Sigla}!\n\n{e.FullMessage(showStackTrace: false)}", this.NameThread);
+                    BaseController.EventLog_Write_DFe($"Ocorreu um erro ao tentar obter o status do serviço ({this.DocXml.Doc.GetAtt_Modelo()}) - SEFAZ-{this.GetUfEmpresa.C005_Sigla}!\n\n{e.FullMessage(showStackTrace: false)}", this.NameThread, eEvent: enum_Notification.Info);
                 }
                 break;
             }
@@ -871,7 +871,7 @@ public class ICte : ServiceController, IService
         }
         else
         {
-            BaseController.EventLog_Write_DFe($"O TSDFe está configurado para utilizar o data/horário do S.0.!", this.NameThread);
+            BaseController.EventLog_Write_DFe($"O TSDFe está configurado para utilizar o data/horário do S.0.!", this.NameThread, eEvent: enum_Notification.Info);
             BaseControllerSvc.TimeAdjustCte = new TimeSpan(0);
             BaseControllerSvc.TimeZoneCte = DateTime.Now.ToString("zzz");
         }
@@ -1045,7 +1045,7 @@ public class ICte : ServiceController, IService
                                     retorno.T009_XML_Zip = ZipFile.Compress_FileToDB(t009Xml);
                                 }
 
-                                BaseController.EventLog_Write_DFe($"Documento eletronico com chave [{t008_.T008_ChaveAcesso}] ATUALIZADA!", this.NameThread);
+                                BaseController.EventLog_Write_DFe($"Documento eletronico com chave [{t008_.T008_ChaveAcesso}] ATUALIZADA!", this.NameThread, eEvent: enum_Notification.Info);
                             }
                             else
                             {
@@ -1062,7 +1062,7 @@ public class ICte : ServiceController, IService
                     }
                     catch (WrongTypeResponseSefaz e)
                     {
-                        BaseController.EventLog_Write_DFe($"O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!", NameThread, requestMsg: e.Request, responseMsg: e.Response);
+                        BaseController.EventLog_Write_DFe($"O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!", NameThread, szXmlSend: e.Request, szXmlReceive: e.Response, eEvent: enum_Notification.Info);
                         T008_SaveError(dbContext, t008_, e.Message + "\nDetalhos no LOG.");
                     }
                     catch (CommunicationException e)
@@ -1071,7 +1071,7 @@ public class ICte : ServiceController, IService
                     }
                     catch (WrongSefazWSVersionException) { T008_SaveError(dbContext, t008_, "Versão do XML não suportada! Entre em contato com o SUPORTE!"); }
                     catch (CertificateExpirationException ex) { BaseController.EventLog_Write_DFe(ex.FullMessage(showStackTrace: false), NameThread, enum_Notification.erro); Framework.Infra.Common.ParaServico(enum_ServiceOrApp.sService); }
-                    catch (TryAgainException) { BaseController.EventLog_Write_DFe($"Falha ao consultar o status do DF-e. Tentativa {t008_.T008_NumeroTentativas} de 3", NameThread); T008_SaveError(dbContext, t008_, "Tentativas de consultar o status do DF-e excedidas! Entre em contato com o SUPORTE!"); }
+                    catch (TryAgainException) { BaseController.EventLog_Write_DFe($"Falha ao consultar o status do DF-e. Tentativa {t008_.T008_NumeroTentativas} de 3", NameThread, eEvent: enum_Notification.Info); T008_SaveError(dbContext, t008_, "Tentativas de consultar o status do DF-e excedidas! Entre em contato com o SUPORTE!"); }
                     finally
                     {
                         // Only verified returns get timestamps. Communication failures leave them

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.Text;
-using FenteDex.Framework.Controller;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.Model;
 using FenteDex.Framework.DFe.CT;

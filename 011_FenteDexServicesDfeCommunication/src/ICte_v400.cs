@@ -9,13 +9,10 @@ using FenteDex.Framework.DFe;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Commons.Mensagens;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
-using FenteDex.Services.Dfe.Communication.Modelo;
 using FenteDex.Services.Dfe.Communication.Utils;
 using FenteDex.Framework.DFe.CT;
-using DatasetRules = FenteDex.Framework.InfraStandard.Commons.DatasetRules;
 
 namespace FenteDex.Services.Dfe.Communication
 {

@@ -1,5 +1,4 @@
 using FenteDex.Services.Dfe.Communication.Helpers;
-using FenteDex.Services.Dfe.Communication.ImportExport;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.MDF;
 using FenteDex.Framework.DFe.Modelo;
@@ -25,6 +24,7 @@ using FenteDex.Services.Dfe.Communication.Utils;
 using FenteDex.Framework.InfraStandard.DataContract;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
+using ZipFile = FenteDex.Framework.InfraStandard.Commons.ZipFile;
 
 namespace FenteDex.Services.Dfe.Communication
 {

@@ -8,21 +8,11 @@ using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using System.Data.Common;
-using FenteDex.Framework.DFe.Standard.Enumerators;
-using FenteDex.Framework.InfraStandard.Commons.Unimake.Business.DFe.Servicos;
-using FenteDex.Framework.InfraStandard.Commons.Unimake.Business.DFe.Xml;
 using System.ServiceModel;
-using FenteDex.Framework.InfraStandard.Commons.Extensions.MicrosoftClientConnected;
 using System.Linq.Expressions;
-using FenteDex.Framework.InfraStandard.Commons.Unimake.Business.DFe.Utility;
-using FenteDex.Framework.Infra.RuntimeParametros.Model;
-using FenteDex.Framework.Infra.Global;
-using FenteDex.Framework.Infra.RuntimeParametros.Modules.FenteDexSAT.Business.Utility;
 using FenteDex.Framework.DFe.NF;
 using System.Collections.ObjectModel;
 using Gma.QrCodeNet.Encoding;
-using FenteDex.Framework.Infra.RuntimeParametros.Modules.FenteDexSAT.Business.SAT;
-using FenteDex.Framework.Infra.NfeMail;
 using System.Xml;
 
 namespace FenteDex.Services.Dfe.Communication

@@ -103,10 +103,10 @@ public partial class INfe_Nfce : ServiceController, IService
                 xnf.Dados.Destinatario,
                 xnf.Dados.Pagamento.Detalhes,
                 ecf: ecf,
-                idVenda: vendasNota.FirstOrDefault().IdVenda.Value,
-                date: data.Date,
-                nNf: int.Parse(xnf.Dados.Identificacao.nNF),
-                cpfCnpjEmitente: xnf.Dados.Emitente.CNPJ.ToCPFCNPJ(),
+                codigovenda: vendasNota.FirstOrDefault().IdVenda.Value,
+                datamovimento: data.Date,
+                numeronf: int.Parse(xnf.Dados.Identificacao.nNF),
+                cnpjemitente: xnf.Dados.Emitente.CNPJ.ToCPFCNPJ(),
                 orphanProducts: orphanProducts
                 );
         }

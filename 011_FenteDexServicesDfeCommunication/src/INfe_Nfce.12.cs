@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using FenteDex.Framework.DFe.NF;
 using System.IO;
 using System.Linq;
@@ -17,24 +17,16 @@ using System.Security.Cryptography;
 using SD = System.Drawing;
 using SD2D = System.Drawing.Drawing2D;
 using System.Data;
-using FenteDex.Framework.CommunicationBase;
 using Microsoft.EntityFrameworkCore;
 using IoFile = System.IO.File;
-using DbFile = FenteDex.Framework.InfraStandard.Commons.File;
-using FenteDex.Framework.DFe.CTe;
-using FenteDex.Framework.CommonsBase.Extensions;
 using Object = System.Object;
 using System.Xml.Serialization;
 using System.Runtime;
-using epec = FenteDex.Framework.DFe.NF.EventoPedidoEmitirNFe;
-using NETNFe = FenteDex.Framework.DFe.NF.NFe;
 
 namespace FenteDex.Services.Dfe.Communication
 {
     public partial class INfe_Nfce : ServiceController, IService
     {
-        public enum Version { v310, v400 }
-
         private enum DateTimeMaintenance { SefazTime = 0, EventosAuto = 1, Destinadas = 2, VerificacaoDados = 3 }
 
         private void Print(T008_Nfe_Solicitacoes t008, short copias, string email, bool saveindb = false, bool IsInput = false)

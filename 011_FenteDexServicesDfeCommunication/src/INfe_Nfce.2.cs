@@ -10,25 +10,16 @@ using System.ServiceModel;
 using Microsoft.EntityFrameworkCore;
 
 using FenteDex.Framework.CommonsBase;
-using FenteDex.Framework.CommonsBase.Responses;
-using FenteDex.Framework.Commons;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.DFe.NF;
 using FenteDex.Framework.Model;
-using FenteDex.Framework.CommonsBase.Models;
 
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using TenNFe = FenteDex.Framework.DFe.NF.enviNFe_Document;
-using TenInut = FenteDex.Framework.DFe.NF.inutNFe_Document;
 
-using FenteDex.Services.Dfe.Communication.OSCA.NFe.Ambiente;
 
-using FenteDex.Services.Dfe.Communication.SVRSNFeCertificate;
-using FenteDex.Services.Dfe.Communication.SVRSNFCeCertificate;
-using FenteDex.Framework.Infra.Api.BIgData;
 
 public partial class INfe_Nfce : ServiceController, IService
 {
@@ -285,12 +276,12 @@ public partial class INfe_Nfce : ServiceController, IService
                         #endregion
                     case (int)enum_BeltaDex_T008.NFE_Nfce_Danfe_Print:
                         #region Reimpressão de DANFE (NFe ou NFCe)
-                        Print(t008, 0, emailDestinatario, isOnlyPrint: true);
+                        Print(t008, 0, emailDestinatario);
                         break;
                         #endregion
                     case (int)enum_BeltaDex_T008.Emitir_Via_CeE:
                         #region Reimpressão de Via da Carta de Correção Eletrônica
-                        Print(t008, 0, String.Empty, isOnlyPrint: false, isPrintCartaCorrecao: true);
+                        Print(t008, 0, String.Empty);
                         break;
                         #endregion
                     case (int)enum_BeltaDex_T008.NFe_Nfce_Cancelar:

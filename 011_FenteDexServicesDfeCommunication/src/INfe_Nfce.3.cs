@@ -15,16 +15,7 @@ using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using FenteDex.Framework.DFe.NF;
-using FenteDex.Services.Nfe_Contract.Contracts;
-using FenteDex.Services.Nfe_Contract.DataContracts;
-using FenteDex.Services.Nfe_Contract.DataContracts.Communications;
 using Environment = System.Environment;
-using NfeEnvConfig = FenteDex.Services.Nfe_Contract.DataContracts.Communications.NfeEnvConfiguracoes;
-using Empresas = FenteDex.Framework.InfraStandard.Model.Empresas;
-using SchemaNotificado = FenteDex.Services.Nfe_Contract.Contracts.SchemaNotificado;
-using T037_NFCeRetornoLote = FenteDex.Framework.InfraStandard.Model.T037_NFCeRetornoLote;
-using FenteDex.Framework.InfraStandard.Commons.Generic;
-using FenteDex.Services.Nfe_Contract.Contracts.Communications;
 using Fornecedores = FenteDex.Framework.InfraStandard.Model.Fornecedores;
 
 namespace FenteDex.Services.Dfe.Communication

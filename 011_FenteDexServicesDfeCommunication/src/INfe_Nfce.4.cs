@@ -509,9 +509,9 @@ namespace FenteDex.Services.Dfe.Communication
                     long ultimoNsu = GetSysConfig<long>(ConstS084_Field_DestinadaUltimoNsu, "0");
                     // An empty table or a stored NSU of zero restarts the download from NSU 0.
                     if (!context.T033_NFeDestinadas.Any() || ultimoNsu == 0)
-                        xmlRetorno = DoWork_Destinadas_Consulta(context, 0);
+                        xmlRetorno = DoWork_Destinadas_Consulta(context, 0, TipoEvento.ConsultaDestinadas);
                     else
-                        xmlRetorno = DoWork_Destinadas_Consulta(context, ultimoNsu);
+                        xmlRetorno = DoWork_Destinadas_Consulta(context, ultimoNsu, TipoEvento.ConsultaDestinadas);
                 }
                 #endregion
 
@@ -531,7 +531,7 @@ namespace FenteDex.Services.Dfe.Communication
                     // the finally block.
                     foreach (var item in joinedEvents)
                     {
-                        xmlRetorno = DoWork_Destinadas_Consulta(context, item.t33.T033_NSU, true);
+                        xmlRetorno = DoWork_Destinadas_Consulta(context, item.t33.T033_NSU, TipoEvento.ConsultaDestinadas, true);
                     }
                 }
                 #endregion

@@ -6,7 +6,6 @@ using System.ServiceModel;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.NF;
-using FenteDex.Framework.DFe.NF.Enumerators;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
@@ -16,6 +15,7 @@ using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using FenteDex.Framework.Model.Extensions;
 using FenteDex.Framework.Model.Functions;
+using ZipFile = FenteDex.Framework.InfraStandard.Commons.ZipFile;
 
 namespace FenteDex.Services.Dfe.Communication
 {
@@ -33,7 +33,7 @@ namespace FenteDex.Services.Dfe.Communication
             // iNSU and iNSUMax keep their previous values when a response has a missing,
             // non-numeric or zero NSU, so a bad field never moves paging backwards.
             Int64 iNSU = 0, iNSUMax = 0;
-            FenteDex.Framework.CommonsBase.BaseController.EventLog_Write_DFe($"Iniciando {eEvento.ToString().ToUpper()} de DF-e do NSU nº: {nsuConsultado}", NameThread);
+            FenteDex.Framework.CommonsBase.BaseController.EventLog_Write_DFe($"Iniciando {eEvento.ToString().ToUpper()} de DF-e do NSU nº: {nsuConsultado}", NameThread, eEvent: enum_Notification.Info);
 
             String sXml = null;
 
@@ -136,7 +136,7 @@ namespace FenteDex.Services.Dfe.Communication
                     }
                     catch (WrongTypeResponseSefaz excInner)
                     {
-                        FenteDex.Framework.CommonsBase.BaseController.EventLog_Write_DFe("O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!", NameThread, enum_Notification.Information, Request: excInner.Request, Response: excInner.Response);
+                        FenteDex.Framework.CommonsBase.BaseController.EventLog_Write_DFe("O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!", NameThread, enum_Notification.Information, szXmlSend: excInner.Request, szXmlReceive: excInner.Response);
                         tsDiff = DateTime.Now.Subtract(DateTime.Now);
                     }
                     catch (WrongSefazWSVersionException)
@@ -352,7 +352,7 @@ namespace FenteDex.Services.Dfe.Communication
                     }
                     catch (WrongTypeResponseSefaz excWrong)
                     {
-                        FenteDex.Framework.CommonsBase.BaseController.EventLog_Write_DFe("O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!", NameThread, enum_Notification.Information, Request: excWrong.Request, Response: excWrong.Response);
+                        FenteDex.Framework.CommonsBase.BaseController.EventLog_Write_DFe("O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!", NameThread, enum_Notification.Information, szXmlSend: excWrong.Request, szXmlReceive: excWrong.Response);
                         // Transport, version and retry failures leave isVerificado false, so the
                         // same return is picked up again on the next pass.
                         T008_SaveError(context, t008, $"{excWrong.Message}\nDetalhos no LOG.");

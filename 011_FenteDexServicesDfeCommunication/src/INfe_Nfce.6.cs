@@ -12,16 +12,13 @@ using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.DataContract;
-using FenteDex.Framework.InfraStandard.DataContract.Acoplado;
-using FenteDex.Framework.InfraStandard.DataContract.TableLike;
-using FenteDex.Framework.InfraStandard.Models;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using FenteDex.Services.Dfe.Communication.Helpers;
 using System.ServiceModel;
 using FenteDex.Framework.Model.Functions;
 using static FenteDex.Framework.Infra.Common;
-using System.ServiceModel.Channels;
+using ZipFile = FenteDex.Framework.InfraStandard.Commons.ZipFile;
 
 namespace FenteDex.Services.Dfe.Communication
 {
@@ -59,12 +56,12 @@ namespace FenteDex.Services.Dfe.Communication
                         // The first pass builds the key normally. Every retry sets is_endsWith0,
                         // so at most one alternate key is tried for each movement.
                         string chave = GetChaveAcesso(
-                            dhEmissao: movimento.DataHora_Movimento.Value,
-                            modelo: movimento.Modelo_Notas_Fiscais.Modelo,
-                            serie: movimento.Modelo_Notas_Fiscais.Serie,
-                            numDoc: movimento.Numero_Nota_Fiscal,
-                            codAleatorio: movimento.CodigoAleatorio,
-                            is_endsWith0: (count > 0)
+                            dtEmissao: movimento.DataHora_Movimento.Value,
+                            modNF: movimento.Modelo_Notas_Fiscais.Modelo,
+                            serieNF: movimento.Modelo_Notas_Fiscais.Serie,
+                            NumeroNF: movimento.Numero_Nota_Fiscal,
+                            codigoNF: movimento.CodigoAleatorio,
+                            IsContigenciaOff: (count > 0)
                         );
 
                         // 1. Criar chave primaria T008
@@ -116,7 +113,7 @@ namespace FenteDex.Services.Dfe.Communication
                                         parameters.DadosCscNFce = DadosCscNFce;
                                     }
 
-                                    parameters.NFeNFCe_Fiscal.Envio.Xml = DocXml.MakeXml(FenteDex.Framework.DFe.TipoEvento.Envio, parameters);
+                                    parameters.NFeNFCe_Fiscal.Envio.Xml = DocXml.MakeXml(TipoEvento.Envio, parameters);
                                     var nfeProc_ = new NFeProc_Root()
                                     {
                                         NFe = FenteDex.Framework.InfraStandard.Commons.XmlHandler.UnSerializer(parameters.NFeNFCe_Fiscal.Envio.Xml, typeof(NFe_Root)) as NFe_Root,
@@ -127,9 +124,9 @@ namespace FenteDex.Services.Dfe.Communication
                                     AddOrUpdateT009(context, t008, XmlHandler.DoSerializer(nfeProc_, "http://www.portalfiscal.inf.br/nfe"), false);
 
                                     BaseController.EventLog_Write_DFe(
-                                        sMsg: $@"Documento eletronico com chave [{chave}] CRIADA - T009!",
-                                        Title: NameThread
-                                    );
+                                        szMessage: $@"Documento eletronico com chave [{chave}] CRIADA - T009!",
+                                        NameThread: NameThread
+                                    , eEvent: enum_Notification.Info);
                                 }
                                 else if (count > 1)
                                 {
@@ -192,7 +189,7 @@ namespace FenteDex.Services.Dfe.Communication
                         }
                         catch (TryAgainException)
                         {
-                            BaseController.EventLog_Write_DFe($@"Falha ao consultar o status do DF-e. Tentativa {t008.T008_NumeroTentativas} de 3", NameThread);
+                            BaseController.EventLog_Write_DFe($@"Falha ao consultar o status do DF-e. Tentativa {t008.T008_NumeroTentativas} de 3", NameThread, eEvent: enum_Notification.Info);
                             break;
                         }
                     }

@@ -1,4 +1,3 @@
-using IISLogHelper;
 using System;
 using System.Linq;
 using System.Text;
@@ -25,11 +24,11 @@ using FenteDex.Framework.Infra;
 using System.Net.Sockets;
 using System.Security.Cryptography.X509Certificates;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
-using FenteDex.Framework.DFe.NF.HIDL;
 using System.Net.Http;
 using System.Security.Cryptography;
 using FenteDex.Framework.InfraStandard.Proxy;
 using FenteDex.Services.Dfe.Communication.Helpers;
+using ZipFile = FenteDex.Framework.InfraStandard.Commons.ZipFile;
 
 namespace FenteDex.Services.Dfe.Communication
 {
@@ -66,14 +65,14 @@ namespace FenteDex.Services.Dfe.Communication
             try
             {
 
-                parameters.ServiceData = GetServiceData(dfe: this.Documentos, service: enum_DFe_ServicosSefaz.CONSULTA_CSC, modelo: "65", codigoUf);
+                parameters.ServiceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.CONSULTA_CSC, modelo: "65", codigoUf);
                 parameters.Consulta_Csc = new NFeNFCe_ConsCsc
                 {
                     Versao = parameters.ServiceData.Versao,
                     EnumTipoOp = tipoOperacao,
                 };
                 //POST na SEFAZ
-                var response = SefazHelper.WsCscNFCe<retAdmCscNFCe>(DocXml.MakeXml(TipoEvento.ConsultaCsc, parameters), parameters.ServiceData, Certificado, isConvertXmlToPlain: this.IsXmlNotConverted);
+                var response = SefazHelper.WsCscNFCe<retAdmCscNFCe>(DocXml.MakeXml(TipoEvento.ConsultaCsc, parameters), parameters.ServiceData, Certificado, IsConvertPostData: this.IsXmlNotConverted);
 
                 // The first CSC in the reply is used. When the reply carries none, the reply is
                 // returned with nothing passed back to configuration.
@@ -116,15 +115,15 @@ namespace FenteDex.Services.Dfe.Communication
                 codigoUf = this.GetUfEmpresa.C005_ID.ToString();
             }
 
-            parameters.ServiceData = GetServiceData(dfe: this.Documentos, service: enum_DFe_ServicosSefaz.STATUS_SERVICO_SEFAZ, modelo: modelo, codigoUf: codigoUf);
+            parameters.ServiceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.STATUS_SERVICO_SEFAZ, modelo: modelo, uf: codigoUf);
             var Xml = DocXml.MakeXml(TipoEvento.ConsultaStatusSefaz, parameters);
 
             // A request that fails schema validation returns false without contacting the server.
-            if (!XmlHandler.Validate(Xml, XmlTools.GetXmlSchemaSet(schema: $"consStatServ_v{parameters.ServiceData.Versao}", this.DocXml.Doc)))
+            if (!XmlHandler.Validate(Xml, XmlTools.GetXmlSchemaSet(schemaname: $"consStatServ_v{parameters.ServiceData.Versao}", this.DocXml.Doc)))
                 return false;
 
             //POST na SEFAZ
-            var response = SefazHelper.WsStatusServico<retConsStatServ>(Xml, parameters.ServiceData, Certificado, isConvertXmlToPlain: this.IsXmlNotConverted);
+            var response = SefazHelper.WsStatusServico<retConsStatServ>(Xml, parameters.ServiceData, Certificado, IsConvertPostData: this.IsXmlNotConverted);
 
             var cStat = response.CodigoStatus;
             var xMotivo = response.Resposta;
@@ -142,7 +141,7 @@ namespace FenteDex.Services.Dfe.Communication
                 // "-03:00".
                 datahoraws = DateTime.Parse(sDateHoraReq.Substring(0, 19));
 
-                BaseController.EventLog_Write_DFe($"Horário obtido do servidor SEFAZ (UF:{codigoUf} - MODELO:{modelo}): {datahoraws}", nameThread: NameThread, typeOf: enum_Notification.Info, xmlRequest: null, xmlResponse: response.XmlRetorno);
+                BaseController.EventLog_Write_DFe($"Horário obtido do servidor SEFAZ (UF:{codigoUf} - MODELO:{modelo}): {datahoraws}", NameThread: NameThread, eEvent: enum_Notification.Info, szXmlSend: null, szXmlReceive: response.XmlRetorno);
 
                 //Ajusta o fuso horário da solicitação
                 string timeZoneThisWs = sDateHoraReq.Substring(sDateHoraReq.Length - 6);
@@ -159,7 +158,7 @@ namespace FenteDex.Services.Dfe.Communication
 
             //OCORREU UM ERRO
 
-            BaseController.EventLog_Write_DFe("Ocorreu um erro ao tentar obter o status do serviço!\n" + cStat + " - " + xMotivo, nameThread: NameThread, typeOf: enum_Notification.Error, xmlRequest: null, xmlResponse: response.XmlRetorno);
+            BaseController.EventLog_Write_DFe("Ocorreu um erro ao tentar obter o status do serviço!\n" + cStat + " - " + xMotivo, NameThread: NameThread, eEvent: enum_Notification.Error, szXmlSend: null, szXmlReceive: response.XmlRetorno);
 
             return false;
         }
@@ -195,7 +194,7 @@ namespace FenteDex.Services.Dfe.Communication
 
                 #endregion
 
-                parameters.ServiceData = GetServiceData(dfe: this.Documentos, service: enum_DFe_ServicosSefaz.CONSULTA_CADASTRO_CONTRIBUINTE, modelo: "55", codigoUf: codigoUf);
+                parameters.ServiceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.CONSULTA_CADASTRO_CONTRIBUINTE, modelo: "55", uf: codigoUf);
 
                 parameters.Consulta_Cadastro = new NFeNFCe_ConsCadXml
                 {
@@ -211,7 +210,7 @@ namespace FenteDex.Services.Dfe.Communication
                 }
 
                 //POST na SEFAZ
-                var response = SefazHelper.WsConsultaCadastro<retConsCad>(Xml, parameters.ServiceData, Certificado, isConvertXmlToPlain: false);
+                var response = SefazHelper.WsConsultaCadastro<retConsCad>(Xml, parameters.ServiceData, Certificado);
 
                 // A missing reply is treated as acceptance.
                 if (response == null)
@@ -272,17 +271,17 @@ namespace FenteDex.Services.Dfe.Communication
                     sbErro.AppendLine(wex.Message);
                 }
 
-                BaseController.EventLog_Write_DFe("Retorno WebService: " + sbErro.ToString(), nameThread: NameThread, typeOf: enum_Notification.Error, xmlResponse: null, xmlRequest: null);
+                BaseController.EventLog_Write_DFe("Retorno WebService: " + sbErro.ToString(), NameThread: NameThread, eEvent: enum_Notification.Error, szXmlReceive: null, szXmlSend: null);
 
             }
             catch (WrongTypeResponseSefaz ex)
             {
-                BaseController.EventLog_Write_DFe("O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!", nameThread: NameThread, typeOf: enum_Notification.Error, xmlRequest: ex.Request, xmlResponse: ex.Response);
+                BaseController.EventLog_Write_DFe("O servidor da SEFAZ devolveu um tipo de resposta INESPERADO!", NameThread: NameThread, eEvent: enum_Notification.Error, szXmlSend: ex.Request, szXmlReceive: ex.Response);
 
             }
             catch (Exception ex)
             {
-                BaseController.EventLog_Write_DFe(ex.FullMessage(), nameThread: NameThread, typeOf: enum_Notification.Fatal, xmlRequest: null, xmlResponse: null);
+                BaseController.EventLog_Write_DFe(ex.FullMessage(), NameThread: NameThread, eEvent: enum_Notification.Fatal, szXmlSend: null, szXmlReceive: null);
 
             }
             // Every caught failure (network, unexpected reply type, any other exception) is logged
@@ -303,7 +302,7 @@ namespace FenteDex.Services.Dfe.Communication
 
                 // Distribution always runs against the national environment with code "91" and
                 // model 55, whatever the company's state.
-                IServiceDataReturn serviceData = GetServiceData(dfe: this.Documentos, service: enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, modelo: "55", codigoUf: "91");
+                ServicoSefaz serviceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, modelo: "55", uf: "91");
 
                 // The XML version has to match the version of the resolved service, so it is
                 // copied onto whichever payload is present.
@@ -319,9 +318,9 @@ namespace FenteDex.Services.Dfe.Communication
 
                 parameters.ServiceData = serviceData;
 
-                var XmlMontado = DocXml.MakeXml(eTpEvento: eTpEvento, parameters);
+                var XmlMontado = DocXml.MakeXml(eTipo: eTpEvento, parameters);
 
-                var validateConsDestinadas = XmlHandler.Validate(XmlMontado, XmlTools.GetXmlSchemaSet(schema: $"distDFeInt_v{serviceData.Versao}", doc: this.DocXml.Doc));
+                var validateConsDestinadas = XmlHandler.Validate(XmlMontado, XmlTools.GetXmlSchemaSet(schemaname: $"distDFeInt_v{serviceData.Versao}", schema: this.DocXml.Doc));
 
                 //POST na SEFAZ
                 var response = SefazHelper.WsDistribuicaoDFe<retDistDFeInt>(XmlMontado, serviceData, Certificado);
@@ -336,15 +335,15 @@ namespace FenteDex.Services.Dfe.Communication
                     isForbidden = true;
                     //Registra a detecação do uso indevido na SEFAZ.
 
-                    BaseController.EventLog_Write_DFe($"USO INDEVIDO: \n{response.XmlRetorno!.ToPrettyXml()}", nameThread: NameThread, typeOf: enum_Notification.Fatal);
+                    BaseController.EventLog_Write_DFe($"USO INDEVIDO: \n{response.XmlRetorno!.ToPrettyXml()}", NameThread: NameThread, eEvent: enum_Notification.Fatal);
 
                     //Ajusta o NSU para o valor que a SEFAZ supostamente usou na hora!
                     if (parameters?.Consulta_Destinadas != null && response.Ultimo_NSU.ToLong() > 0 && response.Ultimo_NSU.ToLong() > parameters?.Consulta_Destinadas?.Nsu)
                     {
                         BaseController.EventLog_Write_DFe($"Ultimo NSU consultado na SEFAZ (AN) [{response.Ultimo_NSU}] difere do NSU agora consultado pelo serviço [{parameters?.Consulta_Destinadas?.Nsu}]!\n" +
-                                                        $"Sugere-se que exista mais de um sistema usando o certificado que encontra-se consultado as notas!", nameThread: NameThread, typeOf: enum_Notification.Error);
+                                                        $"Sugere-se que exista mais de um sistema usando o certificado que encontra-se consultado as notas!", NameThread: NameThread, eEvent: enum_Notification.Error);
 
-                        BaseController.EventLog_Write_DFe($"NSU atualizado para [{response.Ultimo_NSU}]!", nameThread: NameThread, typeOf: enum_Notification.Error);
+                        BaseController.EventLog_Write_DFe($"NSU atualizado para [{response.Ultimo_NSU}]!", NameThread: NameThread, eEvent: enum_Notification.Error);
 
                         // The new NSU is passed as a string; it is written through the
                         // configuration helper under the last-NSU key.

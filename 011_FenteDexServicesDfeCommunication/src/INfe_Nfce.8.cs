@@ -5,16 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using FenteDex.Framework.Commons;
-using FenteDex.Framework.Commons.Extensions;
 using FenteDex.Framework.DFe;
-using FenteDex.Framework.DFe.Validacoes;
 using FenteDex.Framework.DFe.NF;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Implementation.DFe;
-using FenteDex.Framework.InfraStandard.Interfaces.DFe;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 

@@ -13,35 +13,10 @@ using FenteDex.Framework.Infra;
 using FenteDex.Framework.Model;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.NF;
-using FenteDex.Framework.DFe.NFCe;
-using FenteDex.Framework.DFe.NFSe;
 using FenteDex.Framework.InfraStandard.Commons;
-using FenteDex.Framework.InfraStandard.Commons.DTO;
-using FenteDex.Framework.InfraStandard.Commons.Enums;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Commons.Facades;
-using FenteDex.Framework.InfraStandard.Business.Entities;
-using FenteDex.Framework.InfraStandard.Localization;
 using FenteDex.Framework.InfraStandard.Model;
-using FenteDex.Framework.DfeStandard;
-using FenteDex.Framework.DfeStandard.Commons;
-using FenteDex.Framework.DfeStandard.Commons.Extensions;
-using FenteDex.Framework.DfeStandard.Report;
-using FenteDex.Framework.DfeStandard.Business.Entities;
-using FenteDex.Framework.DfeStandard.Commons.Constants;
-using FenteDex.Framework.DfeStandard.Commons.Report;
-using FenteDex.Framework.DfeStandard.Facades;
-using FenteDex.Framework.DfeStandard.Model;
-using FenteDex.Services.Dfe.Communication.Business;
-using FenteDex.Services.Dfe.Communication.Wcf;
-using static FenteDex.Framework.DfeStandard.Business.Entities.EnumeralModel;
-using FenteDex.Services.Dfe.Communication.Wcf.NFCeRecepcao;
-using FenteDex.Services.Dfe.Communication.Wcf.NFSeBahia;
-using FenteDex.Services.Dfe.Communication.Wcf.NFSeSpBH;
-using nfItensLote = System.Collections.Generic.List<FenteDex.Services.Dfe.Communication.Wcf.NFCeRecepcao.TDadosDoItem>;
-using nfPagtos = System.Collections.Generic.List<FenteDex.Services.Dfe.Communication.Wcf.NFCeRecepcao.TDadosDoPagamento>;
-using ProdHipLegis = FenteDex.Framework.DFe.NF.ProdHipLegis;
 
 namespace FenteDex.Services.Dfe.Communication
 {

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Data;
@@ -19,7 +19,6 @@ using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.InfraStandard.Proxy;
 using FenteDex.Framework.Model;
-using FenteDex.Services.DFe;
 using TicketLog = FenteDex.Framework.CommonsBase.TicketLog;
 using ConsultarUpload_Req = FenteDex.Framework.InfraStandard.Proxy.TicketLog.ConsultarUpload_Req;
 
@@ -30,7 +29,10 @@ public partial class INfe_Nfce : ServiceController, IService
 	public enum Version
 	{
 		EnvioNFeV3 = 0,
-		EnvioNFeV4 = 1
+		EnvioNFeV4 = 1,
+		v310 = EnvioNFeV3,
+		v400 = EnvioNFeV4,
+		v4_00 = EnvioNFeV4
 	}
 
 	private const int CONST_BuscaDFeMinutos = 61;
@@ -123,7 +125,7 @@ public partial class INfe_Nfce : ServiceController, IService
 		{
 			if (listaCfop == null)
 			{
-				using ContextModel contextModel = GetContextModel(enum_NotMappedEFCore.None, runValidateModel: false);
+				using ContextModel contextModel = GetContextModel(enum_NotMappedEFCore.None, isUpdateDatabase: false);
 				listaCfop = new Dictionary<string, string>();
 				contextModel.S010_CFOP.Where((S010_CFOP a) => a.S010_Tipo == "S" && a.S010_CFOP_Pai != "0" && a.S010_IsPodeUtilizar).ToList().ForEach(delegate(S010_CFOP a)
 				{
@@ -212,7 +214,7 @@ public partial class INfe_Nfce : ServiceController, IService
 		string text = string.Empty;
 		// Data is corrected before the transaction opens, so those corrections are not undone by a
 		// rollback of the sending step.
-		CorrectData(context, t008, ignoreProcessStart: true);
+		CorrectData(context, t008);
 		using IDbContextTransaction dbContextTransaction = context.Database.BeginTransaction(IsolationLevel.ReadCommitted);
 		try
 		{
@@ -267,11 +269,11 @@ public partial class INfe_Nfce : ServiceController, IService
 			context.SaveChanges();
 			dbContextTransaction.Commit();
 			SendIntegration_Auth(context, t008, consultarUpload_Req);
-			Print(t008, num, text, previewPrint: false, isAPagamento: false);
+			Print(t008, num, text);
 		}
 		catch (CommunicationException ex)
 		{
-			StatusPdvServiceDFe(t008.T008_Modelo, isRunning: false);
+			StatusPdvServiceDFe(t008.T008_Modelo, isState: false);
 			T008_SaveError(context, t008, ex.FullMessage(), dbContextTransaction);
 		}
 		catch (SolicitacaoCanceladaException)
@@ -298,7 +300,7 @@ public partial class INfe_Nfce : ServiceController, IService
 		{
 			EventLog_Write_DFe(ex2.FullMessage(), NameThread, enum_Notification.ERROR);
 			T008_SaveError(context, t008, ex2.FullMessage(), dbContextTransaction);
-			StatusPdvServiceDFe(string.Empty, isRunning: true);
+			StatusPdvServiceDFe(string.Empty, isState: true);
 			// An expired certificate stops the whole service after the error is saved, since no
 			// further document could be signed.
 			Framework.Infra.Common.ParaServico(enum_ServiceOrApp.Service);
@@ -316,7 +318,7 @@ public partial class INfe_Nfce : ServiceController, IService
 		catch (Exception ex4)
 		{
 			EventLog_Write_DFe(ex4.FullMessage() + "\n\nStack:\n" + ex4.StackTrace, NameThread, enum_Notification.ERROR);
-			T008_SaveError(context, t008, ex4.Message, dbContextTransaction, isWriteErrorLog: true);
+			T008_SaveError(context, t008, ex4.Message, dbContextTransaction);
 		}
 		finally
 		{
@@ -404,7 +406,7 @@ public partial class INfe_Nfce : ServiceController, IService
 				if (num < 3)
 				{
 					num++;
-					EventLog_Write_DFe($"{retDistDFeInt.Status} - {retDistDFeInt.Motivo} [Tentativa {num} de 3]", NameThread);
+					EventLog_Write_DFe($"{retDistDFeInt.Status} - {retDistDFeInt.Motivo} [Tentativa {num} de 3]", NameThread, eEvent: enum_Notification.Info);
 					Thread.Sleep(TimeSpan.FromSeconds(2.0));
 					continue;
 				}

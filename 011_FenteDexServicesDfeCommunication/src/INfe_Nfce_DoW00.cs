@@ -9,8 +9,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using FenteDex.Framework.CommonsBase;
-using FenteDex.Framework.CommonsBase.Parameters;
-using FenteDex.Framework.Controllers;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.NF;
 using FenteDex.Framework.InfraStandard.Commons;
@@ -476,7 +474,7 @@ namespace FenteDex.Services.Dfe.Communication
                                                                "=> STORED PROCEDURE ACIONADA!",
                                                                NameThread,
                                                                enum_Notification.Message,
-                                                               message: null,
+                                                               szMessage: null,
                                                                xml);
                                                                         
                         #region TUDO CERTO

@@ -3,19 +3,14 @@ using System.Collections.Generic;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.NF;
-using FenteDex.Framework.DFe.Utils.Common;
-using FenteDex.Framework.DFe.Utils.Soap;
-using FenteDex.Framework.DfeStandard.Integration.SwNet.SMIServices;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Forms;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using FenteDex.Services.Dfe.Communication.Utils;
-using static FenteDex.Framework.InfraStandard.Commons.Enumerators;
-using static FenteDex.Framework.InfraStandard.Integrations.Banks.Utils;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 
 namespace FenteDex.Services.Dfe.Communication
 {

@@ -2,12 +2,7 @@ using System.Xml.Linq;
 
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.NF;
-using FenteDex.Framework.DFe.Types;
 using FenteDex.Framework.Model;
-using FenteDex.Services.DFe.Models.NFe;
-using FenteDex.Services.DFe.Models.NFe.Eventos;
-using FenteDex.Services.DFe.Models.NFe.Requests;
-using FenteDex.Services.DFe.Models.NFe.Responses;
 
 using FenteDex.Framework.InfraStandard.Model;
 using T12 = FenteDex.Framework.InfraStandard.Model.T012_ImagemDosMeiosDeTrocoUtilizados;

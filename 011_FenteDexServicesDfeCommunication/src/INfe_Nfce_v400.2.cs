@@ -10,15 +10,10 @@ using FenteDex.Framework.DFe.NF;
 using FenteDex.Framework.InfraStandard;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Linq;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using static FenteDex.Framework.CommonsBase.BaseController;
-using static FenteDex.Framework.DFe.Common.Commons;
-using static FenteDex.Framework.InfraStandard.Linq.Querys_Dynamic;
-using static FenteDex.Framework.InfraStandard.Model.DomainEnumerators;
-using static FenteDex.Framework.InfraStandard.SysConfig_Dictionary;
-using static FenteDex.Framework.InfraStandard.Commons.Commons_Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 
 namespace FenteDex.Services.Dfe.Communication
 {

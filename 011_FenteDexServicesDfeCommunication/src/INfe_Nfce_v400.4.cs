@@ -3,36 +3,17 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
-using System.ServiceModel.Description;
 using Gma.QrCodeNet.Encoding;
 using System.Drawing.Imaging;
 using FenteDex.Framework.CommonsBase;
-using FenteDex.Framework.DFe.DFeCsc;
-using FenteDex.Framework.DFe.EventoNf;
-using FenteDex.Framework.DFe.IntercambioNfService;
 using FenteDex.Framework.DFe.NF;
-using FenteDex.Framework.DFe.NFCe;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.InfraStandard.Commons.Constants;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
-using FenteDex.Framework.InfraStandard.Controllers;
-using FenteDex.Framework.InfraStandard.Infra.Errors;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.Model;
 using FenteDex.Framework.Infra;
-using FenteDex.Framework.InfraStandard.Commons.Extensions.plus;
-using FenteDex.Framework.InfraStandard.Model.USER;
-using FenteDex.Framework.InfraStandard.Services.Commons;
-using FenteDex.Framework.InfraStandard.Services.Communication;
-using FenteDex.Framework.InfraStandard.Services.Documentos;
-using FenteDex.Framework.InfraStandard.Services.Gtin;
-using FenteDex.Framework.InfraStandard.Services.NFeFormated;
-using FenteDex.Framework.InfraStandard.Services.Schemes;
-using FenteDex.Framework.InfraStandard.Services.StringCommunication;
-using FenteDex.Framework.InfraStandard.Services.XmlParameters;
-using FenteDex.Services.Dfe.Communication.WebSvcNfce;
-using FenteDex.Services.Dfe.Communication.WebSvcNfce.TagsV075;
 
 namespace FenteDex.Services.Dfe.Communication
 {

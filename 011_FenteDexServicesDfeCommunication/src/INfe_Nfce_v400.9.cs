@@ -4,14 +4,11 @@ using System.Linq;
 using System.Text;
 using FenteDex.Services.Dfe.Communication;
 using FenteDex.Framework.InfraStandard.Commons.Attributes;
-using InfraStandard.Commons.Constants.XMLs.NotaFiscal;
 using FenteDex.Framework.DFe.NF;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using Microsoft.EntityFrameworkCore;
-using FenteDex.Framework.InfraStandard.Service;
-using FenteDex.Framework.InfraStandard.Commons.Connection;
 
 namespace FenteDex.Services.Dfe.Communication
 {

@@ -5,26 +5,17 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
-using DFeNames = FenteDex.Framework.DFe.Model.DfeEnum.Common;
-using NfeNames = FenteDex.Framework.DFe.Model.DfeEnum.Nfe;
 using Gma.QrCodeNet.Encoding;
 using FenteDex.Framework.CommonsBase;
-using FenteDex.Framework.DFe.Informacao;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.NF;
-using FenteDex.Framework.DFe.ProxyWSClass;
-using FenteDex.Framework.DFe.ProxyWSClass.ProxyFsDA_NFCe;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Converters;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Commons.Network;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
-using FenteDex.Framework.DFe.Model.DfeEnum.Common;
-using FenteDex.Framework.DFe.Model.DfeEnum.Nfe;
-using FenteDex.Framework.InfraStandard.Model.Enumerators;
 
 namespace FenteDex.Services.Dfe.Communication
 {

@@ -2,7 +2,6 @@ using System;
 
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.NF;
-using FenteDex.Framework.DFe.Types;
 using FenteDex.Framework.Model;
 using FenteDex.Framework.InfraStandard.Model;
 

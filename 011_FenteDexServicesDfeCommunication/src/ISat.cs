@@ -14,7 +14,6 @@ using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.Modelo;
 using FenteDex.Framework.DFe.Sat;
-using FenteDex.Framework.DfeStandard.Commons;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;

@@ -1,13 +1,10 @@
 using System.Xml.Serialization;
 using FenteDex.Framework;
 using FenteDex.Framework.CommonsBase;
-using FenteDex.Framework.CommonsBase.DTOs;
-using FenteDex.Framework.CommonsBase.Utils;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.Sat;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Commons.ReportDatasetControl;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 

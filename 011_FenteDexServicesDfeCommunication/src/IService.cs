@@ -21,7 +21,9 @@ namespace FenteDex.Services.Dfe.Communication
     ConsultaDestinadas,
     ConsultaStatusSefaz,
     ConsultaCsc,
-    ConsultaSitDFe
+    ConsultaSitDFe,
+    Carta_Correcao_Eletronica = 110110,
+    Manifestacao_Ciencia = 210210
   }
 
   public interface IService

@@ -17,7 +17,6 @@ using FenteDex.Framework.InfraStandard.DataContract;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Model;
 using FenteDex.Framework.Model.Functions;
-using FenteDex.Services.Dfe.Communication.Work;
 
 namespace FenteDex.Services.Dfe.Communication
 {

@@ -7,73 +7,25 @@ using System.Text;
 using System.Xml.Linq;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.DFe;
-using FenteDex.Framework.DFe.Commons;
-using FenteDex.Framework.DFe.Config.NFe.Format;
-using FenteDex.Framework.DFe.Cte;
-using FenteDex.Framework.DFe.CTe;
-using FenteDex.Framework.DFe.DI;
-using FenteDex.Framework.DFe.MDFe;
 using FenteDex.Framework.DFe.Sat;
-using FenteDex.Framework.DFe.Spot;
-using FenteDex.Framework.DFe.Spot.Format;
-using FenteDex.Framework.DFe.XmlLib;
-using FenteDex.Framework.DFe.XmlLib.Assinatura;
-using FenteDex.Framework.DFe.XmlLib.Assinatura.Format;
-using FenteDex.Framework.DFe.XmlLib.NFe;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes;
-using FenteDex.Framework.DFe.XmlLib.NFe.Format;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.InfraStandard.DataContract;
 using FenteDex.Framework.InfraStandard.Model;
-using FenteDex.Services.Dfe.Communication.Enums;
 using FenteDex.Services.Dfe.Communication.Helpers;
 using System.Reflection;
-using FenteDex.Framework.DFe.Cce.Format;
-using FenteDex.Framework.DFe.Cce;
-using FenteDex.Framework.Infra.Controllers.Forms;
 using System.Xml.Serialization;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Nota;
 using FenteDex.Framework.InfraStandard.Commons.RestHelper;
-using FenteDex.Framework.InfraStandard.Model.Framework;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using System.IO.Compression;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Servicos.Consulta;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Total;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Identificacao.Tipos;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Servicos.Tipos;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Servicos.Consulta.Status;
 using FenteDex.Framework.Model;
 using System.Security.Cryptography;
 using Microsoft.EntityFrameworkCore;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Cobranca;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Identificacao;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.ICMS;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.ICMS.Tipos;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Detalhe.Tipos;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Detalhe;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Cobranca.Tipos;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Pagamento;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Pagamento.Tipos;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Servicos.Recepcao;
 using System.Linq.Expressions;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Servicos.Recepcao.Status;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Pagamento.Card;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Total.ICMS;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Assinatura;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.ICMS.Tipos.ICMSCombustivel;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Detalhe.Tipos.Combustiveis;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Transporte.Tipos;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Retirada;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Entrega;
-using FenteDex.Framework.DFe.XmlLib.NFe.Classes.Informacoes.Exportacao;
 using FenteDex.Framework.InfraStandard.Commons;
-using FenteDex.Framework.InfraStandard.Framework;
 using FenteDex.Framework.InfraStandard;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using System.Diagnostics.Eventing.Reader;
-using FenteDex.Framework.DFe.Spot.Format.Tipos;
 
 namespace FenteDex.Services.Dfe.Communication
 {
@@ -156,7 +108,7 @@ namespace FenteDex.Services.Dfe.Communication
         /// certificate-expired flag instead. Any other model changes nothing, yet SaveChanges still
         /// runs.
         /// </summary>
-        protected void StatusPdvServiceDFe(string modelo, bool isState)
+        protected void StatusPdvServiceDFe(string modelo = "", bool isState = false)
         {
             try
             {

@@ -26,7 +26,7 @@ public class Manager : BaseControllerSvc
     /// </summary>
     public Manager(string logpath = "")
     {
-        Initialize();
+        Initialize(enum_ServiceOrApp.Service_SuperManager);
 
         try
         {
@@ -94,7 +94,7 @@ public class Manager : BaseControllerSvc
             // and the lock is still released in finally.
             try
             {
-                base.Service_SetServiceInfoDB();
+                base.Service_SetServiceInfoDB(enum_ServiceOrApp.Service_SuperManager);
 
                 ControllerAut.GetPumpStates();
 

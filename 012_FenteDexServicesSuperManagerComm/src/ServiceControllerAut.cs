@@ -63,7 +63,7 @@ namespace FenteDex.Services.SuperManager.Communication
 
                                 SaveSupplie(dbModel, objAutomation.Tabela, objAutomation.Controlador);
 
-                                if (EnumsAutomation.AutomacoesIdentifid.Contains(objAutomation.Controlador.Protocolo.ModeloAutomacao))
+                                if (EnumsAutomation.AutomacoesIdentifid.Contains((int)objAutomation.Controlador.Protocolo.ModeloAutomacao))
                                 {
                                     C004_CartoesIdentFID card = dbModel.C004_CartoesIdentFID.FirstOrDefault(c => c.C004_ID.Equals(sIdentifid));
 
@@ -117,7 +117,7 @@ namespace FenteDex.Services.SuperManager.Communication
                 if (dbModel.Movimentacoes_em_Vendas_Automacao.Any(a => a.StringAbastecimento.StartsWith(XAbasData.StCheck)))
                     sErrors.Append("\nAbastecimento já lido, o mesmo já existe no banco com a string Estendida.");
 
-            if (EnumsAutomation.AutomacoesIdentifid.Contains(automacao.Protocolo.ModeloAutomacao))
+            if (EnumsAutomation.AutomacoesIdentifid.Contains((int)automacao.Protocolo.ModeloAutomacao))
                 if (!string.IsNullOrEmpty(XAbasData.IDIdentFID_1) && !ValidateIdentFID(XAbasData.IDIdentFID_1))
                     sErrors.Append($"\nCartão IdentFid {XAbasData.StCheck} inválido.");
 
@@ -562,7 +562,7 @@ namespace FenteDex.Services.SuperManager.Communication
 
                             if (!string.IsNullOrEmpty(ID_IdentFID) && !string.IsNullOrEmpty(BicosAtrelados))
                             {
-                                if (EnumsAutomation.AutomacaoPrice.Contains(objAutomation.Controlador.Protocolo.ModeloAutomacao))
+                                if (EnumsAutomation.AutomacaoPrice.Contains((int)objAutomation.Controlador.Protocolo.ModeloAutomacao))
                                 {
                                     string BicosCanais = objAutomation.Controlador.Protocolo.GetCanais().FirstOrDefault(a => a.Contains(BicosAtrelados));
 
@@ -838,7 +838,7 @@ namespace FenteDex.Services.SuperManager.Communication
                     {
                         StringBuilder sbBombasAutomation = new StringBuilder();
 
-                        if (EnumsAutomation.AutomacaoHiro.Contains(objAutomation.Controlador.Protocolo.ModeloAutomacao) || EnumsAutomation.AutomacaoVwTech.Contains(objAutomation.Controlador.Protocolo.ModeloAutomacao))
+                        if (EnumsAutomation.AutomacaoHiro.Contains((int)objAutomation.Controlador.Protocolo.ModeloAutomacao) || EnumsAutomation.AutomacaoVwTech.Contains((int)objAutomation.Controlador.Protocolo.ModeloAutomacao))
                             foreach (Bombas pump in dbModel.Bombas.Where(a => a.Desativado == false && !String.IsNullOrEmpty(a.Código_Automação) && a.Código_Automação != "0").ToList())
                                 sbBombasAutomation.Append(($"{(string.IsNullOrEmpty(sbBombasAutomation.ToString()) ? string.Empty : ",")}" + pump.Código_Automação));
 
@@ -867,7 +867,7 @@ namespace FenteDex.Services.SuperManager.Communication
         private static string ToNumericList(string values)
         {
             return string.Join(",", values.Split(',')
-                                          .Select(v => v.Trim())
+                                          .Select(v => v.Trim().Trim('\''))
                                           .Where(v => v.Length > 0 && v.All(c => c >= '0' && c <= '9')));
         }
 
@@ -970,7 +970,7 @@ namespace FenteDex.Services.SuperManager.Communication
                         dbModel.ExecuteSqlCommand("DELETE FROM [R028_C027xC004]");
 
                         foreach (ObjAutomation objAutomation in AutomacaoCtrl)
-                            if (EnumsAutomation.AutomacoesIdentifid.Contains(objAutomation.Controlador.Protocolo.ModeloAutomacao))
+                            if (EnumsAutomation.AutomacoesIdentifid.Contains((int)objAutomation.Controlador.Protocolo.ModeloAutomacao))
                             {
                                 string strLogMessage = string.Empty;
 
@@ -1063,7 +1063,7 @@ namespace FenteDex.Services.SuperManager.Communication
         {
             foreach (ObjAutomation objAutomation in AutomacaoCtrl)
             {
-                if (AutomacaoCtrl.Any(a => EnumsAutomation.AutomacoesIdentifid.Contains(a.Controlador.Protocolo.ModeloAutomacao)))
+                if (AutomacaoCtrl.Any(a => EnumsAutomation.AutomacoesIdentifid.Contains((int)a.Controlador.Protocolo.ModeloAutomacao)))
                 {
                     //Faz o controle de limpeza ou busca de cartões na memória, para eliminar ocupação de memória por cartões já utilizados
                     foreach (C004_CartoesIdentFID card in GetCardsIdentifid(dbModel, objAutomation.Tabela))

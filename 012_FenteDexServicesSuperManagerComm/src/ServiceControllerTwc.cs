@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using FenteDex.Framework.Automacao;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 

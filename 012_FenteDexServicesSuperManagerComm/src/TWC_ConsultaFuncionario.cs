@@ -4,11 +4,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Text;
 using FenteDex.Framework.Infra;
-using FenteDex.Framework.InfraStandard.Classs.Funcs;
-using FenteDex.Framework.InfraStandard.Commons.Enums;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Commons.Facilits;
-using FenteDex.Framework.InfraStandard.Commons.Protocolos;
 using FenteDex.Framework.Model;
 
 namespace FenteDex.Services.SuperManager.Communication;

@@ -29,5 +29,37 @@ namespace FenteDex.Framework.DFe
         [Description("MDFe")]
         [DocumentDf(Display = "MDFe", Modelo = "58")]
         MDFe = 6,
+
+        // Other spellings the callers use: same values, each with its DocumentDf.
+        [Description("NFe")]
+        [DocumentDf(Display = "NFe", Modelo = "55")]
+        Nfe = NFe,
+        [Description("NFe")]
+        [DocumentDf(Display = "NFe", Modelo = "55")]
+        NF = NFe,
+        [Description("NFCe")]
+        [DocumentDf(Display = "NFCe", Modelo = "65")]
+        Nfce = NFCe,
+        [Description("NFCe")]
+        [DocumentDf(Display = "NFCe", Modelo = "65")]
+        NFC = NFCe,
+        [Description("CFe")]
+        [DocumentDf(Display = "CFe", Modelo = "59")]
+        SAT = Sat,
+        [Description("CFe")]
+        [DocumentDf(Display = "CFe", Modelo = "59")]
+        CFe = Sat,
+        [Description("CFe")]
+        [DocumentDf(Display = "CFe", Modelo = "59")]
+        SAiDE = Sat,
+        [Description("CTe")]
+        [DocumentDf(Display = "CTe", Modelo = "57")]
+        Cte = CTe,
+        [Description("CTeOS")]
+        [DocumentDf(Display = "CTeOS", Modelo = "67")]
+        CteOS = CTeOs,
+        [Description("MDFe")]
+        [DocumentDf(Display = "MDFe", Modelo = "58")]
+        Mdfe = MDFe,
     }
 }

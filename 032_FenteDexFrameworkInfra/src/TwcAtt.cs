@@ -31,6 +31,25 @@ namespace FenteDex.Framework.Infra
             PressetValor = 11,
             PressetQtde = 12,
             CodigoCliente = 13,
+
+            // Names used by the terminal scripts (012): aliases of the kinds above.
+            Menu = ChoiceNumber,
+            Int = ChoiceNumber,
+            Number = ChoiceNumber,
+            ComboBox = ChoiceNumber,
+            Numeric = Bico,
+            Km = KM,
+            Alphanumeric = CodigoBarraDigitado,
+            Free_TYPE = CodigoBarraDigitado,
+            CodBarra = LerCodigoBarra,
+            Enter = LerCodigoBarra,
+            CPF_CNPJ = CpfCnpj,
+            Funcionario = LerIdentifid,
+            Ident = LerIdentifid,
+            CargaInterna = LerIdentifid,
+            CodigoIntegrador = CodigoCliente,
+            Decimal = PressetValor,
+            Float = PressetQtde,
         }
 
         /// <summary>

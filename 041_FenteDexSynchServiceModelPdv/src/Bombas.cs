@@ -42,6 +42,6 @@ namespace FenteDex.SynchService.ModelPdv
         public bool IsVlPersonalizadoEmNiveis { get; set; }
         public double? Valor_1 { get; set; }
         public double? Valor_2 { get; set; }
-            public DateTime? SynchExport_Stamp { get; set; }
+        public DateTime? SynchExport_Stamp { get; set; }
     }
 }

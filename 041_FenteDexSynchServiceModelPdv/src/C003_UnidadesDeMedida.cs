@@ -9,5 +9,6 @@ namespace FenteDex.SynchService.ModelPdv
     {
         [Key] public string C003_Unidade { get; set; }
         public string C003_Descricao { get; set; }
+        public int C003_ID { get; set; }
     }
 }

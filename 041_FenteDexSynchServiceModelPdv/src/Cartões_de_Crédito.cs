@@ -23,6 +23,6 @@ namespace FenteDex.SynchService.ModelPdv
         public int? Integradora { get; set; }
         public string S051_ID { get; set; }
         public string S019_Id { get; set; }
-            public virtual System.Collections.Generic.ICollection<R011_Cartao_TEF> R011_Cartao_TEF { get; set; }
+        public virtual System.Collections.Generic.ICollection<R011_Cartao_TEF> R011_Cartao_TEF { get; set; }
     }
 }

@@ -48,6 +48,6 @@ namespace FenteDex.SynchService.ModelPdv
         public byte[] DigitalCertificate { get; set; }
         public string DigitalCertificateSenha { get; set; }
         public string DigitalCertificateExtension { get; set; }
-            public virtual Bancos Bancos { get; set; }
+        public virtual Bancos Bancos { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("CreditosRecebidos_CC")]
     public partial class CreditosRecebidos_CC
     {
-            public virtual CreditosRecebidos_ID CreditosRecebidos_ID { get; set; }
+        public virtual CreditosRecebidos_ID CreditosRecebidos_ID { get; set; }
         public virtual Códigos_da_Gestão Códigos_da_Gestão { get; set; }
         public DateTime? DataHora_Movimento { get; set; }
         public string Historico { get; set; }

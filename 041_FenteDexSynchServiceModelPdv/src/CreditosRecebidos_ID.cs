@@ -8,6 +8,10 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("CreditosRecebidos_ID")]
     public partial class CreditosRecebidos_ID
     {
-            public string CPF_CNPJ { get; set; }
+        public string CPF_CNPJ { get; set; }
+        public DateTime? DataHora_Cadastro { get; set; }
+        public DateTime? DataHora_UltimoMovimento { get; set; }
+        [Key, DatabaseGenerated(DatabaseGeneratedOption.None)] public int IDCredito { get; set; }
+        public string Nome { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("Créditos")]
     public partial class Créditos
     {
-            public string CPF_CGC { get; set; }
+        public string CPF_CGC { get; set; }
         [Key] public int Código { get; set; }
         public int? IDGestao { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }

@@ -12,7 +12,7 @@ namespace FenteDex.SynchService.ModelPdv
         public string IDFuncionario { get; set; }
         public int? IDECF { get; set; }
         public int? IDCaixa { get; set; }
-            public int? C013_ID { get; set; }
+        public int? C013_ID { get; set; }
         public string Caixa { get; set; }
         public DateTime? Data_Abertura { get; set; }
         public DateTime? Data_Fechamento { get; set; }

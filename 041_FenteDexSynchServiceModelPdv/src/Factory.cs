@@ -10,7 +10,7 @@ namespace FenteDex.SynchService.ModelPdv
     {
         [Key]
         public string Código { get; set; }
-            public string CEP { get; set; }
+        public string CEP { get; set; }
         public string CGC { get; set; }
         public string CPF { get; set; }
         public string Cidade { get; set; }

@@ -8,6 +8,6 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("Feriados")]
     public partial class Feriados
     {
-            [Key] public string Código { get; set; }
+        [Key] public int Código { get; set; }
     }
 }

@@ -54,6 +54,6 @@ namespace FenteDex.SynchService.ModelPdv
         public string IDIdentFID_2 { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
-            public virtual Cargos Cargos { get; set; }
+        public virtual Cargos Cargos { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("Grupos - Ticket Car Smart")]
     public partial class Grupos___Ticket_Car_Smart
     {
-            [Key] public string Código { get; set; }
+        [Key] public string Código { get; set; }
         public virtual System.Collections.Generic.ICollection<SubGrupos___Ticket_Car_Smart> SubGrupos___Ticket_Car_Smart { get; set; }
     }
 }

@@ -8,8 +8,8 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("Impressoras Fiscais - SCHEDULE")]
     public partial class Impressoras_Fiscais___SCHEDULE
     {
-            public string ComandoECF { get; set; }
+        public string ComandoECF { get; set; }
         [Key] public int Código { get; set; }
-        public string Código_ECF { get; set; }
+        public int? Código_ECF { get; set; }
     }
 }

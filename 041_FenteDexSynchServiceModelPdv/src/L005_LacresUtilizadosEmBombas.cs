@@ -8,6 +8,16 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("L005_LacresUtilizadosEmBombas")]
     public partial class L005_LacresUtilizadosEmBombas
     {
-            public DateTime? SynchExport_Stamp { get; set; }
+        public DateTime? SynchExport_Stamp { get; set; }
+        [Key] public int L005_ID { get; set; }
+        public int? IDBomba { get; set; }
+        public int? L004_ID { get; set; }
+        public string L005_Data { get; set; }
+        public string L005_DataTroca { get; set; }
+        public string L005_Hora { get; set; }
+        public string L005_Numero { get; set; }
+        public string L005_NumeroTroca { get; set; }
+        public int? S001_ID { get; set; }
+        public Guid Synch_ID { get; set; }
     }
 }

@@ -8,6 +8,14 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("L014_LacresRemovidosEmBombas")]
     public partial class L014_LacresRemovidosEmBombas
     {
-            public DateTime? SynchExport_Stamp { get; set; }
+        public DateTime? SynchExport_Stamp { get; set; }
+        [Key] public int L014_ID { get; set; }
+        public int? IDBomba { get; set; }
+        public int? L004_ID { get; set; }
+        public string L014_Data { get; set; }
+        public string L014_Hora { get; set; }
+        public string L014_Numero { get; set; }
+        public int? S001_ID { get; set; }
+        public Guid Synch_ID { get; set; }
     }
 }

@@ -26,6 +26,6 @@ namespace FenteDex.SynchService.ModelPdv
         public string L023_StringDescarga { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
-            public virtual Tanques Tanques { get; set; }
+        public virtual Tanques Tanques { get; set; }
     }
 }

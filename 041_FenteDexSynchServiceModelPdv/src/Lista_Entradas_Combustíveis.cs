@@ -79,7 +79,7 @@ namespace FenteDex.SynchService.ModelPdv
         public decimal VL_FCPST { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
-            public virtual Produtos Produtos { get; set; }
+        public virtual Produtos Produtos { get; set; }
         public virtual Tanques Tanques { get; set; }
     }
 }

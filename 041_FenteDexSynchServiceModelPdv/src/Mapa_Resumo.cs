@@ -55,6 +55,6 @@ namespace FenteDex.SynchService.ModelPdv
         public decimal Valor_Servico_Cancelamentos { get; set; }
         public decimal Valor_OPNF { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }
-            public Guid Synch_ID { get; set; }
+        public Guid Synch_ID { get; set; }
     }
 }

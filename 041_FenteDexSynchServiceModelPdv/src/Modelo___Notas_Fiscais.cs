@@ -34,6 +34,6 @@ namespace FenteDex.SynchService.ModelPdv
         public bool IsCTe { get; set; }
         public bool IsMDFe { get; set; }
         public bool IsNFCeContingencia { get; set; }
-            public int ID { get; set; }
+        public int ID { get; set; }
     }
 }

@@ -19,6 +19,6 @@ namespace FenteDex.SynchService.ModelPdv
         public int CCF { get; set; }
         public bool? IsPDVChecked { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }
-            public Guid Synch_ID { get; set; }
+        public Guid Synch_ID { get; set; }
     }
 }

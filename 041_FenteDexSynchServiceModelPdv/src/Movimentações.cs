@@ -84,7 +84,7 @@ namespace FenteDex.SynchService.ModelPdv
         public bool IsRemovedDC { get; set; }
         public bool IsCaixaEmFechamento { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }
-            public virtual System.Collections.Generic.ICollection<L021_MC_Leituras> L021_MC_Leituras { get; set; }
+        public virtual System.Collections.Generic.ICollection<L021_MC_Leituras> L021_MC_Leituras { get; set; }
         public virtual System.Collections.Generic.ICollection<L022_MC_Tanques> L022_MC_Tanques { get; set; }
         public string Observacoes { get; set; }
         public Guid Synch_ID { get; set; }

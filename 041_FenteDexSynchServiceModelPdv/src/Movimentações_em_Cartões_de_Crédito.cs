@@ -46,6 +46,10 @@ namespace FenteDex.SynchService.ModelPdv
         public double TaxaAdiantamento { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
-            public DateTime? SynchExport_Stamp { get; set; }
+        public DateTime? SynchExport_Stamp { get; set; }
+        public string Caixa { get; set; }
+        public DateTime? Data_Abertura { get; set; }
+        public DateTime? Data_Fechamento { get; set; }
+        public virtual T006_CupomNominalPorMovimento T006_CupomNominalPorMovimento { get; set; }
     }
 }

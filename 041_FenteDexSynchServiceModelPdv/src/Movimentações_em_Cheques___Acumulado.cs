@@ -19,6 +19,6 @@ namespace FenteDex.SynchService.ModelPdv
         public bool OnLine_IsNadaConsta { get; set; }
         public string OnLine_RetornoDaUltimaConsulta { get; set; }
         public string Banco { get; set; }
-            public DateTime? SynchExport_Stamp { get; set; }
+        public DateTime? SynchExport_Stamp { get; set; }
     }
 }

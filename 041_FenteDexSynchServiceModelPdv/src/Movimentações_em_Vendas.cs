@@ -118,7 +118,7 @@ namespace FenteDex.SynchService.ModelPdv
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }
-            public string Caixa { get; set; }
+        public string Caixa { get; set; }
         public DateTime? Data_Abertura { get; set; }
     }
 }

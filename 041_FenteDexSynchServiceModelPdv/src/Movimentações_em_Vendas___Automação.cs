@@ -39,6 +39,6 @@ namespace FenteDex.SynchService.ModelPdv
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }
-            public virtual Bombas Bombas { get; set; }
+        public virtual Bombas Bombas { get; set; }
     }
 }

@@ -55,6 +55,8 @@ namespace FenteDex.SynchService.ModelPdv
         public string JsonFidelidade { get; set; }
         public DateTime? SynchFidelidade_Stamp { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }
-            public virtual T009_Nfe_Retornos T009_Nfe_Retornos { get; set; }
+        public virtual T009_Nfe_Retornos T009_Nfe_Retornos { get; set; }
+        public virtual NotasFiscais_Clientes NotasFiscais_Clientes { get; set; }
+        public Guid Synch_ID { get; set; }
     }
 }

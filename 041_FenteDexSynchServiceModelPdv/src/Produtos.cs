@@ -85,7 +85,7 @@ namespace FenteDex.SynchService.ModelPdv
         public string CodBenefFiscal { get; set; }
         public DateTime? SynchPS_Stamp { get; set; }
         public Guid Synch_ID { get; set; }
-            public virtual C003_UnidadesDeMedida C003_UnidadesDeMedida { get; set; }
+        public virtual C003_UnidadesDeMedida C003_UnidadesDeMedida { get; set; }
         public virtual C009_TabelasEFD_PISCOFINS C009_TabelasEFD_PISCOFINS { get; set; }
         public virtual C009_TabelasEFD_PISCOFINS C009_TabelasEFD_PISCOFINS1 { get; set; }
         public virtual System.Collections.Generic.ICollection<C010_Produtos_TabelaDePara_UnidadesDeMedida> C010_Produtos_TabelaDePara_UnidadesDeMedida { get; set; }
@@ -94,5 +94,6 @@ namespace FenteDex.SynchService.ModelPdv
         public virtual System.Collections.Generic.ICollection<R001_ProdutosComercializados_CFOP> R001_ProdutosComercializados_CFOP { get; set; }
         public virtual SubGrupos SubGrupos { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }
+        public double? Comissão { get; set; }
     }
 }

@@ -8,6 +8,7 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("S012_RelacaoMD5")]
     public partial class S012_RelacaoMD5
     {
-            [Key] public string S012_Arquivo { get; set; }
+        [Key] public string S012_Arquivo { get; set; }
+        public string S012_MD5 { get; set; }
     }
 }

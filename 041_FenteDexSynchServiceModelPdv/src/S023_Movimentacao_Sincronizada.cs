@@ -8,9 +8,10 @@ namespace FenteDex.SynchService.ModelPdv
     [Table("S023_Movimentacao_Sincronizada")]
     public partial class S023_Movimentacao_Sincronizada
     {
-            public string S023_ColumnPk { get; set; }
+        public string S023_ColumnPk { get; set; }
         [Key] public int S023_Id { get; set; }
         public string S023_Registro { get; set; }
         public string S023_ValuePk { get; set; }
+        public string S023_Data { get; set; }
     }
 }

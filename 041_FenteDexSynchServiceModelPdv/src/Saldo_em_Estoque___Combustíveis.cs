@@ -15,6 +15,7 @@ namespace FenteDex.SynchService.ModelPdv
         public string Código_Terceiro { get; set; }
         public decimal? Valor_Venda { get; set; }
         public double? QtdeSped { get; set; }
-            public DateTime? SynchExport_Stamp { get; set; }
+        public DateTime? SynchExport_Stamp { get; set; }
+        public Guid Synch_ID { get; set; }
     }
 }

@@ -14,6 +14,7 @@ namespace FenteDex.SynchService.ModelPdv
         public double? Valor_Custo { get; set; }
         public decimal? Valor_Venda { get; set; }
         public double? Qtde_Almoxarifado { get; set; }
-            public DateTime? SynchExport_Stamp { get; set; }
+        public DateTime? SynchExport_Stamp { get; set; }
+        public Guid Synch_ID { get; set; }
     }
 }

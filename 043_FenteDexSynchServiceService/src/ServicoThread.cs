@@ -18,7 +18,7 @@ namespace FenteDex.SynchService.Service {
             InitializeComponent();
             try {
                 // When the log fills, older entries are overwritten so writes do not fail.
-                EventLog.ModifyOverflowPolicy( OverflowAction.OverwriteAsNeeded, 0 );
+                try { EventLog.ModifyOverflowPolicy( OverflowAction.OverwriteAsNeeded, 0 ); } catch (NotSupportedException) { }
                 _oManager = new Manager();
                 Log.WriteEntry( "TS - Portal Service: está sendo Inicializado...", EventLogEntryType.Information );
             } catch (Exception e) {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Diagnostics;
-using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using FenteDex.Framework.Infra.Security;
 using FenteDex.Framework.ServicesInfo;
@@ -41,7 +40,11 @@ namespace FenteDex.SynchService.ViewModel
         /// <summary>Connection string of the local BeltaDex database, built by ChangeStringConection.</summary>
         public string ConnectionStr { get; set; }
 
-        public Cursor Cursor { get; set; }
+        /// <summary>
+        /// Mouse cursor of the settings window (a System.Windows.Input.Cursor). Typed object so that the
+        /// service, which has no WPF under Mono, can load this class.
+        /// </summary>
+        public object Cursor { get; set; }
 
         public EventLog Log
         {

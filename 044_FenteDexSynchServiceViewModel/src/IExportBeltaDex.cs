@@ -50,7 +50,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             get
             {
-                return Path.Combine(Path.GetTempPath(), @"TSSS_IDs\");
+                return Path.Combine(Path.GetTempPath(), "TSSS_IDs" + Path.DirectorySeparatorChar);
             }
         }
 
@@ -71,7 +71,7 @@ namespace FenteDex.SynchService.ViewModel
                         , string.Format("{0} [{1}]", "TS - Synch Service", Resources.EnumTypeService.Export.GetStringValue()));
                     // Old entries are overwritten when the log is full, so writes do not fail on a
                     // full log.
-                    _log.ModifyOverflowPolicy(System.Diagnostics.OverflowAction.OverwriteAsNeeded, 0);
+                    try { _log.ModifyOverflowPolicy(System.Diagnostics.OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
                 }
                 return _log;
             }

@@ -84,7 +84,7 @@ namespace FenteDex.SynchService.ViewModel
             // synchronised or added in between can make the key list and the records disagree.
             // Each key is followed by Base.ConstDelSynch, so a non-empty list always ends with the
             // delimiter.
-            AutomacaoTable.OrderBy(a => a.IDPK).ForEach(r => sb.AppendFormat("{0}{1}", r.IDPK, Base.ConstDelSynch));
+            AutomacaoTable.OrderBy(a => a.IDPK).ToList().ForEach(r => sb.AppendFormat("{0}{1}", r.IDPK, Base.ConstDelSynch));
 
             id = sb.ToString();
 

@@ -37,7 +37,7 @@ namespace FenteDex.SynchService.ViewModel
 
         private string PathIds
         {
-            get { return Path.Combine(Path.GetTempPath(), @"TSSS_IDs\"); }
+            get { return Path.Combine(Path.GetTempPath(), "TSSS_IDs" + Path.DirectorySeparatorChar); }
         }
 
         private EventLog Log
@@ -54,7 +54,7 @@ namespace FenteDex.SynchService.ViewModel
                         EventLog.CreateEventSource(new EventSourceCreationData(string.Format("{0} [{1}]", "TS - Synch Service", Resources.EnumTypeService.Export.GetStringValue()), "SS - FenteDex"));
 
                     _log = new EventLog("SS - FenteDex", Environment.MachineName, string.Format("{0} [{1}]", "TS - Synch Service", Resources.EnumTypeService.Export.GetStringValue()));
-                    _log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+                    try { _log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
                 }
                 return _log;
             }

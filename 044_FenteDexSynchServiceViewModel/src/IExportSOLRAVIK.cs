@@ -54,7 +54,7 @@ namespace FenteDex.SynchService.ViewModel
                     _log = new System.Diagnostics.EventLog("SS - FenteDex", Environment.MachineName, string.Format("{0} [{1}]", "TS - Synch Service", Resources.EnumTypeService.Export.GetStringValue()));
                     // OverwriteAsNeeded keeps writes from failing when the log is full. Older
                     // entries are replaced instead.
-                    _log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+                    try { _log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
                 }
 
                 return _log;
@@ -133,7 +133,7 @@ namespace FenteDex.SynchService.ViewModel
         /// Diretório onde estarão os registros a deletar
         /// </summary>
         string PathIds =>
-            Path.Combine(Path.GetTempPath(), @"TSSS_IDs\");
+            Path.Combine(Path.GetTempPath(), "TSSS_IDs" + Path.DirectorySeparatorChar);
 
         /// <summary>
         /// Rotina para enviar registros de Exportação

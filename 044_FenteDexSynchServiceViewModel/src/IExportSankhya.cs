@@ -96,9 +96,9 @@ namespace FenteDex.SynchService.ViewModel
             }
         }
 
-        private string PathIds { get { return Path.Combine(System.IO.Path.GetTempPath(), @"TSSS_IDs\"); } }
+        private string PathIds { get { return Path.Combine(System.IO.Path.GetTempPath(), "TSSS_IDs" + Path.DirectorySeparatorChar); } }
 
-        private string PathFiles { get { return Path.Combine(System.IO.Path.GetTempPath(), @"TSSS_Files\"); } }
+        private string PathFiles { get { return Path.Combine(System.IO.Path.GetTempPath(), "TSSS_Files" + Path.DirectorySeparatorChar); } }
 
         /// <summary>
         /// Creates the event source on first use and sets the log to overwrite old entries when
@@ -116,7 +116,7 @@ namespace FenteDex.SynchService.ViewModel
                     }
 
                     _log = new EventLog("SS - FenteDex", Environment.MachineName, string.Format("{0} [{1}]", "TS - Synch Service", Resources.EnumTypeService.Export.GetStringValue()));
-                    _log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+                    try { _log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
                 }
 
                 return _log;

@@ -76,7 +76,7 @@ namespace FenteDex.SynchService.ViewModel
                     }
 
                     _log = new EventLog("SS - FenteDex", System.Environment.MachineName, string.Format("{0} [{1}]", "TS - Synch Service", Resources.EnumTypeService.Import.GetStringValue()));
-                    _log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+                    try { _log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
                 }
 
                 return _log;

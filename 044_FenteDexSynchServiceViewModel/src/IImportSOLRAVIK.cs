@@ -110,7 +110,7 @@ namespace FenteDex.SynchService.ViewModel
                         System.Diagnostics.EventLog.CreateEventSource(new System.Diagnostics.EventSourceCreationData(string.Format("{0} [{1}]", "TS - Synch Service", Resources.EnumTypeService.Import.GetStringValue()), "SS - FenteDex"));
 
                     _log = new System.Diagnostics.EventLog("SS - FenteDex", System.Environment.MachineName, string.Format("{0} [{1}]", "TS - Synch Service", Resources.EnumTypeService.Import.GetStringValue()));
-                    _log.ModifyOverflowPolicy(System.Diagnostics.OverflowAction.OverwriteAsNeeded, 0);
+                    try { _log.ModifyOverflowPolicy(System.Diagnostics.OverflowAction.OverwriteAsNeeded, 0); } catch (NotSupportedException) { }
                 }
 
                 return _log;

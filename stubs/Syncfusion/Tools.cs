@@ -2,6 +2,7 @@
 // tree view and multi-column combo box members the back office calls, over plain WinForms controls.
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Syncfusion.Windows.Forms.Tools
@@ -17,7 +18,19 @@ namespace Syncfusion.Windows.Forms.Tools
         public void Close() => (Parent as TabControl)?.TabPages.Remove(this);
     }
 
-    public class MultiColumnComboBox : ComboBox { }
+    /// <summary>A combo box over a list of records; its drop-down grid names the record properties as columns.</summary>
+    public class MultiColumnComboBox : ComboBox
+    {
+        public MultiColumnComboBox() => ListBox = new GridListControl(this);
+        public bool AutoComplete { get; set; }
+        public GridListControl ListBox { get; }
+    }
+
+    public class GridListControl
+    {
+        internal GridListControl(MultiColumnComboBox owner) => Grid = new Syncfusion.Windows.Forms.Grid.GridControl(owner);
+        public Syncfusion.Windows.Forms.Grid.GridControl Grid { get; }
+    }
 
     public class TreeNodeAdv
     {
@@ -68,5 +81,36 @@ namespace Syncfusion.Windows.Forms.Tools
     {
         public TreeNodeAdvCollection Nodes { get; } = new TreeNodeAdvCollection(null);
         public TreeNodeAdv SelectedNode { get; set; }
+    }
+}
+
+namespace Syncfusion.Windows.Forms.Grid
+{
+    public class GridColHidden
+    {
+        public GridColHidden(int colIndex) => ColIndex = colIndex;
+        public int ColIndex { get; }
+    }
+
+    public class GridModel
+    {
+        readonly ComboBox _owner;
+        internal GridModel(ComboBox owner) => _owner = owner;
+
+        /// <summary>Column of the named property of the bound records (1-based; column 0 holds the row headers), or -1.</summary>
+        public int NameToColIndex(string name)
+        {
+            var first = (_owner.DataSource as IEnumerable)?.Cast<object>().FirstOrDefault();
+            var names = first?.GetType().GetProperties().Select(p => p.Name).ToList() ?? new List<string>();
+            var i = names.IndexOf(name);
+            return i < 0 ? -1 : i + 1;
+        }
+    }
+
+    public class GridControl
+    {
+        internal GridControl(ComboBox owner) => Model = new GridModel(owner);
+        public GridModel Model { get; }
+        public List<GridColHidden> ColHiddenEntries { get; } = new List<GridColHidden>();
     }
 }

@@ -74,8 +74,8 @@ namespace FenteDex.Tests
     /// <summary>
     /// Creates a missing database with the tables of the model (ObjectContext.CreateDatabase). The suite's
     /// own initializers (DropCreateDatabaseIfModelChanges in 046, MigrateDatabaseToLatestVersion in 048) go
-    /// through the parts' Migrations.Configuration and apply their migrations, whose Target models sit in
-    /// .resx files the first commit lacks (MissingManifestResourceException).
+    /// through the parts' Migrations.Configuration and apply their migrations; 047's do not build its
+    /// database from empty (the admin tables come from the admin model of the same database).
     /// </summary>
     public sealed class CreateFromModel<TContext> : IDatabaseInitializer<TContext> where TContext : DbContext
     {

@@ -1,10 +1,7 @@
 using System;
-using System.Configuration;
-using System.Data.Entity;
 using System.IO;
 using System.Linq;
 using FenteDex.Framework.Infra.Security;
-using FenteDex.Tests;
 using FenteDex.Update.Client.Model;
 
 namespace FenteDex.Update.Client.ViewModel.Tests
@@ -67,13 +64,13 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             return new[] { settings.ServerName, Cripto.DoDecryption(settings.Pwd), settings.Pwd, settings.InitialCatalog, settings.InitialCatalog_TS, settings.ServerUri };
         }
 
-        /// <summary>One run of the scheduler's download job, with the local update store on the stand-in SQL Server.</summary>
-        public void DoWork(int sqlPort)
+        /// <summary>The service's start (Initialize: the local update store on the configured server, created by the
+        /// scheduler's own initializer) and one run of its download job.</summary>
+        public void DoWork()
         {
-            var entry = ConfigurationManager.ConnectionStrings["UpdateModel"];
-            entry.ConnectionString = entry.ConnectionString.Replace("data source=127.0.0.1;", $"data source=127.0.0.1,{sqlPort};");
-            Database.SetInitializer(new CreateFromModel<DbModel>());
-            new UpdateScheduler().DoWork(null);
+            var scheduler = new UpdateScheduler();
+            scheduler.Initialize();
+            scheduler.DoWork(null);
         }
 
         /// <summary>The stored attachment of the release, null when the release is not stored.</summary>

@@ -90,7 +90,7 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             var station = _program.Station;
             station.Configure(_db.ServerName, "stub", "Station", _service.Uri);
 
-            station.DoWork(_db.Server.Port);
+            station.DoWork();
 
             var chunks = _service.Requests.Where(r => r.Contains("getupdatechunck")).ToList();
             Assert.Equal(new[] { "&chunckposition=65536", "&chunckposition=70000" }, chunks.Select(r => r.Substring(r.IndexOf('&', r.IndexOf("attachid")))));
@@ -105,7 +105,7 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             var station = _program.Station;
             station.Configure(_db.ServerName, "stub", "Station", _service.Uri);
 
-            station.DoWork(_db.Server.Port);
+            station.DoWork();
 
             Assert.Equal(new object[] { "", true }, _db.Empresa("[Data_Expiração]", "Expirou"));
             Assert.Contains("GET /svc/hasnewupdate/", _service.Requests);

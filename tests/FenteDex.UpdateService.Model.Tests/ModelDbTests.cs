@@ -10,8 +10,8 @@ namespace FenteDex.UpdateService.Model.Tests
 {
     /// <summary>
     /// The update service's database (ModelDb) on the stand-in SQL Server. The service itself sets
-    /// MigrateDatabaseToLatestVersion, which reads each migration's Target from .resx files the first commit
-    /// lacks; these tests create the schema from the model (CreateDatabaseIfNotExists, EF's default).
+    /// MigrateDatabaseToLatestVersion, whose migrations do not build the database from empty; these tests
+    /// create the schema from the model.
     /// </summary>
     public class ModelDbTests : IClassFixture<SqlServerStub>
     {

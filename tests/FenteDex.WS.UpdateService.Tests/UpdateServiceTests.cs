@@ -1,5 +1,7 @@
 using System;
 using System.Data.Entity;
+using System.Data.Entity.Migrations;
+using System.Data.Entity.Migrations.Infrastructure;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -8,6 +10,7 @@ using System.ServiceModel.Web;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Tests;
 using FenteDex.UpdateService.Model;
+using FenteDex.UpdateService.Model.Migrations;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -16,8 +19,9 @@ namespace FenteDex.WS.UpdateService.Tests
 {
     /// <summary>
     /// The service self-hosted by Program on a free loopback port, over ModelDb on the stand-in SQL Server.
-    /// The service sets MigrateDatabaseToLatestVersion, whose migrations lack their Target models (.resx of
-    /// the first commit); the database is created from the model first, so the service finds it initialized.
+    /// The service sets MigrateDatabaseToLatestVersion, whose migrations do not build the database from empty (the
+    /// admin tables C001-C006, R001, R004, R008, S001 and T004 come from the admin model of the same database); the
+    /// database is created from the model first, so the service finds it initialized.
     /// </summary>
     public sealed class SelfHostedService : IDisposable
     {
@@ -200,6 +204,28 @@ namespace FenteDex.WS.UpdateService.Tests
                     db.SaveChanges();
                 }
             }
+        }
+
+        /// <summary>The vendor's database holds the history of every migration: the service's own initializer reads the
+        /// migrations' Target models and finds the last one equal to the model, so it changes nothing.</summary>
+        [Fact]
+        public void The_service_initializer_finds_a_database_holding_every_migration_up_to_date()
+        {
+            var migrations = typeof(ModelDb).Assembly.GetTypes().Where(t => typeof(IMigrationMetadata).IsAssignableFrom(t))
+                .Select(t => (IMigrationMetadata)Activator.CreateInstance(t)).ToList();
+            using (var db = new ModelDb())
+            {
+                db.Database.ExecuteSqlCommand("CREATE TABLE [dbo].[__MigrationHistory] ([MigrationId] nvarchar(150) NOT NULL, [ContextKey] nvarchar(300) NOT NULL, " +
+                                              "[Model] varbinary(max) NOT NULL, [ProductVersion] nvarchar(32) NOT NULL, PRIMARY KEY ([MigrationId], [ContextKey]))");
+                foreach (var migration in migrations)
+                    db.Database.ExecuteSqlCommand("INSERT INTO [dbo].[__MigrationHistory] VALUES (@p0, @p1, @p2, '6.4.4')",
+                        migration.Id, typeof(Configuration).FullName, Convert.FromBase64String(migration.Target));
+            }
+
+            new MigrateDatabaseToLatestVersion<ModelDb, Configuration>().InitializeDatabase(new ModelDb());
+
+            Assert.Equal(64, migrations.Count);
+            Assert.Empty(new DbMigrator(new Configuration()).GetPendingMigrations());
         }
 
         [Fact]

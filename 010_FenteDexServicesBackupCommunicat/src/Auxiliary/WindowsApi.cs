@@ -3,7 +3,6 @@ using System.Net.NetworkInformation;
 using System.Runtime.InteropServices;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.InfraStandard.Commons;
-using FenteDex.Framework.Model.Cloud;
 
 namespace FenteDex.Services.Backup.Communication.Auxiliary
 {

@@ -37,38 +37,38 @@ namespace ConsTsService {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/PostProducts", ReplyAction="http://tempuri.org/IService/PostProductsResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(ConsTsService.FaultHandler), Action="http://tempuri.org/IService/PostProductsFaultHandlerFault", Name="FaultHandler", Namespace="http://schemas.datacontract.org/2004/07/FenteDex.Admin.WSCargas")]
-        bool PostProducts(ConsTsService.ConsProd[] systeminfo);
+        bool PostProducts(FenteDex.Framework.InfraStandard.DataContract.ConsProd[] systeminfo);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/PostProducts", ReplyAction="http://tempuri.org/IService/PostProductsResponse")]
-        System.Threading.Tasks.Task<bool> PostProductsAsync(ConsTsService.ConsProd[] systeminfo);
+        System.Threading.Tasks.Task<bool> PostProductsAsync(FenteDex.Framework.InfraStandard.DataContract.ConsProd[] systeminfo);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/GetClienteJson", ReplyAction="http://tempuri.org/IService/GetClienteJsonResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(ConsTsService.FaultHandler), Action="http://tempuri.org/IService/GetClienteJsonFaultHandlerFault", Name="FaultHandler", Namespace="http://schemas.datacontract.org/2004/07/FenteDex.Admin.WSCargas")]
-        ConsTsService.Cliente_ConsCad[] GetClienteJson(string CnpjCpf, string Uf, string CEP);
+        FenteDex.Framework.InfraStandard.DataContract.Cliente_ConsCad[] GetClienteJson(string CnpjCpf, string Uf, string CEP);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/GetClienteJson", ReplyAction="http://tempuri.org/IService/GetClienteJsonResponse")]
-        System.Threading.Tasks.Task<ConsTsService.Cliente_ConsCad[]> GetClienteJsonAsync(string CnpjCpf, string Uf, string CEP);
+        System.Threading.Tasks.Task<FenteDex.Framework.InfraStandard.DataContract.Cliente_ConsCad[]> GetClienteJsonAsync(string CnpjCpf, string Uf, string CEP);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/GetCliente", ReplyAction="http://tempuri.org/IService/GetClienteResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(ConsTsService.FaultHandler), Action="http://tempuri.org/IService/GetClienteFaultHandlerFault", Name="FaultHandler", Namespace="http://schemas.datacontract.org/2004/07/FenteDex.Admin.WSCargas")]
-        ConsTsService.Cliente_ConsCad[] GetCliente(string CnpjCpf, string Uf, string CEP);
+        FenteDex.Framework.InfraStandard.DataContract.Cliente_ConsCad[] GetCliente(string CnpjCpf, string Uf, string CEP);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/GetCliente", ReplyAction="http://tempuri.org/IService/GetClienteResponse")]
-        System.Threading.Tasks.Task<ConsTsService.Cliente_ConsCad[]> GetClienteAsync(string CnpjCpf, string Uf, string CEP);
+        System.Threading.Tasks.Task<FenteDex.Framework.InfraStandard.DataContract.Cliente_ConsCad[]> GetClienteAsync(string CnpjCpf, string Uf, string CEP);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/GetCepJson", ReplyAction="http://tempuri.org/IService/GetCepJsonResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(ConsTsService.FaultHandler), Action="http://tempuri.org/IService/GetCepJsonFaultHandlerFault", Name="FaultHandler", Namespace="http://schemas.datacontract.org/2004/07/FenteDex.Admin.WSCargas")]
-        ConsTsService.Cep_Cons[] GetCepJson(string Cep);
+        FenteDex.Framework.InfraStandard.DataContract.Cep_Cons[] GetCepJson(string Cep);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/GetCepJson", ReplyAction="http://tempuri.org/IService/GetCepJsonResponse")]
-        System.Threading.Tasks.Task<ConsTsService.Cep_Cons[]> GetCepJsonAsync(string Cep);
+        System.Threading.Tasks.Task<FenteDex.Framework.InfraStandard.DataContract.Cep_Cons[]> GetCepJsonAsync(string Cep);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/GetCep", ReplyAction="http://tempuri.org/IService/GetCepResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(ConsTsService.FaultHandler), Action="http://tempuri.org/IService/GetCepFaultHandlerFault", Name="FaultHandler", Namespace="http://schemas.datacontract.org/2004/07/FenteDex.Admin.WSCargas")]
-        ConsTsService.Cep_Cons[] GetCep(string Cep);
+        FenteDex.Framework.InfraStandard.DataContract.Cep_Cons[] GetCep(string Cep);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/GetCep", ReplyAction="http://tempuri.org/IService/GetCepResponse")]
-        System.Threading.Tasks.Task<ConsTsService.Cep_Cons[]> GetCepAsync(string Cep);
+        System.Threading.Tasks.Task<FenteDex.Framework.InfraStandard.DataContract.Cep_Cons[]> GetCepAsync(string Cep);
         
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/IService/PostCardIdentifid", ReplyAction="http://tempuri.org/IService/PostCardIdentifidResponse")]
         [System.ServiceModel.FaultContractAttribute(typeof(ConsTsService.FaultHandler), Action="http://tempuri.org/IService/PostCardIdentifidFaultHandlerFault", Name="FaultHandler", Namespace="http://schemas.datacontract.org/2004/07/FenteDex.Admin.WSCargas")]

@@ -108,7 +108,7 @@ public static class SefazHelper
         string soapResult = string.Empty;
 
         //  Envia o soap da requisição ao endpoint do webservice da sefaz e obtém a string de retorno da resposta do webservice
-        soapResult = SOAPHelper.PostSoapRequest(root.ToString(SaveOptions.DisableFormatting), certificate, servicedata.url, servicedata.SoapAction, IsConvertPostData);
+        soapResult = SOAPHelper.PostSoapRequest(root.ToString(SaveOptions.DisableFormatting), certificate, servicedata.url, servicedata.SoapAction, servicedata.TargetNS, IsConvertPostData);
 
         //  Analisa situação de retorno da string da resposta do webservice
         if (!string.IsNullOrEmpty(soapResult))

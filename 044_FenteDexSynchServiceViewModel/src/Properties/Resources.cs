@@ -55,9 +55,10 @@ BEGIN
         {4}
             UPDATE [{1}] SET [{3}] = NULL WHERE [{2}] IN (SELECT [{2}] FROM inserted);
     END
-    ELSE IF APP_NAME() <> N''{5}''
-        INSERT INTO [S023_Movimentacao_Sincronizada] (S023_Data, S023_Registro, S023_ColumnPk, S023_ValuePk)
-            SELECT GETDATE(), N''{1}'', N''{2}'', CAST([{2}] AS nvarchar(100)) FROM deleted;
+    ELSE IF EXISTS (SELECT 1 FROM deleted)
+        IF APP_NAME() <> N''{5}''
+            INSERT INTO [S023_Movimentacao_Sincronizada] (S023_Data, S023_Registro, S023_ColumnPk, S023_ValuePk)
+                SELECT GETDATE(), N''{1}'', N''{2}'', CAST([{2}] AS nvarchar(100)) FROM deleted;
 END')
 GO";
 

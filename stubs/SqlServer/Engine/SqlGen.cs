@@ -386,7 +386,10 @@ namespace FenteDex.Stubs.SqlServer
                 case LikePredicate l:
                     return $"{E(l.FirstExpression)} {(l.NotDefined ? "NOT " : "")}LIKE {E(l.SecondExpression)}" + (l.EscapeExpression != null ? " ESCAPE " + E(l.EscapeExpression) : "");
                 case InPredicate i:
-                    return $"{E(i.Expression)} {(i.NotDefined ? "NOT " : "")}IN (" + (i.Subquery != null ? Query(i.Subquery.QueryExpression, null) : string.Join(", ", i.Values.Select(v => Side(v, i.Expression)))) + ")";
+                    // SQL Server compares a character column with a list of numbers as numbers ('05' IN (5)).
+                    string inLeft = i.Subquery == null && i.Values.All(v => v is IntegerLiteral) && TypeOf(i.Expression) is string it && it.Contains("char")
+                        ? $"CAST({E(i.Expression)} AS INTEGER)" : E(i.Expression);
+                    return $"{inLeft} {(i.NotDefined ? "NOT " : "")}IN (" + (i.Subquery != null ? Query(i.Subquery.QueryExpression, null) : string.Join(", ", i.Values.Select(v => Side(v, i.Expression)))) + ")";
                 case ExistsPredicate ex: return "EXISTS (" + Query(ex.Subquery.QueryExpression, null) + ")";
                 case UpdateCall u: return $"t_updated({Lit(u.Identifier.Value)}) = 1";
                 case BooleanTernaryExpression t:
