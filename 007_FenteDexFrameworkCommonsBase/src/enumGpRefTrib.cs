@@ -14,5 +14,8 @@ namespace FenteDex.Framework.CommonsBase
         gCredPresIbsZfm,
         gAjusteCompet,
         gRedutorBc,
+        NaoSeAplica,
+        // Name the DFe service uses for the regular IBS/CBS group.
+        NormalCBSIBS = gIbsCbs,
      }
 }

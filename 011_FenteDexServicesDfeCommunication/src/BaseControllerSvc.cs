@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using FenteDex.Framework.CommonsBase;
+using FenteDex.Framework.DFe;
+using FenteDex.Framework.DFe.Modelo;
+using FenteDex.Framework.InfraStandard.Model;
+using FenteDex.Framework.Model;
 using FenteDex.Framework.DFe.NF;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 
@@ -15,6 +19,9 @@ namespace FenteDex.Services.Dfe.Communication
     {
         public const string Modelo_55 = "55";
         public const string Modelo_65 = "65";
+
+        /// <summary>cStat of the SEFAZ for misuse (too many queries): DistDFe waits before asking again.</summary>
+        protected const int Result_CodExtra_USOINDEVIDO = 656;
 
         public static TimeSpan TimeAdjustNfe = TimeSpan.Zero;
         public static TimeSpan TimeAdjustNfce = TimeSpan.Zero;
@@ -100,6 +107,31 @@ namespace FenteDex.Services.Dfe.Communication
                 case "RR": return "-04:00";
                 default: return "-03:00";
             }
+        }
+
+        /// <summary>The DFe service's own settings (S084 owner "DFe") unless another owner is given.</summary>
+        public new T GetSysConfig<T>(string field, string valPadrao, enum_SysConfig eOwner = enum_SysConfig.DFe, string valueUpdate = "")
+        {
+            return base.GetSysConfig<T>(field, valPadrao, eOwner, valueUpdate);
+        }
+
+        /// <summary>Approximate tax total (IBPT) of the sales of the invoice.</summary>
+        protected void GetValorAproxImposto(NotasFiscais_Movimentos nf, ContextModel context, ref decimal valor)
+        {
+            var ids = nf.NotasFiscais_Itens.Select(a => a.Codigo_Venda).ToList();
+            valor = context.Movimentacoes_em_Vendas.Where(a => ids.Contains(a.IdVenda.Value)).Sum(a => a.ValorTotalImpostos);
+        }
+
+        /// <summary>Data of the CF-e print that only the database holds: the sale and the approximate taxes.</summary>
+        protected void Print_Pdf_LoadDataBase(T008_Nfe_Solicitacoes t008, ContextModel context, DanfeViewModel vm, vm_Sat sat)
+        {
+            var nf = context.NotasFiscais_Movimentos.FirstOrDefault(a => a.Codigo == t008.T008_IDNF);
+            if (nf == null) return;
+            sat.IDVenda = string.Join(",", nf.NotasFiscais_Itens.Select(a => a.Codigo_Venda).Distinct());
+            decimal valor = 0;
+            GetValorAproxImposto(nf, context, ref valor);
+            if (valor > 0 && sat.CalculoImposto != null)
+                sat.CalculoImposto.ValorAproximadoTributos = (double)valor;
         }
 
         /// <summary>Card payments of the sale (detPag), one per card and authorization.</summary>

@@ -71,3 +71,27 @@ namespace FenteDex.Services.Dfe.Communication
         Manifestacao_Conf_Operacao = 6, Manifestacao_Desconhecimento = 7, Manifestacao_Operacao_Nao_Realizada = 8
     }
 }
+
+namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
+{
+    /// <summary>Fiscal document model, written in the legacy form ("NFe", "NFCe").</summary>
+    public enum enum_nf_modelo { nfe, nfce }
+
+    public static class enum_nf_modeloExtensions
+    {
+        public static string ToLegacy(this enum_nf_modelo modelo) => modelo == enum_nf_modelo.nfce ? "NFCe" : "NFe";
+    }
+}
+
+namespace FenteDex.Services.Dfe.Communication
+{
+    /// <summary>cStat of the SEFAZ replies.</summary>
+    public enum SefazResponse { NFe_Autorizada = 100, ServicoEmOperacao = 107 }
+
+    /// <summary>Element names of the NFC-e processed document (nameof only).</summary>
+    public class NFCe_Root
+    {
+        public FenteDex.Framework.DFe.NF.protNFe_Root protNFe { get; set; }
+        public FenteDex.Framework.DFe.NF.retEventoNFe retEvento { get; set; }
+    }
+}

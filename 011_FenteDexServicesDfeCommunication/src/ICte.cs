@@ -237,7 +237,7 @@ public class ICte : ServiceController, IService
                     protCTe_Root protCte = null;
 
                     
-                    var retorn = Helpers.SefazHelper.WsAutorizacao<retCTe>(Parameters.CTe_Fiscal.Envio.Xml, Parameters.ServiceData, this.Certificado);
+                    var retorn = Helpers.SefazHelper.WsAutorizacao<retCTe>(Parameters.CTe_Fiscal.Envio.Xml, Parameters.ServiceData, this.Certificado, true);
 
                     Parameters.CTe_Fiscal.Envio.Objeto_Xml_Sinc = retorn;
 

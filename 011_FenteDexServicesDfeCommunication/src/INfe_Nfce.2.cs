@@ -177,7 +177,7 @@ public partial class INfe_Nfce : ServiceController, IService
             // quantity times unit price is more than one cent away from the sale value. For
             // example, quantity 2 times 5.00 against a sale value of 10.50 is flagged.
             if ( 
-                (item.Qtde.Value <= 0 && t008.NotasFiscais_Movimentos.Finalidade == FinalidadeNFE.Normal)
+                (item.Qtde.Value <= 0 && t008.NotasFiscais_Movimentos.Finalidade == (short)FinalidadeNFE.Normal)
                 || Math.Abs((item.Qtde.Value * item.Valor_Unitario) - item.Valor_Venda.Value) > 0.01 )
             {
                 sbEventos.AppendFormat(EventoEmailQtde, item.Codigo_Item.Value.ToString("00"), 

@@ -564,7 +564,7 @@ namespace FenteDex.Services.Dfe.Communication
                     // Stores the current time as the last destined-invoice query; with a day-first
                     // format, parsing depends on the same format when read back.
                     GetSysConfig<DateTime>(ConstS084_Field_DataHoraConsutaDestinada, DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"),
-                        valPadrao: DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
+                        valueUpdate: DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
                 }
                 EventLog_Write_DFe($"Próxima consulta somente daqui a {Math.Abs(VAR_S084_TimeDestinadas)} minutos.", NameThread, enum_Notification.Information, null, xmlRetorno);
             }

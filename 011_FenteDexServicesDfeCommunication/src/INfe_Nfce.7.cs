@@ -302,7 +302,7 @@ namespace FenteDex.Services.Dfe.Communication
 
                 // Distribution always runs against the national environment with code "91" and
                 // model 55, whatever the company's state.
-                ServicoSefaz serviceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, modelo: "55", uf: "91");
+                FenteDex.Framework.InfraStandard.DataContract.ServicoSefaz serviceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, modelo: "55", uf: "91");
 
                 // The XML version has to match the version of the resolved service, so it is
                 // copied onto whichever payload is present.

@@ -13,6 +13,7 @@ using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.NF;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.DataContract;
 using FenteDex.Framework.InfraStandard.Model;
@@ -474,7 +475,7 @@ namespace FenteDex.Services.Dfe.Communication
                                                                "=> STORED PROCEDURE ACIONADA!",
                                                                NameThread,
                                                                enum_Notification.Message,
-                                                               szMessage: null,
+                                                               szXmlSend: null,
                                                                xml);
                                                                         
                         #region TUDO CERTO
@@ -485,7 +486,7 @@ namespace FenteDex.Services.Dfe.Communication
                             {
                                 // Each item's sale is undone through the database function, with
                                 // the denied flag set and the logged-in company.
-                                context.f_MovimentoDeCaixaPDV_DesfazerVendaNF(codigo_venda: nfItem.Codigo_Venda, isDenegada: true, idEmpresaLogada: GetEmpresa.IDEmpresa);
+                                context.f_MovimentoDeCaixaPDV_DesfazerVendaNF(iDCV: nfItem.Codigo_Venda, isEstornar: true, IDEmpresa: GetEmpresa.IDEmpresa);
                             }
                         }
                        #endregion

@@ -87,7 +87,7 @@ namespace FenteDex.Services.Dfe.Communication
                     destinatario.Endereco = new NFe_E05()
                                                 {
                                                     CEP = nfCli.CEP.RemoveIlegalChars(),
-                                                    cMun = int.Parse(municipio.C002_GeoCodigo),
+                                                    cMun = int.Parse(municipio.C002_GeoCodigo).ToString(),
                                                     cPais = "1058",
                                                     fone = nfCli.Telefone.RemoveIlegalChars(),
                                                     nro = nfCli.Numero.RemoveIlegalChars(),

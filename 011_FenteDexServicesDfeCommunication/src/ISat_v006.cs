@@ -158,7 +158,7 @@ namespace FenteDex.Services.Dfe.Communication
             // object that produced the XML.
             parameters.Sat_Fiscal.Sat_Envio = new Sat_Root_Envio { Sat = sat };
 
-            xml = XmlHandler.DoSerializer(parameters.Sat_Fiscal.Sat_Envio);
+            xml = XmlHandler.DoSerializer(parameters.Sat_Fiscal.Sat_Envio, string.Empty);
             return xml;
         }
 
@@ -194,7 +194,7 @@ namespace FenteDex.Services.Dfe.Communication
             //Envelopando na classe principal
             parameters.Sat_Fiscal.Sat_Canc = new Sat_Root_Cancelamento { Sat = sat };
 
-            xml = XmlHandler.DoSerializer(parameters.Sat_Fiscal.Sat_Canc);
+            xml = XmlHandler.DoSerializer(parameters.Sat_Fiscal.Sat_Canc, string.Empty);
             return xml;
         }
 

@@ -134,7 +134,7 @@ namespace FenteDex.Services.Dfe.Communication
                                                   Sat = sat
                                               };
 
-            return XmlHandler.DoSerializer(parameters.Sat_Fiscal.Sat_Envio);
+            return XmlHandler.DoSerializer(parameters.Sat_Fiscal.Sat_Envio, string.Empty);
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace FenteDex.Services.Dfe.Communication
                                               Sat = cancelamento
                                             };
 
-            return XmlHandler.DoSerializer(parameters.Sat_Fiscal.Sat_Canc);
+            return XmlHandler.DoSerializer(parameters.Sat_Fiscal.Sat_Canc, string.Empty);
         }
 
         private void Identificacao(Sat_A sat, T008_Nfe_Solicitacoes t008, string sign)

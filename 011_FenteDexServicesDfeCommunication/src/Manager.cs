@@ -193,23 +193,23 @@ namespace FenteDex.Services.Dfe.Communication
             {
                 StatusPdvServiceDFe();
 
-                Utility_Events.SavePathLogs("Validando o certificado do cliente...", enum_ServiceOrApp.Service);
+                Utility_Events.SavePathLogs("Validando o certificado do cliente...", eServicoOuApp: enum_ServiceOrApp.Service);
                 StringBuilder Erro;
                 if (!Certificates.ValidateCertificate(this.Certificado, SettingFileStatic.Config_Dfe_PinCertificadoA3, out Erro))
                     throw new CertificateException(Erro.ToString());
-                Utility_Events.SavePathLogs("Certificado validado com sucesso!", enum_ServiceOrApp.Service);
+                Utility_Events.SavePathLogs("Certificado validado com sucesso!", eServicoOuApp: enum_ServiceOrApp.Service);
 
                 BaseController.mailCertificateExpiration = true;
                 Helpers.SefazHelper.RejeicoesOffLine = new List<int>();
             }
             catch (CertificateException ex)
             {
-                Utility_Events.SavePathLogs(ex.FullMessage(), enum_ServiceOrApp.Service, enum_Notification.Error);
+                Utility_Events.SavePathLogs(ex.FullMessage(), eServicoOuApp: enum_ServiceOrApp.Service, eNotification: enum_Notification.Error);
                 throw new Exception(ex.Message);
             }
             catch (Exception ex)
             {
-                Utility_Events.SavePathLogs(ex.FullMessage(), enum_ServiceOrApp.Service, enum_Notification.Error);
+                Utility_Events.SavePathLogs(ex.FullMessage(), eServicoOuApp: enum_ServiceOrApp.Service, eNotification: enum_Notification.Error);
                 throw new Exception(ex.Message);
             }
         }

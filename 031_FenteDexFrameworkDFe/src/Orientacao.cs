@@ -21,5 +21,12 @@ namespace FenteDex.Framework.DFe
 
         /// <summary>The landscape sheet under the name the stub text uses.</summary>
         Horizontal = Paisagem,
+
+        [Description("58mm")]
+        Bobina58mm = 4,
+
+        // Other spellings the callers use.
+        portrait = Retrato,
+        Bobina80mm = Continuo_80mm,
     }
 }

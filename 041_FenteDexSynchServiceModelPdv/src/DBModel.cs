@@ -2,6 +2,7 @@ namespace FenteDex.SynchService.ModelPdv
 {
     using System.Collections;
     using System.Data.Entity;
+    using System.Data.Entity.ModelConfiguration.Conventions;
     using System.Linq;
     using System.Reflection;
 
@@ -35,17 +36,27 @@ namespace FenteDex.SynchService.ModelPdv
         protected virtual string OtherStampColumn => "SynchPS_Stamp";
 
         /// <summary>
-        /// Navigation properties are left out of the model: the relations of the database-first
-        /// model are not mapped here, and the service reads the tables one by one.
+        /// The navigations the export readers follow, mapped on their foreign-key columns. The
+        /// other navigation properties of the database-first classes are left out of the model.
         /// </summary>
+        private static readonly string[] MappedNavigations =
+        {
+            "Contas_a_Receber.T006_CupomNominalPorMovimento", "Contas_a_Receber.Códigos_da_Gestão",
+            "Movimentações_em_Cartões_de_Crédito.T006_CupomNominalPorMovimento", "Movimentações_em_Cheques.T006_CupomNominalPorMovimento",
+            "T001_MeiosDePagtoUtilizadosNaECF.Códigos_de_Vendas", "T011_ImagemDosMeiosDePagtoUtilizados.Códigos_de_Vendas",
+            "T012_ImagemDosMeiosDeTrocoUtilizados.Códigos_de_Vendas", "Créditos_Recebidos.Códigos_da_Gestão",
+            "CreditosRecebidos_CC.Códigos_da_Gestão", "CreditosRecebidos_CC.CreditosRecebidos_ID"
+        };
+
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
+            modelBuilder.Conventions.Remove<PluralizingTableNameConvention>();
             modelBuilder.Types().Configure(c =>
             {
                 foreach (var p in c.ClrType.GetProperties(BindingFlags.Public | BindingFlags.Instance))
                     if (p.Name == OtherStampColumn)
                         c.Ignore(p);
-                    else if (p.GetGetMethod().IsVirtual && (p.PropertyType.Namespace == c.ClrType.Namespace || typeof(IEnumerable).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(string) && p.PropertyType != typeof(byte[])))
+                    else if (p.GetGetMethod().IsVirtual && !MappedNavigations.Contains(c.ClrType.Name + "." + p.Name) && (p.PropertyType.Namespace == c.ClrType.Namespace || typeof(IEnumerable).IsAssignableFrom(p.PropertyType) && p.PropertyType != typeof(string) && p.PropertyType != typeof(byte[])))
                         c.Ignore(p);
             });
             modelBuilder.Entity<T001_MeiosDePagtoUtilizadosNaECF>().HasKey(e => e.T001_ID);
@@ -53,6 +64,17 @@ namespace FenteDex.SynchService.ModelPdv
             modelBuilder.Entity<TabelaReguaMedicao>().HasKey(e => e.Codigo);
             modelBuilder.Entity<Terceiros>().HasKey(e => e.Código);
             modelBuilder.Entity<Terceiros___Abastecimentos>().ToTable("Terceiros - Abastecimentos").HasKey(e => e.Código);
+
+            modelBuilder.Entity<Contas_a_Receber>().HasOptional(e => e.T006_CupomNominalPorMovimento).WithMany().HasForeignKey(e => e.T006_ID);
+            modelBuilder.Entity<Contas_a_Receber>().HasOptional(e => e.Códigos_da_Gestão).WithMany().HasForeignKey(e => e.IDGestao);
+            modelBuilder.Entity<Movimentações_em_Cartões_de_Crédito>().HasOptional(e => e.T006_CupomNominalPorMovimento).WithMany().HasForeignKey(e => e.T006_ID);
+            modelBuilder.Entity<Movimentações_em_Cheques>().HasOptional(e => e.T006_CupomNominalPorMovimento).WithMany().HasForeignKey(e => e.T006_ID);
+            modelBuilder.Entity<T001_MeiosDePagtoUtilizadosNaECF>().HasOptional(e => e.Códigos_de_Vendas).WithMany().HasForeignKey(e => e.IDVenda);
+            modelBuilder.Entity<T011_ImagemDosMeiosDePagtoUtilizados>().HasOptional(e => e.Códigos_de_Vendas).WithMany().HasForeignKey(e => e.IDVenda);
+            modelBuilder.Entity<T012_ImagemDosMeiosDeTrocoUtilizados>().HasOptional(e => e.Códigos_de_Vendas).WithMany().HasForeignKey(e => e.IDVenda);
+            modelBuilder.Entity<Créditos_Recebidos>().HasOptional(e => e.Códigos_da_Gestão).WithMany().HasForeignKey(e => e.IDGestao);
+            modelBuilder.Entity<CreditosRecebidos_CC>().HasOptional(e => e.Códigos_da_Gestão).WithMany().HasForeignKey(e => e.IDCodigoGestao);
+            modelBuilder.Entity<CreditosRecebidos_CC>().HasOptional(e => e.CreditosRecebidos_ID).WithMany().HasForeignKey(e => e.IDCredito);
         }
 
         public virtual DbSet<Bancos> Bancos { get; set; }

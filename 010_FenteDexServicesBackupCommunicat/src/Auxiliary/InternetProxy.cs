@@ -20,9 +20,9 @@ namespace FenteDex.Services.Backup.Communication.Auxiliary
                 return new Uri($"{BaseController.SettingFileStatic.Config_Bkp_Proxy}:{BaseController.SettingFileStatic.Config_Bkp_ProxyPort}");
 
             var proxyDefault = WebRequest.DefaultWebProxy;
-            // Reads the private "webProxy" field by reflection; this relies on the runtime's
-            // internal layout of the default proxy.
-            return ((WebProxy)Extensions.GetFieldValue<IWebProxy>(proxyDefault, "webProxy")).Address;
+            // Reads the private "webProxy" field by reflection (.NET Framework layout of the
+            // default proxy); where the runtime has no such field, the default proxy answers.
+            return ((WebProxy)Extensions.GetFieldValue<IWebProxy>(proxyDefault, "webProxy"))?.Address ?? proxyDefault?.GetProxy(destination);
         }
 
         public bool IsBypassed(Uri host)

@@ -3,6 +3,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using FenteDex.Framework.DFe.Sat;
 using FenteDex.Framework.InfraStandard.Commons;
+using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 
 namespace FenteDex.Framework.DFe
@@ -37,13 +38,13 @@ namespace FenteDex.Framework.DFe
 
         public VendaSatResposta EnviarDadosVenda(Sat_Root_Envio venda)
         {
-            var ret = Call<EnviarDadosVendaFn>("EnviarDadosVenda", f => f(Sessao.Next(100000, 999999), CodigoAtivacao, XmlHandler.DoSerializer(venda)));
+            var ret = Call<EnviarDadosVendaFn>("EnviarDadosVenda", f => f(Sessao.Next(100000, 999999), CodigoAtivacao, XmlHandler.DoSerializer(venda, string.Empty)));
             return new VendaSatResposta(ret, "EnviarDadosVenda", Encoding);
         }
 
         public CancelamentoSatResposta CancelarUltimaVenda(Sat_Root_Cancelamento cancelamento)
         {
-            var ret = Call<CancelarUltimaVendaFn>("CancelarUltimaVenda", f => f(Sessao.Next(100000, 999999), CodigoAtivacao, cancelamento.infCFe?.chCanc, XmlHandler.DoSerializer(cancelamento)));
+            var ret = Call<CancelarUltimaVendaFn>("CancelarUltimaVenda", f => f(Sessao.Next(100000, 999999), CodigoAtivacao, cancelamento.Sat?.chCanc, XmlHandler.DoSerializer(cancelamento, string.Empty)));
             return new CancelamentoSatResposta(ret, "CancelarUltimaVenda", Encoding);
         }
 

@@ -4,7 +4,7 @@ namespace FenteDex.Framework.DFe.NF
     /// Fields of every ICMS variant (group N of the NF-e layout); each variant writes only the
     /// fields that are set, in layout order.
     /// </summary>
-    public class ICMS_Base
+    public partial class ICMS_Base
     {
         public string orig { get; set; }
         public string CST { get; set; }
@@ -14,15 +14,24 @@ namespace FenteDex.Framework.DFe.NF
         public string pRedBC { get; set; }
         public string pICMS { get; set; }
         public string vICMS { get; set; }
+        public string vBCFCP { get; set; }
+        public string pFCP { get; set; }
+        public string vFCP { get; set; }
         public string modBCST { get; set; }
         public string pMVAST { get; set; }
         public string pRedBCST { get; set; }
         public string vBCST { get; set; }
         public string pICMSST { get; set; }
         public string vICMSST { get; set; }
+        public string vBCFCPST { get; set; }
+        public string pFCPST { get; set; }
+        public string vFCPST { get; set; }
         public string vBCSTRet { get; set; }
         public string pST { get; set; }
         public string vICMSSTRet { get; set; }
+        public string vBCFCPSTRet { get; set; }
+        public string pFCPSTRet { get; set; }
+        public string vFCPSTRet { get; set; }
         public string vBCSTDest { get; set; }
         public string vICMSSTDest { get; set; }
         public string pCredSN { get; set; }

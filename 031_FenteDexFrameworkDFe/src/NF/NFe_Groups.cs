@@ -189,7 +189,7 @@ namespace FenteDex.Framework.DFe.NF
         public NFe_LA07 CIDE { get; set; }
         public NFe_LA11 encerrante { get; set; }
         public string pBio { get; set; }
-        public NFe_LA18 origComb { get; set; }
+        public System.Collections.Generic.List<NFe_LA18> origComb { get; set; }
     }
 
     /// <summary>encerrante: pump readings of a fuel item.</summary>

@@ -5,7 +5,7 @@ namespace FenteDex.Framework.DFe.NF
     /// <summary>
     /// Tax groups of one item. Groups left null are omitted from the serialized output.
     /// </summary>
-    public class NFe_M
+    public partial class NFe_M
     {
         [System.Xml.Serialization.XmlElement("vTotTrib")]
         public String vTotTrib { get; set; }

@@ -104,7 +104,7 @@ namespace FenteDex.Framework.DFe.NF
     }
 
     [Serializable]
-    public class NFe_UB_01
+    public partial class NFe_UB_01
     {
         /// <summary>
         /// Every numeric and code value in this model is kept as a string. No parsing or formatting
@@ -136,7 +136,7 @@ namespace FenteDex.Framework.DFe.NF
     }
 
     [Serializable]
-    public class NFe_UB_12
+    public partial class NFe_UB_12
     {
         [XmlElement("CST")]
         public string CST { get; set; }
@@ -159,7 +159,7 @@ namespace FenteDex.Framework.DFe.NF
     }
 
     [Serializable]
-    public class NFe_UB_15
+    public partial class NFe_UB_15
     {
         [XmlElement("vBC")]
         public string BaseCalculo { get; set; }
@@ -314,7 +314,7 @@ namespace FenteDex.Framework.DFe.NF
     }
 
     [Serializable]
-    public class NFe_UB_73_78
+    public partial class NFe_UB_73_78
     {
         [XmlElement("cCredPres")]
         public string CST { get; set; }

@@ -437,6 +437,8 @@ namespace FenteDex.Stubs.SqlServer
             from = on = null;
             var (sql, loc) = Target(gen, target);
             local = loc;
+            // The target is named to the generator, so its WHERE knows the column types as a SELECT's does.
+            if (fromClause == null && target is NamedTableReference && loc != null) return gen.TableRef(target);
             if (fromClause == null) return sql + (target is NamedTableReference nt && nt.Alias != null ? " AS " + Q(nt.Alias.Value) : loc != null ? " AS " + Q(((NamedTableReference)target).SchemaObject.BaseIdentifier.Value) : "");
             var name = target is NamedTableReference n && n.SchemaObject.SchemaIdentifier == null ? n.SchemaObject.BaseIdentifier.Value : null;
             var refs = new List<TableReference>();
