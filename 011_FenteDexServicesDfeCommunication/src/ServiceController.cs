@@ -331,7 +331,7 @@ namespace FenteDex.Services.Dfe.Communication
             ServicoSefaz? service = ServicesData.FirstOrDefault(s => s.UF == uf && s.Modelo.Contains(modelo) && s.Servico == szServico && s.Ambiente == BaseController.SettingFileStatic.Config_Dfe_Ambiente);
             if (service == null)
             {
-                service = RestHelper.TsGetResponseRedundacy<ServicoSefaz>($"getsefazservicedata", $"?uf={uf}&service={szServico}&model={modelo}&environment={BaseController.SettingFileStatic.Config_Dfe_Ambiente}", BaseController.SrvTS);
+                service = RestHelper.TsGetResponseRedundacy<ServicoSefaz>($"getsefazservicedata", $"?uf={uf}&service={szServico}&model={modelo}&environment={BaseController.SettingFileStatic.Config_Dfe_Ambiente}", BaseController.SrvTS, isThrow: false);
                 if (service != null)
                 {
                     // The remote result is copied with UF forced to the requested value, so a

@@ -21,7 +21,7 @@ namespace FenteDex.Services.Backup.Communication.Tests
             _station = station;
         }
 
-        [Fact(Skip = "SMO's first batch (ServerInformation: @@MICROSOFTVERSION, SERVERPROPERTY('EditionID'), sys.dm_os_host_info, CONNECTIONPROPERTY) is not answered by stubs/SqlServer yet")]
+        [Fact]
         public void BackupByCmd_WritesAVerifiedCompressedCopyOfTheDatabaseWhereTheUserChose()
         {
             var settings = _station.NewSettings("bycmd");
@@ -137,7 +137,7 @@ namespace FenteDex.Services.Backup.Communication.Tests
         }
 
         [Theory]
-        [InlineData("00:00", false, true, Skip = "stubs/SqlServer does not answer the index script yet (QUOTENAME, ALTER INDEX ALL ... REORGANIZE, UPDATE STATISTICS)")]
+        [InlineData("00:00", false, true)]
         [InlineData("23:59:59", true, false)]
         public void ScheduledBackup_RearrangesTheIndexesOnceTheirDayAndHourCome(string hour, bool nextKnown, bool runs)
         {

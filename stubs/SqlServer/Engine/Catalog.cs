@@ -43,6 +43,9 @@ namespace FenteDex.Stubs.SqlServer
             @"""sys.default_constraints"" AS SELECT NULL AS name, 0 AS object_id, 0 AS parent_object_id, 0 AS parent_column_id, NULL AS definition WHERE 0",
             @"""sys.extended_properties"" AS SELECT 0 AS class, 0 AS major_id, 0 AS minor_id, NULL AS name, NULL AS value WHERE 0",
             @"""sys.triggers"" AS SELECT name, object_id, parent_object_id AS parent_id, is_disabled, 0 AS is_ms_shipped, 'OBJECT_OR_COLUMN' AS parent_class_desc FROM ""sys.modules"" WHERE type = 'TR'",
+            $@"""sys.dm_os_host_info"" AS SELECT {SqlGen.Lit(OperatingSystem.IsWindows() ? "Windows" : "Linux")} AS host_platform,
+                {SqlGen.Lit(System.Runtime.InteropServices.RuntimeInformation.OSDescription)} AS host_distribution, {SqlGen.Lit(Environment.OSVersion.Version.ToString())} AS host_release,
+                '' AS host_service_pack_level, NULL AS host_sku, 1033 AS os_language_version",
             $@"""information_schema.tables"" AS SELECT t_db_name() AS TABLE_CATALOG, t_sname(m.name) AS TABLE_SCHEMA, t_tname(m.name) AS TABLE_NAME,
                 CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE
                 FROM main.sqlite_master m WHERE ({UserTables}) OR m.type = 'view'",
@@ -55,6 +58,29 @@ namespace FenteDex.Stubs.SqlServer
                 t_db_name() AS TABLE_CATALOG, t_sname(m.name) AS TABLE_SCHEMA, t_tname(m.name) AS TABLE_NAME, 'PRIMARY KEY' AS CONSTRAINT_TYPE
                 FROM main.sqlite_master m JOIN pragma_index_list(m.name) il WHERE {UserTables} AND il.origin = 'pk'",
         };
+
+        /// <summary>sys.databases: what the stand-in's databases are (SQLite files in SIMPLE recovery, online, multi-user,
+        /// checksummed pages) and the options it has none of (0); name, id, date and read-only come from the file.</summary>
+        static readonly string DatabaseColumns = "name nvarchar_128 COLLATE NOCASE, database_id int, source_database_id int, owner_sid varbinary_85 DEFAULT (X'01'), create_date datetime,"
+            + " compatibility_level tinyint DEFAULT 160, collation_name nvarchar_128 DEFAULT 'SQL_Latin1_General_CP1_CI_AS', catalog_collation_type int DEFAULT 0,"
+            + " catalog_collation_type_desc nvarchar_60 DEFAULT 'DATABASE_DEFAULT', user_access tinyint DEFAULT 0, user_access_desc nvarchar_60 DEFAULT 'MULTI_USER',"
+            + " is_read_only bit, state tinyint DEFAULT 0, state_desc nvarchar_60 DEFAULT 'ONLINE', recovery_model tinyint DEFAULT 3, recovery_model_desc nvarchar_60 DEFAULT 'SIMPLE',"
+            + " page_verify_option tinyint DEFAULT 2, page_verify_option_desc nvarchar_60 DEFAULT 'CHECKSUM', snapshot_isolation_state tinyint DEFAULT 0,"
+            + " snapshot_isolation_state_desc nvarchar_60 DEFAULT 'OFF', log_reuse_wait tinyint DEFAULT 0, log_reuse_wait_desc nvarchar_60 DEFAULT 'NOTHING',"
+            + " containment tinyint DEFAULT 0, containment_desc nvarchar_60 DEFAULT 'NONE', delayed_durability int DEFAULT 0, delayed_durability_desc nvarchar_60 DEFAULT 'DISABLED',"
+            + " target_recovery_time_in_seconds int DEFAULT 60, default_language_lcid smallint, default_language_name nvarchar_128, default_fulltext_language_lcid int,"
+            + " default_fulltext_language_name nvarchar_128, two_digit_year_cutoff smallint, service_broker_guid uniqueidentifier DEFAULT '00000000-0000-0000-0000-000000000000',"
+            + " physical_database_name nvarchar_128, replica_id uniqueidentifier, group_database_id uniqueidentifier, resource_pool_id int,"
+            + " is_auto_create_stats_on bit DEFAULT 1, is_auto_update_stats_on bit DEFAULT 1, is_cleanly_shutdown bit DEFAULT 0, is_nested_triggers_on bit, is_transform_noise_words_on bit, "
+            + string.Join(", ", new[] { "is_auto_close_on", "is_auto_shrink_on", "is_in_standby", "is_supplemental_logging_enabled", "is_read_committed_snapshot_on",
+                "is_auto_create_stats_incremental_on", "is_auto_update_stats_async_on", "is_ansi_null_default_on", "is_ansi_nulls_on", "is_ansi_padding_on", "is_ansi_warnings_on",
+                "is_arithabort_on", "is_concat_null_yields_null_on", "is_numeric_roundabort_on", "is_quoted_identifier_on", "is_recursive_triggers_on", "is_cursor_close_on_commit_on",
+                "is_local_cursor_default", "is_fulltext_enabled", "is_trustworthy_on", "is_db_chaining_on", "is_parameterization_forced", "is_master_key_encrypted_by_server",
+                "is_query_store_on", "is_published", "is_subscribed", "is_merge_published", "is_distributor", "is_sync_with_backup", "is_broker_enabled", "is_date_correlation_on",
+                "is_cdc_enabled", "is_encrypted", "is_honor_broker_priority_on", "is_memory_optimized_elevate_to_snapshot_on", "is_federation_member", "is_remote_data_archive_enabled",
+                "is_mixed_page_allocation_on", "is_temporal_history_retention_enabled", "is_result_set_caching_on", "is_accelerated_database_recovery_on",
+                "is_tempdb_spill_to_remote_store", "is_stale_page_detection_on", "is_memory_optimized_enabled", "is_data_retention_enabled", "is_ledger_on", "is_change_feed_enabled",
+                "is_vorder_enabled", "is_optimized_locking_on" }.Select(c => c + " bit DEFAULT 0"));
 
         /// <summary>A stable object id for a SQLite table name.</summary>
         static long ObjId(string local)
@@ -181,16 +207,16 @@ namespace FenteDex.Stubs.SqlServer
             {
                 if (c == "sys.databases" || c == "sys.sysdatabases")
                 {
-                    Exec(st, "DROP TABLE IF EXISTS temp.\"sys.databases\"; CREATE TEMP TABLE \"sys.databases\"(name TEXT COLLATE NOCASE, database_id INTEGER, state INTEGER, state_desc TEXT,"
-                        + " recovery_model_desc TEXT, compatibility_level INTEGER, collation_name TEXT, create_date TEXT, is_read_only INTEGER, user_access_desc TEXT);"
+                    Exec(st, "DROP TABLE IF EXISTS temp.\"sys.databases\"; CREATE TEMP TABLE \"sys.databases\"(" + DatabaseColumns + ");"
                         + " DROP TABLE IF EXISTS temp.\"sys.sysdatabases\"; CREATE TEMP TABLE \"sys.sysdatabases\"(name TEXT COLLATE NOCASE, dbid INTEGER, filename TEXT, crdate TEXT, status INTEGER);");
                     int id = 1;
                     foreach (var db in DatabaseNames())
                     {
                         var path = DbPath(db);
                         var created = System.IO.File.Exists(path) ? System.IO.File.GetCreationTime(path).ToString(SqlValues.DateFormat) : "2020-01-01 00:00:00";
-                        Exec(st, "INSERT INTO temp.\"sys.databases\" VALUES (@n, @i, 0, 'ONLINE', 'SIMPLE', 160, 'SQL_Latin1_General_CP1_CI_AS', @d, 0, 'MULTI_USER');"
-                            + " INSERT INTO temp.\"sys.sysdatabases\" VALUES (@n, @i, @p, @d, 0)", ("@n", db), ("@i", id++), ("@d", created), ("@p", path));
+                        var readOnly = System.IO.File.Exists(path) && (System.IO.File.GetAttributes(path) & System.IO.FileAttributes.ReadOnly) != 0;
+                        Exec(st, "INSERT INTO temp.\"sys.databases\"(name, database_id, create_date, is_read_only, physical_database_name) VALUES (@n, @i, @d, @r, @n);"
+                            + " INSERT INTO temp.\"sys.sysdatabases\" VALUES (@n, @i, @p, @d, 0)", ("@n", db), ("@i", id++), ("@d", created), ("@p", path), ("@r", readOnly ? 1 : 0));
                         if (id == 2) id = 5;
                     }
                 }

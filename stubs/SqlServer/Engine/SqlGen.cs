@@ -162,7 +162,7 @@ namespace FenteDex.Stubs.SqlServer
                             return f.Parameters.Count > 0 ? TypeOf(f.Parameters[0]) : null;
                         case "format": case "upper": case "lower": case "ltrim": case "rtrim": case "trim": case "substring": case "replace":
                         case "replicate": case "concat": case "left": case "right": case "stuff": case "reverse": case "space": case "str":
-                        case "char": case "nchar": case "string_agg":
+                        case "char": case "nchar": case "string_agg": case "quotename":
                             return "nvarchar_4000";
                         default: return null;
                     }
@@ -217,6 +217,9 @@ namespace FenteDex.Stubs.SqlServer
                         case "@@SPID": return "51";
                         case "@@ERROR": case "@@OPTIONS": return "0";
                         case "@@LANGUAGE": return "'us_english'";
+                        case "@@MICROSOFTVERSION":   // major << 24 | minor << 16 | build of the product version
+                            var v = System.Version.Parse(SqliteEngine.ProductVersion);
+                            return ((long)v.Major << 24 | (long)v.Minor << 16 | (long)v.Build).ToString();
                         default: throw new SqlServerException(137, $"Must declare the scalar variable \"{g.Name}\".");
                     }
                 case ParenthesisExpression p: return "(" + E(p.Expression) + ")";
@@ -345,7 +348,7 @@ namespace FenteDex.Stubs.SqlServer
                 case "rand": return "((random() % 1000000 + 1000000) % 1000000 / 1000000.0)";
                 case "object_id": case "schema_id": case "serverproperty": case "len": case "datalength": case "charindex": case "replicate":
                 case "space": case "reverse": case "stuff": case "format": case "floor": case "ceiling": case "power": case "sqrt":
-                case "str": case "eomonth": case "isnumeric": case "checksum":
+                case "str": case "eomonth": case "isnumeric": case "checksum": case "quotename": case "connectionproperty":
                     return $"t_{name}({Args(f)})";
                 case "substring": return $"substr({Args(f)})";
                 case "upper": case "lower": case "ltrim": case "rtrim": case "trim": case "replace": case "abs": case "sign":

@@ -198,9 +198,15 @@ namespace FenteDex.Stubs.SqlServer
             c.CreateFunction("t_schema_id", (string n) => schemaId(n));
             c.CreateFunction("t_serverproperty", (string p) => p?.ToLowerInvariant() switch
             {
-                "engineedition" => (object)3L, "productversion" => "16.0.1000.6", "edition" => "Developer Edition (64-bit)",
+                "engineedition" => (object)3L, "productversion" => SqliteEngine.ProductVersion, "edition" => "Developer Edition (64-bit)", "editionid" => -2139289177L,
                 "productlevel" => "RTM", "machinename" or "servername" => Environment.MachineName, "collation" => "SQL_Latin1_General_CP1_CI_AS",
                 "isfulltextinstalled" => 0L, "isintegratedsecurityonly" => 0L, _ => null,
+            });
+            c.CreateFunction("t_connectionproperty", (string p) => p?.ToLowerInvariant() switch { "net_transport" => "TCP", "protocol_type" => "TSQL", "auth_scheme" => "SQL", _ => null });
+            c.CreateFunction("t_quotename", (string s) => s == null || s.Length > 128 ? null : "[" + s.Replace("]", "]]") + "]");
+            c.CreateFunction("t_quotename", (string s, string q) => s == null || s.Length > 128 ? null : q switch
+            {
+                "'" => "'" + s.Replace("'", "''") + "'", "\"" => "\"" + s.Replace("\"", "\"\"") + "\"", "[" or "]" => "[" + s.Replace("]", "]]") + "]", _ => null,
             });
             c.CreateFunction("t_len", (string s) => s == null ? (long?)null : s.TrimEnd(' ').Length);
             c.CreateFunction("t_datalength", (object s) => Null(s) switch { null => (long?)null, byte[] b => b.Length, string t => Encoding.Unicode.GetByteCount(t), var o => Convert.ToString(o, Inv).Length });

@@ -13,7 +13,8 @@ namespace FenteDex.Stubs.SqlServer
 {
     public sealed partial class SqliteEngine : ISqlEngine
     {
-        public const string Version = "Microsoft SQL Server 2022 (RTM) - 16.0.1000.6 (X64) Developer Edition (stand-in on SQLite)";
+        public const string ProductVersion = "16.0.1000.6";
+        public const string Version = "Microsoft SQL Server 2022 (RTM) - " + ProductVersion + " (X64) Developer Edition (stand-in on SQLite)";
         readonly string folder;
         static readonly object FileLock = new object();
         // Identity values handed out by this process, per database file and table: sessions whose transactions

@@ -185,6 +185,17 @@ namespace FenteDex.Stubs.SqlServer
                 case DropViewStatement dv2:
                     foreach (var o in dv2.Objects) Exec(st, $"DROP VIEW {(dv2.IsIfExists ? "IF EXISTS " : "")}{Q(new SqlGen(st).LocalName(o))}");
                     return None;
+                case AlterIndexStatement ai:
+                    {
+                        // REBUILD/REORGANIZE: SQLite rebuilds the table's indexes (or the one named); other options change nothing here.
+                        var gen = new SqlGen(st);
+                        var local = gen.LocalName(ai.OnName);
+                        if (ai.AlterIndexType == AlterIndexType.Rebuild || ai.AlterIndexType == AlterIndexType.Reorganize)
+                            Exec(st, "REINDEX " + (ai.All ? gen.Table(ai.OnName) : Q(local + "@" + ai.Name.Value)));
+                        return None;
+                    }
+                case CheckpointStatement: Scalar(st, "PRAGMA wal_checkpoint(FULL)"); return None;   // the WAL's pages go into the database file
+                case UpdateStatisticsStatement us: Exec(st, "ANALYZE " + new SqlGen(st).Table(us.SchemaObjectName)); return None;
                 case BackupDatabaseStatement bk: Backup(st, bk); return None;
                 case RestoreStatement rs: return Restore(st, rs);
                 case DbccStatement dbcc: return Dbcc(st, dbcc);

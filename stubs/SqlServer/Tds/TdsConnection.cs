@@ -216,6 +216,7 @@ namespace FenteDex.Stubs.SqlServer.Tds
             }
             catch (SqlServerException e) { error = e; }
             catch (Exception e) { error = new SqlServerException(50000, e.Message); }
+            if (error != null) System.IO.File.AppendAllText("/tmp/sqlstub-err.log", "TMPLOG ERR " + error.Number + " " + error.Message + "\n---\n" + sql + "\n===\n");
 
             byte done = inProc ? (byte)0xFF : (byte)0xFD;
             foreach (var result in results)

@@ -29,6 +29,16 @@ namespace FenteDex.Framework.Model
     /// utilities. Every raw command joins Database.CurrentTransaction when one exists, so its work
     /// commits or rolls back with the EF changes.
     /// </summary>
+    /// <summary>
+    /// The model of a ContextModel depends on its TypeLoad, so EF Core keeps one model per TypeLoad
+    /// instead of reusing the first one it built for every context.
+    /// </summary>
+    internal sealed class TypeLoadModelCacheKeyFactory : IModelCacheKeyFactory
+    {
+        public object Create(DbContext context, bool designTime) =>
+            (context.GetType(), (context as ContextModel)?.prop_TypeLoadProperties, designTime);
+    }
+
     public class ContextModel : DbContext
     {
         /// <summary>
@@ -1178,7 +1188,8 @@ namespace FenteDex.Framework.Model
             optionsBuilder
                 .UseLazyLoadingProxies()
                 .UseSqlServer(prop_ConnectionString, a => { a.CommandTimeout(30); })
-                .AddInterceptors(WithNoLockSqlInterceptor);
+                .AddInterceptors(WithNoLockSqlInterceptor);//TMP
+//TMP
 
             // Sensitive data logging puts parameter values, such as customer data and amounts,
             // into EF logs and exception messages.

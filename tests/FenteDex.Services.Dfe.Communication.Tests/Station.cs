@@ -1,0 +1,128 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Text.RegularExpressions;
+using FenteDex.Framework.CommonsBase;
+using FenteDex.Framework.InfraStandard.Commons;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Model;
+using FenteDex.Framework.Model;
+using Microsoft.Data.SqlClient;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace FenteDex.Services.Dfe.Communication.Tests
+{
+    /// <summary>
+    /// A station in Curitiba-PR: the BeltaDex database (009's script) on the SQL Server stand-in,
+    /// the company with a self-signed A1 certificate, the SEFAZ services of the local table
+    /// (S050) pointed at the SEFAZ stand-in, and the settings of the DFe service.
+    /// </summary>
+    public sealed class Station : IDisposable
+    {
+        public const string Cnpj = "11222333000181";
+        private readonly Process _sql;
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "fentedex-011-" + Guid.NewGuid().ToString("N"));
+
+        public Sefaz.SefazServer Sefaz { get; }
+        public X509Certificate2 Certificate { get; }
+
+        public Station()
+        {
+            var sqlPort = FreePort();
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs", "SqlServer"))) dir = dir.Parent;
+            var dll = Directory.GetFiles(Path.Combine(dir.FullName, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
+                .OrderByDescending(File.GetLastWriteTimeUtc).First();
+            _sql = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {sqlPort} \"{Path.Combine(_folder, "sql")}\"") { RedirectStandardOutput = true, UseShellExecute = false });
+            Assert.StartsWith("listening on", _sql.StandardOutput.ReadLine());
+
+            var sefazPort = FreePort();
+            Sefaz = new Sefaz.SefazServer(sefazPort);
+            Sefaz.Start();
+
+            var serverCs = $"Server=127.0.0.1,{sqlPort};User ID=sa;Password=x;Encrypt=False";
+            using (var master = new SqlConnection(serverCs + ";Database=master"))
+            {
+                master.Open();
+                new SqlCommand("CREATE DATABASE [BeltaDex]", master).ExecuteNonQuery();
+            }
+            using (var connection = new SqlConnection(serverCs + ";Database=BeltaDex"))
+            {
+                connection.Open();
+                var script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Schema", "BeltaDex.sql"));
+                foreach (var batch in Regex.Split(script, @"^GO\r?$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
+                    new SqlCommand(batch, connection).ExecuteNonQuery();
+            }
+
+            BaseController.SettingFileStatic = new FileSettings
+            {
+                Cred_ServerName = $"127.0.0.1,{sqlPort}", Cred_Database = "BeltaDex", Cred_User = "sa", Cred_Password = "x",
+                Cred_UrlWs = "", Config_Dfe_Ambiente = 2, Config_Dfe_IsUseTimeSefaz = true,
+                Config_Dfe_PastaXml = Path.Combine(_folder, "xml")
+            };
+
+            Certificate = SelfSignedA1();
+            using var context = new ContextModel(new BaseController().ConnectionString);
+            context.C005_UF.Add(new C005_UF { C005_ID = 41, C005_Sigla = "PR", C005_Nome = "Parana", C005_NFCe_ValorMaximoPorNF = 200000, C005_NFCe_ValorMaximoSemIDCliente = 10000 });
+            context.C002_Municipios.Add(new C002_Municipios { C002_GeoCodigo = "4106902", C002_Nome = "Curitiba", C002_UF = "PR" });
+            context.Empresa.Add(new Empresa
+            {
+                IDEmpresa = Guid.NewGuid(), Data_Expiração = "31/12/2030", NFeInfo = "0", Contador_EMail = "",
+                RazaoSocial = "Posto Teste Ltda", CNPJ = "11.222.333/0001-81", IE = "9012345678", Endereco = "Av. Sete de Setembro", Numero = "100",
+                Bairro = "Centro", CEP = "80060070", Cidade = "Curitiba", UF = "PR", NumeroTelefone = "4130000000", LastUpdate_ID = 1043,
+                DigitalCertificate = Certificate.Export(X509ContentType.Pfx, "1234"), DigitalCertificate_Senha = "1234"
+            });
+            foreach (var (servico, path, ns) in new[]
+            {
+                (enum_DFe_ServicosSefaz.STATUS_SERVICO_SEFAZ, "NFeStatusServico4", "NFeStatusServico4"),
+                (enum_DFe_ServicosSefaz.Autorizacao, "NFeAutorizacao4", "NFeAutorizacao4"),
+                (enum_DFe_ServicosSefaz.nferetautorizacao, "NFeRetAutorizacao4", "NFeRetAutorizacao4"),
+                (enum_DFe_ServicosSefaz.Evento, "NFeRecepcaoEvento4", "NFeRecepcaoEvento4"),
+            })
+                foreach (var modelo in new[] { "55", "65" })
+                    context.S050_ServicosSefaz.Add(new S050_ServicosSefaz
+                    {
+                        S050_UF = "41", S050_Modelo = modelo, S050_Ambiente = 2, S050_Servico = servico.ToString(), S050_VersaoLayout = "4.00",
+                        S050_Url = $"http://127.0.0.1:{sefazPort}/ws/{path}.asmx", S050_TargetNS = $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}",
+                        S050_SoapAction = $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}/nfe{ns.Replace("NFe", "").Replace("4", "")}", S050_HasHeader = false
+                    });
+            context.SaveChanges();
+        }
+
+        /// <summary>An A1 certificate of the company (CNPJ in the subject), as the tests make it.</summary>
+        private static X509Certificate2 SelfSignedA1()
+        {
+            using var rsa = RSA.Create(2048);
+            var request = new CertificateRequest($"CN=POSTO TESTE LTDA:{Cnpj}, O=ICP-Brasil, C=BR", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            var cert = request.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddYears(1));
+            return X509CertificateLoader.LoadPkcs12(cert.Export(X509ContentType.Pfx, "1234"), "1234", X509KeyStorageFlags.Exportable);
+        }
+
+        private static int FreePort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        public void Dispose()
+        {
+            Sefaz.Dispose();
+            _sql.Kill(true);
+            _sql.WaitForExit();
+            SqlConnection.ClearAllPools();
+            Directory.Delete(_folder, true);
+        }
+    }
+
+    [CollectionDefinition("Station")]
+    public class StationCollection : ICollectionFixture<Station>
+    {
+    }
+}
