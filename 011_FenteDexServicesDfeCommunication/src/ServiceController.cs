@@ -566,9 +566,9 @@ namespace FenteDex.Services.Dfe.Communication
             // wider than their field are not truncated and would make the key longer than 44.
             chave.Append(int.Parse(serieNF).ToString("000"));            //Serie NF [3] - Codigo ERP
             chave.Append(NumeroNF.ToString("000000000"));              //Numero da Nota [9]
-            // Position 34 is "9" in offline contingency. Otherwise it is the configured
-            // environment value.
-            chave.Append(IsContigenciaOff ? "9" : $"{BaseController.SettingFileStatic.Config_Dfe_Ambiente}");      //SystemSetting.TpEmis a ser registrado - Ambiente [1]
+            // Position 34 is the emission type: "9" in offline contingency, otherwise normal
+            // emission ("1"), as the document itself is issued.
+            chave.Append(IsContigenciaOff ? "9" : $"{(int)enum_TipoEmissao.Normal}");      //tpEmis [1]
             chave.Append(int.Parse(codigoNF).ToString("00000000"));           //Codigo Aleatorio DE caracteres 8 [35~8]
             chave.Append(base.CalculatingDv(chave.ToString()));
             return chave.ToString();

@@ -25,7 +25,7 @@ namespace FenteDex.Admin.BackupFunctions
 
                     // Keeps the log from refusing writes once it is full. The oldest entries are
                     // overwritten, with no minimum retention in days.
-                    _eventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+                    SetOverflowPolicy(_eventLog);
                 }
 
                 return _eventLog;
@@ -50,9 +50,24 @@ namespace FenteDex.Admin.BackupFunctions
 
             // A new instance is built on every call and is not cached, unlike EvtLog.
             var evtLog = new EventLog { Source = SVCSource };
-            evtLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+            SetOverflowPolicy(evtLog);
 
             return evtLog;
+        }
+
+        /// <summary>
+        /// Event logs other than Windows' (Mono's file and null logs) have no overflow policy and
+        /// throw NotSupportedException; they are written as they are.
+        /// </summary>
+        private static void SetOverflowPolicy(EventLog log)
+        {
+            try
+            {
+                log.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+            }
+            catch (System.NotSupportedException)
+            {
+            }
         }
     }
 }

@@ -12,6 +12,7 @@ using System.Net.Sockets;
 using Microsoft.Data.SqlClient;
 using Microsoft.SqlServer.Management.Common;
 using Microsoft.SqlServer.Management.Smo;
+using Database = Microsoft.SqlServer.Management.Smo.Database;
 using FenteDex.Admin.ContextModel.Backup;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 

@@ -12,7 +12,7 @@ using System.ServiceProcess;
 using System.Threading;
 using Newtonsoft.Json;
 using FenteDex.Admin.ContextModel.TechAdmin;
-using FenteDex.Admin.FrameworkAdmin.AdminDefault;
+using static FenteDex.Admin.FrameworkAdmin.AdminDefault;
 using FenteDex.Admin.FrameworkAdmin.Library;
 using FenteDex.Admin.FrameworkAdmin.LogMein;
 using FenteDex.Admin.Transacoes.ContasAReceber;
@@ -476,7 +476,7 @@ namespace FenteDex.Admin.Notifiers
                             {
                                 if (!string.IsNullOrEmpty(msg.T016_SMSEmitente) && !string.IsNullOrEmpty(msg.T016_SMSCorpo) &&
                                     !string.IsNullOrEmpty(msg.T016_SMSDestinatario))
-                                    Misc.EnviaSMS(msg.T016_SMSEmitente, msg.T016_SMSCorpo, msg.T016_SMSDestinatario);
+                                    Misc.EnviaSMS(msg.T016_SMSEmitente, msg.T016_SMSDestinatario, msg.T016_SMSCorpo);
                             }
                             catch (Exception ex)
                             {

@@ -12,7 +12,7 @@ namespace DevComponents.DotNetBar
     public enum eButtonStyle { Default, ImageAndText }
     public enum eColorSchemePart { None, PanelBackground, PanelBackground2, PanelBorder, PanelText }
     public enum eCornerType { Square, Rounded }
-    public enum eStyleBorderType { None, Solid }
+    public enum eStyleBorderType { None, Solid, Etched }
     public enum eStyleTextAlignment { Near, Center, Far }
     public enum eShortcut
     {

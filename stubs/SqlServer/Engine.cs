@@ -47,6 +47,7 @@ namespace FenteDex.Stubs.SqlServer
         public int RecordsAffected = -1;     // -1: no count (SELECT returns Rows.Count in DONE anyway)
         public Dictionary<string, object> OutputParams; // values of OUTPUT parameters of an RPC, by name
         public string NewDatabase;           // set after USE: the front end sends the ENVCHANGE
+        public List<(int Number, string Text)> Messages;   // informational messages (INFO tokens) sent before the result
     }
 
     /// <summary>An error sent back as a TDS ERROR token.</summary>

@@ -72,14 +72,14 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             context.Empresa.Add(new Empresa
             {
                 IDEmpresa = Guid.NewGuid(), Data_Expiração = "31/12/2030", NFeInfo = "0", Contador_EMail = "",
-                RazaoSocial = "Posto Teste Ltda", CNPJ = "11.222.333/0001-81", IE = "9012345678", Endereco = "Av. Sete de Setembro", Numero = "100",
+                RazaoSocial = "Posto Teste Ltda", CNPJ = "11.222.333/0001-81", Endereco = "Av. Sete de Setembro", Numero = "100",
                 Bairro = "Centro", CEP = "80060070", Cidade = "Curitiba", UF = "PR", NumeroTelefone = "4130000000", LastUpdate_ID = 1043,
                 DigitalCertificate = Certificate.Export(X509ContentType.Pfx, "1234"), DigitalCertificate_Senha = "1234"
             });
             foreach (var (servico, path, ns) in new[]
             {
                 (enum_DFe_ServicosSefaz.STATUS_SERVICO_SEFAZ, "NFeStatusServico4", "NFeStatusServico4"),
-                (enum_DFe_ServicosSefaz.Autorizacao, "NFeAutorizacao4", "NFeAutorizacao4"),
+                (enum_DFe_ServicosSefaz.Envia, "NFeAutorizacao4", "NFeAutorizacao4"),
                 (enum_DFe_ServicosSefaz.nferetautorizacao, "NFeRetAutorizacao4", "NFeRetAutorizacao4"),
                 (enum_DFe_ServicosSefaz.Evento, "NFeRecepcaoEvento4", "NFeRecepcaoEvento4"),
             })

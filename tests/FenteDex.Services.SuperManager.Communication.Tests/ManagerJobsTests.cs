@@ -22,7 +22,9 @@ public class ManagerJobsTests : IClassFixture<Station>
     [Fact]
     public void A_finished_fueling_is_stored_with_the_pump_totalizer_and_the_tank_sales_then_removed_from_the_concentrator()
     {
-        var soldBefore = _station.WaitFor(c => c.Tanques.Single().Qtde_Vendida, _ => true);
+        double? soldBefore;
+        using (var before = _station.Context())
+            soldBefore = before.Tanques.Single().Qtde_Vendida;
         decimal price = _station.Concentrator.Price("04") / 1000m;
         Assert.True(_station.Concentrator.StartFueling("04"));
         _station.Concentrator.Pump("04", 1700);

@@ -509,6 +509,13 @@ namespace FenteDex.Admin.FrameworkAdmin.Library
             Suporte = 1,
             [Description("Marketing")]
             Marketing = 2,
+            // Names used by callers for accounts of the list above: receivables mail goes out from the
+            // finance account; "Hosting" is the account on the hosted mail server that unknown senders
+            // fall back to (GetIdEmitenteFromEmail), the support one.
+            [Description("Financeiro")]
+            contasareceber = Financeiro,
+            [Description("Suporte")]
+            Hosting = Suporte,
         }
     }
 }

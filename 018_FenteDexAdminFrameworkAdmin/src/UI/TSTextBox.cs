@@ -37,7 +37,9 @@ namespace FenteDex.Admin.FrameworkAdmin.UI
             Upper,
             Lower,
             ProperCase,
-            AgencyOrAccount
+            AgencyOrAccount,
+            Decimal = Standard,
+            Text = None
         }
         public enum TSTextBoxValueBounds
         {
@@ -52,7 +54,8 @@ namespace FenteDex.Admin.FrameworkAdmin.UI
             Decimal,
             Double,
             Single,
-            Custom
+            Custom,
+            Between = Custom
         }
 
         private Label _focusLabel = null;

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.ServiceProcess;
-using FenteDex.Admin.ContextModel.APIs.Commons;
 using FenteDex.Admin.FrameworkAdmin.Library;
 using FenteDex.Admin.FrameworkAdmin.LogMein;
 using FenteDex.Admin.FrameworkAdmin.LogmeinRescueApi;

@@ -364,8 +364,9 @@ namespace FenteDex.Stubs.SqlServer
             devices.Select(d => d.PhysicalDevice is StringLiteral s ? s.Value : null).FirstOrDefault(s => s != null)
             ?? throw new SqlServerException(3201, "Only BACKUP/RESTORE ... TO/FROM DISK = N'file' is supported by the SQL Server stand-in.");
 
-        void Backup(State st, BackupDatabaseStatement bk)
+        IEnumerable<Result> Backup(State st, BackupDatabaseStatement bk)
         {
+            var started = DateTime.UtcNow;
             var name = bk.DatabaseName.Value ?? Convert.ToString(Eval(st, bk.DatabaseName.ValueExpression));
             var path = DbPath(name) ?? throw new SqlServerException(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
             var file = DeviceFile(bk.Devices);
@@ -377,6 +378,16 @@ namespace FenteDex.Stubs.SqlServer
             src.Open();
             dst.Open();
             src.BackupDatabase(dst);
+            // The messages SQL Server gives for a backup (STATS: the percentage done; then the pages copied).
+            using var count = dst.CreateCommand();
+            count.CommandText = "PRAGMA page_count";
+            var pages = Convert.ToInt64(count.ExecuteScalar());
+            var seconds = Math.Max((DateTime.UtcNow - started).TotalSeconds, 0.001);
+            var messages = new List<(int, string)>();
+            if (bk.Options.Any(o => o.OptionKind == BackupOptionKind.Stats)) messages.Add((3211, "100 percent processed."));
+            messages.Add((4035, $"Processed {pages} pages for database '{name}', file '{name}' on file 1."));
+            messages.Add((3014, FormattableString.Invariant($"BACKUP DATABASE successfully processed {pages} pages in {seconds:0.000} seconds ({new FileInfo(file).Length / 1048576.0 / seconds:0.000} MB/sec).")));
+            return new[] { new Result { Messages = messages } };
         }
 
         IEnumerable<Result> Restore(State st, RestoreStatement rs)
@@ -388,7 +399,7 @@ namespace FenteDex.Stubs.SqlServer
             {
                 case RestoreStatementKind.VerifyOnly:
                     if (check != "ok") throw new SqlServerException(3013, "VERIFY DATABASE is terminating abnormally. " + check);
-                    return None;
+                    return new[] { new Result { Messages = new List<(int, string)> { (3262, "The backup set on file 1 is valid.") } } };
                 case RestoreStatementKind.FileListOnly:
                     {
                         var logical = Path.GetFileNameWithoutExtension(file);
@@ -439,7 +450,8 @@ namespace FenteDex.Stubs.SqlServer
                         if (check != "ok") throw new SqlServerException(8939, "Table error: " + check);
                         var fk = Scalar(st, "SELECT count(*) FROM pragma_foreign_key_check");
                         if (fk is long n && n > 0) throw new SqlServerException(8939, $"Table error: {n} rows break foreign keys.");
-                        return None;
+                        if (d.Options.Any(o => o.OptionKind == DbccOptionKind.NoInfoMessages)) return None;
+                        return new[] { new Result { Messages = new List<(int, string)> { (2528, "DBCC execution completed. If DBCC printed error messages, contact your system administrator.") } } };
                     }
                 case DbccCommand.CheckIdent:
                     {

@@ -196,7 +196,7 @@ namespace FenteDex.Stubs.SqlServer
                     }
                 case CheckpointStatement: Scalar(st, "PRAGMA wal_checkpoint(FULL)"); return None;   // the WAL's pages go into the database file
                 case UpdateStatisticsStatement us: Exec(st, "ANALYZE " + new SqlGen(st).Table(us.SchemaObjectName)); return None;
-                case BackupDatabaseStatement bk: Backup(st, bk); return None;
+                case BackupDatabaseStatement bk: return Backup(st, bk);
                 case RestoreStatement rs: return Restore(st, rs);
                 case DbccStatement dbcc: return Dbcc(st, dbcc);
                 default:

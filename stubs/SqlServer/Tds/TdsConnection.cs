@@ -216,11 +216,12 @@ namespace FenteDex.Stubs.SqlServer.Tds
             }
             catch (SqlServerException e) { error = e; }
             catch (Exception e) { error = new SqlServerException(50000, e.Message); }
-            if (error != null) System.IO.File.AppendAllText("/tmp/sqlstub-err.log", "TMPLOG ERR " + error.Number + " " + error.Message + "\n---\n" + sql + "\n===\n");
+            if (error != null && Environment.GetEnvironmentVariable("SQLSTUB_LOG") is string tmplog) System.IO.File.AppendAllText(tmplog, "TMPLOG ERR " + error.Number + " " + error.Message + "\n---\n" + sql + "\n===\n");
 
             byte done = inProc ? (byte)0xFF : (byte)0xFD;
             foreach (var result in results)
             {
+                foreach (var (number, text) in result.Messages ?? new List<(int, string)>()) _out.Info(number, text, ServerName);
                 if (result.NewDatabase != null && !string.Equals(result.NewDatabase, db, StringComparison.Ordinal))
                 {
                     _out.EnvChange(1, result.NewDatabase, db);

@@ -6,11 +6,11 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using FenteDex.Framework.CommonsBase.BaseController;
+using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Services.Backup.Communication;
-using static FenteDex.Framework.CommonsBase.BaseController.SettingFileStatic;
+using static FenteDex.Framework.CommonsBase.BaseController;
 
 namespace FenteDex.Services.View.Backup;
 
@@ -273,9 +273,9 @@ public partial class FrmMain : Form
 
     private void btnDatabase_Click(object sender, EventArgs e)
     {
-        if (treatmentsDatabase.IsCanConnectWithSqlServer(Cred_ServerName, Cred_User, Cred_Password))
+        if (treatmentsDatabase.IsCanConnectWithSqlServer(SettingFileStatic.Cred_ServerName, SettingFileStatic.Cred_User, SettingFileStatic.Cred_Password))
         {
-            var form = new FrmDatabaseList(Cred_ServerName, Cred_User, Cred_Password);
+            var form = new FrmDatabaseList(SettingFileStatic.Cred_ServerName, SettingFileStatic.Cred_User, SettingFileStatic.Cred_Password);
             form.ShowDialog();
 
             // The text is taken from the dialog even when it is closed without a choice, so this
@@ -289,8 +289,8 @@ public partial class FrmMain : Form
             {
                 new FrmCompany().Show();
 
-                lblCompanyName.Text = Config_Bkp_CompanyName ?? string.Empty;
-                lblCompanyCNPJ.Text = Config_Bkp_CompanyCnpj ?? string.Empty;
+                lblCompanyName.Text = SettingFileStatic.Config_Bkp_CompanyName ?? string.Empty;
+                lblCompanyCNPJ.Text = SettingFileStatic.Config_Bkp_CompanyCnpj ?? string.Empty;
             }
         }
         else
@@ -340,7 +340,7 @@ public partial class FrmMain : Form
         }
         // The initialized flag is cleared and saved before the process is killed, because nothing
         // after Kill runs and the settings file would otherwise still mark the app as running.
-        Config_Bkp_Initialized = false;
+        SettingFileStatic.Config_Bkp_Initialized = false;
         SettingFile_Save(enum_ServiceOrApp.APP);
         MessageBox.Show(@"Não esqueça de iniciar o serviço do TSBM.", backupBase.NameApp_BM, MessageBoxButtons.OK, MessageBoxIcon.Information);
         var current = Process.GetCurrentProcess();
@@ -357,7 +357,7 @@ public partial class FrmMain : Form
 
     private void btnPathBackup_Click(object sender, EventArgs e)
     {
-        if (string.IsNullOrEmpty(Config_Bkp_PathBackup))
+        if (string.IsNullOrEmpty(SettingFileStatic.Config_Bkp_PathBackup))
         {
             MessageBox.Show(@"Não existe local de backup configurado!", backupBase.NameApp_BM, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
@@ -365,7 +365,7 @@ public partial class FrmMain : Form
 
         // Only non-empty entries that exist as folders are opened. Missing network paths are
         // skipped without any message.
-        foreach (var item in Config_Bkp_PathBackup?.Split(';').Where(item => !string.IsNullOrEmpty(item)).Where(System.IO.Directory.Exists)!)
+        foreach (var item in SettingFileStatic.Config_Bkp_PathBackup?.Split(';').Where(item => !string.IsNullOrEmpty(item)).Where(System.IO.Directory.Exists)!)
         {
             Process.Start(new ProcessStartInfo(item) { UseShellExecute = true });
         }
@@ -412,20 +412,20 @@ public partial class FrmMain : Form
         // Every schedule and master-backup marker is reset to its minimum or false value and
         // saved, so the next scheduled run treats the store as having no master backup and starts
         // a new one.
-        Config_Bkp_TransferFiles = false;
-        Config_Bkp_MadeDailyBackup = false;
-        Config_Bkp_MadeMasterBackup = false;
-        Config_Bkp_Initialized = false;
-        Config_Bkp_LastBackupMaster = DateTime.MinValue;
-        Config_Bkp_LastBackupSchedule = DateTime.MinValue;
-        Config_Bkp_NextBackupSchedule = DateTime.MinValue;
-        Config_Bkp_DateLastUpload = DateTime.MinValue;
-        Config_Bkp_SizeLastDiff = decimal.Zero;
+        SettingFileStatic.Config_Bkp_TransferFiles = false;
+        SettingFileStatic.Config_Bkp_MadeDailyBackup = false;
+        SettingFileStatic.Config_Bkp_MadeMasterBackup = false;
+        SettingFileStatic.Config_Bkp_Initialized = false;
+        SettingFileStatic.Config_Bkp_LastBackupMaster = DateTime.MinValue;
+        SettingFileStatic.Config_Bkp_LastBackupSchedule = DateTime.MinValue;
+        SettingFileStatic.Config_Bkp_NextBackupSchedule = DateTime.MinValue;
+        SettingFileStatic.Config_Bkp_DateLastUpload = DateTime.MinValue;
+        SettingFileStatic.Config_Bkp_SizeLastDiff = decimal.Zero;
         SettingFile_Save(enum_ServiceOrApp.APP);
 
         // The settings reset above happens whether or not cloud upload is active. This message is
         // only extra notice for the cloud case.
-        if (Config_Bkp_ActiveCloud)
+        if (SettingFileStatic.Config_Bkp_ActiveCloud)
         {
             MessageBox.Show(@"Um novo BACKUP MESTRE será gerado e enviado para as nuvens" +
                             "\nInicialize um novo backup manualmente ou feche o sistema" +
@@ -448,8 +448,8 @@ public partial class FrmMain : Form
         {
             SaveInformationBackupConfigurations();
 
-            lblCompanyName.Text = Config_Bkp_CompanyName;
-            lblCompanyCNPJ.Text = Config_Bkp_CompanyCnpj;
+            lblCompanyName.Text = SettingFileStatic.Config_Bkp_CompanyName;
+            lblCompanyCNPJ.Text = SettingFileStatic.Config_Bkp_CompanyCnpj;
 
             MessageBox.Show(@"Configurações salva com sucesso!" +
                             "\nAs novas configurações só serão aplicadas após a execução do próximo backup agendado.",
@@ -466,7 +466,7 @@ public partial class FrmMain : Form
             return;
         }
 
-        if (!Config_Bkp_ActiveCloud)
+        if (!SettingFileStatic.Config_Bkp_ActiveCloud)
         {
             MessageBox.Show(@"O TSBM não está configurado para enviar backup para as nuvens" +
                             "\nConsulte o gerente de suporte para verificação e autorização para ativar." +
@@ -481,7 +481,7 @@ public partial class FrmMain : Form
         ShowStatusMessage(tipoMensagemEnum.IniciandoBackup);
         // Setting the last-upload date to DateTime.MinValue and saving it before the upload starts
         // makes any date check inside the upload treat the files as never sent.
-        Config_Bkp_DateLastUpload = DateTime.MinValue;
+        SettingFileStatic.Config_Bkp_DateLastUpload = DateTime.MinValue;
         SettingFile_Save(enum_ServiceOrApp.APP);
 
         Task.Run(() =>
@@ -588,7 +588,7 @@ public partial class FrmMain : Form
             {
                 // On a confirmed exit, the initialized flag is cleared and saved so the settings
                 // file no longer marks the app as running.
-                Config_Bkp_Initialized = false;
+                SettingFileStatic.Config_Bkp_Initialized = false;
                 SettingFile_Save(enum_ServiceOrApp.APP);
             }
             else
@@ -603,7 +603,7 @@ public partial class FrmMain : Form
         txtTextoNovoMestre.Text = @"dias";
         // This shows the stored setting, not the value currently typed. Switching modes discards
         // unsaved edits to the value box.
-        nuValorNovoMestre.Text = Config_Bkp_MasterBackupEveryDay.ToString();
+        nuValorNovoMestre.Text = SettingFileStatic.Config_Bkp_MasterBackupEveryDay.ToString();
     }
 
     private void rbFixedHour_CheckedChanged(object sender, EventArgs e)
@@ -619,7 +619,7 @@ public partial class FrmMain : Form
     private void rbPercentage_CheckedChanged(object sender, EventArgs e)
     {
         txtTextoNovoMestre.Text = @"%";
-        nuValorNovoMestre.Text = Config_Bkp_PercentageMadeMasterBackup.ToString();
+        nuValorNovoMestre.Text = SettingFileStatic.Config_Bkp_PercentageMadeMasterBackup.ToString();
     }
 
     private void tbManutencao_Enter(object sender, EventArgs e)
@@ -628,7 +628,7 @@ public partial class FrmMain : Form
 
         // The list is reloaded every time the tab is entered, so it reflects databases created or
         // dropped since the last visit.
-        foreach (var text in treatmentsDatabase.GetDatabaseList(Cred_ServerName, Cred_User, Cred_Password))
+        foreach (var text in treatmentsDatabase.GetDatabaseList(SettingFileStatic.Cred_ServerName, SettingFileStatic.Cred_User, SettingFileStatic.Cred_Password))
         {
             cbDatabaseList.Items.Add(text);
         }

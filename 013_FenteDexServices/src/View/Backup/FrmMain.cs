@@ -6,11 +6,8 @@ using FenteDex.Framework.DigitalWallet;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Framework.InfraStandard.Controller;
 using FenteDex.Framework.Model;
 using FenteDex.Services.Backup.Communication;
-using FenteDex.Services.SuperManager.Communication.Abstracts;
-using FenteDex.Services.View.Broadcast;
 
 namespace FenteDex.Services.View.Backup;
 

@@ -7,7 +7,7 @@ using System.ServiceProcess;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using FenteDex.Framework.CommonsBase.BaseController;
+using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Services.Backup.Communication;
 using static FenteDex.Framework.InfraStandard.Commons.Extensions.enumerators;
@@ -687,17 +687,6 @@ namespace FenteDex.Services.View.Backup
         }
 
         /// <summary>
-        /// The values start at 1. Any other value leaves the status label empty.
-        /// </summary>
-        private enum tipoMensagemEnum
-        {
-            IniciandoBackup = 1,
-            RealizandoBackup = 2,
-            BackupFinalizado = 3,
-            Aguardando = 4,
-            UploadEmAndamento = 5,
-        }
-        /// <summary>
         /// Refresh repaints at once, because callers keep the UI thread busy, with Sleep for
         /// example, before the message loop would paint.
         /// </summary>
@@ -728,5 +717,17 @@ namespace FenteDex.Services.View.Backup
 
         }
 
+    }
+
+    /// <summary>
+    /// The values start at 1. Any other value leaves the status label empty.
+    /// </summary>
+    internal enum tipoMensagemEnum
+    {
+        IniciandoBackup = 1,
+        RealizandoBackup = 2,
+        BackupFinalizado = 3,
+        Aguardando = 4,
+        UploadEmAndamento = 5,
     }
 }

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using FenteDex.DigitalWalletClient.Communication;
 using FenteDex.Framework.CommonsBase.Commons.Extensions;
 using FenteDex.Framework.DigitalWallet;
-using FenteDex.Framework.DigitalWallet.Entidades;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.Infra.Mensagens;
 using FenteDex.Framework.InfraStandard.Proxy;

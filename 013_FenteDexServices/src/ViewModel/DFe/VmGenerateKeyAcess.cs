@@ -6,13 +6,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using FenteDex.Framework.CommonsBase;
-using FenteDex.Framework.Infra.Base.ConfigurationManager;
-using FenteDex.Framework.Infra.Base.Repositorios;
-using FenteDex.Framework.Infra.Base.Services.Boleto.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
-using static FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 
 namespace FenteDex.Services.ViewModel.DFe
 {

@@ -19,8 +19,7 @@ using FenteDex.Framework.InfraStandard.Commons.Extensions;
 
 using FenteDex.Framework.Infra.Mensagens;
 using FenteDex.Framework.CommonsBase;
-using FenteDex.Framework.DfeStandard.Commons;
-using static FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 
 namespace FenteDex.Services.ViewModel.DFe
 {

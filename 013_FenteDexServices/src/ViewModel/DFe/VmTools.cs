@@ -11,7 +11,6 @@ using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Threading;
-using FenteDex.Framework.Automacao.DFe.Commons;
 
 namespace FenteDex.Services.ViewModel.DFe
 {

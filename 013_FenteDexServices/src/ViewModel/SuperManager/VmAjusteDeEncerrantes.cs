@@ -11,14 +11,11 @@ using System.Windows.Input;
 using System.Xml.Serialization;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.Infra;
-using FenteDex.Framework.Infra.Base.ConfigurationManager;
-using FenteDex.Framework.Infra.Base.Repositorios;
-using FenteDex.Framework.Infra.Login;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using FenteDex.Services.SuperManager.Communication;
-using static FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 
 namespace FenteDex.Services.ViewModel.SuperManager
 {

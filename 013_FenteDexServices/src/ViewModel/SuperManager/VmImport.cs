@@ -14,13 +14,12 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.Infra;
-using FenteDex.Framework.Infra.Commons.Extensions;
 using FenteDex.Framework.Infra.Mensagens;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using FenteDex.Services.SuperManager.Communication;
-using static FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using static FenteDex.Framework.InfraStandard.Commons.Extensions.enumerators;
 
 namespace FenteDex.Services.ViewModel.SuperManager

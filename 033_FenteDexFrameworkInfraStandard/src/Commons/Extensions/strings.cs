@@ -266,6 +266,8 @@ namespace FenteDex.Framework.InfraStandard.Commons.Extensions
             return value == null || value.Equals(default(T)) || (value is string s && s.Length == 0);
         }
 
+        public static bool IsNull(this object value) => value == null;
+
         public static byte[] Compress_FileToDB(this string value) => ZipFile.Compress_FileToDB(value);
 
         public static string Decompress_FileToDB(this byte[] value) => ZipFile.Decompress_FileToDB(value);

@@ -1188,8 +1188,8 @@ namespace FenteDex.Framework.Model
             optionsBuilder
                 .UseLazyLoadingProxies()
                 .UseSqlServer(prop_ConnectionString, a => { a.CommandTimeout(30); })
-                .AddInterceptors(WithNoLockSqlInterceptor);//TMP
-//TMP
+                .AddInterceptors(WithNoLockSqlInterceptor)
+                .ReplaceService<IModelCacheKeyFactory, TypeLoadModelCacheKeyFactory>();
 
             // Sensitive data logging puts parameter values, such as customer data and amounts,
             // into EF logs and exception messages.

@@ -16,9 +16,7 @@ using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Proxy;
 using GalaSoft.MvvmLight;
-using static FenteDex.Framework.CommonsBase.Commons.Enumerators;
 using FenteDex.Framework.DigitalWallet;
-using FenteDex.Framework.DigitalWallet.Commons;
 using System.Windows;
 
 
@@ -247,5 +245,9 @@ namespace FenteDex.DigitalWalletClient.Communication
             if (ListAdquirente != null && AdquirenteSelected == null)
                 AdquirenteSelected = ListAdquirente.FirstOrDefault(a => a.Value.ToString() == ((int)enumOp).ToString());
         }
+    }
+
+    public class _vm_baseWallet : _vm_base
+    {
     }
 }

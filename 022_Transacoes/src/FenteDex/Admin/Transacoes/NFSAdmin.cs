@@ -16,6 +16,7 @@ namespace FenteDex.Admin.Transacoes
 	using FenteDex.Framework.DFe;
 	using FenteDex.Framework.DFe.Modelo;
 	using FenteDex.Framework.DFe.NFS;
+	using FenteDex.Framework.Infra.Helpers;
 	using FenteDex.Framework.InfraStandard.Commons;
 	using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 	using FenteDex.Framework.InfraStandard.Commons.Extensions;
@@ -127,7 +128,7 @@ namespace FenteDex.Admin.Transacoes
 				// produce the same name.
 				var nomeArq = String.Format("{0}_{1}_{2}", cliente.C003_CNPJ_CPF.RemoveIlegalChars(), DateTime.Now.ToString("ddMMyyHHmmss"), entModel.T017_NotaFiscalServicoEletronica.T017_NumeroNF); ;
 
-				var doc = DanfeViewModelCreator.CriarDeStringXml(entModel.T017_NotaFiscalServicoEletronica.T017_XmlZip.Decompress_FileToDB(), Documento.NFSe);
+				var doc = DanfeViewModelCreator.CriarDeStringXml(entModel.T017_NotaFiscalServicoEletronica.T017_XmlZip.Decompress_FileToDB(), Orientacao.Retrato, true, Documento.NFSe);
 				this.GeraDanfe_LoadDataBase(doc, emp, t003);
 
 				using (var danfe = new Danfe(doc))
@@ -283,7 +284,7 @@ namespace FenteDex.Admin.Transacoes
 			if (t003.R015_T003xT017.Any() == false)
 				throw new NFSeException("Não existe NFSe Autorizada, para seu devido Cancelamento!");
 
-			var xmlRequest = this.MakeXml_CancelarNfse(t003, t017, emp, TiposSimples.EnumTsCodigoCancelamentoNfse.DuplicidadeNFSe);
+			var xmlRequest = this.MakeXml_CancelarNfse(t003, t017, emp, TiposSimples.EnumTsCodigoCancelamentoNfse.DuplicidadeDaNota);
 			XmlHandler.Validate(xmlRequest, XmlTools.GetXmlSchemaSet("nfse_v2_03_2016", Documento.NFSe));
 			NFSe_CancelarNfseResposta resposta = this.WS_NFSeCancelar(xmlRequest, emp.C014_Usuario_NFSe, emp.C014_Senha_NFSe);
 
@@ -637,12 +638,12 @@ namespace FenteDex.Admin.Transacoes
 					Rps = new NFSe_tcInfRps()
 					{
 						DataEmissao = fSync,
-						Status = ((int)TiposSimples.EnumTsStatusRps.Normal).ToString(),
+						Status = ((int)TiposSimples.EnumTsStatus.Normal).ToString(),
 						IdentificacaoRps = new NFSe_tcIdentificacaoRps()
 						{
 							Numero = emp.C014_UltimoNumeroNFSe.ToString(),
 							Serie = emp.C014_SerieNF,
-							Tipo = ((int)TiposSimples.EnumTsTipoRps.RPS).ToString(),
+							Tipo = ((int)TiposSimples.EnumTsTipoRps.ReciboProvisorioDeServicos).ToString(),
 						},
 					}
 				}
@@ -729,8 +730,8 @@ namespace FenteDex.Admin.Transacoes
 				IssRetido = ((int)enum_SimNao.Nao).ToString(),
 				ItemListaServico = emp.C014_ListaServicoNFSe,
 				MunicipioIncidencia = endEmp.C001_Municipios.C001_IBGE.ToString(),
-				ResponsavelRetencao = ((int)TiposSimples.EnumTsResponsavelRetencao.ServicoPrestado).ToString(),
-				Valores = new NFSe_tcValoresDeclaracaoServico()
+				ResponsavelRetencao = ((int)TiposSimples.EnumTsResponsavelRetencao.Tomador).ToString(),
+				Valores = new NFSe_tcValoresNfse()
 				{
 					Aliquota = emp.C014_AliquotaISS.FormatValue(2),
 					DescontoCondicionado = "0.00",

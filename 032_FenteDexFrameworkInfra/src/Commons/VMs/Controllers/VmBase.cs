@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Input;
+using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace FenteDex.Framework.Infra.Commons.VMs.Controllers
@@ -35,5 +36,16 @@ namespace FenteDex.Framework.Infra.Commons.VMs.Controllers
         {
             CallbackReceived = result;
         }
+
+        private RelayCommand _saveCommand;
+
+        /// <summary>
+        /// The view's save button: runs _save while CanSave holds.
+        /// </summary>
+        public ICommand SaveCommand => _saveCommand ??= new RelayCommand(_save, () => CanSave);
+
+        protected virtual void _save() { }
+
+        protected virtual bool CanSave => true;
     }
 }

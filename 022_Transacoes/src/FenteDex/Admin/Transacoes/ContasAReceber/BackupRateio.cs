@@ -1,6 +1,5 @@
 using System;
 using FenteDex.Admin.ContextModel;
-using FenteDex.Admin.ContextModel.ApagueDepois;
 
 namespace FenteDex.Admin.Transacoes.ContasAReceber
 {

@@ -5,7 +5,6 @@ using FenteDex.Admin.ContextModel.TechAdmin;
 using FenteDex.Admin.FrameworkAdmin;
 using FenteDex.Admin.Security;
 using FenteDex.Framework.BoletoStandard;
-using FenteDex.Framework.BoletoStandard.Extensions;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 
 namespace FenteDex.Admin.Transacoes.ContasAReceber

@@ -1,8 +1,5 @@
 using System;
 using FenteDex.Admin.ContextModel;
-using FenteDex.Admin.ContextModel.ApagueDepois;
-using FenteDex.Admin.Transacoes.ContasAReceber.ViewModels.Cls;
-using FenteDex.Framework.InfraStandard.DOs;
 
 
 namespace FenteDex.Admin.Transacoes.ContasAReceber

@@ -12,9 +12,10 @@ using FenteDex.Admin.ContextModel.TechAdmin;
 using FenteDex.Admin.FrameworkAdmin;
 using FenteDex.Admin.FrameworkAdmin.Library;
 using FenteDex.Framework.DFe;
-using FenteDex.Framework.DFe.Extensions;
 using FenteDex.Framework.DFe.Modelo;
 using FenteDex.Framework.DFe.NFS;
+using FenteDex.Framework.InfraStandard.Commons;
+using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.DataContracts;
 using FenteDex.Framework.Infra.Extensions;
@@ -129,7 +130,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 var nome = String.Format("{0}_{1}_{2}", cliente.C003_CNPJ_CPF.RemoveIlegalChars(), System.DateTime.Now.ToString("ddMMyyHHmmss"), titulo.T017_NotaFiscalServicoEletronica.T017_NumeroNF);
 
                 //Monta a danfe
-                var model = DanfeViewModelCreator.CriarDeStringXml(ZipFile.Decompress_FileToDB(titulo.T017_NotaFiscalServicoEletronica.T017_XmlZip), Documento.NFPS, Orientacao.Retrato, true);
+                var model = DanfeViewModelCreator.CriarDeStringXml(ZipFile.Decompress_FileToDB(titulo.T017_NotaFiscalServicoEletronica.T017_XmlZip), Orientacao.Retrato, true, Documento.NFSe);
                 this.GeraDanfe_LoadDataBase(model, emp, t003);
 
                 using (var danfe = new Danfe(model))
@@ -162,7 +163,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         private Boolean EnvioNFSe(List<T003_Titulos> t003, C003_EntidadesDeRelacionamentos cliente, C014_Empresa emp, decimal valorDocumento, DateTime DataMov)
         {
             var reqestXml = this.MakeXml_EnvioGerarNfse(cliente, emp, valorDocumento, DataMov);
-            XmlHandler.Validate(reqestXml, XmlTools.GetXmlSchemaSet("nfse_v2_03_2016", Documento.NFPS));
+            XmlHandler.Validate(reqestXml, XmlTools.GetXmlSchemaSet("nfse_v2_03_2016", Documento.NFSe));
             var response = this.WS_NFSeGerarEnvio_Post(reqestXml, emp.C014_Usuario_NFSe, emp.C014_Senha_NFSe);
             // Only the first CompNfse is read. A response with an empty list throws here, after
             // the invoice has already been issued remotely, and nothing gets stored on the bill.
@@ -207,7 +208,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
             // ASSINAMENTO XMLS
             var reqestXml = this.MakeXml_EnvioLoteRps(t003, emp, iNumeroLote);
-            XmlHandler.Validate(reqestXml, XmlTools.GetXmlSchemaSet("nfse_v2_03_2016", Documento.NFPS));
+            XmlHandler.Validate(reqestXml, XmlTools.GetXmlSchemaSet("nfse_v2_03_2016", Documento.NFSe));
 
             var dadosServico = new ServicoSefaz
             {
@@ -235,8 +236,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 throw new NFSeException("Não existe NFSe Autorizada, para seu devido Cancelamento!");
 
             // GERA XML INICIAL + ASSINAR
-            var reqestXml = MakeXml_CancelarNfse(t003, t017, emp, TiposSimples.EnumTsCodigoCancelamentoNfse.Erro_na_emissao);
-            XmlHandler.Validate(reqestXml, XmlTools.GetXmlSchemaSet("nfse_v2_03_2016", Documento.NFPS));
+            var reqestXml = MakeXml_CancelarNfse(t003, t017, emp, TiposSimples.EnumTsCodigoCancelamentoNfse.ErroNaEmissao);
+            XmlHandler.Validate(reqestXml, XmlTools.GetXmlSchemaSet("nfse_v2_03_2016", Documento.NFSe));
 
             var response = this.WS_NFSeCancelar(reqestXml, emp.C014_Usuario_NFSe, emp.C014_Senha_NFSe);
 
@@ -302,8 +303,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
             try
             {
                 //Cria xml
-                XNamespace xnamespace = NamespacesDFe.GetNamespaceX(Documento.NFPS);
-                var xml = new XElement(XName.Get("enviNFe", NamespacesDFe.GetNamespace(Documento.NFPS)),
+                XNamespace xnamespace = NamespacesDFe.GetNamespaceX(Documento.NFSe);
+                var xml = new XElement(XName.Get("enviNFe", NamespacesDFe.GetNamespace(Documento.NFSe)),
                                         new XAttribute("versao", servicedata.Versao),
                                             new XElement(xnamespace + "idLote", DateTime.Now.ToString("yyyyMMddhhmmss") + "1"),
                                             new XElement(xnamespace + "indSinc", (syncrequest ? "1" : "0")),
@@ -364,7 +365,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                     // The response element is looked up by the name of the type T in the NFPS
                     // namespace. If that type is renamed, the match fails and the error below is
                     // thrown.
-                    var element = doc.Descendants(typeof(T).Name.GetXName(Documento.NFPS)).FirstOrDefault();
+                    var element = doc.Descendants(typeof(T).Name.GetXName(Documento.NFSe)).FirstOrDefault();
                     if (element == null)
                         throw new InvalidCastException("Não foi retornado uma resposta da SEFAZ...");
 
@@ -574,19 +575,19 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                     Competencia = dataEmissao,
                     Prestador = this.GetPrestador(emp),
                     Tomador = this.GetTomador(c003),
-                    IncentivoFiscal = ((Int32)NFSe_tcSimNao.Não).ToString(),
-                    OptanteSimplesNacional = ((Int32)NFSe_tcSimNao.Não).ToString(),
+                    IncentivoFiscal = ((Int32)TiposSimples.EnumTsSimNao.Nao).ToString(),
+                    OptanteSimplesNacional = ((Int32)TiposSimples.EnumTsSimNao.Nao).ToString(),
                     Servico = this.GetServico(c003, emp, valorDocumento),
 
                     Rps = new NFSe_tcInfRps
                     {
                         DataEmissao = dataEmissao,
-                        Status = ((Int32)NFSe_tcStatus.Normal).ToString(),
+                        Status = ((Int32)TiposSimples.EnumTsStatus.Normal).ToString(),
                         IdentificacaoRps = new NFSe_tcIdentificacaoRps
                         {
                             Numero = (emp.C014_UltimoNumeroNFSe + 1).ToString(),
                             Serie = emp.C014_SerieNF,
-                            Tipo = ((Int32)NFSe_tcTipoRps.RPS).ToString(),
+                            Tipo = ((Int32)TiposSimples.EnumTsTipoRps.ReciboProvisorioDeServicos).ToString(),
                         },
                     },
                 },
@@ -680,13 +681,13 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
                 CodigoTributacaoMunicipio = emp.C014_CodigoTributacaoMunicipio_ISS,
                 Discriminacao = listaServicos.Servico.ToUpper(),
-                ExigibilidadeISS = ((Int32)NFSe_tcExigibilidadeISS.Exigivel).ToString(),
-                IssRetido = ((Int32)NFSe_tcSimNao.Não).ToString(),
+                ExigibilidadeISS = ((Int32)TiposSimples.EnumTsExigibilidadeISS.Exigivel).ToString(),
+                IssRetido = ((Int32)TiposSimples.EnumTsSimNao.Nao).ToString(),
                 ItemListaServico = emp.C014_ListaServicoNFSe,
                 MunicipioIncidencia = empEndereco.C001_Municipios.C001_IBGE.ToString(),
-                ResponsavelRetencao = ((Int32)NFSe_tcResponsavelRetencao.Tomador).ToString(),
+                ResponsavelRetencao = ((Int32)TiposSimples.EnumTsResponsavelRetencao.Tomador).ToString(),
 
-                Valores = new NFSe_tcValoresDeclaracaoServico
+                Valores = new NFSe_tcValoresNfse
                 {
                     Aliquota = emp.C014_AliquotaISS.FormatValue(2),
                     DescontoCondicionado = "0.00",

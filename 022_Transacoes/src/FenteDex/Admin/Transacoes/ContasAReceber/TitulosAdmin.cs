@@ -96,7 +96,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         /// Returns null for a null title. Otherwise it prefers the link flagged as default
         /// customer, then the first link. It throws when the title has no customer link at all.
         /// </summary>
-        public static C003_EntidadesDeRelacionamentos Get_ClientePadrao(T003_Titulos t003)
+        public static C003_EntidadesDeRelacionamentos Get_ClientePadrao(this T003_Titulos t003)
         {
             if (t003 == null)
                 return null;
@@ -115,7 +115,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         /// kind. When the address navigation is not loaded but its ID is set, the address is read
         /// by ID from a new context. It throws when there is no address link.
         /// </summary>
-        public static C002_Enderecos Get_EnderecoPadrao(C003_EntidadesDeRelacionamentos c003)
+        public static C002_Enderecos Get_EnderecoPadrao(this C003_EntidadesDeRelacionamentos c003)
         {
             C002_Enderecos obj;
 

@@ -15,7 +15,6 @@ using FenteDex.Admin.FrameworkAdmin.UI;
 using FenteDex.Admin.Security;
 using FenteDex.Admin.Transacoes.Properties;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using Janus.Data;
 using Janus.Windows.GridEX;
 
 namespace FenteDex.Admin.Transacoes.ContasAReceber

@@ -7,7 +7,6 @@ using FenteDex.Admin.Security;
 using FenteDex.Admin.Transacoes.Properties;
 using FenteDex.Framework.BoletoStandard;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
-using FenteDex.Admin.Transacoes.Comercial;
 using FenteDex.Admin.Bases;
 using FenteDex.Admin.FrameworkAdmin;
 

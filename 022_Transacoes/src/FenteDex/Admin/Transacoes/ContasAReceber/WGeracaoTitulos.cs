@@ -7,7 +7,6 @@ using FenteDex.Admin.FrameworkAdmin;
 using FenteDex.Admin.Security;
 using System.Collections.Generic;
 using System.Linq;
-using FenteDex.Admin.Transacoes.Holding;
 
 namespace FenteDex.Admin.Transacoes.ContasAReceber
 {

@@ -1,0 +1,1 @@
+namespace FenteDex.Framework.DFe { public class StatusOperacionalResposta : SatResposta { public StatusOperacionalResposta():base("","",null){} } }

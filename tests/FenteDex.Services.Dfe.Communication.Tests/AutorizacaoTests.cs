@@ -1,0 +1,87 @@
+using FenteDex.Framework.CommonsBase;
+using FenteDex.Framework.InfraStandard.Model;
+using FenteDex.Framework.Model;
+using Microsoft.EntityFrameworkCore;
+using Xunit;
+
+namespace FenteDex.Services.Dfe.Communication.Tests
+{
+    [Collection("Station")]
+    public class AutorizacaoTests
+    {
+        private readonly Station _station;
+
+        public AutorizacaoTests(Station station) => _station = station;
+
+        /// <summary>
+        /// A sale of one item invoiced on an NF-e and queued for authorization (T008 type 0): the
+        /// Manager picks the request up, builds and signs the document, the SEFAZ authorizes it,
+        /// and the protocol is kept in T009 while the request leaves the queue.
+        /// </summary>
+        [Fact]
+        public void Manager_AuthorizesAQueuedNFe_AndStoresTheProtocol()
+        {
+            const int idNf = 501;
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == "55"))
+                    context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "55", Descrição = "NF-e", Modelo = "55", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
+                context.C003_UnidadesDeMedida.Add(new C003_UnidadesDeMedida { C003_Unidade = "UN", C003_Descricao = "Unidade" });
+                context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102", S010_Descricao = "Venda de mercadoria adquirida de terceiros", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true, S010_IsPermitidoParaNFCe = true });
+                context.Produtos.Add(new Produtos
+                {
+                    Codigo = "100", Descrição = "OLEO LUBRIFICANTE 1L", Unidade = "UN", NCM = "27101932", CEST = "0600700", CodigoDeBarra = "SEM GTIN",
+                    IAT = "A", IPPT = "T", CST_Entrada = "00", CST_Saida = "00", TipoTributacao_PISCOFINS = "T", PISCOFINS_CST_Entrada = "50",
+                    PISCOFINS_CST_Saida = "01", COFINS_CST_Entrada = "50", COFINS_CST_Saida = "01", TipoDeItemParaSPEDFISCAL = "00",
+                    BonificacaoBrinde_Tipo = "N", Synch_ID = Guid.NewGuid()
+                });
+                context.Movimentacoes_em_Vendas.Add(new Movimentacoes_em_Vendas
+                {
+                    IdVenda = 9001, Codigo_Produto = "100", Descricao = "OLEO LUBRIFICANTE 1L", Qtde = 2, Valor_Unitario = 25, Valor_Venda = 50,
+                    Unidade = "UN", IAT = "A", IPPT = "T", CST_ICMS = "00", Aliquota = 18, BaseDeCalculo_ICMS = 50, Valor_ICMS = 9, S010_ID = "5.102",
+                    CST_PISCOFINS = "01", CST_COFINS = "01", Data_Movimento = DateTime.Today, Data_ECF = DateTime.Today
+                });
+                context.NotasFiscais_Movimentos.Add(new NotasFiscais_Movimentos
+                {
+                    Codigo = idNf, Codigo_Modelo = "55", Numero_Nota_Fiscal = 123, DataHora_Movimento = DateTime.Now, S010_ID = "5.102",
+                    CodigoAleatorio = "12345678", Finalidade = 1, IsEmissaoPropria = true,
+                    ValorTotalDosProdutos = 50, ValorTotalDaNota = 50, ValorBaseDeCalculoDoICMS = 50, ValorDoICMS = 9
+                });
+                context.NotasFiscais_Itens.Add(new NotasFiscais_Itens { Codigo_NF = idNf, Codigo_Venda = 9001 });
+                context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes
+                {
+                    T008_IDNF = idNf, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "55"
+                });
+                context.SaveChanges();
+            }
+
+            var manager = new Manager(false);
+            manager.StartTask();
+            T009_Nfe_Retornos t009 = null;
+            try
+            {
+                var until = DateTime.Now.AddSeconds(60);
+                while (DateTime.Now < until)
+                {
+                    Thread.Sleep(500);
+                    using var context = new ContextModel(new BaseController().ConnectionString);
+                    t009 = context.T009_Nfe_Retornos.AsNoTracking().FirstOrDefault(t => t.T009_IDNF == idNf && t.T009_Protocolo != null);
+                    if (t009 != null) break;
+                    var erro = context.T008_Nfe_Solicitacoes.AsNoTracking().Where(t => t.T008_IDNF == idNf).Select(t => t.T008_MensagemErro).FirstOrDefault();
+                    Assert.True(string.IsNullOrEmpty(erro), erro);
+                }
+            }
+            finally
+            {
+                manager.StopTask();
+            }
+
+            Assert.NotNull(t009);
+            var autorizada = Assert.Single(_station.Sefaz.Autorizadas);
+            Assert.Equal(autorizada.Key, t009.T009_ChaveAcesso);
+            Assert.Equal(autorizada.Value.nProt, t009.T009_Protocolo);
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                Assert.False(context.T008_Nfe_Solicitacoes.Any(t => t.T008_IDNF == idNf && t.T008_Tipo == 0));
+        }
+    }
+}
