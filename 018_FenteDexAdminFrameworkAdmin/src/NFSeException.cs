@@ -15,6 +15,14 @@ namespace FenteDex.Admin.FrameworkAdmin
             Message = $"NFSe: {message}";
         }
 
+        /// <summary>isRefaz: the server asks for the same request to be sent again.</summary>
+        public NFSeException(string message, bool isRefaz) : this(message)
+        {
+            IsRefaz = isRefaz;
+        }
+
+        public bool IsRefaz { get; }
+
         protected NFSeException(SerializationInfo info, StreamingContext context) : base()
         {
         }

@@ -10,6 +10,7 @@ namespace FenteDex.Stubs.SqlServer
     {
         public string Database = "master";
         public string AppName = "";
+        public string UserName = "sa";          // the login (LOGIN7)
         public object LastIdentity;          // SCOPE_IDENTITY() / @@IDENTITY
         public int LastRowCount;             // @@ROWCOUNT
         public bool NoCount;                 // SET NOCOUNT ON

@@ -7,7 +7,7 @@ namespace FenteDex.Framework.Infra.Mensagens
     /// </summary>
     public class ErrorHandlingMessage : NotificationMessage<string>
     {
-        public ErrorHandlingMessage(string content, string notification) : base(content, notification)
+        public ErrorHandlingMessage(string content, string notification = null) : base(content, notification)
         {
         }
     }

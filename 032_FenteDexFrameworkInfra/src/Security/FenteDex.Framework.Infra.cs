@@ -75,6 +75,16 @@ namespace FenteDex.Framework.Infra.Enums.Intpos
             [Description("CEL")]
             RecargaCelular = 10,
 
+            // Names used by the TEF screen (013): aliases of the header they stand for.
+            [Description("ADM")]
+            administrativo = Administrativo,
+            [Description("CRT")]
+            Pagamento = Transacao,
+            [Description("CNC")]
+            Desfazimento = Cancelamento,
+            [Description("NCN")]
+            Desfazimento_prox_pagamento = Transacao_NaoConfirmacao,
+
         }
 }
 

@@ -46,6 +46,8 @@ namespace FenteDex.Stubs.SqlServer
             $@"""sys.dm_os_host_info"" AS SELECT {SqlGen.Lit(OperatingSystem.IsWindows() ? "Windows" : "Linux")} AS host_platform,
                 {SqlGen.Lit(System.Runtime.InteropServices.RuntimeInformation.OSDescription)} AS host_distribution, {SqlGen.Lit(Environment.OSVersion.Version.ToString())} AS host_release,
                 '' AS host_service_pack_level, NULL AS host_sku, 1033 AS os_language_version",
+            @"""sys.dm_hadr_cluster"" AS SELECT NULL AS cluster_name, NULL AS quorum_type, NULL AS quorum_type_desc, NULL AS quorum_state, NULL AS quorum_state_desc WHERE 0",
+            @"""sys.database_files"" AS SELECT * FROM temp.""sys.master_files"" WHERE database_id = t_db_id()",
             $@"""information_schema.tables"" AS SELECT t_db_name() AS TABLE_CATALOG, t_sname(m.name) AS TABLE_SCHEMA, t_tname(m.name) AS TABLE_NAME,
                 CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE
                 FROM main.sqlite_master m WHERE ({UserTables}) OR m.type = 'view'",
@@ -218,6 +220,25 @@ namespace FenteDex.Stubs.SqlServer
                         Exec(st, "INSERT INTO temp.\"sys.databases\"(name, database_id, create_date, is_read_only, physical_database_name) VALUES (@n, @i, @d, @r, @n);"
                             + " INSERT INTO temp.\"sys.sysdatabases\" VALUES (@n, @i, @p, @d, 0)", ("@n", db), ("@i", id++), ("@d", created), ("@p", path), ("@r", readOnly ? 1 : 0));
                         if (id == 2) id = 5;
+                    }
+                }
+                else if (c == "sys.configurations")
+                    Exec(st, "CREATE TEMP VIEW IF NOT EXISTS \"sys.configurations\" AS SELECT configuration_id, name, value, minimum, maximum, value_in_use, description,"
+                        + $" is_dynamic, is_advanced FROM {MasterSchema(st)}.__tsql_config");
+                else if (c == "sys.master_files" || c == "sys.database_files")
+                {
+                    // Each database has its SQLite file as data file (1) and its write-ahead log as log file (2); sizes in 8 KB pages.
+                    Exec(st, "DROP TABLE IF EXISTS temp.\"sys.master_files\"; CREATE TEMP TABLE \"sys.master_files\"(database_id int, file_id int, file_guid uniqueidentifier, type tinyint,"
+                        + " type_desc nvarchar_60, data_space_id int, name nvarchar_128 COLLATE NOCASE, physical_name nvarchar_260, state tinyint DEFAULT 0, state_desc nvarchar_60 DEFAULT 'ONLINE',"
+                        + " size int, max_size int DEFAULT -1, growth int DEFAULT 8192, is_media_read_only bit DEFAULT 0, is_read_only bit DEFAULT 0, is_sparse bit DEFAULT 0,"
+                        + " is_percent_growth bit DEFAULT 0, is_name_reserved bit DEFAULT 0)");
+                    foreach (var db in DatabaseNames())
+                    {
+                        var path = DbPath(db);
+                        long Pages(string f) => System.IO.File.Exists(f) ? (new System.IO.FileInfo(f).Length + 8191) / 8192 : 0;
+                        Exec(st, "INSERT INTO temp.\"sys.master_files\"(database_id, file_id, type, type_desc, data_space_id, name, physical_name, size)"
+                            + " VALUES (t_db_id(@n), 1, 0, 'ROWS', 1, @n, @p, @s), (t_db_id(@n), 2, 1, 'LOG', 0, @n || '_log', @p || '-wal', @l)",
+                            ("@n", db), ("@p", path), ("@s", Pages(path)), ("@l", Pages(path + "-wal")));
                     }
                 }
                 else if (Scalar(st, "SELECT count(*) FROM temp.sqlite_master WHERE name = @n", ("@n", c)) is long k && k == 0)

@@ -56,9 +56,9 @@ namespace FenteDex.Stubs.SqlServer
             else foreach (var n in names) Exec(st, "UPDATE __tsql_module SET disabled = @d WHERE type = 'TR' AND name = @n", ("@d", enable ? 0 : 1), ("@n", n));
         }
 
-        static TSqlStatement Module(State st, string name, string type)
+        static TSqlStatement Module(State st, string name, string type, string db = null)
         {
-            var sql = Scalar(st, "SELECT sql FROM __tsql_module WHERE name = @n AND type = @t", ("@n", name), ("@t", type)) as string;
+            var sql = Scalar(st, $"SELECT sql FROM {(db == null ? "" : Q(db) + ".")}__tsql_module WHERE name = @n AND type = @t", ("@n", name), ("@t", type)) as string;
             return sql == null ? null : Parse(sql).Batches[0].Statements[0];
         }
 
@@ -113,7 +113,9 @@ namespace FenteDex.Stubs.SqlServer
         object CallFunction(State st, object[] args)
         {
             var name = (string)args[0];
-            if (!(Module(st, name, "FN") is FunctionStatementBody fn)) throw new SqlServerException(4121, $"Cannot find either column \"dbo\" or the user-defined function or aggregate \"{name}\", or the name is ambiguous.");
+            var db = name.Contains(':') ? name.Substring(0, name.IndexOf(':')) : null;
+            if (db != null) name = name.Substring(db.Length + 1);
+            if (!(Module(st, name, "FN", db) is FunctionStatementBody fn)) throw new SqlServerException(4121, $"Cannot find either column \"dbo\" or the user-defined function or aggregate \"{name}\", or the name is ambiguous.");
             var vars = new Dictionary<string, (object, string)>(StringComparer.OrdinalIgnoreCase);
             for (int i = 0; i < fn.Parameters.Count; i++)
             {

@@ -331,7 +331,15 @@ namespace FenteDex.Stubs.SqlServer
                                         all.AddRange(Execute(st.Session, cmd.Replace("?", $"[{schema}].[{table}]"), null).ToList());
                                     return all;
                                 }
-                            case "sp_configure": case "sp_addextendedproperty": case "sp_updateextendedproperty": case "sp_reset_connection":
+                            case "xp_instance_regread": case "xp_regread":
+                                {
+                                    // The stand-in keeps no registry: every value reads as not set (an OUTPUT variable gets NULL, a query no rows).
+                                    var output = args.Skip(3).FirstOrDefault(a => a.IsOutput)?.ParameterValue as VariableReference;
+                                    if (output != null) { Assign(st, output.Name, null); return None; }
+                                    return new[] { new Result { Columns = new List<ResultColumn> { SqlValues.Column("Value", "nvarchar_128"), SqlValues.Column("Data", "nvarchar_4000") } } };
+                                }
+                            case "sp_configure": return Configure(st, Convert.ToString(Arg("@configname", 0)), Arg("@configvalue", 1));
+                            case "sp_addextendedproperty": case "sp_updateextendedproperty": case "sp_reset_connection":
                                 return None;
                             default:
                                 return CallProcedure(st, pr, spec.Variable) ?? throw new SqlServerException(2812, $"Could not find stored procedure '{pr.ProcedureReference.ProcedureReference.Name.BaseIdentifier.Value}'.");
@@ -339,6 +347,44 @@ namespace FenteDex.Stubs.SqlServer
                     }
                 default: throw new SqlServerException(40000, "This form of EXECUTE is not supported by the SQL Server stand-in.");
             }
+        }
+
+        /// <summary>The schema name of master on this connection (attached when another database is current).</summary>
+        string MasterSchema(State st)
+        {
+            if (st.Database == "master") return "main";
+            if (!(Scalar(st, "SELECT count(*) FROM pragma_database_list WHERE name = 'master'") is long n && n > 0)) Exec(st, "ATTACH DATABASE @p AS master", ("@p", DbPath("master")));
+            return "master";
+        }
+
+        /// <summary>sp_configure [name [, value]]: lists the options or sets one (RECONFIGURE puts dynamic ones in use).
+        /// Advanced options are seen only with 'show advanced options' on, as SQL Server does.</summary>
+        IEnumerable<Result> Configure(State st, string name, object value)
+        {
+            var m = MasterSchema(st);
+            var rows = new List<(string Name, long Min, long Max, long Value, long InUse)>();
+            using (var cmd = st.Conn.CreateCommand())
+            {
+                cmd.CommandText = $"SELECT name, minimum, maximum, value, value_in_use FROM {m}.__tsql_config WHERE (@n IS NULL OR name LIKE @n || '%')"
+                    + $" AND (is_advanced = 0 OR (SELECT value_in_use FROM {m}.__tsql_config WHERE configuration_id = 518) = 1) ORDER BY name";
+                cmd.Parameters.AddWithValue("@n", (object)name ?? DBNull.Value);
+                using var r = cmd.ExecuteReader();
+                while (r.Read()) rows.Add((r.GetString(0), r.GetInt64(1), r.GetInt64(2), r.GetInt64(3), r.GetInt64(4)));
+            }
+            if (name != null && rows.Any(x => x.Name.Equals(name, StringComparison.OrdinalIgnoreCase))) rows = rows.Where(x => x.Name.Equals(name, StringComparison.OrdinalIgnoreCase)).ToList();
+            if (name != null && rows.Count != 1) throw new SqlServerException(15123, $"The configuration option '{name}' does not exist, or it may be an advanced option.");
+            if (value == null)
+            {
+                var list = new Result { Columns = new List<ResultColumn> { SqlValues.Column("name", "nvarchar_35"), SqlValues.Column("minimum", "int"), SqlValues.Column("maximum", "int"),
+                    SqlValues.Column("config_value", "int"), SqlValues.Column("run_value", "int") } };
+                foreach (var x in rows) list.Rows.Add(new object[] { x.Name, (int)x.Min, (int)x.Max, (int)x.Value, (int)x.InUse });
+                return new[] { list };
+            }
+            var v = Convert.ToInt64(value, System.Globalization.CultureInfo.InvariantCulture);
+            var o = rows[0];
+            if (v < o.Min || v > o.Max) throw new SqlServerException(15129, $"'{v}' is not a valid value for configuration option '{o.Name}'.");
+            Exec(st, $"UPDATE {m}.__tsql_config SET value = @v WHERE name = @n", ("@v", v), ("@n", o.Name));
+            return new[] { new Result { Messages = new List<(int, string)> { (15457, $"Configuration option '{o.Name}' changed from {o.Value} to {v}. Run the RECONFIGURE statement to install.") } } };
         }
 
         void RestoreVars(Session session, Dictionary<string, (object, string)> saved)

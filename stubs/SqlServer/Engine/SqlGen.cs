@@ -61,6 +61,8 @@ namespace FenteDex.Stubs.SqlServer
             {
                 var c = ((schema == null || schema.Equals("dbo", StringComparison.OrdinalIgnoreCase) ? "sys" : schema) + "." + name).ToLowerInvariant();
                 Catalog.Add(c);
+                if (c == "sys.database_files" && db != null && !db.Equals(state.Database, StringComparison.OrdinalIgnoreCase))
+                    return $"(SELECT * FROM temp.\"sys.master_files\" WHERE database_id = t_db_id({Lit(db)}))";
                 return "temp." + Q(c);
             }
             var local = LocalName(schema, name);
@@ -126,7 +128,8 @@ namespace FenteDex.Stubs.SqlServer
                     switch (g.Name.ToUpperInvariant())
                     {
                         case "@@IDENTITY": return "decimal_38_0";
-                        case "@@VERSION": case "@@SERVERNAME": case "@@LANGUAGE": return "nvarchar_300";
+                        case "@@VERSION": case "@@SERVERNAME": case "@@LANGUAGE": case "@@SERVICENAME": return "nvarchar_300";
+                        case "@@MAX_PRECISION": return "tinyint";
                         case "@@SPID": return "smallint";
                         default: return "int";
                     }
@@ -157,7 +160,8 @@ namespace FenteDex.Stubs.SqlServer
                             return dt == null || IsTextType(dt) || !dt.StartsWith("date") && !dt.StartsWith("time") && dt != "smalldatetime" ? "datetime" : dt;
                         case "newid": case "newsequentialid": return "uniqueidentifier";
                         case "scope_identity": case "ident_current": return "decimal_38_0";
-                        case "db_name": case "schema_name": case "object_name": return "nvarchar_128";
+                        case "db_name": case "schema_name": case "object_name": case "suser_sname": return "nvarchar_128";
+                        case "suser_sid": case "sid_binary": return "varbinary_85";
                         case "sum": case "min": case "max": case "avg": case "abs": case "round": case "floor": case "ceiling": case "isnull":
                             return f.Parameters.Count > 0 ? TypeOf(f.Parameters[0]) : null;
                         case "format": case "upper": case "lower": case "ltrim": case "rtrim": case "trim": case "substring": case "replace":
@@ -215,6 +219,8 @@ namespace FenteDex.Stubs.SqlServer
                         case "@@VERSION": return Lit(SqliteEngine.Version);
                         case "@@SERVERNAME": return Lit(Environment.MachineName);
                         case "@@SPID": return "51";
+                        case "@@SERVICENAME": return "'MSSQLSERVER'";
+                        case "@@MAX_PRECISION": return "38";
                         case "@@ERROR": case "@@OPTIONS": return "0";
                         case "@@LANGUAGE": return "'us_english'";
                         case "@@MICROSOFTVERSION":   // major << 24 | minor << 16 | build of the product version
@@ -291,7 +297,10 @@ namespace FenteDex.Stubs.SqlServer
             var parts = token.Split('_');
             switch (parts[0])
             {
-                case "int": case "bigint": case "smallint": case "tinyint": return $"CAST({x} AS INTEGER)";
+                case "int": case "bigint": case "smallint": case "tinyint":
+                    // A binary literal is a big-endian number (CAST(0x0001 AS int) is 1).
+                    var hex = System.Text.RegularExpressions.Regex.Match(x, "^X'([0-9A-Fa-f]{1,16})'$");
+                    return hex.Success ? Convert.ToInt64(hex.Groups[1].Value, 16).ToString() : $"CAST({x} AS INTEGER)";
                 case "bit": return long.TryParse(x, out var bl) ? (bl != 0 ? "1" : "0") : $"(CASE WHEN {x} IS NULL THEN NULL WHEN CAST({x} AS REAL) <> 0 THEN 1 ELSE 0 END)";
                 case "decimal": case "numeric": case "money": case "smallmoney":
                     return parts.Length > 2 && parts[2] == "0" ? $"CAST({x} AS INTEGER)" : $"CAST({x} AS REAL)";
@@ -320,7 +329,12 @@ namespace FenteDex.Stubs.SqlServer
         string Function(FunctionCall f)
         {
             if (f.CallTarget is MultiPartIdentifierCallTarget ct)
-                return $"t_udf({Lit(LocalName(ct.MultiPartIdentifier.Identifiers.Last().Value, f.FunctionName.Value))}" + string.Concat(f.Parameters.Select(p => ", " + E(p))) + ")";
+            {
+                var ids = ct.MultiPartIdentifier.Identifiers;
+                var fdb = ids.Count > 1 ? ids[ids.Count - 2].Value : null;   // db.schema.fn(): the function of another database
+                if (fdb != null && !fdb.Equals(state.Database, StringComparison.OrdinalIgnoreCase)) Attach.Add(fdb); else fdb = null;
+                return $"t_udf({Lit((fdb == null ? "" : fdb + ":") + LocalName(ct.MultiPartIdentifier.Identifiers.Last().Value, f.FunctionName.Value))}" + string.Concat(f.Parameters.Select(p => ", " + E(p))) + ")";
+            }
             if (f.CallTarget != null) throw Unsupported(f);
             var name = f.FunctionName.Value.ToLowerInvariant();
             string over = f.OverClause == null ? "" : " OVER (" +
@@ -349,6 +363,7 @@ namespace FenteDex.Stubs.SqlServer
                 case "object_id": case "schema_id": case "serverproperty": case "len": case "datalength": case "charindex": case "replicate":
                 case "space": case "reverse": case "stuff": case "format": case "floor": case "ceiling": case "power": case "sqrt":
                 case "str": case "eomonth": case "isnumeric": case "checksum": case "quotename": case "connectionproperty":
+                case "suser_sname": case "suser_sid": case "sid_binary": case "fulltextserviceproperty":
                     return $"t_{name}({Args(f)})";
                 case "substring": return $"substr({Args(f)})";
                 case "upper": case "lower": case "ltrim": case "rtrim": case "trim": case "replace": case "abs": case "sign":

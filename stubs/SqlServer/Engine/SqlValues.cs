@@ -183,7 +183,7 @@ namespace FenteDex.Stubs.SqlServer
         }
 
         /// <summary>Registers the T-SQL functions (named t_*) on a connection; 'session' gives @@ROWCOUNT and the identity.</summary>
-        public static void Register(SqliteConnection c, Session session, Func<string, long?> objectId, Func<string, long?> schemaId)
+        public static void Register(SqliteConnection c, Session session, Func<string, long?> objectId, Func<string, long?> schemaId, string dataFolder)
         {
             c.CreateFunction("t_rowversion", () => { var b = BitConverter.GetBytes(System.Threading.Interlocked.Increment(ref rowVersion)); Array.Reverse(b); return b; });
             c.CreateFunction("t_getdate", () => DateText(DateTime.Now));
@@ -200,8 +200,18 @@ namespace FenteDex.Stubs.SqlServer
             {
                 "engineedition" => (object)3L, "productversion" => SqliteEngine.ProductVersion, "edition" => "Developer Edition (64-bit)", "editionid" => -2139289177L,
                 "productlevel" => "RTM", "machinename" or "servername" => Environment.MachineName, "collation" => "SQL_Latin1_General_CP1_CI_AS",
-                "isfulltextinstalled" => 0L, "isintegratedsecurityonly" => 0L, _ => null,
+                "isfulltextinstalled" => 0L, "isintegratedsecurityonly" => 0L, "islocaldb" or "issingleuser" or "isclustered" or "ishadrenabled" or "ispolybaseinstalled" => 0L,
+                "pathseparator" => System.IO.Path.DirectorySeparatorChar.ToString(), "instancename" => null, "computernamephysicalnetbios" => Environment.MachineName,
+                "instancedefaultdatapath" or "instancedefaultlogpath" => dataFolder + System.IO.Path.DirectorySeparatorChar, "buildclrversion" => "v" + Environment.Version,
+                "sqlcharsetname" => "iso_1", "sqlsortordername" => "nocase_iso", "lcid" => 1033L, _ => null,
             });
+            // Logins: the stand-in knows only the login of the session (sid 0x01, as sa's); no Windows accounts.
+            c.CreateFunction("t_suser_sname", () => session.UserName);
+            c.CreateFunction("t_suser_sname", (byte[] sid) => sid != null && sid.Length == 1 && sid[0] == 1 ? session.UserName : null);
+            c.CreateFunction("t_suser_sid", (string name) => name != null && name.Equals(session.UserName, StringComparison.OrdinalIgnoreCase) ? new byte[] { 1 } : null);
+            c.CreateFunction("t_suser_sid", (string name, long _) => name != null && name.Equals(session.UserName, StringComparison.OrdinalIgnoreCase) ? new byte[] { 1 } : null);
+            c.CreateFunction("t_sid_binary", (string name) => (byte[])null);
+            c.CreateFunction("t_fulltextserviceproperty", (string p) => 0L);
             c.CreateFunction("t_connectionproperty", (string p) => p?.ToLowerInvariant() switch { "net_transport" => "TCP", "protocol_type" => "TSQL", "auth_scheme" => "SQL", _ => null });
             c.CreateFunction("t_quotename", (string s) => s == null || s.Length > 128 ? null : "[" + s.Replace("]", "]]") + "]");
             c.CreateFunction("t_quotename", (string s, string q) => s == null || s.Length > 128 ? null : q switch

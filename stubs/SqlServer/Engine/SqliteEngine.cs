@@ -33,7 +33,23 @@ namespace FenteDex.Stubs.SqlServer
         {
             folder = Path.GetFullPath(dataFolder);
             Directory.CreateDirectory(folder);
+            if (DbPath("msdb") == null)
+            {
+                // msdb: the backup history (written by BACKUP) and the policy objects that server-management clients read.
+                CreateDatabase("msdb");
+                var session = new Session { Database = "msdb" };
+                try { foreach (var _ in Execute(session, MsdbScript, null)) { } }
+                finally { Close(session); }
+            }
         }
+
+        const string MsdbScript = @"CREATE TABLE dbo.backupset (backup_set_id INT IDENTITY(1,1) PRIMARY KEY, name NVARCHAR(128), database_name NVARCHAR(128), server_name NVARCHAR(128),
+    machine_name NVARCHAR(128), type CHAR(1), backup_start_date DATETIME, backup_finish_date DATETIME, backup_size NUMERIC(20,0), compressed_backup_size NUMERIC(20,0),
+    is_copy_only BIT, has_backup_checksums BIT, recovery_model NVARCHAR(60), database_creation_date DATETIME, physical_device_name NVARCHAR(260));
+CREATE TABLE dbo.syspolicy_system_health_state (health_state_id BIGINT IDENTITY(1,1) PRIMARY KEY, policy_id INT, last_run_date DATETIME, target_query_expression_with_id NVARCHAR(400),
+    target_query_expression NVARCHAR(MAX), result BIT);
+GO
+CREATE FUNCTION dbo.fn_syspolicy_is_automation_enabled() RETURNS BIT AS BEGIN RETURN (SELECT CAST(0 AS BIT)) END";
 
         /// <summary>What the engine keeps per client connection (Session.EngineState).</summary>
         internal sealed class State
@@ -91,7 +107,13 @@ namespace FenteDex.Stubs.SqlServer
             Exec(st, "PRAGMA journal_mode = WAL; PRAGMA foreign_keys = ON; CREATE TABLE IF NOT EXISTS __tsql_identity(tbl TEXT PRIMARY KEY COLLATE NOCASE, col TEXT, seed INTEGER, incr INTEGER, last INTEGER);"
                 + " CREATE TABLE IF NOT EXISTS __tsql_schema(name TEXT PRIMARY KEY COLLATE NOCASE);"
                 + " CREATE TABLE IF NOT EXISTS __tsql_module(name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, parent TEXT COLLATE NOCASE, sql TEXT, disabled INTEGER);");
-            SqlValues.Register(st.Conn, session, n => ObjectId(st, n), n => SchemaId(st, n));
+            if (st.Database == "master")   // the server's configuration (sp_configure, sys.configurations), kept in master
+                Exec(st, "CREATE TABLE IF NOT EXISTS __tsql_config(configuration_id INTEGER PRIMARY KEY, name TEXT COLLATE NOCASE, value INTEGER, minimum INTEGER, maximum INTEGER,"
+                    + " value_in_use INTEGER, description TEXT, is_dynamic INTEGER, is_advanced INTEGER);"
+                    + " INSERT OR IGNORE INTO __tsql_config VALUES (518, 'show advanced options', 0, 0, 1, 0, 'show advanced options', 1, 0),"
+                    + " (1543, 'min server memory (MB)', 0, 0, 2147483647, 0, 'Minimum size of server memory (MB)', 1, 1),"
+                    + " (1544, 'max server memory (MB)', 2147483647, 128, 2147483647, 2147483647, 'Maximum size of server memory (MB)', 1, 1)");
+            SqlValues.Register(st.Conn, session, n => ObjectId(st, n), n => SchemaId(st, n), folder);
             st.Conn.CreateFunction("t_db_id", () => DatabaseNames().Select((d, i) => (d, i)).Where(x => x.d.Equals(st.Database, StringComparison.OrdinalIgnoreCase)).Select(x => (long?)(x.i == 0 ? 1 : x.i + 4)).FirstOrDefault());
             st.Conn.CreateFunction("t_db_id", (string n) => DatabaseNames().Select((d, i) => (d, i)).Where(x => x.d.Equals(n, StringComparison.OrdinalIgnoreCase)).Select(x => (long?)(x.i == 0 ? 1 : x.i + 4)).FirstOrDefault());
             st.Conn.CreateFunction("t_db_name", (long id) => DatabaseNames().Where((d, i) => (i == 0 ? 1 : i + 4) == id).FirstOrDefault());

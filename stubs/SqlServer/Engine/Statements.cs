@@ -194,6 +194,7 @@ namespace FenteDex.Stubs.SqlServer
                             Exec(st, "REINDEX " + (ai.All ? gen.Table(ai.OnName) : Q(local + "@" + ai.Name.Value)));
                         return None;
                     }
+                case ReconfigureStatement: Exec(st, $"UPDATE {MasterSchema(st)}.__tsql_config SET value_in_use = value WHERE is_dynamic = 1"); return None;
                 case CheckpointStatement: Scalar(st, "PRAGMA wal_checkpoint(FULL)"); return None;   // the WAL's pages go into the database file
                 case UpdateStatisticsStatement us: Exec(st, "ANALYZE " + new SqlGen(st).Table(us.SchemaObjectName)); return None;
                 case BackupDatabaseStatement bk: return Backup(st, bk);

@@ -151,6 +151,7 @@ namespace FenteDex.Stubs.SqlServer.Tds
             _session.AppName = Field(48);
             _loginDatabase = Field(68);
             var user = Field(40);
+            if (!string.IsNullOrEmpty(user)) _session.UserName = user;
             if (packetSize >= 512 && packetSize <= 32767) _out.PacketSize = packetSize;
             if (string.IsNullOrEmpty(_loginDatabase)) _loginDatabase = "master";
 

@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Input;
 using FenteDex.DigitalWalletClient.Communication;
 using FenteDex.Framework.DigitalWallet;
-using FenteDex.Framework.Infra.Extensions;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;

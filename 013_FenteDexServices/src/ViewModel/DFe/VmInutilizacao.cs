@@ -12,6 +12,7 @@ using FenteDex.Framework.Infra.Mensagens;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
+using Microsoft.EntityFrameworkCore;
 
 namespace FenteDex.Services.ViewModel.DFe
 {
@@ -125,7 +126,7 @@ namespace FenteDex.Services.ViewModel.DFe
           {
             try
             {
-              for (int i = FaixaInicial; i <= FaixaFinal; i++)
+              for (int i = FaixaInicial; i <= (IsFaixa ? FaixaFinal : FaixaInicial); i++)
               {
                 // Numbers already in T010 for this model are reported and skipped, so repeating a
                 // range adds no duplicates.

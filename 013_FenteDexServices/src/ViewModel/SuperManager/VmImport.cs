@@ -20,6 +20,7 @@ using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using FenteDex.Services.SuperManager.Communication;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.Infra.Extensions;
 using static FenteDex.Framework.InfraStandard.Commons.Extensions.enumerators;
 
 namespace FenteDex.Services.ViewModel.SuperManager
@@ -154,7 +155,7 @@ namespace FenteDex.Services.ViewModel.SuperManager
           using (ContextModel cm = GetContextModel())
           {
             Manager man = new Manager(FileName);
-            ServiceControllerAut control = new ServiceControllerAut();
+            ServiceControllerAut control = man.ControllerAut;
 
             DispatcherHelper.CheckBeginInvokeOnUI(() => {
               IsImportando = true; OnPropertyChanged("IsImportando");
@@ -164,7 +165,7 @@ namespace FenteDex.Services.ViewModel.SuperManager
               OnPropertyChanged("RegistroTotal");
             });
 
-            man.ControllerAut.Initialize();
+            man.ControllerAut.Initialize(0);
 
             // The loop consumes the file itself: each pass reads one fueling and
             // RemoveAbastecimentoLog then drops the first line, so the chosen file on disk is

@@ -53,6 +53,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         NFse_EnviarRPS = 105,
         NFSe_Cancelar_Nota = 106,
         NFE_Nfce_Download = 107,
+        DownLoad_Coleta = NFE_Nfce_Download,
         NFE_Nfce_Recebimento = 108,
         ImprimirDanfe_Input = 109,
         Evento = 110,

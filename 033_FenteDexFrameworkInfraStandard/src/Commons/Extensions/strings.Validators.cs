@@ -57,6 +57,10 @@ namespace FenteDex.Framework.InfraStandard.Commons.Extensions
 
         public static bool IsCPF(this string value) => IsCpf(value);
 
+        /// <summary>Up to 11 digits is a CPF, more a CNPJ (punctuation ignored).</summary>
+        public static Enumerators.enum_CPFCNPJ KindOfDocument(this string value) =>
+            (RemoveIlegalChars(value ?? string.Empty) ?? string.Empty).Length <= 11 ? Enumerators.enum_CPFCNPJ.CPF : Enumerators.enum_CPFCNPJ.CNPJ;
+
         public static bool IsCellPhone(this string value)
         {
             return Regex.IsMatch(value, @"^\(?[1-9]{2}\)? ?(?:[2-8]|9[1-9])[0-9]{3}\-?[0-9]{4}$");

@@ -17,6 +17,7 @@ using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Proxy;
 using GalaSoft.MvvmLight;
 using FenteDex.Framework.DigitalWallet;
+using FenteDex.Framework.Infra;
 using System.Windows;
 
 
@@ -140,7 +141,7 @@ namespace FenteDex.DigitalWalletClient.Communication
         /// </summary>
         public string GetWebHook(enum_DW_Operadoras idOperadora, enum_DW_Bancos idBank) => $"http://{ GetExternalIp() }:8080/client/OpenWindow/WebHook?operadora={ idOperadora }&banco={ idBank }";
 
-        public void WriteLog(Proxy_Transacoes objPgto, string sMessage, enum_Notification? eEvent)
+        public void WriteLog(Proxy_Transacoes objPgto, string sMessage, enum_Notification? eEvent = null)
         {
             // Nothing is logged while strOperacao is null, even when a message and event are
             // given.
@@ -247,7 +248,124 @@ namespace FenteDex.DigitalWalletClient.Communication
         }
     }
 
+    /// <summary>
+    /// Shared state of the wallet screens (sale, administrative, list, view): operator and bank
+    /// choice, the visible panel, push data, the found transaction and the queued refunds.
+    /// </summary>
     public class _vm_baseWallet : _vm_base
     {
+        public List<Proxy_ListItem> ListOperator { get; set; }
+        public List<Proxy_ListItem> ListBank { get; set; }
+        public Proxy_ListItem OperatorSelected { get; set; }
+        public Proxy_ListItem BankSelected { get; set; }
+        public bool IsEnableOperator { get; set; }
+        public bool IsEnableBank { get; set; }
+        public BitmapImage ImgOperadora { get; set; }
+        public BitmapImage ImgBanco { get; set; }
+
+        public System.Windows.Visibility uc_Select { get; set; }
+        public System.Windows.Visibility uc_Push { get; set; }
+        public System.Windows.Visibility uc_QrCode { get; set; }
+        public System.Windows.Visibility uc_Search { get; set; }
+        public System.Windows.Visibility uc_Confirmacao { get; set; }
+        public System.Windows.Visibility IsDadosSegurancaCancelamento { get; set; }
+
+        public string Push_Nome { get; set; }
+        public string Push_Documento { get; set; }
+        public string Push_EmailAddress { get; set; }
+        public string Push_Telefone { get; set; }
+
+        public string IdTransacaoInformado { get; set; }
+        public Proxy_ListItem FunctionAdmSelected { get; set; }
+        public List<Proxy_ListItem> ListFunctionAdm { get; set; } = Enum.GetValues(typeof(enum_DW_FuncoesAdm)).Cast<enum_DW_FuncoesAdm>()
+            .Select(a => new Proxy_ListItem(a.GetEnumDescription(), (int)a)).ToList();
+
+        public string NsuEncontrado { get; set; }
+        public string OperadoraEncontrado { get; set; }
+        public string ValorEncontrado { get; set; }
+        public string DataEncontrado { get; set; }
+        public string StatusEncontrado { get; set; }
+
+        public Proxy_ListItem FilterSelected { get; set; }
+        public List<Proxy_ListItem> ListFilter { get; set; } = new[] { enum_DW_Filtro.Base_Dados, enum_DW_Filtro.Servidores, enum_DW_Filtro.Arquivos }
+            .Select(a => new Proxy_ListItem(a.GetEnumDescription(), (int)a)).ToList();
+
+        /// <summary>
+        /// Refunds still to be sent, read from file on first use; set it to null after Save so the
+        /// next use reads the file again.
+        /// </summary>
+        private BaseDevolucao _fileDevolucoes;
+        public BaseDevolucao FileDevolucoes
+        {
+            get { return _fileDevolucoes ??= (BaseDevolucao)new BaseDevolucao().Load(); }
+            set { _fileDevolucoes = value; }
+        }
+
+        public void View_GetData_Wallet(BaseWallet baseWallet, Proxy_Transacoes transacoes = null, enum_DW_Operadoras eOperadora = enum_DW_Operadoras.Indefinido, enum_DW_Bancos eBanco = enum_DW_Bancos.Indefinido)
+        {
+            // The lists are reloaded only when a transaction is passed, as in View_GetData_Tef.
+            if (transacoes != null)
+            {
+                ListOperator = baseWallet?.Listagem_Operadoras();
+                OnPropertyChanged("ListOperator");
+                ListBank = baseWallet?.Operadora?.Listagem_Bancos(false);
+                OnPropertyChanged("ListBank");
+            }
+
+            if (ListOperator != null && OperatorSelected == null)
+                OperatorSelected = ListOperator.FirstOrDefault(a => a.Value.ToString() == ((int)eOperadora).ToString());
+            if (ListBank != null && BankSelected == null)
+                BankSelected = ListBank.FirstOrDefault(a => a.Value.ToString() == ((int)eBanco).ToString());
+        }
+
+        /// <summary>
+        /// Asks the provider for the status and copies it into transacao. A final status (paid,
+        /// cancelled or error) ends the polling by throwing InvalidCastException with the message
+        /// to show; otherwise the next tick asks again.
+        /// </summary>
+        public void View_VerificaStatus(BaseWallet baseWallet, Proxy_Transacoes transacao, bool IsAdm)
+        {
+            var atual = baseWallet.Status(transacao, IsAdm);
+            if (atual == null)
+                return;
+
+            foreach (var p in typeof(Proxy_Transacoes).GetProperties().Where(p => p.CanWrite))
+                p.SetValue(transacao, p.GetValue(atual));
+
+            switch (transacao.eStatus)
+            {
+                case enum_DW_Status.Concluida:
+                    throw new InvalidCastException("Pagamento aprovado!");
+                case enum_DW_Status.Cancelada:
+                    throw new InvalidCastException("Transação cancelada!");
+                case enum_DW_Status.Erro:
+                    throw new InvalidCastException("Erro na transação!");
+            }
+        }
+
+        /// <summary>
+        /// After the bank has made the certificate, stores it on the accounts of this operator and
+        /// bank that asked for one.
+        /// </summary>
+        public void GenerateCertificateFinish(Proxy_Transacoes transacao, Proxy_Parametro parametros)
+        {
+            foreach (var carteira in parametros?.TechPay?.Where(a => a.IsGenerateCertificate && a.eOperadora == transacao.eOperadora && a.eBanco == transacao.eBanco).ToList() ?? new List<Proxy_Carteira>())
+                Software.SaveCertificate(carteira);
+        }
+
+        /// <summary>
+        /// Only PagamTech charges need the customer's data (push). Without isValidate: true while
+        /// that data is still missing, so the push panel is shown. With isValidate: true when the
+        /// screen may confirm, that is the push panel is not shown or its data is complete.
+        /// </summary>
+        public bool GetIsValidatePush(enum_DW_Operadoras eOperadora, bool isValidate = false)
+        {
+            bool isPushFilled = !string.IsNullOrWhiteSpace(Push_Nome)
+                && (Push_Documento.IsCPF() || Push_Documento.IsCNPJ());
+
+            if (isValidate)
+                return uc_Push != System.Windows.Visibility.Visible || isPushFilled;
+            return eOperadora == enum_DW_Operadoras.PagamTech && !isPushFilled;
+        }
     }
 }

@@ -14,8 +14,7 @@ using FenteDex.Admin.FrameworkAdmin.Library;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.Modelo;
 using FenteDex.Framework.DFe.NFS;
-using FenteDex.Framework.InfraStandard.Commons;
-using FenteDex.Framework.InfraStandard.Commons.Extensions;
+using XmlHandler = FenteDex.Framework.InfraStandard.Commons.XmlHandler;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.DataContracts;
 using FenteDex.Framework.Infra.Extensions;
@@ -171,7 +170,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
             // Namespaces are stripped before deserializing into NFSe_GerarNfseEnvio, so the copy
             // stored next to the response is built from the namespace-free form of the request.
-            reqestXml = reqestXml.RemoveAllNamespaces();
+            reqestXml = XmlHandler.RemoveAllNamespaces(reqestXml);
             var xmlContent = new NFSe_Root1
             {
                 GerarNfseEnvio = (NFSe_GerarNfseEnvio)XmlHandler.UnSerializer(reqestXml, typeof(NFSe_GerarNfseEnvio)),

@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+
+namespace FenteDex.Admin.Notifiers.Tests
+{
+    /// <summary>
+    /// The notifier exe run in an application domain of its own, as mono-service runs it: its Main returns
+    /// at once outside mono-service, and the domain keeps it as entry assembly, beside which the service
+    /// reads its settings file. Its config is the tests' one with the database at the stand-in's port.
+    /// </summary>
+    public sealed class ServiceDomain : IDisposable
+    {
+        readonly string _config = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".config");
+        public AppDomain Domain { get; }
+
+        public ServiceDomain(int sqlPort)
+        {
+            var bin = AppDomain.CurrentDomain.BaseDirectory;
+            File.WriteAllText(_config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)
+                .Replace("data source=127.0.0.1;", $"data source=127.0.0.1,{sqlPort};"));
+            Domain = AppDomain.CreateDomain("notifier", null, new AppDomainSetup { ApplicationBase = bin, ConfigurationFile = _config });
+            Domain.ExecuteAssembly(Path.Combine(bin, "FenteDex.Admin.Notifiers.exe"));
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(Domain);
+            File.Delete(_config);
+        }
+    }
+}
