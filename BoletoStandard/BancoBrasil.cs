@@ -8,7 +8,7 @@ namespace FenteDex.Framework.BoletoStandard
     /// <summary>
     /// Banco do Brasil (001): convênio of 7 digits (nosso número = convênio + 10-digit sequence, no check digit)
     /// or of 6 digits (convênio + 5-digit sequence + modulo-11 digit); CNAB 240 remittance (segments P, Q, R)
-    /// and return (segments T, U).
+    /// and return (segments T, U); CNAB 400 remittance and return with detail records of type 7 (convênio of 7 digits).
     /// </summary>
     internal class BancoBrasil : IBanco
     {
@@ -66,9 +66,12 @@ namespace FenteDex.Framework.BoletoStandard
 
         public void GerarArquivoRemessa(TipoArquivo tipo, Boletos boletos, int numeroRemessa, TextWriter saida)
         {
-            if (tipo != TipoArquivo.CNAB240)
-                throw new BoletoStandardException("Remessa CNAB400 do Banco do Brasil não implementada.");
             var agora = DateTime.Now;
+            if (tipo == TipoArquivo.CNAB400)
+            {
+                GerarRemessa400(boletos, numeroRemessa, agora, saida);
+                return;
+            }
             var linhas = new List<string> { HeaderArquivo(numeroRemessa, agora), HeaderLote(numeroRemessa, agora) };
             int registro = 0;
             foreach (var boleto in boletos)
@@ -157,8 +160,8 @@ namespace FenteDex.Framework.BoletoStandard
         /// <summary>Segment T gives the title (nosso número, document, due date, value); segment U the amounts and dates paid.</summary>
         public List<Boleto> LerArquivoRetorno(TipoArquivo tipo, IList<string> linhas)
         {
-            if (tipo != TipoArquivo.CNAB240)
-                throw new BoletoStandardException("Retorno CNAB400 do Banco do Brasil não implementado.");
+            if (tipo == TipoArquivo.CNAB400)
+                return LerRetorno400(linhas);
             var boletos = new List<Boleto>();
             Boleto atual = null;
             foreach (var linha in linhas)
@@ -194,5 +197,73 @@ namespace FenteDex.Framework.BoletoStandard
             }
             return boletos;
         }
+
+        /// <summary>CNAB 400: header, one type-7 detail per slip, trailer; positions 395-400 number the records.</summary>
+        private void GerarRemessa400(Boletos boletos, int numeroRemessa, DateTime agora, TextWriter saida)
+        {
+            if (Convenio.Length != 7)
+                throw new BoletoStandardException("Remessa CNAB400 do Banco do Brasil só para convênio de 7 dígitos.");
+            var c = Beneficiario.ContaBancaria;
+            var agenciaConta = Num(c.Agencia, 4) + Alfa(c.DigitoAgencia, 1) + Num(c.Conta, 8) + Alfa(c.DigitoConta, 1);
+            var linhas = new List<string>
+            {
+                "01REMESSA01" + Alfa("COBRANCA", 8) + Brancos(7) + agenciaConta + "000000" + Alfa(Beneficiario.Nome, 30)
+                + "001" + Alfa("BANCODOBRASIL", 15) + agora.ToString("ddMMyy") + Num(numeroRemessa, 7) + Brancos(22)
+                + Num(Convenio, 7) + Brancos(258)
+            };
+            foreach (var b in boletos)
+            {
+                var p = b.Pagador;
+                var juros = b.ValorJuros > 0 ? b.ValorJuros : Math.Round(b.ValorTitulo * b.PercentualJuros / (b.TipoPercentualJuros == TipoPercentualJuros.Mensal ? 3000 : 100), 2);
+                linhas.Add("7" + (TipoInscricao(Beneficiario.CPFCNPJ) == "2" ? "02" : "01") + Num(Beneficiario.CPFCNPJ, 14) + agenciaConta
+                    + Num(Convenio, 7) + Alfa(b.NumeroControleParticipante, 25) + Num(b.NossoNumero, 17) + "00" + "00" + Brancos(3) + " "
+                    + Brancos(3) + Num(b.VariacaoCarteira, 3) + "0" + "000000" + Brancos(5) + Num(b.Carteira, 2) + "01"
+                    + Alfa(b.NumeroDocumento, 10) + b.DataVencimento.ToString("ddMMyy") + Valor(b.ValorTitulo, 13) + "001" + "0000" + " "
+                    + "01" + Alfa(b.Aceite, 1) + b.DataEmissao.ToString("ddMMyy") + "00" + "00" + Valor(juros, 13) + "000000"
+                    + Valor(0, 13) + Valor(0, 13) + Valor(0, 13) + (TipoInscricao(p.CPFCNPJ) == "2" ? "02" : "01") + Num(p.CPFCNPJ, 14)
+                    + Alfa(p.Nome, 37) + Brancos(3) + Alfa(p.Endereco.FormataLogradouro(40), 40) + Alfa(p.Endereco.Bairro, 12)
+                    + Num(p.Endereco.CEP, 8) + Alfa(p.Endereco.Cidade, 15) + Alfa(p.Endereco.UF, 2) + Brancos(40) + "00" + " ");
+            }
+            linhas.Add("9" + Brancos(393));
+            for (int i = 0; i < linhas.Count; i++)
+            {
+                var l = linhas[i] + Num(i + 1, 6);
+                if (l.Length != 400) throw new BoletoStandardException($"Registro CNAB400 com {l.Length} posições.");
+                saida.Write(l + "\r\n");
+            }
+        }
+
+        /// <summary>Type-7 details of a CNAB 400 return: movement code, nosso número, document, dates and amounts.</summary>
+        private List<Boleto> LerRetorno400(IList<string> linhas)
+        {
+            var boletos = new List<Boleto>();
+            foreach (var linha in linhas)
+            {
+                if (linha.Length < 400) continue;
+                if (linha[0] == '0' && Campo(linha, 77, 79) != Codigo.ToString("000"))
+                    throw new BoletoStandardException("Arquivo de retorno de outro banco.");
+                if (linha[0] != '7') continue;
+                var b = new Boleto(this)
+                {
+                    NumeroControleParticipante = Campo(linha, 39, 63).Trim(),
+                    NossoNumero = Campo(linha, 64, 80).Trim(),
+                    Carteira = Campo(linha, 107, 108),
+                    CodigoMovimentoRetorno = Campo(linha, 109, 110),
+                    DataProcessamento = LerData6(Campo(linha, 111, 116)),
+                    NumeroDocumento = Campo(linha, 117, 126).Trim(),
+                    DataVencimento = LerData6(Campo(linha, 147, 152)),
+                    ValorTitulo = LerValor(linha, 153, 165),
+                    DataCredito = LerData6(Campo(linha, 176, 181)),
+                    ValorDesconto = LerValor(linha, 241, 253),
+                    ValorPago = LerValor(linha, 254, 266),
+                    ValorJuros = LerValor(linha, 267, 279),
+                };
+                boletos.Add(b);
+            }
+            return boletos;
+        }
+
+        private static DateTime LerData6(string ddMMyy) =>
+            DateTime.TryParseExact(ddMMyy, "ddMMyy", null, System.Globalization.DateTimeStyles.None, out var d) ? d : default;
     }
 }

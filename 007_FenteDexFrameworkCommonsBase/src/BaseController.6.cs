@@ -61,6 +61,8 @@ namespace FenteDex.Framework.CommonsBase
             Estacao = DFe,
             [Description("DFe")]
             Settings = DFe,
+            [Description("DFe")]
+            DataBase = DFe,
         }
 
         /// <summary>Prefix of the service names registered in S043 ("FenteDex.&lt;service&gt;").</summary>

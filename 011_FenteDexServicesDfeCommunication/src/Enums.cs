@@ -65,10 +65,11 @@ namespace FenteDex.Services.Dfe.Communication
 
     public enum enum_DFe_Origem { Checagem = 113 }
 
+    /// <summary>Request types (T008_Tipo) of the DF-e events; those of enum_BeltaDex_T008 keep its numbers.</summary>
     public enum enum_DFe_TipoDFe
     {
-        NFe = 1, NFCe = 2, CCe = 3, NF_CONJUGADO_COM_EMIT = 4, Manifestacao_Ciencia = 5,
-        Manifestacao_Conf_Operacao = 6, Manifestacao_Desconhecimento = 7, Manifestacao_Operacao_Nao_Realizada = 8
+        CCe = 7, Manifestacao_Conf_Operacao = 8, Manifestacao_Ciencia = 14,
+        NFe = 40, NFCe = 41, NF_CONJUGADO_COM_EMIT = 42, Manifestacao_Desconhecimento = 43, Manifestacao_Operacao_Nao_Realizada = 44
     }
 }
 

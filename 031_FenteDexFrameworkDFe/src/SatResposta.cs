@@ -34,5 +34,14 @@ namespace FenteDex.Framework.DFe
         public string CodigoDeErro { get; }
 
         public string MensagemRetorno { get; }
+
+        // The names the SAT screen reads: the command sent, the raw reply and the SEFAZ fields.
+        public string ComandoStr => Comando;
+
+        public string RetornoStr => Retorno;
+
+        public int CodigoSEFAZ => RetornoLst.Count > 4 && int.TryParse(RetornoLst[4], out var codigo) ? codigo : 0;
+
+        public string MensagemSEFAZ => RetornoLst.Count > 5 ? RetornoLst[5] : string.Empty;
     }
 }

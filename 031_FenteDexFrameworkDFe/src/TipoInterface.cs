@@ -10,6 +10,9 @@ namespace FenteDex.Framework.DFe
         [Description("ETHE")]
         Lan,
         [Description("WIFI")]
-        Wifi
+        Wifi,
+        // Name used by the SAT screen.
+        [Description("ETHE")]
+        Ethernet = Lan
     }
 }

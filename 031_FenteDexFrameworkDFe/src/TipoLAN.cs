@@ -13,5 +13,8 @@ namespace FenteDex.Framework.DFe
         PPPoE,
         [Description("IPFIX")]
         IPFIX,
+        // Name used by the SAT screen.
+        [Description("IPFIX")]
+        IPFixo = IPFIX,
     }
 }

@@ -12,6 +12,13 @@ namespace FenteDex.Framework.DFe
         [Description("1")]
         ProxyConfiguracao,
         [Description("2")]
-        ProxyTransparente
+        ProxyTransparente,
+        // Names used by the SAT screen.
+        [Description("0")]
+        NoProxy = None,
+        [Description("1")]
+        ComProxyConfigurado = ProxyConfiguracao,
+        [Description("2")]
+        ComProxyTransparente = ProxyTransparente
     }
 }

@@ -145,6 +145,12 @@ namespace FenteDex.Framework.DFe
                     // method set below.
                     signedXml.SigningKey = certificate.PrivateKey;
                 }
+                else if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                {
+                    // The type-24 provider below exists on Windows only; elsewhere the
+                    // certificate's RSA key signs directly.
+                    signedXml.SigningKey = certificate.GetRSAPrivateKey();
+                }
                 else
                 {
                     var privateKey = certificate.PrivateKey.ToXmlString(true);

@@ -1,6 +1,6 @@
 // Stand-in for the SEFAZ web services of the NF-e/NFC-e layout 4.00 (SOAP 1.2 over HTTP):
-// NFeStatusServico4 (consStatServ), NFeAutorizacao4 (enviNFe), NFeRetAutorizacao4 (consReciNFe)
-// and NFeRecepcaoEvento4 (envEvento, cancellation). It checks the XML signature and the access
+// NFeStatusServico4 (consStatServ), NFeAutorizacao4 (enviNFe), NFeRetAutorizacao4 (consReciNFe),
+// NFeConsultaProtocolo4 (consSitNFe) and NFeRecepcaoEvento4 (envEvento, cancellation). It checks the XML signature and the access
 // key of every document, keeps what it authorized in memory and answers from that state.
 using System.Globalization;
 using System.IO.Compression;
@@ -27,6 +27,8 @@ namespace Sefaz
         public Dictionary<string, (string nProt, string xml)> Autorizadas { get; } = new();
         /// <summary>Cancelled access keys and the protocol of the cancel event.</summary>
         public Dictionary<string, string> Canceladas { get; } = new();
+        private readonly Dictionary<string, XElement> _protocolos = new();
+        private readonly Dictionary<string, XElement> _eventos = new();
         private readonly Dictionary<string, List<XElement>> _recibos = new();
 
         public SefazServer(int port) => _listener.Prefixes.Add($"http://127.0.0.1:{port}/");
@@ -81,6 +83,7 @@ namespace Sefaz
             "enviNFe" => Autorizacao(message),
             "consReciNFe" => RetAutorizacao(message),
             "envEvento" => RecepcaoEvento(message),
+            "consSitNFe" => ConsultaProtocolo(message),
             _ => throw new InvalidOperationException($"Serviço não atendido: {message.Name.LocalName}")
         };
 
@@ -150,13 +153,29 @@ namespace Sefaz
                 Autorizadas[chave] = (nProt, nfe.ToString(SaveOptions.DisableFormatting));
                 cStat = "100"; xMotivo = "Autorizado o uso da NF-e";
             }
-            return new XElement(Nfe + "protNFe", new XAttribute("versao", "4.00"),
+            var prot = new XElement(Nfe + "protNFe", new XAttribute("versao", "4.00"),
                 new XElement(Nfe + "infProt",
                     new XElement(Nfe + "tpAmb", V(inf, "tpAmb")), new XElement(Nfe + "verAplic", VerAplic),
                     new XElement(Nfe + "chNFe", chave), new XElement(Nfe + "dhRecbto", Now()),
                     nProt == null ? null : new XElement(Nfe + "nProt", nProt),
                     digest == null ? null : new XElement(Nfe + "digVal", digest),
                     new XElement(Nfe + "cStat", cStat), new XElement(Nfe + "xMotivo", xMotivo)));
+            if (nProt != null) _protocolos[chave] = prot;
+            return prot;
+        }
+
+        /// <summary>Situation of a document: authorized (100) or cancelled (101) with its protocols, or unknown (217).</summary>
+        private XElement ConsultaProtocolo(XElement cons)
+        {
+            var chave = V(cons, "chNFe") ?? string.Empty;
+            var autorizada = _protocolos.TryGetValue(chave, out var prot);
+            var cancelada = Canceladas.ContainsKey(chave);
+            return new XElement(Nfe + "retConsSitNFe", new XAttribute("versao", "4.00"),
+                new XElement(Nfe + "tpAmb", V(cons, "tpAmb")), new XElement(Nfe + "verAplic", VerAplic),
+                new XElement(Nfe + "cStat", !autorizada ? "217" : cancelada ? "101" : "100"),
+                new XElement(Nfe + "xMotivo", !autorizada ? "Rejeicao: NF-e nao consta na base de dados da SEFAZ" : cancelada ? "Cancelamento de NF-e homologado" : "Autorizado o uso da NF-e"),
+                new XElement(Nfe + "cUF", chave.Length >= 2 ? chave.Substring(0, 2) : null), new XElement(Nfe + "dhRecbto", Now()),
+                new XElement(Nfe + "chNFe", chave), autorizada ? prot : null, cancelada ? _eventos[chave] : null);
         }
 
         private XElement RecepcaoEvento(XElement env)
@@ -186,7 +205,7 @@ namespace Sefaz
                 Canceladas[chave] = nProt;
                 cStat = "135"; xMotivo = "Evento registrado e vinculado a NF-e";
             }
-            return new XElement(Nfe + "retEvento", new XAttribute("versao", "1.00"),
+            var ret = new XElement(Nfe + "retEvento", new XAttribute("versao", "1.00"),
                 new XElement(Nfe + "infEvento",
                     new XElement(Nfe + "tpAmb", V(inf, "tpAmb")), new XElement(Nfe + "verAplic", VerAplic),
                     new XElement(Nfe + "cOrgao", V(inf, "cOrgao")), new XElement(Nfe + "cStat", cStat),
@@ -194,6 +213,8 @@ namespace Sefaz
                     new XElement(Nfe + "tpEvento", tpEvento), new XElement(Nfe + "xEvento", "Cancelamento"),
                     new XElement(Nfe + "nSeqEvento", V(inf, "nSeqEvento")), new XElement(Nfe + "dhRegEvento", Now()),
                     nProt == null ? null : new XElement(Nfe + "nProt", nProt)));
+            if (nProt != null) _eventos[chave] = new XElement(Nfe + "procEventoNFe", new XAttribute("versao", "1.00"), evento, ret);
+            return ret;
         }
 
         /// <summary>Access key of 44 digits whose last digit is the modulo-11 check digit of the first 43.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for an SMTP server (RFC 5321 with STARTTLS, RFC 3207): accepts mail on a loopback port and stores
 // each message as a .eml file in a folder, with the envelope sender and recipients as X-Envelope-* lines on
 // top. It relays nothing and asks for no sign-in (AUTH is not offered); STARTTLS uses a self-signed
-// certificate made at start.
+// certificate made at start. Start it with OPENSSL_CONF=openssl.cnf of this folder so that TLS 1.0 clients
+// (Mono's SmtpClient) are served.
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
@@ -73,7 +74,15 @@ public sealed class SmtpServer : IDisposable
                         case "STARTTLS":
                             await writer.WriteLineAsync("220 Ready to start TLS");
                             var ssl = new SslStream(stream, false);
-                            await ssl.AuthenticateAsServerAsync(_certificate, false, false);
+                            // Mono's SmtpClient asks for TLS 1.0 (SslProtocols.Default), so the older versions
+                            // are offered too (OpenSSL 3 also needs openssl.cnf for them).
+#pragma warning disable SYSLIB0039
+                            await ssl.AuthenticateAsServerAsync(new SslServerAuthenticationOptions
+                            {
+                                ServerCertificate = _certificate,
+                                EnabledSslProtocols = SslProtocols.Tls | SslProtocols.Tls11 | SslProtocols.Tls12 | SslProtocols.Tls13
+                            });
+#pragma warning restore SYSLIB0039
                             stream = ssl;
                             reader = new StreamReader(stream, Encoding.Latin1);
                             writer = new StreamWriter(stream, Encoding.Latin1) { NewLine = "\r\n", AutoFlush = true };
@@ -120,7 +129,7 @@ public sealed class SmtpServer : IDisposable
                 }
             }
             catch (IOException) { }
-            catch (AuthenticationException) { }
+            catch (AuthenticationException e) { Console.Error.WriteLine(e.InnerException?.Message ?? e.Message); }
         }
     }
 

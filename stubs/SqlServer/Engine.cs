@@ -8,9 +8,13 @@ namespace FenteDex.Stubs.SqlServer
     /// <summary>One client connection: current database, transaction and identity state.</summary>
     public sealed class Session
     {
+        static int lastId = 50;
+        public readonly int Id = System.Threading.Interlocked.Increment(ref lastId);   // @@SPID
         public string Database = "master";
         public string AppName = "";
         public string UserName = "sa";          // the login (LOGIN7)
+        public volatile bool Killed;            // KILL: the connection ends
+        public bool Internal;                   // opened by the engine itself (work on another database), not by a client
         public object LastIdentity;          // SCOPE_IDENTITY() / @@IDENTITY
         public int LastRowCount;             // @@ROWCOUNT
         public bool NoCount;                 // SET NOCOUNT ON

@@ -1,20 +1,24 @@
 using System;
 using System.IO;
+using FenteDex.Tests;
 
 namespace FenteDex.Admin.Notifiers.Tests
 {
     /// <summary>
     /// The notifier exe run in an application domain of its own, as mono-service runs it: its Main returns
     /// at once outside mono-service, and the domain keeps it as entry assembly, beside which the service
-    /// reads its settings file. Its config is the tests' one with the database at the stand-in's port.
+    /// reads its settings file. Its config is the tests' one with the database at the stand-in's port (the
+    /// back-office database is created first). One domain serves all the tests (Mono unloads domains poorly).
     /// </summary>
     public sealed class ServiceDomain : IDisposable
     {
         readonly string _config = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".config");
+        readonly TechAdminDb _db = new TechAdminDb();
         public AppDomain Domain { get; }
 
-        public ServiceDomain(int sqlPort)
+        public ServiceDomain()
         {
+            var sqlPort = _db.Server.Port;
             var bin = AppDomain.CurrentDomain.BaseDirectory;
             File.WriteAllText(_config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile)
                 .Replace("data source=127.0.0.1;", $"data source=127.0.0.1,{sqlPort};"));
@@ -26,6 +30,7 @@ namespace FenteDex.Admin.Notifiers.Tests
         {
             AppDomain.Unload(Domain);
             File.Delete(_config);
+            _db.Dispose();
         }
     }
 }

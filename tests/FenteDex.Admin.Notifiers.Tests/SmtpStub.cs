@@ -25,16 +25,17 @@ namespace FenteDex.Tests
 
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             var configuration = dir.FullName.Contains($"{Path.DirectorySeparatorChar}Release{Path.DirectorySeparatorChar}") ? "Release" : "Debug";
-            string dll = null;
-            for (; dir != null && dll == null; dir = dir.Parent)
-            {
-                var candidate = Path.Combine(dir.FullName, "stubs", "Smtp", "bin", configuration, "net10.0", "Smtp.dll");
-                if (File.Exists(candidate)) dll = candidate;
-            }
-            if (dll == null) throw new FileNotFoundException("stubs/Smtp is not built");
+            string stub = null;
+            for (; dir != null && stub == null; dir = dir.Parent)
+                if (Directory.Exists(Path.Combine(dir.FullName, "stubs", "Smtp", "bin"))) stub = Path.Combine(dir.FullName, "stubs", "Smtp");
+            var dll = Path.Combine(stub ?? "", "bin", configuration, "net10.0", "Smtp.dll");
+            if (!File.Exists(dll)) throw new FileNotFoundException("stubs/Smtp is not built");
 
-            _process = Process.Start(new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet",
-                $"\"{dll}\" {Port} \"{MailFolder}\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
+            var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet",
+                $"\"{dll}\" {Port} \"{MailFolder}\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true };
+            // OpenSSL settings that let the stand-in serve Mono's TLS 1.0 client.
+            start.EnvironmentVariables["OPENSSL_CONF"] = Path.Combine(stub, "openssl.cnf");
+            _process = Process.Start(start);
             string line;
             while ((line = _process.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on")) { }
             if (line == null) throw new InvalidOperationException("stubs/Smtp did not start");

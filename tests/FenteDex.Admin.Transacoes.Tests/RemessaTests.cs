@@ -57,7 +57,7 @@ namespace FenteDex.Admin.Transacoes.Tests
             Assert.Equal("001", Campo(header, 1, 3));
             Assert.Equal("200000000000191", Campo(header, 18, 32));
             Assert.Equal("00123456700141701", Campo(header, 33, 49));
-            Assert.Equal("0123456000000067890" + "1", Campo(header, 53, 72).Substring(0, 19) + Campo(header, 71, 71));
+            Assert.Equal("012345" + "000000067890" + "1 ", Campo(header, 53, 72));
             Assert.Equal("1", Campo(header, 143, 143));
             Assert.Equal("000001", Campo(header, 158, 163));
 
@@ -82,6 +82,62 @@ namespace FenteDex.Admin.Transacoes.Tests
 
             Assert.Equal("000005000001" + "00000000000015000", Campo(linhas[5], 18, 46));
             Assert.Equal("000001000007", Campo(linhas[6], 18, 29));
+        }
+
+        [Fact]
+        public void An_account_without_CNAB_240_gets_the_400_layout_with_one_type_7_record_per_title()
+        {
+            PastaBoletos();
+            var conta = Cadastro.ContaBB();
+            conta.C035_CNAB = null;
+            var titulo = new T003_Titulos
+            {
+                T003_ID = 42, T003_ValorDocumento = 150m, T003_DataHora_Movimento = new DateTime(2026, 11, 20),
+                T003_DataVectoBoleto = new DateTime(2026, 12, 10)
+            };
+            titulo.R014_TitulosXClienteXSoftware.Add(new R014_TitulosXClienteXSoftware
+            {
+                C003_EntidadesDeRelacionamentos = Cadastro.Entidade("11.222.333/0001-81", "Posto Exemplo Ltda")
+            });
+            var anexos = new List<string>();
+
+            new BoletoAdmin().GeraTitulos(new List<T003_Titulos> { titulo }, conta, Cadastro.Empresa(), anexos);
+
+            var linhas = File.ReadAllLines(anexos.Single());
+            Assert.Equal(3, linhas.Length);
+            Assert.All(linhas, l => Assert.Equal(400, l.Length));
+            Assert.Equal("01REMESSA01COBRANCA", Campo(linhas[0], 1, 19));
+            Assert.Equal("001BANCODOBRASIL  ", Campo(linhas[0], 77, 94));
+            Assert.Equal("0000001", Campo(linhas[0], 101, 107));
+            var d = linhas[1];
+            Assert.Equal("702" + "00000000000191" + "12345" + "000678901" + "1234567", Campo(d, 1, 38));
+            Assert.Equal("12345670000000042", Campo(d, 64, 80));
+            Assert.Equal("019", Campo(d, 92, 94));
+            Assert.Equal("1701" + "42".PadRight(10) + "101226" + "0000000015000", Campo(d, 107, 139));
+            Assert.Equal("0211222333000181POSTO EXEMPLO LTDA", Campo(d, 219, 252));
+            Assert.Equal("74000100GOIANIA        GO", Campo(d, 327, 351));
+            Assert.Equal(new[] { "000001", "000002", "000003" }, linhas.Select(l => Campo(l, 395, 400)));
+        }
+
+        [Fact]
+        public void Slip_PDF_of_a_registered_title_is_written_under_the_BOLETO_folder()
+        {
+            var pasta = PastaBoletos();
+            var titulo = new T003_Titulos
+            {
+                T003_ID = 43, T003_ValorDocumento = 99.9m, T003_NossoNumero = "43", T003_DataHora_Movimento = new DateTime(2026, 11, 20),
+                T003_DataVectoBoleto = new DateTime(2026, 12, 10), C035_ContasBancarias = Cadastro.ContaBB()
+            };
+            titulo.R014_TitulosXClienteXSoftware.Add(new R014_TitulosXClienteXSoftware
+            {
+                C003_EntidadesDeRelacionamentos = Cadastro.Entidade("11.222.333/0001-81", "Posto Exemplo Ltda")
+            });
+
+            var anexo = new BoletoAdmin().GeraAnexosPDF(titulo, Cadastro.Empresa()).Single();
+
+            Assert.Equal(Path.Combine(pasta, "5 - BOLETO", "DataGeracao_112026", "001_11222333000181_20112026.pdf"), anexo);
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(anexo), 0, 4));
+            Assert.Equal(41, titulo.C035_ContasBancarias.C035_UltimoNumeroBoleto);
         }
 
         [Theory]

@@ -29,7 +29,6 @@ namespace FenteDex.Services.Backup.Communication.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(target));
 
             new BackupBase().BackupByCmd(target);
-            if (!File.Exists(target)) throw new Exception("TMPDBG " + string.Join("\n", Directory.GetFiles(_station.Root, "*.json", SearchOption.AllDirectories).Select(File.ReadAllText)));
 
             using var zip = ZipFile.OpenRead(target);
             Assert.Equal("20260310101500_DBBeltaDex_avulso.bak", zip.Entries.Single().Name);

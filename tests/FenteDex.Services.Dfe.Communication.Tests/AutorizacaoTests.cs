@@ -22,13 +22,28 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         public void Manager_AuthorizesAQueuedNFe_AndStoresTheProtocol()
         {
             const int idNf = 501;
+            SeedNFe(idNf);
+
+            var t009 = RunManagerUntil(context => context.T009_Nfe_Retornos.AsNoTracking().FirstOrDefault(t => t.T009_IDNF == idNf && t.T009_Protocolo != null), idNf);
+
+            Assert.NotNull(t009);
+            var autorizada = _station.Sefaz.Autorizadas.Single(a => a.Key == t009.T009_ChaveAcesso);
+            Assert.Equal(autorizada.Key, t009.T009_ChaveAcesso);
+            Assert.Equal(autorizada.Value.nProt, t009.T009_Protocolo);
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                Assert.False(context.T008_Nfe_Solicitacoes.Any(t => t.T008_IDNF == idNf && t.T008_Tipo == 0));
+        }
+
+        /// <summary>An NF-e of one item (2 x 25.00, ICMS 18%) queued for authorization by CAIXA01.</summary>
+        internal static void SeedNFe(int idNf)
+        {
             using (var context = new ContextModel(new BaseController().ConnectionString))
             {
                 if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == "55"))
                     context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "55", Descrição = "NF-e", Modelo = "55", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
-                context.C003_UnidadesDeMedida.Add(new C003_UnidadesDeMedida { C003_Unidade = "UN", C003_Descricao = "Unidade" });
-                context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102", S010_Descricao = "Venda de mercadoria adquirida de terceiros", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true, S010_IsPermitidoParaNFCe = true });
-                context.Produtos.Add(new Produtos
+                if (!context.C003_UnidadesDeMedida.Any()) context.C003_UnidadesDeMedida.Add(new C003_UnidadesDeMedida { C003_Unidade = "UN", C003_Descricao = "Unidade" });
+                if (!context.S010_CFOP.Any()) context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102", S010_Descricao = "Venda de mercadoria adquirida de terceiros", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true, S010_IsPermitidoParaNFCe = true });
+                if (!context.Produtos.Any()) context.Produtos.Add(new Produtos
                 {
                     Codigo = "100", Descrição = "OLEO LUBRIFICANTE 1L", Unidade = "UN", NCM = "27101932", CEST = "0600700", CodigoDeBarra = "SEM GTIN",
                     IAT = "A", IPPT = "T", CST_Entrada = "00", CST_Saida = "00", TipoTributacao_PISCOFINS = "T", PISCOFINS_CST_Entrada = "50",
@@ -37,17 +52,25 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 });
                 context.Movimentacoes_em_Vendas.Add(new Movimentacoes_em_Vendas
                 {
-                    IdVenda = 9001, Codigo_Produto = "100", Descricao = "OLEO LUBRIFICANTE 1L", Qtde = 2, Valor_Unitario = 25, Valor_Venda = 50,
+                    IdVenda = 9000 + idNf, Codigo_Produto = "100", Descricao = "OLEO LUBRIFICANTE 1L", Qtde = 2, Valor_Unitario = 25, Valor_Venda = 50,
                     Unidade = "UN", IAT = "A", IPPT = "T", CST_ICMS = "00", Aliquota = 18, BaseDeCalculo_ICMS = 50, Valor_ICMS = 9, S010_ID = "5.102",
-                    CST_PISCOFINS = "01", CST_COFINS = "01", Data_Movimento = DateTime.Today, Data_ECF = DateTime.Today
+                    CST_PISCOFINS = "01", CST_COFINS = "01", Aliquota_PIS = 1.65, BaseDeCalculo_PIS = 50, ValorPIS = 0.83m,
+                    Aliquota_COFINS = 7.6, BaseDeCalculo_COFINS = 50, ValorCOFINS = 3.80m, Valor_Desconto = 0, Valor_Acrescimo = 0,
+                    Aliquota_IPI = 0, BC_IPI = 0, Valor_IPI = 0, BaseDeCalculo_ICMS_ST = 0, Valor_ICMS_ST = 0, VL_Frete = 0, VL_Seguro = 0, Data_Movimento = DateTime.Today, Data_ECF = DateTime.Today
                 });
+                var cliente = new NotasFiscais_Clientes
+                {
+                    RazaoSocial = "Transportes Exemplo Ltda", CPF_CNPJ = "11.444.777/0001-61", IE = "ISENTO", Endereco = "Rua XV de Novembro", Numero = "10",
+                    Bairro = "Centro", CEP = "80020310", Municipio = "Curitiba", UF = "PR", Telefone = "4133334444", EMail = "", Complemento = ""
+                };
                 context.NotasFiscais_Movimentos.Add(new NotasFiscais_Movimentos
                 {
+                    NotasFiscais_Clientes = cliente,
                     Codigo = idNf, Codigo_Modelo = "55", Numero_Nota_Fiscal = 123, DataHora_Movimento = DateTime.Now, S010_ID = "5.102",
                     CodigoAleatorio = "12345678", Finalidade = 1, IsEmissaoPropria = true,
                     ValorTotalDosProdutos = 50, ValorTotalDaNota = 50, ValorBaseDeCalculoDoICMS = 50, ValorDoICMS = 9
                 });
-                context.NotasFiscais_Itens.Add(new NotasFiscais_Itens { Codigo_NF = idNf, Codigo_Venda = 9001 });
+                context.NotasFiscais_Itens.Add(new NotasFiscais_Itens { Codigo_NF = idNf, Codigo_Venda = 9000 + idNf });
                 context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes
                 {
                     T008_IDNF = idNf, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "55"
@@ -55,33 +78,31 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 context.SaveChanges();
             }
 
+        }
+
+        /// <summary>Runs the service's Manager until the condition holds (at most 60 s), failing on a request error.</summary>
+        internal static T RunManagerUntil<T>(Func<ContextModel, T> found, int idNf) where T : class
+        {
             var manager = new Manager(false);
             manager.StartTask();
-            T009_Nfe_Retornos t009 = null;
             try
             {
                 var until = DateTime.Now.AddSeconds(60);
                 while (DateTime.Now < until)
                 {
-                    Thread.Sleep(500);
+                    Thread.Sleep(300);
                     using var context = new ContextModel(new BaseController().ConnectionString);
-                    t009 = context.T009_Nfe_Retornos.AsNoTracking().FirstOrDefault(t => t.T009_IDNF == idNf && t.T009_Protocolo != null);
-                    if (t009 != null) break;
+                    var result = found(context);
+                    if (result != null) return result;
                     var erro = context.T008_Nfe_Solicitacoes.AsNoTracking().Where(t => t.T008_IDNF == idNf).Select(t => t.T008_MensagemErro).FirstOrDefault();
                     Assert.True(string.IsNullOrEmpty(erro), erro);
                 }
+                return null;
             }
             finally
             {
                 manager.StopTask();
             }
-
-            Assert.NotNull(t009);
-            var autorizada = Assert.Single(_station.Sefaz.Autorizadas);
-            Assert.Equal(autorizada.Key, t009.T009_ChaveAcesso);
-            Assert.Equal(autorizada.Value.nProt, t009.T009_Protocolo);
-            using (var context = new ContextModel(new BaseController().ConnectionString))
-                Assert.False(context.T008_Nfe_Solicitacoes.Any(t => t.T008_IDNF == idNf && t.T008_Tipo == 0));
         }
     }
 }

@@ -82,6 +82,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 (enum_DFe_ServicosSefaz.Envia, "NFeAutorizacao4", "NFeAutorizacao4"),
                 (enum_DFe_ServicosSefaz.nferetautorizacao, "NFeRetAutorizacao4", "NFeRetAutorizacao4"),
                 (enum_DFe_ServicosSefaz.Evento, "NFeRecepcaoEvento4", "NFeRecepcaoEvento4"),
+                (enum_DFe_ServicosSefaz.ConsultaProtocolo, "NFeConsultaProtocolo4", "NFeConsultaProtocolo4"),
             })
                 foreach (var modelo in new[] { "55", "65" })
                     context.S050_ServicosSefaz.Add(new S050_ServicosSefaz

@@ -12,7 +12,7 @@ namespace FenteDex.Framework.DFe
     /// The SAT device: each command calls the function of the same name in the manufacturer's
     /// library (DllPath) and reads its pipe-separated reply.
     /// </summary>
-    public class Svc_Sat
+    public partial class Svc_Sat
     {
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         private delegate IntPtr AtivarSATFn(int numeroSessao, int subComando, string codigoDeAtivacao, string cnpj, int cUF);

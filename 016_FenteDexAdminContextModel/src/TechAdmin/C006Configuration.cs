@@ -30,9 +30,9 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
 
             Property(a => a.C006_ServiceName).HasColumnName("C006_ServiceName").HasMaxLength(50).IsOptional();
 
-            // The self-reference is mapped as required with no cascade, so a parent cannot be
-            // deleted while it has children.
-            HasMany(a => a.C006_SoftwaresComercializadosFilhos).WithRequired(a => a.C006SoftwaresComercializados).HasForeignKey(a => a.C006_Parente_ID).WillCascadeOnDelete(false);
+            // The self-reference is optional (a product without a parent keeps C006_Parente_ID null)
+            // and has no cascade, so a parent cannot be deleted while it has children.
+            HasMany(a => a.C006_SoftwaresComercializadosFilhos).WithOptional(a => a.C006SoftwaresComercializados).HasForeignKey(a => a.C006_Parente_ID).WillCascadeOnDelete(false);
             HasMany(a => a.C013_WSSugestoes).WithRequired(a => a.C006_SoftwaresComercializados).HasForeignKey(a => a.C006_ID).WillCascadeOnDelete(false);
             HasMany(a => a.C033_BaseConhecimento).WithRequired(a => a.C006_SoftwaresComercializados).HasForeignKey(a => a.C006_ID).WillCascadeOnDelete(false);
             HasMany(a => a.R004_EntidadesDeRelacionamentos_SoftwaresComercializados).WithRequired(a => a.C006_SoftwaresComercializados).HasForeignKey(a => a.C006_ID).WillCascadeOnDelete(false);

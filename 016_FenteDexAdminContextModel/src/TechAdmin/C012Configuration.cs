@@ -33,7 +33,7 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
 
             this.Property(a => a.C012_PC)
                 .HasColumnName("C012_PC")
-                .HasMaxLength(11)
+                .HasMaxLength(12)
                 .IsRequired();
 
             // Cascade is off, so deleting an account that any entity or title still references

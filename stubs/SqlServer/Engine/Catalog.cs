@@ -1,6 +1,8 @@
 // Stand-in for Microsoft SQL Server (engine part): the catalog views clients read (sys.*, INFORMATION_SCHEMA.*,
 // sysdatabases) as TEMP views over sqlite_master, and OBJECT_ID/SCHEMA_ID and friends.
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Microsoft.Data.Sqlite;
 
@@ -47,6 +49,23 @@ namespace FenteDex.Stubs.SqlServer
                 {SqlGen.Lit(System.Runtime.InteropServices.RuntimeInformation.OSDescription)} AS host_distribution, {SqlGen.Lit(Environment.OSVersion.Version.ToString())} AS host_release,
                 '' AS host_service_pack_level, NULL AS host_sku, 1033 AS os_language_version",
             @"""sys.dm_hadr_cluster"" AS SELECT NULL AS cluster_name, NULL AS quorum_type, NULL AS quorum_type_desc, NULL AS quorum_state, NULL AS quorum_state_desc WHERE 0",
+            @"""sys.database_recovery_status"" AS SELECT database_id, NULL AS database_guid, NULL AS family_guid, NULL AS last_log_backup_lsn, NULL AS recovery_fork_guid,
+                NULL AS first_recovery_fork_guid, NULL AS fork_point_lsn FROM temp.""sys.databases""",
+            @"""sys.change_tracking_databases"" AS SELECT 0 AS database_id, 0 AS is_auto_cleanup_on, 0 AS retention_period, 0 AS retention_period_units, NULL AS retention_period_units_desc WHERE 0",
+            @"""sys.database_filestream_options"" AS SELECT 0 AS database_id, NULL AS directory_name, 0 AS non_transacted_access, NULL AS non_transacted_access_desc WHERE 0",
+            @"""sys.syslanguages"" AS SELECT 0 AS langid, 7 AS datefirst, 'mdy' AS dateformat, 1033 AS lcid, 'us_english' AS name, 'English' AS alias, 1033 AS msglangid",
+            @"""sys.fulltext_languages"" AS SELECT 0 AS lcid, NULL AS name WHERE 0",
+            @"""sys.database_mirroring"" AS SELECT database_id, NULL AS mirroring_guid, NULL AS mirroring_state, NULL AS mirroring_role, NULL AS mirroring_partner_name,
+                NULL AS mirroring_partner_instance, NULL AS mirroring_witness_name FROM temp.""sys.databases""",
+            @"""sys.database_scoped_configurations"" AS SELECT 1 AS configuration_id, 'MAXDOP' AS name, 0 AS value, NULL AS value_for_secondary, 0 AS is_value_default
+                UNION ALL SELECT 2, 'LEGACY_CARDINALITY_ESTIMATION', 0, NULL, 1 UNION ALL SELECT 3, 'PARAMETER_SNIFFING', 1, NULL, 1
+                UNION ALL SELECT 4, 'QUERY_OPTIMIZER_HOTFIXES', 0, NULL, 1",
+            @"""sys.dm_database_encryption_keys"" AS SELECT 0 AS database_id, 0 AS encryption_state, NULL AS create_date, NULL AS key_algorithm, 0 AS key_length WHERE 0",
+            @"""sys.database_query_store_options"" AS SELECT 0 AS desired_state, 'OFF' AS desired_state_desc, 0 AS actual_state, 'OFF' AS actual_state_desc, 0 AS readonly_reason,
+                0 AS current_storage_size_mb, 1000 AS max_storage_size_mb, 30 AS stale_query_threshold_days, 900 AS flush_interval_seconds, 60 AS interval_length_minutes,
+                2 AS query_capture_mode, 1 AS size_based_cleanup_mode, 200 AS max_plans_per_query, 1 AS wait_stats_capture_mode, NULL AS capture_policy_execution_count,
+                NULL AS capture_policy_total_compile_cpu_time_ms, NULL AS capture_policy_total_execution_cpu_time_ms, NULL AS capture_policy_stale_threshold_hours",
+            @"""sys.internal_tables"" AS SELECT NULL AS name, 0 AS object_id, 0 AS parent_object_id, 0 AS internal_type, NULL AS internal_type_desc WHERE 0",
             @"""sys.database_files"" AS SELECT * FROM temp.""sys.master_files"" WHERE database_id = t_db_id()",
             $@"""information_schema.tables"" AS SELECT t_db_name() AS TABLE_CATALOG, t_sname(m.name) AS TABLE_SCHEMA, t_tname(m.name) AS TABLE_NAME,
                 CASE m.type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END AS TABLE_TYPE
@@ -83,6 +102,96 @@ namespace FenteDex.Stubs.SqlServer
                 "is_mixed_page_allocation_on", "is_temporal_history_retention_enabled", "is_result_set_caching_on", "is_accelerated_database_recovery_on",
                 "is_tempdb_spill_to_remote_store", "is_stale_page_detection_on", "is_memory_optimized_enabled", "is_data_retention_enabled", "is_ledger_on", "is_change_feed_enabled",
                 "is_vorder_enabled", "is_optimized_locking_on" }.Select(c => c + " bit DEFAULT 0"));
+
+        /// <summary>The catalog views filled per statement from the server's state, with their T-SQL column types.</summary>
+        internal static readonly Dictionary<string, string> CatalogTables = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        {
+            ["sys.databases"] = DatabaseColumns,
+            ["sys.sysprocesses"] = "spid smallint, dbid smallint, loginame nvarchar_128, program_name nvarchar_128, hostname nvarchar_128, status nvarchar_30, cmd nvarchar_32, open_tran smallint",
+            ["sys.dm_exec_sessions"] = "session_id smallint, login_name nvarchar_128, program_name nvarchar_128, host_name nvarchar_128, database_id smallint, status nvarchar_30,"
+                + " is_user_process bit, open_transaction_count int",
+            ["sys.dm_tran_locks"] = "request_session_id int, resource_type nvarchar_60, resource_database_id int, resource_associated_entity_id bigint, request_mode nvarchar_60,"
+                + " request_status nvarchar_60",
+            ["sys.dm_os_process_memory"] = "physical_memory_in_use_kb bigint, large_page_allocations_kb bigint, locked_page_allocations_kb bigint,"
+                + " virtual_address_space_committed_kb bigint, memory_utilization_percentage int, process_physical_memory_low bit, process_virtual_memory_low bit",
+            ["sys.partitions"] = "partition_id bigint, object_id int, index_id int, partition_number int DEFAULT 1, hobt_id bigint, rows bigint, data_compression tinyint DEFAULT 0,"
+                + " data_compression_desc nvarchar_60 DEFAULT 'NONE'",
+            ["sys.allocation_units"] = "allocation_unit_id bigint, type tinyint DEFAULT 1, type_desc nvarchar_60 DEFAULT 'IN_ROW_DATA', container_id bigint, data_space_id int DEFAULT 1,"
+                + " total_pages bigint, used_pages bigint, data_pages bigint",
+            ["sys.master_files"] = "database_id int, file_id int, file_guid uniqueidentifier, type tinyint, type_desc nvarchar_60, data_space_id int, name nvarchar_128 COLLATE NOCASE,"
+                + " physical_name nvarchar_260, state tinyint DEFAULT 0, state_desc nvarchar_60 DEFAULT 'ONLINE', size int, max_size int DEFAULT -1, growth int DEFAULT 8192,"
+                + " is_media_read_only bit DEFAULT 0, is_read_only bit DEFAULT 0, is_sparse bit DEFAULT 0, is_percent_growth bit DEFAULT 0, is_name_reserved bit DEFAULT 0",
+        };
+
+        /// <summary>The T-SQL type of a column of a catalog table (sys.database_files shows sys.master_files' rows).</summary>
+        internal static string CatalogColumnType(string table, string column)
+        {
+            if (table.Equals("sys.database_files", StringComparison.OrdinalIgnoreCase)) table = "sys.master_files";
+            if (!CatalogTables.TryGetValue(table, out var cols)) return null;
+            var m = System.Text.RegularExpressions.Regex.Match(cols, @"(?:^|, )" + System.Text.RegularExpressions.Regex.Escape(column) + @" (\w+)", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            return m.Success ? m.Groups[1].Value : null;
+        }
+
+        static void CatalogTable(State st, string name) => Exec(st, $"DROP TABLE IF EXISTS temp.{SqlGen.Q(name)}; CREATE TEMP TABLE {SqlGen.Q(name)}({CatalogTables[name]})");
+
+
+        /// <summary>DATABASEPROPERTYEX: what the database file tells (read-only, last good DBCC CHECKDB kept in it).</summary>
+        object DatabaseProperty(string db, string property)
+        {
+            var path = DbPath(db);
+            if (path == null || !File.Exists(path)) return null;
+            switch (property?.ToLowerInvariant())
+            {
+                case "updateability": return (File.GetAttributes(path) & FileAttributes.ReadOnly) != 0 ? "READ_ONLY" : "READ_WRITE";
+                case "status": return "ONLINE";
+                case "useraccess": return (DbInfo(path, "user_access") ?? "0") switch { "1" => "SINGLE_USER", "2" => "RESTRICTED_USER", _ => "MULTI_USER" };
+                case "recovery": return "SIMPLE";
+                case "collation": return "SQL_Latin1_General_CP1_CI_AS";
+                case "lastgoodcheckdbtime": return DbInfo(path, "lastgoodcheckdbtime");
+                default: return null;
+            }
+        }
+
+        /// <summary>A setting a database keeps in its own file (__tsql_dbinfo); null if not set.</summary>
+        static string DbInfo(string path, string name)
+        {
+            if (!File.Exists(path) || new FileInfo(path).Length == 0) return null;
+            using var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Mode = SqliteOpenMode.ReadOnly, Pooling = false }.ToString());
+            c.Open();
+            using var cmd = c.CreateCommand();
+            cmd.CommandText = "SELECT value FROM __tsql_dbinfo WHERE name = @n";
+            cmd.Parameters.AddWithValue("@n", name);
+            try { return cmd.ExecuteScalar() as string; } catch (SqliteException) { return null; }
+        }
+
+        /// <summary>The pages of a b-tree in a SQLite file and how many are leaves, walked from its root page (file format:
+        /// page header type 2/5 interior index/table, 10/13 leaf; interior cells start with the child page number).</summary>
+        static (long Pages, long Leaves) BtreePages(FileStream file, long pageSize, long root)
+        {
+            long pages = 0, leaves = 0, count = file.Length / pageSize;
+            var buf = new byte[pageSize];
+            var todo = new Stack<long>();
+            todo.Push(root);
+            static long U32(byte[] b, int at) => (long)b[at] << 24 | (long)b[at + 1] << 16 | (long)b[at + 2] << 8 | b[at + 3];
+            while (todo.Count > 0)
+            {
+                var page = todo.Pop();
+                if (page < 1 || page > count) continue;
+                file.Position = (page - 1) * pageSize;
+                file.ReadExactly(buf);
+                int h = page == 1 ? 100 : 0, cells = buf[h + 3] << 8 | buf[h + 4];
+                switch (buf[h])
+                {
+                    case 2: case 5:
+                        pages++;
+                        for (int i = 0; i < cells; i++) todo.Push(U32(buf, buf[h + 12 + 2 * i] << 8 | buf[h + 13 + 2 * i]));
+                        todo.Push(U32(buf, h + 8));
+                        break;
+                    case 10: case 13: pages++; leaves++; break;
+                }
+            }
+            return (pages, leaves);
+        }
 
         /// <summary>A stable object id for a SQLite table name.</summary>
         static long ObjId(string local)
@@ -209,17 +318,75 @@ namespace FenteDex.Stubs.SqlServer
             {
                 if (c == "sys.databases" || c == "sys.sysdatabases")
                 {
-                    Exec(st, "DROP TABLE IF EXISTS temp.\"sys.databases\"; CREATE TEMP TABLE \"sys.databases\"(" + DatabaseColumns + ");"
-                        + " DROP TABLE IF EXISTS temp.\"sys.sysdatabases\"; CREATE TEMP TABLE \"sys.sysdatabases\"(name TEXT COLLATE NOCASE, dbid INTEGER, filename TEXT, crdate TEXT, status INTEGER);");
+                    CatalogTable(st, "sys.databases");
+                    Exec(st, "DROP TABLE IF EXISTS temp.\"sys.sysdatabases\"; CREATE TEMP TABLE \"sys.sysdatabases\"(name TEXT COLLATE NOCASE, dbid INTEGER, filename TEXT, crdate TEXT, status INTEGER);");
                     int id = 1;
                     foreach (var db in DatabaseNames())
                     {
                         var path = DbPath(db);
                         var created = System.IO.File.Exists(path) ? System.IO.File.GetCreationTime(path).ToString(SqlValues.DateFormat) : "2020-01-01 00:00:00";
                         var readOnly = System.IO.File.Exists(path) && (System.IO.File.GetAttributes(path) & System.IO.FileAttributes.ReadOnly) != 0;
-                        Exec(st, "INSERT INTO temp.\"sys.databases\"(name, database_id, create_date, is_read_only, physical_database_name) VALUES (@n, @i, @d, @r, @n);"
-                            + " INSERT INTO temp.\"sys.sysdatabases\" VALUES (@n, @i, @p, @d, 0)", ("@n", db), ("@i", id++), ("@d", created), ("@p", path), ("@r", readOnly ? 1 : 0));
+                        var access = DbInfo(path, "user_access") ?? "0";
+                        Exec(st, "INSERT INTO temp.\"sys.databases\"(name, database_id, create_date, is_read_only, physical_database_name, user_access, user_access_desc)"
+                            + " VALUES (@n, @i, @d, @r, @n, @a, CASE @a WHEN '1' THEN 'SINGLE_USER' WHEN '2' THEN 'RESTRICTED_USER' ELSE 'MULTI_USER' END);"
+                            + " INSERT INTO temp.\"sys.sysdatabases\" VALUES (@n, @i, @p, @d, 0)", ("@n", db), ("@i", id++), ("@d", created), ("@p", path), ("@r", readOnly ? 1 : 0), ("@a", long.Parse(access)));
                         if (id == 2) id = 5;
+                    }
+                }
+                else if (c == "sys.dm_exec_sessions" || c == "sys.dm_tran_locks")
+                {
+                    // Every client session, and the shared lock each holds on its database.
+                    CatalogTable(st, "sys.dm_exec_sessions");
+                    CatalogTable(st, "sys.dm_tran_locks");
+                    foreach (var s in Sessions.Values.Where(s => !s.Internal))
+                        Exec(st, "INSERT INTO temp.\"sys.dm_exec_sessions\" VALUES (@i, @u, @a, '', t_db_id(@d), @s, 1, @t);"
+                            + " INSERT INTO temp.\"sys.dm_tran_locks\" VALUES (@i, 'DATABASE', t_db_id(@d), 0, 'S', 'GRANT')", ("@i", s.Id), ("@d", s.Database),
+                            ("@u", s.UserName), ("@a", s.AppName), ("@s", s == st.Session ? "running" : "sleeping"), ("@t", s.TransactionDepth));
+                }
+                else if (c == "sys.dm_os_process_memory")
+                {
+                    // The stand-in's own process memory.
+                    CatalogTable(st, c);
+                    Exec(st, "INSERT INTO temp.\"sys.dm_os_process_memory\" VALUES (@w, 0, 0, @v, 100, 0, 0)",
+                        ("@w", Environment.WorkingSet / 1024), ("@v", System.Diagnostics.Process.GetCurrentProcess().PrivateMemorySize64 / 1024));
+                }
+                else if (c == "sys.sysprocesses")
+                {
+                    CatalogTable(st, c);
+                    foreach (var s in Sessions.Values.Where(s => !s.Internal))
+                        Exec(st, "INSERT INTO temp.\"sys.sysprocesses\" VALUES (@i, t_db_id(@d), @u, @a, '', @s, @c, @t)", ("@i", s.Id), ("@d", s.Database), ("@u", s.UserName),
+                            ("@a", s.AppName), ("@s", s == st.Session ? "runnable" : "sleeping"), ("@c", s == st.Session ? "SELECT" : "AWAITING COMMAND"), ("@t", s.TransactionDepth));
+                }
+                else if (c == "sys.partitions" || c == "sys.allocation_units")
+                {
+                    // One partition and one in-row allocation unit per SQLite b-tree: the table (index 1) and each of its
+                    // indexes (2, ...); pages are the b-tree's bytes (dbstat) in 8 KB pages.
+                    CatalogTable(st, "sys.partitions");
+                    CatalogTable(st, "sys.allocation_units");
+                    Scalar(st, "PRAGMA wal_checkpoint(PASSIVE)");
+                    var pageSize = Convert.ToInt64(Scalar(st, "PRAGMA page_size"));
+                    using var file = new FileStream(st.Conn.DataSource, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete);
+                    foreach (var (schema, table) in TableNames(st))
+                    {
+                        var local = SqlGen.LocalName(schema, table);
+                        var rows = Scalar(st, $"SELECT count(*) FROM {SqlGen.Q(local)}");
+                        var btrees = new List<(long Root, long Id)>();
+                        using (var cmd = st.Conn.CreateCommand())
+                        {
+                            cmd.CommandText = "SELECT m.rootpage, coalesce(il.seq + 2, 1) FROM sqlite_master m LEFT JOIN pragma_index_list(@t) il ON il.name = m.name"
+                                + " WHERE m.tbl_name = @t AND m.type IN ('table', 'index') AND m.rootpage > 0";
+                            cmd.Parameters.AddWithValue("@t", local);
+                            using var r = cmd.ExecuteReader();
+                            while (r.Read()) btrees.Add((r.GetInt64(0), r.GetInt64(1)));
+                        }
+                        foreach (var (root, index) in btrees)
+                        {
+                            var (pages, leaves) = BtreePages(file, pageSize, root);
+                            var id = ObjId(local) * 1000 + index;
+                            Exec(st, "INSERT INTO temp.\"sys.partitions\"(partition_id, object_id, index_id, hobt_id, rows) VALUES (@p, @o, @i, @p, @r);"
+                                + " INSERT INTO temp.\"sys.allocation_units\"(allocation_unit_id, container_id, total_pages, used_pages, data_pages) VALUES (@p, @p, @t, @t, @d)",
+                                ("@p", id), ("@o", ObjId(local)), ("@i", index), ("@r", rows), ("@t", (pages * pageSize + 8191) / 8192), ("@d", (leaves * pageSize + 8191) / 8192));
+                        }
                     }
                 }
                 else if (c == "sys.configurations")
@@ -228,17 +395,23 @@ namespace FenteDex.Stubs.SqlServer
                 else if (c == "sys.master_files" || c == "sys.database_files")
                 {
                     // Each database has its SQLite file as data file (1) and its write-ahead log as log file (2); sizes in 8 KB pages.
-                    Exec(st, "DROP TABLE IF EXISTS temp.\"sys.master_files\"; CREATE TEMP TABLE \"sys.master_files\"(database_id int, file_id int, file_guid uniqueidentifier, type tinyint,"
-                        + " type_desc nvarchar_60, data_space_id int, name nvarchar_128 COLLATE NOCASE, physical_name nvarchar_260, state tinyint DEFAULT 0, state_desc nvarchar_60 DEFAULT 'ONLINE',"
-                        + " size int, max_size int DEFAULT -1, growth int DEFAULT 8192, is_media_read_only bit DEFAULT 0, is_read_only bit DEFAULT 0, is_sparse bit DEFAULT 0,"
-                        + " is_percent_growth bit DEFAULT 0, is_name_reserved bit DEFAULT 0)");
+                    CatalogTable(st, "sys.master_files");
                     foreach (var db in DatabaseNames())
                     {
                         var path = DbPath(db);
                         long Pages(string f) => System.IO.File.Exists(f) ? (new System.IO.FileInfo(f).Length + 8191) / 8192 : 0;
+                        long DataPages(string f)   // the database's own size (pages in the file and in its log), in 8 KB pages
+                        {
+                            if (!File.Exists(f) || new FileInfo(f).Length == 0) return 0;
+                            using var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = f, Mode = SqliteOpenMode.ReadOnly, Pooling = false }.ToString());
+                            c.Open();
+                            using var cmd = c.CreateCommand();
+                            cmd.CommandText = "SELECT page_count * page_size FROM pragma_page_count, pragma_page_size";
+                            return (Convert.ToInt64(cmd.ExecuteScalar()) + 8191) / 8192;
+                        }
                         Exec(st, "INSERT INTO temp.\"sys.master_files\"(database_id, file_id, type, type_desc, data_space_id, name, physical_name, size)"
                             + " VALUES (t_db_id(@n), 1, 0, 'ROWS', 1, @n, @p, @s), (t_db_id(@n), 2, 1, 'LOG', 0, @n || '_log', @p || '-wal', @l)",
-                            ("@n", db), ("@p", path), ("@s", Pages(path)), ("@l", Pages(path + "-wal")));
+                            ("@n", db), ("@p", path), ("@s", DataPages(path)), ("@l", Pages(path + "-wal")));
                     }
                 }
                 else if (Scalar(st, "SELECT count(*) FROM temp.sqlite_master WHERE name = @n", ("@n", c)) is long k && k == 0)

@@ -433,6 +433,27 @@ namespace FenteDex.Stubs.SqlServer
             if (bk.Options.Any(o => o.OptionKind == BackupOptionKind.Stats)) messages.Add((3211, "100 percent processed."));
             messages.Add((4035, $"Processed {pages} pages for database '{name}', file '{name}' on file 1."));
             messages.Add((3014, FormattableString.Invariant($"BACKUP DATABASE successfully processed {pages} pages in {seconds:0.000} seconds ({new FileInfo(file).Length / 1048576.0 / seconds:0.000} MB/sec).")));
+            // The backup history in msdb, as SQL Server keeps it (type D full, I differential).
+            var option = (BackupOptionKind kind) => bk.Options.Any(o => o.OptionKind == kind);
+            var history = new Session { Database = "msdb", UserName = st.Session.UserName, Internal = true };
+            try
+            {
+                foreach (var _ in Execute(history, "INSERT INTO dbo.backupset (name, database_name, server_name, machine_name, type, backup_start_date, backup_finish_date, backup_size,"
+                    + " compressed_backup_size, is_copy_only, has_backup_checksums, recovery_model, database_creation_date, physical_device_name)"
+                    + " VALUES (@name, @db, @@SERVERNAME, @@SERVERNAME, @type, @start, GETDATE(), @size, @size, @copy, @checksum, N'SIMPLE', @created, @file)", new[]
+                {
+                    new SqlParam { Name = "@name", SqlType = "nvarchar", Value = bk.Options.FirstOrDefault(o => o.OptionKind == BackupOptionKind.Name) is BackupOption n ? Eval(st, n.Value) ?? DBNull.Value : DBNull.Value },
+                    new SqlParam { Name = "@db", SqlType = "nvarchar", Value = name },
+                    new SqlParam { Name = "@type", SqlType = "char", Value = option(BackupOptionKind.Differential) ? "I" : "D" },
+                    new SqlParam { Name = "@start", SqlType = "datetime", Value = started.ToLocalTime() },
+                    new SqlParam { Name = "@size", SqlType = "bigint", Value = new FileInfo(file).Length },
+                    new SqlParam { Name = "@copy", SqlType = "bit", Value = option(BackupOptionKind.CopyOnly) },
+                    new SqlParam { Name = "@checksum", SqlType = "bit", Value = option(BackupOptionKind.Checksum) },
+                    new SqlParam { Name = "@created", SqlType = "datetime", Value = File.GetCreationTime(path) },
+                    new SqlParam { Name = "@file", SqlType = "nvarchar", Value = Path.GetFullPath(file) },
+                })) { }
+            }
+            finally { Close(history); }
             return new[] { new Result { Messages = messages } };
         }
 
@@ -488,6 +509,29 @@ namespace FenteDex.Stubs.SqlServer
 
         IEnumerable<Result> Dbcc(State st, DbccStatement d)
         {
+            // CHECKDB, CHECKALLOC, CHECKCATALOG and SHRINKDATABASE name the database they work on (the current one if none).
+            if (d.Command is DbccCommand.CheckDB or DbccCommand.CheckAlloc or DbccCommand.CheckCatalog or DbccCommand.ShrinkDatabase && d.Literals.Count > 0)
+            {
+                var v = d.Literals[0].Value;
+                var db = v is ColumnReferenceExpression cr ? cr.MultiPartIdentifier.Identifiers.Last().Value : v is IdentifierLiteral il ? il.Value : Convert.ToString(Eval(st, v));
+                if (long.TryParse(db, out var dbid)) db = DatabaseNames().Where((n, i) => (i == 0 ? 1 : i + 4) == dbid).FirstOrDefault();
+                if (db != null && !db.Equals(st.Database, StringComparison.OrdinalIgnoreCase) && db != "0")
+                {
+                    if (DbPath(db) == null) throw new SqlServerException(2520, $"Could not find database '{db}'. The database either does not exist, or was dropped before a statement tried to use it.");
+                    var other = new Session { Database = db, UserName = st.Session.UserName, Internal = true };
+                    try { return DbccOn(GetState(other), d).ToList(); }
+                    finally { Close(other); }
+                }
+            }
+            return DbccOn(st, d);
+        }
+
+        IEnumerable<Result> DbccOn(State st, DbccStatement d)
+        {
+            if (d.Literals.Any(l => l.Value is IdentifierLiteral { Value: var v } && v.StartsWith("REPAIR_", StringComparison.OrdinalIgnoreCase))
+                && (Convert.ToString(Scalar(st, "SELECT value FROM __tsql_dbinfo WHERE name = 'user_access'")) != "1"
+                    || Sessions.Values.Any(s => s != st.Session && !s.Internal && s.Database.Equals(st.Database, StringComparison.OrdinalIgnoreCase))))
+                throw new SqlServerException(7919, "Repair statement not processed. Database needs to be in single user mode.");
             switch (d.Command)
             {
                 case DbccCommand.CheckDB: case DbccCommand.CheckAlloc: case DbccCommand.CheckCatalog: case DbccCommand.CheckTable:
@@ -496,6 +540,8 @@ namespace FenteDex.Stubs.SqlServer
                         if (check != "ok") throw new SqlServerException(8939, "Table error: " + check);
                         var fk = Scalar(st, "SELECT count(*) FROM pragma_foreign_key_check");
                         if (fk is long n && n > 0) throw new SqlServerException(8939, $"Table error: {n} rows break foreign keys.");
+                        if (d.Command == DbccCommand.CheckDB)
+                            Exec(st, "INSERT OR REPLACE INTO __tsql_dbinfo VALUES ('lastgoodcheckdbtime', t_getdate())");
                         if (d.Options.Any(o => o.OptionKind == DbccOptionKind.NoInfoMessages)) return None;
                         return new[] { new Result { Messages = new List<(int, string)> { (2528, "DBCC execution completed. If DBCC printed error messages, contact your system administrator.") } } };
                     }

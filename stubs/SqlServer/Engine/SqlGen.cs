@@ -23,6 +23,7 @@ namespace FenteDex.Stubs.SqlServer
         readonly Dictionary<string, Dictionary<string, string>> derived = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
         readonly SqliteEngine.State state;
         readonly Dictionary<string, string> tables = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);   // alias -> SQLite table
+        readonly Dictionary<string, string> catalogs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase); // alias -> catalog view
         public Dictionary<string, string> Substitute;   // "alias.column" -> SQL text (MERGE source rows)
         string returningTable;                          // OUTPUT: INSERTED./DELETED. columns of this table
 
@@ -36,7 +37,7 @@ namespace FenteDex.Stubs.SqlServer
         // ---------- names ----------
 
         static readonly HashSet<string> CatalogNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "sysdatabases", "sysobjects", "syscolumns", "sysindexes" };
+        { "sysdatabases", "sysobjects", "syscolumns", "sysindexes", "sysprocesses" };
 
         /// <summary>The SQLite table name of a T-SQL schema and table: dbo.T is "T", upd.T is "upd.T".</summary>
         public static string LocalName(string schema, string name) =>
@@ -116,10 +117,16 @@ namespace FenteDex.Stubs.SqlServer
                 case MoneyLiteral: return "money";
                 case BinaryLiteral: return "varbinary_max";
                 case ParenthesisExpression p: return TypeOf(p.Expression);
+                case ScalarSubquery { QueryExpression: QuerySpecification { SelectElements: { Count: 1 } els } } when els[0] is SelectScalarExpression one: return TypeOf(one.Expression);
                 case UnaryExpression u: return TypeOf(u.Expression);
-                case BinaryExpression b: return TypeOf(b.FirstExpression) ?? TypeOf(b.SecondExpression);
-                case SearchedCaseExpression sc: return sc.WhenClauses.Select(w => TypeOf(w.ThenExpression)).Append(sc.ElseExpression == null ? null : TypeOf(sc.ElseExpression)).FirstOrDefault(t => t != null);
-                case SimpleCaseExpression sc: return sc.WhenClauses.Select(w => TypeOf(w.ThenExpression)).Append(sc.ElseExpression == null ? null : TypeOf(sc.ElseExpression)).FirstOrDefault(t => t != null);
+                case BinaryExpression b:
+                    {
+                        // Arithmetic on bits and bitwise operators on binary literals give int, as in SQL Server.
+                        var t = TypeOf(b.FirstExpression) ?? TypeOf(b.SecondExpression);
+                        return t == "bit" || t != null && t.Contains("binary") && b.BinaryExpressionType != BinaryExpressionType.Add ? "int" : t;
+                    }
+                case SearchedCaseExpression sc: return Highest(sc.WhenClauses.Select(w => w.ThenExpression).Append(sc.ElseExpression));
+                case SimpleCaseExpression sc: return Highest(sc.WhenClauses.Select(w => w.ThenExpression).Append(sc.ElseExpression));
                 case CoalesceExpression co: return co.Expressions.Select(TypeOf).FirstOrDefault(t => t != null);
                 case NullIfExpression ni: return TypeOf(ni.FirstExpression);
                 case IIfCall ii: return TypeOf(ii.ThenExpression) ?? TypeOf(ii.ElseExpression);
@@ -142,7 +149,8 @@ namespace FenteDex.Stubs.SqlServer
                         if (returningTable != null && qual != null && (qual.Equals("inserted", StringComparison.OrdinalIgnoreCase) || qual.Equals("deleted", StringComparison.OrdinalIgnoreCase)))
                             return state.ColumnType(returningTable, col);
                         if (qual != null && derived.TryGetValue(qual, out var cols) && cols.TryGetValue(col, out var t)) return t;
-                        if (qual == null && tables.Count == 1) qual = tables.Keys.First();
+                        if (qual == null && tables.Count + catalogs.Count == 1) qual = tables.Keys.Concat(catalogs.Keys).First();
+                        if (qual != null && catalogs.TryGetValue(qual, out var catalog)) return SqliteEngine.CatalogColumnType(catalog, col);
                         return qual != null && tables.TryGetValue(qual, out var local) && local != null && !(Substitute?.ContainsKey(qual + "." + col) ?? false) ? state.ColumnType(local, col) : null;
                     }
                 case FunctionCall f:
@@ -174,6 +182,17 @@ namespace FenteDex.Stubs.SqlServer
                 case ParameterlessCall: return "datetime";
                 default: return null;
             }
+        }
+
+        static readonly string[] Precedence = { "datetimeoffset", "datetime2", "datetime", "smalldatetime", "date", "time", "float", "real", "decimal", "numeric", "money",
+            "bigint", "int", "smallint", "tinyint", "bit" };
+
+        /// <summary>The type of a CASE: that of highest precedence among its results (NULLs aside); unknown if any result's type is.</summary>
+        string Highest(IEnumerable<ScalarExpression> results)
+        {
+            var types = results.Where(r => r != null && !(r is NullLiteral)).Select(TypeOf).ToList();
+            if (types.Count == 0 || types.Any(t => t == null)) return null;
+            return types.OrderBy(t => Array.IndexOf(Precedence, t.Split('_')[0]) is int i && i >= 0 ? i : Precedence.Length).First();
         }
 
         bool IsStringExpr(ScalarExpression e)
@@ -218,7 +237,7 @@ namespace FenteDex.Stubs.SqlServer
                         case "@@TRANCOUNT": return "t_trancount()";
                         case "@@VERSION": return Lit(SqliteEngine.Version);
                         case "@@SERVERNAME": return Lit(Environment.MachineName);
-                        case "@@SPID": return "51";
+                        case "@@SPID": return state.Session.Id.ToString();
                         case "@@SERVICENAME": return "'MSSQLSERVER'";
                         case "@@MAX_PRECISION": return "38";
                         case "@@ERROR": case "@@OPTIONS": return "0";
@@ -268,9 +287,22 @@ namespace FenteDex.Stubs.SqlServer
             return qual == null ? Q(col) : Q(qual) + "." + Q(col);
         }
 
+        /// <summary>An operand of a bitwise operator: binary literals (also as CASE results) are the numbers they spell.</summary>
+        string Bits(ScalarExpression e) => e switch
+        {
+            BinaryLiteral bl when bl.Value.Length <= 18 => Convert.ToInt64(bl.Value.Substring(2), 16).ToString(),
+            ParenthesisExpression p => "(" + Bits(p.Expression) + ")",
+            SearchedCaseExpression sc => "CASE" + string.Concat(sc.WhenClauses.Select(w => $" WHEN {B(w.WhenExpression)} THEN {Bits(w.ThenExpression)}"))
+                + (sc.ElseExpression != null ? " ELSE " + Bits(sc.ElseExpression) : "") + " END",
+            SimpleCaseExpression sc => "CASE " + E(sc.InputExpression) + string.Concat(sc.WhenClauses.Select(w => $" WHEN {E(w.WhenExpression)} THEN {Bits(w.ThenExpression)}"))
+                + (sc.ElseExpression != null ? " ELSE " + Bits(sc.ElseExpression) : "") + " END",
+            _ => E(e),
+        };
+
         string Binary(BinaryExpression b)
         {
-            string l = E(b.FirstExpression), r = E(b.SecondExpression);
+            bool bitwise = b.BinaryExpressionType is BinaryExpressionType.BitwiseAnd or BinaryExpressionType.BitwiseOr or BinaryExpressionType.BitwiseXor;
+            string l = bitwise ? Bits(b.FirstExpression) : E(b.FirstExpression), r = bitwise ? Bits(b.SecondExpression) : E(b.SecondExpression);
             switch (b.BinaryExpressionType)
             {
                 case BinaryExpressionType.Add:
@@ -363,7 +395,7 @@ namespace FenteDex.Stubs.SqlServer
                 case "object_id": case "schema_id": case "serverproperty": case "len": case "datalength": case "charindex": case "replicate":
                 case "space": case "reverse": case "stuff": case "format": case "floor": case "ceiling": case "power": case "sqrt":
                 case "str": case "eomonth": case "isnumeric": case "checksum": case "quotename": case "connectionproperty":
-                case "suser_sname": case "suser_sid": case "sid_binary": case "fulltextserviceproperty":
+                case "suser_sname": case "suser_sid": case "sid_binary": case "fulltextserviceproperty": case "databasepropertyex": case "has_dbaccess": case "collationproperty":
                     return $"t_{name}({Args(f)})";
                 case "substring": return $"substr({Args(f)})";
                 case "upper": case "lower": case "ltrim": case "rtrim": case "trim": case "replace": case "abs": case "sign":
@@ -515,8 +547,9 @@ namespace FenteDex.Stubs.SqlServer
                 {
                     case SelectScalarExpression x:
                         var name = x.ColumnName?.Value ?? (x.Expression is ColumnReferenceExpression cr && cr.MultiPartIdentifier != null ? cr.MultiPartIdentifier.Identifiers.Last().Value : null);
+                        var sql = E(x.Expression);   // first: the tables of a subquery are known to TypeOf afterwards
                         cols.Add(new GenColumn { Name = name ?? "", Type = TypeOf(x.Expression) });
-                        items.Add(E(x.Expression) + (x.ColumnName != null ? " AS " + Q(x.ColumnName.Value) : ""));
+                        items.Add(sql + (x.ColumnName != null ? " AS " + Q(x.ColumnName.Value) : ""));
                         break;
                     case SelectStarExpression st:
                         cols.Add(new GenColumn { Name = "*" });
@@ -550,6 +583,7 @@ namespace FenteDex.Stubs.SqlServer
                     var alias = n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value;
                     var named = Table(n.SchemaObject);
                     if (!named.StartsWith("temp.\"sys.") && !named.StartsWith("temp.\"information_schema.")) tables[alias] = named.StartsWith("temp.") ? null : LocalName(n.SchemaObject);
+                    else catalogs[alias] = named.Substring(6, named.Length - 7);
                     return named + " AS " + Q(alias);
                 case VariableTableReference v:
                     return "temp." + Q(v.Variable.Name) + " AS " + Q(v.Alias?.Value ?? v.Variable.Name);

@@ -211,6 +211,19 @@ namespace FenteDex.Stubs.SqlServer
             c.CreateFunction("t_suser_sid", (string name) => name != null && name.Equals(session.UserName, StringComparison.OrdinalIgnoreCase) ? new byte[] { 1 } : null);
             c.CreateFunction("t_suser_sid", (string name, long _) => name != null && name.Equals(session.UserName, StringComparison.OrdinalIgnoreCase) ? new byte[] { 1 } : null);
             c.CreateFunction("t_sid_binary", (string name) => (byte[])null);
+            c.CreateFunction("t_collationproperty", (string name, string p) =>
+            {
+                if (name == null) return null;
+                var parts = name.ToUpperInvariant().Split('_');
+                return p?.ToLowerInvariant() switch
+                {
+                    "lcid" => name.Contains("Latin1_General", StringComparison.OrdinalIgnoreCase) ? 1033L : (object)null,
+                    "codepage" => parts.Contains("CP1") ? 1252L : null,
+                    "comparisonstyle" => (parts.Contains("CI") ? 1L : 0) | (parts.Contains("AI") ? 2L : 0) | (parts.Contains("KS") ? 0 : 65536L) | (parts.Contains("WS") ? 0 : 131072L),
+                    "version" => 0L,
+                    _ => null,
+                };
+            });
             c.CreateFunction("t_fulltextserviceproperty", (string p) => 0L);
             c.CreateFunction("t_connectionproperty", (string p) => p?.ToLowerInvariant() switch { "net_transport" => "TCP", "protocol_type" => "TSQL", "auth_scheme" => "SQL", _ => null });
             c.CreateFunction("t_quotename", (string s) => s == null || s.Length > 128 ? null : "[" + s.Replace("]", "]]") + "]");

@@ -20,6 +20,8 @@ namespace FenteDex.Stubs.SqlServer
         // Identity values handed out by this process, per database file and table: sessions whose transactions
         // do not see each other's rows yet still get distinct values, as SQL Server's identity does.
         static readonly Dictionary<string, long> Issued = new Dictionary<string, long>();
+        // The open client sessions (sysprocesses, KILL).
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<int, Session> Sessions = new System.Collections.Concurrent.ConcurrentDictionary<int, Session>();
         static string IdentityKey(State st, string table) => (st.Conn.DataSource + "|" + table).ToLowerInvariant();
 
         /// <summary>Forgets the identity values handed out for a table (null: all tables of the database).</summary>
@@ -37,7 +39,7 @@ namespace FenteDex.Stubs.SqlServer
             {
                 // msdb: the backup history (written by BACKUP) and the policy objects that server-management clients read.
                 CreateDatabase("msdb");
-                var session = new Session { Database = "msdb" };
+                var session = new Session { Database = "msdb", Internal = true };
                 try { foreach (var _ in Execute(session, MsdbScript, null)) { } }
                 finally { Close(session); }
             }
@@ -106,17 +108,29 @@ CREATE FUNCTION dbo.fn_syspolicy_is_automation_enabled() RETURNS BIT AS BEGIN RE
             st.Conn.Open();
             Exec(st, "PRAGMA journal_mode = WAL; PRAGMA foreign_keys = ON; CREATE TABLE IF NOT EXISTS __tsql_identity(tbl TEXT PRIMARY KEY COLLATE NOCASE, col TEXT, seed INTEGER, incr INTEGER, last INTEGER);"
                 + " CREATE TABLE IF NOT EXISTS __tsql_schema(name TEXT PRIMARY KEY COLLATE NOCASE);"
-                + " CREATE TABLE IF NOT EXISTS __tsql_module(name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, parent TEXT COLLATE NOCASE, sql TEXT, disabled INTEGER);");
+                + " CREATE TABLE IF NOT EXISTS __tsql_module(name TEXT PRIMARY KEY COLLATE NOCASE, type TEXT, parent TEXT COLLATE NOCASE, sql TEXT, disabled INTEGER);"
+                + " CREATE TABLE IF NOT EXISTS __tsql_dbinfo(name TEXT PRIMARY KEY, value TEXT);");   // the database's own settings (user access, last good CHECKDB)
+            if (!session.Internal && Convert.ToString(Scalar(st, "SELECT value FROM __tsql_dbinfo WHERE name = 'user_access'")) == "1"
+                && Sessions.Values.Any(s => s != session && !s.Internal && s.Database.Equals(st.Database, StringComparison.OrdinalIgnoreCase)))
+            {
+                st.Conn.Dispose();
+                throw new SqlServerException(924, $"Database '{st.Database}' is already open and can only have one user at a time.", 14);
+            }
             if (st.Database == "master")   // the server's configuration (sp_configure, sys.configurations), kept in master
                 Exec(st, "CREATE TABLE IF NOT EXISTS __tsql_config(configuration_id INTEGER PRIMARY KEY, name TEXT COLLATE NOCASE, value INTEGER, minimum INTEGER, maximum INTEGER,"
                     + " value_in_use INTEGER, description TEXT, is_dynamic INTEGER, is_advanced INTEGER);"
                     + " INSERT OR IGNORE INTO __tsql_config VALUES (518, 'show advanced options', 0, 0, 1, 0, 'show advanced options', 1, 0),"
+                    + " (1734, 'user options', 0, 0, 32767, 0, 'user options', 1, 0), (115, 'nested triggers', 1, 0, 1, 1, 'Allow triggers to be invoked within triggers', 1, 0),"
+                    + " (124, 'default language', 0, 0, 9999, 0, 'default language', 1, 0), (1126, 'default full-text language', 1033, 0, 2147483647, 1033, 'default full-text language', 1, 1),"
+                    + " (1127, 'two digit year cutoff', 2049, 1753, 9999, 2049, 'two digit year cutoff', 1, 1), (1555, 'transform noise words', 0, 0, 1, 0, 'Transform noise words for full-text query', 1, 1),"
                     + " (1543, 'min server memory (MB)', 0, 0, 2147483647, 0, 'Minimum size of server memory (MB)', 1, 1),"
                     + " (1544, 'max server memory (MB)', 2147483647, 128, 2147483647, 2147483647, 'Maximum size of server memory (MB)', 1, 1)");
             SqlValues.Register(st.Conn, session, n => ObjectId(st, n), n => SchemaId(st, n), folder);
             st.Conn.CreateFunction("t_db_id", () => DatabaseNames().Select((d, i) => (d, i)).Where(x => x.d.Equals(st.Database, StringComparison.OrdinalIgnoreCase)).Select(x => (long?)(x.i == 0 ? 1 : x.i + 4)).FirstOrDefault());
             st.Conn.CreateFunction("t_db_id", (string n) => DatabaseNames().Select((d, i) => (d, i)).Where(x => x.d.Equals(n, StringComparison.OrdinalIgnoreCase)).Select(x => (long?)(x.i == 0 ? 1 : x.i + 4)).FirstOrDefault());
-            st.Conn.CreateFunction("t_db_name", (long id) => DatabaseNames().Where((d, i) => (i == 0 ? 1 : i + 4) == id).FirstOrDefault());
+            st.Conn.CreateFunction("t_has_dbaccess", (string n) => DbPath(n) == null ? (long?)null : 1);
+            st.Conn.CreateFunction("t_databasepropertyex", (string n, string p) => DatabaseProperty(n, p));
+            st.Conn.CreateFunction("t_db_name", (long? id) => DatabaseNames().Where((d, i) => (i == 0 ? 1 : i + 4) == id).FirstOrDefault());
             RegisterCatalogFunctions(st);
             st.Conn.CreateFunction("t_udf", (object[] args) => CallFunction(st, args));
             st.Conn.CreateFunction("t_updated", (string col) => st.Updated == null || st.Updated.Contains(col) ? 1L : 0L);
@@ -132,6 +146,7 @@ CREATE FUNCTION dbo.fn_syspolicy_is_automation_enabled() RETURNS BIT AS BEGIN RE
             if (previous != null) foreach (var kv in previous.Vars) st.Vars[kv.Key] = kv.Value;   // variables outlive USE
             session.EngineState = st;
             session.Database = st.Database;
+            Sessions[session.Id] = session;
             return st;
         }
 
@@ -222,6 +237,7 @@ CREATE FUNCTION dbo.fn_syspolicy_is_automation_enabled() RETURNS BIT AS BEGIN RE
             previous?.Conn.Dispose();
             session.EngineState = null;
             session.TransactionDepth = 0;
+            Sessions.TryRemove(session.Id, out _);
         }
 
         // ---------- parsing and errors ----------

@@ -103,7 +103,30 @@ namespace FenteDex.Stubs.SqlServer
                 case DropDatabaseStatement dd:
                     foreach (var d in dd.Databases) DropDatabase(st, d.Value, dd.IsIfExists);
                     return None;
+                case AlterDatabaseSetStatement ads when ads.Options.Any(o => o.OptionKind is DatabaseOptionKind.SingleUser or DatabaseOptionKind.MultiUser or DatabaseOptionKind.RestrictedUser):
+                    {
+                        var kind = ads.Options.Last(o => o.OptionKind is DatabaseOptionKind.SingleUser or DatabaseOptionKind.MultiUser or DatabaseOptionKind.RestrictedUser).OptionKind;
+                        var db = ads.UseCurrent ? st.Database : ads.DatabaseName.Value;
+                        var value = kind == DatabaseOptionKind.SingleUser ? "1" : kind == DatabaseOptionKind.RestrictedUser ? "2" : "0";
+                        if (db.Equals(st.Database, StringComparison.OrdinalIgnoreCase)) Exec(st, "INSERT OR REPLACE INTO __tsql_dbinfo VALUES ('user_access', @v)", ("@v", value));
+                        else
+                        {
+                            var other = new Session { Database = db, UserName = session.UserName, Internal = true };
+                            try { Exec(GetState(other), "INSERT OR REPLACE INTO __tsql_dbinfo VALUES ('user_access', @v)", ("@v", value)); }
+                            catch (SqlServerException e) when (e.Number == 4060) { throw new SqlServerException(5011, $"User does not have permission to alter database '{db}', the database does not exist, or the database is not in a state that allows access checks."); }
+                            finally { Close(other); }
+                        }
+                        return None;
+                    }
                 case AlterDatabaseStatement: return None;
+                case KillStatement kill:
+                    {
+                        var spid = Convert.ToInt32(Eval(st, kill.Parameter));
+                        if (spid == session.Id) throw new SqlServerException(6104, "Cannot use KILL to kill your own process.");
+                        if (!Sessions.TryRemove(spid, out var victim)) throw new SqlServerException(6106, $"Process ID {spid} is not an active process ID.");
+                        victim.Killed = true;   // its connection ends at its next request
+                        return None;
+                    }
                 case CreateSchemaStatement cs:
                     Exec(st, "INSERT OR IGNORE INTO __tsql_schema(name) VALUES (@n)", ("@n", cs.Name.Value));
                     return None;

@@ -36,7 +36,7 @@ namespace FenteDex.Stubs.SqlServer.Tds
                 while (true)
                 {
                     var msg = TdsReader.ReadMessage(_net);
-                    if (msg == null) break;
+                    if (msg == null || _session.Killed) break;
                     if (msg.Type == 0x53) { Mars(msg.Data); break; }
                     if (!Dispatch(msg, _net)) break;
                 }
@@ -104,7 +104,7 @@ namespace FenteDex.Stubs.SqlServer.Tds
                     {
                         var msg = TdsReader.ReadMessage(new System.IO.MemoryStream(session.Pending.ToArray()));
                         session.Pending.SetLength(0);
-                        if (!Dispatch(msg, session)) return;
+                        if (_session.Killed || !Dispatch(msg, session)) return;
                     }
                     else session.Ack();
                 }
@@ -217,7 +217,6 @@ namespace FenteDex.Stubs.SqlServer.Tds
             }
             catch (SqlServerException e) { error = e; }
             catch (Exception e) { error = new SqlServerException(50000, e.Message); }
-            if (error != null && Environment.GetEnvironmentVariable("SQLSTUB_LOG") is string tmplog) System.IO.File.AppendAllText(tmplog, "TMPLOG ERR " + error.Number + " " + error.Message + "\n---\n" + sql + "\n===\n");
 
             byte done = inProc ? (byte)0xFF : (byte)0xFD;
             foreach (var result in results)

@@ -31,6 +31,9 @@ namespace FenteDex.Framework.InfraStandard.Commons.Extensions
 
         public static string GetDescription(this Enum value) => GetEnumDescription(value);
 
+        /// <summary>The display text of the member's DLLVersionAtt (SAT manufacturers).</summary>
+        public static string GetDisplay_DllVersionAtt(this Enum value) => GetAttribute<DLLVersionAtt>(value)?.Display;
+
         /// <summary>
         /// The display text of PosAtt or Enums, else the description.
         /// </summary>

@@ -1187,7 +1187,9 @@ namespace FenteDex.Framework.Model
 
             optionsBuilder
                 .UseLazyLoadingProxies()
-                .UseSqlServer(prop_ConnectionString, a => { a.CommandTimeout(30); })
+                // Compatibility level 120: lists in queries (Contains) go as IN (...), not OPENJSON,
+                // which older station servers and the SQL Server stand-in lack.
+                .UseSqlServer(prop_ConnectionString, a => { a.CommandTimeout(30); a.UseCompatibilityLevel(120); })
                 .AddInterceptors(WithNoLockSqlInterceptor)
                 .ReplaceService<IModelCacheKeyFactory, TypeLoadModelCacheKeyFactory>();
 

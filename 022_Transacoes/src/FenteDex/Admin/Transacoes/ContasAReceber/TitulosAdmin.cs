@@ -43,6 +43,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
             Renegociacao_Bloqueio = 7,
             Renegociacao_Parcelamento = 8,
             AvisoBloqueio = 9,
+            // Name used by the notifier service (019) for the same notice.
+            EMAIL_AVISO_BLOQUEIO = AvisoBloqueio,
             AvisoVencimento = 10
         };
 
@@ -774,6 +776,9 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         /// </summary>
         private static void SetPermissionsPath(string path)
         {
+            // Folder ACLs exist only on Windows; elsewhere the folder keeps its mode bits.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+                return;
             // Cria o objeto DirectorySecurity
 
             System.Security.AccessControl.DirectorySecurity DirectorySecurity_Pasta = System.IO.Directory.GetAccessControl(path);

@@ -1,1 +1,0 @@
-namespace FenteDex.Framework.DFe { public class StatusOperacionalResposta : SatResposta { public StatusOperacionalResposta():base("","",null){} } }
