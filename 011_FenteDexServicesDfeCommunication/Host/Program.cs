@@ -5,7 +5,7 @@ namespace FenteDex.Services.Dfe.Communication.Host
     /// <summary>
     /// The DFe service: one Manager polls the request queue (T008) and processes NF-e, NFC-e,
     /// CT-e and MDF-e requests; started with --sat it handles the SAT (CF-e) requests instead.
-    /// It runs until stdin closes or the process is stopped.
+    /// It runs until the process is stopped.
     /// </summary>
     public static class Program
     {
@@ -15,8 +15,7 @@ namespace FenteDex.Services.Dfe.Communication.Host
             manager.StartTask();
             Console.WriteLine("DFe service started");
             AppDomain.CurrentDomain.ProcessExit += (_, _) => manager.StopTask();
-            while (Console.In.ReadLine() != null) { }
-            manager.StopTask();
+            Thread.Sleep(Timeout.Infinite);
         }
     }
 }

@@ -5,5 +5,5 @@ using var server = new Sefaz.SefazServer(port);
 server.Start();
 Console.WriteLine($"listening on 127.0.0.1:{port}");
 Console.Out.Flush();
-// Runs until stdin closes or the process is stopped.
-while (Console.In.ReadLine() != null) { }
+// Runs until the process is stopped.
+Thread.Sleep(Timeout.Infinite);

@@ -27,9 +27,8 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             var t009 = RunManagerUntil(context => context.T009_Nfe_Retornos.AsNoTracking().FirstOrDefault(t => t.T009_IDNF == idNf && t.T009_Protocolo != null), idNf);
 
             Assert.NotNull(t009);
-            var autorizada = _station.Sefaz.Autorizadas.Single(a => a.Key == t009.T009_ChaveAcesso);
-            Assert.Equal(autorizada.Key, t009.T009_ChaveAcesso);
-            Assert.Equal(autorizada.Value.nProt, t009.T009_Protocolo);
+            Assert.True(_station.Sefaz.Autorizadas.TryGetValue(t009.T009_ChaveAcesso, out var autorizada));
+            Assert.Equal(autorizada.nProt, t009.T009_Protocolo);
             using (var context = new ContextModel(new BaseController().ConnectionString))
                 Assert.False(context.T008_Nfe_Solicitacoes.Any(t => t.T008_IDNF == idNf && t.T008_Tipo == 0));
         }
@@ -66,7 +65,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 context.NotasFiscais_Movimentos.Add(new NotasFiscais_Movimentos
                 {
                     NotasFiscais_Clientes = cliente,
-                    Codigo = idNf, Codigo_Modelo = "55", Numero_Nota_Fiscal = 123, DataHora_Movimento = DateTime.Now, S010_ID = "5.102",
+                    Codigo = idNf, Codigo_Modelo = "55", Numero_Nota_Fiscal = idNf, DataHora_Movimento = DateTime.Now, S010_ID = "5.102",
                     CodigoAleatorio = "12345678", Finalidade = 1, IsEmissaoPropria = true,
                     ValorTotalDosProdutos = 50, ValorTotalDaNota = 50, ValorBaseDeCalculoDoICMS = 50, ValorDoICMS = 9
                 });
