@@ -37,7 +37,12 @@ namespace FenteDex.Framework.Infra.Enums.Intpos
         public enum enum_intpos_path
         {
             Req = 0,
-            Resp = 1
+            Resp = 1,
+
+            // Names used by the Digital Wallet Client (004): the request the sales system sent
+            // and the response it receives.
+            Sent = Req,
+            Received = Resp
         }
 
         public enum enum_intpos_types
@@ -84,6 +89,20 @@ namespace FenteDex.Framework.Infra.Enums.Intpos
             Desfazimento = Cancelamento,
             [Description("NCN")]
             Desfazimento_prox_pagamento = Transacao_NaoConfirmacao,
+
+            // Names used by the Digital Wallet Client (004): aliases of the header they stand for.
+            [Description("ATV")]
+            Empty = GerenciadorPadraoAtivo,
+            [Description("ADM")]
+            ConfirmChoice = Administrativo,
+            [Description("CRT")]
+            VendaCompra = Transacao,
+            [Description("CNC")]
+            DevolucaoTotal = Cancelamento,
+            [Description("NCN")]
+            VendaNaoConfirmada = Transacao_NaoConfirmacao,
+            [Description("CNF")]
+            ConfirmacaoAutomacao = Transacao_Confirmacao,
 
         }
 }

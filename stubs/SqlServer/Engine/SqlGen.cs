@@ -629,6 +629,34 @@ namespace FenteDex.Stubs.SqlServer
                         Register(v.Alias.Value, cols, null);
                         return "(" + string.Join(" UNION ALL ", rows) + ") AS " + Q(v.Alias.Value);
                     }
+                case OpenJsonTableReference o:
+                    {
+                        // OPENJSON on SQLite's json_each: without WITH the default schema key/value/type (0 null, 1 string,
+                        // 2 number, 3 bool, 4 array, 5 object); with WITH each column read at its path from the element.
+                        var json = E(o.Variable);
+                        var each = $"json_each({json}{(o.RowPattern != null ? ", " + E(o.RowPattern) : "")})";
+                        var jsonAlias = o.Alias?.Value ?? "OPENJSON";
+                        var cols = new List<GenColumn>();
+                        string select;
+                        if (o.SchemaDeclarationItems.Count == 0)
+                        {
+                            cols.Add(new GenColumn { Name = "key", Type = "nvarchar_4000" });
+                            cols.Add(new GenColumn { Name = "value", Type = "nvarchar_max" });
+                            cols.Add(new GenColumn { Name = "type", Type = "int" });
+                            select = "CAST(\"key\" AS TEXT) AS \"key\", CASE \"type\" WHEN 'true' THEN 'true' WHEN 'false' THEN 'false' ELSE CAST(\"value\" AS TEXT) END AS \"value\","
+                                + " CASE \"type\" WHEN 'null' THEN 0 WHEN 'text' THEN 1 WHEN 'integer' THEN 2 WHEN 'real' THEN 2 WHEN 'true' THEN 3 WHEN 'false' THEN 3 WHEN 'array' THEN 4 ELSE 5 END AS \"type\"";
+                        }
+                        else
+                            select = string.Join(", ", o.SchemaDeclarationItems.Select(i =>
+                            {
+                                var name = i.ColumnDefinition.ColumnIdentifier.Value;
+                                var path = System.Text.RegularExpressions.Regex.Replace((i.Mapping as StringLiteral)?.Value ?? "$." + name, @"^\s*(lax|strict)\s+", "");
+                                cols.Add(new GenColumn { Name = name, Type = TypeToken(i.ColumnDefinition.DataType) });
+                                return Cast($"json_extract({json}, fullkey || {Lit(path.Substring(1))})", i.ColumnDefinition.DataType, null) + " AS " + Q(name);
+                            }));
+                        Register(jsonAlias, cols, null);
+                        return $"(SELECT {select} FROM {each}) AS {Q(jsonAlias)}";
+                    }
                 default: throw Unsupported(t);
             }
         }
