@@ -469,10 +469,22 @@ namespace FenteDex.Stubs.SqlServer
                     return new[] { new Result { Messages = new List<(int, string)> { (3262, "The backup set on file 1 is valid.") } } };
                 case RestoreStatementKind.FileListOnly:
                     {
-                        var logical = Path.GetFileNameWithoutExtension(file);
+                        // The files of the backed-up database as sys.master_files shows them: data file and log file,
+                        // named after the database the backup history gives for this file (else after the file).
+                        var history = new Session { Database = "msdb", UserName = st.Session.UserName, Internal = true };
+                        object source;
+                        try
+                        {
+                            source = Execute(history, "SELECT TOP 1 database_name FROM dbo.backupset WHERE physical_device_name = @file ORDER BY backup_set_id DESC",
+                                new[] { new SqlParam { Name = "@file", SqlType = "nvarchar", Value = Path.GetFullPath(file) } }).Last().Rows.FirstOrDefault()?[0];
+                        }
+                        finally { Close(history); }
+                        var logical = source as string ?? Path.GetFileNameWithoutExtension(file);
+                        var physical = DbPath(logical) ?? Path.Combine(folder, logical + ".sqlite");
                         var r = new Result { Columns = new[] { "LogicalName", "PhysicalName", "Type", "FileGroupName" }.Select(n => SqlValues.Column(n, "nvarchar_128")).ToList() };
                         r.Columns.Add(SqlValues.Column("Size", "decimal_20_0"));
-                        r.Rows.Add(new object[] { logical, file, "D", "PRIMARY", (decimal)new FileInfo(file).Length });
+                        r.Rows.Add(new object[] { logical, physical, "D", "PRIMARY", (decimal)new FileInfo(file).Length });
+                        r.Rows.Add(new object[] { logical + "_log", physical + "-wal", "L", DBNull.Value, 0m });
                         return new[] { r };
                     }
                 case RestoreStatementKind.Database:

@@ -168,7 +168,7 @@ namespace FenteDex.Stubs.SqlServer
                             return dt == null || IsTextType(dt) || !dt.StartsWith("date") && !dt.StartsWith("time") && dt != "smalldatetime" ? "datetime" : dt;
                         case "newid": case "newsequentialid": return "uniqueidentifier";
                         case "scope_identity": case "ident_current": return "decimal_38_0";
-                        case "db_name": case "schema_name": case "object_name": case "suser_sname": return "nvarchar_128";
+                        case "db_name": case "schema_name": case "object_name": case "suser_sname": case "app_name": return "nvarchar_128";
                         case "suser_sid": case "sid_binary": return "varbinary_85";
                         case "sum": case "min": case "max": case "avg": case "abs": case "round": case "floor": case "ceiling": case "isnull":
                             return f.Parameters.Count > 0 ? TypeOf(f.Parameters[0]) : null;
@@ -386,6 +386,7 @@ namespace FenteDex.Stubs.SqlServer
                 case "scope_identity": case "ident_current": return "t_scope_identity()";
                 case "db_name": return f.Parameters.Count == 0 ? "t_db_name()" : $"t_db_name({Args(f)})";
                 case "db_id": return $"t_db_id({Args(f)})";
+                case "app_name": return "t_app_name()";
                 case "char": case "nchar": return $"char({Args(f)})";
                 case "ascii": case "unicode": return $"unicode({Args(f)})";
                 case "string_agg": return $"group_concat({Args(f)})";

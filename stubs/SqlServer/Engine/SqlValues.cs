@@ -193,6 +193,7 @@ namespace FenteDex.Stubs.SqlServer
             c.CreateFunction("t_rowcount", () => (long)session.LastRowCount);
             c.CreateFunction("t_trancount", () => (long)session.TransactionDepth);
             c.CreateFunction("t_db_name", () => session.Database);
+            c.CreateFunction("t_app_name", () => session.AppName);
             c.CreateFunction("t_object_id", (string n) => objectId(n));
             c.CreateFunction("t_object_id", (string n, string type) => objectId(n));
             c.CreateFunction("t_schema_id", (string n) => schemaId(n));

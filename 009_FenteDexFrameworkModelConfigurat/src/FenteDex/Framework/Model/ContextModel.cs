@@ -1187,8 +1187,8 @@ namespace FenteDex.Framework.Model
 
             optionsBuilder
                 .UseLazyLoadingProxies()
-                // Compatibility level 120: lists in queries (Contains) go as IN (...), not OPENJSON,
-                // which older station servers and the SQL Server stand-in lack.
+                // Compatibility level 120: lists in queries (Contains) go as IN (...), as EF Core 7
+                // sent them, not as OPENJSON, which the NOLOCK interceptor would tag with a hint.
                 .UseSqlServer(prop_ConnectionString, a => { a.CommandTimeout(30); a.UseCompatibilityLevel(120); })
                 .AddInterceptors(WithNoLockSqlInterceptor)
                 .ReplaceService<IModelCacheKeyFactory, TypeLoadModelCacheKeyFactory>();
