@@ -3,6 +3,9 @@ using System.Linq;
 using FenteDex.Framework.Infra.Security;
 using Xunit;
 
+// Mono can crash when test classes load assemblies at the same time; run them one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace FenteDex.Framework.Infra.Tests
 {
     public class SecurityTests
