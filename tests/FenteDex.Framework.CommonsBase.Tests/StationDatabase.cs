@@ -24,31 +24,8 @@ namespace FenteDex.Framework.CommonsBase.Tests
 
         public StationDatabase()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs", "SqlServer"))) dir = dir.Parent;
-            var dll = Directory.GetFiles(Path.Combine(dir.FullName, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
-                .OrderByDescending(File.GetLastWriteTimeUtc).First();
-            _server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {Port} \"{_dataFolder}\"") { RedirectStandardOutput = true, UseShellExecute = false });
-            Assert.StartsWith("listening on", _server.StandardOutput.ReadLine());
-
-            var serverCs = $"Server=127.0.0.1,{Port};User ID=sa;Password=x;Encrypt=False";
-            using (var master = new SqlConnection(serverCs + ";Database=master"))
-            {
-                master.Open();
-                new SqlCommand("CREATE DATABASE [BeltaDex]", master).ExecuteNonQuery();
-            }
-            using (var connection = new SqlConnection(serverCs + ";Database=BeltaDex"))
-            {
-                connection.Open();
-                var script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Schema", "BeltaDex.sql"));
-                foreach (var batch in Regex.Split(script, @"^GO\r?$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
-                    new SqlCommand(batch, connection).ExecuteNonQuery();
-            }
+            _server = StartWithBeltaDex(_dataFolder, out var port);
+            Port = port;
 
             UseSettings();
             using (var context = new ContextModel(new BaseController().ConnectionString))
@@ -65,6 +42,40 @@ namespace FenteDex.Framework.CommonsBase.Tests
         }
 
         public int Port { get; }
+
+        /// <summary>
+        /// Starts the SQL Server stand-in on a free port with a BeltaDex database made from 009's
+        /// script, and gives back its process.
+        /// </summary>
+        public static Process StartWithBeltaDex(string dataFolder, out int port)
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+
+            var dir = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs", "SqlServer"))) dir = dir.Parent;
+            var dll = Directory.GetFiles(Path.Combine(dir.FullName, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
+                .OrderByDescending(File.GetLastWriteTimeUtc).First();
+            var server = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {port} \"{dataFolder}\"") { RedirectStandardOutput = true, UseShellExecute = false });
+            Assert.StartsWith("listening on", server.StandardOutput.ReadLine());
+
+            var serverCs = $"Server=127.0.0.1,{port};User ID=sa;Password=x;Encrypt=False";
+            using (var master = new SqlConnection(serverCs + ";Database=master"))
+            {
+                master.Open();
+                new SqlCommand("CREATE DATABASE [BeltaDex]", master).ExecuteNonQuery();
+            }
+            using (var connection = new SqlConnection(serverCs + ";Database=BeltaDex"))
+            {
+                connection.Open();
+                var script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Schema", "BeltaDex.sql"));
+                foreach (var batch in Regex.Split(script, @"^GO\r?$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
+                    new SqlCommand(batch, connection).ExecuteNonQuery();
+            }
+            return server;
+        }
 
         /// <summary>Settings of a station whose database is this one.</summary>
         public FileSettings UseSettings()

@@ -3,16 +3,14 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using System.Text.RegularExpressions;
 using FenteDex.Framework.CommonsBase;
+using FenteDex.Framework.CommonsBase.Tests;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using Microsoft.Data.SqlClient;
 using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace FenteDex.Services.Dfe.Communication.Tests
 {
@@ -32,31 +30,11 @@ namespace FenteDex.Services.Dfe.Communication.Tests
 
         public Station()
         {
-            var sqlPort = FreePort();
-            var dir = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "stubs", "SqlServer"))) dir = dir.Parent;
-            var dll = Directory.GetFiles(Path.Combine(dir.FullName, "stubs", "SqlServer", "bin"), "SqlServer.dll", SearchOption.AllDirectories)
-                .OrderByDescending(File.GetLastWriteTimeUtc).First();
-            _sql = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" {sqlPort} \"{Path.Combine(_folder, "sql")}\"") { RedirectStandardOutput = true, UseShellExecute = false });
-            Assert.StartsWith("listening on", _sql.StandardOutput.ReadLine());
+            _sql = StationDatabase.StartWithBeltaDex(Path.Combine(_folder, "sql"), out var sqlPort);
 
             var sefazPort = FreePort();
             Sefaz = new Sefaz.SefazServer(sefazPort);
             Sefaz.Start();
-
-            var serverCs = $"Server=127.0.0.1,{sqlPort};User ID=sa;Password=x;Encrypt=False";
-            using (var master = new SqlConnection(serverCs + ";Database=master"))
-            {
-                master.Open();
-                new SqlCommand("CREATE DATABASE [BeltaDex]", master).ExecuteNonQuery();
-            }
-            using (var connection = new SqlConnection(serverCs + ";Database=BeltaDex"))
-            {
-                connection.Open();
-                var script = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Schema", "BeltaDex.sql"));
-                foreach (var batch in Regex.Split(script, @"^GO\r?$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
-                    new SqlCommand(batch, connection).ExecuteNonQuery();
-            }
 
             BaseController.SettingFileStatic = new FileSettings
             {
