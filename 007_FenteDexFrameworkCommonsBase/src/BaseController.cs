@@ -502,7 +502,7 @@ namespace FenteDex.Framework.CommonsBase
                         // A settings file that begins with a NUL character is treated as corrupt.
                         // This is checked only once the company has been loaded, and it raises the
                         // same message the XML reader gives so that one handler covers both cases.
-                        if (fxml != null && _Empresa != null && fxml.StartsWith("\0")) throw new Exception("Root element is missing.");
+                        if (fxml != null && _Empresa != null && fxml.StartsWith("\0", StringComparison.Ordinal)) throw new Exception("Root element is missing.");
                     }
 
                     Properties.Settings.Default.Reload();
@@ -517,7 +517,7 @@ namespace FenteDex.Framework.CommonsBase
                         var fxml = File.ReadAllText(filename);
                         // Downloading a replacement needs the CNPJ from the registry, because it
                         // identifies the client to the remote service.
-                        if (fxml != null && !String.IsNullOrEmpty(BaseController.CnpjEmpresa_Regedit) && fxml.StartsWith("\0"))
+                        if (fxml != null && !String.IsNullOrEmpty(BaseController.CnpjEmpresa_Regedit) && fxml.StartsWith("\0", StringComparison.Ordinal))
                         {
                             var response = RestHelper.TsGetResponseRedundacy<String>(
                                 "getappconfigfile",

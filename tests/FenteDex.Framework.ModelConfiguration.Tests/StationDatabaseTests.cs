@@ -49,7 +49,12 @@ namespace FenteDex.Framework.ModelConfiguration.Tests
                 }
 
                 using (var context = new ContextModel(cs))
+                {
                     Assert.Equal(2, context.T008_Nfe_Solicitacoes.Single().T008_NumeroTentativas);
+                    // Contains over a local array, as 007 and 011 filter by type: EF Core must translate it to IN.
+                    var tipos = new[] { 1, 3 };
+                    Assert.Single(context.T008_Nfe_Solicitacoes.Where(t => tipos.Contains(t.T008_Tipo)).ToList());
+                }
             }
             finally
             {

@@ -2,6 +2,7 @@
 // storage, and the T-SQL built-in functions that SQLite lacks, registered on each SQLite connection.
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
