@@ -291,6 +291,7 @@ namespace FenteDex.Update.Client.ViewModel
                                                 "Validação das partes para o anexo: " + attach.S002_Name + ", tamanho total (Mb):" + size +
                                                 " NÃO OBTEVE SUCESSO\n" +
                                                 "Todas as partes foram removidas!", EventLogEntryType.Information);
+                                            break;
                                         }
                                     }
                                 }

@@ -77,24 +77,25 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             Assert.Equal("secret", station.LoadedSettings()[1]);
         }
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void DoWork_downloads_the_release_in_chunks_and_keeps_it_only_when_its_MD5_matches(bool md5Matches)
+        /// <summary>A release whose attachment fails its MD5 check is dropped; the other releases of the pass are still downloaded and kept.</summary>
+        [Fact]
+        public void DoWork_downloads_each_release_in_chunks_and_keeps_those_whose_MD5_matches()
         {
             var file = new byte[70000];
             new Random(7).NextBytes(file);
-            _service.File = file;
-            _service.AttachId = md5Matches ? 11 : 12;
-            _service.Md5 = UpdateServiceListener.Md5Of(md5Matches ? file : new byte[1]);
+            var bad = new UpdateServiceListener.Release { AttachId = 12, File = file, Md5 = UpdateServiceListener.Md5Of(new byte[1]) };
+            var good = new UpdateServiceListener.Release { AttachId = 11, File = file, Md5 = UpdateServiceListener.Md5Of(file) };
+            _service.Releases.AddRange(new[] { bad, good });
             var station = _program.Station;
             station.Configure(_db.ServerName, "stub", "Station", _service.Uri);
 
             station.DoWork();
 
             var chunks = _service.Requests.Where(r => r.Contains("getupdatechunck")).ToList();
-            Assert.Equal(new[] { "&chunckposition=65536", "&chunckposition=70000" }, chunks.Select(r => r.Substring(r.IndexOf('&', r.IndexOf("attachid")))));
-            Assert.Equal(md5Matches ? file : null, station.StoredAttachment(_service.ReleaseId));
+            Assert.Equal(new[] { "12&chunckposition=65536", "12&chunckposition=70000", "11&chunckposition=65536", "11&chunckposition=70000" },
+                chunks.Select(r => r.Substring(r.IndexOf("attachid=") + 9)));
+            Assert.Null(station.StoredAttachment(bad.Id));
+            Assert.Equal(file, station.StoredAttachment(good.Id));
             Assert.EndsWith($"Initial Catalog=TSUS_db;Data Source={_db.ServerName}", (string)_db.Empresa("tsus_connection")[0]);
         }
 

@@ -13,7 +13,7 @@ using FenteDex.Framework.Infra.DataContracts;
 namespace FenteDex.Update.Client.ViewModel.Tests
 {
     /// <summary>
-    /// The vendor's update web service (048) on a loopback port, for one release with one attachment:
+    /// The vendor's update web service (048) on a loopback port, for releases of one attachment each:
     /// the GET operations the client calls, answered with the data contracts in WCF's JSON form
     /// (DataContractJsonSerializer), and every POST answered true. Chunks are 64 KiB, each stored
     /// under the position where it ends.
@@ -24,11 +24,16 @@ namespace FenteDex.Update.Client.ViewModel.Tests
         public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
         public string Uri { get; }
         public int ValidateClient { get; set; } = 1;
-        public Guid ProductId { get; } = Guid.NewGuid();
-        public Guid ReleaseId { get; } = Guid.NewGuid();
-        public int AttachId { get; set; } = 1;
-        public byte[] File { get; set; } = new byte[0];
-        public string Md5 { get; set; }
+        public List<Release> Releases { get; } = new List<Release>();
+
+        public sealed class Release
+        {
+            public Guid ProductId { get; } = Guid.NewGuid();
+            public Guid Id { get; } = Guid.NewGuid();
+            public int AttachId { get; set; }
+            public byte[] File { get; set; }
+            public string Md5 { get; set; }
+        }
 
         public UpdateServiceListener()
         {
@@ -68,17 +73,21 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             if (operation.StartsWith("validateclient/")) return ValidateClient;
             if (operation.StartsWith("hasnewupdate/"))
                 return operation == "hasnewupdate/" ? new List<NewUpdateInfo>()
-                    : new List<NewUpdateInfo> { new NewUpdateInfo { ProductId = ProductId, UpdateId = ReleaseId, VersaoExe = "6.1.19" } };
+                    : Releases.Select(r => new NewUpdateInfo { ProductId = r.ProductId, UpdateId = r.Id, VersaoExe = "6.1.19" }).ToList();
             if (operation == "getupdate")
+            {
+                var release = Releases.Single(r => r.Id == Guid.Parse(request.QueryString["updateid"]));
                 return new UpdateInfo
                 {
-                    Id = ReleaseId, ProductId = ProductId, Version = "6.1.19", Build = 19, ReleaseDate = DateTime.Now,
-                    UpdateAttachments = { new UpdateAttachment { Id = AttachId, FileName = "setup.exe", IsExecutable = true, Md5 = Md5, Parameters = "/S", Size = File.Length } }
+                    Id = release.Id, ProductId = release.ProductId, Version = "6.1.19", Build = 19, ReleaseDate = DateTime.Now,
+                    UpdateAttachments = { new UpdateAttachment { Id = release.AttachId, FileName = "setup.exe", IsExecutable = true, Md5 = release.Md5, Parameters = "/S", Size = release.File.Length } }
                 };
+            }
             // getupdatechunck
+            var attach = Releases.Single(r => r.AttachId == int.Parse(request.QueryString["attachid"]));
             var position = long.Parse(request.QueryString["chunckposition"]);
             var start = (position - 1) / 65536 * 65536;
-            return new AttachChunck { AttachId = AttachId, Id = (int)(start / 65536) + 1, Position = position, Data = File.Skip((int)start).Take((int)(position - start)).ToArray() };
+            return new AttachChunck { AttachId = attach.AttachId, Id = (int)(start / 65536) + 1, Position = position, Data = attach.File.Skip((int)start).Take((int)(position - start)).ToArray() };
         }
 
         public void Dispose() => _listener.Close();
