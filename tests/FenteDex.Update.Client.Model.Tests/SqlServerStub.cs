@@ -2,11 +2,13 @@ using System;
 using System.Configuration;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
+using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 
 namespace FenteDex.Tests
 {
@@ -64,6 +66,19 @@ namespace FenteDex.Tests
                 .Select(part => part.Trim().StartsWith("data source", StringComparison.OrdinalIgnoreCase) ? $"data source=127.0.0.1,{Port}" : part));
         }
 
+        /// <summary>Creates the database and runs a schema script in it (T-SQL, batches ending at GO lines).</summary>
+        public void CreateDatabase(string name, string scriptFile)
+        {
+            using (var connection = new SqlConnection($"data source=127.0.0.1,{Port};user id=sa;password=stub;Encrypt=false"))
+            {
+                connection.Open();
+                new SqlCommand($"CREATE DATABASE [{name}]", connection).ExecuteNonQuery();
+                connection.ChangeDatabase(name);
+                foreach (var batch in Regex.Split(File.ReadAllText(scriptFile), @"^GO\r?$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
+                    new SqlCommand(batch, connection).ExecuteNonQuery();
+            }
+        }
+
         public void Dispose()
         {
             try { _process.Kill(); _process.WaitForExit(5000); } catch (InvalidOperationException) { }
@@ -72,10 +87,8 @@ namespace FenteDex.Tests
     }
 
     /// <summary>
-    /// Creates a missing database with the tables of the model (ObjectContext.CreateDatabase). The suite's
-    /// own initializers (DropCreateDatabaseIfModelChanges in 046, MigrateDatabaseToLatestVersion in 048) go
-    /// through the parts' Migrations.Configuration and apply their migrations; 047's do not build its
-    /// database from empty (the admin tables come from the admin model of the same database).
+    /// Creates a missing database with the tables of the model (ObjectContext.CreateDatabase), for the tests of
+    /// a model whose own initializer (DropCreateDatabaseIfModelChanges in 046) would apply its migrations.
     /// </summary>
     public sealed class CreateFromModel<TContext> : IDatabaseInitializer<TContext> where TContext : DbContext
     {

@@ -2,30 +2,49 @@ using System;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
 using FenteDex.Tests;
+using FenteDex.UpdateService.Model.Migrations;
 using Xunit;
 
 namespace FenteDex.UpdateService.Model.Tests
 {
     /// <summary>
-    /// The update service's database (ModelDb) on the stand-in SQL Server. The service itself sets
-    /// MigrateDatabaseToLatestVersion, whose migrations do not build the database from empty; these tests
-    /// create the schema from the model.
+    /// The update service's database (ModelDb) on the stand-in SQL Server, made from the shipped script, with the
+    /// initializer the service sets (MigrateDatabaseToLatestVersion).
     /// </summary>
-    public class ModelDbTests : IClassFixture<SqlServerStub>
+    public sealed class UpdateServiceDatabase : IDisposable
     {
-        public ModelDbTests(SqlServerStub server)
+        public static readonly string Script = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "UpdateService.sql");
+        readonly SqlServerStub _server = new SqlServerStub();
+
+        public UpdateServiceDatabase()
         {
-            server.PointConnectionString("ModelDb");
-            Database.SetInitializer(new CreateFromModel<ModelDb>());
+            _server.PointConnectionString("ModelDb");
+            _server.CreateDatabase("UpdateService", Script);
+            Database.SetInitializer(new MigrateDatabaseToLatestVersion<ModelDb, Configuration>());
         }
+
+        public void Dispose() => _server.Dispose();
+    }
+
+    public class ModelDbTests : IClassFixture<UpdateServiceDatabase>
+    {
 
         static C003_Entity Client(string cnpj) => new C003_Entity
         {
             C003_CNPJ_CPF = cnpj, C003_Nome = "Posto Teste", C003_DataCadastro = new DateTime(2021, 10, 1), C003_IsCliente = true,
             C003_IsInadimplente = true, C004_ID = 1
         };
+
+        /// <summary>When an entity changes, the script is made again from the model (CreateDatabaseScript); this fails until then.</summary>
+        [Fact]
+        public void The_shipped_script_holds_the_create_script_of_the_model()
+        {
+            using (var db = new ModelDb())
+                Assert.Contains(((IObjectContextAdapter)db).ObjectContext.CreateDatabaseScript().Replace("\r", ""), File.ReadAllText(UpdateServiceDatabase.Script).Replace("\r", ""));
+        }
 
         [Fact]
         public void A_client_and_a_release_with_its_chunks_are_stored_and_found_as_the_service_reads_them()

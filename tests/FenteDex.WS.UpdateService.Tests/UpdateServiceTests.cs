@@ -1,7 +1,6 @@
 using System;
 using System.Data.Entity;
 using System.Data.Entity.Migrations;
-using System.Data.Entity.Migrations.Infrastructure;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -18,10 +17,8 @@ using Xunit;
 namespace FenteDex.WS.UpdateService.Tests
 {
     /// <summary>
-    /// The service self-hosted by Program on a free loopback port, over ModelDb on the stand-in SQL Server.
-    /// The service sets MigrateDatabaseToLatestVersion, whose migrations do not build the database from empty (the
-    /// admin tables C001-C006, R001, R004, R008, S001 and T004 come from the admin model of the same database); the
-    /// database is created from the model first, so the service finds it initialized.
+    /// The service self-hosted by Program on a free loopback port, over its database made from the shipped script
+    /// (047's Schema/UpdateService.sql) on the stand-in SQL Server, as the README starts it.
     /// </summary>
     public sealed class SelfHostedService : IDisposable
     {
@@ -32,13 +29,7 @@ namespace FenteDex.WS.UpdateService.Tests
         public SelfHostedService()
         {
             _server.PointConnectionString("ModelDb");
-            Database.SetInitializer(new CreateFromModel<ModelDb>());
-            using (var db = new ModelDb())
-            {
-                db.Database.Initialize(false);
-                // Written by UpdateClientModulesInfo's SQL; the column belongs to the admin model of the same database.
-                db.Database.ExecuteSqlCommand("ALTER TABLE R004_EntidadesDeRelacionamentos_SoftwaresComercializados ADD R004_BuildDataHora datetime NULL");
-            }
+            _server.CreateDatabase("UpdateService", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "UpdateService.sql"));
 
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -206,26 +197,16 @@ namespace FenteDex.WS.UpdateService.Tests
             }
         }
 
-        /// <summary>The vendor's database holds the history of every migration: the service's own initializer reads the
-        /// migrations' Target models and finds the last one equal to the model, so it changes nothing.</summary>
+        /// <summary>The script holds the history of every migration: the service's own initializer finds the database
+        /// up to date and applies nothing.</summary>
         [Fact]
-        public void The_service_initializer_finds_a_database_holding_every_migration_up_to_date()
+        public void The_service_initializer_finds_the_database_of_the_script_up_to_date()
         {
-            var migrations = typeof(ModelDb).Assembly.GetTypes().Where(t => typeof(IMigrationMetadata).IsAssignableFrom(t))
-                .Select(t => (IMigrationMetadata)Activator.CreateInstance(t)).ToList();
-            using (var db = new ModelDb())
-            {
-                db.Database.ExecuteSqlCommand("CREATE TABLE [dbo].[__MigrationHistory] ([MigrationId] nvarchar(150) NOT NULL, [ContextKey] nvarchar(300) NOT NULL, " +
-                                              "[Model] varbinary(max) NOT NULL, [ProductVersion] nvarchar(32) NOT NULL, PRIMARY KEY ([MigrationId], [ContextKey]))");
-                foreach (var migration in migrations)
-                    db.Database.ExecuteSqlCommand("INSERT INTO [dbo].[__MigrationHistory] VALUES (@p0, @p1, @p2, '6.4.4')",
-                        migration.Id, typeof(Configuration).FullName, Convert.FromBase64String(migration.Target));
-            }
-
             new MigrateDatabaseToLatestVersion<ModelDb, Configuration>().InitializeDatabase(new ModelDb());
 
-            Assert.Equal(64, migrations.Count);
-            Assert.Empty(new DbMigrator(new Configuration()).GetPendingMigrations());
+            var migrator = new DbMigrator(new Configuration());
+            Assert.Equal(64, migrator.GetDatabaseMigrations().Count());
+            Assert.Empty(migrator.GetPendingMigrations());
         }
 
         [Fact]
