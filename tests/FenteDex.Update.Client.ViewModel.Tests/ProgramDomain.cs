@@ -1,7 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using FenteDex.Framework.Infra.Security;
+using FenteDex.Framework.UpdateService;
 using FenteDex.Update.Client.Model;
 
 namespace FenteDex.Update.Client.ViewModel.Tests
@@ -35,8 +38,15 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, "*.settings")) File.Delete(file);
         }
 
-        static void Main()
+        static void Main(string[] args)
         {
+            // Started with an argument, this program is the installer of a release (SelftUpdate runs it with the
+            // release's command line): it notes the run in the named file.
+            if (args.Length > 0)
+            {
+                File.AppendAllText(args[0], "installed\n");
+                return;
+            }
             // Linux has no CommonProgramFiles; Settings looks there for an older settings file.
             Environment.SetEnvironmentVariable("CommonProgramFiles", Path.GetTempPath());
         }
@@ -71,6 +81,30 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             var scheduler = new UpdateScheduler();
             scheduler.Initialize();
             scheduler.DoWork(null);
+        }
+
+        /// <summary>The service's start (Initialize) with a stored release of this program whose installer is this
+        /// program, then one run of the self-update (the tick of SelftUpdate's timer).</summary>
+        public void SelfUpdate(string version, string installedMark)
+        {
+            var scheduler = new UpdateScheduler();
+            scheduler.Initialize();
+            var entry = Assembly.GetEntryAssembly();
+            var productId = Guid.Parse(entry.GetCustomAttribute<GuidAttribute>().Value);
+            using (var db = new DbModel())
+            {
+                db.S001_Releases.RemoveRange(db.S001_Releases.Where(r => r.S001_ProductId == productId));
+                var release = new S001_Release { S001_Id = Guid.NewGuid(), S001_ProductId = productId, S001_Version = version, S001_Build = 1, S001_DeliveryDate = DateTime.Now };
+                release.S002_Releases_Attachments.Add(new S002_ReleasesAttachment
+                {
+                    S002_Id = 1, S002_Name = "setup.exe", S002_AttachmentMD5 = "md5", S002_IsExecutable = true, S002_Attachment = File.ReadAllBytes(entry.Location), S002_CommandLine = installedMark
+                });
+                db.S001_Releases.Add(release);
+                db.SaveChanges();
+            }
+
+            var selfUpdate = typeof(UpdateScheduler).GetField("_selfUpdate", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(scheduler);
+            typeof(SelftUpdate).GetMethod("DoWork", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selfUpdate, new object[] { null });
         }
 
         /// <summary>The stored attachment of the release, null when the release is not stored.</summary>

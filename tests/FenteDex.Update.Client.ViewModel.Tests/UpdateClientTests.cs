@@ -1,6 +1,8 @@
 using System;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
+using System.Threading;
 using FenteDex.Tests;
 using Xunit;
 
@@ -97,6 +99,27 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             Assert.Null(station.StoredAttachment(bad.Id));
             Assert.Equal(file, station.StoredAttachment(good.Id));
             Assert.EndsWith($"Initial Catalog=TSUS_db;Data Source={_db.ServerName}", (string)_db.Empresa("tsus_connection")[0]);
+        }
+
+        /// <summary>The self-update runs the installer of a newer release of the program once, and not that of the
+        /// release of the program's own version (005's AssemblyInfo).</summary>
+        [Theory]
+        [InlineData("1.0.0.0", 0)]
+        [InlineData("1.0.0.1", 1)]
+        public void The_self_update_runs_the_installer_only_of_a_newer_release(string version, int runs)
+        {
+            var mark = Path.Combine(_db.Server.DataFolder, "installed-" + version);
+            var installerDir = Path.Combine(Path.GetTempPath(), version);
+            if (Directory.Exists(installerDir)) Directory.Delete(installerDir, true);
+            var station = _program.Station;
+            station.Configure(_db.ServerName, "stub", "Station", _service.Uri);
+
+            station.SelfUpdate(version, mark);
+
+            Assert.Equal(runs > 0, Directory.Exists(installerDir));
+            for (var wait = 0; runs > 0 && !File.Exists(mark) && wait < 300; wait++) Thread.Sleep(100);
+            Assert.Equal(runs, File.Exists(mark) ? File.ReadAllLines(mark).Length : 0);
+            if (runs > 0) Directory.Delete(installerDir, true);
         }
 
         [Fact]
