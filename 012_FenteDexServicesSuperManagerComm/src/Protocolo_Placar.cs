@@ -1,3 +1,5 @@
+// Copy of 038's Protocolo_Placar.cs in 012's namespace. 038's file cannot compile here: it imports
+// 037's namespace FenteDex.SuperManager.Automacao, of which nothing is built.
 using System;
 using System.Net;
 using System.Net.Sockets;

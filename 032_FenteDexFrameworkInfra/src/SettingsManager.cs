@@ -1,3 +1,5 @@
+// Copy of 037's SettingsManager.cs. 037's file cannot serve its callers: it is internal and in
+// 037's namespace, while 028's settings name FenteDex.Framework.Infra.SettingsManager.
 using System;
 using System.Collections;
 using System.Collections.Specialized;

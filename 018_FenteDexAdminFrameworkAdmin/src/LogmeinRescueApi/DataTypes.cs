@@ -1,5 +1,6 @@
-// The data classes of the LogMeIn Rescue API proxy that this framework's client (APISoapClient) exchanges,
-// joined from the older framework (017, LogmeinRescueApi/API.cs and Service.cs), which keeps them under its own namespace.
+// Copy of the data classes of the LogMeIn Rescue API proxy from the older framework (017, LogmeinRescueApi/API.cs
+// and Service.cs). 017's files cannot serve here: this framework's proxy (APISoapClient, Reference*.cs) names these
+// classes fully qualified in its own namespace, FenteDex.Admin.FrameworkAdmin.LogmeinRescueApi.
 namespace FenteDex.Admin.FrameworkAdmin.LogmeinRescueApi {
     using System;
     using System.ComponentModel;

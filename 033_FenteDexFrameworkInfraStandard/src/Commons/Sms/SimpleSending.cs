@@ -1,3 +1,4 @@
+// Copy of 032's Sms/SimpleSending.cs in 033's namespace (see Base/BaseServiceSending.cs for why).
 using Newtonsoft.Json;
 using FenteDex.Framework.InfraStandard.Commons.Sms.Base;
 using FenteDex.Framework.InfraStandard.Commons.Sms.Json;
