@@ -85,7 +85,7 @@ namespace FenteDex.Services.Shell
                         if (ValidateAccess.TryAccess())
                         {
                             // Carregar a estrura de aplicativo com base no arg passado ao executavel
-                            int enumPass = e.Args.Contains("Apps") ? (int)enum_ServiceOrApp.App : (int)enum_ServiceOrApp.TsService;
+                            int enumPass = e.Args.Contains("Apps") ? (int)enum_ServiceOrApp.App : (int)enum_ServiceOrApp.Service;
 
                             // The main window is built before the service dialog but shown only
                             // after that dialog closes.
@@ -94,9 +94,9 @@ namespace FenteDex.Services.Shell
                             );
 
                             // Carregar a manutenção dos serviços do TS
-                            if (enumPass == (int)enum_ServiceOrApp.TsService)
+                            if (enumPass == (int)enum_ServiceOrApp.Service)
                             {
-                                View.window_ServiceHandle window_ServiceHandle = new(enum_ServiceOrApp.TsService);
+                                View.window_ServiceHandle window_ServiceHandle = new(enum_ServiceOrApp.Service);
                                 window_ServiceHandle.ShowDialog();
                             }
                             window_Main.ShowDialog();

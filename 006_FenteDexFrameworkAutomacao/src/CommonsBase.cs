@@ -263,7 +263,7 @@ public class CommonsBase : Base
                                 TypeAutomation.GetEnumDescription(),
                                 TypeCommunication == enum_Automacao_Comunicacao.Ethernet ? "Endereço IP " + _HostAdress + ":" + _Port.ToString() : "Porta Serial COM" + _Port.ToString()),
                                 "",
-                                enum_ServiceOrApp.Server,
+                                enum_ServiceOrApp.Service,
                                 enum_Notification.Info,
                                 "SendCommandTest");
             }
@@ -276,7 +276,7 @@ public class CommonsBase : Base
                                TypeAutomation.GetEnumDescription(),
                                TypeCommunication == enum_Automacao_Comunicacao.Ethernet ? "Endereço IP " + _HostAdress + ":" + _Port.ToString() : "Porta Serial COM" + _Port.ToString()),
                                "",
-                               enum_ServiceOrApp.Server,
+                               enum_ServiceOrApp.Service,
                                enum_Notification.Info,
                                "SendCommandTest");
 
@@ -291,7 +291,7 @@ public class CommonsBase : Base
                                 TypeAutomation.GetEnumDescription(),
                                 TypeCommunication == enum_Automacao_Comunicacao.Ethernet ? "Endereço IP " + _HostAdress + ":" + _Port.ToString() : "Porta Serial COM" + _Port.ToString()),
                                 "",
-                                enum_ServiceOrApp.Server,
+                                enum_ServiceOrApp.Service,
                                 enum_Notification.Critical,
                                 "SendCommandTest");
 
@@ -341,7 +341,7 @@ public class CommonsBase : Base
                                 TypeAutomation.GetEnumDescription(),
                                 TypeCommunication == enum_Automacao_Comunicacao.Ethernet ? "Endereço IP " + _HostAdress + ":" + _Port.ToString() : "Porta Serial COM" + _Port.ToString()),
                                 "",
-                                enum_ServiceOrApp.Server,
+                                enum_ServiceOrApp.Service,
                                 enum_Notification.Critical,
                                 "SendCommand");
             IsBroked = true;

@@ -75,7 +75,7 @@ namespace FenteDex.Framework.CommonsBase
                 }
 
                 // Atualiza propriedades de DFe
-                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.DFe)
+                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_DFe)
                 {                   
                     // DFe section: environment, print orientation, XML folder, A3 certificate
                     // options, SAT device parameters and certificate update control.
@@ -107,7 +107,7 @@ namespace FenteDex.Framework.CommonsBase
                 }
 
                 // Atualiza propriedades do Max Supervisor
-                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.MaxSupervisor)
+                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_SuperManager)
                 {
                     // Last sync date for MaxSupervisor is read from the Settings key named
                     // SuperManager, which is why the enum value and the property names differ.
@@ -115,7 +115,7 @@ namespace FenteDex.Framework.CommonsBase
                 }
 
                 // Atualiza propriedades de Wallet
-                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.DigitalWallet)
+                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.App_DigitalWalletClient)
                 {
                     // Digital wallet section: receipt and QR code printing choices plus the
                     // payment terminal (TEF) connection, pinpad and TLS options.
@@ -145,7 +145,7 @@ namespace FenteDex.Framework.CommonsBase
                 }
 
                 // Atualiza propriedades de Sync
-                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.Sincronizador)
+                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_Sync)
                 {
                     // Sync section: company, service, interval, file export/import and the web
                     // service endpoints and login used for uploads.
@@ -165,7 +165,7 @@ namespace FenteDex.Framework.CommonsBase
                 }
 
                 // Atualiza propriedades de Backup
-                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.BackupManager)
+                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_Backup)
                 {
                     // Backup section. Several values here are runtime state (next/last schedule,
                     // last master, sizes, elapsed times) rather than user choices, so a full
@@ -272,7 +272,7 @@ namespace FenteDex.Framework.CommonsBase
                 }
 
                 // Atualiza propriedades de Mobile
-                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.Mobile)
+                if (bUpdateAll || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_Mobile)
                 {
                     // Mobile section: the mobile web service flag and its port.
                     _settingFile.Config_Mobile_WServiceTsm = Settings.Default.Config_Mobile_WServiceTsm;

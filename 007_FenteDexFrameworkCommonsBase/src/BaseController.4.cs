@@ -93,7 +93,7 @@ namespace FenteDex.Framework.CommonsBase
             {
                 msg.AppendLine($"XML Retorno:\n{szXmlReceive.ToPrettyXml()}\n");
             }
-            Utility_Events.SavePathLogs(msg.ToString(),NameThread, enum_ServiceOrApp.Aplicativo, eEvent, "EventLog_Write_DFe");
+            Utility_Events.SavePathLogs(msg.ToString(),NameThread, enum_ServiceOrApp.App, eEvent, "EventLog_Write_DFe");
         }
        
         public void OpenApp(string sFile)

@@ -46,7 +46,7 @@ namespace FenteDex.Framework.CommonsBase
                     Properties.Settings.Default.App_Etiquetas = _settingFile.App_Etiquetas;
                     Properties.Settings.Default.App_Delivery = _settingFile.App_Delivery;
                 }
-                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.DFE)
+                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_DFe)
                 {
                     // Configurações Local
                     Properties.Settings.Default.Config_Dfe_Ambiente = _settingFile.Config_Dfe_Ambiente;
@@ -75,8 +75,8 @@ namespace FenteDex.Framework.CommonsBase
                     if (_settingFile.Config_Dfe_Ctrl_Certificate_dtUpdate.HasValue == true)
                         Properties.Settings.Default.Config_Dfe_Certificate_dtUpdate = _settingFile.Config_Dfe_Ctrl_Certificate_dtUpdate.Value;
                 }
-                // The TankManager selector is the one that writes the SuperManager last-sync date.
-                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.TankManager)
+                // The SuperManager selector writes the SuperManager last-sync date.
+                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_SuperManager)
                 {
                     // Config SuperManager (Controle de Sincronização dos Dados com a Nuvem)
                     if (_settingFile.Config_SuperManager_Ctrl_DtUltSync.HasValue == true)
@@ -84,7 +84,7 @@ namespace FenteDex.Framework.CommonsBase
                 }
                 // This section covers the wallet print options and the TEF settings together, so a
                 // DigitalWallet save rewrites both.
-                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.DigitalWallet)
+                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.App_DigitalWalletClient)
                 {
                     // Config DigitalWallet
                     Properties.Settings.Default.Config_DigitalWallet_IsPrintAwaysQrCode = _settingFile.Config_DigitalWallet_IsPrintAwaysQrCode;
@@ -110,7 +110,7 @@ namespace FenteDex.Framework.CommonsBase
                     Properties.Settings.Default.Config_DigitalWallet_Tef_IsCapturarCPF = _settingFile.Config_DigitalWallet_Tef_IsCapturarCPF;
                     Properties.Settings.Default.Config_DigitalWallet_Tef_IsPermitirDigitarCartao = _settingFile.Config_DigitalWallet_Tef_IsPermitirDigitarCartao;
                 }
-                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.SyncService)
+                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_Sync)
                 {
                     // Config Sync
                     Properties.Settings.Default.Config_Sync_Companie = _settingFile.Config_Sync_Companie;
@@ -129,7 +129,7 @@ namespace FenteDex.Framework.CommonsBase
                 // The backup section is the largest. It mixes user configuration with runtime
                 // state (next/last schedule, sizes, timings, last upload). A BackupManager save
                 // overwrites that state with whatever _settingFile holds at that moment.
-                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.BackupManager)
+                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_Backup)
                 {
                     // Config Backup
                     Properties.Settings.Default.Config_Bkp_FileDatabase = _settingFile.Config_Bkp_FileDatabase;
@@ -216,7 +216,7 @@ namespace FenteDex.Framework.CommonsBase
                     Properties.Settings.Default.Config_Bkp_IsPathTmpCfg = _settingFile.Config_Bkp_IsPathTmpCfg;
                     Properties.Settings.Default.Config_Bkp_FreeMemory = _settingFile.Config_Bkp_FreeMemory;
                 }
-                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.Mobile)
+                if (eServiceOrApp == Enumerators.enum_ServiceOrApp.All || eServiceOrApp == Enumerators.enum_ServiceOrApp.Service_Mobile)
                 {
                     // Config Mobile
                     Properties.Settings.Default.Config_Mobile_WServiceTsm = _settingFile.Config_Mobile_WServiceTsm;

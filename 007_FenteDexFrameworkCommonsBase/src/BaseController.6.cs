@@ -421,49 +421,49 @@ namespace FenteDex.Framework.CommonsBase
                         isMappedConf = SettingFileStatic.IsValid;
                     }
                     break;
-                case enum_ServiceOrApp.SV_DFe:
+                case enum_ServiceOrApp.Service_DFe:
                     {
                         isOperating = SettingFileStatic.Service_DFe;
                         isMappedConf = SettingFileStatic.IsValid_DFe;
                     }
                     break;
-                case enum_ServiceOrApp.SV_SuperManager:
+                case enum_ServiceOrApp.Service_SuperManager:
                     {
                         isOperating = SettingFileStatic.Service_SuperManager;
                         isMappedConf = SettingFileStatic.IsValid_SuperManager;
                     }
                     break;
-                case enum_ServiceOrApp.SV_UpdateService:
+                case enum_ServiceOrApp.Service_Update:
                     {
                         isOperating = SettingFileStatic.Service_UpdateService;
                         isMappedConf = SettingFileStatic.IsValid_UpdateService;
                     }
                     break;
-                case enum_ServiceOrApp.SV_TankMonitor:
+                case enum_ServiceOrApp.Service_TankMonitor:
                     {
                         isOperating = SettingFileStatic.Service_TankMonitor;
                         isMappedConf = SettingFileStatic.IsValid_TankMonitor;
                     }
                     break;
-                case enum_ServiceOrApp.SV_Boleto:
+                case enum_ServiceOrApp.Service_Boleto:
                     {
                         isOperating = SettingFileStatic.Service_Boleto;
                         isMappedConf = SettingFileStatic.IsValid_Boleto;
                     }
                     break;
-                case enum_ServiceOrApp.SyncService:
+                case enum_ServiceOrApp.Service_Sync:
                     {
                         isOperating = SettingFileStatic.Service_SyncService;
                         isMappedConf = SettingFileStatic.IsValid_SyncService;
                     }
                     break;
-                case enum_ServiceOrApp.Mobile:
+                case enum_ServiceOrApp.Service_Mobile:
                     {
                         isOperating = SettingFileStatic.Service_Mobile;
                         isMappedConf = SettingFileStatic.IsValid_Mobile;
                     }
                     break;
-                case enum_ServiceOrApp.SV_BackupManager:
+                case enum_ServiceOrApp.Service_Backup:
                     {
                         isOperating = SettingFileStatic.Service_BackupManager;
                         isMappedConf = SettingFileStatic.IsValid_Backup;

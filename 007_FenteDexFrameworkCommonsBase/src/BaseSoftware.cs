@@ -678,7 +678,7 @@ namespace FenteDex.Framework.CommonsBase
                     {
                         // eBanco.Value throws for a Pix entry with no bank. That error is caught
                         // by the outer catch and makes the method return null.
-                        var listaTechPayCaixa = wallet.Proxy_Parametros.TechPay.Where(a => a.eOperadora.GetValueOrDefault() == enum_DW_Operadoras.Pix && new enum_DW_Bancos[] { enum_DW_Bancos.Itau, enum_DW_Bancos.Sicredi }.Contains(a.eBanco.Value));
+                        var listaTechPayCaixa = wallet.Proxy_Parametros.TechPay.Where(a => a.eOperadora.GetValueOrDefault() == enum_DW_Operadoras.pix && new enum_DW_Bancos[] { enum_DW_Bancos.Itau, enum_DW_Bancos.Sicredi }.Contains(a.eBanco.Value));
                         foreach (var item in listaTechPayCaixa)
                         {
                             //Sempre vai assumir o caminho padrão
@@ -734,7 +734,7 @@ namespace FenteDex.Framework.CommonsBase
 
             switch (objPgto.eOperadora)
             {
-                case enum_DW_Operadoras.Pix:
+                case enum_DW_Operadoras.pix:
 
                     if (!string.IsNullOrEmpty(objPgto.Chave))
                     {
@@ -744,13 +744,13 @@ namespace FenteDex.Framework.CommonsBase
                     }
 
                     break;
-                case enum_DW_Operadoras.PicPay:
+                case enum_DW_Operadoras.picpay:
                     break;
                 case enum_DW_Operadoras.Stone:
                     break;
                 case enum_DW_Operadoras.SafraPay:
                     break;
-                case enum_DW_Operadoras.Cielo:
+                case enum_DW_Operadoras.cielo:
                     break;
             }
 

@@ -60,7 +60,7 @@ public class IBanco_Bradesco : IBanco
         _bank = objParams;
         // Only a Pix wallet for this bank counts. Without one, IsLiberado is false and production
         // settings would dereference null.
-        _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.Pix && a.eBanco == id);
+        _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == id);
     }
     #endregion
 
@@ -163,7 +163,7 @@ public class IBanco_Brasil : IBanco
     public IBanco_Brasil(Proxy_Parametro objParams)
     {
         _bank = objParams;
-        _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.Pix && a.eBanco == id);
+        _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == id);
     }
     #endregion
 

@@ -82,18 +82,17 @@ namespace FenteDex.Framework.DigitalWallet
         {
             try
             {
-                enum_DW_Tef eTefAtual = eTef ?? transacao?.eTef ?? enum_DW_Tef.Nenhum;
+                enum_DW_Tef eTefAtual = eTef ?? transacao?.eTef ?? enum_DW_Tef.nenhum;
 
-                // Only StoneExpress creates an acquirer. Any other value leaves _Adquirente as it
+                // Only fiserv (SiTef) creates an acquirer. Any other value leaves _Adquirente as it
                 // was, which may be null.
                 if (_Adquirente == null || isForce)
                 {
                     switch (eTefAtual)
                     {
-                        case enum_DW_Tef.Nenhum: break;
-                        case enum_DW_Tef.Esitef: break;
+                        case enum_DW_Tef.nenhum: break;
                         case enum_DW_Tef.StoneConnect: break;
-                        case enum_DW_Tef.StoneExpress:
+                        case enum_DW_Tef.fiserv:
                             // The fourth argument is read before the assignment. It is true on the
                             // first build and false when isForce replaces an existing acquirer.
                             _Adquirente = new ITef_SExpress(this.Proxy_Parametros, this.Settings, this.Empresa.CNPJ, _Adquirente == null, false);
@@ -328,7 +327,7 @@ namespace FenteDex.Framework.DigitalWallet
             List<Proxy_ListItem> result = new List<Proxy_ListItem>();
             foreach (enum_DW_Tef eTef in Enum.GetValues(typeof(enum_DW_Tef)))
             {
-                if (eTef == enum_DW_Tef.Nenhum) continue;
+                if (eTef == enum_DW_Tef.nenhum) continue;
 
                 GetTef(eTef: eTef);
                 if (Adquirente != null && Adquirente.IsLiberado())

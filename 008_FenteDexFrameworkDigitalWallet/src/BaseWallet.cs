@@ -57,26 +57,26 @@ namespace FenteDex.Framework.DigitalWallet
                 IWallet objCarteira = null;
                 // An explicit eOperadora argument wins over the transaction's own provider; with
                 // neither, Nenhum is used and no wallet is built.
-                var operadora = eOperadora != null ? (enum_DW_Operadoras)eOperadora : (transacao?.eOperadora ?? enum_DW_Operadoras.Nenhum);
+                var operadora = eOperadora != null ? (enum_DW_Operadoras)eOperadora : (transacao?.eOperadora ?? enum_DW_Operadoras.nenhum);
                 // Only the Pix wallet takes the bank; the other providers ignore it.
                 var banco = transacao?.eBanco ?? enum_DW_Bancos.Nenhum;
 
                 // Providers without a case here, Cielo among them, fall through and return null.
                 switch (operadora)
                 {
-                    case enum_DW_Operadoras.Ame:
+                    case enum_DW_Operadoras.ame:
                         objCarteira = new IWallet_Ame(Proxy_Parametros);
                         break;
-                    case enum_DW_Operadoras.MercadoPago:
+                    case enum_DW_Operadoras.mercadopago:
                         objCarteira = new IWallet_MercadoPago(Proxy_Parametros);
                         break;
-                    case enum_DW_Operadoras.PagSeguro:
+                    case enum_DW_Operadoras.pagseguro:
                         objCarteira = new IWallet_PagSeguro(Proxy_Parametros);
                         break;
-                    case enum_DW_Operadoras.PicPay:
+                    case enum_DW_Operadoras.picpay:
                         objCarteira = new IWallet_PicPay(Proxy_Parametros);
                         break;
-                    case enum_DW_Operadoras.Pix:
+                    case enum_DW_Operadoras.pix:
                         objCarteira = new IWallet_Pix(Proxy_Parametros, banco);
                         break;
                 }
@@ -246,7 +246,7 @@ namespace FenteDex.Framework.DigitalWallet
             var lstOperadoras = new List<Proxy_ListItem>();
 
             foreach (enum_DW_Operadoras operadora in Enum.GetValues(typeof(enum_DW_Operadoras)))
-                if (operadora != enum_DW_Operadoras.Nenhum)
+                if (operadora != enum_DW_Operadoras.nenhum)
                 {
                     // Only the provider is passed, so Pix is built with bank Nenhum for this
                     // check.

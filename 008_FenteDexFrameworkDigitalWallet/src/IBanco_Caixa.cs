@@ -90,7 +90,7 @@ namespace FenteDex.Framework.DigitalWallet
             _bank = objParams;
             // Only a wallet whose operator is Pix and whose bank is this one is kept; null when
             // TechPay is null or has no match.
-            _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.Pix && a.eBanco == this.id);
+            _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == this.id);
         }
 
         public bool IsCadastrarUrl(string url)

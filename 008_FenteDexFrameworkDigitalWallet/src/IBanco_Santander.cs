@@ -92,7 +92,7 @@ namespace FenteDex.Framework.DigitalWallet
         public IBanco_Santander(Proxy.Proxy_Parametro objParams)
         {
             _bank = objParams;
-            _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.Pix && a.eBanco == this.id);
+            _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == this.id);
         }
 
         public bool IsCadastrarUrl(string url)

@@ -131,7 +131,7 @@ namespace FenteDex.Framework.DigitalWallet
         public IBanco_Sicredi(Proxy_Parametro objParams)
         {
             _bank = objParams;
-            _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.Pix && a.eBanco == id);
+            _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == id);
         }
 
         /// <inheritdoc />

@@ -24,7 +24,7 @@ namespace FenteDex.Framework.DigitalWallet
         private int _iCountProdutos;
         private const int CONST_ResultProgress = 10000;
 
-        public enum_DW_Tef id => enum_DW_Tef.SitefExpress;
+        public enum_DW_Tef id => enum_DW_Tef.fiserv;
 
         public IntPos_File mIntPos { get; private set; }
         /// <summary>

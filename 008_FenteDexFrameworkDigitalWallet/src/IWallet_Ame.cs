@@ -41,7 +41,7 @@ namespace FenteDex.Framework.DigitalWallet
         private string client_acessToken => !_bank.IsHomologacao ? _carteira.ContaCorrente.ClientApplicationPix : "<access-token>";
 
         public IBanco Banco => null;
-        public enum_DW_Operadoras id => enum_DW_Operadoras.Ame;
+        public enum_DW_Operadoras id => enum_DW_Operadoras.ame;
 
         public bool IsCadastrarUrl(string url) { return true; }
         public bool IsLiberado() => _carteira != null;
@@ -125,7 +125,7 @@ namespace FenteDex.Framework.DigitalWallet
                     return new Proxy_Transacoes
                     {
                         eIntegradora = enum_DW_Integradora.Banco,
-                        eOperadora = enum_DW_Operadoras.Ame,
+                        eOperadora = enum_DW_Operadoras.ame,
                         eBanco = enum_DW_Bancos.Nenhum,
                         DataHora = DateTime.Now,
                         IDTransacao = data.Id.ToString(),

@@ -18,7 +18,7 @@ namespace FenteDex.Framework.DigitalWallet
         /// <summary>
         /// The id selects this provider's entry from TechPay in the constructor.
         /// </summary>
-        public enum_DW_Operadoras id => enum_DW_Operadoras.Cielo;
+        public enum_DW_Operadoras id => enum_DW_Operadoras.cielo;
 
         public IWallet_Cielo(Proxy_Parametro objParams)
         {

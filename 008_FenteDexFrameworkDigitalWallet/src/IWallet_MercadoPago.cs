@@ -24,7 +24,7 @@ namespace FenteDex.Framework.DigitalWallet
         }
 
         public IBanco Banco => null;
-        public enum_DW_Operadoras id => enum_DW_Operadoras.MercadoPago;
+        public enum_DW_Operadoras id => enum_DW_Operadoras.mercadopago;
 
         public bool IsCadastrarUrl(string url) { return true; }
         public bool IsLiberado() => _carteira != null;

@@ -22,7 +22,7 @@ public class IWallet_PicPay : IWallet
 
     #region [ Propriedades ]
     public IBanco Banco => null;
-    public enum_DW_Operadoras id => enum_DW_Operadoras.Picpay;
+    public enum_DW_Operadoras id => enum_DW_Operadoras.picpay;
 
     string url => "https://appws.picpay.com/ecommerce/public/payments";
     string tokenAcess => _bank.IsHomologacao ? "PICPAY_SANDBOX_TOKEN" : _carteira.ContaCorrente?.ClientApplicationPix;
@@ -140,7 +140,7 @@ public class IWallet_PicPay : IWallet
             return new Proxy_Transacoes()
             {
                 eIntegradora = enum_DW_Integradora.Techpay,
-                eOperadora = enum_DW_Operadoras.Picpay,
+                eOperadora = enum_DW_Operadoras.picpay,
                 eBanco = Banco?.id ?? default(enum_DW_Bancos),
 
                 DataHora = DateTime.Now,

@@ -28,7 +28,7 @@ namespace FenteDex.Framework.DigitalWallet
         #region Properties
 
         public IBanco Banco { get { return _Banco; } }
-        public Enumerators.enum_DW_Operadoras id { get { return Enumerators.enum_DW_Operadoras.Pix; } }
+        public Enumerators.enum_DW_Operadoras id { get { return Enumerators.enum_DW_Operadoras.pix; } }
 
         #endregion
 
@@ -99,7 +99,7 @@ namespace FenteDex.Framework.DigitalWallet
             Proxy_Transacoes log = new Proxy_Transacoes()
             {
                 eIntegradora = Enumerators.enum_DW_Integradora.URL,
-                eOperadora = Enumerators.enum_DW_Operadoras.Pix,
+                eOperadora = Enumerators.enum_DW_Operadoras.pix,
                 eBanco = Banco.id,
                 DataHora = info.calendario?.criacao?.AddTimeZoneLocal() ?? DateTime.Now,
                 IDTransacao = info.txid,
@@ -201,7 +201,7 @@ namespace FenteDex.Framework.DigitalWallet
                             DataHoraMov = item.horario.DateTime.AddTimeZoneLocal(),
                             IsCancelado = item.devolucoes?.Any() ?? false,
                             ValorAdm = decimal.Zero,
-                            eOperadora = Enumerators.enum_DW_Operadoras.Pix,
+                            eOperadora = Enumerators.enum_DW_Operadoras.pix,
                             eBanco = Banco.id,
                             ValorBruto = item.valor.Value,
                             InformacaoAdicional = item.infoPagador,
@@ -396,7 +396,7 @@ namespace FenteDex.Framework.DigitalWallet
                         eIntegradora = Enumerators.enum_DW_Integradora.URL,
                         DataHora = info.horario?.AddTimeZoneLocal() ?? DateTime.Now,
                         ValorAdm = decimal.Zero,
-                        eOperadora = Enumerators.enum_DW_Operadoras.Pix,
+                        eOperadora = Enumerators.enum_DW_Operadoras.pix,
                         eBanco = Banco.id,
                         ValorLiquido = strings.ToDecimal(info.valor),
                         ValorBruto = strings.ToDecimal(info.valor),

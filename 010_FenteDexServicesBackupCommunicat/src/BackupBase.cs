@@ -78,7 +78,7 @@ namespace FenteDex.Services.Backup.Communication
                 // The Initialized flag is persisted before any work starts, so other readers of
                 // the setting file see a backup in progress; the finally block always clears it,
                 // whether the run succeeds or fails.
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                 //
                 var tempFileDestination = Path.Combine(PathTmp, Path.GetFileNameWithoutExtension(bckFileFullName) + ".bak");
 
@@ -123,14 +123,14 @@ namespace FenteDex.Services.Backup.Communication
             catch (Exception e)
             {
                 // Every failure is logged here and is not rethrown to the caller.
-                Utility_Events.SavePathLogs("BackupByCmd: Falha na tentativa de gerar backup por comando (avulso).\nMensagem de Erro: " + e.FullMessage() + "\n\n" + e.StackTrace, "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, "BackupByCmd");
+                Utility_Events.SavePathLogs("BackupByCmd: Falha na tentativa de gerar backup por comando (avulso).\nMensagem de Erro: " + e.FullMessage() + "\n\n" + e.StackTrace, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, "BackupByCmd");
             }
             finally
             {
                 // This runs on both success and failure, so a failed one-off backup never leaves
                 // the service marked as running.
                 SettingFileStatic.Config_Bkp_Initialized = false;
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
             }
         }
 
@@ -148,7 +148,7 @@ namespace FenteDex.Services.Backup.Communication
                 //
                 if (cloudServer == null)
                 {
-                    Utility_Events.SavePathLogs("GetCloudServer: Este cliente não possui servidor de Backup cloud configurado. Entre em contato com " + NameApp + ".", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, "GetCloudServer");
+                    Utility_Events.SavePathLogs("GetCloudServer: Este cliente não possui servidor de Backup cloud configurado. Entre em contato com " + NameApp + ".", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, "GetCloudServer");
                     // Returns without saving, so any existing cloud URL and schedule in the
                     // settings are left untouched.
                     return;
@@ -164,15 +164,15 @@ namespace FenteDex.Services.Backup.Communication
                 // MadeDailyBackup.
                 SettingFileStatic.Config_Bkp_TypeSchedule = 2;
                 //
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                 //
-                Utility_Events.SavePathLogs("GetCloudServer: Configuração do Backup Cloud obtida com sucesso do servidor " + NameApp + ".\nURL: " + cloudServer.Url + "\nHorário: " + cloudServer.Horario, "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, "GetCloudServer");
+                Utility_Events.SavePathLogs("GetCloudServer: Configuração do Backup Cloud obtida com sucesso do servidor " + NameApp + ".\nURL: " + cloudServer.Url + "\nHorário: " + cloudServer.Horario, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, "GetCloudServer");
             }
             catch (Exception e)
             {
                 // Only exceptions thrown outside ComunicateWS reach this handler, such as a
                 // failure while saving the settings.
-                Utility_Events.SavePathLogs("GetCloudServer: Falha ao comunicar com o servidor da " + NameApp + " para obter caminho do servidor. Verifique as configurações de Firewall ou Roteador." + Environment.NewLine + "Mensagem de Erro: " + e.FullMessage() + "\n\n " + e.StackTrace, "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, "GetCloudServer");
+                Utility_Events.SavePathLogs("GetCloudServer: Falha ao comunicar com o servidor da " + NameApp + " para obter caminho do servidor. Verifique as configurações de Firewall ou Roteador." + Environment.NewLine + "Mensagem de Erro: " + e.FullMessage() + "\n\n " + e.StackTrace, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, "GetCloudServer");
             }
         }
 
@@ -227,7 +227,7 @@ namespace FenteDex.Services.Backup.Communication
                                                                                 _totalTime.Seconds);
                         // The format uses only the Hours component, so a duration of 25 hours
                         // shows as 01:00:00.
-                        SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                        SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                     }
                     //
                     this.SendEmail(1);
@@ -272,7 +272,7 @@ namespace FenteDex.Services.Backup.Communication
                     // left in the folder, meaning there is nothing to upload.
                     SettingFileStatic.Config_Bkp_FileSent = !diInfo.GetFiles("*.*").Any(a => this.treatmentsZip.Extensions.Contains(a.Extension));
                     //
-                    SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                    SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                     // Varredura dos arquivos físicos em HD
                     foreach (var file in diInfo.GetFiles("*.*").Where(a => this.treatmentsZip.Extensions.Contains(a.Extension)).OrderBy(a => a.LastWriteTime).ToList())
                     {
@@ -302,7 +302,7 @@ namespace FenteDex.Services.Backup.Communication
                                 // every attempt.
                                 SettingFileStatic.Config_Bkp_LifeTimeUpload = SettingFileStatic.Config_Bkp_LifeTimeUpload.Add(_tempoUpload.Elapsed);
                                 //
-                                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                             }
                         }
                     }
@@ -339,7 +339,7 @@ namespace FenteDex.Services.Backup.Communication
 
                 Utility_Events.SavePathLogs($"{nameof(SendFilesToCloud)} (WebException):\n\n" +
                         $"Erro: {sb}", "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
+                        Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
             }
             catch (TimeoutException tme)
             {
@@ -357,7 +357,7 @@ namespace FenteDex.Services.Backup.Communication
 
                 Utility_Events.SavePathLogs($"{nameof(SendFilesToCloud)} (TimeoutException):\n\n" +
                     $"Erro: {tme.FullMessage()}", "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
+                    Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
             }
             catch (ArgumentOutOfRangeException aoore)
             {
@@ -375,7 +375,7 @@ namespace FenteDex.Services.Backup.Communication
 
                 Utility_Events.SavePathLogs($"{nameof(SendFilesToCloud)} (TimeoutException):\n\n" +
                     $"Erro: {aoore.FullMessage()}", "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
+                    Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
             }
             catch (Exception e)
             {
@@ -394,7 +394,7 @@ namespace FenteDex.Services.Backup.Communication
 
                 Utility_Events.SavePathLogs($"{nameof(SendFilesToCloud)} (TimeoutException):\n\n" +
                     $"Erro: {e.FullMessage()}", "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
+                    Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
             }
             finally
             {
@@ -422,10 +422,10 @@ namespace FenteDex.Services.Backup.Communication
                         SettingFileStatic.Config_Bkp_TransferFiles = false;
                         PositionBackup = backupStepEnum.FalhaUploadBckSrvCloud;
                         SettingFileStatic.Config_Bkp_BackupCompletedMessage = divergencia;
-                        SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                        SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
 
                         Utility_Events.SavePathLogs(mensagem, "",
-                            Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
+                            Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud));
 
                         // error is true here, so the e-mail goes to the fixed support address, not
                         // to the customer addresses.
@@ -436,7 +436,7 @@ namespace FenteDex.Services.Backup.Communication
                 {
                     SettingFileStatic.Config_Bkp_TransferFiles = false;
 
-                    SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                    SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                 }
 
                 // The stopwatch is reset on every exit, so each call to SendFilesToCloud measures
@@ -488,14 +488,14 @@ namespace FenteDex.Services.Backup.Communication
                 // when this is called at the start of ScheduledBackupExecute.
                 Utility_Events.SavePathLogs($"UpdateTechAdminDB: Falha ao comunicar com o servidor da {NameApp}. Verifique as configurações de Firewall ou Roteador.\n" +
                                             $"Mensagem de Erro: {e.FullMessage()}\n\n{e.StackTrace}", "",
-                                            Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(UpdateTechAdminDB));
+                                            Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(UpdateTechAdminDB));
                 //
                 SettingFileStatic.Config_Bkp_Initialized = false;
                 // WServiceUpdate and WsEmail are cleared together, the reverse of what a
                 // successful UpdateTechAdminDB_Send sets.
                 SettingFileStatic.Config_Bkp_WServiceUpdate = false;
                 SettingFileStatic.Config_Bkp_WsEmail = false;
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
             }
         }
 
@@ -553,14 +553,14 @@ namespace FenteDex.Services.Backup.Communication
                     // Monday sets the next one to the following Monday at 22:00.
                     SettingFileStatic.Config_Bkp_NextDiskVerify = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 22, 0, 0).AddDays(7);
                     //
-                    SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                    SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                     //
                     treatmentsFiles.CheckDisk();
                 }
                 catch (Exception e)
                 {
                     Utility_Events.SavePathLogs("CheckDiskIntegrity: Falha na verificação de disco.\n\nErro: " + e.FullMessage() + "\n\nStackTrace: " + e.StackTrace, "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(CheckDiskIntegrity));
+                        Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(CheckDiskIntegrity));
                 }
             }
         }
@@ -586,12 +586,12 @@ namespace FenteDex.Services.Backup.Communication
                 if (string.IsNullOrEmpty(SettingFileStatic.Config_Bkp_CompanyCnpj) || string.IsNullOrWhiteSpace(SettingFileStatic.Config_Bkp_CompanyCnpj))
                 {
                     Utility_Events.SavePathLogs("Sistema não configurado ou não foi possivel identificar o cliente.", "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Attention, nameof(IsCanSendToCloud));
+                        Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Attention, nameof(IsCanSendToCloud));
                 }
                 else if (!treatmentsOthers.IsHasInternetConnection())
                 {
                     Utility_Events.SavePathLogs("Sem conexão com a internet.", "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(IsCanSendToCloud));
+                        Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(IsCanSendToCloud));
                 }
                 else
                 {
@@ -612,7 +612,7 @@ namespace FenteDex.Services.Backup.Communication
                         // A refusal turns cloud off and saves it, so the next backup uses the
                         // local schedule path.
                         SettingFileStatic.Config_Bkp_ActiveCloud = false;
-                        SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                        SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                     }
 
                     var msgAuth = "Cliente " + (SettingFileStatic.Config_Bkp_ActiveCloud ? "" : "NÃO ") + "AUTORIZADO a utilizar o backup nas nuvens!";
@@ -621,12 +621,12 @@ namespace FenteDex.Services.Backup.Communication
                     // a cada troca de validação ou se for 24hrs após a ultima geracao da msg.
                     if (msgAuth != SettingFileStatic.Config_Bkp_MessageCustomerAuth || Math.Abs((DateTime.Now - SettingFileStatic.Config_Bkp_MessageCustomerAuthDate).TotalDays) >= 1)
                     {
-                        Utility_Events.SavePathLogs(msgAuth, "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(IsCanSendToCloud));
+                        Utility_Events.SavePathLogs(msgAuth, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(IsCanSendToCloud));
 
                         SettingFileStatic.Config_Bkp_MessageCustomerAuth = msgAuth;
                         SettingFileStatic.Config_Bkp_MessageCustomerAuthDate = DateTime.Now;
 
-                        SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                        SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                     }
                 }
             }
@@ -634,7 +634,7 @@ namespace FenteDex.Services.Backup.Communication
             {
                 // Errors are logged and the method still returns the current value of retorno.
                 Utility_Events.SavePathLogs("IsCanSendToCloud: erro na tentativa de obter permissão para backup cloud!\n\nErro: " + e.FullMessage() + "\n\nStackTrace: " + e.StackTrace, "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(IsCanSendToCloud));
+                    Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(IsCanSendToCloud));
             }
 
             return retorno;
@@ -674,13 +674,13 @@ namespace FenteDex.Services.Backup.Communication
                     SettingFileStatic.Config_Bkp_LastBackupSchedule = DateTime.Now;
                     SettingFileStatic.Config_Bkp_NextBackupSchedule = DateTime.Now.AddHours(1);
 
-                    SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                    SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                 }
 
                 Utility_Events.SavePathLogs($"ScheduledBackup: {e.FullMessage()}\n\n" +
                     $"StackTrace: {e.StackTrace}",
                     "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup,
+                    Enumerators.enum_ServiceOrApp.Service_Backup,
                     Enumerators.enum_Notification.Error,
                     nameof(ScheduledBackup)
                     );
@@ -741,13 +741,13 @@ namespace FenteDex.Services.Backup.Communication
 
                     if (!treatmentsOthers.IsHasInternetConnection())
                     {
-                        Utility_Events.SavePathLogs("Sem conexão com a internet.", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(ScheduledBackup_Step02_CheckRequest));
+                        Utility_Events.SavePathLogs("Sem conexão com a internet.", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(ScheduledBackup_Step02_CheckRequest));
                     }
                     else if (!cnpjTemp.IsCNPJ())
                     {
                         Utility_Events.SavePathLogs("ScheduledBackup_Step02_CheckRequest: Cnpj invalido.\nFalha ao tentar atualizar o STATUS do Backup. " +
                                 "Entre em contato com o suporte da " + NameApp + ".", "",
-                                Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(ScheduledBackup_Step02_CheckRequest));
+                                Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(ScheduledBackup_Step02_CheckRequest));
                     }
                     else
                     {
@@ -757,7 +757,7 @@ namespace FenteDex.Services.Backup.Communication
 
                         if (status != 0)
                         {
-                            Utility_Events.SavePathLogs($"Verificado se existem solicitações do CYBEVIA: {status}\n", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(ScheduledBackup_Step02_CheckRequest));
+                            Utility_Events.SavePathLogs($"Verificado se existem solicitações do CYBEVIA: {status}\n", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(ScheduledBackup_Step02_CheckRequest));
                         }
 
                         // 1 asks for a new master and 2 asks for a forced backup. Both make the
@@ -780,9 +780,9 @@ namespace FenteDex.Services.Backup.Communication
                                 SettingFileStatic.Config_Bkp_LastBackupMaster = DateTime.MinValue;
                             }
                             //
-                            SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                            SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                             //
-                            Utility_Events.SavePathLogs("Solicitação do CYBEVIA para " + (status.Equals(1) ? "geração de um NOVO MESTRE" : "FORÇAR NOVO BACKUP") + ".", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(ScheduledBackup_Step02_CheckRequest));
+                            Utility_Events.SavePathLogs("Solicitação do CYBEVIA para " + (status.Equals(1) ? "geração de um NOVO MESTRE" : "FORÇAR NOVO BACKUP") + ".", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(ScheduledBackup_Step02_CheckRequest));
 
                             ret = true;
                         }
@@ -796,7 +796,7 @@ namespace FenteDex.Services.Backup.Communication
                     e.FullMessage() + "\n" +
                     "Falha ao tentar atualizar o STATUS do Backup. " +
                     "Entre em contato com o desenvolvimento.\n", "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup,
+                    Enumerators.enum_ServiceOrApp.Service_Backup,
                     Enumerators.enum_Notification.Error,
                     nameof(ScheduledBackup_Step02_CheckRequest)
                     );
@@ -816,7 +816,7 @@ namespace FenteDex.Services.Backup.Communication
                 //Definir horário de próximo backup
                 this.SetNextBackupScheduleFixedOrInterval();
                 //
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
             }
         }
 
@@ -834,9 +834,9 @@ namespace FenteDex.Services.Backup.Communication
                 if (SettingFileStatic.Config_Bkp_MessageNextBackup != message)
                 {
                     SettingFileStatic.Config_Bkp_MessageNextBackup = message;
-                    SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                    SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                     //
-                    Utility_Events.SavePathLogs(message, "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(ScheduledBackup_Step04));
+                    Utility_Events.SavePathLogs(message, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(ScheduledBackup_Step04));
                 }
             }
             else
@@ -847,7 +847,7 @@ namespace FenteDex.Services.Backup.Communication
                     // For type 2 schedules, the daily-done flag is cleared each time a run comes
                     // due; ScheduledBackupExecute_SetNext sets it only for type 1.
                     SettingFileStatic.Config_Bkp_MadeDailyBackup = false;
-                    SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                    SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                 }
 
                 //
@@ -872,7 +872,7 @@ namespace FenteDex.Services.Backup.Communication
                         if (SettingFileStatic.Config_Bkp_NextRearrangingIndex != DateTime.MinValue)
                         {
                             Utility_Events.SavePathLogs($"A reorganização de índices será realizado automaticamente em {SettingFileStatic.Config_Bkp_NextRearrangingIndex:dd/MM/yyyy} às {SettingFileStatic.Config_Bkp_HourIndex}", "",
-                                Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Information, nameof(ScheduledBackup_Step05));
+                                Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Information, nameof(ScheduledBackup_Step05));
                             return;
                         }
                     }
@@ -917,7 +917,7 @@ namespace FenteDex.Services.Backup.Communication
             // databases succeed.
             bool success = true;
 
-            Utility_Events.SavePathLogs("Aguarde, inicializando backup!", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute));
+            Utility_Events.SavePathLogs("Aguarde, inicializando backup!", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute));
             // The status sent here still carries the previous Initialized and schedule values,
             // because those are set and saved only after this call.
             UpdateTechAdminDB("Backup em andamento...");
@@ -925,7 +925,7 @@ namespace FenteDex.Services.Backup.Communication
             SettingFileStatic.Config_Bkp_BackupCompletedMessage = string.Empty;
             SettingFileStatic.Config_Bkp_Initialized = true;
             SettingFileStatic.Config_Bkp_BackupStartDateTime = DateTime.Now;
-            SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+            SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
 
             // Empty entries are filtered out, so "a;;b" backs up a and b.
             foreach (var dbName in SettingFileStatic.Config_Bkp_FileDatabase.Split(new[] { ';' }, StringSplitOptions.None).Where(item => !string.IsNullOrEmpty(item)).ToList())
@@ -981,7 +981,7 @@ namespace FenteDex.Services.Backup.Communication
                         $"{idbe.InnerException.FullMessage()}\n\n" +
                         $"{idbe.InnerException.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -998,7 +998,7 @@ namespace FenteDex.Services.Backup.Communication
                     Utility_Events.SavePathLogs($"BackupExecute: O TSBM não conseguiu acessar as informações do sistema. {SettingFileStatic.Config_Bkp_BackupCompletedMessage}\n" +
                         $"{mme.FullMessage()}\n{mme.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -1016,7 +1016,7 @@ namespace FenteDex.Services.Backup.Communication
                     Utility_Events.SavePathLogs($"BackupExecute: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}\n" +
                         $"{sqlex.FullMessage()}\n{sqlex.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -1033,7 +1033,7 @@ namespace FenteDex.Services.Backup.Communication
                     Utility_Events.SavePathLogs($"BackupExecute: {SettingFileStatic.Config_Bkp_BackupCompletedMessage} Verifique as permissões de pasta.\n" +
                         $"{foe.FullMessage()}\n{foe.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -1050,7 +1050,7 @@ namespace FenteDex.Services.Backup.Communication
                     Utility_Events.SavePathLogs($"BackupExecute: O TSBM não conseguiu acessar as informações do sistema. {SettingFileStatic.Config_Bkp_BackupCompletedMessage}\n" +
                         $"{smoe.FullMessage()}\n{smoe.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -1068,7 +1068,7 @@ namespace FenteDex.Services.Backup.Communication
                     Utility_Events.SavePathLogs($"BackupExecute: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}\n" +
                         $"{dnfe.FullMessage()}\n{dnfe.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -1084,7 +1084,7 @@ namespace FenteDex.Services.Backup.Communication
                     Utility_Events.SavePathLogs($"BackupExecute: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}\n" +
                         $"{uae.FullMessage()}\n{uae.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -1100,7 +1100,7 @@ namespace FenteDex.Services.Backup.Communication
                     Utility_Events.SavePathLogs($"BackupExecute: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}\n" +
                         $"{w32e.FullMessage()}\n{w32e.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -1117,7 +1117,7 @@ namespace FenteDex.Services.Backup.Communication
                     Utility_Events.SavePathLogs($"BackupExecute: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}\n" +
                         $"{se.FullMessage()}\n{se.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -1134,7 +1134,7 @@ namespace FenteDex.Services.Backup.Communication
                     Utility_Events.SavePathLogs($"BackupExecute: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}\n" +
                         $"{e.FullMessage()}\n{e.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupExecute));
                     //
@@ -1165,7 +1165,7 @@ namespace FenteDex.Services.Backup.Communication
             // Initialized is cleared only after the next run has been scheduled, and both are
             // saved together.
             SettingFileStatic.Config_Bkp_Initialized = false;
-            SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+            SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
             //            
             this.UpdateTechAdminDB();
             //
@@ -1212,7 +1212,7 @@ namespace FenteDex.Services.Backup.Communication
 
             this.PositionBackup = backupStepEnum.CopiandoBckPastaDestino;
 
-            Utility_Events.SavePathLogs("Aguarde, copiando o backup para as pastas destino!", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute_CompactBackupFile_CopyToDestiny));
+            Utility_Events.SavePathLogs("Aguarde, copiando o backup para as pastas destino!", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute_CompactBackupFile_CopyToDestiny));
 
             // Both flags are reset here; one folder that succeeds and one that fails gives isError
             // and isSuccess both true, which is the partial-success message.
@@ -1246,7 +1246,7 @@ namespace FenteDex.Services.Backup.Communication
                 }
                 catch (Exception e)
                 {
-                    Utility_Events.SavePathLogs("ScheduledBackupExecute_CompactBackupFile_Finish: Falha ao copiar o backup para " + file + ".\n\n" + e.FullMessage(), "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(ScheduledBackupExecute_CompactBackupFile_CopyToDestiny));
+                    Utility_Events.SavePathLogs("ScheduledBackupExecute_CompactBackupFile_Finish: Falha ao copiar o backup para " + file + ".\n\n" + e.FullMessage(), "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(ScheduledBackupExecute_CompactBackupFile_CopyToDestiny));
 
                     // A failed copy does not stop the loop; the remaining folders are still tried.
                     isError = true;
@@ -1266,7 +1266,7 @@ namespace FenteDex.Services.Backup.Communication
         {
             // The stopwatch is started here and stopped at the end of CopyToDestiny, so
             // compression time includes the copies.
-            Utility_Events.SavePathLogs("Aguarde, compactando o backup!", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute_CompactBackupFile_Execute));
+            Utility_Events.SavePathLogs("Aguarde, compactando o backup!", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute_CompactBackupFile_Execute));
 
             //Inicia crônometro de tempo de compactação
             _tempoCompactacao.Start();
@@ -1284,7 +1284,7 @@ namespace FenteDex.Services.Backup.Communication
         private void ScheduledBackupExecute_Do(Server server, Backup backup, string dbName, string bckFileFullName)
         {
             PositionBackup = backupStepEnum.RealizandoBackup;
-            Utility_Events.SavePathLogs("Aguarde, realizando o backup!", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute_Do));
+            Utility_Events.SavePathLogs("Aguarde, realizando o backup!", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute_Do));
             //
             backup.Database = dbName;
             // Initialize true overwrites any existing backup sets in the target file, not
@@ -1325,7 +1325,7 @@ namespace FenteDex.Services.Backup.Communication
             {
                 // The handler reads e.Error, which can be null on normal progress events; if it
                 // is, this logging line throws from inside the catch.
-                Utility_Events.SavePathLogs("ScheduledBackupExecute_Do_PercentComplete: Erro na geração do Backup: " + ex.FullMessage() + " || " + e.Error.Message, "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(ScheduledBackupExecute_Do_PercentComplete));
+                Utility_Events.SavePathLogs("ScheduledBackupExecute_Do_PercentComplete: Erro na geração do Backup: " + ex.FullMessage() + " || " + e.Error.Message, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(ScheduledBackupExecute_Do_PercentComplete));
             }
         }
 
@@ -1336,7 +1336,7 @@ namespace FenteDex.Services.Backup.Communication
         /// <param name="bckFileFullName"></param>
         private void ScheduledBackupExecute_Finish(Server server, string bckFileFullName)
         {
-            Utility_Events.SavePathLogs("Aguarde, verificando arquivo de backup gerado!", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute_Finish));
+            Utility_Events.SavePathLogs("Aguarde, verificando arquivo de backup gerado!", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(ScheduledBackupExecute_Finish));
 
             //Verificar integridade do backup gerado
             CheckBackupFilesIntegrity(server, bckFileFullName);
@@ -1392,7 +1392,7 @@ namespace FenteDex.Services.Backup.Communication
                 "\nTempo de Backup: " + SettingFileStatic.Config_Bkp_TimeBackup +
                 "\nTempo Compactação: " + SettingFileStatic.Config_Bkp_TimeCompaction,
                 "",
-                Enumerators.enum_ServiceOrApp.ServicesBackup,
+                Enumerators.enum_ServiceOrApp.Service_Backup,
                 isError ? Enumerators.enum_Notification.Attention : Enumerators.enum_Notification.Success,
                 nameof(ScheduledBackupExecute_RefreshConfigurations)
                 );
@@ -1540,22 +1540,22 @@ namespace FenteDex.Services.Backup.Communication
             if (!treatmentsDatabase.IsHasSQLServerInstalled())
             {
                 SettingFileStatic.Config_Bkp_BackupCompletedMessage = "O SQL Server não esta instalado!";
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                 //
                 Utility_Events.SavePathLogs($"IsCanExecuteBackup: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}",
                     "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup,
+                    Enumerators.enum_ServiceOrApp.Service_Backup,
                     Enumerators.enum_Notification.Error,
                     nameof(ScheduledBackupStart_CanExecute));
             }
             else if (!SettingFileStatic.Config_Bkp_ConfiguredSystem)
             {
                 SettingFileStatic.Config_Bkp_BackupCompletedMessage = "O gerenciador de backup ainda não foi configurado!";
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                 //
                 Utility_Events.SavePathLogs($"IsCanExecuteBackup: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}",
                     "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup,
+                    Enumerators.enum_ServiceOrApp.Service_Backup,
                     Enumerators.enum_Notification.Error,
                     nameof(ScheduledBackupStart_CanExecute));
             }
@@ -1564,7 +1564,7 @@ namespace FenteDex.Services.Backup.Communication
                 // Status is marked unsent before any further check, so ScheduledBackup_Step06
                 // reports again on this cycle.
                 SettingFileStatic.Config_Bkp_SendInformationTS = false;
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
 
                 if (!treatmentsFiles.CheckHDFreeSpace(treatmentsDatabase))
                 {
@@ -1577,11 +1577,11 @@ namespace FenteDex.Services.Backup.Communication
                     if (SettingFileStatic.Config_Bkp_DateLastUpload.DateDiff(DateTime.Now, Enumerators.DateIntervalEnum.Hour) > 24)
                     {
                         SettingFileStatic.Config_Bkp_NextBackupSchedule = DateTime.Now.AddHours(1);
-                        SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                        SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                     }
 
                     Utility_Events.SavePathLogs($"IsCanExecuteBackup: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}", "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(ScheduledBackupStart_CanExecute));
+                        Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(ScheduledBackupStart_CanExecute));
                     this.SendEmail(1, "O processo de backup foi cancelado. Não há espaço suficiente em disco.", true);
 
                     // The disk is cleaned after the failure is reported, so the next attempt may
@@ -1591,11 +1591,11 @@ namespace FenteDex.Services.Backup.Communication
                 else if (!treatmentsDatabase.IsCanConnectWithSqlServer(SettingFileStatic.Cred_ServerName, SettingFileStatic.Cred_User, SettingFileStatic.Cred_Password))
                 {
                     SettingFileStatic.Config_Bkp_BackupCompletedMessage = "Dados de conexão com o banco de dados são inválidos!";
-                    SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                    SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                     //
                     Utility_Events.SavePathLogs($"IsCanExecuteBackup: {SettingFileStatic.Config_Bkp_BackupCompletedMessage}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(ScheduledBackupStart_CanExecute));
                     //
@@ -1697,7 +1697,7 @@ namespace FenteDex.Services.Backup.Communication
                 Utility_Events.SavePathLogs($"{nameof(WorkDir)}: {e.FullMessage()}\n\n" +
                     $"StackTrace: {e.StackTrace}",
                     "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup,
+                    Enumerators.enum_ServiceOrApp.Service_Backup,
                     Enumerators.enum_Notification.Error,
                     nameof(WorkDir)
                     );
@@ -1742,7 +1742,7 @@ namespace FenteDex.Services.Backup.Communication
 
             if (save)
             {
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
             }
         }
 
@@ -1764,7 +1764,7 @@ namespace FenteDex.Services.Backup.Communication
             catch (Exception e)
             {
                 Utility_Events.SavePathLogs($"{nameof(WorkDir_ACL_Config)}: Diretório {path} não pode ser configurado com direitos de acesso (ACL).\n\n{e.FullMessage()}", "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(WorkDir_ACL_Config));
+                    Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(WorkDir_ACL_Config));
             }
         }
 
@@ -1821,7 +1821,7 @@ namespace FenteDex.Services.Backup.Communication
                 treatmentsFiles.DisableNTFSCompressFolderAndSubFolders(PathBackup);
 
                 SettingFileStatic.Config_Bkp_CompressNtfs = true;
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
             }
         }
 
@@ -1867,7 +1867,7 @@ namespace FenteDex.Services.Backup.Communication
                         {
                             SettingFileStatic.Config_Bkp_CompanyName = empresa.Fantasia;
                             SettingFileStatic.Config_Bkp_CompanyCnpj = empresa.CNPJ;
-                            SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                            SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                         }
                     }
                 }
@@ -1877,7 +1877,7 @@ namespace FenteDex.Services.Backup.Communication
                 Utility_Events.SavePathLogs($"{nameof(IsCanSendToCloud_FixCompanyInfo)}: {e.FullMessage()}\n\n" +
                         $"StackTrace: {e.StackTrace}",
                         "",
-                        Enumerators.enum_ServiceOrApp.ServicesBackup,
+                        Enumerators.enum_ServiceOrApp.Service_Backup,
                         Enumerators.enum_Notification.Error,
                         nameof(IsCanSendToCloud_FixCompanyInfo)
                         );
@@ -1932,7 +1932,7 @@ namespace FenteDex.Services.Backup.Communication
                 //
                 PositionBackup = backupStepEnum.GerandoChuncks;
 
-                Utility_Events.SavePathLogs("Aguarde, gerando arquivos chuncks!", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_CreateChuncksFiles));
+                Utility_Events.SavePathLogs("Aguarde, gerando arquivos chuncks!", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_CreateChuncksFiles));
 
                 PositionBackup = backupStepEnum.EmProgressoGerandoChuncks;
                 // FileMode.Open with the default share setting locks the archive against writers
@@ -1991,7 +1991,7 @@ namespace FenteDex.Services.Backup.Communication
         {
             PositionBackup = backupStepEnum.GerandoTXTChuncks;
 
-            Utility_Events.SavePathLogs("Aguarde, gerando arquivo TXT com as informações sobre o backup!", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_CreateChuncksTXTInfoFiles));
+            Utility_Events.SavePathLogs("Aguarde, gerando arquivo TXT com as informações sobre o backup!", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_CreateChuncksTXTInfoFiles));
 
             // The name is built from the first 14 characters of the archive name (the time stamp),
             // the CNPJ and the chunk count. The archive name must be at least 14 characters long.
@@ -2022,7 +2022,7 @@ namespace FenteDex.Services.Backup.Communication
         {
             PositionBackup = backupStepEnum.LimpezaPastas;
 
-            Utility_Events.SavePathLogs("Aguarde, excluíndo arquivos da pasta chunks!", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_DeleteAllChuncks));
+            Utility_Events.SavePathLogs("Aguarde, excluíndo arquivos da pasta chunks!", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_DeleteAllChuncks));
 
             treatmentsFiles.DeleteAllFiles(PathChuncks);
         }
@@ -2057,12 +2057,12 @@ namespace FenteDex.Services.Backup.Communication
             SettingFileStatic.Config_Bkp_DateLastUpload = DateTime.Now;
             // The accumulated upload time is cleared, so the next file starts from zero.
             SettingFileStatic.Config_Bkp_LifeTimeUpload = new TimeSpan(0, 0, 0);
-            SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+            SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
 
             Utility_Events.SavePathLogs("Upload finalizado.\nTempo estimado: " + SettingFileStatic.Config_Bkp_TimeUpload +
                     "\nVelocidade de upload estimada: " + velocidadeUpload,
                     "",
-                    Enumerators.enum_ServiceOrApp.ServicesBackup,
+                    Enumerators.enum_ServiceOrApp.Service_Backup,
                     Enumerators.enum_Notification.Success,
                     nameof(SendFilesToCloud_Finish)
                     );
@@ -2158,9 +2158,9 @@ namespace FenteDex.Services.Backup.Communication
                 this.UpdateTechAdminDB("Upload em andamento...");
                 //
                 SettingFileStatic.Config_Bkp_SendInformationTS = false;
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                 //
-                Utility_Events.SavePathLogs("Aguarde, preparando inicio do upload para nuvem.", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_Start));
+                Utility_Events.SavePathLogs("Aguarde, preparando inicio do upload para nuvem.", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_Start));
                 sendToCloud = true;
             }
 
@@ -2177,11 +2177,11 @@ namespace FenteDex.Services.Backup.Communication
 
             if (SettingFileStatic.Config_Bkp_ActiveCloud && string.IsNullOrEmpty(SettingFileStatic.Config_Bkp_ServerWsCloud))
             {
-                Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles: Não existe servidor cloud configurado para o cliente.", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud_TransferFiles));
+                Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles: Não existe servidor cloud configurado para o cliente.", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud_TransferFiles));
             }
             else if (SettingFileStatic.Config_Bkp_ActiveCloud && !treatmentsOthers.IsHasInternetConnection())
             {
-                Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles: Sem conexão com a internet.", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud_TransferFiles));
+                Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles: Sem conexão com a internet.", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(SendFilesToCloud_TransferFiles));
             }
             else
             {
@@ -2192,13 +2192,13 @@ namespace FenteDex.Services.Backup.Communication
                     // decide whether to log that the upload is starting.
                     if ((int)diChuncks.GetFiles("*.chunck").Length == bckInfo.QuantidadeChuncks)
                     {
-                        Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles: Aguarde, iniciando upload de arquivos chunck.", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_TransferFiles));
+                        Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles: Aguarde, iniciando upload de arquivos chunck.", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_TransferFiles));
                     }
 
                     // TransferFiles stays true while chunks are being sent and is cleared when the
                     // transfer succeeds or fails.
                     SettingFileStatic.Config_Bkp_TransferFiles = true;
-                    SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                    SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
 
                     PositionBackup = backupStepEnum.EnviandoBckSrvCloud;
                     PercentTotalUpload = (int)bckInfo.QuantidadeChuncks;
@@ -2213,9 +2213,9 @@ namespace FenteDex.Services.Backup.Communication
                         this.SetNextBackupScheduleFixedOrInterval();
                         //
                         SettingFileStatic.Config_Bkp_TransferFiles = false;
-                        SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                        SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
 
-                        Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles: Upload de arquivos chunck concluído.", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_TransferFiles));
+                        Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles: Upload de arquivos chunck concluído.", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_TransferFiles));
                         retorno = true;
                     }
                 }
@@ -2273,7 +2273,7 @@ namespace FenteDex.Services.Backup.Communication
                     {
                         SettingFileStatic.Config_Bkp_BackupCompletedMessage = "Falha de comunicação com o srv cloud";
                         SettingFileStatic.Config_Bkp_FileSent = false;
-                        SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                        SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                         throw new Exception($"{nameof(SendFilesToCloud_TransferFiles_Chuncks)}: Estouro de número de tentativas envio atingido: {countAttemptTransferChunck}");
                     }
                 }
@@ -2325,12 +2325,12 @@ namespace FenteDex.Services.Backup.Communication
                         {
                             SettingFileStatic.Config_Bkp_BackupCompletedMessage = "Falha de comunicação com o srv cloud";
                             SettingFileStatic.Config_Bkp_FileSent = false;
-                            SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                            SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
                             throw new Exception($"{nameof(SendFilesToCloud_TransferFiles_TXT)}: Estouro de número de tentativas envio atingido: {countAttemptTransferTXT}");
                         }
                     }
 
-                    Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles_TXT: O arquivo com informações dos Chuncks foi enviado.", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_TransferFiles_TXT));
+                    Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles_TXT: O arquivo com informações dos Chuncks foi enviado.", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_TransferFiles_TXT));
                 }
             }
 
@@ -2356,7 +2356,7 @@ namespace FenteDex.Services.Backup.Communication
                 SettingFileStatic.Config_Bkp_DifferentialBackup = false;
             }
 
-            SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+            SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
 
         }
 
@@ -2428,7 +2428,7 @@ namespace FenteDex.Services.Backup.Communication
             }
             catch (Exception exc)
             {
-                Utility_Events.SavePathLogs("ClassBackup:Zip_ProgressUpdated:" + exc, "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(CompressDatabase_ProgressUpdated));
+                Utility_Events.SavePathLogs("ClassBackup:Zip_ProgressUpdated:" + exc, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(CompressDatabase_ProgressUpdated));
             }
         }
 
@@ -2653,7 +2653,7 @@ namespace FenteDex.Services.Backup.Communication
             }
 
             arrayHtmlMsg.Add(Environment.NewLine);
-            arrayHtmlMsg.Add("Versão: " + GetAssemblyExecution(Enumerators.enum_ServiceOrApp.ServicesBackup).Version);
+            arrayHtmlMsg.Add("Versão: " + GetAssemblyExecution(Enumerators.enum_ServiceOrApp.Service_Backup).Version);
             arrayHtmlMsg.Add("Nome do Servidor: " + Environment.MachineName);
             arrayHtmlMsg.Add("Nome da Rede/Domínio: " + Environment.UserDomainName);
             arrayHtmlMsg.Add("Nome do Usuário do S.O.: " + Environment.UserName);
@@ -2672,13 +2672,13 @@ namespace FenteDex.Services.Backup.Communication
                 // The send date is stored only on success; a failed send leaves the daily limit
                 // unused.
                 SettingFileStatic.Config_Bkp_DateEmailBackup = DateTime.Now;
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
 
-                Utility_Events.SavePathLogs("E-mail enviado e-mail para " + mEmailTO, "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(SendEmail));
+                Utility_Events.SavePathLogs("E-mail enviado e-mail para " + mEmailTO, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(SendEmail));
             }
             catch
             {
-                Utility_Events.SavePathLogs("Erro (20): Falha ao enviar e-mail para " + mEmailTO + ". Verifique as configurações de Firewall ou Roteador.", "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Error, nameof(SendEmail));
+                Utility_Events.SavePathLogs("Erro (20): Falha ao enviar e-mail para " + mEmailTO + ". Verifique as configurações de Firewall ou Roteador.", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, nameof(SendEmail));
             }
         }
 
@@ -2725,7 +2725,7 @@ namespace FenteDex.Services.Backup.Communication
             {
                 if (!string.IsNullOrEmpty(scheduleObject.MessageBackup))
                 {
-                    Utility_Events.SavePathLogs("WSUpdate: " + scheduleObject.MessageBackup, "", Enumerators.enum_ServiceOrApp.ServicesBackup, Enumerators.enum_Notification.Success, nameof(UpdateTechAdminDB_Send));
+                    Utility_Events.SavePathLogs("WSUpdate: " + scheduleObject.MessageBackup, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(UpdateTechAdminDB_Send));
                 }
                 // Success marks the status as sent, so ScheduledBackup_Step06 skips the send until
                 // something clears it.
@@ -2733,7 +2733,7 @@ namespace FenteDex.Services.Backup.Communication
                 SettingFileStatic.Config_Bkp_WServiceUpdate = true;
                 SettingFileStatic.Config_Bkp_WsEmail = false;
                 //
-                SettingFile_Save(Enumerators.enum_ServiceOrApp.ServicesBackup);
+                SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
             }
 
             return retorno;
@@ -2855,7 +2855,7 @@ namespace FenteDex.Services.Backup.Communication
             set { _treatmentsOthers = value; }
         }
 
-        public string NameApp_BM = "FenteDex - " + Enumerators.enum_ServiceOrApp.ServicesBackup.GetEnumDescription();
+        public string NameApp_BM = "FenteDex - " + Enumerators.enum_ServiceOrApp.Service_Backup.GetEnumDescription();
 
         private string IpDatabaseTechAdmin = string.Empty;
 

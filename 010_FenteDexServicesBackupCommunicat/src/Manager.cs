@@ -20,7 +20,7 @@ namespace FenteDex.Services.Backup.Communication {
         private readonly object _objMonitor4 = new object(); 
 
         public Manager(){
-            Initialize(enum_ServiceOrApp.FenteDex_BancoDeDados);
+            Initialize(enum_ServiceOrApp.Service_Backup);
         }
 
         public void StartTask() {
@@ -36,7 +36,7 @@ namespace FenteDex.Services.Backup.Communication {
             // The initialized flag is cleared and saved before the timers are disposed, so the
             // saved settings show the service stopped even if a callback is still finishing.
             BaseController.SettingFileStatic.Config_Bkp_Initialized = false;
-            BaseController.SettingFile_Save(enum_ServiceOrApp.FenteDex_BancoDeDados);
+            BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
             this._thTasks1.Dispose();
             this._thTasks2.Dispose();
             this._thTasks3.Dispose();
@@ -96,7 +96,7 @@ namespace FenteDex.Services.Backup.Communication {
                 try {
                     // Runs every minute; the two false arguments are passed as they stand to the
                     // base implementation.
-                    this.Service_SetServiceInfoDB(enum_ServiceOrApp.FenteDex_BancoDeDados, false, false);
+                    this.Service_SetServiceInfoDB(enum_ServiceOrApp.Service_Backup, false, false);
                 }
                 catch (Exception){ 
                 }

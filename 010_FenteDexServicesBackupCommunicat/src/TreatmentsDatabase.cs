@@ -21,14 +21,14 @@ namespace FenteDex.Services.Backup.Communication {
         #region CheckDataBase
         public void CheckDataBase(Database database, BackupBase backup) {
             try {
-                Utility_Events.SavePathLogs("Aguarde, verificando a integridade do banco de dados!", "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Information, "CheckDataBase");
+                Utility_Events.SavePathLogs("Aguarde, verificando a integridade do banco de dados!", "", enum_ServiceOrApp.Service_Backup, enum_Notification.Information, "CheckDataBase");
                 // Step position is set before the check so a caller reading it while the check
                 // runs sees the integrity stage.
                 backup.PositionBackup = BackupBase.backupStepEnum.VerificandoIntegridadoBD;
                 var messages = this.CheckDataBase_Execute(database);
                 BaseController.SettingFileStatic.Config_Bkp_DatabaseCheckMessage = "Banco de dados verificado com sucesso.";
-                BaseController.SettingFile_Save(enum_ServiceOrApp.FenteDex_BancoDeDados);
-                Utility_Events.SavePathLogs(messages.ToString(), "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Information, "CheckDataBase");
+                BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
+                Utility_Events.SavePathLogs(messages.ToString(), "", enum_ServiceOrApp.Service_Backup, enum_Notification.Information, "CheckDataBase");
             }
             catch (Exception e) {
                 // Any failure, including a failure to save settings or log, surfaces as
@@ -138,11 +138,11 @@ namespace FenteDex.Services.Backup.Communication {
             }
             catch (Exception e)
             {
-                Utility_Events.SavePathLogs("FreeSqlMemory: Falha ao realizar limpeza de memoria!\n\n" + e.Message, "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Exception, "FreeSqlMemory");
+                Utility_Events.SavePathLogs("FreeSqlMemory: Falha ao realizar limpeza de memoria!\n\n" + e.Message, "", enum_ServiceOrApp.Service_Backup, enum_Notification.Exception, "FreeSqlMemory");
             }
             finally {
                 if (BaseController.SettingFileStatic.Config_Bkp_FreeMemory) {
-                    Utility_Events.SavePathLogs("Limpeza de memória concluída!", "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Information, "FreeSqlMemory");
+                    Utility_Events.SavePathLogs("Limpeza de memória concluída!", "", enum_ServiceOrApp.Service_Backup, enum_Notification.Information, "FreeSqlMemory");
                 }
 
                 // Runs even when freeing memory is disabled, so every call rewrites the maximum
@@ -150,7 +150,7 @@ namespace FenteDex.Services.Backup.Communication {
                 server.Configuration.MaxServerMemory.ConfigValue = BaseController.SettingFileStatic.Config_Bkp_MaxServerMemory;
                 server.Alter();
                 server.Refresh();
-                Utility_Events.SavePathLogs($"Memória máxima permitida ao servidor SQL SERVER setada para: {BaseController.SettingFileStatic.Config_Bkp_MaxServerMemory}", "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Information, "FreeSqlMemory");
+                Utility_Events.SavePathLogs($"Memória máxima permitida ao servidor SQL SERVER setada para: {BaseController.SettingFileStatic.Config_Bkp_MaxServerMemory}", "", enum_ServiceOrApp.Service_Backup, enum_Notification.Information, "FreeSqlMemory");
             }
         }
 
@@ -167,7 +167,7 @@ namespace FenteDex.Services.Backup.Communication {
             }
             catch (Exception e) {
                 Utility_Events.SavePathLogs($"GetDatabaseList: {e.Message}\n\n" +
-                                            $"StackTrace: {e.StackTrace}", "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Exception, "GetDatabaseList");
+                                            $"StackTrace: {e.StackTrace}", "", enum_ServiceOrApp.Service_Backup, enum_Notification.Exception, "GetDatabaseList");
             }
             return list;
         }
@@ -225,7 +225,7 @@ namespace FenteDex.Services.Backup.Communication {
                 can = (srv.Status == ServerStatus.Online);
             }
             catch (Exception e) {
-                Utility_Events.SavePathLogs(e.FullMessage(), "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Exception, "IsCanConnectWithSqlServer");
+                Utility_Events.SavePathLogs(e.FullMessage(), "", enum_ServiceOrApp.Service_Backup, enum_Notification.Exception, "IsCanConnectWithSqlServer");
             }
             return can;
         }
@@ -265,13 +265,13 @@ namespace FenteDex.Services.Backup.Communication {
                     sqlConn.Open();
                     cmd.ExecuteNonQuery();
                     sqlConn.Close();
-                    Utility_Events.SavePathLogs("Finalizado reorganização de índices no banco de Dados " + db, "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Information, "RearrangingIndex");
+                    Utility_Events.SavePathLogs("Finalizado reorganização de índices no banco de Dados " + db, "", enum_ServiceOrApp.Service_Backup, enum_Notification.Information, "RearrangingIndex");
                 }
                 // Next run is scheduled seven days ahead only after every database succeeded; any
                 // failure instead turns the feature off.
                 BaseController.SettingFileStatic.Config_Bkp_LastRearrangingIndex = DateTime.Now;
                 BaseController.SettingFileStatic.Config_Bkp_NextRearrangingIndex = DateTime.Now.AddDays(7);
-                BaseController.SettingFile_Save(enum_ServiceOrApp.FenteDex_BancoDeDados);
+                BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
                 
             }
             catch (SqlException sqlEx) {
@@ -282,18 +282,18 @@ namespace FenteDex.Services.Backup.Communication {
                                                 $"Message: {sqlEx.Errors[i].Message}\n" +
                                                 $"LineNumber: {sqlEx.Errors[i].LineNumber}\n" +
                                                 $"Source: {sqlEx.Errors[i].Source}\n" +
-                                                $"Procedure: {sqlEx.Errors[i].Procedure}", "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Exception, "RearrangingIndex");
+                                                $"Procedure: {sqlEx.Errors[i].Procedure}", "", enum_ServiceOrApp.Service_Backup, enum_Notification.Exception, "RearrangingIndex");
                 }
             }
             catch (Exception e) {
                 this.RearrangingIndex_Disable();
-                Utility_Events.SavePathLogs("RearrangingIndex: " + e.Message, "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Exception, "RearrangingIndex");
+                Utility_Events.SavePathLogs("RearrangingIndex: " + e.Message, "", enum_ServiceOrApp.Service_Backup, enum_Notification.Exception, "RearrangingIndex");
             }
         }
 
         private void RearrangingIndex_Disable() {
             BaseController.SettingFileStatic.Config_Bkp_DoRearrangingIndex = false;
-            BaseController.SettingFile_Save(enum_ServiceOrApp.FenteDex_BancoDeDados);
+            BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
         } 
 
         public void ShrinkDB() {
@@ -307,7 +307,7 @@ namespace FenteDex.Services.Backup.Communication {
             }
             catch (Exception e){
                 Utility_Events.SavePathLogs($"ShrinkDB 1: {e.Message}\n\n" +
-                                            $"StackTrace: {e.StackTrace}", "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Exception, "ShrinkDB");
+                                            $"StackTrace: {e.StackTrace}", "", enum_ServiceOrApp.Service_Backup, enum_Notification.Exception, "ShrinkDB");
             }
         }
 
@@ -323,13 +323,13 @@ namespace FenteDex.Services.Backup.Communication {
                 catch (Exception e)
                 {
                     Utility_Events.SavePathLogs($"ShrinkDB 2: {e.Message}\n\n" +
-                                                $"StackTrace: {e.StackTrace}", "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Exception, "ShrinkDB");
+                                                $"StackTrace: {e.StackTrace}", "", enum_ServiceOrApp.Service_Backup, enum_Notification.Exception, "ShrinkDB");
                 }
             }
         }
 
         private void ShrinkDB_Execute(string server, string user, string pass, string dbName) {
-            Utility_Events.SavePathLogs("Aguarde, executando Shrink no BD: " + dbName + "!", "", enum_ServiceOrApp.FenteDex_BancoDeDados, enum_Notification.Information, "ShrinkDB_Execute");
+            Utility_Events.SavePathLogs("Aguarde, executando Shrink no BD: " + dbName + "!", "", enum_ServiceOrApp.Service_Backup, enum_Notification.Information, "ShrinkDB_Execute");
             // Target free space of 0 percent asks for the smallest possible size.
             GetServer(server, user, pass).Databases[dbName].Shrink(0, ShrinkMethod.Default);
         }

@@ -32,7 +32,7 @@ namespace FenteDex.Services.Backup.Communication
 
         public void CheckDisk()
         {
-            Utility_Events.SavePathLogs("Aguarde, executando verificação de disco!", "", Commons.Enumerators.enum_ServiceOrApp.ServiceBkpDB, Commons.Enumerators.enum_Notification.Nothing, "CheckDisk");
+            Utility_Events.SavePathLogs("Aguarde, executando verificação de disco!", "", Commons.Enumerators.enum_ServiceOrApp.Service_Backup, Commons.Enumerators.enum_Notification.Nothing, "CheckDisk");
             // Strips the backslash so the root becomes a bare drive such as "C:", which is the
             // form both chkdsk and DriveInfo accept here.
             string drive = Path.GetPathRoot(Environment.SystemDirectory).Replace("\\", "");
@@ -53,7 +53,7 @@ namespace FenteDex.Services.Backup.Communication
             };
             // The process runs asynchronously, so the method returns at once and completion is
             // only logged from this Exited handler.
-            proc.Exited += (sender, args) => { proc.Close(); Utility_Events.SavePathLogs("Verificação de disco concluida!", "", Commons.Enumerators.enum_ServiceOrApp.ServiceBkpDB, Commons.Enumerators.enum_Notification.Nothing, "CheckDisk"); };
+            proc.Exited += (sender, args) => { proc.Close(); Utility_Events.SavePathLogs("Verificação de disco concluida!", "", Commons.Enumerators.enum_ServiceOrApp.Service_Backup, Commons.Enumerators.enum_Notification.Nothing, "CheckDisk"); };
             proc.Start();
         }
 
@@ -76,7 +76,7 @@ namespace FenteDex.Services.Backup.Communication
 
         public void CleanupDisk()
         {
-            Utility_Events.SavePathLogs("Aguarde, executando limpeza de disco!", "", Commons.Enumerators.enum_ServiceOrApp.ServiceBkpDB, Commons.Enumerators.enum_Notification.Nothing, "CleanupDisk");
+            Utility_Events.SavePathLogs("Aguarde, executando limpeza de disco!", "", Commons.Enumerators.enum_ServiceOrApp.Service_Backup, Commons.Enumerators.enum_Notification.Nothing, "CleanupDisk");
             // Any cleanmgr process already running is killed first, so the automatic cleanup is
             // the only instance left.
             Process[] processCollection = Process.GetProcessesByName("cleanmgr");
@@ -90,7 +90,7 @@ namespace FenteDex.Services.Backup.Communication
                 StartInfo = { FileName = "cleanmgr.exe", Arguments = "/verylowdisk /autoclean" },
                 EnableRaisingEvents = true
             };
-            proc.Exited += (sender, args) => { proc.Close(); Utility_Events.SavePathLogs("Limpeza de disco concluida!", "", Commons.Enumerators.enum_ServiceOrApp.ServiceBkpDB, Commons.Enumerators.enum_Notification.Nothing, "CleanupDisk"); };
+            proc.Exited += (sender, args) => { proc.Close(); Utility_Events.SavePathLogs("Limpeza de disco concluida!", "", Commons.Enumerators.enum_ServiceOrApp.Service_Backup, Commons.Enumerators.enum_Notification.Nothing, "CleanupDisk"); };
             proc.Start();
         }
 
@@ -292,7 +292,7 @@ namespace FenteDex.Services.Backup.Communication
             }
             catch (Exception ex)
             {
-                Utility_Events.SavePathLogs("MoveToDeadFile:" + ex, "", Commons.Enumerators.enum_ServiceOrApp.ServiceBkpDB, Commons.Enumerators.enum_Notification.Error, "MoveToDeadFile");
+                Utility_Events.SavePathLogs("MoveToDeadFile:" + ex, "", Commons.Enumerators.enum_ServiceOrApp.Service_Backup, Commons.Enumerators.enum_Notification.Error, "MoveToDeadFile");
             }
         }
 
@@ -307,7 +307,7 @@ namespace FenteDex.Services.Backup.Communication
             else
                 SettingFileStatic.Config_Bkp_SizeLastDiff = fileSize;
 
-            SettingFile_Save(Commons.Enumerators.enum_ServiceOrApp.ServiceBkpDB);
+            SettingFile_Save(Commons.Enumerators.enum_ServiceOrApp.Service_Backup);
         }
 
         private long GetFileSize(typeSizesEnum fromType, typeSizesEnum toType, long value)

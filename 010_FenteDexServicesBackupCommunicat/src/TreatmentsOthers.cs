@@ -107,7 +107,7 @@ namespace FenteDex.Services.Backup.Communication
                     $"  Drive: {letterUnit}\n" +
                     $"  Endereço: {address}\n" +
                     $"  Usuário: {user}" + "\n\nPara pesquisar sobre o codigo de erro acesse https://docs.microsoft.com/pt-br/windows/win32/debug/system-error-codes"
-                    , "", Commons.Enumerators.enum_ServiceOrApp.ServiceBkpDB, Commons.Enumerators.enum_Notification.Error, "NetWorkMap");
+                    , "", Commons.Enumerators.enum_ServiceOrApp.Service_Backup, Commons.Enumerators.enum_Notification.Error, "NetWorkMap");
             }
         }
 

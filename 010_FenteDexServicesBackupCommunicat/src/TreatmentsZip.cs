@@ -42,7 +42,7 @@ namespace FenteDex.Services.Backup.Communication
             }
             catch (Exception e)
             {
-                Utility_Events.SavePathLogs("CompressFile_By7Zip: Erro na tentativa de compactação de arquivo.\n\nArquivo: " + fileFullName + "\n\n" + e, "", Enumerators.enum_ServiceOrApp.BKP, Enumerators.enum_Notification.Error, "CompressFile_By7Zip");
+                Utility_Events.SavePathLogs("CompressFile_By7Zip: Erro na tentativa de compactação de arquivo.\n\nArquivo: " + fileFullName + "\n\n" + e, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, "CompressFile_By7Zip");
             }
         }
 
@@ -87,15 +87,15 @@ namespace FenteDex.Services.Backup.Communication
                     if (!ZipFile.CheckZip(pathZip))
                     {
                         BaseController.SettingFileStatic.Config_Bkp_DatabaseCheckMessage = "Arquivo compactado está inconsistente.";
-                        BaseController.SettingFile_Save(Enumerators.enum_ServiceOrApp.BKP);
+                        BaseController.SettingFile_Save(Enumerators.enum_ServiceOrApp.Service_Backup);
 
-                        Utility_Events.SavePathLogs("CompressFilesDotNetZip: Arquivo compactado está inconsistente.\n\nArquivo: " + fileFullName, "", Enumerators.enum_ServiceOrApp.BKP, Enumerators.enum_Notification.Error, "CompressFile_ByDotNetZip");
+                        Utility_Events.SavePathLogs("CompressFilesDotNetZip: Arquivo compactado está inconsistente.\n\nArquivo: " + fileFullName, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, "CompressFile_ByDotNetZip");
                     }
                 }
             }
             catch (Exception e)
             {
-                Utility_Events.SavePathLogs("CompressFilesDotNetZip: Erro na tentativa de compactação de arquivo.\n\nArquivo: " + fileFullName + "\n\n" + e, "", Enumerators.enum_ServiceOrApp.BKP, Enumerators.enum_Notification.Error, "CompressFile_ByDotNetZip");
+                Utility_Events.SavePathLogs("CompressFilesDotNetZip: Erro na tentativa de compactação de arquivo.\n\nArquivo: " + fileFullName + "\n\n" + e, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, "CompressFile_ByDotNetZip");
             }
         }
 
@@ -117,7 +117,7 @@ namespace FenteDex.Services.Backup.Communication
             }
             catch (Exception e)
             {
-                Utility_Events.SavePathLogs("CompressFile_BySharpZip: Erro na tentativa de compactação de arquivo.\n\nArquivo: " + fileFullName + "\n\n" + e, "", Enumerators.enum_ServiceOrApp.BKP, Enumerators.enum_Notification.Error, "CompressFile_BySharpZip");
+                Utility_Events.SavePathLogs("CompressFile_BySharpZip: Erro na tentativa de compactação de arquivo.\n\nArquivo: " + fileFullName + "\n\n" + e, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, "CompressFile_BySharpZip");
             }
         }
 
@@ -129,7 +129,7 @@ namespace FenteDex.Services.Backup.Communication
             }
             catch (Exception e)
             {
-                Utility_Events.SavePathLogs("CompressFile_ByWinRar: Erro na tentativa de compactação de arquivo.\n\nArquivo: " + fileFullName + "\n\n" + e, "", Enumerators.enum_ServiceOrApp.BKP, Enumerators.enum_Notification.Error, "CompressFile_ByWinRar");
+                Utility_Events.SavePathLogs("CompressFile_ByWinRar: Erro na tentativa de compactação de arquivo.\n\nArquivo: " + fileFullName + "\n\n" + e, "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Error, "CompressFile_ByWinRar");
             }
         }
 

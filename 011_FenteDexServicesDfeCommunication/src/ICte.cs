@@ -132,7 +132,7 @@ public class ICte : ServiceController, IService
             catch (SolicitacaoCanceladaException) { try { dbTransaction.Rollback(); } catch { } }
             catch (WrongSefazWSVersionException) { T008_SaveError(context, t008, "Versão do XML não suportada! Entre em contato com o SUPORTE!", dbTransaction); }
             catch (DbUpdateConcurrencyException) { context = null; }
-            catch (CertificateExpirationException ex) { BaseController.EventLog_Write_DFe(ex.FullMessage(showStackTrace: false), this.NameThread, enum_Notification.erro); T008_SaveError(context, t008, ex.FullMessage(showStackTrace: false), dbTransaction); StatusPdvServiceDFe(string.Empty, true); Framework.Infra.Common.ParaServico(enum_ServiceOrApp.sService); }
+            catch (CertificateExpirationException ex) { BaseController.EventLog_Write_DFe(ex.FullMessage(showStackTrace: false), this.NameThread, enum_Notification.erro); T008_SaveError(context, t008, ex.FullMessage(showStackTrace: false), dbTransaction); StatusPdvServiceDFe(string.Empty, true); Framework.Infra.Common.ParaServico(enum_ServiceOrApp.Service); }
             catch (TryAgainException) { BaseController.EventLog_Write_DFe($"Falha ao transmitir DF-e. Tentativa {t008.T008_NumeroTentativas} de 3", this.NameThread, eEvent: enum_Notification.Info); T008_SaveError(context, t008, "Tentativas de transmissão do DF-e excedidas! Entre em contato com o SUPORTE!", dbTransaction); }
             catch (InvalidOperationException ex) { BaseController.EventLog_Write_DFe(ex.Message, this.NameThread, enum_Notification.erro); T008_SaveError(context, t008, ex.FullMessage(showStackTrace: false), dbTransaction); }
             catch (Exception ex) { BaseController.EventLog_Write_DFe($"{ex.FullMessage(showStackTrace: false)}\n\nStack:\n{ex.StackTrace}", this.NameThread, enum_Notification.erro); T008_SaveError(context, t008, ex.FullMessage(showStackTrace: false), dbTransaction); }
@@ -584,7 +584,7 @@ public class ICte : ServiceController, IService
                     case (int)enum_BeltaDex_T008.Inutilizacao: qtde_via = 1; break;
                     // A DANFE request only builds the PDF and stores it in T009, with no copies
                     // and no e-mail.
-                    case (int)enum_BeltaDex_T008.Danfe: this.Print(t008, 0, email, true); break;
+                    case (int)enum_BeltaDex_T008.Reimpressao: this.Print(t008, 0, email, true); break;
 
                     case (int)enum_BeltaDex_T008.Evento:
                     case (int)enum_BeltaDex_T008.ConsultaProtocolo:
@@ -1070,7 +1070,7 @@ public class ICte : ServiceController, IService
                         T008_SaveError(dbContext, t008_, e.FullMessage(showStackTrace: false));
                     }
                     catch (WrongSefazWSVersionException) { T008_SaveError(dbContext, t008_, "Versão do XML não suportada! Entre em contato com o SUPORTE!"); }
-                    catch (CertificateExpirationException ex) { BaseController.EventLog_Write_DFe(ex.FullMessage(showStackTrace: false), NameThread, enum_Notification.erro); Framework.Infra.Common.ParaServico(enum_ServiceOrApp.sService); }
+                    catch (CertificateExpirationException ex) { BaseController.EventLog_Write_DFe(ex.FullMessage(showStackTrace: false), NameThread, enum_Notification.erro); Framework.Infra.Common.ParaServico(enum_ServiceOrApp.Service); }
                     catch (TryAgainException) { BaseController.EventLog_Write_DFe($"Falha ao consultar o status do DF-e. Tentativa {t008_.T008_NumeroTentativas} de 3", NameThread, eEvent: enum_Notification.Info); T008_SaveError(dbContext, t008_, "Tentativas de consultar o status do DF-e excedidas! Entre em contato com o SUPORTE!"); }
                     finally
                     {
@@ -1294,7 +1294,7 @@ public class ICte : ServiceController, IService
 
                 // A PDF is built only for these request types. For others it stays empty, and the
                 // queued rows get a null DANFE.
-                if (new List<int> { (int)enum_BeltaDex_T008.Autorizacao, (int)enum_BeltaDex_T008.Evento, (int)enum_BeltaDex_T008.Danfe, (int)enum_BeltaDex_T008.Inutilizacao, (int)enum_BeltaDex_T008.Print }.Contains(t008.T008_Tipo))
+                if (new List<int> { (int)enum_BeltaDex_T008.Autorizacao, (int)enum_BeltaDex_T008.Evento, (int)enum_BeltaDex_T008.Reimpressao, (int)enum_BeltaDex_T008.Inutilizacao, (int)enum_BeltaDex_T008.Reimpressao }.Contains(t008.T008_Tipo))
                 {
                     danfe = this.Print_Pdf(t008, Context, t009.Get_T009_XML_Str(), orientacaoPapel);
                 }
@@ -1314,7 +1314,7 @@ public class ICte : ServiceController, IService
                         T008_IsPrintDANFE = t008.T008_IsPrintDANFE,
                         T008_Modelo = t008.T008_Modelo,
                         T008_NumeroTentativas = 0,
-                        T008_Tipo = (int)enum_BeltaDex_T008.Print,
+                        T008_Tipo = (int)enum_BeltaDex_T008.Reimpressao,
                         T008_Danfe = danfe.Length != 0 ? danfe : null
                     });
                 }
@@ -1322,7 +1322,7 @@ public class ICte : ServiceController, IService
                 if (!string.IsNullOrEmpty(email))
                 {
                     // At most one e-mail request per note and station is queued.
-                    if (!Context.T008_Nfe_Solicitacoes.Any(s => s.T008_IDNF.Equals(t008.T008_IDNF) && s.T008_Tipo.Equals((int)enum_BeltaDex_T008.Email) && s.T008_Estacao.Equals(t008.T008_Estacao)))
+                    if (!Context.T008_Nfe_Solicitacoes.Any(s => s.T008_IDNF.Equals(t008.T008_IDNF) && s.T008_Tipo.Equals((int)enum_BeltaDex_T008.ReenvioEmail) && s.T008_Estacao.Equals(t008.T008_Estacao)))
                     {
                         danfe = this.Print_Pdf(t008, Context, t009.Get_T009_XML_Str(), orientacaoPapel);
                         Context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes
@@ -1336,7 +1336,7 @@ public class ICte : ServiceController, IService
                             T008_IsPrintDANFE = t008.T008_IsPrintDANFE,
                             T008_Modelo = t008.T008_Modelo,
                             T008_NumeroTentativas = 0,
-                            T008_Tipo = (int)enum_BeltaDex_T008.Email,
+                            T008_Tipo = (int)enum_BeltaDex_T008.ReenvioEmail,
                             T008_Danfe = danfe.Length != 0 ? danfe : null,
                             T008_Destinatarios = email,
                             T008_XML = t009.Get_T009_XML_Str()

@@ -250,8 +250,9 @@ public partial class INfe_Nfce : ServiceController, IService
             {
                 switch (t008.T008_Tipo)
                 {
-                    case (int)enum_BeltaDex_T008.NFe_Nfce_Downloadt008_t008_Enviar_CartaCorrecao:
+                    case (int)enum_BeltaDex_T008.CartaCorrecao:
                         #region NFe/NFCe - Carta de Correção
+                        Svc_EventosDFe(context, t008);
                         // Reload refreshes the customer from the database so the correction letter
                         // goes to the current e-mail address.
                         context.Entry(t008.NotasFiscais_Movimentos.NotasFiscais_Clientes).Reload();
@@ -264,17 +265,17 @@ public partial class INfe_Nfce : ServiceController, IService
                         emitirComprovanteNaoFiscal = 1;
                         break;
                         #endregion
-                    case (int)enum_BeltaDex_T008.NFe_Nfce_InutilizarNumeracao:
+                    case (int)enum_BeltaDex_T008.Inutilizacao:
                         #region Solicitação de Inutilização de Chave DF-e
                         Svc_InutilizacaoNFe(context, t008);
                         break;
                         #endregion
-                    case (int)enum_BeltaDex_T008.Importar_XML_Nfe_Dest:
+                    case (int)enum_BeltaDex_T008.ImportacaoXml:
                         #region Importar XMLs Recebidos 
                         DoWork_Import(context, t008);
                         break;
                         #endregion
-                    case (int)enum_BeltaDex_T008.NFE_Nfce_Danfe_Print:
+                    case (int)enum_BeltaDex_T008.Reimpressao:
                         #region Reimpressão de DANFE (NFe ou NFCe)
                         Print(t008, 0, emailDestinatario);
                         break;
@@ -284,7 +285,8 @@ public partial class INfe_Nfce : ServiceController, IService
                         Print(t008, 0, String.Empty);
                         break;
                         #endregion
-                    case (int)enum_BeltaDex_T008.NFe_Nfce_Cancelar:
+                    case (int)enum_BeltaDex_T008.Cancelamento:
+                    case (int)enum_BeltaDex_T008.ManifestacaoDestinatario:
                     case (int)enum_BeltaDex_T008.NFe_Nfce_Status:
                     case (int)enum_BeltaDex_T008.NFe_Nfce_Consultar_Status_Manually:
                     case (int)enum_BeltaDex_T008.NFe_Nfce_Consultar_Recibo_Manually:
@@ -293,7 +295,7 @@ public partial class INfe_Nfce : ServiceController, IService
                         #region Eventos de NFe/NFCe - Cancelar, Consultar
                         Svc_EventosDFe(context, t008);
 
-                        if (t008.T008_Tipo == (int)enum_BeltaDex_T008.NFe_Nfce_Cancelar)
+                        if (t008.T008_Tipo == (int)enum_BeltaDex_T008.Cancelamento)
                         {
                             SendIntegration_Cancel(context, t008);
 
@@ -316,6 +318,9 @@ public partial class INfe_Nfce : ServiceController, IService
                         emailDestinatario = t008.T008_Destinatarios;
                         break;
                         #endregion
+                    case (int)enum_BeltaDex_T008.ConsultaProtocolo:
+                        AtualizaStatus(context, t008, Svc_Consulta_Situacao(t008, true));
+                        break;
                     case (int)enum_BeltaDex_T008.NFE_Nfce_Download:
                         #region Consultar e Baixar XML DFe Recebidos
                         break;

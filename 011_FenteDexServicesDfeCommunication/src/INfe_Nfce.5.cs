@@ -370,7 +370,7 @@ namespace FenteDex.Services.Dfe.Communication
                         FenteDex.Framework.CommonsBase.BaseController.EventLog_Write_DFe(excCert.FullMessage(), NameThread, enum_Notification.Error);
                         // An expired certificate stops the whole service, and the row stays
                         // unverified.
-                        FenteDex.Framework.Infra.Common.ParaServico(enum_ServiceOrApp.ServiceDfeCommunication);
+                        FenteDex.Framework.Infra.Common.ParaServico(enum_ServiceOrApp.Service_DFe);
                     }
                     catch (TryAgainException)
                     {

@@ -184,7 +184,7 @@ namespace FenteDex.Services.Dfe.Communication
                             BaseController.EventLog_Write_DFe(ex.FullMessage(false), NameThread, enum_Notification.Warning);
                             // An expired certificate stops the DFe timer service, because no later
                             // query could succeed with it.
-                            Common.ParaServico(enum_ServiceOrApp.Timer_DFe);
+                            Common.ParaServico(enum_ServiceOrApp.Service_DFe);
                             break;
                         }
                         catch (TryAgainException)

@@ -668,7 +668,7 @@ namespace FenteDex.Services.Dfe.Communication
 
                 break;
               }
-            case (int)enum_BeltaDex_T008.EnvioEmail:
+            case (int)enum_BeltaDex_T008.ReenvioEmail:
               {
                 // The customer is reloaded so a changed e-mail address is used.
                 context.Entry(t008.NotasFiscais_Movimentos.NotasFiscais_Clientes).Reload();
@@ -680,12 +680,12 @@ namespace FenteDex.Services.Dfe.Communication
 
                 break;
               }
-            case (int)enum_BeltaDex_T008.ImprimirDanfe: { numCopias = 1; break; }
+            case (int)enum_BeltaDex_T008.Reimpressao: { numCopias = 1; break; }
             // This prints at once and stores the DANFE in the return, before the transaction
             // commits.
             case (int)enum_BeltaDex_T008.ImprimirDanfe_Input: { Print(t008, 0, szEmailDestinatario, true); break; }
-            case (int)enum_BeltaDex_T008.EmailPersonalizado: { szEmailDestinatario = t008.T008_Destinatarios; break; }
-            case (int)enum_BeltaDex_T008.InutilizarNFe:
+            case (int)enum_BeltaDex_T008.EncaminhamentoPorEmail: { szEmailDestinatario = t008.T008_Destinatarios; break; }
+            case (int)enum_BeltaDex_T008.Inutilizacao:
             case (int)enum_BeltaDex_T008.CartaCorrecao:
             default: break;
           }
@@ -904,7 +904,7 @@ namespace FenteDex.Services.Dfe.Communication
       if (_equipSat == null)
       {
         _equipSat = SatHelper.GetComunicateSat(GetEmpresa, GetUfEmpresa, SettingFileStatic);
-        SettingFile_Save(enum_ServiceOrApp.Service);
+        SettingFile_Save(enum_ServiceOrApp.Service_DFe);
       }
 
       return _equipSat;
@@ -2119,7 +2119,7 @@ namespace FenteDex.Services.Dfe.Communication
           {
             bCupom = true;
           }
-          else if (new List<int>() { (int)enum_BeltaDex_T008.ImprimirDanfe, (int)enum_BeltaDex_T008.ImprimirDanfe_Cliente }.Contains(t008.T008_Tipo))
+          else if (new List<int>() { (int)enum_BeltaDex_T008.Reimpressao, (int)enum_BeltaDex_T008.ImpressaoPrintClient }.Contains(t008.T008_Tipo))
           {
             if (!prtSetups.Any(a => a.S065_IsEscPos ?? false))
             {
@@ -2192,7 +2192,7 @@ namespace FenteDex.Services.Dfe.Communication
                     T008_IsPrintDANFE = t008.T008_IsPrintDANFE,
                     T008_Modelo = t008.T008_Modelo,
                     T008_NumeroTentativas = 0,
-                    T008_Tipo = (int)enum_BeltaDex_T008.ImprimirDanfe_Cliente,
+                    T008_Tipo = (int)enum_BeltaDex_T008.ImpressaoPrintClient,
                     T008_Danfe = append.Length > 0 ? append : null,
                   });
 
@@ -2204,7 +2204,7 @@ namespace FenteDex.Services.Dfe.Communication
           if (!string.IsNullOrEmpty(email))
           {
             // Only one customer e-mail request is queued per note and station.
-            var exist = context.T008_Nfe_Solicitacoes.Any(s => s.T008_IDNF.Equals(t008.T008_IDNF) && s.T008_Tipo.Equals((int)enum_BeltaDex_T008.EnvioEmail_Cliente) && s.T008_Estacao.Equals(t008.T008_Estacao));
+            var exist = context.T008_Nfe_Solicitacoes.Any(s => s.T008_IDNF.Equals(t008.T008_IDNF) && s.T008_Tipo.Equals((int)enum_BeltaDex_T008.EnvioEmailPrintClient) && s.T008_Estacao.Equals(t008.T008_Estacao));
 
             if (!exist)
             {
@@ -2220,7 +2220,7 @@ namespace FenteDex.Services.Dfe.Communication
                 T008_IsPrintDANFE = t008.T008_IsPrintDANFE,
                 T008_Modelo = t008.T008_Modelo,
                 T008_NumeroTentativas = 0,
-                T008_Tipo = (int)enum_BeltaDex_T008.EnvioEmail_Cliente,
+                T008_Tipo = (int)enum_BeltaDex_T008.EnvioEmailPrintClient,
                 T008_Danfe = append.Length > 0 ? append : null,
                 T008_Destinatarios = email,
                 T008_XML = t009.Get_T009_XML_Str(),

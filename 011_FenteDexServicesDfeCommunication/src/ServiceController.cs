@@ -112,11 +112,11 @@ namespace FenteDex.Services.Dfe.Communication
         {
             try
             {
-                GetAssemblyExecution(enum_ServiceOrApp.SrvDFeCommunication); //Obter o Assembly usado na propria execução corrente!
+                GetAssemblyExecution(enum_ServiceOrApp.Service_DFe); //Obter o Assembly usado na propria execução corrente!
 
                 using (ContextModel context = GetContextModel())
                 {
-                    string nameSvc = $"{BaseController.StrNameSystem}.{enum_ServiceOrApp.SrvDFeCommunication.GetEnumDescription()}";
+                    string nameSvc = $"{BaseController.StrNameSystem}.{enum_ServiceOrApp.Service_DFe.GetEnumDescription()}";
                     List<S043_Servicos> lista = context.S043_Servicos.Where(s => s.S043_Servico == nameSvc && s.S043_Estacao == Environment.MachineName).ToList();
                     if (lista.Any())
                     {
@@ -484,14 +484,14 @@ namespace FenteDex.Services.Dfe.Communication
             exceptionText.Append($"Identificação do Serviço:{requisicao}\n");
             if (retorno != null) exceptionText.Append($"Retorno do Web Service:\n{retorno.ToPrettyXml()}\n");
             exceptionText.Append($"Exceção gerada:\n" + execao);
-            Utility_Events.SavePathLogs(exceptionText.ToString(), threadExecution, enum_ServiceOrApp.SrvDFeCommunication, enum_Notification.Warning, "TrataExcecaoRetorno");
+            Utility_Events.SavePathLogs(exceptionText.ToString(), threadExecution, enum_ServiceOrApp.Service_DFe, enum_Notification.Warning, "TrataExcecaoRetorno");
 
             if (String.IsNullOrEmpty(generatedxml)) return;
             exceptionText.Clear();
             exceptionText.Append($"Erro ao consumir serviço da SEFAZ\n\n");
             exceptionText.Append($"Identificação do Serviço:{requisicao}\n");
             exceptionText.Append($"XML Enviado para o Web Service:\n{generatedxml.ToPrettyXml()}\n\n");
-            Utility_Events.SavePathLogs(exceptionText.ToString(), threadExecution, enum_ServiceOrApp.SrvDFeCommunication, enum_Notification.Error, "TrataExcecaoRetorno");
+            Utility_Events.SavePathLogs(exceptionText.ToString(), threadExecution, enum_ServiceOrApp.Service_DFe, enum_Notification.Error, "TrataExcecaoRetorno");
         }
         /// <summary>
         /// Procedimento criado para tratar exeções referente ao CÓDIGO STATUS

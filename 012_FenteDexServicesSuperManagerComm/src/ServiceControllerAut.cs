@@ -90,11 +90,11 @@ namespace FenteDex.Services.SuperManager.Communication
                                 exMessage.Append("- ABASTECIMENTO REMOVIDO DA FILA!");
                             }
 
-                            Utility_Events.SavePathLogs($"{new StackTrace().GetFrame(0).GetMethod().Name} - {exMessage}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                            Utility_Events.SavePathLogs($"{new StackTrace().GetFrame(0).GetMethod().Name} - {exMessage}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                         }
                         catch (Exception ex)
                         {
-                            Utility_Events.SavePathLogs($"{new StackTrace().GetFrame(0).GetMethod().Name} - {ex.FullMessage(false)}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                            Utility_Events.SavePathLogs($"{new StackTrace().GetFrame(0).GetMethod().Name} - {ex.FullMessage(false)}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                         }
         }
 
@@ -353,7 +353,7 @@ namespace FenteDex.Services.SuperManager.Communication
             else
                 sSuccess.Append("\nErros: Nenhum");
 
-            Utility_Events.SavePathLogs(sSuccess.ToString(), automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.INFO);
+            Utility_Events.SavePathLogs(sSuccess.ToString(), automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.INFO);
             return sErrors.Length <= 0;
         }
 
@@ -523,7 +523,7 @@ namespace FenteDex.Services.SuperManager.Communication
                     continue;
                 }
 
-            Utility_Events.SavePathLogs($"Limpeza Cartoes de Memoria:{strErr}", automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+            Utility_Events.SavePathLogs($"Limpeza Cartoes de Memoria:{strErr}", automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
             return false;
         }
 
@@ -543,7 +543,7 @@ namespace FenteDex.Services.SuperManager.Communication
                     continue;
                 }
 
-            Utility_Events.SavePathLogs($"Limpeza Cartões Lista Negra:{strErr}", automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+            Utility_Events.SavePathLogs($"Limpeza Cartões Lista Negra:{strErr}", automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
             return false;
         }
 
@@ -696,19 +696,19 @@ namespace FenteDex.Services.SuperManager.Communication
                                             }
                                         }
 
-                                    Utility_Events.SavePathLogs(sLog.ToString(), objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.INFO);
+                                    Utility_Events.SavePathLogs(sLog.ToString(), objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.INFO);
                                     dbModel.SaveChanges();
                                 }
                                 else
                                 {
                                     sLog.AppendLine($"Cartão sem vinculo!!!");
-                                    Utility_Events.SavePathLogs(sLog.ToString(), objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.ERROR);
+                                    Utility_Events.SavePathLogs(sLog.ToString(), objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.ERROR);
                                 }
                             }
                         }
                         catch (Exception ex)
                         {
-                            Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                            Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                         }
         }
 
@@ -747,9 +747,9 @@ namespace FenteDex.Services.SuperManager.Communication
                                             catch (ExcecaoAutomacao ex)
                                             {
                                                 if (ex.Message.StartsWith("ID Status : 8"))
-                                                    Utility_Events.SavePathLogs($"Bico: {pump.Codigo} encontra-se em Abastecimento!", aut.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.ERROR);
+                                                    Utility_Events.SavePathLogs($"Bico: {pump.Codigo} encontra-se em Abastecimento!", aut.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.ERROR);
                                                 else
-                                                    Utility_Events.SavePathLogs($"Não foi possível alterar o preço de venda para o bico {pump.Codigo} [{pump.Código_Automação}]!\n{ex.Message}", aut.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                                                    Utility_Events.SavePathLogs($"Não foi possível alterar o preço de venda para o bico {pump.Codigo} [{pump.Código_Automação}]!\n{ex.Message}", aut.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                                             }
 
                                     dbModel.SaveChanges();
@@ -757,7 +757,7 @@ namespace FenteDex.Services.SuperManager.Communication
                         }
                         catch (Exception ex)
                         {
-                            Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", aut.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                            Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", aut.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                         }
         }
 
@@ -811,9 +811,9 @@ namespace FenteDex.Services.SuperManager.Communication
                                     catch (ExcecaoAutomacao ex)
                                     {
                                         if (ex.Message.StartsWith("ID Status : 8"))
-                                            Utility_Events.SavePathLogs($"Bico: {item.idBico} encontra-se em Abastecimento!", objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.ERROR);
+                                            Utility_Events.SavePathLogs($"Bico: {item.idBico} encontra-se em Abastecimento!", objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.ERROR);
                                         else
-                                            Utility_Events.SavePathLogs($"Não foi possível alterar o preço de venda para o bico {item.idBico} [{item.idAutomacao}]!\n{ex.Message}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                                            Utility_Events.SavePathLogs($"Não foi possível alterar o preço de venda para o bico {item.idBico} [{item.idAutomacao}]!\n{ex.Message}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                                     }
 
                                 item.dtFindPrice = DateTime.Now;
@@ -824,7 +824,7 @@ namespace FenteDex.Services.SuperManager.Communication
                         }
                         catch (Exception ex)
                         {
-                            Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                            Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                         }
         }
 
@@ -860,7 +860,7 @@ namespace FenteDex.Services.SuperManager.Communication
                     catch (InvalidOperationException) { }
                     catch (Exception ex)
                     {
-                        Utility_Events.SavePathLogs(ex.Message, objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                        Utility_Events.SavePathLogs(ex.Message, objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                     }
         }
 
@@ -914,7 +914,7 @@ namespace FenteDex.Services.SuperManager.Communication
                             strErr.Append($"{ex.Source}: {ex.Message}\n");
                         }
 
-                        Utility_Events.SavePathLogs(strErr.ToString(), automacao?.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                        Utility_Events.SavePathLogs(strErr.ToString(), automacao?.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
 
                         if (dbModel.Entry(ObjectData).State == EntityState.Added)
                             dbModel.Movimentacoes_em_Vendas_Automacao.Remove(ObjectData);
@@ -922,7 +922,7 @@ namespace FenteDex.Services.SuperManager.Communication
                 }
                 else
                 {
-                    Utility_Events.SavePathLogs($"ERRO AO LER STRING {XAbasData.StCheck} DE ABASTECIMENTO.", automacao?.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.ERROR);
+                    Utility_Events.SavePathLogs($"ERRO AO LER STRING {XAbasData.StCheck} DE ABASTECIMENTO.", automacao?.NameThread, enum_ServiceOrApp.Service, enum_Notification.ERROR);
                     RemoveSupplie(automacao);
                 }
 
@@ -953,7 +953,7 @@ namespace FenteDex.Services.SuperManager.Communication
             }
             catch (ExcecaoAutomacao ex)
             {
-                Utility_Events.SavePathLogs(ex.Message, automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                Utility_Events.SavePathLogs(ex.Message, automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
             }
         }
 
@@ -985,7 +985,7 @@ namespace FenteDex.Services.SuperManager.Communication
                                 }
                                 catch (ExcecaoAutomacao ex)
                                 {
-                                    Utility_Events.SavePathLogs($"Finalização Automatica:{ex.Message}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                                    Utility_Events.SavePathLogs($"Finalização Automatica:{ex.Message}", objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                                 }
 
                                 if (!ClearMemoryAutomation(objAutomation.Controlador))
@@ -1023,9 +1023,9 @@ namespace FenteDex.Services.SuperManager.Communication
                                     }
 
                                     if (CheckCardDB(dbModel, objAutomation.Tabela, card))
-                                        Utility_Events.SavePathLogs($"Automacao ({strLogMessage}) => Cartão IdentFID Nº {card.C004_ID}, sincronizado com sucesso na posição de memória nº:{posicaoMemoria}.", objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.INFO);
+                                        Utility_Events.SavePathLogs($"Automacao ({strLogMessage}) => Cartão IdentFID Nº {card.C004_ID}, sincronizado com sucesso na posição de memória nº:{posicaoMemoria}.", objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.INFO);
                                     else if (j == 3)
-                                        Utility_Events.SavePathLogs(string.Format(strErro, strLogMessage, card.C004_ID), objAutomation.Controlador.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.ERROR);
+                                        Utility_Events.SavePathLogs(string.Format(strErro, strLogMessage, card.C004_ID), objAutomation.Controlador.NameThread, enum_ServiceOrApp.Service, enum_Notification.ERROR);
                                 }
                             }
 
@@ -1045,7 +1045,7 @@ namespace FenteDex.Services.SuperManager.Communication
                                 dbModel.SaveChanges();
 
                                 BaseController.SettingFileStatic.Config_SuperManager_Ctrl_DtUltSync = DateTime.Now;
-                                BaseController.SettingFile_Save(enum_ServiceOrApp.SERVICE);
+                                BaseController.SettingFile_Save(enum_ServiceOrApp.Service_SuperManager);
                             }
                         }
                         else
@@ -1055,7 +1055,7 @@ namespace FenteDex.Services.SuperManager.Communication
             }
             catch (Exception ex)
             {
-                Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", "", enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", "", enum_ServiceOrApp.Service, enum_Notification.WARN);
             }
         }
 
@@ -1103,7 +1103,7 @@ namespace FenteDex.Services.SuperManager.Communication
             }
             catch (ExcecaoAutomacao ex)
             {
-                Utility_Events.SavePathLogs(ex.Message, automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                Utility_Events.SavePathLogs(ex.Message, automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                 return string.Empty;
             }
         }
@@ -1125,7 +1125,7 @@ namespace FenteDex.Services.SuperManager.Communication
                 }
                 catch (ExcecaoAutomacao ex)
                 {
-                    Utility_Events.SavePathLogs(ex.Message, automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                    Utility_Events.SavePathLogs(ex.Message, automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                 }
 
                 if (bldResult)
@@ -1147,7 +1147,7 @@ namespace FenteDex.Services.SuperManager.Communication
                 }
                 catch (ExcecaoAutomacao ex)
                 {
-                    Utility_Events.SavePathLogs(ex.Message, automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                    Utility_Events.SavePathLogs(ex.Message, automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
                 }
         }
 
@@ -1177,7 +1177,7 @@ namespace FenteDex.Services.SuperManager.Communication
                 historyPrice.L035_Historico = $"{historyPrice.L035_Historico}\n{string.Format(CONST_StrCmdExec, strCmd)}\n\n" + string.Format("Preço de venda para o bico {0} [{1}] difere do banco de dados e ultrapassou {2} segundos de checagem.\nNovo preço de venda {3}.", bico.Codigo, bico.Código_Automação, TimeSpan.FromMinutes(bico.C027_Automacoes.C027_SM_TempoEsperaIdentitidBomba / 60 + 1).TotalSeconds, ((decimal)bico.Valor).ToString("#,##0.00"));
 
             //Notifica para arquivo TXT
-            Utility_Events.SavePathLogs(historyPrice.L035_Historico, automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.INFO);
+            Utility_Events.SavePathLogs(historyPrice.L035_Historico, automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.INFO);
 
             bico.ValorPersonalizado = 0;
             bico.BicosAtreladoSensor = null;
@@ -1208,13 +1208,13 @@ namespace FenteDex.Services.SuperManager.Communication
                 automacao.ReadEncerrante(bico, ref strValue, true);
                 if (decimal.TryParse(strValue, out leitura))
                 {
-                    Utility_Events.SavePathLogs(string.Format("Encerrante para o bico {0} obtido com sucesso ({1})!", bico, strValue), automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.INFO);
+                    Utility_Events.SavePathLogs(string.Format("Encerrante para o bico {0} obtido com sucesso ({1})!", bico, strValue), automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.INFO);
                     return true;
                 }
             }
             catch (ExcecaoAutomacao ex)
             {
-                Utility_Events.SavePathLogs(string.Format("Não foi possível obter o encerrante para o bico {0}!\n{1}", bico, ex.Message), automacao.NameThread, enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                Utility_Events.SavePathLogs(string.Format("Não foi possível obter o encerrante para o bico {0}!\n{1}", bico, ex.Message), automacao.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
             }
 
             return false;
@@ -1233,7 +1233,7 @@ namespace FenteDex.Services.SuperManager.Communication
             }
             catch (Exception ex)
             {
-                Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", "", enum_ServiceOrApp.SERVICE, enum_Notification.WARN);
+                Utility_Events.SavePathLogs($"{ex.FullMessage(false)}", "", enum_ServiceOrApp.Service, enum_Notification.WARN);
             }
         }
     }

@@ -174,7 +174,7 @@ namespace FenteDex.Services.SuperManager.Communication
             }
             catch (Exception ex)
             {
-                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(String.Format("Paf_BlockNozzle(): {0}", ex.FullMessage()), string.Empty, enum_ServiceOrApp.Services, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "Paf_BlockNozzle");
+                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(String.Format("Paf_BlockNozzle(): {0}", ex.FullMessage()), string.Empty, enum_ServiceOrApp.Service, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "Paf_BlockNozzle");
             }
         }
 
@@ -209,7 +209,7 @@ namespace FenteDex.Services.SuperManager.Communication
                         }
                         catch (Exception ex)
                         {
-                            Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Services, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "Paf_UnlockNozzle");
+                            Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Service, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "Paf_UnlockNozzle");
                             item.MsgRetorno = "Falha!!!";
                             // A failed unlock is also closed with -1, so it is not retried
                             // automatically.
@@ -248,11 +248,11 @@ namespace FenteDex.Services.SuperManager.Communication
             {
                 // Setting AutomacaoCtrl to null marks the feature as disabled for this controller.
                 AutomacaoCtrl = null;
-                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.Message + "\nEssa função foi desabilitada!", string.Empty, enum_ServiceOrApp.Services, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Warning, "Initialize");
+                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.Message + "\nEssa função foi desabilitada!", string.Empty, enum_ServiceOrApp.Service, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Warning, "Initialize");
             }
             catch (Exception ex)
             {
-                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Services, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "Initialize");
+                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Service, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "Initialize");
             }
         }
         #endregion

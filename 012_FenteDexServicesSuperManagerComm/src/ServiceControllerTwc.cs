@@ -149,7 +149,7 @@ namespace FenteDex.Services.SuperManager.Communication
             }
             catch (Exception ex)
             {
-                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Services, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "SendCommand");
+                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Service, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "SendCommand");
             }
             return string.Empty;
         }
@@ -230,11 +230,11 @@ namespace FenteDex.Services.SuperManager.Communication
             {
                 // An unsupported configuration turns the feature off by clearing AutomacaoCtrl.
                 AutomacaoCtrl = null;
-                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.Message + "\nEssa função foi desabilitada!", string.Empty, enum_ServiceOrApp.Services, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Warning, "Initialize");
+                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.Message + "\nEssa função foi desabilitada!", string.Empty, enum_ServiceOrApp.Service, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Warning, "Initialize");
             }
             catch (Exception ex)
             {
-                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Services, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "Initialize");
+                Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Service, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "Initialize");
             }
         }
 

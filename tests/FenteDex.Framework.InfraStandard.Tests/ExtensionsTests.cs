@@ -90,10 +90,10 @@ namespace FenteDex.Framework.InfraStandard.Tests
         [Fact]
         public void Enum_description_falls_back_from_Description_to_Display_to_Enums_display()
         {
-            Assert.Equal("DFe", enum_ServiceOrApp.SV_DFe.GetEnumDescription());
+            Assert.Equal("DFe", enum_ServiceOrApp.Service_DFe.GetEnumDescription());
             Assert.Equal("application/json", enum_ContentTypeWs.JSon.GetEnumDescription());
-            Assert.Equal("Mercado Pago", enum_DW_Operadoras.MercadoPago.GetEnumDescription());
-            Assert.Null(enum_DW_Operadoras.Pix.GetImage());
+            Assert.Equal("Mercado Pago", enum_DW_Operadoras.mercadopago.GetEnumDescription());
+            Assert.Null(enum_DW_Operadoras.pix.GetImage());
         }
     }
 }

@@ -611,7 +611,7 @@ public class AppWindow : Form
 			{
 				Service_StartOnStop(enum_StartOnStop.Stop);
 
-				window_Main w_main = new window_Main(enum_ServiceOrApp.DigitalWalletClient);
+				window_Main w_main = new window_Main(enum_ServiceOrApp.App_DigitalWalletClient);
 				_ = w_main.ShowDialog();
 
 				Fill(true);
@@ -794,7 +794,7 @@ public class AppWindow : Form
 			// it fires cboOperadora_SelectedIndexChanged, which refills the banks.
 			foreach (Proxy_ListItem item in cboOperadora.Items)
 			{
-				if (item.Value.ToString() == enum_DW_Operadoras.PagSeguro.GetHashCode().ToString())
+				if (item.Value.ToString() == enum_DW_Operadoras.pagseguro.GetHashCode().ToString())
 				{
 					cboOperadora.SelectedItem = item;
 
@@ -919,11 +919,11 @@ public class AppWindow : Form
 				{
 					// Single quotes are doubled so the service name and machine name stay inside
 					// their SQL literals. This marks this station's row as active again.
-					string qry = @"UPDATE [S043_Servicos] SET S043_IsDesativado = 0 WHERE (S043_Servico = 'FenteDex." + enum_ServiceOrApp.DigitalWalletClient.GetEnumDescription().Replace("'", "''") + @"') AND (S043_Estacao = '" + Environment.MachineName.Replace("'", "''") + @"')";
+					string qry = @"UPDATE [S043_Servicos] SET S043_IsDesativado = 0 WHERE (S043_Servico = 'FenteDex." + enum_ServiceOrApp.App_DigitalWalletClient.GetEnumDescription().Replace("'", "''") + @"') AND (S043_Estacao = '" + Environment.MachineName.Replace("'", "''") + @"')";
 					context.ExecuteSqlCommand(qry);
 				}
 
-				Base_Ctrl.Service_SetServiceInfoWS(enum_ServiceOrApp.DigitalWalletClient, Base_Ctrl.PaymentTransaction);
+				Base_Ctrl.Service_SetServiceInfoWS(enum_ServiceOrApp.App_DigitalWalletClient, Base_Ctrl.PaymentTransaction);
 
 				Base_Ctrl.UpdateAppManually();
 
@@ -991,7 +991,7 @@ public class AppWindow : Form
 					}
 					catch (DwException dwex)
 					{
-						Utility_Events.SavePathLogs(dwex.Message, "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+						Utility_Events.SavePathLogs(dwex.Message, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 					}
 					catch (WebException)
 					{
@@ -1095,7 +1095,7 @@ public class AppWindow : Form
 		{
 			// Any failure clears both Sent and Received, dropping the request and any partial
 			// response.
-			Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+			Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 
 			intPos.DeleteAll(enum_intpos_path.Sent);
 			intPos.DeleteAll(enum_intpos_path.Received);
@@ -1150,7 +1150,7 @@ public class AppWindow : Form
 			}
 			catch (Exception ex)
 			{
-				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 			}
 		});
 
@@ -1230,7 +1230,7 @@ public class AppWindow : Form
 			}
 			catch (Exception ex)
 			{
-				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 				obj.ObjIntPos._030_TextoOperador = "Operacao com erro!";
 				obj.Write(enum_intpos_path.Received);
 			}
@@ -1303,7 +1303,7 @@ public class AppWindow : Form
 			}
 			catch (Exception ex)
 			{
-				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 				obj.ObjIntPos._030_TextoOperador = "Operacao com erro!";
 				obj.Write(enum_intpos_path.Received);
 			}
@@ -1365,7 +1365,7 @@ public class AppWindow : Form
 			}
 			catch (Exception ex)
 			{
-				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 				obj.ObjIntPos._030_TextoOperador = "Operacao com erro!";
 				obj.Write(enum_intpos_path.Received);
 			}
@@ -1405,7 +1405,7 @@ public class AppWindow : Form
 			}
 			catch (Exception ex)
 			{
-				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 			}
 			finally
 			{
@@ -1446,7 +1446,7 @@ public class AppWindow : Form
 			}
 			catch (Exception ex)
 			{
-				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 			}
 			finally
 			{
@@ -1545,7 +1545,7 @@ public class AppWindow : Form
 		}
 		catch (Exception ex)
 		{
-			Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+			Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 			obj.ObjIntPos._009_StatusTransacao = "1";
 			obj.ObjIntPos._030_TextoOperador = string.IsNullOrEmpty(szError) ? "Operação Cancelada, com erro: \n" + ex.Message : szError;
 			obj.Write(enum_intpos_path.Received);
@@ -1565,7 +1565,7 @@ public class AppWindow : Form
 			bool IsValid = dt_ValidateDate.Date >= DateTime.Now.Date;
 			if (IsValid == false)
 			{
-				Utility_Events.SavePathLogs("Digital Wallet Bloqueado!\n" + MessageEven, "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Error);
+				Utility_Events.SavePathLogs("Digital Wallet Bloqueado!\n" + MessageEven, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error);
 				GetFileResponse_Wallet(intpos, null, "Digital Wallet Bloqueado!\n" + MessageEven, enum_Adm.Nenhum);
 			}
 
@@ -1589,7 +1589,7 @@ public class AppWindow : Form
 		if (lstTef?.Count > 0)
 		{
 			string sz_DllPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TEF_DLL.dll");
-			if (lstTef.Any(a => a.eTef == enum_DW_Tef.SiTef))
+			if (lstTef.Any(a => a.eTef == enum_DW_Tef.fiserv))
 			{
 				string sz_File = string.Empty;
 
@@ -1613,7 +1613,7 @@ public class AppWindow : Form
 						var sz = Assembly.GetExecutingAssembly().GetCustomAttribute<AssemblyMetadataAttribute>()?.Value;
 						sz_File = $@"{sz}\DLLs\{bitProcess}B\{sz_DllName}";
 
-						Utility_Events.SavePathLogs("Caminho arquivo DLL!\n" + sz_File, "", enum_ServiceOrApp.DigitalWalletClient, enum_Notification.Information);
+						Utility_Events.SavePathLogs("Caminho arquivo DLL!\n" + sz_File, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Information);
 					}
 				}
 

@@ -406,9 +406,8 @@ namespace FenteDex.Services.ViewModel
                     Console.Write(SettingFileView.Config_Mobile_PortaWs);
                     if (!c.Database.CanConnect()) throw new Exception("Não foi aberta a conexão com o banco de dados...");
 
-                    // The configuration is always saved as Service, even if this screen was opened
-                    // for App.
-                    if (SettingFile_Save(enum_ServiceOrApp.Service))
+                    // The screen edits every section, so all of them are saved.
+                    if (SettingFile_Save(enum_ServiceOrApp.All))
                     {
                         Messenger.Default.Send(new NotificationMessage($"Salvo com Sucesso!\nServidor: {SettingFileStatic.Cred_ServerName}\nBanco de dados: {SettingFileStatic.Cred_Database}"), this);
 

@@ -77,7 +77,7 @@ namespace FenteDex.Framework.Infra.UpdateService
 
         private string NameApp
         {
-            get { return ServiceOrApp != enum_ServiceOrApp.WINDOW ? ServiceOrApp.GetEnumDescription() : string.Empty; }
+            get { return ServiceOrApp != enum_ServiceOrApp.FenteDex ? ServiceOrApp.GetEnumDescription() : string.Empty; }
         }
 
         public ApplicationData AppData

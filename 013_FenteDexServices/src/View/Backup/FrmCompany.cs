@@ -23,7 +23,7 @@ public partial class FrmCompany : Form
         // Commas become periods, the same normalization used when the value was checked on leaving
         // the field.
         BaseController.SettingFileStatic.Config_Bkp_CompanyCnpj = txtCnpj.Text.Replace(",", ".");
-        BaseController.SettingFile_Save(enum_ServiceOrApp.Backup);
+        BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
         Close();
     }
 

@@ -341,7 +341,7 @@ public partial class FrmMain : Form
         // The initialized flag is cleared and saved before the process is killed, because nothing
         // after Kill runs and the settings file would otherwise still mark the app as running.
         SettingFileStatic.Config_Bkp_Initialized = false;
-        SettingFile_Save(enum_ServiceOrApp.APP);
+        SettingFile_Save(enum_ServiceOrApp.Service_Backup);
         MessageBox.Show(@"Não esqueça de iniciar o serviço do TSBM.", backupBase.NameApp_BM, MessageBoxButtons.OK, MessageBoxIcon.Information);
         var current = Process.GetCurrentProcess();
 
@@ -421,7 +421,7 @@ public partial class FrmMain : Form
         SettingFileStatic.Config_Bkp_NextBackupSchedule = DateTime.MinValue;
         SettingFileStatic.Config_Bkp_DateLastUpload = DateTime.MinValue;
         SettingFileStatic.Config_Bkp_SizeLastDiff = decimal.Zero;
-        SettingFile_Save(enum_ServiceOrApp.APP);
+        SettingFile_Save(enum_ServiceOrApp.Service_Backup);
 
         // The settings reset above happens whether or not cloud upload is active. This message is
         // only extra notice for the cloud case.
@@ -482,7 +482,7 @@ public partial class FrmMain : Form
         // Setting the last-upload date to DateTime.MinValue and saving it before the upload starts
         // makes any date check inside the upload treat the files as never sent.
         SettingFileStatic.Config_Bkp_DateLastUpload = DateTime.MinValue;
-        SettingFile_Save(enum_ServiceOrApp.APP);
+        SettingFile_Save(enum_ServiceOrApp.Service_Backup);
 
         Task.Run(() =>
         {
@@ -589,7 +589,7 @@ public partial class FrmMain : Form
                 // On a confirmed exit, the initialized flag is cleared and saved so the settings
                 // file no longer marks the app as running.
                 SettingFileStatic.Config_Bkp_Initialized = false;
-                SettingFile_Save(enum_ServiceOrApp.APP);
+                SettingFile_Save(enum_ServiceOrApp.Service_Backup);
             }
             else
             {

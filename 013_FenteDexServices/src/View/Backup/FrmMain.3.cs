@@ -210,7 +210,7 @@ namespace FenteDex.Services.View.Backup
             txtFixedHour.Text = BaseController.SettingFileStatic.Config_Bkp_HourFixSchedule;
 
             // Saves only after all the dependent controls have been set.
-            BaseController.SettingFile_Save(enum_ServiceOrApp.BackupApp);
+            BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
         }
 
         

@@ -196,7 +196,7 @@ namespace FenteDex.Services.View.Backup
                 BaseController.SettingFileStatic.Config_Bkp_ProxyPass = txtSenhaProxy.Text;
 
                 // Saves before the form reloads, so the reload shows the values that were written.
-                BaseController.SettingFile_Save(enum_ServiceOrApp.AppBackup);
+                BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
 
                 BckCloudManagementConfigurationsEdit = false;
 
@@ -207,7 +207,7 @@ namespace FenteDex.Services.View.Backup
             catch (Exception ex)
             {
                 FenteDex.Framework.CommonsBase.BaseController.SettingFileStatic.Config_Bkp_ConfiguredSystem = false;
-                FenteDex.Framework.CommonsBase.BaseController.SettingFile_Save(enum_ServiceOrApp.AppBackup);
+                FenteDex.Framework.CommonsBase.BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
             }
         }
         private void SaveInformationBackupConfigurations()
@@ -311,7 +311,7 @@ namespace FenteDex.Services.View.Backup
 
                 // Saves only after all fields are assigned; an exception before this point skips
                 // it and the catch saves with ConfiguredSystem false.
-                BaseController.SettingFile_Save(enum_ServiceOrApp.AppBackup);
+                BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
 
                 BckManagementConfigurationsEdit = false;
 
@@ -320,7 +320,7 @@ namespace FenteDex.Services.View.Backup
             catch (Exception ex)
             {
                 FenteDex.Framework.CommonsBase.BaseController.SettingFileStatic.Config_Bkp_ConfiguredSystem = false;
-                FenteDex.Framework.CommonsBase.BaseController.SettingFile_Save(enum_ServiceOrApp.AppBackup);
+                FenteDex.Framework.CommonsBase.BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
             }
 
 

@@ -392,7 +392,7 @@ public partial class FrmMain : System.Windows.Forms.Form
 
                         // The settings file is saved before the labels are filled, so the stored
                         // name and CNPJ are persisted even if a later control update fails.
-                        BaseController.SettingFile_Save(enum_ServiceOrApp.Backup);
+                        BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
 
                         //--> Trata acesso controles
                         this.lblCompanyName.Text = BaseController.SettingFileStatic.Config_Bkp_CompanyName ?? String.Empty;
@@ -408,7 +408,7 @@ public partial class FrmMain : System.Windows.Forms.Form
         {
             // Any failure is logged and swallowed; callers see only false, the same result as when
             // no matching database or company row exists.
-            Utility_Events.SavePathLogs(exception.FullMessage(), "", enum_ServiceOrApp.Backup, enum_Notification.Error, "GetCustomerInfoFromTPDB");
+            Utility_Events.SavePathLogs(exception.FullMessage(), "", enum_ServiceOrApp.Service_Backup, enum_Notification.Error, "GetCustomerInfoFromTPDB");
         }
 
         return str_value;

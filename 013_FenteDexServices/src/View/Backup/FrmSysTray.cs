@@ -645,7 +645,7 @@ namespace FenteDex.Services.View.Backup
                 if (BaseController.SettingFileStatic.Config_Bkp_ConfiguredSystem && BaseController.SettingFileStatic.Service_BackupManager)
                 {
                     serviceController1.MachineName = Environment.MachineName;
-                    serviceController1.ServiceName = "FenteDex." + enum_ServiceOrApp.SrvBackupManager.GetEnumDescription();
+                    serviceController1.ServiceName = "FenteDex." + enum_ServiceOrApp.Service_Backup.GetEnumDescription();
 
                     // Refresh is needed so that Status reflects the service named just above, not
                     // cached state.

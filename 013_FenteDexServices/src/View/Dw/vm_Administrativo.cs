@@ -164,7 +164,7 @@ namespace FenteDex.Services.View.Dw {
           _Cancelar();
         }
       } catch (DwException E) {
-        Utility_Events.SavePathLogs(E.Message, "", enum_ServiceOrApp.Dw, enum_Notification.Error_Rotina, "_Confirma");
+        Utility_Events.SavePathLogs(E.Message, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error_Rotina, "_Confirma");
         Messenger.Default.Send<ErrorHandlingMessage>(new ErrorHandlingMessage(E.Message), this);
       } catch (Exception E) {
         Messenger.Default.Send<ErrorHandlingMessage>(new ErrorHandlingMessage(E.Message), this);
@@ -291,7 +291,7 @@ namespace FenteDex.Services.View.Dw {
       try {
         View_VerificaStatus(WalletBase, TransacaoSelecionada, true);
       } catch (DwException E) {
-        Utility_Events.SavePathLogs(E.Message, "", enum_ServiceOrApp.Dw, enum_Notification.Error_Rotina, "DoWorkAdm");
+        Utility_Events.SavePathLogs(E.Message, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error_Rotina, "DoWorkAdm");
         ShowMessageUser(E.Message, MessageBoxImage.Error, enum_DW_ProcessoLog.Aguardando_Dispositivo);
       } catch (System.Net.WebException) {
         Messenger.Default.Send<string>(string.Empty, this);

@@ -339,7 +339,7 @@ namespace FenteDex.Services.View.Dw
             {
                 // Runs once per integrator value, before the Wallet check, so it also runs for
                 // integrators that never query a server.
-                View_GetData_Wallet(TefBase, null, enum_DW_Operadoras.Indefinido, enum_DW_Bancos.Indefinido);
+                View_GetData_Wallet(TefBase, null, enum_DW_Operadoras.nenhum, enum_DW_Bancos.Indefinido);
 
                 if (eIntegradora == enum_DW_Integradora.Wallet)
                 {
@@ -352,7 +352,7 @@ namespace FenteDex.Services.View.Dw
                             // TransacaoSelecionada while the filter runs.
                             TransacaoSelecionada.eOperadora = eOperadora;
 
-                            if (eOperadora == enum_DW_Operadoras.Indefinido)
+                            if (eOperadora == enum_DW_Operadoras.nenhum)
                             {
                                 Console.Write("nada faz");
                             }
@@ -379,7 +379,7 @@ namespace FenteDex.Services.View.Dw
                         }
                         catch (DwException tex)
                         {
-                            SavePathLogs(tex.Message, "", enum_ServiceOrApp.CLIENT, enum_Notification.Warning, "Filter_Servers");
+                            SavePathLogs(tex.Message, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Warning, "Filter_Servers");
                         }
                     }
                 }
@@ -408,7 +408,7 @@ namespace FenteDex.Services.View.Dw
             }
             catch (Exception ex)
             {
-                SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.CLIENT, enum_Notification.Warning, "Filter_Servers_ConsultaOperadora");
+                SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Warning, "Filter_Servers_ConsultaOperadora");
 
                 return new List<Proxy_Transacoes>();
             }

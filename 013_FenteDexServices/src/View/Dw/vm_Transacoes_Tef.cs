@@ -281,11 +281,11 @@ namespace FenteDex.Services.View.Dw
             }
             catch (DwException ex)
             {
-                Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.Tef, enum_Notification.Error, "_VoltarTransacao");
+                Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error, "_VoltarTransacao");
             }
             catch (Exception ex)
             {
-                Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Tef, enum_Notification.Error, "_VoltarTransacao");
+                Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error, "_VoltarTransacao");
             }
         }
 
@@ -322,11 +322,11 @@ namespace FenteDex.Services.View.Dw
             }
             catch (DwException ex)
             {
-                Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.Tef, enum_Notification.Error, "_CancelarTransacao");
+                Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error, "_CancelarTransacao");
             }
             catch (Exception ex)
             {
-                Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Tef, enum_Notification.Error, "_CancelarTransacao");
+                Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error, "_CancelarTransacao");
             }
         }
 
@@ -340,7 +340,7 @@ namespace FenteDex.Services.View.Dw
             }
             catch (Exception ex)
             {
-                Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.Tef, enum_Notification.Error, "_PrintQrCode");
+                Utility_Events.SavePathLogs(ex.FullMessage(), string.Empty, enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error, "_PrintQrCode");
             }
         }
 
@@ -459,7 +459,7 @@ namespace FenteDex.Services.View.Dw
             catch (DwException ex)
             {
                 strError = ex.Caption;
-                Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.Tef, enum_Notification.Error, "_Confirma");
+                Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error, "_Confirma");
             }
             catch (InvalidOperationException ex)
             {
@@ -548,7 +548,7 @@ namespace FenteDex.Services.View.Dw
                 }
                 catch (Exception ex)
                 {
-                    Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.Tef, enum_Notification.Error, "ExecuteProgress");
+                    Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error, "ExecuteProgress");
                     ShowMessageUser(enum_DW_ProcessoLog.Cancelar);
                 }
             });
@@ -838,7 +838,7 @@ namespace FenteDex.Services.View.Dw
             }
             catch (Exception ex)
             {
-                Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.Tef, enum_Notification.Error, "RefreshView");
+                Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error, "RefreshView");
                 ShowMessageUser(enum_DW_ProcessoLog.Cancelar);
             }
         }

@@ -177,7 +177,7 @@ namespace FenteDex.Services.View.Dw
 				}
 				catch (Exception)
 				{
-					TransacaoGerada.eOperadora = enum_DW_Operadoras.Indefinido;
+					TransacaoGerada.eOperadora = enum_DW_Operadoras.nenhum;
 					TransacaoGerada.eBanco = enum_DW_Bancos.Indefinido;
 					uc_Select = Visibility.Visible; OnPropertyChanged("uc_Select");
 					uc_Push = Visibility.Collapsed; OnPropertyChanged("uc_Push");
@@ -205,7 +205,7 @@ namespace FenteDex.Services.View.Dw
 				{
 					ShowMessageUser("Cancelado, ainda não tinha gerado ordem de cobrança!", enum_DW_ProcessoLog.error);
 				}
-				else if (TransacaoGerada.eOperadora == enum_DW_Operadoras.Indefinido)
+				else if (TransacaoGerada.eOperadora == enum_DW_Operadoras.nenhum)
 				{
 					ShowMessageUser("Cancelado, sem operadora selecionada!", enum_DW_ProcessoLog.error);
 				}
@@ -238,11 +238,11 @@ namespace FenteDex.Services.View.Dw
 			}
 			catch (DwException ex)
 			{
-				Utility_Events.SavePathLogs(ex.Message, "", enum_ServiceOrApp.DigitalWallet, enum_Notification.WARNING, "_CancelarTransacao");
+				Utility_Events.SavePathLogs(ex.Message, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.WARNING, "_CancelarTransacao");
 			}
 			catch (Exception ex)
 			{
-				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWallet, enum_Notification.WARNING, "_CancelarTransacao");
+				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.WARNING, "_CancelarTransacao");
 			}
 		}
 		private void _PrintQrCode()
@@ -253,7 +253,7 @@ namespace FenteDex.Services.View.Dw
 			}
 			catch (Exception ex)
 			{
-				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.DigitalWallet, enum_Notification.WARNING, "_PrintQrCode");
+				Utility_Events.SavePathLogs(ex.FullMessage(), "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.WARNING, "_PrintQrCode");
 			}
 		}
 		/// <summary>
@@ -274,7 +274,7 @@ namespace FenteDex.Services.View.Dw
 			catch (DwException ex)
 			{
 				strError = ex.Caption;
-				Utility_Events.SavePathLogs(ex.Message, "", enum_ServiceOrApp.DigitalWallet, enum_Notification.WARNING, "_Confirma");
+				Utility_Events.SavePathLogs(ex.Message, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.WARNING, "_Confirma");
 			}
 			catch (InvalidOperationException e)
 			{
@@ -282,7 +282,7 @@ namespace FenteDex.Services.View.Dw
 			}
 			catch (Exception)
 			{
-				TransacaoGerada.eOperadora = enum_DW_Operadoras.Indefinido;
+				TransacaoGerada.eOperadora = enum_DW_Operadoras.nenhum;
 				uc_Select = Visibility.Visible; OnPropertyChanged("uc_Select");
 				uc_Push = Visibility.Collapsed; OnPropertyChanged("uc_Push");
 				uc_QrCode = Visibility.Collapsed; OnPropertyChanged("uc_QrCode");
@@ -399,7 +399,7 @@ namespace FenteDex.Services.View.Dw
 			{
 				OnPropertyChanged("ImgIntegradora");
 
-				IsEnableOperator = TransacaoGerada.eOperadora == enum_DW_Operadoras.Indefinido; OnPropertyChanged("IsEnableOperator");
+				IsEnableOperator = TransacaoGerada.eOperadora == enum_DW_Operadoras.nenhum; OnPropertyChanged("IsEnableOperator");
 				OperatorSelected = new Proxy_ListItem(TransacaoGerada.eOperadora.GetEnumDescription(), (int)TransacaoGerada.eOperadora); OnPropertyChanged("OperatorSelected");
 
 				IsEnableBank = TransacaoGerada.eBanco == enum_DW_Bancos.Indefinido; OnPropertyChanged("IsEnableBank");
@@ -457,7 +457,7 @@ namespace FenteDex.Services.View.Dw
 			}
 			catch (DwException ex)
 			{
-				Utility_Events.SavePathLogs(ex.Message, "", enum_ServiceOrApp.DigitalWallet, enum_Notification.WARNING, "DoWorkAuth");
+				Utility_Events.SavePathLogs(ex.Message, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.WARNING, "DoWorkAuth");
 				this.ShowMessageUser(ex.Message, enum_DW_ProcessoLog.error);
 			}
 			catch (System.Net.WebException)

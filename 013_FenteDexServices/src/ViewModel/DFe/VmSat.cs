@@ -415,7 +415,7 @@ namespace FenteDex.Services.ViewModel.DFe
                 base.Cursor = Cursors.Wait;
                 base.OnPropertyChanged("Cursor");
 
-                BaseController.SettingFile_Save(enum_ServiceOrApp.App);
+                BaseController.SettingFile_Save(enum_ServiceOrApp.Service_DFe);
 
                 Messenger.Default.Send(new NotificationMessage("Configuração salva com sucesso!"), this);
             }

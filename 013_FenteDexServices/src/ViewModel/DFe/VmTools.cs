@@ -305,7 +305,7 @@ namespace FenteDex.Services.ViewModel.DFe
                 // exception.
                 SettingFileStatic.Config_Dfe_Ctrl_Certificate_dtUpdate = DateTime.Now;
                 SettingFileStatic.Config_Dfe_Ctrl_Certificate_IsUpdate = true;
-                SettingFile_Save(FenteDex.Framework.InfraStandard.Commons.Enumerators.enum_ServiceOrApp.APP);
+                SettingFile_Save(FenteDex.Framework.InfraStandard.Commons.Enumerators.enum_ServiceOrApp.Service_DFe);
             }
             catch (Exception ex)
             {
@@ -400,7 +400,7 @@ namespace FenteDex.Services.ViewModel.DFe
                 // processed without an exception.
                 SettingFileStatic.Config_Dfe_Ctrl_Certificate_dtUpdate = null;
                 SettingFileStatic.Config_Dfe_Ctrl_Certificate_IsUpdate = false;
-                SettingFile_Save(FenteDex.Framework.InfraStandard.Commons.Enumerators.enum_ServiceOrApp.APP);
+                SettingFile_Save(FenteDex.Framework.InfraStandard.Commons.Enumerators.enum_ServiceOrApp.Service_DFe);
             }
             catch (Exception ex)
             {

@@ -551,7 +551,7 @@ namespace FenteDex.Services.ViewModel.DFe
                         T008_ChaveAcesso = chAcesso,
                         T008_Estacao = Environment.MachineName,
                         T008_UsuarioSO = Environment.UserName,
-                        T008_Tipo = (int)enumT008_Solicitacao.DownLoad_Coleta
+                        T008_Tipo = (int)enumT008_Solicitacao.NFE_Nfce_Download
                     });
                 }
             }
@@ -561,7 +561,7 @@ namespace FenteDex.Services.ViewModel.DFe
 
             // This reads every download request of this type, not only the ones added above, so
             // requests left from earlier runs are processed too.
-            var T008 = context.T008_Nfe_Solicitacoes.Where(a => a.T008_Tipo == (int)enumT008_Solicitacao.DownLoad_Coleta).ToList();
+            var T008 = context.T008_Nfe_Solicitacoes.Where(a => a.T008_Tipo == (int)enumT008_Solicitacao.NFE_Nfce_Download).ToList();
             foreach (var t008 in T008)
             {
                 try

@@ -28,23 +28,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         ImpressaoPrintClient = 99,
         VisualizacaoPdfDFeEntrada = 96,
 
-        // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
-        NFe_Nfce_Downloadt008_t008_Enviar_CartaCorrecao = CartaCorrecao,
-        NFe_Nfce_InutilizarNumeracao = Inutilizacao,
-        InutilizarNFe = Inutilizacao,
-        Importar_XML_Nfe_Dest = ImportacaoXml,
-        NFE_Nfce_Danfe_Print = Reimpressao,
-        ImprimirDanfe = Reimpressao,
-        Danfe = Reimpressao,
-        Print = Reimpressao,
-        NFe_Nfce_Cancelar = Cancelamento,
-        EnvioEmail = ReenvioEmail,
-        Email = ReenvioEmail,
-        EmailPersonalizado = EncaminhamentoPorEmail,
-        EnvioEmail_Cliente = EnvioEmailPrintClient,
-        ImprimirDanfe_Cliente = ImpressaoPrintClient,
-        NFE_Nfce_Consultar_Recebidos = ManifestacaoDestinatario,
+        // Names used by the callers, as new values after the existing ones.
         Contingencia_Envio_Pendentes = 100,
         Emitir_Via_CeE = 101,
         NFe_Nfce_Status = 102,
@@ -53,7 +37,6 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         NFse_EnviarRPS = 105,
         NFSe_Cancelar_Nota = 106,
         NFE_Nfce_Download = 107,
-        DownLoad_Coleta = NFE_Nfce_Download,
         NFE_Nfce_Recebimento = 108,
         ImprimirDanfe_Input = 109,
         Evento = 110,
@@ -63,5 +46,6 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         ImppressaoTesteEsc = 114,
         ImprimirCfeTest = 115,
         SituacaoNaSefaz = 116,
+        NFE_Nfce_Consultar_Recebidos = 117,
     }
 }

@@ -29,26 +29,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         [Enums(display = "Cielo", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Operadoras.Cielo.png")]
         cielo = 6,
 
-        // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
-        [Enums(display = "Ame", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Operadoras.Ame.png")]
-        Ame = ame,
-        [Enums(display = "Cielo", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Operadoras.Cielo.png")]
-        Cielo = cielo,
-        [Enums(display = "Nenhum")]
-        Indefinido = nenhum,
-        [Enums(display = "Nenhum")]
-        Nenhum = nenhum,
-        [Enums(display = "Mercado Pago", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Operadoras.MercadoPago.png")]
-        MercadoPago = mercadopago,
-        [Enums(display = "PagSeguro", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Operadoras.PagSeguro.png")]
-        PagSeguro = pagseguro,
-        [Enums(display = "PicPay", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Operadoras.PicPay.png")]
-        PicPay = picpay,
-        [Enums(display = "PicPay", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Operadoras.PicPay.png")]
-        Picpay = picpay,
-        [Enums(display = "Pix", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Operadoras.Pix.png")]
-        Pix = pix,
+        // Names used by the callers, as new values after the existing ones.
         [Enums(display = "DebitMastercard")]
         DebitMastercard = 7,
         [Enums(display = "PagamTech")]

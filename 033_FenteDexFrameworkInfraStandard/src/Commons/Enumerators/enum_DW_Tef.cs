@@ -20,21 +20,8 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         [Enums(display = "MultiplusCard", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Tef..png")]
         multipluscard = 3,
 
-        // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
-        [Enums(display = "Nenhum")]
-        Nenhum = nenhum,
-        [Enums(display = "Nenhum")]
-        None = nenhum,
-        [Enums(display = "Fiserv", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Tef.SoftwareExpress.png")]
-        SiTef = fiserv,
-        [Enums(display = "Fiserv", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Tef.SoftwareExpress.png")]
-        Esitef = fiserv,
-        [Enums(display = "SitefExpress")]
-        SitefExpress = 4,
+        // Names used by the callers, as new values after the existing ones.
         [Enums(display = "StoneConnect")]
         StoneConnect = 5,
-        [Enums(display = "StoneExpress")]
-        StoneExpress = 6,
     }
 }

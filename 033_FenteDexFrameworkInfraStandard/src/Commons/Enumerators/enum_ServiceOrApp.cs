@@ -51,80 +51,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         [Description("SatClient")]
         App_Sat = 12,
 
-        // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
-        [Description("Service")]
-        SERVICE = Service,
-        [Description("Service")]
-        Services = Service,
-        [Description("Service")]
-        sService = Service,
-        [Description("Service")]
-        Server = Service,
-        [Description("Service")]
-        TsService = Service,
-        [Description("DFe")]
-        DFE = Service_DFe,
-        [Description("DFe")]
-        DFe = Service_DFe,
-        [Description("DFe")]
-        SV_DFe = Service_DFe,
-        [Description("DFe")]
-        ServiceDfeCommunication = Service_DFe,
-        [Description("DFe")]
-        SrvDFeCommunication = Service_DFe,
-        [Description("DFe")]
-        Timer_DFe = Service_DFe,
-        [Description("SuperManager")]
-        SV_SuperManager = Service_SuperManager,
-        [Description("SuperManager")]
-        MaxSupervisor = Service_SuperManager,
-        [Description("TankMonitor")]
-        SV_TankMonitor = Service_TankMonitor,
-        [Description("TankMonitor")]
-        TankManager = Service_TankMonitor,
-        [Description("Boleto")]
-        SV_Boleto = Service_Boleto,
-        [Description("Update")]
-        SV_UpdateService = Service_Update,
-        [Description("Sync")]
-        Sincronizador = Service_Sync,
-        [Description("Sync")]
-        SyncService = Service_Sync,
-        [Description("Backup")]
-        BKP = Service_Backup,
-        [Description("Backup")]
-        Backup = Service_Backup,
-        [Description("Backup")]
-        BackupManager = Service_Backup,
-        [Description("Backup")]
-        SV_BackupManager = Service_Backup,
-        [Description("Backup")]
-        SrvBackupManager = Service_Backup,
-        [Description("Backup")]
-        ServiceBkpDB = Service_Backup,
-        [Description("Backup")]
-        ServicesBackup = Service_Backup,
-        [Description("Backup")]
-        FenteDex_BancoDeDados = Service_Backup,
-        [Description("Mobile")]
-        Mobile = Service_Mobile,
-        [Description("App")]
-        APP = App,
-        [Description("App")]
-        Aplicativo = App,
-        [Description("App")]
-        AppWindow = App,
-        [Description("DigitalWalletClient")]
-        DigitalWallet = App_DigitalWalletClient,
-        [Description("DigitalWalletClient")]
-        DigitalWalletClient = App_DigitalWalletClient,
-        [Description("DigitalWalletClient")]
-        Dw = App_DigitalWalletClient,
-        [Description("DigitalWalletClient")]
-        CLIENT = App_DigitalWalletClient,
-        [Description("DigitalWalletClient")]
-        Tef = App_DigitalWalletClient,
+        // Names used by the callers, as new values after the existing ones.
         [Description("FenteDex")]
         FenteDex = 13,
         [Description("Macro")]
@@ -139,9 +66,5 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         nenhum = 18,
         [Description("WorkerService")]
         WorkerService = 19,
-        [Description("FenteDex")]
-        WINDOW = FenteDex,
-        [Description("AppBackup")]
-        BackupApp = AppBackup,
     }
 }

@@ -112,7 +112,7 @@ namespace FenteDex.DigitalWalletClient.Communication
             }
             catch (Exception e)
             {
-                Utility_Events.SavePathLogs(e.FullMessage(false), "", enum_ServiceOrApp.AppWindow, enum_Notification.Error);
+                Utility_Events.SavePathLogs(e.FullMessage(false), "", enum_ServiceOrApp.App, enum_Notification.Error);
             }
         }
 
@@ -151,7 +151,7 @@ namespace FenteDex.DigitalWalletClient.Communication
                 // else, including a null transaction, logs as Error.
                 if (eEvent == null)
                     eEvent = (objPgto != null && objPgto.eStatus == enum_DW_Status.Aprovada ? enum_Notification.Approved : enum_Notification.Error);
-                Utility_Events.SavePathLogs(sMessage + "\n\n" + strOperacao, "", enum_ServiceOrApp.AppWindow, eEvent.Value);
+                Utility_Events.SavePathLogs(sMessage + "\n\n" + strOperacao, "", enum_ServiceOrApp.App, eEvent.Value);
             }
         }
 
@@ -212,7 +212,7 @@ namespace FenteDex.DigitalWalletClient.Communication
             return null;
         }
 
-        public void View_GetData_Tef(BaseTef baseTef, Proxy_Transacoes transacoes = null, enum_DW_Tef enumOp = enum_DW_Tef.None)
+        public void View_GetData_Tef(BaseTef baseTef, Proxy_Transacoes transacoes = null, enum_DW_Tef enumOp = enum_DW_Tef.nenhum)
         {
             // Acquirers and functions are reloaded only when a transaction is passed; otherwise
             // the lists from an earlier call are kept.
@@ -301,7 +301,7 @@ namespace FenteDex.DigitalWalletClient.Communication
             set { _fileDevolucoes = value; }
         }
 
-        public void View_GetData_Wallet(BaseWallet baseWallet, Proxy_Transacoes transacoes = null, enum_DW_Operadoras eOperadora = enum_DW_Operadoras.Indefinido, enum_DW_Bancos eBanco = enum_DW_Bancos.Indefinido)
+        public void View_GetData_Wallet(BaseWallet baseWallet, Proxy_Transacoes transacoes = null, enum_DW_Operadoras eOperadora = enum_DW_Operadoras.nenhum, enum_DW_Bancos eBanco = enum_DW_Bancos.Indefinido)
         {
             // The lists are reloaded only when a transaction is passed, as in View_GetData_Tef.
             if (transacoes != null)
