@@ -1,5 +1,6 @@
 using System.Reflection;
 using FenteDex.Framework.InfraStandard.Commons;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.Model;
 using Xunit;
@@ -58,6 +59,42 @@ namespace FenteDex.Framework.CommonsBase.Tests
                 NewStart();
                 Assert.Equal("Senha#Posto1", BaseController.SettingFileStatic.Cred_Password);
                 Assert.Contains("Password=Senha#Posto1;", new BaseController().ConnectionString);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// A save names the section its window or service edits (the SAT and certificate tools
+        /// DFe, the backup forms Backup, the pump service SuperManager, the main window All): that
+        /// section is in the file after a new start, and another section's edits are not.
+        /// </summary>
+        [Theory]
+        [InlineData(enum_ServiceOrApp.Service_DFe, true, false, false)]
+        [InlineData(enum_ServiceOrApp.Service_Backup, false, true, false)]
+        [InlineData(enum_ServiceOrApp.Service_SuperManager, false, false, true)]
+        [InlineData(enum_ServiceOrApp.All, true, true, true)]
+        public void SettingFile_Save_WritesTheSectionItNames(enum_ServiceOrApp section, bool dfe, bool backup, bool superManager)
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "fentedex-007-section-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("CommonProgramFiles", folder);
+            try
+            {
+                NewStart();
+                var settings = BaseController.SettingFileStatic;
+                settings.Config_Dfe_PastaXml = "/dados/xml/" + section;
+                settings.Config_Bkp_CompanyName = "Posto " + section;
+                settings.Config_SuperManager_Ctrl_DtUltSync = new DateTime(2024, 3, 15).AddMinutes((int)section);
+                Assert.True(BaseController.SettingFile_Save(section));
+
+                NewStart();
+                settings = BaseController.SettingFileStatic;
+                Assert.Equal(dfe, settings.Config_Dfe_PastaXml == "/dados/xml/" + section);
+                Assert.Equal(backup, settings.Config_Bkp_CompanyName == "Posto " + section);
+                Assert.Equal(superManager, settings.Config_SuperManager_Ctrl_DtUltSync == new DateTime(2024, 3, 15).AddMinutes((int)section));
             }
             finally
             {

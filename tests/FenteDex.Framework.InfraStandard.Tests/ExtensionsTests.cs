@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using Xunit;
@@ -94,6 +95,23 @@ namespace FenteDex.Framework.InfraStandard.Tests
             Assert.Equal("application/json", enum_ContentTypeWs.JSon.GetEnumDescription());
             Assert.Equal("Mercado Pago", enum_DW_Operadoras.mercadopago.GetEnumDescription());
             Assert.Null(enum_DW_Operadoras.pix.GetImage());
+        }
+
+        /// <summary>
+        /// The service window and Service_StopAll pick the services by name ("Service_"), the
+        /// wallet and TEF lists and the DFe log walk or print these enums: each value has one name.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(enum_ServiceOrApp))]
+        [InlineData(typeof(enum_DW_Operadoras))]
+        [InlineData(typeof(enum_DW_Tef))]
+        [InlineData(typeof(enum_BeltaDex_T008))]
+        public void Enums_read_back_as_text_have_one_name_per_value(Type type)
+        {
+            Assert.Equal(Enum.GetNames(type).Length, Enum.GetValues(type).Cast<object>().Distinct().Count());
+            if (type == typeof(enum_ServiceOrApp))
+                Assert.Equal(new[] { "DFe", "SuperManager", "Update", "TankMonitor", "Boleto", "PosCard", "Sync", "Backup", "Mobile" },
+                    Enum.GetValues<enum_ServiceOrApp>().Where(a => a.ToString().StartsWith("Service_")).Select(a => a.GetEnumDescription()));
         }
     }
 }

@@ -488,19 +488,19 @@ namespace FenteDex.Services.ViewModel
             // on every change. A type with no case here yields an empty list.
             switch (SettingFileStatic.Config_DigitalWallet_TipoImpressao)
             {
-                case (int)enum_TypePrinter.Driver:
+                case (int)enum_TypePrinter.Usb_Raw:
                     foreach (String printer in PrinterSettings.InstalledPrinters)
                         try { ListPrint.Add(new Proxy_ListItem(printer, (total++).ToString())); }
                         catch { }
                     break;
 
-                case (int)enum_TypePrinter.COM:
+                case (int)enum_TypePrinter.Serial:
                     foreach (string port in SerialPort.GetPortNames())
                         try { ListPrint.Add(new Proxy_ListItem(port, (total++).ToString())); }
                         catch { }
                     break;
 
-                case (int)enum_TypePrinter.LAN:
+                case (int)enum_TypePrinter.Network:
                     foreach (var item in GetAllHostNames())
                         try { ListPrint.Add(new Proxy_ListItem(item, (total++).ToString())); }
                         catch { }

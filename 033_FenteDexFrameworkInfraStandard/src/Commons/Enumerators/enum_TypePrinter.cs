@@ -16,14 +16,5 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
 
         [Description("Network")]
         Network = 2,
-
-        // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
-        [Description("Serial")]
-        COM = Serial,
-        [Description("USB RAW")]
-        Driver = Usb_Raw,
-        [Description("Network")]
-        LAN = Network,
     }
 }
