@@ -39,10 +39,7 @@ namespace FenteDex.Framework.CommonsBase.Tests
         [Fact]
         public void SavedSettings_HoldTheDatabasePasswordEncrypted_AndTheNextStartReadsItBack()
         {
-            var folder = Path.Combine(Path.GetTempPath(), "fentedex-007-settings-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            Environment.SetEnvironmentVariable("CommonProgramFiles", folder);
-            try
+            InNewSettingsFolder(folder =>
             {
                 // The station starts with no settings file: the program's defaults are loaded,
                 // the credentials typed in and saved.
@@ -59,11 +56,7 @@ namespace FenteDex.Framework.CommonsBase.Tests
                 NewStart();
                 Assert.Equal("Senha#Posto1", BaseController.SettingFileStatic.Cred_Password);
                 Assert.Contains("Password=Senha#Posto1;", new BaseController().ConnectionString);
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
+            });
         }
 
         /// <summary>
@@ -78,10 +71,7 @@ namespace FenteDex.Framework.CommonsBase.Tests
         [InlineData(enum_ServiceOrApp.All, true, true, true)]
         public void SettingFile_Save_WritesTheSectionItNames(enum_ServiceOrApp section, bool dfe, bool backup, bool superManager)
         {
-            var folder = Path.Combine(Path.GetTempPath(), "fentedex-007-section-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            Environment.SetEnvironmentVariable("CommonProgramFiles", folder);
-            try
+            InNewSettingsFolder(_ =>
             {
                 NewStart();
                 var settings = BaseController.SettingFileStatic;
@@ -95,6 +85,18 @@ namespace FenteDex.Framework.CommonsBase.Tests
                 Assert.Equal(dfe, settings.Config_Dfe_PastaXml == "/dados/xml/" + section);
                 Assert.Equal(backup, settings.Config_Bkp_CompanyName == "Posto " + section);
                 Assert.Equal(superManager, settings.Config_SuperManager_Ctrl_DtUltSync == new DateTime(2024, 3, 15).AddMinutes((int)section));
+            });
+        }
+
+        /// <summary>The program's settings file in an empty folder of its own.</summary>
+        private static void InNewSettingsFolder(Action<string> test)
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "fentedex-007-settings-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("CommonProgramFiles", folder);
+            try
+            {
+                test(folder);
             }
             finally
             {
