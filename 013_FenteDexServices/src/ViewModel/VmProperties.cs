@@ -406,9 +406,8 @@ namespace FenteDex.Services.ViewModel
                     Console.Write(SettingFileView.Config_Mobile_PortaWs);
                     if (!c.Database.CanConnect()) throw new Exception("Não foi aberta a conexão com o banco de dados...");
 
-                    // The configuration is always saved as Service, even if this screen was opened
-                    // for App.
-                    if (SettingFile_Save(enum_ServiceOrApp.Service))
+                    // The screen edits every section, so all of them are saved.
+                    if (SettingFile_Save(enum_ServiceOrApp.All))
                     {
                         Messenger.Default.Send(new NotificationMessage($"Salvo com Sucesso!\nServidor: {SettingFileStatic.Cred_ServerName}\nBanco de dados: {SettingFileStatic.Cred_Database}"), this);
 
@@ -489,19 +488,19 @@ namespace FenteDex.Services.ViewModel
             // on every change. A type with no case here yields an empty list.
             switch (SettingFileStatic.Config_DigitalWallet_TipoImpressao)
             {
-                case (int)enum_TypePrinter.Driver:
+                case (int)enum_TypePrinter.Usb_Raw:
                     foreach (String printer in PrinterSettings.InstalledPrinters)
                         try { ListPrint.Add(new Proxy_ListItem(printer, (total++).ToString())); }
                         catch { }
                     break;
 
-                case (int)enum_TypePrinter.COM:
+                case (int)enum_TypePrinter.Serial:
                     foreach (string port in SerialPort.GetPortNames())
                         try { ListPrint.Add(new Proxy_ListItem(port, (total++).ToString())); }
                         catch { }
                     break;
 
-                case (int)enum_TypePrinter.LAN:
+                case (int)enum_TypePrinter.Network:
                     foreach (var item in GetAllHostNames())
                         try { ListPrint.Add(new Proxy_ListItem(item, (total++).ToString())); }
                         catch { }
