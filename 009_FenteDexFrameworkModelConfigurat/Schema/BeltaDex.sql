@@ -3990,3 +3990,740 @@ GO
 ALTER TABLE [NotasFiscais_Movimentos] ADD [SynchExport_Stamp] datetime2 NULL;
 GO
 
+-- Section 2: what the other parts read and write in the same database and 009's model does not map:
+-- the synch service's model (041) and change tracking (044: S023), the conversion model (027/029),
+-- the service registration (035/032: S044), the settings 007 reads ([Configurações do BeltaDex])
+-- and the raw SQL of 007/011/044. Written by hand; keep it after the generated part above.
+
+CREATE TABLE [S044_Servicos_Assemblies] (
+    [S043_Id] int NOT NULL,
+    [S044_Id] nvarchar(50) NOT NULL,
+    [S044_Nome] nvarchar(200) NULL,
+    [S044_Titulo] nvarchar(200) NULL,
+    [S044_Versao] nvarchar(50) NULL,
+    [S044_Caminho] nvarchar(max) NULL,
+    CONSTRAINT [PK_S044_Servicos_Assemblies] PRIMARY KEY ([S043_Id], [S044_Id])
+);
+GO
+
+CREATE TABLE [Configurações do BeltaDex] (
+    [Ativacao_Provedor] nvarchar(max) NULL,
+    [WebService_CargaTP] nvarchar(max) NULL
+);
+GO
+
+CREATE TABLE [T021_DetalheDosMeiosDePagtoUtilizados_Cartao] (
+    [T021_ID] int NOT NULL IDENTITY,
+    [IDVenda] int NOT NULL,
+    [T021_Valor] money NULL,
+    [T021_Comprovante] nvarchar(max) NULL,
+    [T021_BandeiraCapturada] nvarchar(50) NULL,
+    CONSTRAINT [PK_T021_DetalheDosMeiosDePagtoUtilizados_Cartao] PRIMARY KEY ([T021_ID])
+);
+GO
+
+CREATE TABLE [T031_IDGestao_IDMovimento] (
+    [IDGestao] int NOT NULL,
+    [IDMovimento] int NOT NULL,
+    CONSTRAINT [PK_T031_IDGestao_IDMovimento] PRIMARY KEY ([IDGestao], [IDMovimento])
+);
+GO
+
+CREATE TABLE [Terceiros - Estoque] (
+    [Código] int NOT NULL IDENTITY,
+    [Código_Entrada] int NULL,
+    [Data_Última_Entrada] datetime NULL,
+    [Qtde_Atual] float NULL,
+    [Tanque] nvarchar(max) NULL,
+    [Terceiro] nvarchar(max) NULL,
+    [Valor_Médio] float NULL,
+    [Código_Gestão] int NULL,
+    CONSTRAINT [PK_Terceiros - Estoque] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [SubGrupos - Ticket Car Smart] (
+    [SubGrupo] nvarchar(128) NOT NULL,
+    [Descrição] nvarchar(max) NULL,
+    [Grupo] nvarchar(max) NULL,
+    CONSTRAINT [PK_SubGrupos - Ticket Car Smart] PRIMARY KEY ([SubGrupo])
+);
+GO
+
+CREATE TABLE [TabelaReguaMedicao_Valores] (
+    [Codigo] int NOT NULL IDENTITY,
+    [Tabela] int NULL,
+    [Leitura] float NULL,
+    [Litros] float NULL,
+    CONSTRAINT [PK_TabelaReguaMedicao_Valores] PRIMARY KEY ([Codigo])
+);
+GO
+
+CREATE TABLE [C008_Brindes_ProdutosAssociados] ([C007_ID] int NOT NULL);
+GO
+
+CREATE TABLE [R007_C007_Clientes] ([C007_ID] int NOT NULL);
+GO
+
+CREATE TABLE [R008_C007_FP] ([C007_ID] int NOT NULL);
+GO
+
+CREATE TABLE [C010_Produtos_TabelaDePara_UnidadesDeMedida] ([IDProduto] nvarchar(14) NOT NULL);
+GO
+
+CREATE TABLE [ProdutosCompostos] ([IDProduto] nvarchar(14) NOT NULL);
+GO
+
+CREATE TABLE [C007_Brindes] (
+    [C007_ID] int NOT NULL IDENTITY,
+    CONSTRAINT [PK_C007_Brindes] PRIMARY KEY ([C007_ID])
+);
+GO
+
+CREATE TABLE [Códigos da Gestão] (
+    [Código] int NOT NULL IDENTITY,
+    [ComputerName] nvarchar(max) NULL,
+    [Código_Pai] int NULL,
+    [DataHoraMovimento] datetime NULL,
+    [DataHoraSistema] datetime NULL,
+    [Histórico] nvarchar(max) NULL,
+    [IDCaixa] int NULL,
+    [IsConsolidado] bit NOT NULL DEFAULT 0,
+    [IsEstornado] bit NOT NULL DEFAULT 0,
+    [IsUnmaneged] bit NOT NULL DEFAULT 0,
+    [Observacao] nvarchar(max) NULL,
+    [Origem] nvarchar(max) NULL,
+    [ResumoOperacao] nvarchar(max) NULL,
+    [S001_ID] int NULL,
+    [ValorOperacao] decimal(18,2) NULL,
+    CONSTRAINT [PK_Códigos da Gestão] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [Controle Bancário] (
+    [Código] int NOT NULL IDENTITY,
+    [Abastecimento] int NULL,
+    [Caixa] nvarchar(max) NULL,
+    [Cancelado] bit NULL,
+    [Conta_Corrente] nvarchar(max) NULL,
+    [Código_Gestão] int NULL,
+    [Código_Origem] int NULL,
+    [Código_Venda] int NULL,
+    [Data] datetime NULL,
+    [Data_Abertura] datetime NULL,
+    [Data_Compensado] datetime NULL,
+    [Data_Fechamento] datetime NULL,
+    [Data_Movimento] datetime NULL,
+    [Histórico] nvarchar(max) NULL,
+    [Número_Cheque] nvarchar(max) NULL,
+    [Número_Cupom_Fiscal] int NULL,
+    [Número_Documento] nvarchar(max) NULL,
+    [Origem] nvarchar(max) NULL,
+    [Plano_Conta] nvarchar(max) NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Controle Bancário_Synch_ID] DEFAULT NEWID(),
+    [Tarifa_Bancária] bit NULL,
+    [Tipo] nvarchar(max) NULL,
+    [Valor] decimal(18,2) NULL,
+    [Valor_Tarifa] decimal(18,2) NULL,
+    CONSTRAINT [PK_Controle Bancário] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [Créditos] (
+    [Código] int NOT NULL IDENTITY,
+    [CPF_CGC] nvarchar(max) NULL,
+    [IDGestao] int NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Créditos_Synch_ID] DEFAULT NEWID(),
+    [Valor_Prazo] decimal(18,2) NULL,
+    [Valor_Vista] decimal(18,2) NULL,
+    CONSTRAINT [PK_Créditos] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [Créditos Recebidos] (
+    [Synch_ID] uniqueidentifier NOT NULL,
+    [IDGestao] int NULL,
+    [Código] int NOT NULL DEFAULT 0,
+    [CPF_CGC] nvarchar(max) NULL,
+    [Caixa] nvarchar(max) NULL,
+    [Crédito] decimal(18,2) NULL,
+    [Código_Venda] int NULL,
+    [Data_Abertura] datetime NULL,
+    [Data_Fechamento] datetime NULL,
+    [Data_Movimento] datetime NULL,
+    [Nome] nvarchar(max) NULL,
+    [Número_Cupom_Fiscal] int NULL,
+    [Valor_Cheque] decimal(18,2) NULL,
+    [Valor_Depósito] decimal(18,2) NULL,
+    [Valor_Dinheiro] decimal(18,2) NULL,
+    [Valor_Prazo] decimal(18,2) NULL,
+    [Valor_Vista] decimal(18,2) NULL,
+    CONSTRAINT [PK_Créditos Recebidos] PRIMARY KEY ([Synch_ID])
+);
+GO
+
+CREATE TABLE [CreditosRecebidos_CC] (
+    [Synch_ID] uniqueidentifier NOT NULL,
+    [DataHora_Movimento] datetime NULL,
+    [Historico] nvarchar(max) NULL,
+    [IDCaixa] int NULL,
+    [IDCodigoGestao] int NULL,
+    [IDCodigoVenda] int NULL,
+    [IDCredito] int NULL,
+    [IDECF] int NULL,
+    [IDMovimento] int NULL,
+    [Tipo] nvarchar(max) NULL,
+    [Valor] decimal(18,2) NULL,
+    CONSTRAINT [PK_CreditosRecebidos_CC] PRIMARY KEY ([Synch_ID])
+);
+GO
+
+CREATE TABLE [CreditosRecebidos_ID] (
+    [IDCredito] int NOT NULL,
+    [CPF_CNPJ] nvarchar(max) NULL,
+    [DataHora_Cadastro] datetime NULL,
+    [DataHora_UltimoMovimento] datetime NULL,
+    [Nome] nvarchar(max) NULL,
+    CONSTRAINT [PK_CreditosRecebidos_ID] PRIMARY KEY ([IDCredito])
+);
+GO
+
+CREATE TABLE [Despesas] (
+    [Código] int NOT NULL IDENTITY,
+    [Caixa] nvarchar(max) NULL,
+    [Código_Origem] int NULL,
+    [Data_Abertura] datetime NULL,
+    [Data_Fechamento] datetime NULL,
+    [Data_Movimento] datetime NULL,
+    [Histórico] nvarchar(max) NULL,
+    [Origem] nvarchar(max) NULL,
+    [Plano_Conta] nvarchar(max) NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Despesas_Synch_ID] DEFAULT NEWID(),
+    [Valor] decimal(18,2) NULL,
+    CONSTRAINT [PK_Despesas] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [Factory] (
+    [Código] nvarchar(128) NOT NULL,
+    [CEP] nvarchar(max) NULL,
+    [CGC] nvarchar(max) NULL,
+    [CPF] nvarchar(max) NULL,
+    [Cidade] nvarchar(max) NULL,
+    [FAX] nvarchar(max) NULL,
+    [Telefone1] nvarchar(max) NULL,
+    [Telefone2] nvarchar(max) NULL,
+    [Telefone3] nvarchar(max) NULL,
+    CONSTRAINT [PK_Factory] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [Feriados] (
+    [Código] int NOT NULL IDENTITY,
+    CONSTRAINT [PK_Feriados] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [Grupos - Ticket Car Smart] (
+    [Código] nvarchar(128) NOT NULL,
+    CONSTRAINT [PK_Grupos - Ticket Car Smart] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [Impressoras Fiscais - SCHEDULE] (
+    [Código] int NOT NULL IDENTITY,
+    [ComandoECF] nvarchar(max) NULL,
+    [Código_ECF] int NULL,
+    CONSTRAINT [PK_Impressoras Fiscais - SCHEDULE] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [L001_SangriaSuprimento_MovimentacoesDeCaixa] (
+    [L001_ID] int NOT NULL IDENTITY,
+    [IDCaixa] int NULL,
+    [IDFuncionario] int NULL,
+    [L001_ComputerName] nvarchar(max) NULL,
+    [L001_DataHoraMovimento] datetime NULL,
+    [L001_IP] nvarchar(max) NULL,
+    [L001_IsComSenha] bit NULL,
+    [L001_IsLancamentoInterno] bit NULL,
+    [L001_OBS] nvarchar(max) NULL,
+    [L001_Tipo] nvarchar(max) NULL,
+    [L001_Usuario] nvarchar(max) NULL,
+    [L001_Valor] decimal(18,2) NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_L001_SangriaSuprimento_MovimentacoesDeCaixa_Synch_ID] DEFAULT NEWID(),
+    CONSTRAINT [PK_L001_SangriaSuprimento_MovimentacoesDeCaixa] PRIMARY KEY ([L001_ID])
+);
+GO
+
+CREATE TABLE [L004_IntervencoesTecnicasEmBombas] (
+    [L004_ID] int NOT NULL IDENTITY,
+    [IDBico] int NULL,
+    [L004_CNPJEmpresa] nvarchar(max) NULL,
+    [L004_CPFTecnico] nvarchar(max) NULL,
+    [L004_Data] nvarchar(max) NULL,
+    [L004_EncerranteFinal] float NULL,
+    [L004_EncerranteInicial] float NULL,
+    [L004_Hora] nvarchar(max) NULL,
+    [L004_JustificativaOcorrencia] nvarchar(max) NULL,
+    [L004_MedidasAdotadas] nvarchar(max) NULL,
+    [L004_Motivo] nvarchar(max) NULL,
+    [L004_NomeTecnico] nvarchar(max) NULL,
+    [L004_Numero] nvarchar(max) NULL,
+    [L004_VolumeAferido] float NULL,
+    [S001_ID] int NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_L004_IntervencoesTecnicasEmBombas_Synch_ID] DEFAULT NEWID(),
+    CONSTRAINT [PK_L004_IntervencoesTecnicasEmBombas] PRIMARY KEY ([L004_ID])
+);
+GO
+
+CREATE TABLE [L005_LacresUtilizadosEmBombas] (
+    [L005_ID] int NOT NULL IDENTITY,
+    [IDBomba] int NULL,
+    [L004_ID] int NULL,
+    [L005_Data] nvarchar(max) NULL,
+    [L005_DataTroca] nvarchar(max) NULL,
+    [L005_Hora] nvarchar(max) NULL,
+    [L005_Numero] nvarchar(max) NULL,
+    [L005_NumeroTroca] nvarchar(max) NULL,
+    [S001_ID] int NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_L005_LacresUtilizadosEmBombas_Synch_ID] DEFAULT NEWID(),
+    CONSTRAINT [PK_L005_LacresUtilizadosEmBombas] PRIMARY KEY ([L005_ID])
+);
+GO
+
+CREATE TABLE [L014_LacresRemovidosEmBombas] (
+    [L014_ID] int NOT NULL IDENTITY,
+    [IDBomba] int NULL,
+    [L004_ID] int NULL,
+    [L014_Data] nvarchar(max) NULL,
+    [L014_Hora] nvarchar(max) NULL,
+    [L014_Numero] nvarchar(max) NULL,
+    [S001_ID] int NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_L014_LacresRemovidosEmBombas_Synch_ID] DEFAULT NEWID(),
+    CONSTRAINT [PK_L014_LacresRemovidosEmBombas] PRIMARY KEY ([L014_ID])
+);
+GO
+
+CREATE TABLE [S012_RelacaoMD5] (
+    [S012_Arquivo] nvarchar(128) NOT NULL,
+    [S012_MD5] nvarchar(max) NULL,
+    CONSTRAINT [PK_S012_RelacaoMD5] PRIMARY KEY ([S012_Arquivo])
+);
+GO
+
+CREATE TABLE [S023_Movimentacao_Sincronizada] (
+    [S023_Id] int NOT NULL IDENTITY,
+    [S023_ColumnPk] nvarchar(max) NULL,
+    [S023_Registro] nvarchar(max) NULL,
+    [S023_ValuePk] nvarchar(max) NULL,
+    [S023_Data] nvarchar(max) NULL,
+    CONSTRAINT [PK_S023_Movimentacao_Sincronizada] PRIMARY KEY ([S023_Id])
+);
+GO
+
+CREATE TABLE [T001_MeiosDePagtoUtilizadosNaECF] (
+    [T001_ID] int NOT NULL IDENTITY,
+    [IDECF] int NOT NULL DEFAULT 0,
+    [IDVenda] int NULL,
+    [T001_COO] int NULL,
+    [T001_CCF] int NULL,
+    [T001_GNF] int NULL,
+    [T001_FormaPagto] nvarchar(max) NULL,
+    [T001_ComplementoFormaPagto] nvarchar(max) NULL,
+    [T001_Valor] decimal(18,2) NOT NULL DEFAULT 0,
+    [T001_Denominacao] nvarchar(max) NULL,
+    [T001_DataMovimento] datetime NOT NULL DEFAULT GETDATE(),
+    [T001_IsEstornado] bit NOT NULL DEFAULT 0,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_T001_MeiosDePagtoUtilizadosNaECF_Synch_ID] DEFAULT NEWID(),
+    CONSTRAINT [PK_T001_MeiosDePagtoUtilizadosNaECF] PRIMARY KEY ([T001_ID])
+);
+GO
+
+CREATE TABLE [T005_DocumentosEmitidosNoECF] (
+    [T005_ID] int NOT NULL IDENTITY,
+    [IDECF] int NOT NULL DEFAULT 0,
+    [T005_COO] int NULL,
+    [T005_DataHoraFinalEmissao] datetime NULL,
+    [T005_DataHoraMovimento] datetime NOT NULL DEFAULT GETDATE(),
+    [T005_GNF] int NULL,
+    [T005_GRG] int NULL,
+    [T005_CDC] int NULL,
+    [T005_Denominacao] nvarchar(max) NULL,
+    [T005_DataECF] datetime NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_T005_DocumentosEmitidosNoECF_Synch_ID] DEFAULT NEWID(),
+    CONSTRAINT [PK_T005_DocumentosEmitidosNoECF] PRIMARY KEY ([T005_ID])
+);
+GO
+
+CREATE TABLE [TabelaReguaMedicao] (
+    [Codigo] int NOT NULL IDENTITY,
+    [Descricao] nvarchar(max) NULL,
+    CONSTRAINT [PK_TabelaReguaMedicao] PRIMARY KEY ([Codigo])
+);
+GO
+
+CREATE TABLE [Terceiros] (
+    [Código] nvarchar(128) NOT NULL,
+    [Bairro] nvarchar(max) NULL,
+    [CEP] nvarchar(max) NULL,
+    [CGC] nvarchar(max) NULL,
+    [Cidade] nvarchar(max) NULL,
+    [Contato] nvarchar(max) NULL,
+    [CPF] nvarchar(max) NULL,
+    [Data_Cadastro] datetime NULL,
+    [Data_Último_Movimento] datetime NULL,
+    [EMail] nvarchar(max) NULL,
+    [Endereço] nvarchar(max) NULL,
+    [FAX] nvarchar(max) NULL,
+    [HP] nvarchar(max) NULL,
+    [IE] nvarchar(max) NULL,
+    [Nome] nvarchar(max) NULL,
+    [OBS] nvarchar(max) NULL,
+    [RG] nvarchar(max) NULL,
+    [Telefone1] nvarchar(max) NULL,
+    [Telefone2] nvarchar(max) NULL,
+    [Telefone3] nvarchar(max) NULL,
+    [UF] nvarchar(max) NULL,
+    [Valor_Último_Movimento] decimal(18,2) NULL,
+    [Desativado] bit NULL,
+    CONSTRAINT [PK_Terceiros] PRIMARY KEY ([Código])
+);
+GO
+
+CREATE TABLE [Terceiros - Abastecimentos] (
+    [Código] int NOT NULL IDENTITY,
+    [Bomba] nvarchar(max) NULL,
+    [Caixa] nvarchar(max) NULL,
+    [Código_Venda] int NULL,
+    [Data_Abertura] datetime NULL,
+    [Data_Fechamento] datetime NULL,
+    [Data_Movimento] datetime NULL,
+    [Hora] datetime NULL,
+    [Número_Cupom_Fiscal] int NULL,
+    [Qtde] float NULL,
+    [Tanque] nvarchar(max) NULL,
+    [Terceiro] nvarchar(max) NULL,
+    [Valor] decimal(18,2) NULL,
+    [Valor_Diferença] decimal(18,2) NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Terceiros - Abastecimentos_Synch_ID] DEFAULT NEWID(),
+    CONSTRAINT [PK_Terceiros - Abastecimentos] PRIMARY KEY ([Código])
+);
+GO
+
+ALTER TABLE [C003_UnidadesDeMedida] ADD
+    [C003_ID] int NOT NULL DEFAULT 0;
+GO
+
+ALTER TABLE [C005_UF] ADD
+    [C005_IsPermiteNFCe] bit NOT NULL DEFAULT 0,
+    [C005_IsPAFECF] bit NOT NULL DEFAULT 0;
+GO
+
+ALTER TABLE [Empresa] ADD
+    [Última_Compensação] datetime NULL,
+    [Exportação] bit NULL,
+    [Data_Último_Backup] datetime NULL,
+    [Hora_Último_Backup] datetime NULL,
+    [Base_Importacao] bit NULL,
+    [ResponsavelNome] nvarchar(max) NULL,
+    [ResponsavelFuncao] nvarchar(max) NULL,
+    [PermiteCobrarISS] bit NOT NULL DEFAULT 0,
+    [LastUpdate_DateTime] datetime NOT NULL DEFAULT GETDATE(),
+    [RegistroANP] nvarchar(max) NULL,
+    [IsPermitePED] bit NOT NULL DEFAULT 0,
+    [Contador_Bairro] nvarchar(max) NULL,
+    [Contador_CEP] nvarchar(max) NULL,
+    [Contador_CNPJ] nvarchar(max) NULL,
+    [Contador_Complemento] nvarchar(max) NULL,
+    [Contador_Contato] nvarchar(max) NULL,
+    [Contador_CPF] nvarchar(max) NULL,
+    [Contador_CRC] nvarchar(max) NULL,
+    [Contador_Endereco] nvarchar(max) NULL,
+    [Contador_FAX] nvarchar(max) NULL,
+    [Contador_Municipio] nvarchar(max) NULL,
+    [Contador_Nome] nvarchar(max) NULL,
+    [Contador_Numero] nvarchar(max) NULL,
+    [Contador_Telefone] nvarchar(max) NULL,
+    [Contador_UF] nvarchar(max) NULL,
+    [NumeroJuntaComercial] nvarchar(max) NULL,
+    [ResponsavelCPF] nvarchar(max) NULL,
+    [IndiceApropriacaoCreditosComuns] int NOT NULL DEFAULT 0,
+    [IndicadorTipoContribuicaoApurada] int NOT NULL DEFAULT 0,
+    [LastUpdateDllMD5] nvarchar(max) NULL,
+    [CheckBuild] nvarchar(max) NULL;
+GO
+
+ALTER TABLE [Impressoras Fiscais] ADD
+    [TP_01] float NULL,
+    [TP_02] float NULL,
+    [TP_03] float NULL,
+    [TP_04] float NULL,
+    [TP_05] float NULL,
+    [TP_06] float NULL,
+    [TP_07] float NULL,
+    [TP_08] float NULL,
+    [TP_09] float NULL,
+    [TP_10] float NULL,
+    [TP_11] float NULL,
+    [TP_12] float NULL,
+    [TP_13] float NULL,
+    [TP_14] float NULL,
+    [TP_15] float NULL,
+    [TP_16] float NULL,
+    [Arredonda] bit NULL,
+    [Bloqueado] bit NULL,
+    [Caixa] nvarchar(max) NULL,
+    [CartaoFidelidade_PortaSerial] nvarchar(max) NULL,
+    [Cheque_TECBAN] bit NULL,
+    [CodigoModeloFiscal] nvarchar(max) NULL,
+    [DataECF] datetime NULL,
+    [DataHoraUltimaReducaoZPorComando] datetime NULL,
+    [Data_Abertura] datetime NULL,
+    [Departamento] nvarchar(max) NULL,
+    [ECF_SemArredondamento] bit NULL,
+    [Gaveta] bit NULL,
+    [GrandeTotal_Atual] decimal(18,2) NULL,
+    [Horario_Reducao_Z] datetime NULL,
+    [Horário_Verão] bit NULL,
+    [Impressao_FechamentoDeCaixa_ResumoDetalhado] bit NULL,
+    [Impressao_Outros] bit NULL,
+    [Impressao_OutrosRelatorios_Is80mm] bit NULL,
+    [Impressao_ReciboParaClientes] bit NULL,
+    [Impressao_ReciboParaClientes_Is80mm] bit NULL,
+    [Impressão_Cheques] bit NULL,
+    [Impressão_NF] bit NULL,
+    [Imprimir_NF] bit NULL,
+    [IsConvenioICMS_5000_8501] bit NULL,
+    [IsECFEmUso] bit NULL,
+    [IsImprimirComprovanteControleEntrega80mm] bit NULL,
+    [LeitorDeCheques] bit NULL,
+    [Loja] nvarchar(max) NULL,
+    [PDVPrincipal] bit NULL,
+    [ParametroIncidenciaDescontoISSQN] nvarchar(max) NULL,
+    [Permitir_ConsultaViaREDECARD] bit NULL,
+    [Porta] nvarchar(max) NULL,
+    [Reducao_Z_Automatica] bit NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Impressoras Fiscais_Synch_ID] DEFAULT NEWID(),
+    [TEF_Dedicado] bit NULL,
+    [TEF_Descricao] nvarchar(max) NULL,
+    [TEF_GP] nvarchar(max) NULL,
+    [TEF_Req] nvarchar(max) NULL,
+    [TEF_Resp] nvarchar(max) NULL,
+    [UltimoCupomFiscal_CodigoVenda] int NULL,
+    [UltimoCupomFiscal_DataHoraMovimento] datetime NULL,
+    [UltimoCupomFiscal_IsPodeCancelar] bit NULL,
+    [UltimoCupomFiscal_NumeroCF] int NULL,
+    [UltimoCupomFiscal_ValorAcrescimoClienteEspecial] decimal(18,2) NULL,
+    [UltimoCupomFiscal_ValorAcrescimoNaVenda] decimal(18,2) NULL,
+    [UltimoCupomFiscal_ValorDescontoAutomatico] decimal(18,2) NULL,
+    [UltimoCupomFiscal_ValorDescontoClienteEspecial] decimal(18,2) NULL,
+    [UltimoCupomFiscal_ValorDescontoNaVenda] decimal(18,2) NULL,
+    [UltimoCupomFiscal_ValorTicketAbastecimento] decimal(18,2) NULL,
+    [UltimoCupomFiscal_ValorTicketAlimentacao] decimal(18,2) NULL,
+    [UltimoCupomFiscal_ValorTotal] decimal(18,2) NULL,
+    [Utilizar_TEF] bit NULL,
+    [ValorDoSuprimento] decimal(18,2) NULL;
+GO
+
+ALTER TABLE [Modelo - Notas Fiscais] ADD
+    [ID] int NOT NULL DEFAULT 0;
+GO
+
+ALTER TABLE [Movimentações] ADD
+    [Observacoes] nvarchar(max) NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Movimentações_Synch_ID] DEFAULT NEWID();
+GO
+
+ALTER TABLE [Clientes] ADD
+    [Estado_Civil] nvarchar(max) NULL,
+    [FAX] nvarchar(max) NULL,
+    [Referência_Financeira_Telefone1] nvarchar(max) NULL,
+    [Referência_Financeira_Telefone2] nvarchar(max) NULL,
+    [Referência_Financeira_Telefone3] nvarchar(max) NULL,
+    [Referência_Financeira_Telefone4] nvarchar(max) NULL,
+    [Referência_Financeira_Telefone5] nvarchar(max) NULL,
+    [Referência_Pessoal_Telefone1] nvarchar(max) NULL,
+    [Referência_Pessoal_Telefone2] nvarchar(max) NULL,
+    [Referência_Pessoal_Telefone3] nvarchar(max) NULL,
+    [Referência_Pessoal_Telefone4] nvarchar(max) NULL,
+    [Telefone1] nvarchar(max) NULL,
+    [Telefone2] nvarchar(max) NULL,
+    [Telefone3] nvarchar(max) NULL,
+    [Bloqueio_Automático] bit NULL,
+    [CaixaPostal] nvarchar(max) NULL,
+    [Carência] smallint NULL,
+    [Data_Bloqueio] datetime NULL,
+    [Data_Cadastro] datetime NULL,
+    [Data_Nascimento] datetime NULL,
+    [Data_Último_Movimento] datetime NULL,
+    [Data_Último_Pagto] datetime NULL,
+    [Faturamento_DiasDePrazo] int NOT NULL DEFAULT 0,
+    [HP] nvarchar(max) NULL,
+    [IsEmailNFXMLPlus] bit NULL,
+    [Juros_DiasDeCarencia] int NOT NULL DEFAULT 0,
+    [Juros_IsCobrarAPartirDoVectoDoDocumento] bit NOT NULL DEFAULT 0,
+    [Juros_IsJuroComposto] bit NOT NULL DEFAULT 0,
+    [Juros_IsPermitirCobranca] bit NOT NULL DEFAULT 0,
+    [Juros_IsUtilizarTaxaPersonalizada] bit NOT NULL DEFAULT 0,
+    [Juros_TaxaPersonalizada] float NOT NULL DEFAULT 0,
+    [ModeloPadraoNF] nvarchar(max) NULL,
+    [Nacionalidade] nvarchar(max) NULL,
+    [Naturalidade] nvarchar(max) NULL,
+    [Nome_Mãe] nvarchar(max) NULL,
+    [Nome_Pai] nvarchar(max) NULL,
+    [OBS] nvarchar(max) NULL,
+    [OutrasFormasDeContato] nvarchar(max) NULL,
+    [Prazo] nvarchar(max) NULL,
+    [Referência_Financeira_Agência] nvarchar(max) NULL,
+    [Referência_Financeira_Banco] nvarchar(max) NULL,
+    [Referência_Financeira_Conta_Corrente] nvarchar(max) NULL,
+    [Referência_Financeira_Estabelecimento1] nvarchar(max) NULL,
+    [Referência_Financeira_Estabelecimento2] nvarchar(max) NULL,
+    [Referência_Pessoal_Nome1] nvarchar(max) NULL,
+    [Referência_Pessoal_Nome2] nvarchar(max) NULL,
+    [Renda_Mensal] decimal(18,2) NULL,
+    [Valor_Último_Movimento] decimal(18,2) NULL,
+    [Valor_Último_Pagto] decimal(18,2) NULL,
+    [Vecto_Até_Dia1] int NULL,
+    [Vecto_Até_Dia2] int NULL,
+    [Vecto_Dia1] int NULL,
+    [Vecto_Dia2] int NULL,
+    [Vecto_Todo_Dia] int NULL,
+    [Vem_Pagar] bit NULL,
+    [Área] nvarchar(max) NULL;
+GO
+
+ALTER TABLE [Mapa Resumo] ADD
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Mapa Resumo_Synch_ID] DEFAULT NEWID();
+GO
+
+ALTER TABLE [Movimentacoes_CancelamentosNaECF] ADD
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Movimentacoes_CancelamentosNaECF_Synch_ID] DEFAULT NEWID();
+GO
+
+ALTER TABLE [Contas a Pagar] ADD
+    [Data_Movimento] datetime NULL,
+    [Código_Gestão] int NULL,
+    [Código_Origem] int NULL,
+    [Data_Pagamento] datetime NULL,
+    [Data_Vencimento] datetime NULL,
+    [Fornecedor] nvarchar(max) NULL,
+    [Histórico] nvarchar(max) NULL,
+    [Número_Documento] nvarchar(max) NULL,
+    [Origem] nvarchar(max) NULL,
+    [R003_ID] int NULL,
+    [Tipo_Documento] nvarchar(max) NULL,
+    [Valor] decimal(18,2) NULL,
+    [Valor_Pago] decimal(18,2) NULL;
+GO
+
+ALTER TABLE [Funcionários] ADD
+    [Comissão] float NULL;
+GO
+
+ALTER TABLE [NotasFiscais_Movimentos] ADD
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_NotasFiscais_Movimentos_Synch_ID] DEFAULT NEWID();
+GO
+
+ALTER TABLE [Movimentações em Vendas] ADD
+    [Caixa] nvarchar(max) NULL,
+    [Data_Abertura] datetime NULL;
+GO
+
+ALTER TABLE [Códigos de Vendas] ADD
+    [C013_ID] int NULL,
+    [Caixa] nvarchar(max) NULL,
+    [Data_Abertura] datetime NULL,
+    [Data_Fechamento] datetime NULL;
+GO
+
+ALTER TABLE [T009_Nfe_Retornos] ADD
+    [T009_XML] nvarchar(max) NULL;
+GO
+
+ALTER TABLE [T012_ImagemDosMeiosDeTrocoUtilizados] ADD
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_T012_ImagemDosMeiosDeTrocoUtilizados_Synch_ID] DEFAULT NEWID();
+GO
+
+ALTER TABLE [Produtos] ADD
+    [Comissão] bit NULL;
+GO
+
+ALTER TABLE [Contas a Receber] ADD
+    [Caixa] nvarchar(max) NULL,
+    [Data_Abertura] datetime NULL,
+    [Data_Fechamento] datetime NULL;
+GO
+
+ALTER TABLE [Movimentações em Cartões de Crédito] ADD
+    [Caixa] nvarchar(max) NULL,
+    [Data_Abertura] datetime NULL,
+    [Data_Fechamento] datetime NULL;
+GO
+
+ALTER TABLE [Movimentações em Cheques] ADD
+    [Caixa] nvarchar(max) NULL,
+    [Data_Abertura] datetime NULL,
+    [Data_Fechamento] datetime NULL;
+GO
+
+ALTER TABLE [Saldo em Estoque - Produtos] ADD
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Saldo em Estoque - Produtos_Synch_ID] DEFAULT NEWID();
+GO
+
+ALTER TABLE [Tanques] ADD
+    [IDReguaDeMedicao] int NULL;
+GO
+
+ALTER TABLE [Saldo em Estoque - Combustíveis] ADD
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Saldo em Estoque - Combustíveis_Synch_ID] DEFAULT NEWID();
+GO
+
+ALTER TABLE [Turnos] ADD DEFAULT 0 FOR [IsIndividualizado];
+ALTER TABLE [Turnos] ADD DEFAULT 0 FOR [IsCaixeiro];
+ALTER TABLE [C005_UF] ADD DEFAULT 0 FOR [C005_TaxaFCP];
+ALTER TABLE [C005_UF] ADD DEFAULT 0 FOR [C005_IsConsultaCadastroSefaz];
+ALTER TABLE [C005_UF] ADD DEFAULT 0 FOR [C005_ContigenciaNFAtivada];
+ALTER TABLE [C005_UF] ADD DEFAULT 0 FOR [C005_IsForcaSatParaUF];
+ALTER TABLE [C005_UF] ADD DEFAULT 0 FOR [C005_ContigenciaMDFeAtivada];
+ALTER TABLE [C005_UF] ADD DEFAULT 0 FOR [C005_ContigenciaCTeAtivada];
+ALTER TABLE [C005_UF] ADD DEFAULT 0 FOR [C005_ContigenciaNFCeAtivada];
+ALTER TABLE [Clientes] ADD DEFAULT 0 FOR [IsValorPersonalizadoSetaBico];
+ALTER TABLE [Empresa] ADD DEFAULT NEWID() FOR [IDEmpresa];
+ALTER TABLE [Empresa] ADD DEFAULT 0 FOR [IsBloquearMediantePendenciasDFe];
+ALTER TABLE [Funcionários] ADD DEFAULT 0 FOR [IsSistema];
+ALTER TABLE [Funcionários] ADD CONSTRAINT [DF_Funcionários_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [IsSomenteDeUsoInterno];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [AL_IBS];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [AL_CBS];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [AL_IS];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [BalancaCB_CasasDecimais];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [IsBalancaCB_Qtde];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [IsBalancaCB_Valor];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [IsPermitirAlterarPVEmEntradaNF];
+ALTER TABLE [Produtos] ADD DEFAULT N'' FOR [CEST];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [Codigo_PlacarEletronico];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [IsOcultarLMC];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [IsForcaVendaCodigoBarra];
+ALTER TABLE [Produtos] ADD DEFAULT 0 FOR [IsConverterParaUnidadeTributavelVendaPorDFe];
+ALTER TABLE [Produtos] ADD CONSTRAINT [DF_Produtos_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [R001_ProdutosComercializados_CFOP] ADD DEFAULT N'' FOR [R001_Modelo];
+ALTER TABLE [S010_CFOP] ADD DEFAULT N'' FOR [S010_Descricao];
+ALTER TABLE [S010_CFOP] ADD DEFAULT N'' FOR [S010_Aplicacao];
+ALTER TABLE [S010_CFOP] ADD DEFAULT N'' FOR [S010_Tipo];
+ALTER TABLE [S010_CFOP] ADD DEFAULT N'' FOR [S010_Origem];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsPodeUtilizar];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsSistema];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsNaoGerarCreditoICMS];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsNaoGerarCreditoPISCOFINS];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsPermitirGerarDespesaNFAvulsa];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsExigeL101NFe];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsPermitidoParaNFCe];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsExigeTransportador];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsDevolucaoOuRetorno];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsVenda];
+ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsItensIgualCabecalho];
+ALTER TABLE [Grupos] ADD DEFAULT N'' FOR [MultiCaixa_Turnos];
+GO
+

@@ -56,7 +56,7 @@ namespace FenteDex.SynchService.ModelPdv
         public string Telefone3 { get; set; }
         public bool? Bloqueio_Automático { get; set; }
         public string CaixaPostal { get; set; }
-        public int? Carência { get; set; }
+        public short? Carência { get; set; }
         public DateTime? Data_Bloqueio { get; set; }
         public DateTime? Data_Cadastro { get; set; }
         public DateTime? Data_Nascimento { get; set; }
@@ -78,7 +78,7 @@ namespace FenteDex.SynchService.ModelPdv
         public string Nome_Pai { get; set; }
         public string OBS { get; set; }
         public string OutrasFormasDeContato { get; set; }
-        public int? Prazo { get; set; }
+        public string Prazo { get; set; }
         public string Referência_Financeira_Agência { get; set; }
         public string Referência_Financeira_Banco { get; set; }
         public string Referência_Financeira_Conta_Corrente { get; set; }

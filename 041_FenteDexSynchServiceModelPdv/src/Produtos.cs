@@ -94,6 +94,6 @@ namespace FenteDex.SynchService.ModelPdv
         public virtual System.Collections.Generic.ICollection<R001_ProdutosComercializados_CFOP> R001_ProdutosComercializados_CFOP { get; set; }
         public virtual SubGrupos SubGrupos { get; set; }
         public DateTime? SynchExport_Stamp { get; set; }
-        public double? Comissão { get; set; }
+        public bool? Comissão { get; set; }
     }
 }
