@@ -2,7 +2,9 @@ using System;
 using System.Configuration;
 using System.Data.Entity;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using FenteDex.DatabaseConversion.Model;
 using FenteDex.DatabaseConversion.View.Properties;
 using FenteDex.Framework.Infra;
@@ -37,7 +39,20 @@ namespace FenteDex.DatabaseConversion.ViewModel.Tests
             foreach (SettingsProperty property in Settings.Default.Properties)
                 property.Provider = new TestSettingsManager();
             server.PointConnectionString("DBEntities");
-            Database.SetInitializer(new CreateFromModel<DBEntities>());
+            Database.SetInitializer<DBEntities>(null);
+            // The station database as shipped: created from 009's schema script.
+            using (var db = new DBEntities())
+                if (!db.Database.Exists())
+                {
+                    Execute("master", "CREATE DATABASE BeltaDex");
+                    foreach (var batch in Regex.Split(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BeltaDex.sql")), @"^GO\r?$", RegexOptions.Multiline))
+                        if (batch.Trim().Length > 0) Execute("BeltaDex", batch);
+                    // The rows every station has and the conversion points at: its accounts and the seller role.
+                    Execute("BeltaDex", @"INSERT INTO [Plano de Contas] (Código, Básico, Descrição, Supervisor, SemPartida, Desativado) VALUES
+                        ('110.001.0009', 0, 'Estoque', 0, 0, 0), ('210.001.0002', 0, 'Fornecedores', 0, 0, 0), ('300.001.0009', 0, 'Custo', 0, 0, 0),
+                        ('310.001.0002', 0, 'Salarios', 0, 0, 0), ('400.001.0009', 0, 'Vendas', 0, 0, 0);
+                        INSERT INTO Cargos (Descrição, Vendedor, IsCobrador) VALUES ('VENDEDOR', 1, 0)");
+                }
         }
 
         void Execute(string database, string sql, params (string Name, object Value)[] parameters)
