@@ -255,16 +255,8 @@ namespace FenteDex.Framework.DigitalWallet
                 }
                 return resp;
             }
-            catch (WebException webException)
-            {
-                // The error body is printed and the WebException is thrown again. Its response
-                // stream has then already been read.
-                if (webException.Response != null)
-                {
-                    Console.Write(JsonConvert.DeserializeObject(new System.IO.StreamReader(webException.Response.GetResponseStream()).ReadToEnd()));
-                }
-                throw;
-            }
+            // A WebException goes up with its error body unread: the body can be read only once,
+            // by the caller that turns it into the bank's message (Base.SetError_TechPay).
             catch (Exception)
             {
                 throw;

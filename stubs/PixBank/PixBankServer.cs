@@ -4,6 +4,7 @@
 // caller posts to the stand-in's own /stub/pagar/{txid} (the payer's side, outside the bank API).
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Specialized;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -62,6 +63,9 @@ namespace FenteDex.Stubs.PixBank
             {
                 (status, body) = Error(400, ex.Message);
             }
+            // Banco do Brasil's gateway (the calls that carry gw-dev-app-key) lists its errors as "erros".
+            if (status >= 400 && ctx.Request.QueryString["gw-dev-app-key"] != null)
+                body = new JsonObject { ["erros"] = new JsonArray(new JsonObject { ["codigo"] = status.ToString(), ["versao"] = "1", ["mensagem"] = (string)body["detail"], ["ocorrencia"] = Guid.NewGuid().ToString("N") }) };
 
             var bytes = Encoding.UTF8.GetBytes(body?.ToJsonString() ?? string.Empty);
             ctx.Response.StatusCode = status;
@@ -99,6 +103,8 @@ namespace FenteDex.Stubs.PixBank
             }
 
             i = Array.LastIndexOf(path, "pix");
+            if (i >= 0 && i == path.Length - 1 && method == "GET")
+                return ListarPix(req.QueryString);
             if (i >= 0 && i == path.Length - 2 && method == "GET")
                 return _pix.TryGetValue(path[i + 1], out var pix) ? (200, pix) : Error(404, "Pix não encontrado");
 
@@ -178,6 +184,28 @@ namespace FenteDex.Stubs.PixBank
                 cob["valor"]["original"] = (string)req["valor"]["original"];
             cob["revisao"] = (int)cob["revisao"] + 1;
             return (200, cob);
+        }
+
+        /// <summary>
+        /// Received Pix whose time falls in [inicio, fim], oldest first, one page (from 0) at a time.
+        /// Banco do Brasil's gateway names the paging fields without the "paginacao." prefix.
+        /// </summary>
+        private (int, JsonNode) ListarPix(NameValueCollection query)
+        {
+            if (!DateTimeOffset.TryParse(query["inicio"], CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out var inicio)
+                || !DateTimeOffset.TryParse(query["fim"], CultureInfo.InvariantCulture, DateTimeStyles.AssumeUniversal, out var fim))
+                return Error(400, "inicio e fim são obrigatórios");
+            var pagina = int.TryParse(query["paginacao.paginaAtual"] ?? query["paginaAtual"], out var p) ? p : 0;
+            var itens = int.TryParse(query["paginacao.itensPorPagina"] ?? query["itensPorPagina"], out var n) && n > 0 ? n : 100;
+
+            var pix = _pix.Values.Where(x => DateTimeOffset.Parse((string)x["horario"], CultureInfo.InvariantCulture) is var h && h >= inicio && h <= fim)
+                .OrderBy(x => (string)x["horario"]).ToList();
+            var paginacao = new JsonObject { ["paginaAtual"] = pagina, ["itensPorPagina"] = itens, ["quantidadeDePaginas"] = (pix.Count + itens - 1) / itens, ["quantidadeTotalDeItens"] = pix.Count };
+            return (200, new JsonObject
+            {
+                ["parametros"] = new JsonObject { ["inicio"] = query["inicio"], ["fim"] = query["fim"], ["paginacao"] = paginacao },
+                ["pix"] = new JsonArray(pix.Skip(pagina * itens).Take(itens).Select(x => x.DeepClone()).ToArray()),
+            });
         }
 
         /// <summary>

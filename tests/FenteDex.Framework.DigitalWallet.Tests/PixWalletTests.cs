@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Text;
 using FenteDex.Framework.DigitalWallet;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Proxy;
 using FenteDex.Stubs.PixBank;
 using Xunit;
@@ -127,6 +128,37 @@ namespace FenteDex.Framework.DigitalWallet.Tests
             Assert.Equal(enum_DW_Status.Cancelada, log.eStatus);
             log.eStatus = enum_DW_Status.Gerado;
             Assert.Equal(enum_DW_Status.Cancelada, _wallet.Consulta(log).eStatus);
+        }
+
+        [Fact]
+        public void ConsultaPeriodo_ListaOPixRecebidoNoPeriodo()
+        {
+            var log = Criar(15.00m);
+            Pagar(log.IDTransacao);
+            // As 013's list of transactions asks each operator for the period.
+            var transacao = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.Pix, eBanco = enum_DW_Bancos.Brasil };
+            _wallet.RefreshOperadora(transacao);
+
+            var pix = Assert.Single(_wallet.Consulta_Periodo(transacao, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)));
+
+            Assert.Equal(log.IDTransacao, pix.IDTransacao);
+            Assert.Equal(enum_DW_Status.Aprovado, pix.eStatus);
+            Assert.Equal(15.00m, pix.ValorLiquido);
+            Assert.Equal("Maria Souza", pix.Pagador);
+            Assert.StartsWith("E", pix.NSU);
+            Assert.Empty(_wallet.Consulta_Periodo(transacao, DateTime.Today.AddDays(-3), DateTime.Today.AddDays(-2)));
+        }
+
+        [Fact]
+        public void Criar_CobrancaRecusadaMostraOMotivoDoBanco()
+        {
+            // As 013's payment window: the operator is refreshed, then the charge is created.
+            var transacao = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.Pix, eBanco = enum_DW_Bancos.Brasil, ValorLiquido = 0m };
+            _wallet.RefreshOperadora(transacao);
+
+            var ex = Assert.Throws<DwException>(() => _wallet.Criar(transacao, null));
+
+            Assert.Contains("Mensagem: valor.original inválido", ex.Message);
         }
 
         [Fact]
