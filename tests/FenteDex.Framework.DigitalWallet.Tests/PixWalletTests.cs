@@ -2,6 +2,7 @@ using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using FenteDex.DigitalWalletClient.App;
 using FenteDex.Framework.DigitalWallet;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
@@ -159,6 +160,21 @@ namespace FenteDex.Framework.DigitalWallet.Tests
             var ex = Assert.Throws<DwException>(() => _wallet.Criar(transacao, null));
 
             Assert.Contains("Mensagem: valor.original inválido", ex.Message);
+        }
+
+        [Fact]
+        public void Devolucao_CobrancaPagaDepoisDeFecharAJanelaEDevolvidaPelo004()
+        {
+            var log = Criar(9.90m);
+            // The window closed while the charge waited: 013 queues it as it stood, then the payer pays.
+            var item = new Proxy_ItemDevolucao { IdNsu = log.NSU, IdTransacao = log.IDTransacao, Data = log.DataHora, Valor = log.ValorLiquido, eIntegradora = log.eIntegradora, eOperadora = log.eOperadora, eBanco = log.eBanco };
+            Pagar(log.IDTransacao);
+
+            // 004's retry loop: the queued payment, then its cancellation.
+            var pgto = _wallet.Cancelar(item.GetTransacao(_wallet));
+
+            Assert.Equal(enum_DW_Status.Canceled, pgto.eStatus);
+            Assert.StartsWith("D", pgto.NSU_Cancelamento);
         }
 
         [Fact]

@@ -959,18 +959,7 @@ public class AppWindow : Form
 					{
 						if (View_Wallet != null)
 						{
-							Proxy_Transacoes pgto = new Proxy_Transacoes
-							{
-								NSU = itemNSU.IdNsu,
-								IDTransacao = itemNSU.IdTransacao,
-								DataHora = itemNSU.Data,
-								ValorLiquido = itemNSU.Valor,
-								ValorAdm = 0M,
-								ValorBruto = itemNSU.Valor,
-								eBanco = itemNSU.eBanco,
-								eIntegradora = itemNSU.eIntegradora,
-								eOperadora = itemNSU.eOperadora
-							};
+							Proxy_Transacoes pgto = itemNSU.GetTransacao(Base_Wallet);
 
 							View_Wallet.strOperacao = Base_Wallet.GenerateStrLog(View_Wallet.strOperacao, pgto, enum_DW_ProcessoLog.Cancelar);
 							pgto = Base_Wallet.Cancelar(pgto);

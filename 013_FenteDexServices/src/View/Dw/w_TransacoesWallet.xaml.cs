@@ -18,7 +18,9 @@ namespace FenteDex.Services.View.Dw
             DataContext = _Transacao;
             WindowMessages.Register(this, _Transacao);
             baseCtrl.IsOpenView = true;
-            Closed += (s, e) => baseCtrl.IsOpenView = false;
+            // Closed while the charge still waits for payment: the view model's next status tick
+            // queues it for the client's refund retries (a finished charge has stopped its ticks).
+            Closed += (s, e) => { baseCtrl.IsOpenView = false; _Transacao.IsFinalizarOperacao = true; };
         }
     }
 }
