@@ -28,9 +28,10 @@ namespace FenteDex.Framework.DigitalWallet
         }
 
         /// <summary>
-        /// IsHomologacao switches every request between the production and homologation hosts.
+        /// IsHomologacao switches every request between the production and homologation hosts; in
+        /// production the account's UrlPix, when set, points them at another host (a stand-in).
         /// </summary>
-        private string url => !_bank.IsHomologacao ? "https://api-amedigital.sensedia.com/transacoes/v1" : "https://api-amedigital.sensedia.com/hml/transacoes/v1/";
+        private string url => !_bank.IsHomologacao ? (string.IsNullOrEmpty(_carteira?.ContaCorrente?.UrlPix) ? "https://api-amedigital.sensedia.com/transacoes/v1" : _carteira.ContaCorrente.UrlPix) : "https://api-amedigital.sensedia.com/hml/transacoes/v1/";
 
         /// <summary>
         /// In production these values come from the wallet setup and fail with
@@ -152,7 +153,8 @@ namespace FenteDex.Framework.DigitalWallet
 
         /// <summary>
         /// Reads the order back from the same route Cancelar deletes; a status outside the lists
-        /// leaves eStatus as it was.
+        /// leaves eStatus as it was. AUTHORIZED is the status an order without a payment reads as
+        /// (the enum's default), so it counts as paid only with the payment's NSU.
         /// </summary>
         public Proxy_Transacoes Status(Proxy_Transacoes log, bool IsAdm = false)
         {
@@ -160,7 +162,7 @@ namespace FenteDex.Framework.DigitalWallet
             {
                 var orders = endpoint.Ws_Request<Orders_DateTime, Orders_DateTime>(enum_Verbs.GET, enum_ContentTypeWs.JSon, Url_Services("/ordens/{0}", log.IDTransacao), GetHeader_Credentials());
 
-                if (new[] { enum_DW_Status_Ame.AUTHORIZED, enum_DW_Status_Ame.CAPTURED, enum_DW_Status_Ame.SUCCESS }.Contains(orders.Status))
+                if (orders.Nsu != 0 && new[] { enum_DW_Status_Ame.AUTHORIZED, enum_DW_Status_Ame.CAPTURED, enum_DW_Status_Ame.SUCCESS }.Contains(orders.Status))
                 {
                     log.eStatus = enum_DW_Status.Aprovado;
                     log.NSU = orders.Nsu.ToString();

@@ -24,7 +24,10 @@ public class IWallet_PicPay : IWallet
     public IBanco Banco => null;
     public enum_DW_Operadoras id => enum_DW_Operadoras.Picpay;
 
-    string url => "https://appws.picpay.com/ecommerce/public/payments";
+    /// <summary>
+    /// The account's UrlPix, when set, points the payments at another host (a stand-in).
+    /// </summary>
+    string url => string.IsNullOrEmpty(_carteira?.ContaCorrente?.UrlPix) ? "https://appws.picpay.com/ecommerce/public/payments" : _carteira.ContaCorrente.UrlPix;
     string tokenAcess => _bank.IsHomologacao ? "PICPAY_SANDBOX_TOKEN" : _carteira.ContaCorrente?.ClientApplicationPix;
 
     #endregion
@@ -121,11 +124,11 @@ public class IWallet_PicPay : IWallet
                     value = value,
                     buyer = new Buyer()
                     {
-                        firstName = push.Nome ?? "Sem Identificacao",
-                        lastName = push.SobreNome ?? "Sem Identificacao",
-                        document = push.Documento ?? "0",
-                        email = push.EmailAddress ?? "teste@picpay.com",
-                        phone = push.Telefone ?? "+55 27 12345-6789"
+                        firstName = push?.Nome ?? "Sem Identificacao",
+                        lastName = push?.SobreNome ?? "Sem Identificacao",
+                        document = push?.Documento ?? "0",
+                        email = push?.EmailAddress ?? "teste@picpay.com",
+                        phone = push?.Telefone ?? "+55 27 12345-6789"
                     }
                 };
 
