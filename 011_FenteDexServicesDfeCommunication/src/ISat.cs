@@ -605,13 +605,14 @@ namespace FenteDex.Services.Dfe.Communication
       StringBuilder sb = new StringBuilder();
       sb.AppendLine("***VALIDAÇÃO PARA AUXILIAR A CORREÇÃO***");
 
-      foreach (Sat_H item in satEnvio.Sat.Produtos)
+      // No CF-e yet (the failure came before it was built): no product hints.
+      foreach (Sat_H item in satEnvio?.Sat.Produtos ?? new List<Sat_H>())
       {
         // Finds the last note already issued for this product, to show a known-good example next
         // to the failing item.
         var dtSet = context.Movimentacoes_em_Vendas as IQueryable<Movimentacoes_em_Vendas>;
         var dtSet2 = context.NotasFiscais_Itens as IQueryable<NotasFiscais_Itens>;
-        var lastFalha = dtSet.Join(dtSet2, a => a.IdVenda, b => b.Codigo_Venda, (a, b) => new { mov = a, t009 = b.NotasFiscais_Movimentos.T009_Nfe_Retornos }).LastOrDefault(a => a.mov.IDProduto == item.Produto.cProd && a.t009 != null);
+        var lastFalha = dtSet.Join(dtSet2, a => a.IdVenda, b => b.Codigo_Venda, (a, b) => new { mov = a, t009 = b.NotasFiscais_Movimentos.T009_Nfe_Retornos }).OrderBy(a => a.mov.Codigo).LastOrDefault(a => a.mov.IDProduto == item.Produto.cProd && a.t009 != null);
 
         if (lastFalha != null)
         {

@@ -1,0 +1,95 @@
+using FenteDex.Framework.CommonsBase;
+using FenteDex.Framework.DFe;
+using FenteDex.Framework.DFe.Sat;
+using FenteDex.Framework.InfraStandard.Commons;
+using FenteDex.Framework.InfraStandard.Model;
+using FenteDex.Framework.Model;
+using Microsoft.EntityFrameworkCore;
+using Xunit;
+
+namespace FenteDex.Services.Dfe.Communication.Tests
+{
+    [Collection("Station")]
+    public class SatTests
+    {
+        private readonly Station _station;
+
+        public SatTests(Station station) => _station = station;
+
+        /// <summary>
+        /// Two sales queued for the SAT (model 59): the SAT manager builds each CF-e and sends it
+        /// to the device (stubs/Sat, a fresh copy so its numbering starts at 1), which issues it
+        /// with its serial, number, key and totals; the service keeps the device's answer in the
+        /// Resp folder before storing the return, so a new attempt reuses it instead of issuing
+        /// again. Storing the return (T009) draws the QR image, which System.Drawing refuses on
+        /// Linux (host limit): the request keeps that error, the first one, as its message.
+        /// </summary>
+        [Fact]
+        public void SatManager_SendsTwoQueuedSales_ToTheDevice_AndKeepsTheCFeItIssues()
+        {
+            var device = Path.Combine(Path.GetTempPath(), "fentedex-sat-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(device);
+            var root = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "Sat"))) root = root.Parent;
+            File.Copy(Directory.GetFiles(Path.Combine(root.FullName, "stubs", "Sat", "bin"), "libsat.so", SearchOption.AllDirectories).First(), Path.Combine(device, "libsat.so"));
+            var settings = BaseController.SettingFileStatic;
+            settings.Config_Dfe_Sat_Fabricante = 1;
+            settings.Config_Dfe_Sat_CodigoAtivacao = "12345678";
+            settings.Config_Dfe_Sat_VersaoLayout = 3;
+            settings.Config_Dfe_Sat_DllFile = Path.Combine(device, "libsat.so");
+            var manager = new Manager(true);
+            try
+            {
+                SeedSat(601);
+                SeedSat(602);
+                manager.StartTask();
+                var until = DateTime.Now.AddSeconds(60);
+                List<string> erros;
+                do
+                {
+                    Thread.Sleep(300);
+                    using var context = new ContextModel(new BaseController().ConnectionString);
+                    erros = context.T008_Nfe_Solicitacoes.AsNoTracking().Where(t => t.T008_Modelo == "59").OrderByDescending(t => t.T008_IDNF).Select(t => t.T008_MensagemErro).ToList();
+                } while (erros.Any(string.IsNullOrEmpty) && DateTime.Now < until);
+                manager.StopTask();
+
+                // The newest request is taken first; each was issued once.
+                Assert.Equal("2", File.ReadAllText(Path.Combine(device, "sat-state")).Split(' ')[2]);
+                foreach (var (idNf, nCFe, erro) in new[] { (602, "000001", erros[0]), (601, "000002", erros[1]) })
+                {
+                    var file = Path.Combine(XmlTools.GetPathXml(Documento.SAiDE, settings.Config_Dfe_PastaXml, "", "Resp"), $"{Documento.SAiDE}_{idNf}.xml");
+                    var resposta = (RespostaVenda)XmlHandler.UnSerializer(File.ReadAllText(file), typeof(RespostaVenda));
+                    Assert.Equal(nCFe, resposta.Venda.Sat.Identificacao.NumeroCFe);
+                    Assert.Equal("900004019", resposta.Venda.Sat.Identificacao.NumeroSerieSAT);
+                    Assert.Equal("50.00", resposta.Venda.Sat.Total.vCFe);
+                    Assert.Equal(resposta.ChaveConsulta, resposta.Venda.Sat.Id);
+                    Assert.StartsWith(resposta.ChaveConsulta[3..] + "|", resposta.QRCode);
+                    Assert.StartsWith("System.Drawing.Common is not supported on non-Windows platforms", erro);
+                }
+            }
+            finally
+            {
+                manager.StopTask();
+                settings.Config_Dfe_Sat_Fabricante = 0;
+                Directory.Delete(device, true);
+            }
+        }
+
+        /// <summary>The NF-e sale of AutorizacaoTests (2 x 25.00) made on the SAT instead, paid in cash.</summary>
+        private static void SeedSat(int idNf)
+        {
+            AutorizacaoTests.SeedNFe(idNf);
+            using var context = new ContextModel(new BaseController().ConnectionString);
+            if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == "59"))
+                context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "59", Descrição = "CF-e SAT", Modelo = "59", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "M", PrazoCancelamento = 30 });
+            context.NotasFiscais_Movimentos.Single(n => n.Codigo == idNf).Codigo_Modelo = "59";
+            context.T008_Nfe_Solicitacoes.Single(t => t.T008_IDNF == idNf).T008_Modelo = "59";
+            context.Database.ExecuteSqlRaw("SET IDENTITY_INSERT [Códigos de Vendas] ON; INSERT INTO [Códigos de Vendas] ([Código], [Data]) VALUES ({0}, {1}); SET IDENTITY_INSERT [Códigos de Vendas] OFF", 9000 + idNf, DateTime.Now);
+            context.T011_ImagemDosMeiosDePagtoUtilizados.Add(new T011_ImagemDosMeiosDePagtoUtilizados
+            {
+                IDVenda = 9000 + idNf, T011_DataHoraMovimento = DateTime.Now, T011_FormaDePagto = "Dinheiro", T011_Historico = "", T011_Percentual = 100, T011_Valor = 50, Synch_ID = Guid.NewGuid()
+            });
+            context.SaveChanges();
+        }
+    }
+}
