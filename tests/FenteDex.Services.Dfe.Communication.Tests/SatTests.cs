@@ -64,7 +64,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                     Assert.Equal("50.00", resposta.Venda.Sat.Total.vCFe);
                     Assert.Equal(resposta.ChaveConsulta, resposta.Venda.Sat.Id);
                     Assert.StartsWith(resposta.ChaveConsulta[3..] + "|", resposta.QRCode);
-                    Assert.StartsWith("System.Drawing.Common is not supported on non-Windows platforms", erro);
+                    Assert.StartsWith("The type initializer for 'Windows.Win32.PInvokeGdiPlus' threw an exception.", erro);
                 }
             }
             finally
