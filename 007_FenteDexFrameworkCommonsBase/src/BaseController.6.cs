@@ -277,12 +277,13 @@ namespace FenteDex.Framework.CommonsBase
                     // Registration is keyed by service name plus this machine's name, so each
                     // workstation keeps its own row for the same service; a first run inserts the
                     // row as active with the current time as its last contact.
+                    // An assembly without a GuidAttribute (the net10 services have none) leaves the product id empty.
                     S043_Servicos svc = db.S043_Servicos.FirstOrDefault(a => a.S043_Servico == nameSvc && a.S043_Estacao == Environment.MachineName);
                     if (svc == null)
                     {
                         svc = db.S043_Servicos.Add(new S043_Servicos
                         {
-                            S043_ProductId = new Guid(data.Id),
+                            S043_ProductId = data.Id == null ? (Guid?)null : new Guid(data.Id),
                             S043_Servico = nameSvc,
                             S043_Estacao = Environment.MachineName,
                             S043_Versao = data.Version,
@@ -292,7 +293,7 @@ namespace FenteDex.Framework.CommonsBase
                     }
                     else
                     {
-                        svc.S043_ProductId = new Guid(data.Id);
+                        svc.S043_ProductId = data.Id == null ? (Guid?)null : new Guid(data.Id);
                         svc.S043_Versao = data.Version;
                         svc.S043_UltimaComunicacao = DateTime.Now;
                     }

@@ -1,5 +1,6 @@
 using System.Reflection;
 using FenteDex.Framework.InfraStandard.Commons;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.Model;
 using Xunit;
@@ -33,6 +34,21 @@ namespace FenteDex.Framework.CommonsBase.Tests
 
             using (var context = controller.GetContextModel())
                 Assert.Equal("Posto Teste Ltda", context.Empresa.Single().RazaoSocial);
+        }
+
+        [Fact]
+        public void ServiceHeartbeat_WritesTheServiceRowOfThisStation()
+        {
+            _database.UseSettings();
+
+            new BaseController().Service_SetServiceInfoDB(enum_ServiceOrApp.Service_SuperManager);
+
+            using (var context = new BaseController().GetContextModel())
+            {
+                var row = context.S043_Servicos.Single(s => s.S043_Servico == "FenteDex.SuperManager");
+                Assert.Equal((Environment.MachineName, false), (row.S043_Estacao, row.S043_IsDesativado));
+                Assert.NotNull(row.S043_UltimaComunicacao);
+            }
         }
 
         [Fact]
