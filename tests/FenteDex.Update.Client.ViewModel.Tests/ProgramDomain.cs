@@ -4,6 +4,9 @@ using System.Linq;
 using FenteDex.Framework.Infra.Security;
 using FenteDex.Update.Client.Model;
 
+// The entry program stands in for 005's exe, whose GuidAttribute is the product id the service registers.
+[assembly: System.Runtime.InteropServices.Guid("27126724-e603-4579-949b-c86543996380")]
+
 namespace FenteDex.Update.Client.ViewModel.Tests
 {
     /// <summary>
@@ -72,6 +75,9 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             scheduler.Initialize();
             scheduler.DoWork(null);
         }
+
+        /// <summary>One run of the service's registration job (every minute in the service).</summary>
+        public void UpdateInfoServices() => new UpdateScheduler().UpdateInfoServices(null);
 
         /// <summary>The stored attachment of the release, null when the release is not stored.</summary>
         public byte[] StoredAttachment(Guid releaseId)

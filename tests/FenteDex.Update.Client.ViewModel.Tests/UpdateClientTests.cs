@@ -1,6 +1,8 @@
 using System;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using FenteDex.Tests;
 using Xunit;
 
@@ -14,12 +16,21 @@ namespace FenteDex.Update.Client.ViewModel.Tests
 
         public StationDatabase()
         {
-            Execute("master", "CREATE DATABASE [Station]");
-            Execute("Station", "CREATE TABLE Empresa (CNPJ nvarchar(18) NULL, [Data_Expiração] nvarchar(20) NOT NULL, Expirou bit NULL, " +
-                               "tsus_connection nvarchar(255) NULL, LastUpdate_ID int NOT NULL, VersaoConveniencia bit NULL, CRT nvarchar(1) NULL)");
-            Execute("Station", "CREATE TABLE S043_Servicos (S043_Servico nvarchar(100) NOT NULL, S043_Estacao nvarchar(20) NOT NULL, " +
-                               "S043_Versao nvarchar(20) NOT NULL, S043_IsDesativado bit NOT NULL, S043_ProductId uniqueidentifier NULL)");
-            Execute("Station", "INSERT INTO Empresa VALUES ('11.222.333/0001-81', '31/12/2030', 0, NULL, 19, 0, '3')");
+            // Two station databases made from 009's schema script, as 005 serves every catalogue of InitialCatalog_TS.
+            foreach (var database in new[] { "Station", "Station2" })
+            {
+                Execute("master", $"CREATE DATABASE [{database}]");
+                foreach (var batch in Regex.Split(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BeltaDex.sql")), @"^GO\r?$", RegexOptions.Multiline))
+                    if (batch.Trim().Length > 0) Execute(database, batch);
+                Execute(database, "INSERT INTO Empresa (CNPJ, [Data_Expiração], Expirou, LastUpdate_ID, VersaoConveniencia, CRT, NFeInfo, AliquotaPIS, AliquotaCOFINS, Contador_EMail) " +
+                                  "VALUES ('11.222.333/0001-81', '31/12/2030', 0, 19, 0, '3', '0', 0, 0, '')");
+            }
+        }
+
+        public object Scalar(string database, string sql)
+        {
+            using (var conn = Open(database))
+                return new SqlCommand(sql, conn).ExecuteScalar();
         }
 
         public object[] Empresa(params string[] columns)
@@ -96,6 +107,22 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             Assert.Equal(new[] { "&chunckposition=65536", "&chunckposition=70000" }, chunks.Select(r => r.Substring(r.IndexOf('&', r.IndexOf("attachid")))));
             Assert.Equal(md5Matches ? file : null, station.StoredAttachment(_service.ReleaseId));
             Assert.EndsWith($"Initial Catalog=TSUS_db;Data Source={_db.ServerName}", (string)_db.Empresa("tsus_connection")[0]);
+        }
+
+        [Fact]
+        public void The_service_registers_itself_and_its_assemblies_in_every_station_database()
+        {
+            var station = _program.Station;
+            station.Configure(_db.ServerName, "stub", "Station;Station2", _service.Uri);
+
+            station.UpdateInfoServices();
+
+            foreach (var database in new[] { "Station", "Station2" })
+            {
+                Assert.Equal(Environment.MachineName, _db.Scalar(database, "SELECT S043_Estacao FROM S043_Servicos"));
+                Assert.NotEqual(0, Convert.ToInt32(_db.Scalar(database, "SELECT COUNT(*) FROM S044_Servicos_Assemblies a JOIN S043_Servicos s ON s.S043_Id = a.S043_Id")));
+            }
+            Assert.Equal(2, _service.Requests.Count(r => r.Contains("updateclientmodulesinfo")));
         }
 
         [Fact]
