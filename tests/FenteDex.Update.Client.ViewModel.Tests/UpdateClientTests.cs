@@ -3,6 +3,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using FenteDex.Tests;
 using Xunit;
 
@@ -88,25 +89,47 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             Assert.Equal("secret", station.LoadedSettings()[1]);
         }
 
-        [Theory]
-        [InlineData(true)]
-        [InlineData(false)]
-        public void DoWork_downloads_the_release_in_chunks_and_keeps_it_only_when_its_MD5_matches(bool md5Matches)
+        /// <summary>A release whose attachment fails its MD5 check is dropped; the other releases of the pass are still downloaded and kept.</summary>
+        [Fact]
+        public void DoWork_downloads_each_release_in_chunks_and_keeps_those_whose_MD5_matches()
         {
             var file = new byte[70000];
             new Random(7).NextBytes(file);
-            _service.File = file;
-            _service.AttachId = md5Matches ? 11 : 12;
-            _service.Md5 = UpdateServiceListener.Md5Of(md5Matches ? file : new byte[1]);
+            var bad = new UpdateServiceListener.Release { AttachId = 12, File = file, Md5 = UpdateServiceListener.Md5Of(new byte[1]) };
+            var good = new UpdateServiceListener.Release { AttachId = 11, File = file, Md5 = UpdateServiceListener.Md5Of(file) };
+            _service.Releases.AddRange(new[] { bad, good });
             var station = _program.Station;
             station.Configure(_db.ServerName, "stub", "Station", _service.Uri);
 
             station.DoWork();
 
             var chunks = _service.Requests.Where(r => r.Contains("getupdatechunck")).ToList();
-            Assert.Equal(new[] { "&chunckposition=65536", "&chunckposition=70000" }, chunks.Select(r => r.Substring(r.IndexOf('&', r.IndexOf("attachid")))));
-            Assert.Equal(md5Matches ? file : null, station.StoredAttachment(_service.ReleaseId));
+            Assert.Equal(new[] { "12&chunckposition=65536", "12&chunckposition=70000", "11&chunckposition=65536", "11&chunckposition=70000" },
+                chunks.Select(r => r.Substring(r.IndexOf("attachid=") + 9)));
+            Assert.Null(station.StoredAttachment(bad.Id));
+            Assert.Equal(file, station.StoredAttachment(good.Id));
             Assert.EndsWith($"Initial Catalog=TSUS_db;Data Source={_db.ServerName}", (string)_db.Empresa("tsus_connection")[0]);
+        }
+
+        /// <summary>The self-update runs the installer of a newer release of the program once, and not that of the
+        /// release of the program's own version (005's AssemblyInfo).</summary>
+        [Theory]
+        [InlineData("1.0.0.0", 0)]
+        [InlineData("1.0.0.1", 1)]
+        public void The_self_update_runs_the_installer_only_of_a_newer_release(string version, int runs)
+        {
+            var mark = Path.Combine(_db.Server.DataFolder, "installed-" + version);
+            var installerDir = Path.Combine(Path.GetTempPath(), version);
+            if (Directory.Exists(installerDir)) Directory.Delete(installerDir, true);
+            var station = _program.Station;
+            station.Configure(_db.ServerName, "stub", "Station", _service.Uri);
+
+            station.SelfUpdate(version, mark);
+
+            Assert.Equal(runs > 0, Directory.Exists(installerDir));
+            for (var wait = 0; runs > 0 && !File.Exists(mark) && wait < 300; wait++) Thread.Sleep(100);
+            Assert.Equal(runs, File.Exists(mark) ? File.ReadAllLines(mark).Length : 0);
+            if (runs > 0) Directory.Delete(installerDir, true);
         }
 
         [Fact]
