@@ -4141,7 +4141,7 @@ CREATE TABLE [Créditos] (
 GO
 
 CREATE TABLE [Créditos Recebidos] (
-    [Synch_ID] uniqueidentifier NOT NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_Créditos Recebidos_Synch_ID] DEFAULT NEWID(),
     [IDGestao] int NULL,
     [Código] int NOT NULL DEFAULT 0,
     [CPF_CGC] nvarchar(max) NULL,
@@ -4163,7 +4163,7 @@ CREATE TABLE [Créditos Recebidos] (
 GO
 
 CREATE TABLE [CreditosRecebidos_CC] (
-    [Synch_ID] uniqueidentifier NOT NULL,
+    [Synch_ID] uniqueidentifier NOT NULL CONSTRAINT [DF_CreditosRecebidos_CC_Synch_ID] DEFAULT NEWID(),
     [DataHora_Movimento] datetime NULL,
     [Historico] nvarchar(max) NULL,
     [IDCaixa] int NULL,
@@ -4725,5 +4725,15 @@ ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsDevolucaoOuRetorno];
 ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsVenda];
 ALTER TABLE [S010_CFOP] ADD DEFAULT 0 FOR [S010_IsItensIgualCabecalho];
 ALTER TABLE [Grupos] ADD DEFAULT N'' FOR [MultiCaixa_Turnos];
+ALTER TABLE [Contas a Pagar] ADD CONSTRAINT [DF_Contas a Pagar_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [Movimentações em Vendas] ADD CONSTRAINT [DF_Movimentações em Vendas_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [T011_ImagemDosMeiosDePagtoUtilizados] ADD CONSTRAINT [DF_T011_ImagemDosMeiosDePagtoUtilizados_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [Contas a Receber] ADD CONSTRAINT [DF_Contas a Receber_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [Movimentações em Cartões de Crédito] ADD CONSTRAINT [DF_Movimentações em Cartões de Crédito_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [Movimentações em Cheques] ADD CONSTRAINT [DF_Movimentações em Cheques_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [Tanques] ADD CONSTRAINT [DF_Tanques_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [L023_Descarga_MedidorTanque] ADD CONSTRAINT [DF_L023_Descarga_MedidorTanque_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [Lista Entradas Combustíveis] ADD CONSTRAINT [DF_Lista Entradas Combustíveis_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
+ALTER TABLE [Movimentações em Vendas - Automação] ADD CONSTRAINT [DF_Movimentações em Vendas - Automação_Synch_ID] DEFAULT NEWID() FOR [Synch_ID];
 GO
 
