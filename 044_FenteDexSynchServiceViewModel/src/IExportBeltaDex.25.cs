@@ -26,7 +26,7 @@ namespace FenteDex.SynchService.ViewModel {
             // separate database round trip from the rows returned on line 31; rows stamped or
             // inserted between the two reads can make the id list and the returned records
             // disagree.
-            List<cd<Guid, int, string, decimal?, decimal?, int?>> credc = (from b in cred select new cd<Guid, int, string, decimal?, decimal?, int?>(b.Synch_ID, b.Código, b.CPF_CGC, b.Valor_Prazo, b.Valor_Vista, b.IDGestao)).ToList();
+            List<cd<Guid, int, string, decimal?, decimal?, int?>> credc = (from b in cred.AsEnumerable() select new cd<Guid, int, string, decimal?, decimal?, int?>(b.Synch_ID, b.Código, b.CPF_CGC, b.Valor_Prazo, b.Valor_Vista, b.IDGestao)).ToList();
             foreach(cd<Guid, int, string, decimal?, decimal?, int?> s in credc) {
                 // Every id, the last one included, is followed by Base.ConstDelSynch, so the
                 // string always ends with the delimiter. For two rows the result is "id1" +

@@ -246,7 +246,7 @@ namespace FenteDex.SynchService.ViewModel
 
                             ResultServiceInfo send = new ResultServiceInfo { ConnectionStringName = "DBModel" + _entityName, Result = listReturn };
                             // Executar os métodos de chamadas dos serviços
-                            RestHelper.PostResponse<ResultServiceInfo>(fileConfig.SettingRpWsExport, Enumerator.GetWS((EnumSynch)enumSynchKey), send, "", false);
+                            RestHelper.PostResponse<ResultServiceInfo>(fileConfig.SettingRpWsExport, Enumerator.GetWS((EnumSynch)enumSynchKey), send, "", false, IsThrowError: true);
 
                             record.Passo2 = "S";
                             // Stamping happens only after the post returned without throwing, so

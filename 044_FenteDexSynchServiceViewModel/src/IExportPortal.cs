@@ -247,7 +247,7 @@ namespace FenteDex.SynchService.ViewModel
 
                             // The endpoint comes from the enum entry of this table. Passo2 is set
                             // only after the post returns without an exception.
-                            RestHelper.PostResponse<dynamic>(fileConfig.SettingWsExport, ((EnumSynch)intLoop).GetWS(), genericList, TokenAccess.access_token);
+                            RestHelper.PostResponse<dynamic>(fileConfig.SettingWsExport, ((EnumSynch)intLoop).GetWS(), genericList, TokenAccess.access_token, IsThrowError: true);
 
                             print.Passo2 = "S";
 
@@ -685,7 +685,7 @@ namespace FenteDex.SynchService.ViewModel
                     VersaoTSPS = string.Format(Assembly.GetExecutingAssembly().GetName().Version.ToString())
                 };
 
-                RestHelper.PostResponse<dynamic>("http://portal-admin.example/webapi-admin", "/api/TechAdmin/PortalLog", fenteDexUpdatePortal, "");
+                RestHelper.PostResponse<dynamic>(fileConfig.SettingWsPortalAdmin, "/api/TechAdmin/PortalLog", fenteDexUpdatePortal, "");
 
                 Log.WriteEntry("Informações atualizadas com sucesso via WEBSERVICE", EventLogEntryType.Information);
             }

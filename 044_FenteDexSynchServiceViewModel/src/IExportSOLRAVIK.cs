@@ -28,7 +28,7 @@ namespace FenteDex.SynchService.ViewModel
             {
                 // Builds the list from consecutive indices up to the number of defined values.
                 var list = new List<Enum>();
-                for (var i = 0; i < System.Enum.GetValues(typeof(EnumSynch)).Length; i++)
+                foreach (int i in System.Enum.GetValues(typeof(EnumSynch)))
                     list.Add((EnumSynch)i);
                 return list;
             }
@@ -174,7 +174,7 @@ namespace FenteDex.SynchService.ViewModel
                 Resources.CreatePath(PathIds, isDelete: true);
                 #endregion
 
-                for (var i = 0; i < System.Enum.GetValues(typeof(EnumSynch)).Length; i++)
+                foreach (int i in System.Enum.GetValues(typeof(EnumSynch)))
                 {
                     System.Collections.IList list = null;
                     var strIds = string.Empty;
@@ -203,7 +203,7 @@ namespace FenteDex.SynchService.ViewModel
                                 report.Passo1 = "S";
                             }
 
-                            var resp = RestHelper.PostResponse<object>(fileConfig.SettingRpWsExport, ((EnumSynch)i).GetWS(), list, Resources.TokenAccess.access_token, false);
+                            var resp = RestHelper.PostResponse<object>(fileConfig.SettingRpWsExport, ((EnumSynch)i).GetWS(), list, Resources.TokenAccess.access_token, false, IsThrowError: true);
 
                             report.Passo2 = "S";
 
@@ -334,7 +334,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             var querySynch = new StringBuilder();
 
-            for (var i = 0; i < System.Enum.GetValues(typeof(EnumSynch)).Length; i++)
+            foreach (int i in System.Enum.GetValues(typeof(EnumSynch)))
             {
                 // Types flagged by GetIsAddTgrDel get the delete-and-update trigger with a filter.
                 // Other types with a trigger name get only the update trigger.
@@ -370,7 +370,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             var querySynch = new StringBuilder();
 
-            for (var i = 0; i < System.Enum.GetValues(typeof(EnumSynch)).Length; i++)
+            foreach (int i in System.Enum.GetValues(typeof(EnumSynch)))
             {
                 // Types without a table name are skipped, so no script line is produced for them.
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
@@ -392,7 +392,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             var querySynch = new StringBuilder();
 
-            for (var i = 0; i < System.Enum.GetValues(typeof(EnumSynch)).Length; i++)
+            foreach (int i in System.Enum.GetValues(typeof(EnumSynch)))
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
@@ -414,7 +414,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             var querySynch = new StringBuilder();
 
-            for (var i = 0; i < System.Enum.GetValues(typeof(EnumSynch)).Length; i++)
+            foreach (int i in System.Enum.GetValues(typeof(EnumSynch)))
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
@@ -435,7 +435,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             var query = new StringBuilder();
 
-            for (var i = 0; i < System.Enum.GetValues(typeof(EnumSynch)).Length; i++)
+            foreach (int i in System.Enum.GetValues(typeof(EnumSynch)))
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTrigger()))
                 {
@@ -450,7 +450,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             var query = new StringBuilder();
 
-            for (var i = 0; i < System.Enum.GetValues(typeof(EnumSynch)).Length; i++)
+            foreach (int i in System.Enum.GetValues(typeof(EnumSynch)))
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
@@ -464,7 +464,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             var query = new StringBuilder();
 
-            for (var i = 0; i < System.Enum.GetValues(typeof(EnumSynch)).Length; i++)
+            foreach (int i in System.Enum.GetValues(typeof(EnumSynch)))
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {

@@ -36,6 +36,7 @@ namespace FenteDex.SynchService.ViewModel
             SettingWsPassword = file.Setting_WSPassword;
             SettingWsDateInitial = file.Setting_WSDateInitial;
             SettingWsTankTracker = file.Setting_WsTankTracker;
+            SettingWsPortalAdmin = file.Setting_WSPortalAdmin;
         }
 
         public string CredentialServer { get; set; }
@@ -68,6 +69,7 @@ namespace FenteDex.SynchService.ViewModel
         public string SettingWsPassword { get; set; }
         public DateTime SettingWsDateInitial { get; set; }
         public bool SettingWsTankTracker { get; set; }
+        public string SettingWsPortalAdmin { get; set; }
 
         public bool IsValidCredential => !string.IsNullOrEmpty(CredentialServer) && !string.IsNullOrEmpty(CredentialDataBase)
             && !string.IsNullOrEmpty(CredentialUserId) && !string.IsNullOrEmpty(CredentialPassword);

@@ -8,6 +8,12 @@ using FenteDex.Framework.InfraStandard.Commons.Extensions;
 
 namespace FenteDex.Framework.Infra.Helpers
 {
+	/// <summary>
+	/// PostResponse is a copy of 018's RestHelperTechAdm.PostResponse (first commit) that stays a copy:
+	/// that one reads the reply as XML (XmlSerializer), while these callers get JSON (048's replies;
+	/// the replication service's ResultServiceInfo, whose IList XmlSerializer cannot read).
+	/// Addresses are joined with FormatURL: Path.Combine drops the host when the method starts with "/".
+	/// </summary>
 	public static class RestHelper
 	{
 		/// <summary>
@@ -25,7 +31,7 @@ namespace FenteDex.Framework.Infra.Helpers
 		{
 			try
 			{
-				var request = (HttpWebRequest)WebRequest.Create(Path.Combine(serveruri, service) + parameters);
+				var request = (HttpWebRequest)WebRequest.Create(serveruri.FormatURL(service) + parameters);
 				request.UserAgent = "FenteDex.App";
 				request.Accept = "application/json";
 
@@ -76,7 +82,7 @@ namespace FenteDex.Framework.Infra.Helpers
 				bytes = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(value, settings));
 			}
 
-			var url = Path.Combine(serveruri, service);
+			var url = serveruri.FormatURL(service);
 			var request = (HttpWebRequest)WebRequest.Create(string.Format(url, service));
 
 			request.UserAgent = "FenteDex.App";

@@ -188,5 +188,14 @@ namespace FenteDex.SynchService.ViewModel.Properties
             get { return ((bool)(this["Setting_WsTankTracker"])); }
             set { this["Setting_WsTankTracker"] = value; }
         }
+
+        /// <summary>The portal-admin web API that receives the Portal export's status (PortalLog).</summary>
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://portal-admin.example/webapi-admin")]
+        public string Setting_WSPortalAdmin
+        {
+            get { return ((string)(this["Setting_WSPortalAdmin"])); }
+            set { this["Setting_WSPortalAdmin"] = value; }
+        }
     }
 }

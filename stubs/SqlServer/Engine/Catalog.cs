@@ -311,6 +311,9 @@ namespace FenteDex.Stubs.SqlServer
             if (gen.Catalog.Count == 0) return;
             if (!st.CatalogReady)
             {
+                // The tables some views read exist (empty) from the start: SQLite checks every view when a column is dropped.
+                CatalogTable(st, "sys.databases");
+                CatalogTable(st, "sys.master_files");
                 foreach (var v in CatalogViews) Exec(st, "CREATE TEMP VIEW IF NOT EXISTS " + v);
                 st.CatalogReady = true;
             }

@@ -1,0 +1,4 @@
+using System.Runtime.InteropServices;
+
+// The product id the update service (048) knows this service by (FenteDex.SynchService): S043_ProductId and the releases SelftUpdate looks for.
+[assembly: Guid("c3760b37-05d4-4e29-b387-338ac721f2e7")]
