@@ -46,7 +46,7 @@ namespace FenteDex.SynchService.ModelPdv
             "T001_MeiosDePagtoUtilizadosNaECF.Códigos_de_Vendas", "T011_ImagemDosMeiosDePagtoUtilizados.Códigos_de_Vendas",
             "T012_ImagemDosMeiosDeTrocoUtilizados.Códigos_de_Vendas", "Créditos_Recebidos.Códigos_da_Gestão",
             "CreditosRecebidos_CC.Códigos_da_Gestão", "CreditosRecebidos_CC.CreditosRecebidos_ID",
-            "NotasFiscais_Movimentos.T009_Nfe_Retornos", "NotasFiscais_Movimentos.NotasFiscais_Clientes", "L023_Descarga_MedidorTanque.Tanques",
+            "NotasFiscais_Movimentos.T009_Nfe_Retornos", "NotasFiscais_Movimentos.NotasFiscais_Clientes", "Movimentações_em_Vendas___Automação.Bombas", "L023_Descarga_MedidorTanque.Tanques",
             "Lista_Entradas_Combustíveis.Tanques", "Lista_Entradas_Combustíveis.Produtos"
         };
 
@@ -79,6 +79,7 @@ namespace FenteDex.SynchService.ModelPdv
             modelBuilder.Entity<CreditosRecebidos_CC>().HasOptional(e => e.CreditosRecebidos_ID).WithMany().HasForeignKey(e => e.IDCredito);
             modelBuilder.Entity<NotasFiscais_Movimentos>().HasOptional(e => e.T009_Nfe_Retornos).WithRequired();
             modelBuilder.Entity<NotasFiscais_Movimentos>().HasOptional(e => e.NotasFiscais_Clientes).WithMany().HasForeignKey(e => e.Codigo_Cliente);
+            modelBuilder.Entity<Movimentações_em_Vendas___Automação>().HasOptional(e => e.Bombas).WithMany().HasForeignKey(e => e.Bomba);
             modelBuilder.Entity<L023_Descarga_MedidorTanque>().HasOptional(e => e.Tanques).WithMany().HasForeignKey(e => e.L023_IDTanque);
             modelBuilder.Entity<Lista_Entradas_Combustíveis>().HasOptional(e => e.Tanques).WithMany().HasForeignKey(e => e.Tanque);
             modelBuilder.Entity<Lista_Entradas_Combustíveis>().HasOptional(e => e.Produtos).WithMany().HasForeignKey(e => e.IDProduto);
