@@ -1,3 +1,7 @@
+// PostResponse is a copy of 018's RestHelperTechAdm.PostResponse (first commit) that stays a copy: that one
+// reads the reply as XML (XmlSerializer), while these callers get JSON (048's replies; the replication
+// service's ResultServiceInfo, whose IList XmlSerializer cannot read). Addresses are joined with FormatURL:
+// Path.Combine drops the host when the method starts with "/".
 using Newtonsoft.Json;
 using System;
 using System.IO;
@@ -8,12 +12,6 @@ using FenteDex.Framework.InfraStandard.Commons.Extensions;
 
 namespace FenteDex.Framework.Infra.Helpers
 {
-	/// <summary>
-	/// PostResponse is a copy of 018's RestHelperTechAdm.PostResponse (first commit) that stays a copy:
-	/// that one reads the reply as XML (XmlSerializer), while these callers get JSON (048's replies;
-	/// the replication service's ResultServiceInfo, whose IList XmlSerializer cannot read).
-	/// Addresses are joined with FormatURL: Path.Combine drops the host when the method starts with "/".
-	/// </summary>
 	public static class RestHelper
 	{
 		/// <summary>
