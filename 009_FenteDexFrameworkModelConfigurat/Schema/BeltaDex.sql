@@ -4157,8 +4157,7 @@ CREATE TABLE [Créditos Recebidos] (
     [Valor_Depósito] decimal(18,2) NULL,
     [Valor_Dinheiro] decimal(18,2) NULL,
     [Valor_Prazo] decimal(18,2) NULL,
-    [Valor_Vista] decimal(18,2) NULL,
-    CONSTRAINT [PK_Créditos Recebidos] PRIMARY KEY ([Synch_ID])
+    [Valor_Vista] decimal(18,2) NULL
 );
 GO
 
@@ -4173,8 +4172,7 @@ CREATE TABLE [CreditosRecebidos_CC] (
     [IDECF] int NULL,
     [IDMovimento] int NULL,
     [Tipo] nvarchar(max) NULL,
-    [Valor] decimal(18,2) NULL,
-    CONSTRAINT [PK_CreditosRecebidos_CC] PRIMARY KEY ([Synch_ID])
+    [Valor] decimal(18,2) NULL
 );
 GO
 
