@@ -571,7 +571,7 @@ namespace FenteDex.Services.Dfe.Communication
                 Servico = "INUTILIZAR",
                 UF = GetUfEmpresa.C005_ID.ToString(),
                 Ano = parameters.T008.T008_DataHora.ToString("yy"),
-                CNPJ = parameters.T008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ.RemoveIlegalChars(),
+                CNPJ = GetEmpresa.CNPJ.RemoveIlegalChars(),
                 Modelo = parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Modelo,
                 Serie = parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Serie,
                 NFInicial = parameters.T008.NotasFiscais_Movimentos.Numero_Nota_Fiscal.ToString(),
@@ -582,9 +582,8 @@ namespace FenteDex.Services.Dfe.Communication
             sb.Append("ID");
             sb.Append(GetUfEmpresa.C005_ID.ToString());
             sb.Append(parameters.T008.T008_DataHora.ToString("yy"));
-            // The CNPJ in the Id must be the same one set in Dados.CNPJ above. Both come from the
-            // client record of the movement, after illegal characters are removed.
-            sb.Append(parameters.T008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ.RemoveIlegalChars());
+            // The CNPJ in the Id must be the same one set in Dados.CNPJ above: the issuer's.
+            sb.Append(eNFeInutiliza.Dados.CNPJ);
             sb.Append(parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Modelo);
             // The serie is padded to 3 digits and each number to 9. Example: UF 35, year "24", a
             // 14-digit CNPJ, model "55", serie 1 and number 123 give "ID3524" + CNPJ +

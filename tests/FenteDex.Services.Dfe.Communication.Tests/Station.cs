@@ -61,16 +61,28 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 (enum_DFe_ServicosSefaz.nferetautorizacao, "NFeRetAutorizacao4", "NFeRetAutorizacao4"),
                 (enum_DFe_ServicosSefaz.Evento, "NFeRecepcaoEvento4", "NFeRecepcaoEvento4"),
                 (enum_DFe_ServicosSefaz.ConsultaProtocolo, "NFeConsultaProtocolo4", "NFeConsultaProtocolo4"),
+                (enum_DFe_ServicosSefaz.Inutilizacao, "NFeInutilizacao4", "NFeInutilizacao4"),
             })
                 foreach (var modelo in new[] { "55", "65" })
-                    context.S050_ServicosSefaz.Add(new S050_ServicosSefaz
-                    {
-                        S050_UF = "41", S050_Modelo = modelo, S050_Ambiente = 2, S050_Servico = servico.ToString(), S050_VersaoLayout = "4.00",
-                        S050_Url = $"http://127.0.0.1:{sefazPort}/ws/{path}.asmx", S050_TargetNS = $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}",
-                        S050_SoapAction = $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}/nfe{ns.Replace("NFe", "").Replace("4", "")}", S050_HasHeader = false
-                    });
+                    Servico(context, sefazPort, servico, modelo, "41", "4.00", path, $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, "55", "91", "1.01", "NFeDistribuicaoDFe", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeDistribuicaoDFe");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.CONSULTA_CADASTRO_CONTRIBUINTE, "55", "41", "2.00", "CadConsultaCadastro4", "http://www.portalfiscal.inf.br/nfe/wsdl/CadConsultaCadastro4");
+            foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.cte_recepcao_sinc, "CTeRecepcaoSincV4"), (enum_DFe_ServicosSefaz.cte_consultadfe, "CTeConsultaV4"),
+                (enum_DFe_ServicosSefaz.cte_recepcaoevento, "CTeRecepcaoEventoV4"), (enum_DFe_ServicosSefaz.cte_statusservico, "CTeStatusServicoV4") })
+                Servico(context, sefazPort, servico, "57", "41", "4.00", path, $"http://www.portalfiscal.inf.br/cte/wsdl/{path}");
+            foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.Autorizacao, "MDFeRecepcaoSinc"), (enum_DFe_ServicosSefaz.ConsultaProtocolo, "MDFeConsulta"),
+                (enum_DFe_ServicosSefaz.Evento, "MDFeRecepcaoEvento"), (enum_DFe_ServicosSefaz.StatusServico, "MDFeStatusServico") })
+                Servico(context, sefazPort, servico, "58", "41", "3.00", path, $"http://www.portalfiscal.inf.br/mdfe/wsdl/{path}");
             context.SaveChanges();
         }
+
+        /// <summary>A SEFAZ service of the local table (S050) at the stand-in.</summary>
+        private static void Servico(ContextModel context, int port, enum_DFe_ServicosSefaz servico, string modelo, string uf, string versao, string path, string ns) =>
+            context.S050_ServicosSefaz.Add(new S050_ServicosSefaz
+            {
+                S050_UF = uf, S050_Modelo = modelo, S050_Ambiente = 2, S050_Servico = servico.ToString(), S050_VersaoLayout = versao,
+                S050_Url = $"http://127.0.0.1:{port}/ws/{path}.asmx", S050_TargetNS = ns, S050_SoapAction = ns + "/" + path, S050_HasHeader = false
+            });
 
         /// <summary>An A1 certificate of the company (CNPJ in the subject), as the tests make it.</summary>
         private static X509Certificate2 SelfSignedA1()
