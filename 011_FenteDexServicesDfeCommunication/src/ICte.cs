@@ -248,7 +248,7 @@ public class ICte : ServiceController, IService
                     // A missing protocol maps to status 0, which falls through every rejection
                     // branch below.
                     var status = protCte == null ? 0 : int.Parse(protCte.infProt.CodigoStatus);
-                    var motivo = protCte == null ? string.Empty : Parameters.CTe_Fiscal.Envio.Objeto_Xml.Protocolo.infProt.Resposta;
+                    var motivo = protCte == null ? string.Empty : protCte.infProt.Resposta;
                     var chave = protCte == null ? string.Empty : protCte.infProt.ChaveAcesso;
 
                     // Positions 6–19 of the access key hold the issuer's 14-digit CNPJ. A protocol

@@ -121,7 +121,7 @@ namespace Sefaz
             var ns = cons.Name.Namespace;
             var tpAmb = V(cons, "tpAmb");
             var cUF = V(cons, "cUF") ?? V(cons, "cUFAutor");
-            var ok = (tpAmb == "1" || tpAmb == "2") && V(cons, "xServ") == "STATUS" && (ns == Mdfe || cUF?.Length == 2);
+            var ok = (tpAmb == "1" || tpAmb == "2") && V(cons, "xServ") == "STATUS" && (ns != Nfe || cUF?.Length == 2);
             return Ret(cons,
                 new XElement(ns + "tpAmb", tpAmb), new XElement(ns + "verAplic", VerAplic),
                 new XElement(ns + "cStat", ok ? "107" : "215"),

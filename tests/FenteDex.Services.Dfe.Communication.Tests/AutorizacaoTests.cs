@@ -79,8 +79,8 @@ namespace FenteDex.Services.Dfe.Communication.Tests
 
         }
 
-        /// <summary>Runs the service's Manager until the condition holds (at most 60 s), failing on a request error.</summary>
-        internal static T RunManagerUntil<T>(Func<ContextModel, T> found, int idNf) where T : class
+        /// <summary>Runs the service's Manager until the condition holds (at most 60 s), failing on a request error if asked.</summary>
+        internal static T RunManagerUntil<T>(Func<ContextModel, T> found, int idNf, bool failOnError = true) where T : class
         {
             var manager = new Manager(false);
             manager.StartTask();
@@ -94,7 +94,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                     var result = found(context);
                     if (result != null) return result;
                     var erro = context.T008_Nfe_Solicitacoes.AsNoTracking().Where(t => t.T008_IDNF == idNf).Select(t => t.T008_MensagemErro).FirstOrDefault();
-                    Assert.True(string.IsNullOrEmpty(erro), erro);
+                    Assert.True(!failOnError || string.IsNullOrEmpty(erro), erro);
                 }
                 return null;
             }

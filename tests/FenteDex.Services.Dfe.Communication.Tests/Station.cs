@@ -50,7 +50,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             context.Empresa.Add(new Empresa
             {
                 IDEmpresa = Guid.NewGuid(), Data_Expiração = "31/12/2030", NFeInfo = "0", Contador_EMail = "",
-                RazaoSocial = "Posto Teste Ltda", CNPJ = "11.222.333/0001-81", Endereco = "Av. Sete de Setembro", Numero = "100",
+                RazaoSocial = "Posto Teste Ltda", Fantasia = "Posto Teste", InscricaoEstadual = "1234567890", CRT = "3", CNPJ = "11.222.333/0001-81", Endereco = "Av. Sete de Setembro", Numero = "100",
                 Bairro = "Centro", CEP = "80060070", Cidade = "Curitiba", UF = "PR", NumeroTelefone = "4130000000", LastUpdate_ID = 1043,
                 DigitalCertificate = Certificate.Export(X509ContentType.Pfx, "1234"), DigitalCertificate_Senha = "1234"
             });
@@ -68,10 +68,10 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             Servico(context, sefazPort, enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, "55", "91", "1.01", "NFeDistribuicaoDFe", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeDistribuicaoDFe");
             Servico(context, sefazPort, enum_DFe_ServicosSefaz.CONSULTA_CADASTRO_CONTRIBUINTE, "55", "41", "2.00", "CadConsultaCadastro4", "http://www.portalfiscal.inf.br/nfe/wsdl/CadConsultaCadastro4");
             foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.cte_recepcao_sinc, "CTeRecepcaoSincV4"), (enum_DFe_ServicosSefaz.cte_consultadfe, "CTeConsultaV4"),
-                (enum_DFe_ServicosSefaz.cte_recepcaoevento, "CTeRecepcaoEventoV4"), (enum_DFe_ServicosSefaz.cte_statusservico, "CTeStatusServicoV4") })
+                (enum_DFe_ServicosSefaz.cte_recepcaoevento, "CTeRecepcaoEventoV4"), (enum_DFe_ServicosSefaz.cte_statusservico, "CTeStatusServicoV4"), (enum_DFe_ServicosSefaz.cte_qrcode, "CTeQRCode") })
                 Servico(context, sefazPort, servico, "57", "41", "4.00", path, $"http://www.portalfiscal.inf.br/cte/wsdl/{path}");
             foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.Autorizacao, "MDFeRecepcaoSinc"), (enum_DFe_ServicosSefaz.ConsultaProtocolo, "MDFeConsulta"),
-                (enum_DFe_ServicosSefaz.Evento, "MDFeRecepcaoEvento"), (enum_DFe_ServicosSefaz.StatusServico, "MDFeStatusServico") })
+                (enum_DFe_ServicosSefaz.Evento, "MDFeRecepcaoEvento"), (enum_DFe_ServicosSefaz.StatusServico, "MDFeStatusServico"), (enum_DFe_ServicosSefaz.QRCode, "MDFeQRCode") })
                 Servico(context, sefazPort, servico, "58", "41", "3.00", path, $"http://www.portalfiscal.inf.br/mdfe/wsdl/{path}");
             context.SaveChanges();
         }

@@ -1,0 +1,61 @@
+using FenteDex.Framework.CommonsBase;
+using FenteDex.Framework.InfraStandard.Model;
+using FenteDex.Framework.Model;
+using Microsoft.EntityFrameworkCore;
+using Xunit;
+
+namespace FenteDex.Services.Dfe.Communication.Tests
+{
+    [Collection("Station")]
+    public class CteTests
+    {
+        private readonly Station _station;
+
+        public CteTests(Station station) => _station = station;
+
+        /// <summary>
+        /// A road freight of the station (CT-e, model 57) queued for authorization: the Manager
+        /// builds the CT-e 4.00, validates it against 031's schema, signs and sends it zipped to
+        /// the synchronous service, and the SEFAZ authorizes it.
+        /// </summary>
+        [Fact]
+        public void Manager_SendsAQueuedCTe_AndTheSefazAuthorizesIt()
+        {
+            const int idNf = 601;
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "57", Descrição = "CT-e", Modelo = "57", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
+                if (!context.S010_CFOP.Any(c => c.S010_ID == "5.353")) context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.353", S010_Descricao = "Prestacao de servico de transporte", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true });
+                var cliente = new NotasFiscais_Clientes
+                {
+                    RazaoSocial = "Transportes Exemplo Ltda", CPF_CNPJ = "11.444.777/0001-61", IE = "ISENTO", Endereco = "Rua XV de Novembro", Numero = "10",
+                    Bairro = "Centro", CEP = "80020310", Municipio = "Curitiba", UF = "PR", Telefone = "4133334444", EMail = "", Complemento = ""
+                };
+                var movimento = new NotasFiscais_Movimentos
+                {
+                    NotasFiscais_Clientes = cliente, Codigo = idNf, Codigo_Modelo = "57", Numero_Nota_Fiscal = idNf, DataHora_Movimento = DateTime.Now, S010_ID = "5.353",
+                    CodigoAleatorio = "23456789", Finalidade = 0, IsEmissaoPropria = true, ValorFrete = 300, ValorTotalDaNota = 300, ValorBaseDeCalculoDoICMS = 300, ValorDoICMS = 36
+                };
+                context.NotasFiscais_Movimentos.Add(movimento);
+                context.T023_CTe.Add(new T023_CTe
+                {
+                    NotasFiscais_Movimentos = movimento, T022_CT_Modal = new T022_CT_Modal { T022_IDModal = 1, T022_Data = DateTime.Today, T022_Rodoviario_Rntc = "12345678" }, T023_Uf_Emissao = "PR", T023_Municipio_Emissao = "Curitiba", T023_Uf_InicioServico = "PR", T023_Municipio_InicioServico = "Curitiba",
+                    T023_Uf_FinalServico = "PR", T023_Municipio_FinalServico = "Curitiba", T023_IDServico = 0, T023_IsRecebedorRetira = false, T023_DetalheRetirada = "",
+                    T023_IsIndicadorCteGlobalizado = false, T023_Tomador_ID = "3 - Destinatario", T023_Tomador_Indicador = "9 - Nao contribuinte", T023_PrevisaoData = 0, T023_PrevisaoHora = 0,
+                    T023_Servicos_CstIcms = "00 - ICMS Normal", T023_Servicos_Aliq_Icms = 12, T023_Servicos_Aliq_ReducaoBc = 0,
+                    T023_Normal_ProdutoPredominante = "OLEO DIESEL", T023_Normal_ValorCarga = 5000
+                });
+                context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes { T008_IDNF = idNf, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "57" });
+                context.SaveChanges();
+            }
+
+            // Storing the authorized CT-e draws its QR image (QRCode.cs, System.Drawing), a host limit here:
+            // the job is followed up to the SEFAZ's authorization of the key the request carries.
+            var chave = AutorizacaoTests.RunManagerUntil(context => _station.Sefaz.Autorizadas.Keys.ToArray().FirstOrDefault(k => k.Substring(20, 2) == "57"), idNf, false);
+
+            Assert.NotNull(chave);
+            Assert.Equal(Station.Cnpj, chave.Substring(6, 14));
+            Assert.Equal(idNf, int.Parse(chave.Substring(25, 9)));
+        }
+    }
+}
