@@ -772,6 +772,7 @@ namespace FenteDex.Services.Dfe.Communication
                     switch ((Nfe_Status_SolicitacaoRetorno)t008.T008_Tipo)
                     {
                         case Nfe_Status_SolicitacaoRetorno.Cancelar:
+                        case (Nfe_Status_SolicitacaoRetorno)enum_BeltaDex_T008.Evento_Encerramento:
                         case Nfe_Status_SolicitacaoRetorno.EPEC:
                         case Nfe_Status_SolicitacaoRetorno.Pedido_Status_Sefaz:
                             Svc_Eventos(context, t008);

@@ -41,7 +41,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == "55"))
                     context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "55", Descrição = "NF-e", Modelo = "55", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
                 if (!context.C003_UnidadesDeMedida.Any()) context.C003_UnidadesDeMedida.Add(new C003_UnidadesDeMedida { C003_Unidade = "UN", C003_Descricao = "Unidade" });
-                if (!context.S010_CFOP.Any()) context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102", S010_Descricao = "Venda de mercadoria adquirida de terceiros", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true, S010_IsPermitidoParaNFCe = true });
+                if (!context.S010_CFOP.Any(c => c.S010_ID == "5.102")) context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102", S010_Descricao = "Venda de mercadoria adquirida de terceiros", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true, S010_IsPermitidoParaNFCe = true });
                 if (!context.Produtos.Any()) context.Produtos.Add(new Produtos
                 {
                     Codigo = "100", Descrição = "OLEO LUBRIFICANTE 1L", Unidade = "UN", NCM = "27101932", CEST = "0600700", CodigoDeBarra = "SEM GTIN",
