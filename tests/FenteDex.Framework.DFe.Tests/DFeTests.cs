@@ -167,6 +167,29 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.Equal("135240000012345", again.Protocolo.Single().infProt.Protocolo);
         }
 
+        /// <summary>
+        /// The shipped schemas the service validates against before sending: each accepts the request
+        /// the service writes and rejects it once a required element is gone.
+        /// </summary>
+        [Theory]
+        [InlineData("inutNFe_v4.00", Documento.NFe, "<inutNFe versao=\"4.00\" xmlns=\"http://www.portalfiscal.inf.br/nfe\"><infInut Id=\"ID41261122233300018155001000000503000000503\"><tpAmb>2</tpAmb><xServ>INUTILIZAR</xServ><cUF>41</cUF><ano>26</ano><CNPJ>11222333000181</CNPJ><mod>55</mod><serie>1</serie><nNFIni>503</nNFIni><nNFFin>503</nNFFin><xJust>Numero pulado por falha</xJust></infInut>{0}</inutNFe>", "<xJust>Numero pulado por falha</xJust>")]
+        [InlineData("distDFeInt_v1.01", Documento.NFe, "<distDFeInt versao=\"1.01\" xmlns=\"http://www.portalfiscal.inf.br/nfe\"><tpAmb>2</tpAmb><cUFAutor>41</cUFAutor><CNPJ>11222333000181</CNPJ><distNSU><ultNSU>000000000000000</ultNSU></distNSU></distDFeInt>", "<CNPJ>11222333000181</CNPJ>")]
+        [InlineData("consReciNFe_v4.00", Documento.NFe, "<consReciNFe versao=\"4.00\" xmlns=\"http://www.portalfiscal.inf.br/nfe\"><tpAmb>2</tpAmb><nRec>410000000000001</nRec></consReciNFe>", "<nRec>410000000000001</nRec>")]
+        [InlineData("cte_v4.00", Documento.CTe, "<CTe xmlns=\"http://www.portalfiscal.inf.br/cte\"><infCte versao=\"4.00\" Id=\"CTe41261211222333000181570010000006011234567890\"><ide /></infCte>{0}</CTe>", "{0}")]
+        [InlineData("consStatServCTe_v4.00", Documento.CTe, "<consStatServCte versao=\"4.00\" xmlns=\"http://www.portalfiscal.inf.br/cte\"><tpAmb>2</tpAmb><xServ>STATUS</xServ></consStatServCte>", "<tpAmb>2</tpAmb>")]
+        [InlineData("eventoCTe_v4.00", Documento.CTe, "<eventoCTe versao=\"4.00\" xmlns=\"http://www.portalfiscal.inf.br/cte\"><infEvento Id=\"ID1101114126121122233300018157001000000601123456789000\"><cOrgao>41</cOrgao></infEvento>{0}</eventoCTe>", "{0}")]
+        [InlineData("mdfe_v3.00", Documento.MDFe, "<MDFe xmlns=\"http://www.portalfiscal.inf.br/mdfe\"><infMDFe versao=\"3.00\" Id=\"MDFe41261211222333000181580010000007011345678901\"><ide /></infMDFe>{0}</MDFe>", "{0}")]
+        [InlineData("consStatServMDFe_v3.00", Documento.MDFe, "<consStatServMDFe versao=\"3.00\" xmlns=\"http://www.portalfiscal.inf.br/mdfe\"><tpAmb>2</tpAmb><xServ>STATUS</xServ></consStatServMDFe>", "<xServ>STATUS</xServ>")]
+        [InlineData("eventoMDFe_v3.00", Documento.MDFe, "<eventoMDFe versao=\"3.00\" xmlns=\"http://www.portalfiscal.inf.br/mdfe\"><infEvento Id=\"ID1101124126121122233300018158001000000701134567890101\"><cOrgao>41</cOrgao></infEvento>{0}</eventoMDFe>", "{0}")]
+        public void Shipped_schema_accepts_the_request_and_rejects_a_missing_element(string schema, Documento doc, string xml, string required)
+        {
+            const string signature = "<Signature xmlns=\"http://www.w3.org/2000/09/xmldsig#\"><SignedInfo /></Signature>";
+            var set = XmlTools.GetXmlSchemaSet(schema, doc);
+
+            Assert.True(InfraStandard.Commons.XmlHandler.Validate(string.Format(xml, signature), set));
+            Assert.ThrowsAny<Exception>(() => InfraStandard.Commons.XmlHandler.Validate(string.Format(xml.Replace(required, ""), signature), set));
+        }
+
         private static NFeProc_Root Utils_UnSerializer(string xml)
         {
             var ser = new System.Xml.Serialization.XmlSerializer(typeof(NFeProc_Root));
