@@ -2,8 +2,10 @@ using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using FenteDex.DigitalWalletClient.App;
 using FenteDex.Framework.DigitalWallet;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Commons.Exceptions;
 using FenteDex.Framework.InfraStandard.Proxy;
 using FenteDex.Stubs.PixBank;
 using Xunit;
@@ -35,7 +37,7 @@ namespace FenteDex.Framework.DigitalWallet.Tests
             {
                 new Proxy_CartoesCD
                 {
-                    Codigo = 7, Descrição = "PIX BB", OperadoraDigital = (int)enum_DW_Operadoras.Pix,
+                    Codigo = 7, Descrição = "PIX BB", OperadoraDigital = (int)enum_DW_Operadoras.pix,
                     Contas_Correntes = new Proxy_ContasCorrentes
                     {
                         Banco = "001", ChavePix = "posto@example.com", ClientIdPix = "cliente", ClientSecretPix = "segredo",
@@ -50,7 +52,7 @@ namespace FenteDex.Framework.DigitalWallet.Tests
         public void Dispose() => _bank.Dispose();
 
         private Proxy_Transacoes Criar(decimal valor) =>
-            _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.Pix, eBanco = enum_DW_Bancos.Brasil, ValorLiquido = valor }, new Proxy_Push());
+            _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, eBanco = enum_DW_Bancos.Brasil, ValorLiquido = valor }, new Proxy_Push());
 
         private void Pagar(string txid)
         {
@@ -130,12 +132,58 @@ namespace FenteDex.Framework.DigitalWallet.Tests
         }
 
         [Fact]
+        public void ConsultaPeriodo_ListaOPixRecebidoNoPeriodo()
+        {
+            var log = Criar(15.00m);
+            Pagar(log.IDTransacao);
+            // As 013's list of transactions asks each operator for the period.
+            var transacao = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.Pix, eBanco = enum_DW_Bancos.Brasil };
+            _wallet.RefreshOperadora(transacao);
+
+            var pix = Assert.Single(_wallet.Consulta_Periodo(transacao, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)));
+
+            Assert.Equal(log.IDTransacao, pix.IDTransacao);
+            Assert.Equal(enum_DW_Status.Aprovado, pix.eStatus);
+            Assert.Equal(15.00m, pix.ValorLiquido);
+            Assert.Equal("Maria Souza", pix.Pagador);
+            Assert.StartsWith("E", pix.NSU);
+            Assert.Empty(_wallet.Consulta_Periodo(transacao, DateTime.Today.AddDays(-3), DateTime.Today.AddDays(-2)));
+        }
+
+        [Fact]
+        public void Criar_CobrancaRecusadaMostraOMotivoDoBanco()
+        {
+            // As 013's payment window: the operator is refreshed, then the charge is created.
+            var transacao = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.Pix, eBanco = enum_DW_Bancos.Brasil, ValorLiquido = 0m };
+            _wallet.RefreshOperadora(transacao);
+
+            var ex = Assert.Throws<DwException>(() => _wallet.Criar(transacao, null));
+
+            Assert.Contains("Mensagem: valor.original inválido", ex.Message);
+        }
+
+        [Fact]
+        public void Devolucao_CobrancaPagaDepoisDeFecharAJanelaEDevolvidaPelo004()
+        {
+            var log = Criar(9.90m);
+            // The window closed while the charge waited: 013 queues it as it stood, then the payer pays.
+            var item = new Proxy_ItemDevolucao { IdNsu = log.NSU, IdTransacao = log.IDTransacao, Data = log.DataHora, Valor = log.ValorLiquido, eIntegradora = log.eIntegradora, eOperadora = log.eOperadora, eBanco = log.eBanco };
+            Pagar(log.IDTransacao);
+
+            // 004's retry loop: the queued payment, then its cancellation.
+            var pgto = _wallet.Cancelar(item.GetTransacao(_wallet));
+
+            Assert.Equal(enum_DW_Status.Canceled, pgto.eStatus);
+            Assert.StartsWith("D", pgto.NSU_Cancelamento);
+        }
+
+        [Fact]
         public void Consulta_IdLegadoDe15DigitosRefazOTxidDoPdv()
         {
             var criado = Criar(7.00m);
             Pagar(criado.IDTransacao);
 
-            var log = _wallet.Consulta(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.Pix, eBanco = enum_DW_Bancos.Brasil, IDTransacao = criado.IDTransacao.Substring(20) });
+            var log = _wallet.Consulta(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, eBanco = enum_DW_Bancos.Brasil, IDTransacao = criado.IDTransacao.Substring(20) });
 
             Assert.Equal(criado.IDTransacao, log.IDTransacao);
             Assert.Equal(enum_DW_Status.Aprovado, log.eStatus);
