@@ -33,8 +33,8 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 Assert.False(context.T008_Nfe_Solicitacoes.Any(t => t.T008_IDNF == idNf && t.T008_Tipo == 0));
         }
 
-        /// <summary>An NF-e of one item (2 x 25.00, ICMS 18%) queued for authorization by CAIXA01.</summary>
-        internal static void SeedNFe(int idNf)
+        /// <summary>An NF-e of one item (2 x 25.00, ICMS 18%) to a customer, queued for authorization by CAIXA01.</summary>
+        internal static void SeedNFe(int idNf, string cnpjCliente = "11.444.777/0001-61")
         {
             using (var context = new ContextModel(new BaseController().ConnectionString))
             {
@@ -59,7 +59,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 });
                 var cliente = new NotasFiscais_Clientes
                 {
-                    RazaoSocial = "Transportes Exemplo Ltda", CPF_CNPJ = "11.444.777/0001-61", IE = "ISENTO", Endereco = "Rua XV de Novembro", Numero = "10",
+                    RazaoSocial = "Transportes Exemplo Ltda", CPF_CNPJ = cnpjCliente, IE = "ISENTO", Endereco = "Rua XV de Novembro", Numero = "10",
                     Bairro = "Centro", CEP = "80020310", Municipio = "Curitiba", UF = "PR", Telefone = "4133334444", EMail = "", Complemento = ""
                 };
                 context.NotasFiscais_Movimentos.Add(new NotasFiscais_Movimentos
