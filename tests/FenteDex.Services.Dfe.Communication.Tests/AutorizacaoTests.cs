@@ -16,17 +16,21 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         /// <summary>
         /// A sale of one item invoiced on an NF-e and queued for authorization (T008 type 0): the
         /// Manager picks the request up, builds and signs the document, the SEFAZ authorizes it,
-        /// and the protocol is kept in T009 while the request leaves the queue.
+        /// the protocol is kept in T009 while the request leaves the queue, and its DANFE (PDF) is
+        /// queued for printing (type 99).
         /// </summary>
         [Fact]
         public void Manager_AuthorizesAQueuedNFe_AndStoresTheProtocol()
         {
             const int idNf = 501;
-            SeedNFe(idNf);
+            SeedNFe(idNf, danfe: true);
 
-            var t009 = RunManagerUntil(context => context.T009_Nfe_Retornos.AsNoTracking().FirstOrDefault(t => t.T009_IDNF == idNf && t.T009_Protocolo != null), idNf);
+            var impressao = RunManagerUntil(context => context.T008_Nfe_Solicitacoes.AsNoTracking().FirstOrDefault(t => t.T008_IDNF == idNf && t.T008_Tipo == 99), idNf);
 
-            Assert.NotNull(t009);
+            Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(impressao.T008_Danfe, 0, 4));
+            T009_Nfe_Retornos t009;
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                t009 = context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf);
             Assert.True(_station.Sefaz.Autorizadas.TryGetValue(t009.T009_ChaveAcesso, out var autorizada));
             Assert.Equal(autorizada.nProt, t009.T009_Protocolo);
             using (var context = new ContextModel(new BaseController().ConnectionString))
@@ -34,12 +38,12 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         }
 
         /// <summary>An NF-e of one item (2 x 25.00, ICMS 18%) to a customer, queued for authorization by CAIXA01.</summary>
-        internal static void SeedNFe(int idNf, string cnpjCliente = "11.444.777/0001-61")
+        internal static void SeedNFe(int idNf, string cnpjCliente = "11.444.777/0001-61", bool danfe = false)
         {
             using (var context = new ContextModel(new BaseController().ConnectionString))
             {
                 if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == "55"))
-                    context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "55", Descrição = "NF-e", Modelo = "55", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
+                    context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "55", Descrição = "NF-e", Modelo = "55", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 1, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
                 if (!context.C003_UnidadesDeMedida.Any()) context.C003_UnidadesDeMedida.Add(new C003_UnidadesDeMedida { C003_Unidade = "UN", C003_Descricao = "Unidade" });
                 if (!context.S010_CFOP.Any(c => c.S010_ID == "5.102")) context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102", S010_Descricao = "Venda de mercadoria adquirida de terceiros", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true, S010_IsPermitidoParaNFCe = true });
                 if (!context.Produtos.Any()) context.Produtos.Add(new Produtos
@@ -72,7 +76,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 context.NotasFiscais_Itens.Add(new NotasFiscais_Itens { Codigo_NF = idNf, Codigo_Venda = 9000 + idNf });
                 context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes
                 {
-                    T008_IDNF = idNf, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "55"
+                    T008_IDNF = idNf, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "55", T008_IsPrintDANFE = danfe
                 });
                 context.SaveChanges();
             }

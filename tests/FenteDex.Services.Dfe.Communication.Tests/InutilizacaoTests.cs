@@ -25,7 +25,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             using (var context = new ContextModel(new BaseController().ConnectionString))
             {
                 if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == "55"))
-                    context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "55", Descrição = "NF-e", Modelo = "55", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
+                    context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "55", Descrição = "NF-e", Modelo = "55", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 1, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
                 context.NotasFiscais_Movimentos.Add(new NotasFiscais_Movimentos
                 {
                     Codigo = idNf, Codigo_Modelo = "55", Numero_Nota_Fiscal = idNf, DataHora_Movimento = DateTime.Now,

@@ -47,6 +47,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             using var context = new ContextModel(new BaseController().ConnectionString);
             context.C005_UF.Add(new C005_UF { C005_ID = 41, C005_Sigla = "PR", C005_Nome = "Parana", C005_NFCe_ValorMaximoPorNF = 200000, C005_NFCe_ValorMaximoSemIDCliente = 10000 });
             context.C002_Municipios.Add(new C002_Municipios { C002_GeoCodigo = "4106902", C002_Nome = "Curitiba", C002_UF = "PR" });
+            context.Configuracoes_do_PDV.Add(new Configuracoes_do_PDV { MensagemPromocional = "" });
             context.Empresa.Add(new Empresa
             {
                 IDEmpresa = Guid.NewGuid(), Data_Expiração = "31/12/2030", NFeInfo = "0", Contador_EMail = "",
