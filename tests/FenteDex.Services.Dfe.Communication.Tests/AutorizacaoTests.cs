@@ -37,13 +37,36 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 Assert.False(context.T008_Nfe_Solicitacoes.Any(t => t.T008_IDNF == idNf && t.T008_Tipo == 0));
         }
 
+        /// <summary>
+        /// An NFC-e (model 65) with the station's CSC (S084) queued for authorization: the Manager
+        /// builds it with its QR-code content and the SEFAZ authorizes it. (Storing it draws the QR
+        /// image, QRCode.cs with System.Drawing: a host limit here.)
+        /// </summary>
+        [Fact]
+        public void Manager_SendsAQueuedNFCe_AndTheSefazAuthorizesIt()
+        {
+            const int idNf = 505;
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                context.S084_SysCfg.Add(new S084_SysCfg { S084_Owner = "DFe", S084_Resource = "IdCSC", S084_Value = "000001" });
+                context.S084_SysCfg.Add(new S084_SysCfg { S084_Owner = "DFe", S084_Resource = "CodigoCSC", S084_Value = "0123456789ABCDEF0123456789ABCDEF0123" });
+                context.SaveChanges();
+            }
+            SeedNFe(idNf, modelo: "65");
+
+            var chave = RunManagerUntil(context => _station.Sefaz.Autorizadas.Keys.ToArray().FirstOrDefault(k => k.Substring(20, 2) == "65"), idNf, false);
+
+            Assert.NotNull(chave);
+            Assert.Contains("qrCode", _station.Sefaz.Autorizadas[chave].xml);
+        }
+
         /// <summary>An NF-e of one item (2 x 25.00, ICMS 18%) to a customer, queued for authorization by CAIXA01.</summary>
-        internal static void SeedNFe(int idNf, string cnpjCliente = "11.444.777/0001-61", bool danfe = false)
+        internal static void SeedNFe(int idNf, string cnpjCliente = "11.444.777/0001-61", bool danfe = false, string modelo = "55")
         {
             using (var context = new ContextModel(new BaseController().ConnectionString))
             {
-                if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == "55"))
-                    context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "55", Descrição = "NF-e", Modelo = "55", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 1, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
+                if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == modelo))
+                    context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = modelo, Descrição = "NF-e", Modelo = modelo, Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 1, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
                 if (!context.C003_UnidadesDeMedida.Any()) context.C003_UnidadesDeMedida.Add(new C003_UnidadesDeMedida { C003_Unidade = "UN", C003_Descricao = "Unidade" });
                 if (!context.S010_CFOP.Any(c => c.S010_ID == "5.102")) context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102", S010_Descricao = "Venda de mercadoria adquirida de terceiros", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true, S010_IsPermitidoParaNFCe = true });
                 if (!context.Produtos.Any()) context.Produtos.Add(new Produtos
@@ -69,14 +92,14 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 context.NotasFiscais_Movimentos.Add(new NotasFiscais_Movimentos
                 {
                     NotasFiscais_Clientes = cliente,
-                    Codigo = idNf, Codigo_Modelo = "55", Numero_Nota_Fiscal = idNf, DataHora_Movimento = DateTime.Now, S010_ID = "5.102",
+                    Codigo = idNf, Codigo_Modelo = modelo, Numero_Nota_Fiscal = idNf, DataHora_Movimento = DateTime.Now, S010_ID = "5.102",
                     CodigoAleatorio = "12345678", Finalidade = 1, IsEmissaoPropria = true,
                     ValorTotalDosProdutos = 50, ValorTotalDaNota = 50, ValorBaseDeCalculoDoICMS = 50, ValorDoICMS = 9
                 });
                 context.NotasFiscais_Itens.Add(new NotasFiscais_Itens { Codigo_NF = idNf, Codigo_Venda = 9000 + idNf });
                 context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes
                 {
-                    T008_IDNF = idNf, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "55", T008_IsPrintDANFE = danfe
+                    T008_IDNF = idNf, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = modelo, T008_IsPrintDANFE = danfe
                 });
                 context.SaveChanges();
             }

@@ -67,6 +67,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 foreach (var modelo in new[] { "55", "65" })
                     Servico(context, sefazPort, servico, modelo, "41", "4.00", path, $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}");
             Servico(context, sefazPort, enum_DFe_ServicosSefaz.Evento, "55", "SVC-RS", "1.00", "NFeRecepcaoEvento4", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeRecepcaoEvento4");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.ConsultaNFCe, "65", "41", "4.00", "NFCeConsulta", "http://www.fazenda.pr.gov.br/nfce/qrcode");
             Servico(context, sefazPort, enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, "55", "91", "1.01", "NFeDistribuicaoDFe", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeDistribuicaoDFe");
             Servico(context, sefazPort, enum_DFe_ServicosSefaz.CONSULTA_CADASTRO_CONTRIBUINTE, "55", "41", "2.00", "CadConsultaCadastro4", "http://www.portalfiscal.inf.br/nfe/wsdl/CadConsultaCadastro4");
             foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.cte_recepcao_sinc, "CTeRecepcaoSincV4"), (enum_DFe_ServicosSefaz.cte_consultadfe, "CTeConsultaV4"),
