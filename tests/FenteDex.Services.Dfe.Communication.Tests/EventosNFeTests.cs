@@ -17,7 +17,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         /// <summary>
         /// An NF-e the station issues to itself (a transfer): its correction letter (T008 type 7)
         /// and the recipient's confirmation (type 8) are registered by the SEFAZ, whose protocols
-        /// are kept on the events, and the download by key (national distribution) stores it
+        /// are kept on the events, the protocol query (type 111) is answered, and the download by key (national distribution) stores it
         /// among the received documents (T033).
         /// </summary>
         [Fact]
@@ -27,15 +27,16 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             AutorizacaoTests.SeedNFe(idNf, "11.222.333/0001-81");
             var chave = AutorizacaoTests.RunManagerUntil(context => context.T009_Nfe_Retornos.AsNoTracking().FirstOrDefault(t => t.T009_IDNF == idNf && t.T009_Protocolo != null), idNf).T009_ChaveAcesso;
 
-            foreach (var (tipo, tipoEvento) in new[] { (7, "110110"), (8, "210200") })
+            foreach (var (tipo, tipoEvento) in new[] { (7, "110110"), (8, "210200"), (111, null) })
             {
                 using (var context = new ContextModel(new BaseController().ConnectionString))
                 {
-                    context.T027_EventosNFe.Add(new T027_EventosNFe { T027_ChaveAcesso = chave, T027_Tipo = tipoEvento, T027_Sequencial = 1, T027_dhEvento = DateTime.Now, T027_xTExto = "Corrige o endereco de entrega do destinatario" });
+                    if (tipoEvento != null) context.T027_EventosNFe.Add(new T027_EventosNFe { T027_ChaveAcesso = chave, T027_Tipo = tipoEvento, T027_Sequencial = 1, T027_dhEvento = DateTime.Now, T027_xTExto = "Corrige o endereco de entrega do destinatario" });
                     context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes { T008_IDNF = idNf, T008_Tipo = tipo, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "55", T008_ChaveAcesso = chave });
                     context.SaveChanges();
                 }
-                Assert.NotNull(AutorizacaoTests.RunManagerUntil(context => context.T027_EventosNFe.AsNoTracking().FirstOrDefault(e => e.T027_ChaveAcesso == chave && e.T027_Tipo == tipoEvento && e.T027_Protocolo != null), idNf));
+                Assert.NotNull(AutorizacaoTests.RunManagerUntil(context => tipoEvento == null ? (context.T008_Nfe_Solicitacoes.Any(t => t.T008_Tipo == tipo) ? null : chave)
+                    : context.T027_EventosNFe.AsNoTracking().FirstOrDefault(e => e.T027_ChaveAcesso == chave && e.T027_Tipo == tipoEvento && e.T027_Protocolo != null)?.T027_Protocolo, idNf));
             }
 
             using (var context = new ContextModel(new BaseController().ConnectionString))
