@@ -1,8 +1,12 @@
 // Stands in for the fuel pump concentrator (CBC/Fusion ASCII protocol over TCP): keeps its nozzles
 // (price, totalizer, mode, fueling in progress) and the queue of finished fuelings, and answers the
 // commands "(&V)", "(&A)", "(&I)", "(&TnnLKK)", "(&TnnUKK)", "(&Unn00ppppKK)", "(&Unnl0ppppKK)",
-// "(&MnnxKK)" and "(&Hhhmmss)" from that state. Replies are "(" + data [+ checksum] + ")", the
-// checksum being the sum of the data characters mod 256 in 2 hex digits; errors are "(?x)".
+// "(&MnnxKK)" and "(&Hhhmmss)" from that state. With identification cards (automation model 1) it
+// also keeps the cards stored in its memory by position and the cards read at the nozzles, and
+// answers "(&AKK)" (fueling with the attendant's card), "(?AKK)" (next card read), "(?F27G…KK)"
+// (store a card), "(?FFFA…KK)" (remove it), "(?F00L…KK)" (wipe the memory), "(?LFnnnnnnKK)" (check
+// a position) and "(?I88)". Replies are "(" + data [+ checksum] + ")", the checksum being the sum of
+// the data characters mod 256 in 2 hex digits; errors are "(?x)".
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -18,11 +22,14 @@ public sealed class FakeConcentrator : IDisposable
         public long Totalizer;               // litres x 100
         public char Mode = 'A';              // A authorized, B blocked, L free, S stopped
         public int? FuelingCentilitres;       // fueling in progress
+        public string Card = new('0', 16);  // card read when the nozzle was lifted (zeros: none)
     }
 
     private readonly object _lock = new();
     private readonly Dictionary<string, Nozzle> _nozzles = new();
-    private readonly Queue<string> _sales = new();
+    private readonly Queue<(string Data, string Card)> _sales = new();
+    private readonly Queue<string> _reads = new();
+    private readonly SortedDictionary<int, string> _cards = new();
     private readonly TcpListener _listener;
     private int _register;
 
@@ -46,14 +53,22 @@ public sealed class FakeConcentrator : IDisposable
 
     public int Price(string code, int level = 0) { lock (_lock) return _nozzles[code].Prices[level]; }
 
-    /// <summary>Lifts the nozzle: refused (false) unless its mode lets it pump.</summary>
-    public bool StartFueling(string code)
+    /// <summary>The cards stored in the memory, by position.</summary>
+    public string[] Cards() { lock (_lock) return _cards.Values.ToArray(); }
+
+    /// <summary>Lifts the nozzle, with the card (16 characters) read at its sensor if any: refused
+    /// (false) unless its mode lets it pump.</summary>
+    public bool StartFueling(string code, string card = null)
     {
         lock (_lock)
         {
             var n = _nozzles[code];
             if (n.Mode is 'B' or 'S') return false;
             n.FuelingCentilitres = 0;
+            n.Card = card ?? new string('0', 16);
+            var now = DateTime.Now;
+            if (card != null)
+                _reads.Enqueue($"A{card}{code}{now:dd}{now:HH}{now:mm}{now:MM}{++_register % 10000:0000}00");
             return true;
         }
     }
@@ -71,12 +86,13 @@ public sealed class FakeConcentrator : IDisposable
             n.Totalizer += litres;
             long money = (long)Math.Round(litres * (decimal)n.Prices[0] / 1000m);
             var now = DateTime.Now;
-            string data = $"{money:000000}{litres:000000}{n.Prices[0]:0000}3A0130{code}{now:dd}{now:HH}{now:mm}{now:MM}{++_register % 10000:0000}{n.Totalizer:0000000000}00";
-            _sales.Enqueue(data + CheckSum(data));
+            _sales.Enqueue(($"{money:000000}{litres:000000}{n.Prices[0]:0000}3A0130{code}{now:dd}{now:HH}{now:mm}{now:MM}{++_register % 10000:0000}{n.Totalizer:0000000000}00", n.Card));
         }
     }
 
     public static string CheckSum(string text) => (text.Sum(c => c) % 256).ToString("X2");
+
+    private static string Reply(string data) => "(" + data + CheckSum(data) + ")";
 
     private void Accept()
     {
@@ -133,7 +149,7 @@ public sealed class FakeConcentrator : IDisposable
                 return "(" + string.Concat(_nozzles.Where(n => n.Value.FuelingCentilitres.HasValue)
                                                    .Select(n => $"{n.Key}{n.Value.FuelingCentilitres:000000}")) + ")";
             if (cmd == "&A")
-                return _sales.Count == 0 ? "(0)" : "(" + _sales.Peek() + ")";
+                return _sales.Count == 0 ? "(0)" : Reply(_sales.Peek().Data);
             if (cmd == "&I")
             {
                 if (_sales.Count > 0) _sales.Dequeue();
@@ -150,7 +166,38 @@ public sealed class FakeConcentrator : IDisposable
                 return "(?r)";
             string body = cmd[..^2];
 
-            var m = Regex.Match(body, @"^&T(..)([LU])$");
+            if (body == "&A")
+                return _sales.Count == 0 ? "(0)" : Reply($"A{_sales.Peek().Data}{_sales.Peek().Card}000000");
+            if (body == "?A")
+                return _reads.Count == 0 ? "(0)" : Reply(_reads.Dequeue());
+            if (body == "?I")
+                return "()";
+            if (body.StartsWith("?F00L"))
+            {
+                _cards.Clear();
+                return "(FL)";
+            }
+            var m = Regex.Match(body, @"^\?F27G(.{16})0{16}$");
+            if (m.Success)
+            {
+                int position = _cards.FirstOrDefault(c => c.Value == m.Groups[1].Value).Key;
+                if (position == 0)
+                    _cards[position = Enumerable.Range(1, _cards.Count + 1).First(p => !_cards.ContainsKey(p))] = m.Groups[1].Value;
+                return Reply($"FG{position:000000}{_cards.Count:000000}{m.Groups[1].Value}{new string('0', 18)}");
+            }
+            m = Regex.Match(body, @"^\?FFFA(.{16})00(\d+)00000000$");
+            if (m.Success)
+            {
+                int position = int.Parse(m.Groups[2].Value);
+                if (!_cards.TryGetValue(position, out var card) || card != m.Groups[1].Value) return "(0)";
+                _cards.Remove(position);
+                return Reply($"FA{position:000000}{_cards.Count:000000}{card}{new string('0', 18)}");
+            }
+            m = Regex.Match(body, @"^\?LF(\d+)$");
+            if (m.Success)
+                return _cards.TryGetValue(int.Parse(m.Groups[1].Value), out var held) ? Reply($"LF{m.Groups[1].Value}{held}") : "(0)";
+
+            m = Regex.Match(body, @"^&T(..)([LU])$");
             if (m.Success)
             {
                 if (!_nozzles.TryGetValue(m.Groups[1].Value, out var n)) return "(?b)";
