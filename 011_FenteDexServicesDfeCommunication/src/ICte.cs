@@ -217,7 +217,7 @@ public class ICte : ServiceController, IService
             {
                 i++;
                 var Uf = this.Get_UfEmitente(context, t008);
-                Parameters.ServiceData = this.GetServiceData(Documentos, enum_DFe_ServicosSefaz.cte_recepcao_sinc, t008.T008_Modelo, Uf);
+                Parameters.ServiceData = this.GetServiceData(Documentos, enum_DFe_ServicosSefaz.CTeRecepcaoSincV4, t008.T008_Modelo, Uf);
 
                 var ServiceDataQrCode = this.GetServiceData(Documentos, enum_DFe_ServicosSefaz.cte_qrcode, t008.T008_Modelo, Uf);
 
@@ -526,7 +526,7 @@ public class ICte : ServiceController, IService
         var tentativas = 0;
         var tpAmb = t008.T008_ChaveAcesso.Substring(20, 2);
 
-        Parameters.ServiceData = this.GetServiceData(Documentos, enum_DFe_ServicosSefaz.cte_consultadfe, tpAmb, Uf);
+        Parameters.ServiceData = this.GetServiceData(Documentos, enum_DFe_ServicosSefaz.CteConsultaV4, tpAmb, Uf);
 
         retConsSitCTe retorno;
         do
@@ -692,7 +692,7 @@ public class ICte : ServiceController, IService
         var EnumCancelStr = ((int)enum_DFe_EventosNFev100.CANCELAMENTO).ToString();
         var CartaCorrecao = ((int)enum_DFe_EventosNFev100.CARTA_CORRECAO).ToString();
 
-        Parameters.ServiceData = this.GetServiceData(Documentos, enum_DFe_ServicosSefaz.cte_recepcaoevento, t008.T008_ChaveAcesso.Substring(20, 2), ufCode);
+        Parameters.ServiceData = this.GetServiceData(Documentos, enum_DFe_ServicosSefaz.CteRecepcaoEventoV4, t008.T008_ChaveAcesso.Substring(20, 2), ufCode);
 
 
         Parameters.T008 = t008;
@@ -886,7 +886,7 @@ public class ICte : ServiceController, IService
         ParametersMakeXml Parameters = new ParametersMakeXml();
         var ufCode = this.GetUfEmpresa.C005_ID.ToString();
 
-        Parameters.ServiceData = this.GetServiceData(Documentos, enum_DFe_ServicosSefaz.cte_statusservico, this.DocXml.Doc.GetAtt_Modelo(), ufCode);
+        Parameters.ServiceData = this.GetServiceData(Documentos, enum_DFe_ServicosSefaz.CteStatusServicoV4, this.DocXml.Doc.GetAtt_Modelo(), ufCode);
 
         var Xml = this.DocXml.MakeXml(TipoEvento.ConsultaStatusSefaz, Parameters);
 

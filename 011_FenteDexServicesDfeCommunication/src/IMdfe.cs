@@ -337,11 +337,11 @@ namespace FenteDex.Services.Dfe.Communication
                     string ufEmitente = Get_UfEmitente(context, t008);
 
                     // Busca o serviço SEFAZ que será utilizado
-                    parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.Autorizacao,
+                    parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.NFeAutorizacao,
                             t008.T008_Modelo, ufEmitente);
 
                     // Busca a url de QRCode para saber se há o serviço de QRCode
-                    ServicoSefaz svc_ConsultaUrlQRCode = GetServiceData(Documentos, enum_DFe_ServicosSefaz.QRCode,
+                    ServicoSefaz svc_ConsultaUrlQRCode = GetServiceData(Documentos, enum_DFe_ServicosSefaz.ConsultaQRCode,
                         t008.T008_Modelo, ufEmitente);
                     if (svc_ConsultaUrlQRCode != null)
                         parameters.MDFe_Fiscal.QrdCode_Url = svc_ConsultaUrlQRCode.url;
@@ -670,7 +670,7 @@ namespace FenteDex.Services.Dfe.Communication
             string modelo = t008.T008_ChaveAcesso.Substring(20, 2);
 
             // Busca o serviço SEFAZ que será utilizado
-            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.ConsultaProtocolo, modelo, ufEmitente);
+            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.NfeConsultaProtocolo, modelo, ufEmitente);
 
             retConsSitMDFe Ret;
             while (true)
@@ -920,7 +920,7 @@ namespace FenteDex.Services.Dfe.Communication
             // Busca definição de código por tipo de evento
             string EnumCancelStr = ((long)Nfe_Eventos.Cancelar).ToString();
             // Busca o serviço SEFAZ que será utilizado
-            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.Evento,
+            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.RecepcaoEvento,
                 t008.T008_ChaveAcesso.Substring(20, 2), nProtocolo);
             parameters.T008 = t008;
 
@@ -1139,7 +1139,7 @@ namespace FenteDex.Services.Dfe.Communication
             string nProtocolo = GetUfEmpresa.C005_ID.ToString();
 
             // Busca o serviço SEFAZ que será utilizado
-            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.StatusServico,
+            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.NfeStatusServico,
                 DocXml.Doc.GetAtt_Modelo(), nProtocolo);
 
             // Realiza a consulta

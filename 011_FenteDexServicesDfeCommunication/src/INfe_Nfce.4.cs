@@ -36,7 +36,7 @@ namespace FenteDex.Services.Dfe.Communication
             // Characters 20 and 21 of the access key hold the document model, for example "55" or
             // "65", which selects the web service endpoint together with the state.
             var Modelo = t008.T008_ChaveAcesso.Substring(20, 2);
-            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.ConsultaProtocolo, Modelo, UfEmitente);
+            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.NfeConsultaProtocolo, Modelo, UfEmitente);
             retConsSitNFe retorno;
             do
             {
@@ -136,7 +136,7 @@ namespace FenteDex.Services.Dfe.Communication
             ParametersMakeXml parameters = new ParametersMakeXml();
             // The model again comes from characters 20 and 21 of the key, so this line needs a key
             // of at least 22 characters even for types that skipped the check above.
-            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.Eventos, t008.T008_ChaveAcesso.Substring(20, 2), Uf);
+            parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.RecepcaoEvento, t008.T008_ChaveAcesso.Substring(20, 2), Uf);
             parameters.T008 = t008;
             parameters.Evento = new EventosXml() { Uf = UfEnvio, Versao = parameters.ServiceData.Versao };
 
@@ -312,7 +312,7 @@ namespace FenteDex.Services.Dfe.Communication
             {
                 #region Preparar Cabeçalho
                 ParametersMakeXml parameters = new ParametersMakeXml();
-                parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.Inutilizacao, t008.T008_Modelo, UfDIst);
+                parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.NfeInutilizacao, t008.T008_Modelo, UfDIst);
                 parameters.T008 = t008;
                 #endregion
 

@@ -107,7 +107,7 @@ namespace FenteDex.Services.Dfe.Communication
                                     // XML. Model 55 skips them.
                                     if (t008.T008_Modelo.Equals("65"))
                                     {
-                                        FenteDex.Framework.InfraStandard.DataContract.ServicoSefaz serviceData = GetServiceData(Documentos, FenteDex.Framework.InfraStandard.Commons.Enumerators.enum_DFe_ServicosSefaz.nfeconsultanfce, "65", GetUfEmpresa.C005_ID.ToString());
+                                        FenteDex.Framework.InfraStandard.DataContract.ServicoSefaz serviceData = GetServiceData(Documentos, FenteDex.Framework.InfraStandard.Commons.Enumerators.enum_DFe_ServicosSefaz.ConsultaQRCode, "65", GetUfEmpresa.C005_ID.ToString());
                                         parameters.NFeNFCe_Fiscal.QrdCode_Url = serviceData.url;
                                         parameters.NFeNFCe_Fiscal.QrdCode_UrlChave = serviceData.UrlChave;
                                         parameters.DadosCscNFce = DadosCscNFce;
@@ -526,7 +526,7 @@ namespace FenteDex.Services.Dfe.Communication
                         Numero = nRec
                     };
                 }
-                parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.nferetautorizacao, t008.T008_Modelo, ufEmitente);
+                parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.NFeRetAutorizacao, t008.T008_Modelo, ufEmitente);
                 string Xml = DocXml.MakeXml(TipoEvento.Envio_ConsultaRecibo, parameters);
                 // The request is checked against the consReciNFe schema for the service version
                 // before it is sent.

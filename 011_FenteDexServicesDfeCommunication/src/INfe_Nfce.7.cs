@@ -65,7 +65,7 @@ namespace FenteDex.Services.Dfe.Communication
             try
             {
 
-                parameters.ServiceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.CONSULTA_CSC, modelo: "65", codigoUf);
+                parameters.ServiceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.CscNFCe, modelo: "65", codigoUf);
                 parameters.Consulta_Csc = new NFeNFCe_ConsCsc
                 {
                     Versao = parameters.ServiceData.Versao,
@@ -115,7 +115,7 @@ namespace FenteDex.Services.Dfe.Communication
                 codigoUf = this.GetUfEmpresa.C005_ID.ToString();
             }
 
-            parameters.ServiceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.STATUS_SERVICO_SEFAZ, modelo: modelo, uf: codigoUf);
+            parameters.ServiceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.NfeStatusServico, modelo: modelo, uf: codigoUf);
             var Xml = DocXml.MakeXml(TipoEvento.ConsultaStatusSefaz, parameters);
 
             // A request that fails schema validation returns false without contacting the server.
@@ -194,7 +194,7 @@ namespace FenteDex.Services.Dfe.Communication
 
                 #endregion
 
-                parameters.ServiceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.CONSULTA_CADASTRO_CONTRIBUINTE, modelo: "55", uf: codigoUf);
+                parameters.ServiceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.NfeConsultaCadastro, modelo: "55", uf: codigoUf);
 
                 parameters.Consulta_Cadastro = new NFeNFCe_ConsCadXml
                 {
@@ -302,7 +302,7 @@ namespace FenteDex.Services.Dfe.Communication
 
                 // Distribution always runs against the national environment with code "91" and
                 // model 55, whatever the company's state.
-                FenteDex.Framework.InfraStandard.DataContract.ServicoSefaz serviceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, modelo: "55", uf: "91");
+                FenteDex.Framework.InfraStandard.DataContract.ServicoSefaz serviceData = GetServiceData(documento: this.Documentos, servico: enum_DFe_ServicosSefaz.NFeDistribuicaoDFe, modelo: "55", uf: "91");
 
                 // The XML version has to match the version of the resolved service, so it is
                 // copied onto whichever payload is present.

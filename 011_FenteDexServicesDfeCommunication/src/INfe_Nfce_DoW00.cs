@@ -278,13 +278,13 @@ namespace FenteDex.Services.Dfe.Communication
 
                     string Sigla = Get_UfEmitente(context, t008);
 
-                    parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.Envia, t008.T008_Modelo, Sigla);
+                    parameters.ServiceData = GetServiceData(Documentos, enum_DFe_ServicosSefaz.NFeAutorizacao, t008.T008_Modelo, Sigla);
 
                     if (t008.T008_Modelo.Equals("65"))
                     {
                         // Model 65 also needs the consultation URLs and the CSC data, which are
                         // used to build the QR code content.
-                        var serviceDataConsulta = GetServiceData(Documentos, enum_DFe_ServicosSefaz.ConsultaNFCe, "65", GetUfEmpresa.C005_ID.ToString());
+                        var serviceDataConsulta = GetServiceData(Documentos, enum_DFe_ServicosSefaz.ConsultaQRCode, "65", GetUfEmpresa.C005_ID.ToString());
 
                         parameters.NFeNFCe_Fiscal.QrdCode_Url = serviceDataConsulta.url;
                         parameters.NFeNFCe_Fiscal.QrdCode_UrlChave = serviceDataConsulta.UrlChave;

@@ -56,11 +56,11 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             });
             foreach (var (servico, path, ns) in new[]
             {
-                (enum_DFe_ServicosSefaz.STATUS_SERVICO_SEFAZ, "NFeStatusServico4", "NFeStatusServico4"),
-                (enum_DFe_ServicosSefaz.Envia, "NFeAutorizacao4", "NFeAutorizacao4"),
-                (enum_DFe_ServicosSefaz.nferetautorizacao, "NFeRetAutorizacao4", "NFeRetAutorizacao4"),
-                (enum_DFe_ServicosSefaz.Evento, "NFeRecepcaoEvento4", "NFeRecepcaoEvento4"),
-                (enum_DFe_ServicosSefaz.ConsultaProtocolo, "NFeConsultaProtocolo4", "NFeConsultaProtocolo4"),
+                (enum_DFe_ServicosSefaz.NfeStatusServico, "NFeStatusServico4", "NFeStatusServico4"),
+                (enum_DFe_ServicosSefaz.NFeAutorizacao, "NFeAutorizacao4", "NFeAutorizacao4"),
+                (enum_DFe_ServicosSefaz.NFeRetAutorizacao, "NFeRetAutorizacao4", "NFeRetAutorizacao4"),
+                (enum_DFe_ServicosSefaz.RecepcaoEvento, "NFeRecepcaoEvento4", "NFeRecepcaoEvento4"),
+                (enum_DFe_ServicosSefaz.NfeConsultaProtocolo, "NFeConsultaProtocolo4", "NFeConsultaProtocolo4"),
             })
                 foreach (var modelo in new[] { "55", "65" })
                     context.S050_ServicosSefaz.Add(new S050_ServicosSefaz

@@ -55,27 +55,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         MdfeStatusServico,
         MdfeDistribuicaoDFe,
 
-        // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
-        Autorizacao = NFeAutorizacao,
-        nferetautorizacao = NFeRetAutorizacao,
-        ConsultaProtocolo = NfeConsultaProtocolo,
-        Inutilizacao = NfeInutilizacao,
-        Evento = RecepcaoEvento,
-        Eventos = RecepcaoEvento,
-        StatusServico = NfeStatusServico,
-        STATUS_SERVICO_SEFAZ = NfeStatusServico,
-        QRCode = ConsultaQRCode,
-        ConsultaNFCe = ConsultaQRCode,
-        nfeconsultanfce = ConsultaQRCode,
-        DISTRIBUICAO_DFE = NFeDistribuicaoDFe,
-        CONSULTA_CADASTRO_CONTRIBUINTE = NfeConsultaCadastro,
-        CONSULTA_CSC = CscNFCe,
-        cte_statusservico = CteStatusServicoV4,
-        cte_consultadfe = CteConsultaV4,
-        cte_recepcaoevento = CteRecepcaoEventoV4,
-        cte_recepcao_sinc = CTeRecepcaoSincV4,
-        Envia = 25,
+        // Names used by the callers, as new values after the existing ones.
         cte_qrcode = 26,
     }
 }
