@@ -473,7 +473,7 @@ public class Protocolo_CBC : IProtocolo
     {
         // Only CBC_BRIDGE_ID enables the identification-card commands and the longer fuelling
         // reply layout.
-        this._IsContainIdentificator = idAutomation == enum_Automacao_SmModelo.CBC_BRIDGE_ID;
+        this._IsContainIdentificator = idAutomation == enum_Automacao_SmModelo.CBC_IdentFID;
         this._TypeManager = idAutomation;
         // An empty host address selects the serial link; any other address selects Ethernet on the
         // given port.

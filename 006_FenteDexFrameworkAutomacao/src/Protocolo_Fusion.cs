@@ -163,7 +163,7 @@ namespace FenteDex.Framework.Automacao
         /// <param name="EthernetHostAdress">Endereço IP do coletor</param>
         public Protocolo_Fusion(enum_Automacao_SmModelo idAutomation, Int32 Port, String EthernetHostAdress = "")
         {
-            _IsContainIdentificator = idAutomation == enum_Automacao_SmModelo.ModeloFusionFido;
+            _IsContainIdentificator = idAutomation == enum_Automacao_SmModelo.FUSION_IdentiFID;
             _TypeManager = idAutomation;
 
             _Commons = new CommonsBase(string.IsNullOrEmpty(EthernetHostAdress) ? enum_Automacao_Comunicacao.Serial : enum_Automacao_Comunicacao.Ethernet, _TypeManager, Port, EthernetHostAdress);

@@ -39,7 +39,7 @@ namespace FenteDex.Framework.CommonsBase
             {
                 case enum_DW_Bancos.eLiquidezBP:
                 case enum_DW_Bancos.eCecredSC:
-                case enum_DW_Bancos.eSicoob:
+                case enum_DW_Bancos.sicoob:
                     Chilkat.Pfx pfx = new Chilkat.Pfx();
 
                     Console.Write(pfx.LoadPfxBytes(emp.DigitalCertificate, emp.DigitalCertificateSenha));
@@ -93,7 +93,7 @@ namespace FenteDex.Framework.CommonsBase
                     sbRetorno.AppendLine($"[{idBanco.GetEnumDescription().ToUpper()}] -> Arquivo: {Path.Combine(sPath, sFileName)}");
                     break;
 
-                case enum_DW_Bancos.eSicredRS:
+                case enum_DW_Bancos.sicredi:
                     Rsa rsa = new Rsa();
                     //  Generate an RSA key.  bitLen = 2048.
                     rsa.GenerateKey(2048);
@@ -141,12 +141,12 @@ namespace FenteDex.Framework.CommonsBase
                 {
                     case enum_DW_Bancos.eLiquidezBP:
                     case enum_DW_Bancos.eCecredSC:
-                    case enum_DW_Bancos.eItau:
-                    case enum_DW_Bancos.eSicoob:
-                    case enum_DW_Bancos.eSantander:
+                    case enum_DW_Bancos.itau:
+                    case enum_DW_Bancos.sicoob:
+                    case enum_DW_Bancos.santander:
                         break;
 
-                    case enum_DW_Bancos.eSicredRS:
+                    case enum_DW_Bancos.sicredi:
                         sFileName = GetNameFile(enum_Certificate.eCertificadoRequisicaoAssinaturaCertificado, (enum_DW_Bancos)carteira.eBanco, enum_DW_StepsCertificates.Step1);
                         sNameFile = sFileName;
                         // Skipped when the signing request already exists, so a rerun keeps the
@@ -231,12 +231,12 @@ namespace FenteDex.Framework.CommonsBase
                 {
                     case enum_DW_Bancos.eLiquidezBP:
                     case enum_DW_Bancos.eCecredSC:
-                    case enum_DW_Bancos.eItau:
-                    case enum_DW_Bancos.eSicoob:
-                    case enum_DW_Bancos.eSantander:
+                    case enum_DW_Bancos.itau:
+                    case enum_DW_Bancos.sicoob:
+                    case enum_DW_Bancos.santander:
                         break;
 
-                    case enum_DW_Bancos.eSicredRS:
+                    case enum_DW_Bancos.sicredi:
                         //carregar o certificado da chave publica
                         sFileName = Path.Combine(sPath, GetNameFile(enum_Certificate.eCertificadoCRT, (enum_DW_Bancos)carteira.eBanco, enum_DW_StepsCertificates.Step2));
                         // The certificate text received from the bank is written to disk first

@@ -448,7 +448,7 @@ namespace FenteDex.Framework.CommonsBase
                 // Only cards linked to an integrator (not Nenhuma) are listed. Both ends of the
                 // range compare against midnight, so for a Data_Movimento that carries a time,
                 // anything after 00:00 on DataFinal is left out. Newest codes come first.
-                var lst = App.Movimentacoes_em_Cartoes_de_Credito.Where(a => a.Cartoes_de_Credito.Integradora != (int)enum_DW_Integradora.Nenhuma && a.Data_Movimento >= DataInicial.Date && a.Data_Movimento <= DataFinal.Date).OrderByDescending(a => a.Codigo).ToList();
+                var lst = App.Movimentacoes_em_Cartoes_de_Credito.Where(a => a.Cartoes_de_Credito.Integradora != (int)enum_DW_Integradora.Nenhum && a.Data_Movimento >= DataInicial.Date && a.Data_Movimento <= DataFinal.Date).OrderByDescending(a => a.Codigo).ToList();
                 foreach (var item in lst)
                 {
                     Proxy_Transacoes objTransacoes = new Proxy_Transacoes();
@@ -493,7 +493,7 @@ namespace FenteDex.Framework.CommonsBase
                         // left unset.
                         objTransacoes.ViaCliente = itemCache.ViaCliente;
                     }
-                    else if (objTransacoes.eIntegradora == enum_DW_Integradora.TechPay)
+                    else if (objTransacoes.eIntegradora == enum_DW_Integradora.Techpay)
                     {
                         objTransacoes.Historico = objTransacoes.eOperadora.GetEnumDescription() + " [" + objTransacoes.eBanco.GetEnumDescription() + "]";
                     }
@@ -603,13 +603,13 @@ namespace FenteDex.Framework.CommonsBase
 
                 switch (carteira.eBanco)
                 {
-                    case enum_DW_Bancos.BancoDoBrasil:
-                    case enum_DW_Bancos.Santander:
-                    case enum_DW_Bancos.CaixaEconomicaFederal:
-                    case enum_DW_Bancos.Bradesco:
+                    case enum_DW_Bancos.brasil:
+                    case enum_DW_Bancos.santander:
+                    case enum_DW_Bancos.caixa:
+                    case enum_DW_Bancos.bradesco:
                         break;
-                    case enum_DW_Bancos.Itau:
-                    case enum_DW_Bancos.Sicredi:
+                    case enum_DW_Bancos.itau:
+                    case enum_DW_Bancos.sicredi:
                         try
                         {
                             // CertificatePath is passed by ref and may be changed by the
@@ -678,7 +678,7 @@ namespace FenteDex.Framework.CommonsBase
                     {
                         // eBanco.Value throws for a Pix entry with no bank. That error is caught
                         // by the outer catch and makes the method return null.
-                        var listaTechPayCaixa = wallet.Proxy_Parametros.TechPay.Where(a => a.eOperadora.GetValueOrDefault() == enum_DW_Operadoras.pix && new enum_DW_Bancos[] { enum_DW_Bancos.Itau, enum_DW_Bancos.Sicredi }.Contains(a.eBanco.Value));
+                        var listaTechPayCaixa = wallet.Proxy_Parametros.TechPay.Where(a => a.eOperadora.GetValueOrDefault() == enum_DW_Operadoras.pix && new enum_DW_Bancos[] { enum_DW_Bancos.itau, enum_DW_Bancos.sicredi }.Contains(a.eBanco.Value));
                         foreach (var item in listaTechPayCaixa)
                         {
                             //Sempre vai assumir o caminho padrão

@@ -27,7 +27,7 @@ public class IBanco_Bradesco : IBanco
     /// in the constructor.
     /// </summary>
     public string chave_dict => _bank.IsHomologacao ? chave_dict_homolog : _carteira.ChaveDict;
-    public enum_DW_Bancos id => enum_DW_Bancos.Bradesco;
+    public enum_DW_Bancos id => enum_DW_Bancos.bradesco;
     public enum_DW_Status_Pix statusRemocao => enum_DW_Status_Pix.REMOVIDA_PELO_USUARIO_RECEBEDOR;
 
 
@@ -135,7 +135,7 @@ public class IBanco_Brasil : IBanco
     Proxy_Carteira _carteira;
 
     public string chave_dict => _bank.IsHomologacao ? chave_dict_homolog : _carteira.ChaveDict;
-    public enum_DW_Bancos id => enum_DW_Bancos.Brasil;
+    public enum_DW_Bancos id => enum_DW_Bancos.brasil;
     public enum_DW_Status_Pix statusRemocao => enum_DW_Status_Pix.REMOVIDA_PELO_USUARIO_RECEBEDOR;
 
 

@@ -41,7 +41,7 @@ namespace FenteDex.Framework.DigitalWallet
                 {
                     eIntegradora = (enum_DW_Integradora?)_card.Integradora,
                     eOperadora = (enum_DW_Operadoras)_card.OperadoraDigital,
-                    eBanco = int.TryParse(_card.Contas_Correntes?.Banco, out var banco) ? (enum_DW_Bancos)banco : enum_DW_Bancos.Nenhum,
+                    eBanco = int.TryParse(_card.Contas_Correntes?.Banco, out var banco) ? (enum_DW_Bancos)banco : enum_DW_Bancos.nenhum,
                     eTipoChave = (enum_DW_Chave?)_card.Contas_Correntes?.TipoChavePix,
                     ChaveDict = _card.Contas_Correntes?.ChavePix,
                     ContaCorrente = _card.Contas_Correntes,
@@ -59,7 +59,7 @@ namespace FenteDex.Framework.DigitalWallet
                 // neither, Nenhum is used and no wallet is built.
                 var operadora = eOperadora != null ? (enum_DW_Operadoras)eOperadora : (transacao?.eOperadora ?? enum_DW_Operadoras.nenhum);
                 // Only the Pix wallet takes the bank; the other providers ignore it.
-                var banco = transacao?.eBanco ?? enum_DW_Bancos.Nenhum;
+                var banco = transacao?.eBanco ?? enum_DW_Bancos.nenhum;
 
                 // Providers without a case here, Cielo among them, fall through and return null.
                 switch (operadora)

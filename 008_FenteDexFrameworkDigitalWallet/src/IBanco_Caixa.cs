@@ -75,7 +75,7 @@ namespace FenteDex.Framework.DigitalWallet
         private Proxy.Proxy_Carteira _carteira;
 
 
-        public enum_DW_Bancos id { get { return enum_DW_Bancos.Caixa; } }
+        public enum_DW_Bancos id { get { return enum_DW_Bancos.caixa; } }
 
         public enum_DW_Status_Pix statusRemocao
         {

@@ -74,7 +74,7 @@ namespace FenteDex.Framework.DigitalWallet
 
         private Proxy.Proxy_Parametro _bank;
         private Proxy.Proxy_Carteira _carteira;
-        public enum_DW_Bancos id { get { return enum_DW_Bancos.Itau; } }
+        public enum_DW_Bancos id { get { return enum_DW_Bancos.itau; } }
 
         public enum_DW_Status_Pix statusRemocao
         {

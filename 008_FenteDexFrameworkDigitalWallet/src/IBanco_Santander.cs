@@ -66,7 +66,7 @@ namespace FenteDex.Framework.DigitalWallet
 
         private Proxy.Proxy_Parametro _bank;
         private Proxy.Proxy_Carteira _carteira;
-        public enum_DW_Bancos id { get { return enum_DW_Bancos.Santander; } }
+        public enum_DW_Bancos id { get { return enum_DW_Bancos.santander; } }
 
         public enum_DW_Status_Pix statusRemocao
         {

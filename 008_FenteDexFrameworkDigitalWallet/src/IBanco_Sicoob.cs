@@ -68,7 +68,7 @@ namespace FenteDex.Framework.DigitalWallet
         private Proxy.Proxy_Carteira _carteira;
 
 
-        public enum_DW_Bancos id { get { return enum_DW_Bancos.Sicoob; } }
+        public enum_DW_Bancos id { get { return enum_DW_Bancos.sicoob; } }
 
         public enum_DW_Status_Pix statusRemocao
         {

@@ -27,7 +27,7 @@ namespace FenteDex.Framework.DigitalWallet
         private Proxy_Carteira? _carteira;
 
         /// <inheritdoc />
-        public enum_DW_Bancos id => enum_DW_Bancos.Sicredi;
+        public enum_DW_Bancos id => enum_DW_Bancos.sicredi;
 
         /// <inheritdoc />
         public enum_DW_Status_Pix statusRemocao => enum_DW_Status_Pix.Removida_Pelo_PSP;

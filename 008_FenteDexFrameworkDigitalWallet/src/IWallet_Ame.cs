@@ -126,7 +126,7 @@ namespace FenteDex.Framework.DigitalWallet
                     {
                         eIntegradora = enum_DW_Integradora.Banco,
                         eOperadora = enum_DW_Operadoras.ame,
-                        eBanco = enum_DW_Bancos.Nenhum,
+                        eBanco = enum_DW_Bancos.nenhum,
                         DataHora = DateTime.Now,
                         IDTransacao = data.Id.ToString(),
                         QrCode = data.QrCodeLink,

@@ -43,7 +43,7 @@ namespace FenteDex.Framework.DigitalWallet
         {
             this._bank = objParams;
 
-            if (eBank == Enumerators.enum_DW_Bancos.Nenhum)
+            if (eBank == Enumerators.enum_DW_Bancos.nenhum)
                 this._carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == id);
             else
                 this._carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == id && a.eBanco == eBank);
@@ -248,7 +248,7 @@ namespace FenteDex.Framework.DigitalWallet
             var lstResultado = new List<Proxy_ListItem>();
 
             foreach (Enumerators.enum_DW_Bancos status in Enum.GetValues(typeof(Enumerators.enum_DW_Bancos)))
-                if (status != Enumerators.enum_DW_Bancos.Nenhum)
+                if (status != Enumerators.enum_DW_Bancos.nenhum)
                     if (IsLoad || GetBank(status).IsLiberado())
                         lstResultado.Add(new Proxy_ListItem($"{(int)status:000} - {status.GetEnumDescription()}", ((int)status).ToString()));
 
@@ -489,15 +489,15 @@ namespace FenteDex.Framework.DigitalWallet
         {
             try
             {
-                switch (eBanco ?? (this._carteira?.eBanco ?? Enumerators.enum_DW_Bancos.Nenhum))
+                switch (eBanco ?? (this._carteira?.eBanco ?? Enumerators.enum_DW_Bancos.nenhum))
                 {
-                    case Enumerators.enum_DW_Bancos.Brasil: return new IBanco_Brasil(_bank);
-                    case Enumerators.enum_DW_Bancos.Bradesco: return new IBanco_Bradesco(_bank);
-                    case Enumerators.enum_DW_Bancos.Itau: return new IBanco_Itau(_bank);
-                    case Enumerators.enum_DW_Bancos.Caixa: return new IBanco_Caixa(_bank);
-                    case Enumerators.enum_DW_Bancos.Santander: return new IBanco_Santander(_bank);
-                    case Enumerators.enum_DW_Bancos.Sicoob: return new IBanco_Sicoob(_bank);
-                    case Enumerators.enum_DW_Bancos.Sicredi: return new IBanco_Sicredi(_bank);
+                    case Enumerators.enum_DW_Bancos.brasil: return new IBanco_Brasil(_bank);
+                    case Enumerators.enum_DW_Bancos.bradesco: return new IBanco_Bradesco(_bank);
+                    case Enumerators.enum_DW_Bancos.itau: return new IBanco_Itau(_bank);
+                    case Enumerators.enum_DW_Bancos.caixa: return new IBanco_Caixa(_bank);
+                    case Enumerators.enum_DW_Bancos.santander: return new IBanco_Santander(_bank);
+                    case Enumerators.enum_DW_Bancos.sicoob: return new IBanco_Sicoob(_bank);
+                    case Enumerators.enum_DW_Bancos.sicredi: return new IBanco_Sicredi(_bank);
                 }
             }
             catch { }

@@ -27,7 +27,7 @@ namespace FenteDex.Framework.CommonsBase.Tests
         [Fact]
         public void SicrediPixCertificate_RequestSignedByTheBank_BecomesAPfxWithTheGeneratedKey()
         {
-            var carteira = new Proxy_Carteira { eBanco = enum_DW_Bancos.eSicredRS, ContaCorrente = new Proxy_ContasCorrentes { ClientIdPix = "client-pix-123" } };
+            var carteira = new Proxy_Carteira { eBanco = enum_DW_Bancos.sicredi, ContaCorrente = new Proxy_ContasCorrentes { ClientIdPix = "client-pix-123" } };
             AutomationCertificates.GenerateCertificate_Step_2(carteira, new Proxy_Empresa { UF = "RS", Cidade = "Porto Alegre" }, ref _folder, out _);
 
             var request = CertificateRequest.LoadSigningRequestPem(carteira.CertificateSignRequest, HashAlgorithmName.SHA256, signerSignaturePadding: RSASignaturePadding.Pkcs1);

@@ -50,7 +50,7 @@ namespace FenteDex.Framework.DigitalWallet.Tests
         public void Dispose() => _bank.Dispose();
 
         private Proxy_Transacoes Criar(decimal valor) =>
-            _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, eBanco = enum_DW_Bancos.Brasil, ValorLiquido = valor }, new Proxy_Push());
+            _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, eBanco = enum_DW_Bancos.brasil, ValorLiquido = valor }, new Proxy_Push());
 
         private void Pagar(string txid)
         {
@@ -135,7 +135,7 @@ namespace FenteDex.Framework.DigitalWallet.Tests
             var criado = Criar(7.00m);
             Pagar(criado.IDTransacao);
 
-            var log = _wallet.Consulta(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, eBanco = enum_DW_Bancos.Brasil, IDTransacao = criado.IDTransacao.Substring(20) });
+            var log = _wallet.Consulta(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, eBanco = enum_DW_Bancos.brasil, IDTransacao = criado.IDTransacao.Substring(20) });
 
             Assert.Equal(criado.IDTransacao, log.IDTransacao);
             Assert.Equal(enum_DW_Status.Aprovado, log.eStatus);

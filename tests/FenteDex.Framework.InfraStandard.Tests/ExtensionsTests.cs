@@ -99,8 +99,8 @@ namespace FenteDex.Framework.InfraStandard.Tests
 
         /// <summary>
         /// The service window and Service_StopAll pick the services by name ("Service_"), the
-        /// wallet and TEF lists, the DFe log and the SEFAZ service lookup walk or print these
-        /// enums: each value has one name.
+        /// wallet, bank, TEF and printer lists, the DFe log and the SEFAZ service
+        /// lookup walk or print these enums: each value has one name.
         /// </summary>
         [Theory]
         [InlineData(typeof(enum_ServiceOrApp))]
@@ -108,6 +108,9 @@ namespace FenteDex.Framework.InfraStandard.Tests
         [InlineData(typeof(enum_DW_Tef))]
         [InlineData(typeof(enum_BeltaDex_T008))]
         [InlineData(typeof(enum_DFe_ServicosSefaz))]
+        [InlineData(typeof(enum_DW_Bancos))]
+        [InlineData(typeof(enum_DW_Integradora))]
+        [InlineData(typeof(enum_TypePrinter))]
         public void Enums_read_back_as_text_have_one_name_per_value(Type type)
         {
             Assert.Equal(Enum.GetNames(type).Length, Enum.GetValues(type).Cast<object>().Distinct().Count());

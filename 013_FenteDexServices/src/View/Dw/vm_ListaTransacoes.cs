@@ -286,7 +286,7 @@ namespace FenteDex.Services.View.Dw
 
             foreach (enum_DW_Integradora eIntegradora in Enum.GetValues(typeof(enum_DW_Integradora)))
             {
-                if (eIntegradora == enum_DW_Integradora.Nenhuma)
+                if (eIntegradora == enum_DW_Integradora.Nenhum)
                 {
                     continue;
                 }
@@ -339,7 +339,7 @@ namespace FenteDex.Services.View.Dw
             {
                 // Runs once per integrator value, before the Wallet check, so it also runs for
                 // integrators that never query a server.
-                View_GetData_Wallet(TefBase, null, enum_DW_Operadoras.nenhum, enum_DW_Bancos.Indefinido);
+                View_GetData_Wallet(TefBase, null, enum_DW_Operadoras.nenhum, enum_DW_Bancos.nenhum);
 
                 if (eIntegradora == enum_DW_Integradora.Wallet)
                 {
@@ -362,7 +362,7 @@ namespace FenteDex.Services.View.Dw
                                 // its results combine every bank.
                                 foreach (enum_DW_Bancos eBanco in Enum.GetValues(typeof(enum_DW_Bancos)))
                                 {
-                                    if (eBanco == enum_DW_Bancos.Indefinido)
+                                    if (eBanco == enum_DW_Bancos.nenhum)
                                     {
                                         continue;
                                     }

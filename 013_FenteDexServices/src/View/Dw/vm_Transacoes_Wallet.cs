@@ -178,7 +178,7 @@ namespace FenteDex.Services.View.Dw
 				catch (Exception)
 				{
 					TransacaoGerada.eOperadora = enum_DW_Operadoras.nenhum;
-					TransacaoGerada.eBanco = enum_DW_Bancos.Indefinido;
+					TransacaoGerada.eBanco = enum_DW_Bancos.nenhum;
 					uc_Select = Visibility.Visible; OnPropertyChanged("uc_Select");
 					uc_Push = Visibility.Collapsed; OnPropertyChanged("uc_Push");
 					uc_QrCode = Visibility.Collapsed; OnPropertyChanged("uc_QrCode");
@@ -402,7 +402,7 @@ namespace FenteDex.Services.View.Dw
 				IsEnableOperator = TransacaoGerada.eOperadora == enum_DW_Operadoras.nenhum; OnPropertyChanged("IsEnableOperator");
 				OperatorSelected = new Proxy_ListItem(TransacaoGerada.eOperadora.GetEnumDescription(), (int)TransacaoGerada.eOperadora); OnPropertyChanged("OperatorSelected");
 
-				IsEnableBank = TransacaoGerada.eBanco == enum_DW_Bancos.Indefinido; OnPropertyChanged("IsEnableBank");
+				IsEnableBank = TransacaoGerada.eBanco == enum_DW_Bancos.nenhum; OnPropertyChanged("IsEnableBank");
 				BankSelected = new Proxy_ListItem(TransacaoGerada.eBanco.GetEnumDescription(), (int)TransacaoGerada.eBanco); OnPropertyChanged("BankSelected");
 
 				strValor = "R$ " + TransacaoGerada.ValorLiquido.FormatValue(2); OnPropertyChanged("strValor");

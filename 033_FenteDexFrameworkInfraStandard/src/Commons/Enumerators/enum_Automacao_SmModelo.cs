@@ -38,11 +38,5 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators {
         HIRO_IdentFID,
         #endregion
 
-        // Names used by the callers: aliases keep the value of the member they stand for;
-        // CBC_BRIDGE_ID is the CBC model with identification cards.
-        [Description("WAYNE - FUSION (IDENTIFID)")]
-        ModeloFusionFido = FUSION_IdentiFID,
-        [Description("COMPANY - CBC (IDENTIFID)")]
-        CBC_BRIDGE_ID = CBC_IdentFID,
     }
 }

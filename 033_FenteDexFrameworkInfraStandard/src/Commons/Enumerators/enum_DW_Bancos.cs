@@ -43,38 +43,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         [Enums(display = "Sicredi", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.748.jpg")]
         sicredi = 748,
 
-        // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
-        [Enums(display = "Brasil", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.001.jpg")]
-        BancoDoBrasil = brasil,
-        [Enums(display = "Brasil", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.001.jpg")]
-        Brasil = brasil,
-        [Enums(display = "Bradesco", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.237.jpg")]
-        Bradesco = bradesco,
-        [Enums(display = "Caixa", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.104.jpg")]
-        Caixa = caixa,
-        [Enums(display = "Caixa", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.104.jpg")]
-        CaixaEconomicaFederal = caixa,
-        [Enums(display = "Nenhum")]
-        Indefinido = nenhum,
-        [Enums(display = "Nenhum")]
-        Nenhum = nenhum,
-        [Enums(display = "Itau", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.341.jpg")]
-        Itau = itau,
-        [Enums(display = "Itau", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.341.jpg")]
-        eItau = itau,
-        [Enums(display = "Santander", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.033.jpg")]
-        Santander = santander,
-        [Enums(display = "Santander", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.033.jpg")]
-        eSantander = santander,
-        [Enums(display = "Sicoob", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.756.jpg")]
-        Sicoob = sicoob,
-        [Enums(display = "Sicoob", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.756.jpg")]
-        eSicoob = sicoob,
-        [Enums(display = "Sicredi", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.748.jpg")]
-        Sicredi = sicredi,
-        [Enums(display = "Sicredi", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Bancos.748.jpg")]
-        eSicredRS = sicredi,
+        // Names used by the callers, as new values after the existing ones.
         [Enums(display = "Cecred")]
         eCecredSC = 85,
         [Enums(display = "eLiquidezBP")]

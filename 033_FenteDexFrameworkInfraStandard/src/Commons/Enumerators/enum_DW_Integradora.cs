@@ -17,12 +17,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         [Enums(display = "Techpay", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Integradoras.Techpay.png")]
         Techpay = 2,
 
-        // Names used by the callers: aliases keep the value of the member they stand for;
-        // the others are new values after the existing ones.
-        [Enums(display = "Nenhum")]
-        Nenhuma = Nenhum,
-        [Enums(display = "Techpay", caminhoImagem = "FenteDex.Framework.InfraStandard.Logos.Integradoras.Techpay.png")]
-        TechPay = Techpay,
+        // Names used by the callers, as new values after the existing ones.
         [Enums(display = "Banco")]
         Banco = 3,
         [Enums(display = "DigitSi")]

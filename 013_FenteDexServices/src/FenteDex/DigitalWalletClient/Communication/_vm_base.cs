@@ -301,7 +301,7 @@ namespace FenteDex.DigitalWalletClient.Communication
             set { _fileDevolucoes = value; }
         }
 
-        public void View_GetData_Wallet(BaseWallet baseWallet, Proxy_Transacoes transacoes = null, enum_DW_Operadoras eOperadora = enum_DW_Operadoras.nenhum, enum_DW_Bancos eBanco = enum_DW_Bancos.Indefinido)
+        public void View_GetData_Wallet(BaseWallet baseWallet, Proxy_Transacoes transacoes = null, enum_DW_Operadoras eOperadora = enum_DW_Operadoras.nenhum, enum_DW_Bancos eBanco = enum_DW_Bancos.nenhum)
         {
             // The lists are reloaded only when a transaction is passed, as in View_GetData_Tef.
             if (transacoes != null)
