@@ -137,7 +137,7 @@ namespace FenteDex.Framework.DigitalWallet.Tests
             var log = Criar(15.00m);
             Pagar(log.IDTransacao);
             // As 013's list of transactions asks each operator for the period.
-            var transacao = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.Pix, eBanco = enum_DW_Bancos.Brasil };
+            var transacao = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, eBanco = enum_DW_Bancos.brasil };
             _wallet.RefreshOperadora(transacao);
 
             var pix = Assert.Single(_wallet.Consulta_Periodo(transacao, DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1)));
@@ -154,7 +154,7 @@ namespace FenteDex.Framework.DigitalWallet.Tests
         public void Criar_CobrancaRecusadaMostraOMotivoDoBanco()
         {
             // As 013's payment window: the operator is refreshed, then the charge is created.
-            var transacao = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.Pix, eBanco = enum_DW_Bancos.Brasil, ValorLiquido = 0m };
+            var transacao = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, eBanco = enum_DW_Bancos.brasil, ValorLiquido = 0m };
             _wallet.RefreshOperadora(transacao);
 
             var ex = Assert.Throws<DwException>(() => _wallet.Criar(transacao, null));

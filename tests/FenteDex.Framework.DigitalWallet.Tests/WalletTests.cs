@@ -26,8 +26,8 @@ namespace FenteDex.Framework.DigitalWallet.Tests
             _ame.Start();
             var cartoes = new List<Proxy_CartoesCD>
             {
-                new Proxy_CartoesCD { Codigo = 8, OperadoraDigital = (int)enum_DW_Operadoras.PicPay, Contas_Correntes = new Proxy_ContasCorrentes { ClientApplicationPix = "token-picpay", UrlPix = _picpay.Url + "/ecommerce/public/payments" } },
-                new Proxy_CartoesCD { Codigo = 9, OperadoraDigital = (int)enum_DW_Operadoras.Ame, Contas_Correntes = new Proxy_ContasCorrentes { ClientIdPix = "cliente-ame", ClientSecretPix = "segredo", ClientApplicationPix = "token-ame", UrlPix = _ame.Url + "/transacoes/v1" } },
+                new Proxy_CartoesCD { Codigo = 8, OperadoraDigital = (int)enum_DW_Operadoras.picpay, Contas_Correntes = new Proxy_ContasCorrentes { ClientApplicationPix = "token-picpay", UrlPix = _picpay.Url + "/ecommerce/public/payments" } },
+                new Proxy_CartoesCD { Codigo = 9, OperadoraDigital = (int)enum_DW_Operadoras.ame, Contas_Correntes = new Proxy_ContasCorrentes { ClientIdPix = "cliente-ame", ClientSecretPix = "segredo", ClientApplicationPix = "token-ame", UrlPix = _ame.Url + "/transacoes/v1" } },
             };
             _wallet = new BaseWallet(cartoes, new Proxy_Empresa { IdPdv = 2, CNPJ = "12.345.678/0001-90", RazaoSocial = "Auto Posto", Cidade = "Porto Alegre" }, false);
         }
@@ -56,7 +56,7 @@ namespace FenteDex.Framework.DigitalWallet.Tests
         [Fact]
         public void PicPay_CriaConsultaEDevolveOPagamento()
         {
-            var log = _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.PicPay, ValorLiquido = 20.00m }, null);
+            var log = _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.picpay, ValorLiquido = 20.00m }, null);
             Assert.Equal(enum_DW_Status.pendente, log.eStatus);
             Assert.Equal($"{_picpay.Url}/checkout/{log.IDTransacao}", log.QrCode);
             Assert.Equal(enum_DW_Status.pendente, _wallet.Status(log, false).eStatus);
@@ -76,7 +76,7 @@ namespace FenteDex.Framework.DigitalWallet.Tests
         [Fact]
         public void Ame_CriaConsultaEDevolveOPagamento()
         {
-            var log = _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.Ame, ValorLiquido = 12.34m }, null);
+            var log = _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.ame, ValorLiquido = 12.34m }, null);
             Assert.Equal(enum_DW_Status.Aberta, log.eStatus);
             Assert.Equal(12.34m, log.ValorLiquido);
             Assert.Equal($"{_ame.Url}/qrcode/{log.IDTransacao}", log.QrCode);
