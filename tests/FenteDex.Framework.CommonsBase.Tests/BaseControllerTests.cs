@@ -37,6 +37,21 @@ namespace FenteDex.Framework.CommonsBase.Tests
         }
 
         [Fact]
+        public void ServiceHeartbeat_WritesTheServiceRowOfThisStation()
+        {
+            _database.UseSettings();
+
+            new BaseController().Service_SetServiceInfoDB(enum_ServiceOrApp.Service_SuperManager);
+
+            using (var context = new BaseController().GetContextModel())
+            {
+                var row = context.S043_Servicos.Single(s => s.S043_Servico == "FenteDex.SuperManager");
+                Assert.Equal((Environment.MachineName, false), (row.S043_Estacao, row.S043_IsDesativado));
+                Assert.NotNull(row.S043_UltimaComunicacao);
+            }
+        }
+
+        [Fact]
         public void SavedSettings_HoldTheDatabasePasswordEncrypted_AndTheNextStartReadsItBack()
         {
             InNewSettingsFolder(folder =>

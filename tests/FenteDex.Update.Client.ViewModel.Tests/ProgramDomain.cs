@@ -83,6 +83,9 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             scheduler.DoWork(null);
         }
 
+        /// <summary>One run of the service's registration job (every minute in the service).</summary>
+        public void UpdateInfoServices() => new UpdateScheduler().UpdateInfoServices(null);
+
         /// <summary>The service's start (Initialize) with a stored release of this program whose installer is this
         /// program, then one run of the self-update (the tick of SelftUpdate's timer).</summary>
         public void SelfUpdate(string version, string installedMark)
