@@ -57,24 +57,24 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             });
             foreach (var (servico, path, ns) in new[]
             {
-                (enum_DFe_ServicosSefaz.STATUS_SERVICO_SEFAZ, "NFeStatusServico4", "NFeStatusServico4"),
-                (enum_DFe_ServicosSefaz.Envia, "NFeAutorizacao4", "NFeAutorizacao4"),
-                (enum_DFe_ServicosSefaz.nferetautorizacao, "NFeRetAutorizacao4", "NFeRetAutorizacao4"),
-                (enum_DFe_ServicosSefaz.Evento, "NFeRecepcaoEvento4", "NFeRecepcaoEvento4"),
-                (enum_DFe_ServicosSefaz.ConsultaProtocolo, "NFeConsultaProtocolo4", "NFeConsultaProtocolo4"),
-                (enum_DFe_ServicosSefaz.Inutilizacao, "NFeInutilizacao4", "NFeInutilizacao4"),
+                (enum_DFe_ServicosSefaz.NfeStatusServico, "NFeStatusServico4", "NFeStatusServico4"),
+                (enum_DFe_ServicosSefaz.NFeAutorizacao, "NFeAutorizacao4", "NFeAutorizacao4"),
+                (enum_DFe_ServicosSefaz.NFeRetAutorizacao, "NFeRetAutorizacao4", "NFeRetAutorizacao4"),
+                (enum_DFe_ServicosSefaz.RecepcaoEvento, "NFeRecepcaoEvento4", "NFeRecepcaoEvento4"),
+                (enum_DFe_ServicosSefaz.NfeConsultaProtocolo, "NFeConsultaProtocolo4", "NFeConsultaProtocolo4"),
+                (enum_DFe_ServicosSefaz.NfeInutilizacao, "NFeInutilizacao4", "NFeInutilizacao4"),
             })
                 foreach (var modelo in new[] { "55", "65" })
                     Servico(context, sefazPort, servico, modelo, "41", "4.00", path, $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}");
-            Servico(context, sefazPort, enum_DFe_ServicosSefaz.Evento, "55", "SVC-RS", "1.00", "NFeRecepcaoEvento4", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeRecepcaoEvento4");
-            Servico(context, sefazPort, enum_DFe_ServicosSefaz.ConsultaNFCe, "65", "41", "4.00", "NFCeConsulta", "http://www.fazenda.pr.gov.br/nfce/qrcode");
-            Servico(context, sefazPort, enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, "55", "91", "1.01", "NFeDistribuicaoDFe", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeDistribuicaoDFe");
-            Servico(context, sefazPort, enum_DFe_ServicosSefaz.CONSULTA_CADASTRO_CONTRIBUINTE, "55", "41", "2.00", "CadConsultaCadastro4", "http://www.portalfiscal.inf.br/nfe/wsdl/CadConsultaCadastro4");
-            foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.cte_recepcao_sinc, "CTeRecepcaoSincV4"), (enum_DFe_ServicosSefaz.cte_consultadfe, "CTeConsultaV4"),
-                (enum_DFe_ServicosSefaz.cte_recepcaoevento, "CTeRecepcaoEventoV4"), (enum_DFe_ServicosSefaz.cte_statusservico, "CTeStatusServicoV4"), (enum_DFe_ServicosSefaz.cte_qrcode, "CTeQRCode") })
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.RecepcaoEvento, "55", "SVC-RS", "1.00", "NFeRecepcaoEvento4", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeRecepcaoEvento4");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.ConsultaQRCode, "65", "41", "4.00", "NFCeConsulta", "http://www.fazenda.pr.gov.br/nfce/qrcode");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.NFeDistribuicaoDFe, "55", "91", "1.01", "NFeDistribuicaoDFe", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeDistribuicaoDFe");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.NfeConsultaCadastro, "55", "41", "2.00", "CadConsultaCadastro4", "http://www.portalfiscal.inf.br/nfe/wsdl/CadConsultaCadastro4");
+            foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.CTeRecepcaoSincV4, "CTeRecepcaoSincV4"), (enum_DFe_ServicosSefaz.CteConsultaV4, "CTeConsultaV4"),
+                (enum_DFe_ServicosSefaz.CteRecepcaoEventoV4, "CTeRecepcaoEventoV4"), (enum_DFe_ServicosSefaz.CteStatusServicoV4, "CTeStatusServicoV4"), (enum_DFe_ServicosSefaz.cte_qrcode, "CTeQRCode") })
                 Servico(context, sefazPort, servico, "57", "41", "4.00", path, $"http://www.portalfiscal.inf.br/cte/wsdl/{path}");
-            foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.Autorizacao, "MDFeRecepcaoSinc"), (enum_DFe_ServicosSefaz.ConsultaProtocolo, "MDFeConsulta"),
-                (enum_DFe_ServicosSefaz.Evento, "MDFeRecepcaoEvento"), (enum_DFe_ServicosSefaz.StatusServico, "MDFeStatusServico"), (enum_DFe_ServicosSefaz.QRCode, "MDFeQRCode") })
+            foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.NFeAutorizacao, "MDFeRecepcaoSinc"), (enum_DFe_ServicosSefaz.NfeConsultaProtocolo, "MDFeConsulta"),
+                (enum_DFe_ServicosSefaz.RecepcaoEvento, "MDFeRecepcaoEvento"), (enum_DFe_ServicosSefaz.NfeStatusServico, "MDFeStatusServico"), (enum_DFe_ServicosSefaz.ConsultaQRCode, "MDFeQRCode") })
                 Servico(context, sefazPort, servico, "58", "41", "3.00", path, $"http://www.portalfiscal.inf.br/mdfe/wsdl/{path}");
             context.SaveChanges();
         }
