@@ -40,8 +40,8 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             var manager = new Manager(true);
             try
             {
-                SeedSat(601);
-                SeedSat(602);
+                SeedSat(801);
+                SeedSat(802);
                 manager.StartTask();
                 var until = DateTime.Now.AddSeconds(60);
                 List<string> erros;
@@ -55,7 +55,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
 
                 // The newest request is taken first; each was issued once.
                 Assert.Equal("2", File.ReadAllText(Path.Combine(device, "sat-state")).Split(' ')[2]);
-                foreach (var (idNf, nCFe, erro) in new[] { (602, "000001", erros[0]), (601, "000002", erros[1]) })
+                foreach (var (idNf, nCFe, erro) in new[] { (802, "000001", erros[0]), (801, "000002", erros[1]) })
                 {
                     var file = Path.Combine(XmlTools.GetPathXml(Documento.SAiDE, settings.Config_Dfe_PastaXml, "", "Resp"), $"{Documento.SAiDE}_{idNf}.xml");
                     var resposta = (RespostaVenda)XmlHandler.UnSerializer(File.ReadAllText(file), typeof(RespostaVenda));
