@@ -182,7 +182,7 @@ namespace FenteDex.Admin.BackupFunctions
 
                     // A null next-run time means run now; otherwise skip until the scheduled time
                     // arrives.
-                    if (DateTime.Now < s001.S001_Proxima_Execucao.GetValueOrDefault(DateTime.Now))
+                    if (DateTime.Now < s001.S001_Proxima_Execucao)
                     {
                         return;
                     }
@@ -290,7 +290,7 @@ namespace FenteDex.Admin.BackupFunctions
             var conclude = false;
             // Customer uploads use "<cnpj>\chuncks"; the internal flow splits them into "mestre"
             // and "diferencial" subfolders.
-            var diretorio = pathMain + "\\" + cnpj + "\\chuncks" + (isFenteDex ? isMaster ? "\\mestre" : "\\diferencial" : "");
+            var diretorio = Path.Combine(pathMain, cnpj, "chuncks", isFenteDex ? isMaster ? "mestre" : "diferencial" : "");
             if (Directory.Exists(diretorio))
             {
                 var dirChucks = new DirectoryInfo(diretorio);
@@ -671,7 +671,8 @@ namespace FenteDex.Admin.BackupFunctions
 
                 var conn = new ServerConnection(ctxLocalDB.Database.Connection.DataSource, s001.S001_Usuario_Banco, FenteDex.Framework.InfraStandard.Commons.Cryptography.Cripto.DoDecryption(s001.S001_Senha_Banco))
                 {
-                    ConnectTimeout = int.MaxValue,
+                    // 0: no limit (int.MaxValue seconds overflows the unix client's millisecond timer and it never logs in).
+                    ConnectTimeout = 0,
                     StatementTimeout = int.MaxValue
                 };
 
@@ -748,7 +749,7 @@ namespace FenteDex.Admin.BackupFunctions
             if (!restoreInfo.NoRecovery)
             {
                 // Sem diferencial
-                restoreInfo.Devices.AddDevice(dir.FullName + "\\" + ListFiles[0], DeviceType.File);
+                restoreInfo.Devices.AddDevice(Path.Combine(dir.FullName, ListFiles[0]), DeviceType.File);
             }
             else
             {

@@ -205,7 +205,7 @@ namespace FenteDex.Admin.BackupFunctions
 		{
 			// Chunks live under the restore root, then the CNPJ, then "chuncks". If the folder is
 			// missing or holds no "Diferencial" chunk, a master is requested.
-			string caminhoClientes = ctx.S001_Parametros.First().S001_Caminho_Restauracao + "\\" + cnpj + @"\chuncks";
+			string caminhoClientes = Path.Combine(ctx.S001_Parametros.First().S001_Caminho_Restauracao, cnpj, "chuncks");
 			BaseRestauracao.typeBackupSolicitation typeBackup = BaseRestauracao.typeBackupSolicitation.Master;
 
 			if (Directory.Exists(caminhoClientes))
@@ -252,7 +252,7 @@ namespace FenteDex.Admin.BackupFunctions
 		private void SaveCustomerLOG_Update_Downloading(DBModel_Backup ctx, L001_Log_Restauracao l001, string cnpj, string mensagem, TreatmentsFiles treatFiles)
 		{
 			string caminhoClientes = ctx.S001_Parametros.First().S001_Caminho_Restauracao;
-			DateTime dtDownloading = treatFiles.GetWriteDateTimeOfNewestFile(caminhoClientes + "\\" + cnpj + @"\chuncks", treatFiles.ChunckExtensions); // Busca a última atualização do arquivo de o cliente está enviando
+			DateTime dtDownloading = treatFiles.GetWriteDateTimeOfNewestFile(Path.Combine(caminhoClientes, cnpj, "chuncks"), treatFiles.ChunckExtensions); // Busca a última atualização do arquivo de o cliente está enviando
 
 			// Se a data de downloading for menor que uma hora de tentativa e não houver erro é verificado como downloading errado
 			if (dtDownloading.AddHours(1) < DateTime.Now || mensagem.Contains("Falha Downloading"))

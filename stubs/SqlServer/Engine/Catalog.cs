@@ -109,7 +109,7 @@ namespace FenteDex.Stubs.SqlServer
             ["sys.databases"] = DatabaseColumns,
             ["sys.sysprocesses"] = "spid smallint, dbid smallint, loginame nvarchar_128, program_name nvarchar_128, hostname nvarchar_128, status nvarchar_30, cmd nvarchar_32, open_tran smallint",
             ["sys.dm_exec_sessions"] = "session_id smallint, login_name nvarchar_128, program_name nvarchar_128, host_name nvarchar_128, database_id smallint, status nvarchar_30,"
-                + " is_user_process bit, open_transaction_count int",
+                + " is_user_process bit, open_transaction_count int, authenticating_database_id int",
             ["sys.dm_tran_locks"] = "request_session_id int, resource_type nvarchar_60, resource_database_id int, resource_associated_entity_id bigint, request_mode nvarchar_60,"
                 + " request_status nvarchar_60",
             ["sys.dm_os_process_memory"] = "physical_memory_in_use_kb bigint, large_page_allocations_kb bigint, locked_page_allocations_kb bigint,"
@@ -335,11 +335,11 @@ namespace FenteDex.Stubs.SqlServer
                 }
                 else if (c == "sys.dm_exec_sessions" || c == "sys.dm_tran_locks")
                 {
-                    // Every client session, and the shared lock each holds on its database.
+                    // Every client session (signed in at server level: authenticated by master), and the shared lock each holds on its database.
                     CatalogTable(st, "sys.dm_exec_sessions");
                     CatalogTable(st, "sys.dm_tran_locks");
                     foreach (var s in Sessions.Values.Where(s => !s.Internal))
-                        Exec(st, "INSERT INTO temp.\"sys.dm_exec_sessions\" VALUES (@i, @u, @a, '', t_db_id(@d), @s, 1, @t);"
+                        Exec(st, "INSERT INTO temp.\"sys.dm_exec_sessions\" VALUES (@i, @u, @a, '', t_db_id(@d), @s, 1, @t, 1);"
                             + " INSERT INTO temp.\"sys.dm_tran_locks\" VALUES (@i, 'DATABASE', t_db_id(@d), 0, 'S', 'GRANT')", ("@i", s.Id), ("@d", s.Database),
                             ("@u", s.UserName), ("@a", s.AppName), ("@s", s == st.Session ? "running" : "sleeping"), ("@t", s.TransactionDepth));
                 }
