@@ -16,32 +16,59 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         /// <summary>
         /// A sale of one item invoiced on an NF-e and queued for authorization (T008 type 0): the
         /// Manager picks the request up, builds and signs the document, the SEFAZ authorizes it,
-        /// and the protocol is kept in T009 while the request leaves the queue.
+        /// the protocol is kept in T009 while the request leaves the queue, and its DANFE (PDF) is
+        /// queued for printing (type 99).
         /// </summary>
         [Fact]
         public void Manager_AuthorizesAQueuedNFe_AndStoresTheProtocol()
         {
             const int idNf = 501;
-            SeedNFe(idNf);
+            SeedNFe(idNf, danfe: true);
 
-            var t009 = RunManagerUntil(context => context.T009_Nfe_Retornos.AsNoTracking().FirstOrDefault(t => t.T009_IDNF == idNf && t.T009_Protocolo != null), idNf);
+            var impressao = RunManagerUntil(context => context.T008_Nfe_Solicitacoes.AsNoTracking().FirstOrDefault(t => t.T008_IDNF == idNf && t.T008_Tipo == 99), idNf);
 
-            Assert.NotNull(t009);
+            Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(impressao.T008_Danfe, 0, 4));
+            T009_Nfe_Retornos t009;
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                t009 = context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf);
             Assert.True(_station.Sefaz.Autorizadas.TryGetValue(t009.T009_ChaveAcesso, out var autorizada));
             Assert.Equal(autorizada.nProt, t009.T009_Protocolo);
             using (var context = new ContextModel(new BaseController().ConnectionString))
                 Assert.False(context.T008_Nfe_Solicitacoes.Any(t => t.T008_IDNF == idNf && t.T008_Tipo == 0));
         }
 
-        /// <summary>An NF-e of one item (2 x 25.00, ICMS 18%) queued for authorization by CAIXA01.</summary>
-        internal static void SeedNFe(int idNf)
+        /// <summary>
+        /// An NFC-e (model 65) with the station's CSC (S084) queued for authorization: the Manager
+        /// builds it with its QR-code content and the SEFAZ authorizes it. (Storing it draws the QR
+        /// image, QRCode.cs with System.Drawing: a host limit here.)
+        /// </summary>
+        [Fact]
+        public void Manager_SendsAQueuedNFCe_AndTheSefazAuthorizesIt()
+        {
+            const int idNf = 505;
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                context.S084_SysCfg.Add(new S084_SysCfg { S084_Owner = "DFe", S084_Resource = "IdCSC", S084_Value = "000001" });
+                context.S084_SysCfg.Add(new S084_SysCfg { S084_Owner = "DFe", S084_Resource = "CodigoCSC", S084_Value = "0123456789ABCDEF0123456789ABCDEF0123" });
+                context.SaveChanges();
+            }
+            SeedNFe(idNf, modelo: "65");
+
+            var chave = RunManagerUntil(context => _station.Sefaz.Autorizadas.Keys.ToArray().FirstOrDefault(k => k.Substring(20, 2) == "65"), idNf, false);
+
+            Assert.NotNull(chave);
+            Assert.Contains("qrCode", _station.Sefaz.Autorizadas[chave].xml);
+        }
+
+        /// <summary>An NF-e of one item (2 x 25.00, ICMS 18%) to a customer, queued for authorization by CAIXA01.</summary>
+        internal static void SeedNFe(int idNf, string cnpjCliente = "11.444.777/0001-61", bool danfe = false, string modelo = "55")
         {
             using (var context = new ContextModel(new BaseController().ConnectionString))
             {
-                if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == "55"))
-                    context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "55", Descrição = "NF-e", Modelo = "55", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
+                if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == modelo))
+                    context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = modelo, Descrição = "NF-e", Modelo = modelo, Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 1, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
                 if (!context.C003_UnidadesDeMedida.Any()) context.C003_UnidadesDeMedida.Add(new C003_UnidadesDeMedida { C003_Unidade = "UN", C003_Descricao = "Unidade" });
-                if (!context.S010_CFOP.Any()) context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102", S010_Descricao = "Venda de mercadoria adquirida de terceiros", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true, S010_IsPermitidoParaNFCe = true });
+                if (!context.S010_CFOP.Any(c => c.S010_ID == "5.102")) context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.102", S010_Descricao = "Venda de mercadoria adquirida de terceiros", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true, S010_IsPermitidoParaNFCe = true });
                 if (!context.Produtos.Any()) context.Produtos.Add(new Produtos
                 {
                     Codigo = "100", Descrição = "OLEO LUBRIFICANTE 1L", Unidade = "UN", NCM = "27101932", CEST = "0600700", CodigoDeBarra = "SEM GTIN",
@@ -59,28 +86,28 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 });
                 var cliente = new NotasFiscais_Clientes
                 {
-                    RazaoSocial = "Transportes Exemplo Ltda", CPF_CNPJ = "11.444.777/0001-61", IE = "ISENTO", Endereco = "Rua XV de Novembro", Numero = "10",
+                    RazaoSocial = "Transportes Exemplo Ltda", CPF_CNPJ = cnpjCliente, IE = "ISENTO", Endereco = "Rua XV de Novembro", Numero = "10",
                     Bairro = "Centro", CEP = "80020310", Municipio = "Curitiba", UF = "PR", Telefone = "4133334444", EMail = "", Complemento = ""
                 };
                 context.NotasFiscais_Movimentos.Add(new NotasFiscais_Movimentos
                 {
                     NotasFiscais_Clientes = cliente,
-                    Codigo = idNf, Codigo_Modelo = "55", Numero_Nota_Fiscal = idNf, DataHora_Movimento = DateTime.Now, S010_ID = "5.102",
+                    Codigo = idNf, Codigo_Modelo = modelo, Numero_Nota_Fiscal = idNf, DataHora_Movimento = DateTime.Now, S010_ID = "5.102",
                     CodigoAleatorio = "12345678", Finalidade = 1, IsEmissaoPropria = true,
                     ValorTotalDosProdutos = 50, ValorTotalDaNota = 50, ValorBaseDeCalculoDoICMS = 50, ValorDoICMS = 9
                 });
                 context.NotasFiscais_Itens.Add(new NotasFiscais_Itens { Codigo_NF = idNf, Codigo_Venda = 9000 + idNf });
                 context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes
                 {
-                    T008_IDNF = idNf, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "55"
+                    T008_IDNF = idNf, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = modelo, T008_IsPrintDANFE = danfe
                 });
                 context.SaveChanges();
             }
 
         }
 
-        /// <summary>Runs the service's Manager until the condition holds (at most 60 s), failing on a request error.</summary>
-        internal static T RunManagerUntil<T>(Func<ContextModel, T> found, int idNf) where T : class
+        /// <summary>Runs the service's Manager until the condition holds (at most 60 s), failing on a request error if asked.</summary>
+        internal static T RunManagerUntil<T>(Func<ContextModel, T> found, int idNf, bool failOnError = true) where T : class
         {
             var manager = new Manager(false);
             manager.StartTask();
@@ -94,7 +121,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                     var result = found(context);
                     if (result != null) return result;
                     var erro = context.T008_Nfe_Solicitacoes.AsNoTracking().Where(t => t.T008_IDNF == idNf).Select(t => t.T008_MensagemErro).FirstOrDefault();
-                    Assert.True(string.IsNullOrEmpty(erro), erro);
+                    Assert.True(!failOnError || string.IsNullOrEmpty(erro), erro);
                 }
                 return null;
             }

@@ -47,10 +47,11 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             using var context = new ContextModel(new BaseController().ConnectionString);
             context.C005_UF.Add(new C005_UF { C005_ID = 41, C005_Sigla = "PR", C005_Nome = "Parana", C005_NFCe_ValorMaximoPorNF = 200000, C005_NFCe_ValorMaximoSemIDCliente = 10000 });
             context.C002_Municipios.Add(new C002_Municipios { C002_GeoCodigo = "4106902", C002_Nome = "Curitiba", C002_UF = "PR" });
+            context.Configuracoes_do_PDV.Add(new Configuracoes_do_PDV { MensagemPromocional = "" });
             context.Empresa.Add(new Empresa
             {
                 IDEmpresa = Guid.NewGuid(), Data_Expiração = "31/12/2030", NFeInfo = "0", Contador_EMail = "",
-                RazaoSocial = "Posto Teste Ltda", CNPJ = "11.222.333/0001-81", Endereco = "Av. Sete de Setembro", Numero = "100",
+                RazaoSocial = "Posto Teste Ltda", Fantasia = "Posto Teste", InscricaoEstadual = "1234567890", CRT = "3", CNPJ = "11.222.333/0001-81", Endereco = "Av. Sete de Setembro", Numero = "100",
                 Bairro = "Centro", CEP = "80060070", Cidade = "Curitiba", UF = "PR", NumeroTelefone = "4130000000", LastUpdate_ID = 1043,
                 DigitalCertificate = Certificate.Export(X509ContentType.Pfx, "1234"), DigitalCertificate_Senha = "1234"
             });
@@ -61,16 +62,30 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 (enum_DFe_ServicosSefaz.nferetautorizacao, "NFeRetAutorizacao4", "NFeRetAutorizacao4"),
                 (enum_DFe_ServicosSefaz.Evento, "NFeRecepcaoEvento4", "NFeRecepcaoEvento4"),
                 (enum_DFe_ServicosSefaz.ConsultaProtocolo, "NFeConsultaProtocolo4", "NFeConsultaProtocolo4"),
+                (enum_DFe_ServicosSefaz.Inutilizacao, "NFeInutilizacao4", "NFeInutilizacao4"),
             })
                 foreach (var modelo in new[] { "55", "65" })
-                    context.S050_ServicosSefaz.Add(new S050_ServicosSefaz
-                    {
-                        S050_UF = "41", S050_Modelo = modelo, S050_Ambiente = 2, S050_Servico = servico.ToString(), S050_VersaoLayout = "4.00",
-                        S050_Url = $"http://127.0.0.1:{sefazPort}/ws/{path}.asmx", S050_TargetNS = $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}",
-                        S050_SoapAction = $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}/nfe{ns.Replace("NFe", "").Replace("4", "")}", S050_HasHeader = false
-                    });
+                    Servico(context, sefazPort, servico, modelo, "41", "4.00", path, $"http://www.portalfiscal.inf.br/nfe/wsdl/{ns}");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.Evento, "55", "SVC-RS", "1.00", "NFeRecepcaoEvento4", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeRecepcaoEvento4");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.ConsultaNFCe, "65", "41", "4.00", "NFCeConsulta", "http://www.fazenda.pr.gov.br/nfce/qrcode");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.DISTRIBUICAO_DFE, "55", "91", "1.01", "NFeDistribuicaoDFe", "http://www.portalfiscal.inf.br/nfe/wsdl/NFeDistribuicaoDFe");
+            Servico(context, sefazPort, enum_DFe_ServicosSefaz.CONSULTA_CADASTRO_CONTRIBUINTE, "55", "41", "2.00", "CadConsultaCadastro4", "http://www.portalfiscal.inf.br/nfe/wsdl/CadConsultaCadastro4");
+            foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.cte_recepcao_sinc, "CTeRecepcaoSincV4"), (enum_DFe_ServicosSefaz.cte_consultadfe, "CTeConsultaV4"),
+                (enum_DFe_ServicosSefaz.cte_recepcaoevento, "CTeRecepcaoEventoV4"), (enum_DFe_ServicosSefaz.cte_statusservico, "CTeStatusServicoV4"), (enum_DFe_ServicosSefaz.cte_qrcode, "CTeQRCode") })
+                Servico(context, sefazPort, servico, "57", "41", "4.00", path, $"http://www.portalfiscal.inf.br/cte/wsdl/{path}");
+            foreach (var (servico, path) in new[] { (enum_DFe_ServicosSefaz.Autorizacao, "MDFeRecepcaoSinc"), (enum_DFe_ServicosSefaz.ConsultaProtocolo, "MDFeConsulta"),
+                (enum_DFe_ServicosSefaz.Evento, "MDFeRecepcaoEvento"), (enum_DFe_ServicosSefaz.StatusServico, "MDFeStatusServico"), (enum_DFe_ServicosSefaz.QRCode, "MDFeQRCode") })
+                Servico(context, sefazPort, servico, "58", "41", "3.00", path, $"http://www.portalfiscal.inf.br/mdfe/wsdl/{path}");
             context.SaveChanges();
         }
+
+        /// <summary>A SEFAZ service of the local table (S050) at the stand-in.</summary>
+        private static void Servico(ContextModel context, int port, enum_DFe_ServicosSefaz servico, string modelo, string uf, string versao, string path, string ns) =>
+            context.S050_ServicosSefaz.Add(new S050_ServicosSefaz
+            {
+                S050_UF = uf, S050_Modelo = modelo, S050_Ambiente = 2, S050_Servico = servico.ToString(), S050_VersaoLayout = versao,
+                S050_Url = $"http://127.0.0.1:{port}/ws/{path}.asmx", S050_TargetNS = ns, S050_SoapAction = ns + "/" + path, S050_HasHeader = false
+            });
 
         /// <summary>An A1 certificate of the company (CNPJ in the subject), as the tests make it.</summary>
         private static X509Certificate2 SelfSignedA1()
