@@ -1,6 +1,6 @@
 // Stand-in for Chilkat.MailMan, Chilkat.Email, Chilkat.JsonObject, Chilkat.OAuth2 and Chilkat.StringBuilder
 // (the outside Chilkat library is not served). MailMan sends over SMTP with MailKit; OAuth2 is a sign-in
-// stand-in and refuses every authorization and refresh (no token is ever granted).
+// stand-in that grants a token to the configured account (its client id) on authorization and refresh.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -79,6 +79,8 @@ namespace Chilkat
             {
                 if (!_client.IsConnected)
                 {
+                    // Chilkat checks the server certificate only when RequireSslCertVerify is set (default off).
+                    _client.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => true;
                     _client.Connect(SmtpHost, SmtpPort, StartTLS ? MailKit.Security.SecureSocketOptions.StartTls : MailKit.Security.SecureSocketOptions.Auto);
                     if (!string.IsNullOrEmpty(OAuth2AccessToken))
                         _client.Authenticate(new MailKit.Security.SaslMechanismOAuth2(SmtpUsername, OAuth2AccessToken));
@@ -140,7 +142,8 @@ namespace Chilkat
         public override string ToString() => _sb.ToString();
     }
 
-    /// <summary>Sign-in stand-in: the authorization flow always ends refused (AuthFlowState 4) and no token is granted.</summary>
+    /// <summary>Sign-in stand-in: the account with a client id is granted a new token (AuthFlowState 3) on
+    /// authorization, and on refresh with its refresh token; without one it is refused (AuthFlowState 4).</summary>
     public class OAuth2
     {
         public int ListenPort { get; set; }
@@ -161,16 +164,26 @@ namespace Chilkat
 
         public string StartAuth()
         {
-            AuthFlowState = 4;
-            AccessTokenResponse = "{\"error\":\"access_denied\"}";
+            var granted = Grant();
+            AuthFlowState = granted ? 3 : 4;
+            AccessTokenResponse = granted
+                ? new JObject { ["access_token"] = AccessToken, ["refresh_token"] = "refresh-" + AccessToken, ["token_type"] = "Bearer", ["expires_in"] = 3600 }.ToString()
+                : "{\"error\":\"access_denied\"}";
             LastMethodSuccess = true;
             return $"{AuthorizationEndpoint}?client_id={Uri.EscapeDataString(ClientId ?? "")}&scope={Uri.EscapeDataString(Scope ?? "")}&response_type=code";
         }
 
         public bool RefreshAccessToken()
         {
-            LastErrorText = "The token endpoint refused the refresh token.";
-            return LastMethodSuccess = false;
+            LastErrorText = string.IsNullOrEmpty(RefreshToken) ? "The token endpoint refused the refresh token." : "";
+            return LastMethodSuccess = !string.IsNullOrEmpty(RefreshToken) && Grant();
+        }
+
+        bool Grant()
+        {
+            if (string.IsNullOrEmpty(ClientId)) return false;
+            AccessToken = Guid.NewGuid().ToString("N");
+            return true;
         }
 
         public bool Cancel() => true;

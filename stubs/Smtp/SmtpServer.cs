@@ -1,8 +1,8 @@
 // Stand-in for an SMTP server (RFC 5321 with STARTTLS, RFC 3207): accepts mail on a loopback port and stores
 // each message as a .eml file in a folder, with the envelope sender and recipients as X-Envelope-* lines on
-// top. It relays nothing and asks for no sign-in (AUTH is not offered); STARTTLS uses a self-signed
-// certificate made at start. Start it with OPENSSL_CONF=openssl.cnf of this folder so that TLS 1.0 clients
-// (Mono's SmtpClient) are served.
+// top. It relays nothing and asks for no sign-in (over TLS it takes an OAuth2 sign-in, AUTH XOAUTH2,
+// without checking the token); STARTTLS uses a self-signed certificate made at start. Start it with
+// OPENSSL_CONF=openssl.cnf of this folder so that TLS 1.0 clients (Mono's SmtpClient) are served.
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
@@ -64,7 +64,7 @@ public sealed class SmtpServer : IDisposable
                     {
                         case "EHLO":
                             await writer.WriteLineAsync("250-localhost");
-                            if (!secure) await writer.WriteLineAsync("250-STARTTLS");
+                            await writer.WriteLineAsync(secure ? "250-AUTH XOAUTH2" : "250-STARTTLS");
                             await writer.WriteLineAsync("250-8BITMIME");
                             await writer.WriteLineAsync("250 SMTPUTF8");
                             break;
@@ -89,6 +89,9 @@ public sealed class SmtpServer : IDisposable
                             secure = true;
                             from = null;
                             to.Clear();
+                            break;
+                        case "AUTH":
+                            await writer.WriteLineAsync(secure ? "235 2.7.0 Accepted" : "530 Must issue a STARTTLS command first");
                             break;
                         case "MAIL":
                             from = Address(argument);

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using FenteDex.Admin.ContextModel.TechAdmin;
-using FenteDex.Admin.FrameworkAdmin.Library;
 using FenteDex.Tests;
 using Xunit;
 
@@ -20,24 +18,21 @@ namespace FenteDex.Admin.Notifiers.Tests
             (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 
         /// <summary>
-        /// Runs a step of a new service the given number of times in the service's domain. The sender accounts
-        /// are fixed in SendEmail; its test view of them points the support account at the SMTP stand-in,
-        /// which offers STARTTLS with a self-signed certificate.
+        /// Runs a step of a new service the given number of times in the service's domain (its config points
+        /// every sender account at the SMTP stand-in) and gives the mails that reached the stand-in.
         /// </summary>
-        void RunStep(SmtpStub smtp, string step, int ticks)
+        string[] RunStep(string step, int ticks)
         {
-            _service.Domain.SetData("step", new object[] { smtp.Port, step, ticks });
+            foreach (var old in Directory.GetFiles(_service.Smtp.MailFolder)) File.Delete(old);
+            _service.Domain.SetData("step", new object[] { step, ticks });
             _service.Domain.DoCallBack(() =>
             {
                 var args = (object[])AppDomain.CurrentDomain.GetData("step");
                 var notifier = new Service();
-                var support = Field<SendEmail>(notifier, "sendMail").Emails_Testes.Single(p => p.User == "support@company.example");
-                support.Provedor_Smtp = "127.0.0.1";
-                support.Provedor_Smtp_Port = (int)args[0];
-                ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => true;
-                for (var tick = 0; tick < (int)args[2]; tick++)
-                    typeof(Service).GetMethod((string)args[1], BindingFlags.Instance | BindingFlags.NonPublic).Invoke(notifier, null);
+                for (var tick = 0; tick < (int)args[1]; tick++)
+                    typeof(Service).GetMethod((string)args[0], BindingFlags.Instance | BindingFlags.NonPublic).Invoke(notifier, null);
             });
+            return Directory.GetFiles(_service.Smtp.MailFolder).Select(File.ReadAllText).ToArray();
         }
 
         [Fact]
@@ -74,73 +69,100 @@ namespace FenteDex.Admin.Notifiers.Tests
         [Fact]
         public void A_queued_general_notification_goes_out_through_SMTP_and_leaves_the_queue()
         {
-            using (var smtp = new SmtpStub())
+            using (var db = new DBModel_TechAdmin())
             {
-                using (var db = new DBModel_TechAdmin())
+                db.T016_EmailsTitulos.Add(new T016_EmailsTitulos
                 {
-                    db.T016_EmailsTitulos.Add(new T016_EmailsTitulos
-                    {
-                        T016_Date = DateTime.Now.AddMinutes(-5), T016_DataEnvio = DateTime.Now.AddMinutes(-1),
-                        T016_EmailEmitente = "support@company.example", T016_EmailNomeDisplay = "FenteDex [ Suporte ]",
-                        T016_EmailDestinatario = "gerente@posto.example", T016_EmailAssunto = "Atualizacao disponivel",
-                        T016_EmailCorpo = "<p>Nova versao liberada.</p>"
-                    });
-                    // No recipient: nothing is sent and the row waits an hour.
-                    db.T016_EmailsTitulos.Add(new T016_EmailsTitulos
-                    {
-                        T016_Date = DateTime.Now.AddMinutes(-4), T016_DataEnvio = DateTime.Now.AddMinutes(-1),
-                        T016_EmailEmitente = "support@company.example", T016_EmailAssunto = "Sem destinatario"
-                    });
-                    db.SaveChanges();
-                }
+                    T016_Date = DateTime.Now.AddMinutes(-5), T016_DataEnvio = DateTime.Now.AddMinutes(-1),
+                    T016_EmailEmitente = "support@company.example", T016_EmailNomeDisplay = "FenteDex [ Suporte ]",
+                    T016_EmailDestinatario = "gerente@posto.example", T016_EmailAssunto = "Atualizacao disponivel",
+                    T016_EmailCorpo = "<p>Nova versao liberada.</p>"
+                });
+                // No recipient: nothing is sent and the row waits an hour.
+                db.T016_EmailsTitulos.Add(new T016_EmailsTitulos
+                {
+                    T016_Date = DateTime.Now.AddMinutes(-4), T016_DataEnvio = DateTime.Now.AddMinutes(-1),
+                    T016_EmailEmitente = "support@company.example", T016_EmailAssunto = "Sem destinatario"
+                });
+                db.SaveChanges();
+            }
 
-                // Two ticks: one row is taken per tick (EmailQuantidade defaults to 1).
-                RunStep(smtp, "DoStepRequest_NotificacaoGerais", 2);
-
-                var mail = File.ReadAllText(Directory.GetFiles(smtp.MailFolder).Single());
-                Assert.Contains("X-Envelope-To: gerente@posto.example, support@company.example", mail);
-                Assert.Contains("Atualizacao disponivel", mail);
-                using (var db = new DBModel_TechAdmin())
-                    Assert.InRange(db.T016_EmailsTitulos.Where(m => m.T003_ID == null).Single().T016_DataEnvio, DateTime.Now.AddMinutes(55), DateTime.Now.AddMinutes(61));
+            // Two ticks: one row is taken per tick (EmailQuantidade defaults to 1).
+            var mail = RunStep("DoStepRequest_NotificacaoGerais", 2).Single();
+            Assert.Contains("X-Envelope-To: gerente@posto.example, support@company.example", mail);
+            Assert.Contains("Atualizacao disponivel", mail);
+            using (var db = new DBModel_TechAdmin())
+            {
+                var waiting = db.T016_EmailsTitulos.Where(m => m.T003_ID == null).Single();
+                Assert.InRange(waiting.T016_DataEnvio, DateTime.Now.AddMinutes(55), DateTime.Now.AddMinutes(61));
+                db.T016_EmailsTitulos.Remove(waiting);
+                db.SaveChanges();
             }
         }
 
         [Fact]
-        public void A_title_mail_the_finance_account_cannot_send_is_reported_to_finance_and_retried_an_hour_later()
+        public void A_pending_marketing_mail_goes_out_from_the_sales_account_and_is_stamped_sent()
         {
-            // The finance account signs in to Gmail with a stored token; the sign-in stand-in refuses to
-            // refresh it, so the mail fails and a correction notice goes out from the hosted account.
+            int c032;
+            using (var db = new DBModel_TechAdmin())
+            {
+                var mensagem = db.C031_MensagensMarketing.Add(new C031_MensagensMarketing
+                {
+                    C029_ListasMarketing = new C029_ListasMarketing { C029_Nome = "Postos GO", C029_DataCriacao = DateTime.Now },
+                    C031_Nome = "Promo", C031_Assunto = "Nova versao do BeltaDex", C031_RemetenteNome = "FenteDex Vendas",
+                    C031_RemetenteEmail = "sales@company.example", C031_Corpo = "<p>Conheca a nova versao.</p>", C031_RespostaEmail = "sales@company.example"
+                });
+                var row = db.C032_MovimentoMarketing.Add(new C032_MovimentoMarketing
+                {
+                    C031_MensagensMarketing = mensagem, C032_Destinatario = "dono@posto.example", C032_DataCriacao = DateTime.Now
+                });
+                db.SaveChanges();
+                c032 = row.C032_ID;
+            }
+
+            var mail = RunStep("DoStepRequest_EmailMarketing", 1).Single();
+            Assert.Contains("X-Envelope-From: sales@company.example", mail);
+            Assert.Contains("X-Envelope-To: dono@posto.example, sales@company.example", mail);
+            using (var db = new DBModel_TechAdmin())
+            {
+                var row = db.C032_MovimentoMarketing.Single(m => m.C032_ID == c032);
+                Assert.Null(row.C032_Error);
+                Assert.NotNull(row.C032_DataEnvio);
+            }
+        }
+
+        [Fact]
+        public void A_title_mail_goes_out_from_the_finance_account_signed_in_with_its_token_and_leaves_the_queue()
+        {
+            // The finance account signs in with OAuth2: its stored refresh token gets a new access token from
+            // the sign-in stand-in, and the mail goes to the SMTP server with it.
             var token = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "gmailSmtp_0.json");
-            File.WriteAllText(token, "{\"access_token\":\"expired\",\"refresh_token\":\"revoked\"}");
+            File.WriteAllText(token, "{\"access_token\":\"expired\",\"refresh_token\":\"finance-refresh\"}");
             try
             {
-                using (var smtp = new SmtpStub())
+                using (var db = new DBModel_TechAdmin())
                 {
-                    using (var db = new DBModel_TechAdmin())
+                    var titulo = db.T003_Titulos.Add(new T003_Titulos
                     {
-                        var titulo = db.T003_Titulos.Add(new T003_Titulos
-                        {
-                            C012_PlanosDeContas = new C012_PlanosDeContas { C012_PC = "300.001.0001", C012_Descricao = "Mensalidades" },
-                            T003_Tipo = "C", T003_HistoricoDeLancamento = "Mensalidade", T003_ValorDocumento = 150m,
-                            T003_Data_Vencimento = new DateTime(2026, 12, 10), T003_DataVectoBoleto = new DateTime(2026, 12, 10),
-                            T003_Data_Competencia = new DateTime(2026, 12, 1), T003_DataHora_Movimento = new DateTime(2026, 11, 20)
-                        });
-                        db.T016_EmailsTitulos.Add(new T016_EmailsTitulos
-                        {
-                            T003_Titulos = titulo, T016_Date = DateTime.Now.AddMinutes(-5), T016_DataEnvio = DateTime.Now.AddMinutes(-1),
-                            T016_EmailDestinatario = "financeiro@posto.example", T016_EmailAssunto = "Boleto dezembro",
-                            T016_EmailCorpo = "Segue o boleto."
-                        });
-                        db.SaveChanges();
-                    }
-
-                    RunStep(smtp, "DoStepRequest_NotificacaoTitulos", 1);
-
-                    var mail = File.ReadAllText(Directory.GetFiles(smtp.MailFolder).Single());
-                    Assert.Contains("X-Envelope-To: finance@company.example, support@company.example", mail);
-                    using (var db = new DBModel_TechAdmin())
-                        Assert.InRange(db.T016_EmailsTitulos.Where(m => m.T003_ID != null).Single().T016_DataEnvio, DateTime.Now.AddMinutes(55), DateTime.Now.AddMinutes(61));
+                        C012_PlanosDeContas = new C012_PlanosDeContas { C012_PC = "300.001.0001", C012_Descricao = "Mensalidades" },
+                        T003_Tipo = "C", T003_HistoricoDeLancamento = "Mensalidade", T003_ValorDocumento = 150m,
+                        T003_Data_Vencimento = new DateTime(2026, 12, 10), T003_DataVectoBoleto = new DateTime(2026, 12, 10),
+                        T003_Data_Competencia = new DateTime(2026, 12, 1), T003_DataHora_Movimento = new DateTime(2026, 11, 20)
+                    });
+                    db.T016_EmailsTitulos.Add(new T016_EmailsTitulos
+                    {
+                        T003_Titulos = titulo, T016_Date = DateTime.Now.AddMinutes(-5), T016_DataEnvio = DateTime.Now.AddMinutes(-1),
+                        T016_EmailDestinatario = "financeiro@posto.example", T016_EmailAssunto = "Boleto dezembro",
+                        T016_EmailCorpo = "Segue o boleto.", T016_EmailAnexoBoleto = new byte[] { 37, 80, 68, 70 }
+                    });
+                    db.SaveChanges();
                 }
+
+                var mail = RunStep("DoStepRequest_NotificacaoTitulos", 1).Single();
+                Assert.Contains("X-Envelope-To: financeiro@posto.example, finance.mailer@gmail.com", mail);
+                Assert.Contains("Boleto.pdf", mail);
+                using (var db = new DBModel_TechAdmin())
+                    Assert.False(db.T016_EmailsTitulos.Any(m => m.T003_ID != null));
             }
             finally
             {

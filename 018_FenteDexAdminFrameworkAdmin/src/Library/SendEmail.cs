@@ -3,6 +3,7 @@ using DevComponents.DotNetBar;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Data.Entity.Migrations;
 using System.IO;
 using System.Linq;
@@ -71,6 +72,16 @@ namespace FenteDex.Admin.FrameworkAdmin.Library
                     User = "sales@company.example"
                 }
             };
+
+            // One SMTP server ("host:port", appSettings "SmtpServer" of the program's config) for every
+            // account; without it each account keeps its own server above.
+            var smtp = ConfigurationManager.AppSettings["SmtpServer"];
+            if (!string.IsNullOrEmpty(smtp))
+                foreach (var provedor in provedores)
+                {
+                    provedor.Provedor_Smtp = smtp.Split(':')[0];
+                    provedor.Provedor_Smtp_Port = int.Parse(smtp.Split(':')[1]);
+                }
         }
 
         public EmitenteEmail GetIdEmitenteFromEmail(string sEmail)
