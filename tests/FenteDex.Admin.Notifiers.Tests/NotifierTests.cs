@@ -23,7 +23,7 @@ namespace FenteDex.Admin.Notifiers.Tests
         /// </summary>
         string[] RunStep(string step, int ticks)
         {
-            foreach (var old in Directory.GetFiles(_service.Smtp.MailFolder)) File.Delete(old);
+            foreach (var old in Directory.GetFiles(_service.Smtp.Folder)) File.Delete(old);
             _service.Domain.SetData("step", new object[] { step, ticks });
             _service.Domain.DoCallBack(() =>
             {
@@ -32,7 +32,7 @@ namespace FenteDex.Admin.Notifiers.Tests
                 for (var tick = 0; tick < (int)args[1]; tick++)
                     typeof(Service).GetMethod((string)args[0], BindingFlags.Instance | BindingFlags.NonPublic).Invoke(notifier, null);
             });
-            return Directory.GetFiles(_service.Smtp.MailFolder).Select(File.ReadAllText).ToArray();
+            return Directory.GetFiles(_service.Smtp.Folder).Select(File.ReadAllText).ToArray();
         }
 
         [Fact]
@@ -167,6 +167,35 @@ namespace FenteDex.Admin.Notifiers.Tests
             finally
             {
                 File.Delete(token);
+            }
+        }
+    
+        [Fact]
+        public void The_support_import_stores_the_sessions_LogMeIn_reports_for_the_last_three_days_with_chat_and_surveys()
+        {
+            // Times in Brasília time, in which the import asks for the report.
+            var start = DateTime.Today.AddDays(-2).AddHours(9);
+            var sessions = "[{" +
+                $"\"StartTime\":\"{start:yyyy-MM-ddTHH:mm:ss'-03:00'}\",\"EndTime\":\"{start.AddMinutes(40):yyyy-MM-ddTHH:mm:ss'-03:00'}\"," +
+                $"\"LastActionTime\":\"{start.AddMinutes(39):yyyy-MM-ddTHH:mm:ss'-03:00'}\",\"TechnicianName\":\"Ana\",\"TechnicianId\":7," +
+                "\"SessionId\":9001,\"SessionType\":\"Mobile\",\"Status\":\"Closed by technician\",\"Nome\":\"Carlos\",\"Posto\":\"Posto Sol\"," +
+                "\"CustomerIp\":\"10.0.0.5\",\"ConnectingTime\":\"00:00:10\",\"WaitingTime\":\"00:02:00\",\"TotalTime\":\"00:40:00\"," +
+                "\"ActiveTime\":\"00:35:00\",\"WorkTime\":\"00:30:00\",\"HoldTime\":\"00:00:00\",\"TransferTime\":\"00:00:00\"," +
+                "\"RebootingTime\":\"00:00:00\",\"ReconnectingTime\":\"00:00:00\",\"TechnicianEmail\":\"ana@company.example\"," +
+                "\"Chat\":\"Carlos: a bomba 3 parou\",\"TechnicianSurvey\":{\"Situacao\":\"Resolvido\",\"MotivoChamado\":\"Bomba\"}}," +
+                // Outside the three days: not imported.
+                $"{{\"StartTime\":\"{DateTime.Today.AddDays(-5):yyyy-MM-ddTHH:mm:ss'-03:00'}\",\"SessionId\":9000}}]";
+            using (var client = new System.Net.WebClient())
+                client.UploadString($"http://127.0.0.1:{_service.LogMeIn.Port}/stub/sessions", sessions);
+
+            RunStep("DoStepRequest_ImportacaoAtendimento", 1);
+
+            using (var db = new DBModel_TechAdmin())
+            {
+                var atendimento = db.T007_AtendimentosSuporte.Include("T012_TecnicoFeedBack").Single();
+                Assert.Equal(new object[] { 9001, start, "Ana", "Carlos: a bomba 3 parou", "Resolvido", false },
+                    new object[] { atendimento.T007_SessaoID, atendimento.T007_DataInicio, atendimento.T007_TecnicoNome,
+                        atendimento.T007_ClienteChat, atendimento.T012_TecnicoFeedBack.T012_Situacao, atendimento.T007_IsImportacaoManual });
             }
         }
     }

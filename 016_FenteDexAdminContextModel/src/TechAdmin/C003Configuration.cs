@@ -251,7 +251,7 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
 		   //Mapeia a proprieadade de relacionamento 
 		  HasMany(a => a.T006_DispositivoAutorizado).WithRequired(a => a.C003_EntidadesDeRelacionamentos).HasForeignKey(a => a.C003_ID_Cliente).WillCascadeOnDelete(false);
 		   //Mapeia a proprieadade de relacionamento 
-		  HasMany(a => a.T007_AtendimentosSuporte).WithRequired(a => a.C003_EntidadesDeRelacionamentos).HasForeignKey(a => a.C003_ID).WillCascadeOnDelete(true);
+		  HasMany(a => a.T007_AtendimentosSuporte).WithOptional(a => a.C003_EntidadesDeRelacionamentos).HasForeignKey(a => a.C003_ID).WillCascadeOnDelete(true);
 		   //Mapeia a proprieadade de relacionamento 
 		  HasMany(a => a.T008_Sms_EnviadosRecebidos).WithRequired(a => a.C003_EntidadesDeRelacionamentos).HasForeignKey(a => a.C003_ID).WillCascadeOnDelete(false);
 		   //Mapeia a proprieadade de relacionamento 

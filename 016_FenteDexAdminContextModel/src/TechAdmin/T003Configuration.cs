@@ -119,7 +119,7 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
                     m.MapRightKey("T003_TituloFilho");
                 });
 
-            this.HasMany(a => a.T007_AtendimentosSuporte).WithRequired(a => a.T003_Titulos).HasForeignKey(a => a.T003_ID).WillCascadeOnDelete(false);
+            this.HasMany(a => a.T007_AtendimentosSuporte).WithOptional(a => a.T003_Titulos).HasForeignKey(a => a.T003_ID).WillCascadeOnDelete(false);
             // No foreign key property is named, so Entity Framework adds its own nullable column
             // on T016. An email can exist without a bill.
             this.HasMany(a => a.T016_EmailsTitulos).WithOptional(a => a.T003_Titulos).WillCascadeOnDelete(false);

@@ -87,10 +87,9 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
             ToTable(@"T007_AtendimentosSuporte");
             HasKey(a => a.T007_ID);
             Property(a => a.T007_ID).HasDatabaseGeneratedOption(DatabaseGeneratedOption.Identity).IsRequired().HasColumnName(@"T007_ID"); //int
-            // IsRequired on a nullable int makes the column not null, so the model and the table
-            // disagree on whether the link may be absent.
-            Property(a => a.C003_ID).IsRequired().HasColumnName(@"C003_ID"); //int
-            Property(a => a.T003_ID).IsRequired().HasColumnName(@"T003_ID"); // int
+            // A session is linked to a client only when its CNPJ matches one, and to a title only when billed.
+            Property(a => a.C003_ID).IsOptional().HasColumnName(@"C003_ID"); //int
+            Property(a => a.T003_ID).IsOptional().HasColumnName(@"T003_ID"); // int
             Property(a => a.T007_DataImportacao).IsRequired().HasColumnName(@"T007_DataImportacao"); //datetime
             Property(a => a.T007_DataInicio).IsRequired().HasColumnName(@"T007_DataInicio"); //datetime
             Property(a => a.T007_DataTermino).IsRequired().HasColumnName(@"T007_DataTermino"); //datetime
