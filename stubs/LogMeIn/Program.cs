@@ -5,7 +5,6 @@
 // plus "Chat" and optional "CustomerSurvey" / "TechnicianSurvey" objects with those reports' columns).
 // Usage: dotnet LogMeIn.dll [port (8095)]
 using System.Globalization;
-using System.Net;
 using System.Text;
 using System.Text.Json.Nodes;
 using System.Xml.Linq;
@@ -28,22 +27,13 @@ var sessions = new List<JsonObject>();
 // What each auth code set for its next report: area, time zone (minutes from UTC), date format, range, delimiter.
 var state = new Dictionary<string, Dictionary<string, string>>();
 
-var listener = new HttpListener();
-listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-listener.Start();
-Console.WriteLine($"listening on 127.0.0.1:{port}");
-while (true)
+HttpStub.Serve(port, (path, request) =>
 {
-    var ctx = listener.GetContext();
-    string request = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd(), reply;
+    string reply;
     lock (sessions)
-        reply = ctx.Request.Url!.AbsolutePath == "/stub/sessions" ? AddSessions(request) : Soap(request);
-    var bytes = Encoding.UTF8.GetBytes(reply);
-    ctx.Response.ContentType = reply.StartsWith('<') ? "application/soap+xml; charset=utf-8" : "text/plain";
-    ctx.Response.StatusCode = reply.Contains("<soap:Fault>") ? 500 : 200;
-    ctx.Response.OutputStream.Write(bytes);
-    ctx.Response.Close();
-}
+        reply = path == "/stub/sessions" ? AddSessions(request) : Soap(request);
+    return reply.StartsWith('<') ? ("application/soap+xml; charset=utf-8", reply.Contains("<soap:Fault>") ? 500 : 200, reply) : ("text/plain", 200, reply);
+});
 
 string AddSessions(string json)
 {

@@ -165,5 +165,75 @@ namespace FenteDex.Admin.Transacoes.Tests
                 Assert.Null(db.T003_Titulos.Find(registrado).T003_DataHora_Pagamento);
             }
         }
+
+        [Fact]
+        public void An_NFSe_is_issued_at_the_gateway_for_a_processed_title_stored_on_it_and_then_cancelled()
+        {
+            RemessaTests.PastaBoletos();
+            using (var gateway = new StubProcess("NfseGateway"))
+            {
+                var settings = (System.Configuration.SettingsBase)typeof(BoletoAdmin).Assembly.GetType("FenteDex.Admin.Transacoes.Properties.Settings")
+                    .GetProperty("Default").GetValue(null);
+                settings["Url_NFSeGateway"] = $"http://127.0.0.1:{gateway.Port}";
+                int t003;
+                using (var db = new DBModel_TechAdmin())
+                {
+                    var cliente = NovoCliente(db, "33.444.555/0001-00");
+                    cliente.C003_EMail = "financeiro@posto.example";
+                    db.C014_Empresa.Add(new C014_Empresa
+                    {
+                        C003_EntidadesDeRelacionamentos = NovoCliente(db, "00.000.000/0001-91"),
+                        C014_Certificado = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Empresa.pfx")), C014_CertificadoSenha = "1234",
+                        C014_IM = "12345", C014_CNAE = "6203-1/00", C014_ListaServicoNFSe = "01.05", C014_AliquotaISS = 3, C014_SerieNF = "1",
+                        C014_CodigoTributacaoMunicipio_ISS = "0105", C014_Usuario_NFSe = "fentedex", C014_Senha_NFSe = "segredo", C014_UltimoNumeroNFSe = 41,
+                        C014_WS_NFSe = settings["Url_NFSeGateway"].ToString(),
+                        // A white 1x1 PNG as the company logo.
+                        C014_Logo = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC")
+                    });
+                    var titulo = db.T003_Titulos.Add(new T003_Titulos
+                    {
+                        C012_PlanosDeContas = new C012_PlanosDeContas { C012_PC = "300.001.0001", C012_Descricao = "Mensalidades" },
+                        T003_Tipo = "C", T003_HistoricoDeLancamento = "Mensalidade", T003_ValorDocumento = 200m, T003_NossoNumero = "12345670000000050",
+                        T003_DataProcessamento = new DateTime(2026, 11, 21), T003_Data_Vencimento = new DateTime(2026, 12, 10),
+                        T003_DataVectoBoleto = new DateTime(2026, 12, 10), T003_Data_Competencia = new DateTime(2026, 12, 1), T003_DataHora_Movimento = new DateTime(2026, 11, 20),
+                        R014_TitulosXClienteXSoftware = { new R014_TitulosXClienteXSoftware { C003_ID = cliente.C003_ID, R014_IsClientePadrao = true,
+                            C006_SoftwaresComercializados = new C006_SoftwaresComercializados { C006_Descricao = "Sistema - BeltaDex", C006_Versao = "1.0" } } }
+                    });
+                    db.SaveChanges();
+                    t003 = titulo.T003_ID;
+                }
+
+                // As the registration wizard does for a processed title: the RPS is validated, signed and sent,
+                // and the gateway's NFS-e is linked to the title with its DANFSe written beside the bank files.
+                using (var db = new DBModel_TechAdmin())
+                {
+                    var anexos = new ContasAReceber.NFSAdmin().GeraAnexosPDF(db.T003_Titulos.Find(t003), db.C014_Empresa.Single());
+                    db.SaveChanges();
+                    Assert.True(File.Exists(anexos.Single()));
+                }
+                using (var db = new DBModel_TechAdmin())
+                {
+                    var titulo = db.T003_Titulos.Find(t003);
+                    var nota = titulo.R015_T003xT017.Single().T017_NotaFiscalServicoEletronica;
+                    Assert.Equal((1, false, 1), (nota.T017_NumeroNF, nota.T017_IsCancelada, db.C014_Empresa.Single().C014_UltimoNumeroNFSe));
+                    new ContasAReceber.NFSAdmin().Cancelar(titulo, db.C014_Empresa.Single());
+                    db.SaveChanges();
+                }
+                using (var db = new DBModel_TechAdmin())
+                    Assert.Equal(new[] { (1, false), (1, true) }, db.T003_Titulos.Find(t003).R015_T003xT017
+                        .Select(r => (r.T017_NotaFiscalServicoEletronica.T017_NumeroNF, r.T017_NotaFiscalServicoEletronica.T017_IsCancelada)).OrderBy(n => n.Item2));
+            }
+        }
+    
+        [Fact]
+        public void The_NFSe_schema_refuses_an_RPS_without_its_provider()
+        {
+            const string rps = "<GerarNfseEnvio xmlns=\"http://www.nfse-gateway.example/files/nfse.xsd\"><Rps><InfDeclaracaoPrestacaoServico>" +
+                "<Rps><DataEmissao>2026-11-20T00:00:00</DataEmissao></Rps><Competencia>2026-11-20T00:00:00</Competencia>" +
+                "<Servico><ItemListaServico>01.05</ItemListaServico></Servico><OptanteSimplesNacional>2</OptanteSimplesNacional>" +
+                "<IncentivoFiscal>2</IncentivoFiscal></InfDeclaracaoPrestacaoServico></Rps></GerarNfseEnvio>";
+            var schema = FenteDex.Framework.DFe.XmlTools.GetXmlSchemaSet("nfse_v2_03_2016", FenteDex.Framework.DFe.Documento.NFSe);
+            Assert.Throws<FenteDex.Framework.InfraStandard.Commons.XmlValidationException>(() => FenteDex.Framework.InfraStandard.Commons.XmlHandler.Validate(rps, schema));
+        }
     }
 }

@@ -3,7 +3,8 @@ using System.Configuration;
 namespace FenteDex.Admin.Transacoes.Properties
 {
     /// <summary>
-    /// User settings of the receivables wizards: the base folder of the bank files, the 1-based column of
+    /// Settings of the receivables: the NFS-e gateway's address (application), and the user settings of the
+    /// wizards: the base folder of the bank files, the 1-based column of
     /// each field in a ';'-separated settlement file (0 = not set yet) and the welcome-page switch.
     /// </summary>
     internal sealed class Settings : ApplicationSettingsBase
@@ -26,6 +27,11 @@ namespace FenteDex.Admin.Transacoes.Properties
             get => (bool)this[nameof(UpgradeRequired)];
             set => this[nameof(UpgradeRequired)] = value;
         }
+
+        /// <summary>Address of the NFS-e gateway (scheme and host) that NFSAdmin sends the RPS and cancellations to.</summary>
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("https://api.nfse-gateway.example")]
+        public string Url_NFSeGateway => (string)this[nameof(Url_NFSeGateway)];
 
         [UserScopedSetting]
         [DefaultSettingValue("Boletos")]

@@ -466,7 +466,9 @@ namespace FenteDex.Framework.DFe.NFS
     {
         public NFSe_tcInfPedidoCancelamento InfPedidoCancelamento { get; set; }
 
-        public string Signature { get; set; }
+        // The XML signature of the signed element above, kept as it came.
+        [XmlAnyElement]
+        public XmlElement Signature { get; set; }
     }
 
     [XmlRoot("SubstituirNfseEnvio")]
@@ -620,7 +622,9 @@ namespace FenteDex.Framework.DFe.NFS
         /// </summary>
         public NFSe_tcInfDeclaracaoPrestacaoServico InfDeclaracaoPrestacaoServico { get; set; }
 
-        public string Signature { get; set; }
+        // The XML signature of the signed element above, kept as it came.
+        [XmlAnyElement]
+        public XmlElement Signature { get; set; }
     }
 
     public class NFSe_tcInfRps

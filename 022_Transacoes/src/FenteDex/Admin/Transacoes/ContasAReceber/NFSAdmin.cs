@@ -71,6 +71,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 // The endpoint template keeps {service} so that each caller can fill it in with
                 // "gerar" or "cancelar". The environment segment is always left empty.
                 String url = "https://api.nfse-gateway.example/nfe/{service}/{ambiente}{uf}/{cidade}";
+                url = url.Replace("https://api.nfse-gateway.example", Properties.Settings.Default.Url_NFSeGateway);
                 url = url.Replace("{ambiente}", String.Empty);
                 url = url.Replace("{uf}", "go");
                 url = url.Replace("{cidade}", "rioverde");
@@ -241,6 +242,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
             var response = this.WS_NFSeCancelar(reqestXml, emp.C014_Usuario_NFSe, emp.C014_Senha_NFSe);
 
             // GERA O ARQUIVO FINAL DE CANCELAMENTO
+            // As for the issue: the request's classes carry no namespace, so it is stripped before deserializing.
+            reqestXml = XmlHandler.RemoveAllNamespaces(reqestXml);
             var xmlContent = new NFSe_Root
             {
                 CancelarNfseEnvio = (NFSe_CancelarNfseEnvio)XmlHandler.UnSerializer(reqestXml, typeof(NFSe_CancelarNfseEnvio)),
