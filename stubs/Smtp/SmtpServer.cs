@@ -1,7 +1,8 @@
 // Stand-in for an SMTP server (RFC 5321 with STARTTLS, RFC 3207): accepts mail on a loopback port and stores
 // each message as a .eml file in a folder, with the envelope sender and recipients as X-Envelope-* lines on
 // top. It relays nothing and asks for no sign-in (over TLS it takes an OAuth2 sign-in, AUTH XOAUTH2,
-// without checking the token); STARTTLS uses a self-signed certificate made at start. Start it with
+// without checking the token); STARTTLS uses a self-signed certificate made at start (for localhost and
+// 127.0.0.1, written as <mail folder>.crt). Start it with
 // OPENSSL_CONF=openssl.cnf of this folder so that TLS 1.0 clients (Mono's SmtpClient) are served.
 using System.Net;
 using System.Net.Security;
@@ -24,6 +25,8 @@ public sealed class SmtpServer : IDisposable
         _listener = new TcpListener(IPAddress.Loopback, port);
         _folder = folder;
         Directory.CreateDirectory(folder);
+        // The certificate beside the mail folder, for clients that must trust it (Mono: cert-sync --user).
+        File.WriteAllText(Path.TrimEndingDirectorySeparator(Path.GetFullPath(folder)) + ".crt", _certificate.ExportCertificatePem());
     }
 
     public void Start()
@@ -155,6 +158,12 @@ public sealed class SmtpServer : IDisposable
     {
         using var key = RSA.Create(2048);
         var request = new CertificateRequest("CN=localhost", key, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+        var names = new SubjectAlternativeNameBuilder();
+        names.AddDnsName("localhost");
+        names.AddIpAddress(IPAddress.Loopback);
+        request.CertificateExtensions.Add(names.Build());
+        // Its own authority, so that a client's trust store can hold it as a root.
+        request.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
         using var certificate = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddYears(1));
         // Re-imported so that SslStream on Linux gets a certificate with its private key.
         return X509CertificateLoader.LoadPkcs12(certificate.Export(X509ContentType.Pfx), null);

@@ -45,7 +45,7 @@ namespace FenteDex.Tests
         public void Dispose()
         {
             try { _process.Kill(); _process.WaitForExit(5000); } catch (InvalidOperationException) { }
-            try { Directory.Delete(Folder, true); } catch (IOException) { }
+            try { Directory.Delete(Folder, true); File.Delete(Folder + ".crt"); } catch (IOException) { }
         }
     }
 }
