@@ -1,14 +1,17 @@
 using System.Windows;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Services.View.Backup;
+using FenteDex.Services.View.DFe;
+using FenteDex.Services.View.SuperManager;
 using FenteDex.Services.ViewModel;
 using GalaSoft.MvvmLight.Messaging;
 
 namespace FenteDex.Services.View
 {
     /// <summary>
-    /// The settings of a service or app (VmProperties). The backup button opens the Backup
-    /// Manager's settings form.
+    /// The settings of a service or app (VmProperties), one tab per section. The password boxes
+    /// write their secrets into the settings; the tool buttons open the DFe tools, the nozzle
+    /// totals, the log assistant and the Backup Manager's settings form.
     /// </summary>
     public partial class window_Main : Window
     {
@@ -19,6 +22,17 @@ namespace FenteDex.Services.View
             DataContext = vm;
             WindowMessages.Register(this, vm);
             Messenger.Default.Register<Messenger>(this, "_Backup_AjusteBackup", m => new FrmMain().ShowDialog());
+            WindowMessages.On(this, "_DFe_Tools", () => new w_Tools { Owner = this }.ShowDialog());
+            WindowMessages.On(this, "_SuperManager_AjusteEncerrante", () => new w_AjusteDeEncerrantes { Owner = this }.ShowDialog());
+            WindowMessages.On(this, "_SuperManager_AssistenteArquivo", () => new w_Import { Owner = this }.ShowDialog());
+
+            var s = vm.SettingFileView;
+            pwdBanco.Password = s.Cred_Password;
+            pwdBanco.PasswordChanged += (o, e) => s.Cred_Password = pwdBanco.Password;
+            pwdPin.Password = s.Config_Dfe_PinCertificadoA3;
+            pwdPin.PasswordChanged += (o, e) => s.Config_Dfe_PinCertificadoA3 = pwdPin.Password;
+            pwdSync.Password = s.Config_Sync_WsPassword;
+            pwdSync.PasswordChanged += (o, e) => s.Config_Sync_WsPassword = pwdSync.Password;
         }
     }
 }

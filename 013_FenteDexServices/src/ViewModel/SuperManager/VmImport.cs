@@ -280,7 +280,7 @@ namespace FenteDex.Services.ViewModel.SuperManager
       return count;
     }
 
-    protected void _save()
+    protected override void _save()
     {
       Messenger.Default.Send(new NotificationMessageAction<string>("Confirma a inserção do(s) abastecimento(s) informado(s)?", base.SendMessageCallback), "Inserção_Save");
       
