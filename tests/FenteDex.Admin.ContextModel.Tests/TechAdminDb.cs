@@ -1,12 +1,16 @@
 using System;
-using System.Data.Entity.Infrastructure;
-using FenteDex.Admin.ContextModel.TechAdmin;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace FenteDex.Tests
 {
     /// <summary>
     /// The back-office database (DBModel_TechAdmin) on the stand-in SQL Server. The context sets no
-    /// initializer (the schema is kept outside the code), so the fixture creates it from the model.
+    /// initializer (the schema is kept outside the code), so the fixture creates it from the schema
+    /// script 016_FenteDexAdminContextModel/Schema/TechAdmin.sql, batch by batch.
     /// </summary>
     public class TechAdminDb : IDisposable
     {
@@ -15,8 +19,18 @@ namespace FenteDex.Tests
         public TechAdminDb()
         {
             Server.PointConnectionString("DBModel_TechAdmin");
-            using (var db = new DBModel_TechAdmin())
-                ((IObjectContextAdapter)db).ObjectContext.CreateDatabase();
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(dir.FullName, "016_FenteDexAdminContextModel"))) dir = dir.Parent;
+            var script = File.ReadAllText(Path.Combine(dir.FullName, "016_FenteDexAdminContextModel", "Schema", "TechAdmin.sql"));
+            var connectionString = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["DBModel_TechAdmin"].ConnectionString) { InitialCatalog = "master" };
+            using (var connection = new SqlConnection(connectionString.ConnectionString))
+            {
+                connection.Open();
+                new SqlCommand("CREATE DATABASE [TechAdmin]", connection).ExecuteNonQuery();
+                connection.ChangeDatabase("TechAdmin");
+                foreach (var batch in Regex.Split(script, @"^GO\r?$", RegexOptions.Multiline).Where(b => b.Trim().Length > 0))
+                    new SqlCommand(batch, connection).ExecuteNonQuery();
+            }
         }
 
         public void Dispose() => Server.Dispose();
