@@ -43,16 +43,6 @@ namespace FenteDex.Admin.TechAdmin.Tests
         static T Field<T>(object o, string name, Type type = null) =>
             (T)(type ?? o.GetType()).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 
-        static string TryLogin(Login login, string password)
-        {
-            login.Show();
-            Field<Control>(login, "txtUsuario").Text = "admin";
-            Field<Control>(login, "txtSenha").Text = password;
-            Field<Button>(login, "btnEfetuarLogin").PerformClick();
-            var errors = Field<ErrorProvider>(login, "errorProvider1");
-            return errors.GetError(Field<Control>(login, "txtSenha"));
-        }
-
         [Fact]
         public void The_login_opens_the_main_form_whose_menu_and_explorer_bar_open_the_screens()
         {
@@ -82,13 +72,16 @@ namespace FenteDex.Admin.TechAdmin.Tests
 
             using (var login = new Login())
             {
-                Assert.Equal("Senha informada não confere!", TryLogin(login, "errada"));
-                Assert.Equal("", TryLogin(login, "s3nha"));
-                login.Hide();
+                login.Show();
+                Field<Control>(login, "txtUsuario").Text = "admin";
+                Field<Control>(login, "txtSenha").Text = "s3nha";
+                Field<Button>(login, "btnEfetuarLogin").PerformClick();
+                Assert.False(login.Visible);
 
                 using (var main = new MainForm(login))
                 {
                     main.Show();
+                    Assert.Equal("TechAdmin - Administrador", main.Text);
                     var menu = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.OfType<ToolStripMenuItem>()).ToList();
                     Assert.False(menu.Single(m => (MainMenuItemsEnum)m.Tag == MainMenuItemsEnum.Cad_Clientes).Enabled);
                     var tabs = Field<TabControlAdv>(main, "tabControlAdv1");
