@@ -2,7 +2,7 @@
 -- (ObjectContext.CreateDatabaseScript()) and the report view vw_rpt_ClientesSoftwaresUtilizados
 -- that the model maps. T-SQL, batches separated by GO. Create the database first
 -- (CREATE DATABASE [TechAdmin]), then run the batches in it. When an entity changes, regenerate the
--- tables from the model.
+-- tables from the model; TechAdminDbTests fails until then.
 create table [dbo].[A001_Arquivos] (
     [A001_ID] [int] not null identity,
     [A001_Arquivo] [varbinary](max) not null,

@@ -16,12 +16,20 @@ namespace FenteDex.Tests
     {
         public SqlServerStub Server { get; } = new SqlServerStub();
 
+        public static string ScriptPath
+        {
+            get
+            {
+                var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+                while (!Directory.Exists(Path.Combine(dir.FullName, "016_FenteDexAdminContextModel"))) dir = dir.Parent;
+                return Path.Combine(dir.FullName, "016_FenteDexAdminContextModel", "Schema", "TechAdmin.sql");
+            }
+        }
+
         public TechAdminDb()
         {
             Server.PointConnectionString("DBModel_TechAdmin");
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(dir.FullName, "016_FenteDexAdminContextModel"))) dir = dir.Parent;
-            var script = File.ReadAllText(Path.Combine(dir.FullName, "016_FenteDexAdminContextModel", "Schema", "TechAdmin.sql"));
+            var script = File.ReadAllText(ScriptPath);
             var connectionString = new SqlConnectionStringBuilder(ConfigurationManager.ConnectionStrings["DBModel_TechAdmin"].ConnectionString) { InitialCatalog = "master" };
             using (var connection = new SqlConnection(connectionString.ConnectionString))
             {

@@ -1,6 +1,7 @@
 using System;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
+using System.IO;
 using System.Linq;
 using FenteDex.Admin.ContextModel.TechAdmin;
 using FenteDex.Tests;
@@ -10,6 +11,17 @@ namespace FenteDex.Admin.ContextModel.Tests
 {
     public class TechAdminDbTests : IClassFixture<TechAdminDb>
     {
+        /// <summary>The schema script is the model's (ObjectContext.CreateDatabaseScript) with the report view it maps.</summary>
+        [Fact]
+        public void The_schema_script_creates_the_tables_of_the_model()
+        {
+            var script = File.ReadAllText(TechAdminDb.ScriptPath);
+            using (var db = new DBModel_TechAdmin())
+                foreach (var statement in ((IObjectContextAdapter)db).ObjectContext.CreateDatabaseScript().Replace("\r\n", "\n").Split(new[] { ";\n" }, StringSplitOptions.None))
+                    if (!statement.Contains("[vw_rpt_ClientesSoftwaresUtilizados]"))
+                        Assert.Contains(statement, script);
+        }
+
         [Fact]
         public void A_client_saved_through_DbFenteDex_is_read_back_with_its_group()
         {
