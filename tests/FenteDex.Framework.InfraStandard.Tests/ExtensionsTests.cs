@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using Xunit;
@@ -90,10 +91,27 @@ namespace FenteDex.Framework.InfraStandard.Tests
         [Fact]
         public void Enum_description_falls_back_from_Description_to_Display_to_Enums_display()
         {
-            Assert.Equal("DFe", enum_ServiceOrApp.SV_DFe.GetEnumDescription());
+            Assert.Equal("DFe", enum_ServiceOrApp.Service_DFe.GetEnumDescription());
             Assert.Equal("application/json", enum_ContentTypeWs.JSon.GetEnumDescription());
-            Assert.Equal("Mercado Pago", enum_DW_Operadoras.MercadoPago.GetEnumDescription());
-            Assert.Null(enum_DW_Operadoras.Pix.GetImage());
+            Assert.Equal("Mercado Pago", enum_DW_Operadoras.mercadopago.GetEnumDescription());
+            Assert.Null(enum_DW_Operadoras.pix.GetImage());
+        }
+
+        /// <summary>
+        /// The service window and Service_StopAll pick the services by name ("Service_"), the
+        /// wallet and TEF lists and the DFe log walk or print these enums: each value has one name.
+        /// </summary>
+        [Theory]
+        [InlineData(typeof(enum_ServiceOrApp))]
+        [InlineData(typeof(enum_DW_Operadoras))]
+        [InlineData(typeof(enum_DW_Tef))]
+        [InlineData(typeof(enum_BeltaDex_T008))]
+        public void Enums_read_back_as_text_have_one_name_per_value(Type type)
+        {
+            Assert.Equal(Enum.GetNames(type).Length, Enum.GetValues(type).Cast<object>().Distinct().Count());
+            if (type == typeof(enum_ServiceOrApp))
+                Assert.Equal(new[] { "DFe", "SuperManager", "Update", "TankMonitor", "Boleto", "PosCard", "Sync", "Backup", "Mobile" },
+                    Enum.GetValues<enum_ServiceOrApp>().Where(a => a.ToString().StartsWith("Service_")).Select(a => a.GetEnumDescription()));
         }
     }
 }
