@@ -976,8 +976,8 @@ create table [dbo].[T006_DispositivoAutorizado] (
 );
 create table [dbo].[T007_AtendimentosSuporte] (
     [T007_ID] [int] not null identity,
-    [T003_ID] [int] not null,
-    [C003_ID] [int] not null,
+    [T003_ID] [int] null,
+    [C003_ID] [int] null,
     [T007_DataImportacao] [datetime2](7) not null,
     [T007_DataInicio] [datetime2](7) not null,
     [T007_DataTermino] [datetime2](7) not null,

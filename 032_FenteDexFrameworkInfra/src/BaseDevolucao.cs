@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using FenteDex.Admin.FrameworkAdmin;
 using FenteDex.Framework.InfraStandard.Proxy;
 
 namespace FenteDex.Framework.Infra

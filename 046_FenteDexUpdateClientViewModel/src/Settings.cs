@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using FenteDex.Admin.FrameworkAdmin;
 using System.Xml.Serialization;
 using FenteDex.Framework.Infra;
 using FenteDex.Framework.Infra.Security;
