@@ -1,3 +1,4 @@
+using System.Reflection;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
@@ -106,29 +107,44 @@ namespace FenteDex.Services.Dfe.Communication.Tests
 
         }
 
-        /// <summary>Runs the service's Manager until the condition holds (at most 60 s), failing on a request error if asked.</summary>
+        /// <summary>Runs the service's Manager until the condition holds (at most 60 s), failing with the request's last error if asked.</summary>
         internal static T RunManagerUntil<T>(Func<ContextModel, T> found, int idNf, bool failOnError = true) where T : class
         {
             var manager = new Manager(false);
             manager.StartTask();
             try
             {
+                // The Manager retries a request that ended in error, so an error fails the test only if the
+                // condition never holds.
                 var until = DateTime.Now.AddSeconds(60);
+                string erro = null;
                 while (DateTime.Now < until)
                 {
                     Thread.Sleep(300);
                     using var context = new ContextModel(new BaseController().ConnectionString);
                     var result = found(context);
                     if (result != null) return result;
-                    var erro = context.T008_Nfe_Solicitacoes.AsNoTracking().Where(t => t.T008_IDNF == idNf).Select(t => t.T008_MensagemErro).FirstOrDefault();
-                    Assert.True(!failOnError || string.IsNullOrEmpty(erro), erro);
+                    erro = context.T008_Nfe_Solicitacoes.AsNoTracking().Where(t => t.T008_IDNF == idNf).Select(t => t.T008_MensagemErro).FirstOrDefault() ?? erro;
                 }
+                Assert.True(!failOnError || string.IsNullOrEmpty(erro), erro);
                 return null;
             }
             finally
             {
-                manager.StopTask();
+                Stop(manager);
             }
+        }
+
+        /// <summary>
+        /// Stops the Manager and waits for a tick still running: StopTask only ends the timer, and the next
+        /// test's Manager must not work the same queue at the same time.
+        /// </summary>
+        internal static void Stop(Manager manager)
+        {
+            if (typeof(Manager).GetField("_timer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager) is Timer timer)
+                using (var stopped = new ManualResetEvent(false))
+                    if (timer.Dispose(stopped)) stopped.WaitOne();
+            manager.StopTask();
         }
     }
 }

@@ -51,7 +51,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                     using var context = new ContextModel(new BaseController().ConnectionString);
                     erros = context.T008_Nfe_Solicitacoes.AsNoTracking().Where(t => t.T008_Modelo == "59").OrderByDescending(t => t.T008_IDNF).Select(t => t.T008_MensagemErro).ToList();
                 } while (erros.Any(string.IsNullOrEmpty) && DateTime.Now < until);
-                manager.StopTask();
+                AutorizacaoTests.Stop(manager);
 
                 // The newest request is taken first; each was issued once.
                 Assert.Equal("2", File.ReadAllText(Path.Combine(device, "sat-state")).Split(' ')[2]);
@@ -69,7 +69,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             }
             finally
             {
-                manager.StopTask();
+                AutorizacaoTests.Stop(manager);
                 settings.Config_Dfe_Sat_Fabricante = 0;
                 Directory.Delete(device, true);
             }
