@@ -13,48 +13,58 @@ using System.Text.RegularExpressions;
 namespace FenteDex.Tests
 {
     /// <summary>
-    /// Starts stubs/SqlServer (the stand-in SQL Server, built with the tests) on a free loopback port with
-    /// an empty data folder, and points a connection string of the config file at it.
+    /// Starts a stand-in server of stubs/ (built with the tests) on a free loopback port, with a folder of its
+    /// own as second argument (where the SMTP stand-in stores the messages it accepts as .eml files).
     /// </summary>
-    public sealed class SqlServerStub : IDisposable
+    public sealed class StubProcess : IDisposable
     {
         readonly Process _process;
         public int Port { get; }
-        public string DataFolder { get; } = Path.Combine(Path.GetTempPath(), "sqlstub-" + Guid.NewGuid().ToString("N"));
+        public string Folder { get; } = Path.Combine(Path.GetTempPath(), "stub-" + Guid.NewGuid().ToString("N"));
 
-        public SqlServerStub()
+        public StubProcess(string name)
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             Port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            Directory.CreateDirectory(DataFolder);
+
+            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            var configuration = dir.FullName.Contains($"{Path.DirectorySeparatorChar}Release{Path.DirectorySeparatorChar}") ? "Release" : "Debug";
+            string stub = null;
+            for (; dir != null && stub == null; dir = dir.Parent)
+                if (Directory.Exists(Path.Combine(dir.FullName, "stubs", name, "bin"))) stub = Path.Combine(dir.FullName, "stubs", name);
+            var dll = Path.Combine(stub ?? "", "bin", configuration, "net10.0", name + ".dll");
+            if (!File.Exists(dll)) throw new FileNotFoundException($"stubs/{name} is not built");
 
             var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet",
-                $"\"{FindServer()}\" {Port} \"{DataFolder}\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
+                $"\"{dll}\" {Port} \"{Folder}\"") { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true };
+            // OpenSSL settings that let the SMTP stand-in serve Mono's TLS 1.0 client.
+            if (File.Exists(Path.Combine(stub, "openssl.cnf")))
+                start.EnvironmentVariables["OPENSSL_CONF"] = Path.Combine(stub, "openssl.cnf");
             _process = Process.Start(start);
             string line;
             while ((line = _process.StandardOutput.ReadLine()) != null && !line.StartsWith("listening on")) { }
-            if (line == null) throw new InvalidOperationException("stubs/SqlServer did not start");
+            if (line == null) throw new InvalidOperationException($"stubs/{name} did not start");
             _process.StandardOutput.ReadToEndAsync();
         }
 
-        /// <summary>stubs/SqlServer/bin/(same configuration as the tests)/net10.0/SqlServer.dll.</summary>
-        static string FindServer()
+        public void Dispose()
         {
-            var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            var configuration = dir.FullName.Contains($"{Path.DirectorySeparatorChar}Release{Path.DirectorySeparatorChar}") ? "Release" : "Debug";
-            for (; dir != null; dir = dir.Parent)
-            {
-                var dll = Path.Combine(dir.FullName, "stubs", "SqlServer", "bin", configuration, "net10.0", "SqlServer.dll");
-                if (File.Exists(dll)) return dll;
-            }
-            throw new FileNotFoundException("stubs/SqlServer is not built");
+            try { _process.Kill(); _process.WaitForExit(5000); } catch (InvalidOperationException) { }
+            try { Directory.Delete(Folder, true); File.Delete(Folder + ".crt"); } catch (IOException) { }
         }
+    }
+
+    /// <summary>
+    /// Starts stubs/SqlServer (the stand-in SQL Server, built with the tests) on a free loopback port with
+    /// an empty data folder, and points a connection string of the config file at it.
+    /// </summary>
+    public sealed class SqlServerStub : IDisposable
+    {
+        readonly StubProcess _server = new StubProcess("SqlServer");
+        public int Port => _server.Port;
+        public string DataFolder => _server.Folder;
 
         /// <summary>Points the data source of the named connection string of the config file at the stand-in.
         /// Under Mono ConfigurationManager.RefreshSection does not reload a saved file, so the loaded entry is
@@ -79,11 +89,7 @@ namespace FenteDex.Tests
             }
         }
 
-        public void Dispose()
-        {
-            try { _process.Kill(); _process.WaitForExit(5000); } catch (InvalidOperationException) { }
-            try { Directory.Delete(DataFolder, true); } catch (IOException) { }
-        }
+        public void Dispose() => _server.Dispose();
     }
 
     /// <summary>
