@@ -1574,7 +1574,7 @@ public class AppWindow : Form
 	{
 		bool isReturn = false;
 
-		List<Proxy_Carteira>? lstTef = Base_Tef?.Proxy_Parametros?.TechPay?.Where(a => a.eIntegradora == enum_DW_Integradora.INTPOS)?.ToList();
+		List<Proxy_Carteira>? lstTef = Base_Tef?.Proxy_Parametros?.TechPay?.Where(a => a.eIntegradora == enum_DW_Integradora.Techtef)?.ToList();
 		if (lstTef?.Count > 0)
 		{
 			string sz_DllPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TEF_DLL.dll");

@@ -22,8 +22,6 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Banco = 3,
         [Enums(display = "DigitSi")]
         DigitSi = 4,
-        [Enums(display = "INTPOS")]
-        INTPOS = 5,
         [Enums(display = "Pagarme")]
         Pagarme = 6,
         [Enums(display = "Pagseguro")]
