@@ -1,6 +1,8 @@
 using System.Reflection;
 using System.Reflection.Emit;
 using System.Runtime.InteropServices;
+using FenteDex.DigitalWalletClient.App;
+using FenteDex.DigitalWalletClient.Communication;
 using FenteDex.Framework.DigitalWallet;
 using FenteDex.Framework.Infra.DataContracts;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
@@ -12,11 +14,44 @@ using FenteDex.Framework.Infra.Enums.Intpos;
 namespace FenteDex.Framework.CommonsBase.Tests
 {
     [Collection("StationDatabase")]
-    public class TefTests
+    public class TefTests : IDisposable
     {
         private readonly StationDatabase _database;
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "fentedex-sitef-" + Guid.NewGuid().ToString("N"));
+        private readonly IntPtr _library;
+        private readonly ResolveEventHandler _winForms = (_, e) => e.Name.StartsWith("System.Windows.Forms,") ? WinForms.Value : null;
 
-        public TefTests(StationDatabase database) => _database = database;
+        public TefTests(StationDatabase database)
+        {
+            _database = database;
+            // The program loads the library by the name "TEF_DLL.dll" (on Linux found through
+            // LD_LIBRARY_PATH); a fresh copy loaded first answers to that name (its soname).
+            Directory.CreateDirectory(_folder);
+            var root = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "SiTef"))) root = root.Parent;
+            File.Copy(Directory.GetFiles(Path.Combine(root.FullName, "stubs", "SiTef", "bin"), "TEF_DLL.dll", SearchOption.AllDirectories).First(), Path.Combine(_folder, "TEF_DLL.dll"));
+            _library = NativeLibrary.Load(Path.Combine(_folder, "TEF_DLL.dll"));
+            AppDomain.CurrentDomain.AssemblyResolve += _winForms;
+
+            var settings = _database.UseSettings();
+            settings.Config_DigitalWallet_IsPrintByTheClient = true;
+            settings.Config_DigitalWallet_Tef_Ip = "127.0.0.1";
+            settings.Config_DigitalWallet_Tef_CodigoEmpresa = "00000000";
+            settings.Config_DigitalWallet_Tef_Terminal = "001";
+            settings.Config_DigitalWallet_Tef_PinpadPorta = "COM_1";
+        }
+
+        public void Dispose()
+        {
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                context.T039_SolicitacoesGerais.RemoveRange(context.T039_SolicitacoesGerais);
+                context.SaveChanges();
+            }
+            AppDomain.CurrentDomain.AssemblyResolve -= _winForms;
+            NativeLibrary.Free(_library);
+            Directory.Delete(_folder, true);
+        }
 
         /// <summary>
         /// 008's dialog loop calls WinForms' Application.DoEvents between steps; the Windows desktop
@@ -42,49 +77,57 @@ namespace FenteDex.Framework.CommonsBase.Tests
         [Fact]
         public void TefSale_AndItsCancel_AreApproved_AndTheirReceiptsPrinted()
         {
-            // The program loads the library by the name "TEF_DLL.dll" (on Linux found through
-            // LD_LIBRARY_PATH); a fresh copy loaded first answers to that name (its soname).
-            var folder = Path.Combine(Path.GetTempPath(), "fentedex-sitef-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            var root = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "SiTef"))) root = root.Parent;
-            File.Copy(Directory.GetFiles(Path.Combine(root.FullName, "stubs", "SiTef", "bin"), "TEF_DLL.dll", SearchOption.AllDirectories).First(), Path.Combine(folder, "TEF_DLL.dll"));
-            var library = NativeLibrary.Load(Path.Combine(folder, "TEF_DLL.dll"));
-            ResolveEventHandler winForms = (_, e) => e.Name.StartsWith("System.Windows.Forms,") ? WinForms.Value : null;
-            AppDomain.CurrentDomain.AssemblyResolve += winForms;
+            // enum_DW_Tef.fiserv is the acquirer BaseTef.GetTef builds the SiTef class for.
+            var venda = Run(new IntPos_File { _000_Header = enum_intpos_types.Pagamento, _001_Identificacao = "131226100000", _003_ValorTotal = 10.50m, _000_002_Operadora = (int)enum_DW_Tef.fiserv, _000_004_Tef_funcao = 0 },
+                new() { [-1] = "2", [512] = "4111111111111111", [513] = "1228" });
+            var cancelamento = Run(new IntPos_File { _000_Header = enum_intpos_types.Desfazimento, _001_Identificacao = "131226100500", _003_ValorTotal = 10.50m, _013_AUT = venda.IDTransacao, _000_002_Operadora = (int)enum_DW_Tef.fiserv, _000_004_Tef_funcao = 3 },
+                new() { [515] = DateTime.Now.ToString("ddMMyyyy"), [516] = venda.NSU });
 
-            var settings = _database.UseSettings();
-            settings.Config_DigitalWallet_IsPrintByTheClient = true;
-            settings.Config_DigitalWallet_Tef_Ip = "127.0.0.1";
-            settings.Config_DigitalWallet_Tef_CodigoEmpresa = "00000000";
-            settings.Config_DigitalWallet_Tef_Terminal = "001";
-            settings.Config_DigitalWallet_Tef_PinpadPorta = "COM_1";
-            try
+            Assert.NotEqual(venda.NSU, cancelamento.NSU);
+            using var context = new ContextModel(new BaseController().ConnectionString);
+            var recibos = context.T039_SolicitacoesGerais.OrderBy(s => s.T039_ID).Select(s => s.T039_EscPos_Espelho).ToList();
+            Assert.Equal(2, recibos.Count);
+            foreach (var (recibo, operacao) in new[] { (recibos[0], "VENDA CREDITO"), (recibos[1], "CANCELAMENTO CREDITO") })
             {
-                // enum_DW_Tef.fiserv is the acquirer BaseTef.GetTef builds the SiTef class for.
-                var venda = Run(new IntPos_File { _000_Header = enum_intpos_types.Pagamento, _001_Identificacao = "131226100000", _003_ValorTotal = 10.50m, _000_002_Operadora = (int)enum_DW_Tef.fiserv, _000_004_Tef_funcao = 0 },
-                    new() { [-1] = "2", [512] = "4111111111111111", [513] = "1228" });
-                var cancelamento = Run(new IntPos_File { _000_Header = enum_intpos_types.Desfazimento, _001_Identificacao = "131226100500", _003_ValorTotal = 10.50m, _013_AUT = venda.IDTransacao, _000_002_Operadora = (int)enum_DW_Tef.fiserv, _000_004_Tef_funcao = 3 },
-                    new() { [515] = DateTime.Now.ToString("ddMMyyyy"), [516] = venda.NSU });
-
-                Assert.NotEqual(venda.NSU, cancelamento.NSU);
-                using var context = new ContextModel(new BaseController().ConnectionString);
-                var recibos = context.T039_SolicitacoesGerais.OrderBy(s => s.T039_ID).Select(s => s.T039_EscPos_Espelho).ToList();
-                Assert.Equal(2, recibos.Count);
-                foreach (var (recibo, operacao) in new[] { (recibos[0], "VENDA CREDITO"), (recibos[1], "CANCELAMENTO CREDITO") })
-                {
-                    Assert.Contains(operacao, recibo);
-                    Assert.Contains("CARTAO: 411111******1111 VAL: 12/28", recibo);
-                    Assert.Contains("VALOR: R$ 10,50", recibo);
-                }
-                context.T039_SolicitacoesGerais.RemoveRange(context.T039_SolicitacoesGerais);
-                context.SaveChanges();
+                Assert.Contains(operacao, recibo);
+                Assert.Contains("CARTAO: 411111******1111 VAL: 12/28", recibo);
+                Assert.Contains("VALOR: R$ 10,50", recibo);
             }
-            finally
+        }
+
+        /// <summary>
+        /// The till's undo (NCN) of a TEF sale and its confirmation (CNF) of a second one, each
+        /// handled as 004's DoWorkIntPos_Cancelamento_NaoConfirmado and DoWorkIntPos_Confirmar
+        /// handle it (their STA thread does not start on Linux): the request names the TEF
+        /// integrator in 000-001, which the window's own BaseTef reads as the acquirer; the answer
+        /// file is written, the request removed, and the confirmed sale is kept by the stand-in.
+        /// </summary>
+        [Fact]
+        public void TillUndoAndConfirmOfTefSales_AreAnswered()
+        {
+            var intPos = new IntPos(_folder);
+            foreach (var (pedido, identificacao) in new[] { (enum_intpos_types.VendaNaoConfirmada, "131226110000"), (enum_intpos_types.ConfirmacaoAutomacao, "131226110500") })
             {
-                AppDomain.CurrentDomain.AssemblyResolve -= winForms;
-                NativeLibrary.Free(library);
-                Directory.Delete(folder, true);
+                var venda = Run(new IntPos_File { _000_Header = enum_intpos_types.VendaCompra, _001_Identificacao = identificacao, _003_ValorTotal = 20.00m, _000_002_Operadora = (int)enum_DW_Tef.fiserv, _000_004_Tef_funcao = 0 },
+                    new() { [-1] = "1", [512] = "5555666677778884", [513] = "1228" });
+                intPos.ObjIntPos = new IntPos_File { _000_Header = pedido, _000_001_Integradora = (int)enum_Identificador_Integradora.INTPOS, _001_Identificacao = identificacao, _003_ValorTotal = 20.00m, _000_004_Tef_funcao = 0 };
+                intPos.Write(enum_intpos_path.Sent);
+
+                intPos.Read(enum_intpos_path.Sent);
+                var tef = new BaseSoftware().GetBaseTef();
+                var pgto = new Proxy_Transacoes { eTef = (enum_DW_Tef)intPos.ObjIntPos._000_001_Integradora, Documento = intPos.ObjIntPos._001_Identificacao, ProgressoId = intPos.ObjIntPos._000_004_Tef_funcao, ValorLiquido = intPos.ObjIntPos._003_ValorTotal.GetValueOrDefault() };
+                Assert.True(pedido == enum_intpos_types.VendaNaoConfirmada ? tef.Cancelar_NaoConfirmado(pgto, intPos.ObjIntPos) : tef.Confirma(pgto, intPos.ObjIntPos));
+                intPos.Write(enum_intpos_path.Received);
+                intPos.Delete(enum_intpos_path.Sent);
+                tef.CloseTef();
+
+                Assert.False(File.Exists(intPos.FileTx_001));
+                var resposta = File.ReadAllLines(intPos.FileRx_001);
+                Assert.Contains($"001-000 = {identificacao}", resposta);
+                Assert.Contains("009-000 = 0", resposta);
+                Assert.Contains("027-000 = 1", resposta);
+                if (pedido == enum_intpos_types.ConfirmacaoAutomacao)
+                    Assert.Contains(File.ReadAllLines(Path.Combine(_folder, "sitef-state")), linha => linha.StartsWith(int.Parse(venda.NSU) + " "));
             }
         }
 
