@@ -586,12 +586,12 @@ public class ICte : ServiceController, IService
                     // and no e-mail.
                     case (int)enum_BeltaDex_T008.Reimpressao: this.Print(t008, 0, email, true); break;
 
-                    case (int)enum_BeltaDex_T008.Evento:
+                    case (int)enum_BeltaDex_T008.Cancelamento:
                     case (int)enum_BeltaDex_T008.ConsultaProtocolo:
                     case (int)enum_BeltaDex_T008.CartaCorrecao: this.Svc_Eventos(context, t008); 
-                        // Only the generic Evento type, which is used for cancellation, applies
-                        // the model's settings for sending and printing a cancellation copy.
-                        if (t008.T008_Tipo == (int)enum_BeltaDex_T008.Evento)
+                        // Only the cancellation applies the model's settings for sending and
+                        // printing a cancellation copy.
+                        if (t008.T008_Tipo == (int)enum_BeltaDex_T008.Cancelamento)
                         {
                             if (t008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.IsEnviarViaCancelamento)
                             {
@@ -1294,7 +1294,7 @@ public class ICte : ServiceController, IService
 
                 // A PDF is built only for these request types. For others it stays empty, and the
                 // queued rows get a null DANFE.
-                if (new List<int> { (int)enum_BeltaDex_T008.Autorizacao, (int)enum_BeltaDex_T008.Evento, (int)enum_BeltaDex_T008.Reimpressao, (int)enum_BeltaDex_T008.Inutilizacao, (int)enum_BeltaDex_T008.Reimpressao }.Contains(t008.T008_Tipo))
+                if (new List<int> { (int)enum_BeltaDex_T008.Autorizacao, (int)enum_BeltaDex_T008.Cancelamento, (int)enum_BeltaDex_T008.Reimpressao, (int)enum_BeltaDex_T008.Inutilizacao, (int)enum_BeltaDex_T008.Reimpressao }.Contains(t008.T008_Tipo))
                 {
                     danfe = this.Print_Pdf(t008, Context, t009.Get_T009_XML_Str(), orientacaoPapel);
                 }
@@ -1352,7 +1352,7 @@ public class ICte : ServiceController, IService
             BaseController.EventLog_Write_DFe(e.FullMessage(showStackTrace: false), this.NameThread, enum_Notification.erro);
             // Errors during authorization and events are only logged, so a committed send is not
             // reported as failed. Other request types raise the error again.
-            if (!new[] { (int)enum_BeltaDex_T008.Autorizacao, (int)enum_BeltaDex_T008.Evento }.Contains(t008.T008_Tipo)) throw new Exception(e.Message, e.InnerException);
+            if (!new[] { (int)enum_BeltaDex_T008.Autorizacao, (int)enum_BeltaDex_T008.Cancelamento }.Contains(t008.T008_Tipo)) throw new Exception(e.Message, e.InnerException);
         }
         #endregion
     }

@@ -53,8 +53,9 @@ public partial class INfe_Nfce : ServiceController, IService
                 objXml.Eventos = new List<procEventoNFe>();
 
             // Events are deduplicated by protocol number, so reprocessing the same return does not
-            // append the event twice or rewrite T009.
-            if (!objXml.Eventos.Any(a => a.RetornoEvento.infEvento.nProt == nfeEventRet.Retorno.Informacoes.Protocolo) )
+            // append the event twice or rewrite T009. A stored event holds its reply as retEvento
+            // (read from the authority) or as retEnvEvento (appended here).
+            if (!objXml.Eventos.Any(a => (a.RetornoEvento?.infEvento.nProt ?? a.RetornoEnvEvento?.Retorno?.Informacoes.Protocolo) == nfeEventRet.Retorno.Informacoes.Protocolo) )
             {
                 objXml.Eventos.Add(new procEventoNFe
                 {

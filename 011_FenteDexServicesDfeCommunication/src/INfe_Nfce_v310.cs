@@ -190,9 +190,9 @@ namespace FenteDex.Services.Dfe.Communication
 
                 switch (parameters.Consulta_Cadastro.Documento.GetIdentificationDocType())
                 {
-                    // A document that is neither a CPF nor a CNPJ is sent as a state registration
-                    // (IE). An empty document sets none of the three tags.
-                    case TipoDeDocumentoIDEnum.Nulo:
+                    // A state registration goes into IE. An empty document sets none of the three
+                    // tags.
+                    case TipoDeDocumentoIDEnum.InscricaoEstadual:
                         xmlConsultaCadastro.IE = dc;
                         break;
                     case TipoDeDocumentoIDEnum.Cpf:

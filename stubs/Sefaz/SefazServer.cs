@@ -39,6 +39,8 @@ namespace Sefaz
         private readonly Dictionary<string, List<XElement>> _eventos = new();
         private readonly HashSet<string> _sequencias = new();
         private readonly List<XElement> _cadastro = new();
+        /// <summary>Registry queries (infCons) as received.</summary>
+        public List<XElement> ConsultasCadastro { get; } = new();
         private readonly List<(string emit, string dest, string schema, XElement xml)> _distribuicao = new();
         private readonly Dictionary<string, List<XElement>> _recibos = new();
 
@@ -332,12 +334,19 @@ namespace Sefaz
                 nProt == null ? null : new XElement(Nfe + "nProt", nProt)));
         }
 
-        /// <summary>Registry of the taxpayers of a state (111), from the issuers and recipients of what it authorized; unknown: 259.</summary>
+        /// <summary>
+        /// Registry of the taxpayers of a state (111), from the issuers and recipients of what it authorized; unknown: 259;
+        /// a query with none of CNPJ, CPF or IE fails the schema (215).
+        /// </summary>
         private XElement ConsultaCadastro(XElement cons)
         {
             var inf = cons.Element(Nfe + "infCons");
+            ConsultasCadastro.Add(inf);
             var uf = V(inf, "UF");
             var (campo, valor) = V(inf, "IE") != null ? ("IE", V(inf, "IE")) : V(inf, "CNPJ") != null ? ("CNPJ", V(inf, "CNPJ")) : ("CPF", V(inf, "CPF"));
+            if (valor == null)
+                return Ret(cons, new XElement(Nfe + "infCons", new XElement(Nfe + "verAplic", VerAplic), new XElement(Nfe + "cStat", "215"),
+                    new XElement(Nfe + "xMotivo", "Rejeicao: Falha no schema XML"), new XElement(Nfe + "UF", uf), new XElement(Nfe + "dhCons", Now()), new XElement(Nfe + "cUF", V(cons, "cUF"))));
             var achados = _cadastro.Where(c => V(c, "UF") == uf && V(c, campo) == valor)
                 .GroupBy(c => V(c, "IE") + V(c, "CNPJ") + V(c, "CPF")).Select(g => g.First()).ToList();
             return Ret(cons, new XElement(Nfe + "infCons", new XElement(Nfe + "verAplic", VerAplic),

@@ -61,6 +61,34 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             Assert.Contains("qrCode", _station.Sefaz.Autorizadas[chave].xml);
         }
 
+        /// <summary>
+        /// An NF-e to a customer with an IE, in a state whose registry is queried (C005): before
+        /// sending it the Manager asks the SEFAZ registry (consCad) for the customer's IE.
+        /// </summary>
+        [Fact]
+        public void Manager_QueriesTheRegistryByTheCustomersIE_BeforeSendingTheNFe()
+        {
+            const int idNf = 507;
+            SeedNFe(idNf);
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                context.C005_UF.Single(u => u.C005_Sigla == "PR").C005_IsConsultaCadastroSefaz = true;
+                context.NotasFiscais_Movimentos.Include(m => m.NotasFiscais_Clientes).Single(m => m.Codigo == idNf).NotasFiscais_Clientes.IE = "123.45678-50";
+                context.SaveChanges();
+            }
+            try
+            {
+                Assert.NotNull(RunManagerUntil(context => context.T009_Nfe_Retornos.AsNoTracking().FirstOrDefault(t => t.T009_IDNF == idNf && t.T009_Protocolo != null), idNf));
+                Assert.Contains(_station.Sefaz.ConsultasCadastro.ToArray(), consulta => consulta.Elements().Any(e => e.Name.LocalName == "IE" && e.Value == "1234567850"));
+            }
+            finally
+            {
+                using var context = new ContextModel(new BaseController().ConnectionString);
+                context.C005_UF.Single(u => u.C005_Sigla == "PR").C005_IsConsultaCadastroSefaz = false;
+                context.SaveChanges();
+            }
+        }
+
         /// <summary>An NF-e of one item (2 x 25.00, ICMS 18%) to a customer, queued for authorization by CAIXA01.</summary>
         internal static void SeedNFe(int idNf, string cnpjCliente = "11.444.777/0001-61", bool danfe = false, string modelo = "55")
         {

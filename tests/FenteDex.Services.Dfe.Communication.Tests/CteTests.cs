@@ -1,4 +1,5 @@
 using FenteDex.Framework.CommonsBase;
+using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using Microsoft.EntityFrameworkCore;
@@ -16,10 +17,12 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         /// <summary>
         /// A road freight of the station (CT-e, model 57) queued for authorization: the Manager
         /// builds the CT-e 4.00, validates it against 031's schema, signs and sends it zipped to
-        /// the synchronous service, and the SEFAZ authorizes it.
+        /// the synchronous service, and the SEFAZ authorizes it. Then the CT-e is cancelled (T027
+        /// type 110111, request type 1) with the authorization protocol: the SEFAZ registers it
+        /// (135), its protocol is kept on the event and the event joins the stored CT-e.
         /// </summary>
         [Fact]
-        public void Manager_SendsAQueuedCTe_AndTheSefazAuthorizesIt()
+        public void Manager_SendsAQueuedCTe_AndTheSefazAuthorizesIt_ThenCancelsIt()
         {
             const int idNf = 601;
             using (var context = new ContextModel(new BaseController().ConnectionString))
@@ -56,6 +59,26 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             Assert.NotNull(chave);
             Assert.Equal(Station.Cnpj, chave.Substring(6, 14));
             Assert.Equal(idNf, int.Parse(chave.Substring(25, 9)));
+
+            // Its return row is written as the storage writes it, with the XML the Manager saved on disk.
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                var xml = File.ReadAllText(Directory.GetFiles(BaseController.SettingFileStatic.Config_Dfe_PastaXml, $"*{chave}.xml", SearchOption.AllDirectories).Single());
+                context.T009_Nfe_Retornos.Add(new T009_Nfe_Retornos
+                {
+                    T009_IDNF = idNf, T009_ChaveAcesso = chave, T009_Protocolo = _station.Sefaz.Autorizadas[chave].nProt, T009_Modelo = "57",
+                    T009_DataHora_Retorno = DateTime.Now, T009_DataHora_Solicitacao = DateTime.Now, T009_NumeroImpressoes = 1, T009_XML_Zip = xml.Compress_FileToDB()
+                });
+                context.T027_EventosNFe.Add(new T027_EventosNFe { T027_ChaveAcesso = chave, T027_Tipo = "110111", T027_Sequencial = 1, T027_dhEvento = DateTime.Now, T027_xTExto = "Frete lancado em duplicidade pelo caixa" });
+                context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes { T008_IDNF = idNf, T008_Tipo = 1, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "57", T008_ChaveAcesso = chave });
+                context.SaveChanges();
+            }
+
+            var cancelamento = AutorizacaoTests.RunManagerUntil(context => context.T027_EventosNFe.AsNoTracking().FirstOrDefault(e => e.T027_ChaveAcesso == chave && e.T027_Protocolo != null), idNf);
+
+            Assert.Equal(_station.Sefaz.Canceladas[chave], cancelamento.T027_Protocolo);
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                Assert.Contains($"<nProt>{cancelamento.T027_Protocolo}</nProt>", context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf).Get_T009_XML_Str());
         }
     }
 }

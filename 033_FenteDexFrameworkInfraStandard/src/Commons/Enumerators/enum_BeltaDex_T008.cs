@@ -39,7 +39,6 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         NFE_Nfce_Download = 107,
         NFE_Nfce_Recebimento = 108,
         ImprimirDanfe_Input = 109,
-        Evento = 110,
         ConsultaProtocolo = 111,
         EmitirCopiaDANFE = 112,
         ConsultaSolicitacoes = 113,

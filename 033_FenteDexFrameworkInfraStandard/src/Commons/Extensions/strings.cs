@@ -118,14 +118,19 @@ namespace FenteDex.Framework.InfraStandard.Commons.Extensions
         }
 
         /// <summary>
-        /// CPF (11 digits) or CNPJ (14 digits) by the digit count of the text; Unknown otherwise.
+        /// CPF (11 digits) or CNPJ (14 digits) when the text is their digits or their mask; other
+        /// text of 8 to 14 digits is a state registration (IE), which each state formats with its
+        /// own mask; Unknown otherwise.
         /// </summary>
         public static TipoDeDocumentoIDEnum GetIdentificationDocType(this string value)
         {
-            switch (value.ToOnlyNumbers()?.Length)
+            var digits = value.ToOnlyNumbers();
+            var isCpfCnpj = value?.Trim() == digits || value?.Trim() == digits.ToCPFCNPJ();
+            switch (digits?.Length)
             {
-                case 11: return TipoDeDocumentoIDEnum.CPF;
-                case 14: return TipoDeDocumentoIDEnum.CNPJ;
+                case 11 when isCpfCnpj: return TipoDeDocumentoIDEnum.CPF;
+                case 14 when isCpfCnpj: return TipoDeDocumentoIDEnum.CNPJ;
+                case >= 8 and <= 14: return TipoDeDocumentoIDEnum.InscricaoEstadual;
                 default: return TipoDeDocumentoIDEnum.Unknown;
             }
         }
