@@ -77,6 +77,13 @@ namespace FenteDex.SynchService.ViewModel
         public void UpdateDB(SettingConfig_SS fileConfig)
         {
             var model = new DBModel();
+
+            if (!IsUpdatedBd)
+            {
+                var stringConnection = model.Database.Connection.ConnectionString;
+                DataBase(ref stringConnection, Resources.EnumInterfaceOptionsBD.Update);
+                IsUpdatedBd = true;
+            }
         }
 
         /// <summary>
@@ -178,6 +185,7 @@ namespace FenteDex.SynchService.ViewModel
                 {
                     System.Collections.IList list = null;
                     var strIds = string.Empty;
+                    var fileIds = Path.Combine(PathIds, $"{i.ToString("000")}_{DateTime.Now.ToString("yyMMddHHmm")}.csv");
                     outResult = string.Empty;
                     // Passo1, Passo2 and Passo3 go from "N" to "S" in turn: ids file written,
                     // packet posted, rows stamped. They show how far a failed packet got.
@@ -198,7 +206,7 @@ namespace FenteDex.SynchService.ViewModel
                                 // The ids file is written before the post. Rows are only stamped
                                 // after the post returns. If the post throws, the rows keep a null
                                 // stamp and are selected again on the next run.
-                                using (var file = new StreamWriter(Path.Combine(PathIds, $"{i.ToString("000")}_{DateTime.Now.ToString("yyMMddHHmm")}.csv")))
+                                using (var file = new StreamWriter(fileIds))
                                     file.WriteLine(strIds);
                                 report.Passo1 = "S";
                             }
@@ -257,6 +265,9 @@ namespace FenteDex.SynchService.ViewModel
                         // must keep this prefix, or Message and IsError come out wrong.
                         report.Message = outResult.Substring(1, outResult.Count() - 1);
                         report.IsError = outResult.Substring(0, 1) == "0";
+                        // A refused package's id file goes, so a later table does not stamp its rows.
+                        if (report.IsError && File.Exists(fileIds))
+                            File.Delete(fileIds);
                         objPrintReport.Add(report);
 
                         // A summary entry is added only when rows were selected. Empty types
@@ -266,7 +277,7 @@ namespace FenteDex.SynchService.ViewModel
                             Base.ResumeSynch.Add(new objResumeSynch()
                             {
                                 Date = DateTime.Now,
-                                Description = string.Format($"{report.Message} (ID: {i} - Tabela: {((EnumSynch)i).GetTable()} - Qtde Pacote: {list.Count})"),
+                                Description = $"{report.Message} (ID: {i} - Tabela: {((EnumSynch)i).GetTable()} - Qtde Pacote: {list.Count})",
                                 Table = ((EnumSynch)i).GetTable(),
                                 TypeService = Resources.EnumTypeService.Export,
                                 TypeInformation = outResult.Substring(0, 1) == "0" ? Resources.EnumTypeImage.Error : Resources.EnumTypeImage.Infomartion
@@ -298,8 +309,8 @@ namespace FenteDex.SynchService.ViewModel
             // as a parameter.
             var strUpdateClearStamp = "UPDATE [{0}] SET SynchExport_Stamp = GETDATE() WHERE {1} = @id";
             // Every .csv in the folder is stamped here, not only the file just written, so
-            // leftover id files from earlier packets are marked as sent too. Sorting by path
-            // processes files in type-index order, then by time.
+            // leftover id files from earlier packets whose post succeeded are marked as sent
+            // too. Sorting by path processes files in type-index order, then by time.
             foreach (var file in Directory.GetFiles(PathIds, "*.csv", SearchOption.AllDirectories).OrderBy(a => a))
             {
                 // The file name starts with the type index as three digits, from

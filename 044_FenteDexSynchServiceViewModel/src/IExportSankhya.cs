@@ -75,6 +75,8 @@ namespace FenteDex.SynchService.ViewModel
             [SynchAtt(Display = "Registro R02,R03", Table = "Mapa Resumo"                              , ColPk = "CodigoPK"                   , IsCreateID = true, Trigger = "_MapaResumo_SSSankhya")]                           MapaResumo,
             [SynchAtt(Display = "Notas - NFe", Table = "NotasFiscais_Movimentos"                     , ColPk = "Codigo"                   , IsCreateID = true, Trigger = "_NotasFiscaisMovimentos_SSSankhya"  , WS = "NFe")]                   NotasFiscais,
             [SynchAtt(Display = "Notas - NFCe", Table = "NotasFiscais_Movimentos"                     , ColPk = "Codigo"                   , IsCreateID = true, Trigger = "_NotasFiscaisMovimentos_SSSankhya"   , WS = "NFCe")]                  NotasFiscaisConsumidor,
+            [SynchAtt(Display = "Impressoras Fiscais", Table = "Impressoras Fiscais"                     , ColPk = "Código")]                  ImpressorasFiscais,
+            [SynchAtt(Display = "Bombas", Table = "Bombas"                     , ColPk = "Código")]                  Bombas,
         }
 
         /// <summary>
