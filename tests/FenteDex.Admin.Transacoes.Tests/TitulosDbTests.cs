@@ -15,12 +15,14 @@ namespace FenteDex.Admin.Transacoes.Tests
     public class TitulosDbTests : IClassFixture<TechAdminDb>
     {
         const BindingFlags Privado = BindingFlags.Instance | BindingFlags.NonPublic;
+        // A white 1x1 PNG as the company logo.
+        internal const string LogoBranco = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC";
 
         /// <summary>
         /// A client with its address. The address row is written in SQL: EF6 binds its geography column
         /// only with Microsoft.SqlServer.Types, which does not run here.
         /// </summary>
-        static C003_EntidadesDeRelacionamentos NovoCliente(DBModel_TechAdmin db, string cnpj)
+        internal static C003_EntidadesDeRelacionamentos NovoCliente(DBModel_TechAdmin db, string cnpj)
         {
             if (!db.C004_GruposDeRelacionamento.Any())
                 db.C004_GruposDeRelacionamento.Add(new C004_GruposDeRelacionamento { C004_ID = 1, C004_Descricao = "Clientes" });
@@ -100,7 +102,7 @@ namespace FenteDex.Admin.Transacoes.Tests
         }
 
         /// <summary>A CNAB 240 return line of Banco do Brasil with the given fields at their positions.</summary>
-        static string Linha(char segmento, params (int pos, string valor)[] campos)
+        internal static string Linha(char segmento, params (int pos, string valor)[] campos)
         {
             var l = ("00100013" + "00001" + segmento).PadRight(240).ToCharArray();
             foreach (var (pos, valor) in campos) valor.CopyTo(0, l, pos - 1, valor.Length);
@@ -187,8 +189,7 @@ namespace FenteDex.Admin.Transacoes.Tests
                         C014_IM = "12345", C014_CNAE = "6203-1/00", C014_ListaServicoNFSe = "01.05", C014_AliquotaISS = 3, C014_SerieNF = "1",
                         C014_CodigoTributacaoMunicipio_ISS = "0105", C014_Usuario_NFSe = "fentedex", C014_Senha_NFSe = "segredo", C014_UltimoNumeroNFSe = 41,
                         C014_WS_NFSe = settings["Url_NFSeGateway"].ToString(),
-                        // A white 1x1 PNG as the company logo.
-                        C014_Logo = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC")
+                        C014_Logo = Convert.FromBase64String(LogoBranco)
                     });
                     var titulo = db.T003_Titulos.Add(new T003_Titulos
                     {

@@ -212,23 +212,35 @@ CREATE FUNCTION dbo.fn_syspolicy_is_automation_enabled() RETURNS BIT AS BEGIN RE
 
         static string TypeTokenOf(string sqlType) => (sqlType ?? "nvarchar").ToLowerInvariant().Replace("(", "_").Replace(")", "").Replace(",", "_").Replace(" ", "");
 
+        /// <summary>SQL Server's transaction holds locks only on what it writes, and its reads see what others
+        /// committed: so the SQLite transaction (which locks the whole file) begins only at the session's first
+        /// write (WriteBegins), as BEGIN IMMEDIATE (a deferred one could not upgrade later in WAL mode).</summary>
         public void BeginTransaction(Session session)
         {
-            var st = GetState(session);
-            if (session.TransactionDepth++ == 0) Exec(st, "BEGIN IMMEDIATE");   // takes the write lock now: a deferred one could not upgrade later in WAL mode
+            GetState(session);
+            session.TransactionDepth++;
+        }
+
+        static bool InSqliteTransaction(State st) => SQLitePCL.raw.sqlite3_get_autocommit(st.Conn.Handle) == 0;
+
+        void WriteBegins(State st, TSqlStatement s)
+        {
+            if (st.Session.TransactionDepth > 0 && !InSqliteTransaction(st)
+                && !(s is SelectStatement { Into: null } or TransactionStatement or PredicateSetStatement or DeclareVariableStatement or SetVariableStatement))
+                Exec(st, "BEGIN IMMEDIATE");
         }
 
         public void Commit(Session session)
         {
             if (session.TransactionDepth == 0) throw new SqlServerException(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-            if (--session.TransactionDepth == 0) Exec(GetState(session), "COMMIT");
+            if (--session.TransactionDepth == 0 && InSqliteTransaction(GetState(session))) Exec(GetState(session), "COMMIT");
         }
 
         public void Rollback(Session session)
         {
             if (session.TransactionDepth == 0) throw new SqlServerException(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             session.TransactionDepth = 0;
-            Exec(GetState(session), "ROLLBACK");
+            if (InSqliteTransaction(GetState(session))) Exec(GetState(session), "ROLLBACK");
         }
 
         public void Close(Session session)

@@ -16,6 +16,7 @@ namespace FenteDex.Stubs.SqlServer
         IEnumerable<Result> Run(State st, TSqlStatement s, List<string> tableVars)
         {
             var session = st.Session;
+            WriteBegins(st, s);
             switch (s)
             {
                 case SelectStatement sel: return Select(st, sel);
