@@ -480,7 +480,7 @@ namespace FenteDex.Framework.CommonsBase
                     // row.
                     objTransacoes.eStatus = enum_DW_Status.Aprovada;
 
-                    if (objTransacoes.eIntegradora == enum_DW_Integradora.Tef)
+                    if (objTransacoes.eIntegradora == enum_DW_Integradora.Techtef)
                     {
                         // The stored receipt is found by sale id and by the amount formatted as
                         // invariant "F2" text, for example 12.5 becomes "12.50". If a sale has two

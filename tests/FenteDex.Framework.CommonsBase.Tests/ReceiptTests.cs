@@ -2,7 +2,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using FenteDex.Framework.InfraStandard.Proxy;
+using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
+using Microsoft.EntityFrameworkCore;
 using Xunit;
 
 namespace FenteDex.Framework.CommonsBase.Tests
@@ -78,6 +80,28 @@ namespace FenteDex.Framework.CommonsBase.Tests
             Assert.Contains("{Guilhotina}\nVIA ESTABELECIMENTO\nNSU 123456", request.T039_EscPos_Espelho.Replace("\r\n", "\n"));
             context.T039_SolicitacoesGerais.Remove(request);
             context.SaveChanges();
+        }
+
+        /// <summary>
+        /// A TEF card (integrator Techtef, acquirer Fiserv) sold today is listed by GetTransacoes
+        /// with the receipt stored in T021 for its sale and amount as ViaCliente.
+        /// </summary>
+        [Fact]
+        public void TefMovement_IsListed_WithItsStoredReceipt()
+        {
+            _database.UseSettings();
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                context.Bancos.Add(new Bancos { Codigo = "001", Nome = "Banco do Brasil" });
+                var cartao = new Cartoes_de_Credito { Descrição = "VISA TEF", Integradora = 1, OperadoraDigital = 1, Contas_Correntes = new Contas_Correntes { Codigo = "01", Banco = "001" } };
+                context.Movimentacoes_em_Cartoes_de_Credito.Add(new Movimentacoes_em_Cartoes_de_Credito { Cartoes_de_Credito = cartao, Código_Venda = 4711, Data_Movimento = DateTime.Today, Valor = 12.5m });
+                context.SaveChanges();
+                context.Database.ExecuteSqlRaw("INSERT INTO T021_DetalheDosMeiosDePagtoUtilizados_Cartao (IDVenda, T021_Valor, T021_Comprovante) VALUES ({0}, {1}, {2})", 4711, "12.50", "VISA CREDITO\nAPROVADO");
+            }
+
+            var transacao = Assert.Single(new BaseSoftware().GetTransacoes(DateTime.Today, DateTime.Today));
+            Assert.Equal("Fiserv [VISA TEF]", transacao.Historico);
+            Assert.Equal("VISA CREDITO\nAPROVADO", transacao.ViaCliente);
         }
     }
 }

@@ -166,7 +166,7 @@ namespace FenteDex.Services.View.Dw
                     // including Nenhuma, print nothing.
                     Software.ComprovantePagamento_Wallet(TransacaoSelecionada, "Via de Reimpressao");
                 }
-                else if (TransacaoSelecionada.eIntegradora == enum_DW_Integradora.Tef)
+                else if (TransacaoSelecionada.eIntegradora == enum_DW_Integradora.Techtef)
                 {
                     Software.ComprovantePagamento_Tef(TransacaoSelecionada);
                 }

@@ -30,8 +30,6 @@ namespace FenteDex.Framework.InfraStandard.Commons.Enumerators
         Pagveloz = 8,
         [Enums(display = "Positivo")]
         Positivo = 9,
-        [Enums(display = "Tef")]
-        Tef = 10,
         [Enums(display = "URL")]
         URL = 11,
         [Enums(display = "Wallet")]
