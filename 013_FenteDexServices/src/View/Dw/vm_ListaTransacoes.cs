@@ -162,8 +162,8 @@ namespace FenteDex.Services.View.Dw
 
                 if (TransacaoSelecionada.eIntegradora == enum_DW_Integradora.Wallet)
                 {
-                    // Wallet receipts are printed with a reprint caption; other integrators,
-                    // including Nenhuma, print nothing.
+                    // Wallet receipts are printed with a reprint caption, TEF (Techtef) ones as
+                    // stored; other integrators, including Nenhum, print nothing.
                     Software.ComprovantePagamento_Wallet(TransacaoSelecionada, "Via de Reimpressao");
                 }
                 else if (TransacaoSelecionada.eIntegradora == enum_DW_Integradora.Techtef)
