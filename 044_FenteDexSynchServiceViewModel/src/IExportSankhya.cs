@@ -77,6 +77,10 @@ namespace FenteDex.SynchService.ViewModel
             [SynchAtt(Display = "Notas - NFCe", Table = "NotasFiscais_Movimentos"                     , ColPk = "Codigo"                   , IsCreateID = true, Trigger = "_NotasFiscaisMovimentos_SSSankhya"   , WS = "NFCe")]                  NotasFiscaisConsumidor,
             [SynchAtt(Display = "Impressoras Fiscais", Table = "Impressoras Fiscais"                     , ColPk = "Código")]                  ImpressorasFiscais,
             [SynchAtt(Display = "Bombas", Table = "Bombas"                     , ColPk = "Código")]                  Bombas,
+            [SynchAtt(Display = "Meios de Pagto ECF", Table = "T001_MeiosDePagtoUtilizadosNaECF"                     , ColPk = "T001_ID")]                  MeiosDePagtoEcf,
+            [SynchAtt(Display = "Cartões", Table = "Movimentações em Cartões de Crédito"                     , ColPk = "Código")]                  MovimentacaoEmCartoes,
+            [SynchAtt(Display = "Cheques", Table = "Movimentações em Cheques"                     , ColPk = "Código")]                  MovimentacaoEmCheques,
+            [SynchAtt(Display = "Contas a Receber", Table = "Contas a Receber"                     , ColPk = "Código")]                  ContasAReceber,
         }
 
         /// <summary>
