@@ -97,6 +97,10 @@ namespace FenteDex.Admin.Relatorios.EntidadesDeRelacionamentos.Clientes
                     errorManager.ShowError();
                 }
             }
+            finally
+            {
+                _report.Dispose();
+            }
         }
     }
 }
