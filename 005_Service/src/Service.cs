@@ -32,11 +32,15 @@ namespace Service
 
                 ExitCode = 1;
 
-                MessageBox.Show(ex.Message, "FenteDex [Update Service]", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                if (Environment.UserInteractive)
+                    MessageBox.Show(ex.Message, "FenteDex [Update Service]", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         protected override void OnStart(string[] args)
         {
+            if (updService == null)
+                throw new InvalidOperationException("FenteDex [Update Service] - não foi possível inicializar o agendador.");
+
             // Initialize has to run before StartTask starts the scheduler.
             updService.Initialize();
             updService.StartTask();
