@@ -174,13 +174,14 @@ public class CommonsBase : Base
     {
         // Returns true when the link is usable. Any exception gives false and never reaches the
         // caller.
+
+        // Flag necessária para o envio do email nos casos da conexão estar sendo inicializada, impedindo assim
+        // um envio desnecessário.
+        var valorCnnNull = PortEthernet == null && PortSerial == null ? true : false;
+
         try
         {
             bool flag = false;
-
-            // Flag necessária para o envio do email nos casos da conexão estar sendo inicializada, impedindo assim
-            // um envio desnecessário.
-            var valorCnnNull = PortEthernet == null && PortSerial == null ? true : false;
 
             // An empty command sets true here, but the switch below always overwrites the flag.
             if (string.IsNullOrEmpty(command))
@@ -247,10 +248,9 @@ public class CommonsBase : Base
                         OpenConnection();
                     }
 
-                    // Connected only reflects the state after the last I/O, so a 1 µs poll
-                    // refreshes it before it is read.
-                    PortEthernet.Poll(1, SelectMode.SelectRead);
-                    flag = PortEthernet.Connected;
+                    // Connected only reflects the state after the last I/O, so a 1 µs poll with
+                    // no data available is read as a closed link.
+                    flag = PortEthernet.Connected && !(PortEthernet.Poll(1, SelectMode.SelectRead) && PortEthernet.Available == 0);
                     break;
             }
 
@@ -302,6 +302,20 @@ public class CommonsBase : Base
         }
         catch (Exception)
         {
+            if (IsBroked == false && !valorCnnNull)
+            {
+                Utility_Events.SavePathLogs(string.Format(
+                                ConstMsgAutomacaoErro,
+                                TypeAutomation.GetEnumDescription(),
+                                TypeCommunication == enum_Automacao_Comunicacao.Ethernet ? "Endereço IP " + _HostAdress + ":" + _Port.ToString() : "Porta Serial COM" + _Port.ToString()),
+                                "",
+                                enum_ServiceOrApp.Service,
+                                enum_Notification.Critical,
+                                "SendCommandTest");
+
+                IsBroked = true;
+            }
+
             return false;
         }
     }

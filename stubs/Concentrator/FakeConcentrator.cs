@@ -31,6 +31,7 @@ public sealed class FakeConcentrator : IDisposable
     private readonly Queue<string> _reads = new();
     private readonly SortedDictionary<int, string> _cards = new();
     private readonly TcpListener _listener;
+    private readonly List<TcpClient> _clients = new();
     private int _register;
 
     public int Port { get; }
@@ -101,22 +102,24 @@ public sealed class FakeConcentrator : IDisposable
             while (true)
             {
                 var client = _listener.AcceptTcpClient();
+                lock (_clients) _clients.Add(client);
                 new Thread(() => Serve(client)) { IsBackground = true }.Start();
             }
         }
         catch (SocketException) { }
         catch (ObjectDisposedException) { }
+        catch (InvalidOperationException) { }
     }
 
     private void Serve(TcpClient client)
     {
         using (client)
         {
-            var stream = client.GetStream();
             var buffer = new byte[1024];
             var pending = new StringBuilder();
             try
             {
+                var stream = client.GetStream();
                 int read;
                 while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
                 {
@@ -136,7 +139,7 @@ public sealed class FakeConcentrator : IDisposable
                     pending.Clear().Append(text);
                 }
             }
-            catch (IOException) { }
+            catch (Exception e) when (e is IOException or ObjectDisposedException) { }
         }
     }
 
@@ -225,5 +228,10 @@ public sealed class FakeConcentrator : IDisposable
         }
     }
 
-    public void Dispose() => _listener.Stop();
+    /// <summary>Switches the concentrator off: it stops listening and closes the links it holds.</summary>
+    public void Dispose()
+    {
+        _listener.Stop();
+        lock (_clients) _clients.ForEach(c => c.Close());
+    }
 }

@@ -25,6 +25,13 @@ public sealed class ConcentratorJobsTests : IDisposable
     public void Dispose() => _fake.Dispose();
 
     [Fact]
+    public void The_link_test_fails_once_the_concentrator_closes_the_connection()
+    {
+        _fake.Dispose();
+        Assert.True(SpinWait.SpinUntil(() => !_aut.Protocolo.TestCommunication(), 2000));
+    }
+
+    [Fact]
     public void Pump_state_and_the_finished_fueling_are_read_then_removed_from_the_queue()
     {
         string emAbastecimento = null;
