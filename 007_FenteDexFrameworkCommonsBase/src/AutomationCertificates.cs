@@ -42,7 +42,11 @@ namespace FenteDex.Framework.CommonsBase
                 case enum_DW_Bancos.sicoob:
                     Chilkat.Pfx pfx = new Chilkat.Pfx();
 
-                    Console.Write(pfx.LoadPfxBytes(emp.DigitalCertificate, emp.DigitalCertificateSenha));
+                    if (!pfx.LoadPfxBytes(emp.DigitalCertificate, emp.DigitalCertificateSenha))
+                    {
+                        sbRetorno.AppendLine($"[{idBanco.GetEnumDescription().ToUpper()}] -> Não foi possivel carregar o certificado digital da EMPRESA!");
+                        break;
+                    }
 
                     sFileName = GetNameFile(enum_Certificate.eCertificadoPrivate, idBanco, enum_DW_StepsCertificates.Step0);
                     // The key and certificates from the company's PFX are written as PEM with the
