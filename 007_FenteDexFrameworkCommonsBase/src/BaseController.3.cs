@@ -57,10 +57,10 @@ namespace FenteDex.Framework.CommonsBase
 							"      )\n" +
 							"   ) ON [PRIMARY]");
 
-			Command_Execute("IF NOT (EXISTS (SELECT INDEXPROPERTY(OBJECT_ID('T009_Nfe_Retornos'),'idxDtVerificacao','IndexID')))\n" +
+			Command_Execute("IF (INDEXPROPERTY(OBJECT_ID('T009_Nfe_Retornos'),'idxDtVerificacao','IndexID') IS NULL)\n" +
 							"   CREATE NONCLUSTERED INDEX idxDtVerificacao ON [T009_Nfe_Retornos] ([T009_dtVerificacao]);");
 
-			Command_Execute("IF NOT (EXISTS (SELECT INDEXPROPERTY(OBJECT_ID('T009_Nfe_Retornos'),'idxModelo','IndexID')))\n" +
+			Command_Execute("IF (INDEXPROPERTY(OBJECT_ID('T009_Nfe_Retornos'),'idxModelo','IndexID') IS NULL)\n" +
 							"   CREATE NONCLUSTERED INDEX idxModelo ON [T009_Nfe_Retornos] ([T009_Modelo]);");
 
 			Command_Execute("IF(COLUMNPROPERTY(OBJECT_ID('C005_UF'),'C005_ContigenciaNFAtivada','ColumnId') IS NULL)\n" +
@@ -226,10 +226,10 @@ namespace FenteDex.Framework.CommonsBase
 					DataGeracao = vendas.Max(a => (DateTime)a.Data_Movimento),
 					Cliente = new Proxy_Fidelidade_Entidade()
 					{
-						Documento = (cli.CGC + cli.CPF).RemoveIlegalChars(),
-						Nome = cli.Nome,
-						Cidade = cli.Cidade,
-						UF = cli.UF
+						Documento = (cli?.CGC + cli?.CPF).RemoveIlegalChars(),
+						Nome = cli?.Nome,
+						Cidade = cli?.Cidade,
+						UF = cli?.UF
 					},
 					Empresa = new Proxy_Fidelidade_Entidade()
 					{
@@ -244,7 +244,7 @@ namespace FenteDex.Framework.CommonsBase
 						Codigo = a.Key.IDProduto,
 						Nome = a.Key.Descricao,
 						UnidadeMedida = a.Key.Unidade,
-						ValorUnitario = a.Sum(b => (float)b.Valor_Unitario),
+						ValorUnitario = (float)a.Key.Valor_Unitario,
 						Qtde = a.Sum(b => (float)b.Qtde),
 						Valor = a.Sum(b => (float)b.Valor_Venda)
 					}).ToList() : null
