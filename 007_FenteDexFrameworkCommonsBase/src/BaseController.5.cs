@@ -271,7 +271,8 @@ namespace FenteDex.Framework.CommonsBase
                         break;
                     case enum_StatesSvc.Reiniciar:
                         if (serviceController.Status == ServiceControllerStatus.Running)
-                            Console.Write(Service_Stop(serviceController, idServico.ToString()));
+                            Console.Write(Service_Stop(serviceController, idServico.ToString()).Result);
+                        serviceController.Refresh();
                         // Start is requested only when the status read here is Stopped.
                         if (serviceController.Status == ServiceControllerStatus.Stopped)
                             Console.Write(Service_Start(serviceController, idServico.ToString()));
