@@ -313,7 +313,7 @@ namespace FenteDex.Framework.CommonsBase
                         svc.S043_UltimaComunicacao = DateTime.Now;
                     }
                     else
-                    if (outServices.Count == outServices.Where(a => EFCoreFunctions.SqlDateDiff(
+                    if (outServices.Count == outServices.Where(a => a.S043_UltimaComunicacao == null || EFCoreFunctions.SqlDateDiff(
                             "MINUTE", a.S043_UltimaComunicacao.Value,
                             DateTime.Now) > ConstTimeWaitSvc).Count())
                     {
@@ -347,8 +347,8 @@ namespace FenteDex.Framework.CommonsBase
                     }
 
                     // This second save stores the decision made above. The message is raised only
-                    // when IsThrow is set, and the empty catch below then swallows that exception
-                    // along with any database error, so callers never see it.
+                    // when IsThrow is set and reaches the caller; the empty catch below swallows
+                    // any database error.
                     db.SaveChanges();
 
                     if (!string.IsNullOrEmpty(sb.ToString()) && IsThrow)
@@ -356,6 +356,10 @@ namespace FenteDex.Framework.CommonsBase
                         throw new InvalidProgramException(sb.ToString());
                     }
                 }
+            }
+            catch (InvalidProgramException)
+            {
+                throw;
             }
             catch
             {
@@ -530,6 +534,7 @@ namespace FenteDex.Framework.CommonsBase
         }
         public async Task<bool> Service_Start(ServiceController svcCtrl, string Operation)
         {
+            bool isStarted = true;
             await Task.Run(() =>
             {
                 try
@@ -538,8 +543,8 @@ namespace FenteDex.Framework.CommonsBase
                     {
                         svcCtrl.Start(new string[] { Operation });
                         // WaitForStatus has no timeout here, so a service that never reaches
-                        // Running blocks this worker thread. Errors are swallowed and the method
-                        // always returns true.
+                        // Running blocks this worker thread. Errors are swallowed and make the
+                        // method return false.
                         svcCtrl.WaitForStatus(ServiceControllerStatus.Running);
                     }
 
@@ -547,11 +552,11 @@ namespace FenteDex.Framework.CommonsBase
                 }
                 catch
                 {
-
+                    isStarted = false;
                 }
             });
 
-            return true;
+            return isStarted;
         }
         public async Task<bool> Service_Stop(ServiceController svcCtrl, string Operation)
         {

@@ -2,6 +2,7 @@ using System.Reflection;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Commons.Exceptions;
+using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using Xunit;
 
@@ -48,6 +49,27 @@ namespace FenteDex.Framework.CommonsBase.Tests
                 var row = context.S043_Servicos.Single(s => s.S043_Servico == "FenteDex.SuperManager");
                 Assert.Equal((Environment.MachineName, false), (row.S043_Estacao, row.S043_IsDesativado));
                 Assert.NotNull(row.S043_UltimaComunicacao);
+            }
+        }
+
+        [Fact]
+        public void ServiceHeartbeat_TakesTheServiceOverFromAStationWhoseServiceWasStopped()
+        {
+            _database.UseSettings();
+            using (var context = new BaseController().GetContextModel())
+            {
+                // Service_Stop on the other station cleared its last contact.
+                context.S043_Servicos.Add(new S043_Servicos { S043_Servico = "FenteDex.DFe", S043_Estacao = "OUTRO-CAIXA", S043_Versao = "1.0.0.0" });
+                context.SaveChanges();
+            }
+
+            new BaseController().Service_SetServiceInfoDB(enum_ServiceOrApp.Service_DFe);
+
+            using (var context = new BaseController().GetContextModel())
+            {
+                var rows = context.S043_Servicos.Where(s => s.S043_Servico == "FenteDex.DFe").ToList();
+                Assert.Equal((true, "P"), rows.Where(r => r.S043_Estacao == "OUTRO-CAIXA").Select(r => (r.S043_IsDesativado, r.S043_ComandoPendente)).Single());
+                Assert.False(rows.Single(r => r.S043_Estacao == Environment.MachineName).S043_IsDesativado);
             }
         }
 
