@@ -127,12 +127,13 @@ namespace FenteDex.Framework.CommonsBase
                     Valor = s.Sum(a => a.Valor)
                 }).ToList();
             // Instalments already read from the XML are kept when the database has none. Otherwise
-            // the database rows are appended to them, not swapped in.
+            // the database rows replace them entirely.
             if (duplicatas.Count > 0 && aa.Count() <= 0)
             {
                 Console.Write("Nada Faz!");
                 return;
             }
+            duplicatas.Clear();
             foreach (var data in aa)
             {
                 duplicatas.Add(
