@@ -47,7 +47,7 @@ namespace FenteDex.Framework.CommonsBase.Commons
         {
             try
             {
-                RegistryKey? oReg = Registry.LocalMachine.OpenSubKey(path, true);
+                RegistryKey? oReg = Registry.LocalMachine.OpenSubKey(path, false);
                   
                 if(oReg != null)
                 {
