@@ -45,7 +45,7 @@ namespace FenteDex.Framework.CommonsBase
                 for (int f = 0; f < RegFields.Length; f++)
                 {
                     var value = RegFields[f].GetValue(RegObject, null);
-                    RegRow[f] = value;
+                    RegRow[f] = value ?? DBNull.Value;
                 }
                 dt.Rows.Add(RegRow);
             }
