@@ -327,7 +327,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
       IFidelidade_Abastece99.Proxy_Cancelar proxyCancelar = new IFidelidade_Abastece99.Proxy_Cancelar()
       {
         requestId = Guid.NewGuid().ToString(),
-        orderId = data.CodigoAutenticacao(enum_ProgramaFidelidade_Evento.Confirmado),
+        orderId = data.CodigoAutenticacao(enum_ProgramaFidelidade_Evento.Autorizado),
         orderTime = this.Get_TimeStamp,
         receipt = string.IsNullOrEmpty(data.LinkDocumento) ? (string) null : data.LinkDocumento
       };
@@ -454,10 +454,10 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
               proxyVendaPayment.type = "Dinheiro";
             if (imgTroco != null && imgTroco.Any<T012_ImagemDosMeiosDeTrocoUtilizados>())
             {
-              // Change is matched to the payment by a case-insensitive comparison of the payment
-              // form name, and only the first matching change row is subtracted. Example: 150.00
+              // Change is matched to the payment by sale and by a case-insensitive comparison of the
+              // payment form name, and only the first matching change row is subtracted. Example: 150.00
               // in cash with 20.00 cash change is reported as 130.00.
-              T012_ImagemDosMeiosDeTrocoUtilizados dosMeiosDeTrocoUtilizados = imgTroco.FirstOrDefault<T012_ImagemDosMeiosDeTrocoUtilizados>((Func<T012_ImagemDosMeiosDeTrocoUtilizados, bool>) (a => a.T012_FormaDePagto.ToLower() == item.FormaDePagto.ToLower()));
+              T012_ImagemDosMeiosDeTrocoUtilizados dosMeiosDeTrocoUtilizados = imgTroco.FirstOrDefault<T012_ImagemDosMeiosDeTrocoUtilizados>((Func<T012_ImagemDosMeiosDeTrocoUtilizados, bool>) (a => a.IDVenda == item.IDVenda && a.T012_FormaDePagto.ToLower() == item.FormaDePagto.ToLower()));
               if (dosMeiosDeTrocoUtilizados != null)
                 proxyVendaPayment.amount -= (float) dosMeiosDeTrocoUtilizados.T012_Valor;
             }
