@@ -112,7 +112,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                                "FROM [Produtos] p WITH (NOLOCK) " +
                                "INNER JOIN [Tanques] t WITH (NOLOCK) ON p.Código = t.IDCombustivel " +
                                "INNER JOIN (SELECT cvp.Produto ,CASE cvp.TipoValor WHEN 0 THEN (CASE WHEN cvp.Valor > 0 THEN 0 ELSE (p.Valor_Venda * (cvp.Valor / 100)) END)\t\t\t   /* Taxa A/D (%)   */ " + Environment.NewLine +
-                               " WHEN 1 THEN (CASE WHEN (p.Valor_Venda - cvp.Valor) > 0 THEN 0 ELSE (p.Valor_Venda - cvp.Valor) END)  /* Valor Unitario */ " + Environment.NewLine +
+                               " WHEN 1 THEN (CASE WHEN (cvp.Valor - p.Valor_Venda) > 0 THEN 0 ELSE (cvp.Valor - p.Valor_Venda) END)  /* Valor Unitario */ " + Environment.NewLine +
                                " WHEN 2 THEN (CASE WHEN cvp.Valor > 0 THEN 0 ELSE cvp.Valor END)                                      /* Valor A/D (R$) */ " + Environment.NewLine +
                                " ELSE 0 END Desconto " +
                                "FROM [Produtos] p WITH (NOLOCK) " +
