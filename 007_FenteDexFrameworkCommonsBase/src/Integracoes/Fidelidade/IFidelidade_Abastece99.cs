@@ -242,11 +242,14 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         if (!this.isConfigurado)
           return (Proxy_Fidelidade) null;
         // Before a new code is validated, the first earlier authorization on this sale is
-        // cancelled remotely. This stops two discounts from staying open for the same sale. The
-        // result of the cancellation is not checked.
+        // cancelled remotely and its discount lines removed. This stops two discounts from
+        // staying open for the same sale. The result of the cancellation is not checked.
         IEnumerable<Proxy_Fidelidade_Eventos> source = data.Eventos.Where<Proxy_Fidelidade_Eventos>((Func<Proxy_Fidelidade_Eventos, bool>) (a => a.Status == enum_ProgramaFidelidade_Evento.Autorizado));
         if (source.Any<Proxy_Fidelidade_Eventos>())
+        {
           this.Cancelamento(data, source.FirstOrDefault<Proxy_Fidelidade_Eventos>());
+          data.Pgtos.RemoveAll((Predicate<Proxy_Fidelidade_Pagamentos>) (a => a.eTipo == enum_BeltaDex_TiposDescontos.PromocaoPostoFidelidade));
+        }
         IFidelidade_Abastece99.Proxy_Validacao proxyValidacaoReq = new IFidelidade_Abastece99.Proxy_Validacao()
         {
           attendantName = data.NomeAtendente,

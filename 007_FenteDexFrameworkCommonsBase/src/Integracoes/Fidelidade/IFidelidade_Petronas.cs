@@ -269,7 +269,12 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                 var eventoPendenteCancel = data.Eventos.Where(a => a.Status == enum_ProgramaFidelidade_Evento.ReservaPontos);
 
                 if (eventoPendenteCancel.Any())
+                {
                     Cancelamento(data, eventoPendenteCancel.FirstOrDefault());
+
+                    foreach (var pgDesc in data.Pgtos.Where(a => a.eTipo == enum_BeltaDex_TiposDescontos.DescontoNoItem && a.eFpgto == fnFP(String.Empty)).ToList())
+                        data.Pgtos.Remove(pgDesc);
+                }
 
                 // Passing a null event builds an "Inicializada" request with a fresh id_venda.
                 var _dataReq = GetDataVenda(data, null);
@@ -387,7 +392,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                         // 406 Not Acceptable is treated as "already registered": the same record
                         // is resent with acao "E" instead of "I". Any other HTTP error is logged
                         // and the loop moves on to the next method.
-                        if (ex.Response != null && ((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.NotAcceptable)
+                        if (ex.Response != null && ((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.NotAcceptable && p.acao != "E")
                         {
                             p.acao = "E";
                             continue;
@@ -433,7 +438,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                 }
                 catch (WebException ex)
                 {
-                    if (ex.Response != null && ((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.NotAcceptable)
+                    if (ex.Response != null && ((HttpWebResponse)ex.Response).StatusCode == HttpStatusCode.NotAcceptable && produto.acao != "E")
                     {
                         produto.acao = "E";
                         continue;
@@ -552,13 +557,14 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         }
 
         /// <summary>
-        /// Cancels on the service the sale identified by the VendaPontos id stored on the sale.
+        /// Cancels on the service the sale identified by the VendaPontos id stored on the sale, or
+        /// by the reservation's own id when the event passed is a reservation.
         /// Date and time come from DataGeracao, so the cancel timestamp equals the sale's
         /// generation time, not the current time.
         /// </summary>
         private Boolean Cancelamento(Proxy_Fidelidade data, Proxy_Fidelidade_Eventos evento)
         {
-            String _id = data.CodigoAutenticacao(enum_ProgramaFidelidade_Evento.VendaPontos);
+            String _id = evento.Status == enum_ProgramaFidelidade_Evento.ReservaPontos ? evento.IdRef : data.CodigoAutenticacao(enum_ProgramaFidelidade_Evento.VendaPontos);
 
             var _dataReq = new Proxy_Cancelamento()
             {

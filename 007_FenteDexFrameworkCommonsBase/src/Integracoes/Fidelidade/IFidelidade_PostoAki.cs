@@ -277,11 +277,14 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                     return null;
 
                 // An earlier PreVenda authorisation on the same sale is cancelled before
-                // validating again, so a code is not left reserved twice. Only the first such
-                // event is passed, and the result is not checked.
+                // validating again, so a code is not left reserved twice, and its discount lines
+                // are removed. Only the first such event is passed, and the result is not checked.
                 var itens_cancelados = data.Eventos.Where(a => a.Status == enum_ProgramaFidelidade_Evento.PreVenda);
                 if (itens_cancelados.Any())
+                {
                     Cancelamento(data, itens_cancelados.FirstOrDefault());
+                    data.Pgtos.RemoveAll(a => a.eTipo == enum_BeltaDex_TiposDescontos.DescontoBonificacao);
+                }
 
                 var token = Get_Token;
 
