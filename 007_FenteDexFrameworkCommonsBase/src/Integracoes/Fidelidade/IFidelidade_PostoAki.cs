@@ -367,8 +367,10 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         public bool Cancelamento(Proxy_Fidelidade data, Proxy_Fidelidade_Eventos evento)
         {
             // Cancelling uses the key stored under PosVenda. When ValidaCodigo calls this for an
-            // unconfirmed PreVenda, that key may be absent.
+            // unconfirmed PreVenda, that key may be absent, so the event's own key is used.
             var chaveAutorizacao = data.CodigoAutenticacao(enum_ProgramaFidelidade_Evento.PosVenda);
+            if (string.IsNullOrEmpty(chaveAutorizacao))
+                chaveAutorizacao = evento.IdRef;
 
             var req = new Proxy_Cancelar()
             {
