@@ -107,12 +107,15 @@ namespace FenteDex.Framework.CommonsBase
 
                 // The access-key list is used inside the query; if the invoice has no movement or
                 // no references, chavesRef is null at this point.
-                var results = Context.NotasFiscais_Movimentos.Where(a => chavesRef.Contains(a.T009_Nfe_Retornos.T009_ChaveAcesso));
-                foreach (var item in results)
+                if (chavesRef != null)
                 {
-                    if (item.NotasFiscais_Itens.Any())
+                    var results = Context.NotasFiscais_Movimentos.Where(a => chavesRef.Contains(a.T009_Nfe_Retornos.T009_ChaveAcesso));
+                    foreach (var item in results)
                     {
-                        Ids.AddRange(item.NotasFiscais_Itens.Select(a => a.Codigo_Venda).ToList());
+                        if (item.NotasFiscais_Itens.Any())
+                        {
+                            Ids.AddRange(item.NotasFiscais_Itens.Select(a => a.Codigo_Venda).ToList());
+                        }
                     }
                 }
 
