@@ -37,14 +37,14 @@ public class IBanco_Bradesco : IBanco
     string url => _bank.IsHomologacao ? "https://qrpix-h.bradesco.com.br/v2" : (string.IsNullOrEmpty(_carteira.ContaCorrente.UrlPix) ? "https://qrpix.bradesco.com.br/v2" : _carteira.ContaCorrente.UrlPix);
     string chave_dict_homolog => "BRADESCO_SANDBOX_PIX_KEY";
     /// <summary>
-    /// Matches by bank only, not by operator, so it can load a different wallet's certificate than
-    /// _carteira. A new certificate object is built on every read.
+    /// Matches by bank and Pix operator, the same wallet as _carteira. A new certificate object is
+    /// built on every read.
     /// </summary>
     X509Certificate2 certificado
     {
         get
         {
-            var getCarteira = _bank.TechPay.FirstOrDefault(a => a.eBanco == id);
+            var getCarteira = _bank.TechPay.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == id);
             if (getCarteira?.ContaCorrente != null)
                 return new X509Certificate2(getCarteira.ContaCorrente.DigitalCertificate, getCarteira.ContaCorrente.DigitalCertificateSenha, X509KeyStorageFlags.Exportable);
 
@@ -149,7 +149,7 @@ public class IBanco_Brasil : IBanco
     {
         get
         {
-            var getCarteira = _bank.TechPay.FirstOrDefault(a => a.eBanco == id);
+            var getCarteira = _bank.TechPay.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == id);
             if (getCarteira?.ContaCorrente != null)
                 return new X509Certificate2(getCarteira.ContaCorrente.DigitalCertificate, getCarteira.ContaCorrente.DigitalCertificateSenha, X509KeyStorageFlags.Exportable);
 
@@ -259,9 +259,8 @@ public class IBanco_Brasil : IBanco
         var retorno = (property.FormatParameters<T>(this.url, value, headers, false) ?? "").Replace("paginacao.", string.Empty);
 
         // Every service URL gets the developer key, joined with "&" if the URL already has a
-        // parameter and "?" otherwise. The check looks for "&", not "?", so a URL with exactly one
-        // parameter gets a second "?".
-        return $"{retorno}{(retorno.Contains("&") ? "&": "?")}gw-dev-app-key={developer_application_key}";
+        // parameter and "?" otherwise.
+        return $"{retorno}{(retorno.Contains("?") ? "&": "?")}gw-dev-app-key={developer_application_key}";
     }
 
     private Dictionary<string, string> GetCredentials<TReq>(object value)
