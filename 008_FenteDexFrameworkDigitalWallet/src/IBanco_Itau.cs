@@ -89,9 +89,9 @@ namespace FenteDex.Framework.DigitalWallet
         {
             get
             {
-                // This lookup filters on bank only, not on Pix operator, so it can pick a
-                // different wallet than _carteira.
-                var _carteira = _bank.TechPay.FirstOrDefault(a => a.eBanco == this.id);
+                // This lookup filters on bank and Pix operator, so it picks the same
+                // wallet as _carteira.
+                var _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == this.id);
 
                 // A new certificate object is built from the stored bytes and password on every
                 // read.
