@@ -81,7 +81,7 @@ namespace FenteDex.Framework.DigitalWallet
         {
             get
             {
-                var _carteira = _bank.TechPay.FirstOrDefault(a => a.eBanco == this.id);
+                var _carteira = _bank.TechPay.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == this.id);
 
                 // The certificate is built whenever the account exists, not only when certificate
                 // bytes are present, and is exportable.
