@@ -116,7 +116,7 @@ namespace FenteDex.Framework.DigitalWallet
         {
             get
             {
-                var ob = _bank.TechPay.FirstOrDefault(a => a.eBanco == id);
+                var ob = _carteira;
                 if (ob?.ContaCorrente != null)
                 {
                     return new System.Security.Cryptography.X509Certificates.X509Certificate2(ob.ContaCorrente.DigitalCertificate,ob.ContaCorrente.DigitalCertificateSenha);
