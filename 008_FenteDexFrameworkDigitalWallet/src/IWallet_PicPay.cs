@@ -119,7 +119,7 @@ public class IWallet_PicPay : IWallet
                 count += 1;
                 var request = new Order_Req()
                 {
-                    referenceId = $"{DateTime.Now.ToString("ddMMyyHHmmss")}",
+                    referenceId = Guid.NewGuid().ToString("N"),
                     expiresAt = DateTime.Now.AddHours(1),
                     value = value,
                     buyer = new Buyer()

@@ -74,6 +74,15 @@ namespace FenteDex.Framework.DigitalWallet.Tests
         }
 
         [Fact]
+        public void PicPay_CobrancasSeguidasTemReferenciasProprias()
+        {
+            // Three charges in under a second: at least two of them fall in the same second.
+            var ids = Enumerable.Range(1, 3).Select(i => _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.picpay, ValorLiquido = i }, null).IDTransacao).ToList();
+
+            Assert.Equal(3, ids.Distinct().Count());
+        }
+
+        [Fact]
         public void Ame_CriaConsultaEDevolveOPagamento()
         {
             var log = _wallet.Criar(new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.ame, ValorLiquido = 12.34m }, null);
