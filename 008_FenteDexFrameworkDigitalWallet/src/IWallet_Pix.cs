@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.ExceptionServices;
 using System.Text;
 using FenteDex.Framework.InfraStandard.Commons;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
@@ -131,30 +132,38 @@ namespace FenteDex.Framework.DigitalWallet
             else
                 txIds.Add(log.IDTransacao);
 
+            ExceptionDispatchInfo lastError = null;
             foreach (var txId in txIds)
             {
-                // log.IDTransacao is overwritten on every attempt. If no attempt reaches the Pix
-                // lookup, the last candidate is what gets returned.
+                // log.IDTransacao is overwritten on every attempt. The candidate whose order
+                // lookup succeeds is the one that gets returned.
                 log.IDTransacao = txId;
 
                 try
                 {
                     log = Consulta_Status_Order(log);
+                    lastError = null;
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    lastError = ExceptionDispatchInfo.Capture(ex);
+                    continue;
+                }
 
                 // The Pix lookup needs the end-to-end id (NSU), which the order lookup fills in
-                // once the charge has been paid. The loop stops at the first candidate whose Pix
-                // lookup does not throw.
+                // once the charge has been paid. The loop stops at the first candidate whose order
+                // lookup succeeds.
                 if (string.IsNullOrEmpty(log.NSU) == false)
                     try
                     {
                         log = Consulta_Status_Pix(log);
-                        break;
                     }
                     catch { }
+                break;
             }
 
+            if (lastError != null)
+                lastError.Throw();
 
             return log;
         }

@@ -132,6 +132,19 @@ namespace FenteDex.Framework.DigitalWallet.Tests
         }
 
         [Fact]
+        public void Consulta_IdAntigoDeCobrancaEmAbertoGuardaOTxidDaCobranca()
+        {
+            var log = Criar(7.00m);
+            // An older record keeps only the 15-digit stamp; the wallet tries the txid with the CNPJ first.
+            var antigo = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, eBanco = enum_DW_Bancos.brasil, eStatus = enum_DW_Status.Gerado, IDTransacao = log.IDTransacao.Substring(20) };
+
+            var lido = _wallet.Consulta(antigo);
+
+            Assert.Equal(log.IDTransacao, lido.IDTransacao);
+            Assert.Equal(enum_DW_Status.Gerado, lido.eStatus);
+        }
+
+        [Fact]
         public void ConsultaPeriodo_ListaOPixRecebidoNoPeriodo()
         {
             var log = Criar(15.00m);
