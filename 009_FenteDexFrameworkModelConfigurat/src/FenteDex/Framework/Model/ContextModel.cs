@@ -1193,9 +1193,11 @@ namespace FenteDex.Framework.Model
                 .AddInterceptors(WithNoLockSqlInterceptor)
                 .ReplaceService<IModelCacheKeyFactory, TypeLoadModelCacheKeyFactory>();
 
-            // Sensitive data logging puts parameter values, such as customer data and amounts,
-            // into EF logs and exception messages.
+            // In debug builds, sensitive data logging puts parameter values, such as customer
+            // data and amounts, into EF logs and exception messages.
+#if DEBUG
             optionsBuilder.EnableSensitiveDataLogging();
+#endif
         }
 
         /// <summary>
