@@ -48,7 +48,29 @@ namespace FenteDex.Framework.Model.Functions
 
         public static int SqlDatePart(string tipo, DateTime data)
         {
-            return (System.Data.Entity.SqlServer.SqlFunctions.DatePart(tipo, data) ?? 0);
+            switch (tipo.ToLower())
+            {
+                case "year":
+                    return data.Year;
+                case "quarter":
+                    return (data.Month - 1) / 3 + 1;
+                case "month":
+                    return data.Month;
+                case "dayofyear":
+                    return data.DayOfYear;
+                case "day":
+                    return data.Day;
+                case "hour":
+                    return data.Hour;
+                case "minute":
+                    return data.Minute;
+                case "second":
+                    return data.Second;
+                case "millisecond":
+                    return data.Millisecond;
+                default:
+                    return 0;
+            }
         }
 
         public static string SqlFormatInt(int value, string format)
