@@ -51,7 +51,8 @@ namespace FenteDex.Services.Backup.Communication {
                 try {
                     this.ScheduledBackup();
                 }
-                catch (Exception){
+                catch (Exception ex){
+                    System.Diagnostics.Trace.TraceError("Scheduled backup failed: {0}", ex);
                 }
                 finally {
                     System.Threading.Monitor.Exit(this._objMonitor1);
@@ -66,7 +67,8 @@ namespace FenteDex.Services.Backup.Communication {
                 try {
                     this.IsCanSendToCloud();
                 }
-                catch (Exception){
+                catch (Exception ex){
+                    System.Diagnostics.Trace.TraceError("Cloud upload check failed: {0}", ex);
                 }
                 finally {
                     System.Threading.Monitor.Exit(this._objMonitor2);
