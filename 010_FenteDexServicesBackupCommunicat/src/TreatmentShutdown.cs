@@ -24,10 +24,10 @@ namespace FenteDex.Services.Backup.Communication
             Reboot = (int)EWX_REBOOT,
             PowerOff = (int)EWX_POWEROFF,
             /// <summary>
-            /// PowerOffForce is EWX_FORCE alone, with no shutdown or power-off bit set in the
+            /// PowerOffForce combines the power-off bit with EWX_FORCE in the
             /// flags.
             /// </summary>
-            PowerOffForce = (int)EWX_FORCE,
+            PowerOffForce = (int)(EWX_POWEROFF | EWX_FORCE),
             PowerOffForceIfHung = 10,
             Sleep = 100,
             Hibernate = 102
