@@ -60,9 +60,14 @@ namespace FenteDex.Services.Backup.Communication
                 // exception counts as no internet.
                 if (WindowsApi.InternetGetConnectedState(out desc, 0))
                 {
-                    WebClient webClient = new WebClient();
-                    webClient.Proxy = new InternetProxy();
-                    isHasInternet = (webClient.OpenRead("http://google.com") != null);
+                    using (WebClient webClient = new WebClient())
+                    {
+                        webClient.Proxy = new InternetProxy();
+                        using (Stream stream = webClient.OpenRead("http://google.com"))
+                        {
+                            isHasInternet = (stream != null);
+                        }
+                    }
                 }
             }
             catch
