@@ -69,12 +69,12 @@ namespace FenteDex.Services.Backup.Communication
 
                     // Splitting applies only when enabled and the source reaches the starting
                     // size; e.g. starting 500 MB and part size 100 MB turns a 750 MB file into
-                    // parts of up to 100 MB each. Both settings are multiplied as int, so values
-                    // of 2048 or more overflow.
+                    // parts of up to 100 MB each. Both settings are multiplied as long, and the
+                    // part size is capped at the largest segment size an int can hold.
                     if (BaseController.SettingFileStatic.Config_Bkp_PartitionZip &&
-                        file.Length >= (BaseController.SettingFileStatic.Config_Bkp_StartingZipPartition * 1024 * 1024))
+                        file.Length >= (BaseController.SettingFileStatic.Config_Bkp_StartingZipPartition * 1024L * 1024L))
                     {
-                        zipFile.MaxOutputSegmentSize = BaseController.SettingFileStatic.Config_Bkp_SizeZipPartition * 1024 * 1024;
+                        zipFile.MaxOutputSegmentSize = (int)Math.Min(BaseController.SettingFileStatic.Config_Bkp_SizeZipPartition * 1024L * 1024L, int.MaxValue);
                     }
 
                     // The handler must be attached before Save, which raises all progress events

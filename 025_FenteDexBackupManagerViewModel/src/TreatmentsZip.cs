@@ -69,8 +69,8 @@ namespace FenteDex.BackupManager.ViewModel
 
                     ///create zip partitions of mb sizes
                     if (fileConfiguration.PartitionZip)
-                        if (file.Length >= fileConfiguration.StartingZipPartition.Value * 1024 * 1024) //divide a partir de um tamanho
-                            zip.MaxOutputSegmentSize = fileConfiguration.SizeZipPartition.Value * 1024 * 1024; //Megabytes (Partition size)
+                        if (file.Length >= fileConfiguration.StartingZipPartition.Value * 1024L * 1024L) //divide a partir de um tamanho
+                            zip.MaxOutputSegmentSize = (int)Math.Min(fileConfiguration.SizeZipPartition.Value * 1024L * 1024L, int.MaxValue); //Megabytes (Partition size)
 
                     zip.SaveProgress += DotNetZip_PercentComplete;
                     zip.Save(pathFile);

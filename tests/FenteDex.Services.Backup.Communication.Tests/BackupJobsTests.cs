@@ -36,6 +36,20 @@ namespace FenteDex.Services.Backup.Communication.Tests
         }
 
         [Fact]
+        public void BackupByCmd_WithPartsOfTwoGigabytes_StillWritesTheArchive()
+        {
+            var settings = _station.NewSettings("parts");
+            settings.Config_Bkp_PartitionZip = true;
+            settings.Config_Bkp_SizeZipPartition = 2048;
+            var target = Path.Combine(_station.Root, "parts", "20260310101500_DBBeltaDex_parts.zip");
+
+            new BackupBase().BackupByCmd(target);
+
+            using var zip = ZipFile.OpenRead(target);
+            Assert.Equal("20260310101500_DBBeltaDex_parts.bak", zip.Entries.Single().Name);
+        }
+
+        [Fact]
         public void SendFilesToCloud_SplitsTheArchiveIntoChunksWithTheirInfoFile()
         {
             var (backup, chunks, data) = ArchiveWaitingForUpload("split");
