@@ -333,7 +333,7 @@ namespace FenteDex.Services.Dfe.Communication
                 DataHoraEmissao = dhEmi + GetTimeZone(t008.T008_Modelo, municipio.C002_UF),
                 UfCarregamento = t024.T024_UF_Inicio,
                 UfDescarregamento = t024.T024_UF_Fim,
-                DataHoraInicio = t024.T024_DataInicioViagem?.ToString("yyyy-MM-ddTHH:mm:ss") + GetTimeZone(t008.T008_Modelo, municipio.C002_UF)
+                DataHoraInicio = t024.T024_DataInicioViagem.HasValue ? t024.T024_DataInicioViagem.Value.ToString("yyyy-MM-ddTHH:mm:ss") + GetTimeZone(t008.T008_Modelo, municipio.C002_UF) : null
             };
 
             //Inclusão das UF de percurso
@@ -576,8 +576,9 @@ namespace FenteDex.Services.Dfe.Communication
                             switch (item.T043_TipoReg)
                             {
                                 case 0: // TAG InfCIOT                                    
-                                    rodoviario.InfAgenciaReguladora.InfCIOT = new List<InfANTT_InfCIOT>() // TAG CIOT na versão v3.0a
-                                    {
+                                    if (rodoviario.InfAgenciaReguladora.InfCIOT == null)
+                                        rodoviario.InfAgenciaReguladora.InfCIOT = new List<InfANTT_InfCIOT>(); // TAG CIOT na versão v3.0a
+                                    rodoviario.InfAgenciaReguladora.InfCIOT.Add(
                                         new InfANTT_InfCIOT
                                         {
                                             // The contracting party goes to CNPJ or CPF depending
@@ -586,14 +587,15 @@ namespace FenteDex.Services.Dfe.Communication
                                             CIOT = item.T043_Rodoviario_CodigoInterno,
                                             Cnpj = item.T043_Rodoviario_Contratante.GetIdentificationDocType() == Framework.InfraStandard.Commons.Enumerators.TipoDeDocumentoIDEnum.CNPJ ? item.T043_Rodoviario_Contratante.RemoveIlegalChars() : null,
                                             Cpf = item.T043_Rodoviario_Contratante.GetIdentificationDocType() == Framework.InfraStandard.Commons.Enumerators.TipoDeDocumentoIDEnum.CPF ? item.T043_Rodoviario_Contratante.RemoveIlegalChars() : null
-                                        }
-                                    };
+                                        });
                                     break;
                                 case 1: // TAG ValePedágio                                    
-                                    rodoviario.InfAgenciaReguladora.ValePedagio = new InfANTT_ValePed() // TAG disp na versão v3.0a
-                                    {
-                                        disp = new List<InfANTT_ValePed_Dispositivos>()
+                                    if (rodoviario.InfAgenciaReguladora.ValePedagio == null)
+                                        rodoviario.InfAgenciaReguladora.ValePedagio = new InfANTT_ValePed() // TAG disp na versão v3.0a
                                         {
+                                            disp = new List<InfANTT_ValePed_Dispositivos>()
+                                        };
+                                    rodoviario.InfAgenciaReguladora.ValePedagio.disp.Add(
                                             new InfANTT_ValePed_Dispositivos()
                                             {
                                                 CnpjFornecedora = item.T043_Rodoviario_CNPJ.RemoveIlegalChars(),
@@ -601,9 +603,7 @@ namespace FenteDex.Services.Dfe.Communication
                                                 CpfPagamento = item.T043_Rodoviario_Contratante.GetIdentificationDocType() == Framework.InfraStandard.Commons.Enumerators.TipoDeDocumentoIDEnum.CPF ? item.T043_Rodoviario_Contratante.RemoveIlegalChars() : null,
                                                 NumeroComprovanteCompra = item.T043_Rodoviario_Doc.RemoveIlegalChars(),
                                                 ValorValePedagio = item.T042_Rodoviario_Valor.HasValue ? item.T042_Rodoviario_Valor.GetValueOrDefault().FormatValue(2) : null
-                                            }
-                                        }
-                                    };
+                                            });
                                     break;
                                 case 2: // TAG InfContratante                                    
                                     // Type 2 replaces the whole regulator group, so CIOT or toll
