@@ -145,7 +145,7 @@ public static class SefazHelper
 
                 return retornoobj;
             }
-            catch (InvalidOperationException ex)
+            catch (Exception ex) when (ex is InvalidOperationException || ex is System.Xml.XmlException)
             {
                 // With NFC-e (model 65), a parse failure or missing reply element on authorization
                 // is treated as offline contingency, not as a bad response. The throw on the
@@ -990,7 +990,7 @@ public static class SefazHelper
                     }
                     else if (new List<int>() { 215, 242 }.Contains(cStat))
                     {
-                        return default;
+                        throw new NfRejectionException(cStat, Motivo);
                     }
                     else if (new List<int>() { 302, 303 }.Contains(cStat))
                     {
