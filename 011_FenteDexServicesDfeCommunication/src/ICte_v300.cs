@@ -216,7 +216,7 @@ namespace FenteDex.Services.Dfe.Communication
                 Servico = @"INUTILIZAR",
                 UF = GetUfEmpresa.C005_ID.ToString(),
                 Ano = parameters.T008.T008_DataHora.ToString("yy"),
-                CNPJ = parameters.T008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ.RemoveIlegalChars(),
+                CNPJ = GetEmpresa.CNPJ.RemoveIlegalChars(),
                 Modelo = parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Modelo,
                 Serie = parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Serie,
                 CTInicial = parameters.T008.NotasFiscais_Movimentos.Numero_Nota_Fiscal.ToString(),
@@ -230,7 +230,7 @@ namespace FenteDex.Services.Dfe.Communication
             cID.Append("ID");
             cID.Append(GetUfEmpresa.C005_ID.ToString());
             cID.Append(parameters.T008.T008_DataHora.ToString("yy"));
-            cID.Append(parameters.T008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ.RemoveIlegalChars());
+            cID.Append(GetEmpresa.CNPJ.RemoveIlegalChars());
             cID.Append(parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Modelo);
             // The series must be numeric; int.Parse throws on an empty or non-numeric value.
             cID.Append(int.Parse(inut.Dados.Serie).ToString("000"));
@@ -464,7 +464,7 @@ namespace FenteDex.Services.Dfe.Communication
                 NomeMunicipioOrigem = t023.T023_Municipio_Emissao,
                 NomeMunicipioInicial = t023.T023_Municipio_InicioServico,
                 NomeMunicipioFinal = t023.T023_Municipio_FinalServico,
-                DetalhesRetirada = string.IsNullOrEmpty(t023.T023_DetalheRetirada.Trim()) ? null : t023.T023_DetalheRetirada.Trim(),
+                DetalhesRetirada = string.IsNullOrEmpty(t023.T023_DetalheRetirada?.Trim()) ? null : t023.T023_DetalheRetirada.Trim(),
                 Modal = t023.T022_CT_Modal.T022_IDModal.Value.ToString("00"),
                 RetiraNoDestino = (t023.T023_IsRecebedorRetira.Value) ? "0" : "1",
                 TipoServico = t023.T023_IDServico.Value.ToString(),
