@@ -216,7 +216,7 @@ namespace FenteDex.Services.Dfe.Communication
                 Servico = "INUTILIZAR",
                 UF = this.GetUfEmpresa.C005_ID.ToString(),
                 Ano = parameters.T008.T008_DataHora.ToString("yy"),
-                CNPJ = parameters.T008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ.RemoveIlegalChars(),
+                CNPJ = this.GetEmpresa.CNPJ.RemoveIlegalChars(),
                 Modelo = parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Modelo,
                 Serie = parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Serie,
                 CTInicial = parameters.T008.NotasFiscais_Movimentos.Numero_Nota_Fiscal.ToString(),
@@ -228,7 +228,7 @@ namespace FenteDex.Services.Dfe.Communication
             sb.Append("ID");
             sb.Append(this.GetUfEmpresa.C005_ID.ToString());
             sb.Append(parameters.T008.T008_DataHora.ToString("yy"));
-            sb.Append(parameters.T008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ.RemoveIlegalChars());
+            sb.Append(this.GetEmpresa.CNPJ.RemoveIlegalChars());
             sb.Append(parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Modelo);
             sb.Append(int.Parse(doc.Dados.Serie).ToString("000"));
             sb.Append(parameters.T008.NotasFiscais_Movimentos.Numero_Nota_Fiscal.ToString("000000000"));
@@ -447,7 +447,7 @@ namespace FenteDex.Services.Dfe.Communication
                 NomeMunicipioOrigem = t023.T023_Municipio_Emissao,
                 NomeMunicipioInicial = t023.T023_Municipio_InicioServico,
                 NomeMunicipioFinal = t023.T023_Municipio_FinalServico,
-                DetalhesRetirada = (string.IsNullOrEmpty(t023.T023_DetalheRetirada.Trim()) ? null : t023.T023_DetalheRetirada.Trim()),
+                DetalhesRetirada = (string.IsNullOrWhiteSpace(t023.T023_DetalheRetirada) ? null : t023.T023_DetalheRetirada.Trim()),
                 Modal = t023.T022_CT_Modal.T022_IDModal.Value.ToString("00"),
                 RetiraNoDestino = t023.T023_IsRecebedorRetira.Value ? "0" : "1",
                 TipoServico = t023.T023_IDServico.Value.ToString(),
