@@ -245,10 +245,10 @@ public class ICte : ServiceController, IService
                     returnMsg = Parameters.CTe_Fiscal.Envio.Objeto_Xml_Sinc.XmlRetorno;
                     this.IsInContingenciaOffLine_CTe = false;
 
-                    // A missing protocol maps to status 0, which falls through every rejection
-                    // branch below.
-                    var status = protCte == null ? 0 : int.Parse(protCte.infProt.CodigoStatus);
-                    var motivo = protCte == null ? string.Empty : protCte.infProt.Resposta;
+                    // A missing protocol leaves the reply's own status and reason, which then
+                    // decide the outcome.
+                    var status = int.Parse(protCte == null ? retorn.CodigoStatus : protCte.infProt.CodigoStatus);
+                    var motivo = protCte == null ? retorn.Resposta : protCte.infProt.Resposta;
                     var chave = protCte == null ? string.Empty : protCte.infProt.ChaveAcesso;
 
                     // Positions 6–19 of the access key hold the issuer's 14-digit CNPJ. A protocol
@@ -261,13 +261,6 @@ public class ICte : ServiceController, IService
                         msg.Append($"PROTOCOLO retornoado:\n{returnMsg}\n\n");
                         BaseController.EventLog_Write_DFe(msg.ToString(), this.NameThread, eEvent: enum_Notification.Info);
                     }
-
-                    // These fields are read again without a null check. A reply with no protocol
-                    // fails here with NullReferenceException and is handled by the caller's
-                    // generic catch.
-                    status = int.Parse(protCte.infProt.CodigoStatus);
-                    motivo = protCte.infProt.Resposta;
-                    chave = protCte.infProt.ChaveAcesso;
 
                     var stats = new List<int>() { 204, 539 };
                     var stats_Contngencia = new List<int>() { 205, 301, 302, 303 };
@@ -1028,14 +1021,16 @@ public class ICte : ServiceController, IService
                                 if (returnSvcCSit.Protocolo != null)
                                 {
                                     AtualizaProtocolo(dbContext, t008_, returnSvcCSit);
-                                    // The return is reloaded because AtualizaProtocolo and
-                                    // AtualizaStatus query T009 again and may change it.
+                                    // The changes are saved and the return reloaded because
+                                    // AtualizaProtocolo and AtualizaStatus query T009 again and may change it.
+                                    dbContext.SaveChanges();
                                     dbContext.Entry(retorno).Reload();                                 
                                 }
 
                                 if (returnSvcCSit.ProtocoloEvento != null && returnSvcCSit.ProtocoloEvento.Any())
                                 {
                                     AtualizaStatus(dbContext, t008_, returnSvcCSit);
+                                    dbContext.SaveChanges();
                                     dbContext.Entry(retorno).Reload();
                                 }    
                                 

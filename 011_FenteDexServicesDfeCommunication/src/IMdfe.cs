@@ -377,7 +377,7 @@ namespace FenteDex.Services.Dfe.Communication
                         // class-wide offline flag is cleared before the status is examined.
                         IsInContingenciaOffLine_MDFe = false;
                         // The envelope status is parsed here but overwritten a few lines below by
-                        // the protocol's own status, which is the one that decides the outcome.
+                        // the protocol's own status when a protocol is present, which then decides the outcome.
                         nIndProtocolo = Transmissao == null ? 0 : int.Parse(Transmissao.CodigoStatus);
                         string Motivo = Transmissao == null ? string.Empty : Transmissao.Resposta;
                         string Chave = ProtocoloTemp == null ? string.Empty : ProtocoloTemp.infProt.ChaveAcesso;
@@ -394,9 +394,12 @@ namespace FenteDex.Services.Dfe.Communication
                         }
 
                         // Obtém o número de status do protocolo gerado
-                        nIndProtocolo = int.Parse(ProtocoloTemp.infProt.CodigoStatus);
-                        Motivo = ProtocoloTemp.infProt.Resposta;
-                        Chave = ProtocoloTemp.infProt.ChaveAcesso;
+                        if (ProtocoloTemp != null)
+                        {
+                            nIndProtocolo = int.Parse(ProtocoloTemp.infProt.CodigoStatus);
+                            Motivo = ProtocoloTemp.infProt.Resposta;
+                            Chave = ProtocoloTemp.infProt.ChaveAcesso;
+                        }
 
                         // Codes 204 and 539 are handled as duplicates, so the authority is
                         // consulted for the key it actually registered instead of rejecting the
@@ -912,6 +915,7 @@ namespace FenteDex.Services.Dfe.Communication
             // At most three passes are made. Each time-zone correction and each empty reply uses
             // up one pass.
             int nCount = 3;
+            bool IsEventoRespondido = false;
 
             ParametersMakeXml parameters = new ParametersMakeXml();
             string sXMLRetorno = string.Empty;
@@ -975,6 +979,7 @@ namespace FenteDex.Services.Dfe.Communication
                     {
                         // Zerar o contador para não dar mais nenhun ajuste de minutos
                         nCount = 0;
+                        IsEventoRespondido = true;
 
                         // Consulta uma vez o status da MDFe para garantir que tenha o conteúdo atualizado mesmo que tenha um retorno inesperado para poder conferir
                         retConsSitMDFe Consulta = Svc_Consulta_Situacao(t008, false);
@@ -1049,6 +1054,9 @@ namespace FenteDex.Services.Dfe.Communication
             // Se for cancelamento serializamos o XML para arquivos e incluímos o mesmo na T009_XML_Zip
             if (parameters.Evento.T027.T027_Tipo.Equals(EnumCancelStr))
             {
+                if (!IsEventoRespondido)
+                    throw new InvalidOperationException("Evento de cancelamento não registrado na SEFAZ! Tentativas excedidas.");
+
                 if (parameters.Evento.T009 == null)
                 {
                     throw new Exception("Retorno da nota com chave de acesso nº " + t008.T008_ChaveAcesso + " não encontrado. Contate o suporte!");
@@ -1303,8 +1311,9 @@ namespace FenteDex.Services.Dfe.Communication
                                     {
                                         AtualizaProtocolo(dbContext, t008Ver, ConsSitNfe);
                                         // Each update runs through other queries on the same
-                                        // context, so the row is reloaded to see their changes
-                                        // before later edits.
+                                        // context, so the changes are saved and the row is
+                                        // reloaded to see them before later edits.
+                                        dbContext.SaveChanges();
                                         dbContext.Entry(item).Reload();
                                     }
 
@@ -1312,6 +1321,7 @@ namespace FenteDex.Services.Dfe.Communication
                                     if (ConsSitNfe.ProtocoloEvento?.Any() == true)
                                     {
                                         AtualizaStatus(dbContext, t008Ver, ConsSitNfe);
+                                        dbContext.SaveChanges();
                                         dbContext.Entry(item).Reload();
                                     }
 
