@@ -123,6 +123,7 @@ public partial class INfe_Nfce : ServiceController, IService
         if (_nfie is not null)
         {
             var it = 0;
+            decimal totalPagamentos = xnf.Dados.Pagamento.Detalhes.Sum(d => d.vPag.ToDecimal());
             foreach (var item in xnf.Dados.Pagamento.Detalhes)
             {
                 it++;
@@ -133,7 +134,7 @@ public partial class INfe_Nfce : ServiceController, IService
                     T011_Valor = item.vPag.ToDecimal(),
                     T011_DataHoraMovimento = data.Date,
                     T011_IsEstornado = false,
-                    T011_Percentual = (it / xnf.Dados.Pagamento.Detalhes.Count) * 100,
+                    T011_Percentual = totalPagamentos == 0 ? 0 : (double)(item.vPag.ToDecimal() / totalPagamentos * 100),
                     T011_CCF = null,
                     T011_COO = null,
                     T011_GNF = null,

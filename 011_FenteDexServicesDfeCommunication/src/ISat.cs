@@ -1988,6 +1988,7 @@ namespace FenteDex.Services.Dfe.Communication
       if (nf != null)
       {
         int iCount = 0;
+        decimal totalPagamentos = xnf.CFe.Sat.Pagto.MP.Sum(d => d.vMP.ToDecimal());
 
         foreach (Sat_WA02 pg in xnf.CFe.Sat.Pagto.MP)
         {
@@ -1999,7 +2000,7 @@ namespace FenteDex.Services.Dfe.Communication
             IDVenda = nf.Codigo_Venda,
             T011_Valor = pg.vMP.ToDecimal(),
             T011_IsEstornado = false,
-            T011_Percentual = (double)(iCount / xnf.CFe.Sat.Pagto.MP.Count * 100),
+            T011_Percentual = totalPagamentos == 0 ? 0 : (double)(pg.vMP.ToDecimal() / totalPagamentos * 100),
             T011_DataHoraMovimento = data.Date,
             T011_CCF = null,
             T011_COO = null,
