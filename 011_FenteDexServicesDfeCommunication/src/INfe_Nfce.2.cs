@@ -256,9 +256,11 @@ public partial class INfe_Nfce : ServiceController, IService
                         Svc_EventosDFe(context, t008);
                         // Reload refreshes the customer from the database so the correction letter
                         // goes to the current e-mail address.
-                        context.Entry(t008.NotasFiscais_Movimentos.NotasFiscais_Clientes).Reload();
                         if (t008.NotasFiscais_Movimentos.NotasFiscais_Clientes != null)
+                        {
+                            context.Entry(t008.NotasFiscais_Movimentos.NotasFiscais_Clientes).Reload();
                             emailDestinatario = t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.EMail;
+                        }
                         break;
                         #endregion
                     case (int)enum_BeltaDex_T008.Contingencia_Envio_Pendentes:
