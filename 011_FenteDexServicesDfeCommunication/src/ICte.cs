@@ -741,6 +741,8 @@ public class ICte : ServiceController, IService
                         eventoCTe.infEvento.DataHora_Evento = eventoCTe.infEvento.DataHora_Evento.Substring(0, 19) + dataHoraSefaz.Substring(19, 6);
                     }
                     tentativas--;
+                    if (tentativas.Equals(0))
+                        throw new NfRejectionException(status, motivo);
                     continue;
                 }
                 else
@@ -807,7 +809,11 @@ public class ICte : ServiceController, IService
                 break;
             }
             else
+            {
                 tentativas--;
+                if (tentativas.Equals(0))
+                    throw new InvalidOperationException("Evento sem resposta do serviço da SEFAZ.");
+            }
         }
 
         // Only correction letters and cancellations update the return's XML. A cancellation also

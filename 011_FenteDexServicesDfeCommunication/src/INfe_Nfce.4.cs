@@ -186,6 +186,8 @@ namespace FenteDex.Services.Dfe.Communication
                             envEvento.Evento.infEvento.DataHora_Evento = envEvento.Evento.infEvento.DataHora_Evento.Substring(0, 19) + dhServidor.Substring(19, 6);
                         }
                         retryCount -= 1;
+                        if (retryCount.Equals(0))
+                            throw new NfRejectionException(codigoRetorno, resposta);
                     }
                     else
                     {
@@ -281,7 +283,11 @@ namespace FenteDex.Services.Dfe.Communication
                     }
                 }
                 else
+                {
                     retryCount -= 1;
+                    if (retryCount.Equals(0))
+                        throw new InvalidOperationException("Evento sem resposta do serviço da SEFAZ.");
+                }
 
             }
             // Only corrections and cancellations update the stored invoice return file; other
