@@ -76,7 +76,7 @@ namespace FenteDex.Services.Dfe.Communication
                 throw new CommunicationException("Não existe XML para ser IMPORTADO, haveriguar instabilidade na SEFAZ NACIONAL!");
 
             //Se chegou aqui ta na mão 
-            NFeProc_Root lote = XmlHandler.UnSerializer(t008.T008_XML.Replace("&", "e"), typeof(NFeProc_Root)) as NFeProc_Root;
+            NFeProc_Root lote = XmlHandler.UnSerializer(t008.T008_XML, typeof(NFeProc_Root)) as NFeProc_Root;
 
             //verifica agora se é o destinatario pra poder importar!
             NFe_E tomador = lote.NFe.Dados.Destinatario; //dados do tomador

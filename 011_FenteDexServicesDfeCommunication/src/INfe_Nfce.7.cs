@@ -501,10 +501,9 @@ namespace FenteDex.Services.Dfe.Communication
         {
             using (StreamReader sr = new System.IO.StreamReader(ZipFile.DecompressBase64(xmlDecompress.Value)))
             {
-                // The raw XML has every "&" turned into "e" before parsing, so an escaped "&amp;"
-                // arrives as "eamp;"; the name field below turns it back into "&". Any other
-                // entity stays altered in the stored XML.
-                XElement xeleXml = XElement.Parse(sr.ReadToEnd().Replace("&", "e"));
+                // The raw XML is parsed as received, so escaped entities are kept in the stored
+                // XML and decoded in the parsed fields.
+                XElement xeleXml = XElement.Parse(sr.ReadToEnd());
                 var resNFe = XmlHandler.UnSerializer(xeleXml.ToString(), typeof(DFe_C)) as DFe_C;
 
                 string chaveAcesso = resNFe.chNFe;
@@ -521,7 +520,7 @@ namespace FenteDex.Services.Dfe.Communication
                             T033_NSU = long.Parse(xmlDecompress.NSU),
                             T033_chNFe = chaveAcesso,
                             T033_CNPJ = resNFe.CNPJ,
-                            T033_xNome = resNFe.xNome.Replace("eamp;", "&"),
+                            T033_xNome = resNFe.xNome,
                             T033_IE = resNFe.IE,
                             T033_dEmi = DateTimeOffset.Parse(resNFe.dhEmi).DateTime,
                             T033_tpNF = short.Parse(resNFe.tpNF),
@@ -556,9 +555,8 @@ namespace FenteDex.Services.Dfe.Communication
         {
             using (StreamReader sr = new System.IO.StreamReader(ZipFile.DecompressBase64(xmlDecompress.Value)))
             {
-                // Same "&" to "e" substitution as the summary path, so the stored XML and the
-                // parsed fields carry "e" wherever the source had "&".
-                XElement xeleXml = XElement.Parse(sr.ReadToEnd().Replace("&", "e"));
+                // Parsed as received, as the summary path, so escaped entities are kept.
+                XElement xeleXml = XElement.Parse(sr.ReadToEnd());
                 var procNFe = XmlHandler.UnSerializer(xeleXml.ToString(), typeof(NFeProc_Root)) as NFeProc_Root;
 
                 // The Id carries a three-letter prefix before the access key, so "NFe3519..."

@@ -429,9 +429,7 @@ public partial class INfe_Nfce : ServiceController, IService
 					continue;
 				}
 				using StreamReader streamReader = new StreamReader(ZipFile.DecompressBase64(dFe_B.Value));
-				// Every "&" is replaced before parsing so a raw ampersand does not make the XML
-				// invalid; this also changes the stored text.
-				XElement xElement = XElement.Parse(streamReader.ReadToEnd().Replace("&", "e"));
+				XElement xElement = XElement.Parse(streamReader.ReadToEnd());
 				t008.T008_XML = xElement.ToString();
 				return xElement.ToString();
 			}
