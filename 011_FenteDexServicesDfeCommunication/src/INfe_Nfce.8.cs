@@ -221,9 +221,9 @@ namespace FenteDex.Services.Dfe.Communication
 
             // This looks only at Produtos.Local, the entities already tracked by this context, and
             // not at the database. It reuses a product created earlier in the same import whose
-            // description starts with the trimmed name, which stops the same invoice item from
+            // description equals the trimmed name, which stops the same invoice item from
             // creating two products.
-            Produtos exists = dbContext.Produtos.Local.FirstOrDefault(a => a.Descrição.StartsWith(nomeProduto));
+            Produtos exists = dbContext.Produtos.Local.FirstOrDefault(a => a.Descrição == nomeProduto);
 
             if (exists != null)
             {

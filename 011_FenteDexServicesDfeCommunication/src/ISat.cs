@@ -1207,8 +1207,8 @@ namespace FenteDex.Services.Dfe.Communication
     private Produtos InsertXml_AddProduct(ContextModel dbContext, Sat_H item)
     {
       string nomeProduto = item.Produto.xProd.RemoveCharsDFe(60);
-      // Products added in this import are matched by name prefix (up to 60 characters) and reused.
-      Produtos produtoXmlInsert = dbContext.Produtos.Local.FirstOrDefault(a => a.Descrição.StartsWith(nomeProduto));
+      // Products added in this import are matched by name (up to 60 characters) and reused.
+      Produtos produtoXmlInsert = dbContext.Produtos.Local.FirstOrDefault(a => a.Descrição == nomeProduto);
 
       // Verificar se está no cache.
       if (produtoXmlInsert != null)
