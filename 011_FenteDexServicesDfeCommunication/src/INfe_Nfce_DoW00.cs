@@ -373,11 +373,11 @@ namespace FenteDex.Services.Dfe.Communication
                             }
                         }
 
-                        RetCodeStatus = int.Parse(protocol.infProt.CodigoStatus);
+                        RetCodeStatus = protocol == null ? RetCodeStatus : int.Parse(protocol.infProt.CodigoStatus);
 
-                        strProtocoloStatus = protocol.infProt.Resposta;
+                        strProtocoloStatus = protocol == null ? strProtocoloStatus : protocol.infProt.Resposta;
 
-                        chaveAcesso = protocol.infProt.ChaveAcesso;
+                        chaveAcesso = protocol == null ? chaveAcesso : protocol.infProt.ChaveAcesso;
 
                         bool isAutorizadoNaConsulta = false;
 
@@ -469,7 +469,8 @@ namespace FenteDex.Services.Dfe.Communication
 
                         // The movement is flagged as denied before the sale reversals run for each
                         // item.
-                        t008.NotasFiscais_Movimentos.IsDenegada = true;
+                        if (t008.NotasFiscais_Movimentos != null)
+                            t008.NotasFiscais_Movimentos.IsDenegada = true;
 
                         EventLog_Write_DFe("*** USO DENEGADO *** \n" +
                                                                "=> STORED PROCEDURE ACIONADA!",
