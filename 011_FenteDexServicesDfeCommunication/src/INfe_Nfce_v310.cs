@@ -485,7 +485,7 @@ namespace FenteDex.Services.Dfe.Communication
                 Servico = "INUTILIZAR",
                 UF = GetUfEmpresa.C005_ID.ToString(),
                 Ano = parameters.T008.T008_DataHora.ToString("yy"),
-                CNPJ = parameters.T008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ.RemoveIlegalChars(),
+                CNPJ = GetEmpresa.CNPJ.RemoveIlegalChars(),
                 Modelo = parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Modelo,
                 Serie = parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Serie,
                 NFInicial = parameters.T008.NotasFiscais_Movimentos.Numero_Nota_Fiscal.ToString(),
@@ -500,7 +500,7 @@ namespace FenteDex.Services.Dfe.Communication
             inutId.Append("ID"); //Chave de acesso deste objeto a ser assinada
             inutId.Append(GetUfEmpresa.C005_ID.ToString());
             inutId.Append(parameters.T008.T008_DataHora.ToString("yy"));
-            inutId.Append(parameters.T008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ.RemoveIlegalChars());
+            inutId.Append(GetEmpresa.CNPJ.RemoveIlegalChars());
             inutId.Append(parameters.T008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Modelo);
             inutId.Append(int.Parse(doc.Dados.Serie).ToString("000"));
             inutId.Append(parameters.T008.NotasFiscais_Movimentos.Numero_Nota_Fiscal.ToString("000000000"));
@@ -895,7 +895,7 @@ namespace FenteDex.Services.Dfe.Communication
             var emitente = new NFe_C
             {
                 CNPJ = emp.CNPJ.RemoveIlegalChars(),
-                xFant = emp.Fantasia.Length > 60 ? emp.RazaoSocial.Substring(0, 60).RemoveIlegalChars() : emp.Fantasia.RemoveIlegalChars(),
+                xFant = emp.Fantasia.Length > 60 ? emp.Fantasia.Substring(0, 60).RemoveIlegalChars() : emp.Fantasia.RemoveIlegalChars(),
                 xNome = emp.RazaoSocial.Length > 60 ? emp.RazaoSocial.Substring(0, 60).RemoveIlegalChars() : emp.RazaoSocial.RemoveIlegalChars(),
                 //'Endereço da Empresa
                 Endereco = new NFe_C05
@@ -1059,8 +1059,8 @@ namespace FenteDex.Services.Dfe.Communication
                 {
                     nfe.autXML.Add(new NFe_GA01
                     {
-                        CNPJ = item.C011_Id.RemoveIlegalChars(),
-                        CPF = item.C011_Id.RemoveIlegalChars()
+                        CNPJ = item.C011_Id.GetIdentificationDocType() == TipoDeDocumentoIDEnum.Cnpj ? item.C011_Id.RemoveIlegalChars() : null,
+                        CPF = item.C011_Id.GetIdentificationDocType() == TipoDeDocumentoIDEnum.Cpf ? item.C011_Id.RemoveIlegalChars() : null
                     });
                 }
             }
@@ -1851,8 +1851,8 @@ namespace FenteDex.Services.Dfe.Communication
                 }
 
                 // Discounts and other charges of half a cent or less are left out of the item.
-                if (item.vOutro != null) vSeg = item.vOutro.Value > 0.005 ? item.vOutro.Value.FormatValue() : null;
-                if (item.VDesc != null) obsFisco = item.VDesc.Value > 0.005 ? item.VDesc.Value.FormatValue() : null;
+                vSeg = item.vOutro != null && item.vOutro.Value > 0.005 ? item.vOutro.Value.FormatValue() : null;
+                obsFisco = item.VDesc != null && item.VDesc.Value > 0.005 ? item.VDesc.Value.FormatValue() : null;
 
                 #region -- Fixer para verificar se a notação de objeto tem CFOP inválido --
                 // The CFOP must exist, because its flag decides whether the fuel group is
