@@ -183,8 +183,9 @@ namespace FenteDex.Services.Dfe.Communication
                     parameters.Evento.Schema = "procEventoEConf_v" + parameters.Evento.Versao;
                     break;
                 case (int)enum_EventoNfe.ECONF_CANC_CONF_FINANCEIRA_DECIDIBO:
-                    var retorno = DbContext.T009_Nfe_Retornos.FirstOrDefault(e => e.T009_ChaveAcesso == parameters.T008.T008_ChaveAcesso);
-                    envEventoNFe.Evento.infEvento.detEvento = new DetEventoNFe() { Versao = parameters.Evento.Versao, DescricaoEvento = "Cancelamento Conciliação Financeira", ProtocoloEvento = retorno.T009_Protocolo };
+                    string szTipoConf = ((int)enum_EventoNfe.ECONF_CONF_FINANCEIRA_DECIDIBO).ToString();
+                    var retorno = DbContext.T027_EventosNFe.FirstOrDefault(e => e.T027_ChaveAcesso == parameters.T008.T008_ChaveAcesso && e.T027_Tipo == szTipoConf && e.T027_Protocolo != null);
+                    envEventoNFe.Evento.infEvento.detEvento = new DetEventoNFe() { Versao = parameters.Evento.Versao, DescricaoEvento = "Cancelamento Conciliação Financeira", ProtocoloEvento = retorno.T027_Protocolo };
                     parameters.Evento.Schema = "procEventoCancEConf_v" + parameters.Evento.Versao;
                     break;
                 case (int)enum_EventoNfe.CONFIRMACAO_DA_OPERACAO:
