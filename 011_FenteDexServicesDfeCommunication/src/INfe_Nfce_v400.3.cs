@@ -172,7 +172,9 @@ namespace FenteDex.Services.Dfe.Communication
                 // stored, with no character removal. They are appended to the list created above.
                 var autorizados = DbContext.C011_Clientes_AutorizadosDownloadXML.Where(e => e.Cliente_Id == nfCli.CPF_CNPJ).ToList();
                 foreach (var aut in autorizados)
-                    nfe.autXML.Add(new NFe_GA01() { CNPJ = aut.C011_Id.RemoveIlegalChars(), CPF = aut.C011_Id.RemoveIlegalChars() });
+                    nfe.autXML.Add(aut.C011_Id.GetIdentificationDocType() == TipoDeDocumentoIDEnum.Cpf
+                        ? new NFe_GA01() { CPF = aut.C011_Id.RemoveIlegalChars() }
+                        : new NFe_GA01() { CNPJ = aut.C011_Id.RemoveIlegalChars() });
             }
 
             #endregion
