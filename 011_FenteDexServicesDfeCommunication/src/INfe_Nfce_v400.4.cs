@@ -72,7 +72,9 @@ namespace FenteDex.Services.Dfe.Communication
                 // Computed in double from the product total rather than taken from ValorUnitario;
                 // 0/0 gives NaN, which is reset to zero. A zero quantity with a non-zero total
                 // gives Infinity, which passes this check.
-                var vUnCom = (double) item.VProd / item.QCom.Value;
+                var vUnCom = (double) item.VProd / (item.IsConverterParaUnidadeTributavelVendaPorDFe
+                    ? (double) (item.QCom.Value * item.UnidadeTributada_Equivale.Value)
+                    : (double) item.QCom.Value);
                 if (double.IsNaN(vUnCom)) vUnCom = 0;
 
                 var prd = new NFe_I
