@@ -328,16 +328,17 @@ namespace FenteDex.Services.Dfe.Communication
             // Items come from the invoice request id, not from the movement's item list.
             var products = GetProducts(DbContext, t008.T008_IDNF);
 
+            decimal auxValorTributos;
+            auxValorTributos = 0;
+            // The approximate tax value is computed once from the whole movement and declared on
+            // the first item; the other items carry zero.
+            GetValorAproxImposto(t008.NotasFiscais_Movimentos, DbContext, ref auxValorTributos);
+
             foreach (var item in products)
             {
-                decimal auxValorTributos;
-                auxValorTributos = 0;
-                // The approximate tax value is computed from the whole movement for each item and
-                // starts at zero on every pass.
-                GetValorAproxImposto(t008.NotasFiscais_Movimentos, DbContext, ref auxValorTributos);
                 var impostoProd = new Sat_M
                 {
-                    ValorTributos = auxValorTributos.FormatValue(2)
+                    ValorTributos = (produtos.Count == 0 ? auxValorTributos : 0m).FormatValue(2)
                 };
 
                 string vRateioDesconto = string.Empty;
@@ -635,7 +636,9 @@ namespace FenteDex.Services.Dfe.Communication
                             .ToList();                       
 
                         // Every card movement of the sale overwrites cMP and cAdmC. When there are
-                        // several movements, the last one decides the values for this MP entry.
+                        // several movements, the last one decides the values for this MP entry;
+                        // without any, cMP is 99.
+                        itemPagto.cMP = "99";
                         foreach (var movCartao in movs)
                         {
                             var ccNfce = DbContext.Cartoes_de_Credito

@@ -247,16 +247,16 @@ namespace FenteDex.Services.Dfe.Communication
             var produtos = new List<Sat_H>();
             var itens = GetProducts(DbContext, t008.T008_IDNF);
 
+            //Se o documento fiscal for: 59 – CF-e-SAT, 
+            //o “Valor aproximado dos tributos do item” é o somatório dos tributos totais incidentes no item. Poderá ser informado o “Valor aproximado dos tributos do item” do Campo 17 da NF-e/NFC-e.
+            var valorAproxSn = 0.00M;
+            // The invoice-level approximate tax value is fetched once and declared on the first
+            // item; the other items carry zero.
+            GetValorAproxImposto(t008.NotasFiscais_Movimentos, DbContext, ref valorAproxSn);
+
             foreach (var item in itens)
             {
-                //Se o documento fiscal for: 59 – CF-e-SAT, 
-                //o “Valor aproximado dos tributos do item” é o somatório dos tributos totais incidentes no item. Poderá ser informado o “Valor aproximado dos tributos do item” do Campo 17 da NF-e/NFC-e.
-                var valorAproxSn = 0.00M;
-                // The same invoice-level approximate tax value is fetched for every item, so each
-                // item receives an identical ValorTributos rather than a per-item share.
-                GetValorAproxImposto(t008.NotasFiscais_Movimentos, DbContext, ref valorAproxSn);
-
-                var i = new Sat_M { ValorTributos = valorAproxSn.FormatValue() };
+                var i = new Sat_M { ValorTributos = (produtos.Count == 0 ? valorAproxSn : 0m).FormatValue() };
 
                 var vDesc = string.Empty;
                 var vOutro = string.Empty;
@@ -518,7 +518,9 @@ namespace FenteDex.Services.Dfe.Communication
                     {
                         var movCartao = DbContext.Movimentacoes_em_Cartoes_de_Credito.Where(cc => cc.Código_Venda == item.IDVenda).ToList();
                         // With several card movements on one sale, each pass overwrites cMP, so
-                        // the last card decides between credit "03" and debit "04".
+                        // the last card decides between credit "03" and debit "04"; without any,
+                        // cMP is 99.
+                        p.cMP = "99";
                         foreach (var m in movCartao)
                         {
                             var info = (from cc in DbContext.Cartoes_de_Credito

@@ -303,18 +303,18 @@ namespace FenteDex.Services.Dfe.Communication
 
             #endregion [ Declarações ]
 
+            // Filled once by reference from the whole movement, not from the item. The whole value
+            // GetValorAproxImposto gives for the movement is declared on the first item and the
+            // other items carry zero.
+            var sat_M = 0m;
+
+            GetValorAproxImposto(t008.NotasFiscais_Movimentos, DbContext, ref sat_M);
+
             foreach (var item in listaDeProdutos)
             {
-                // Set to zero for each item and filled by reference from the whole movement, not
-                // from the item, so every item gets the value GetValorAproxImposto gives for the
-                // movement.
-                var sat_M = 0m;
-
-                GetValorAproxImposto(t008.NotasFiscais_Movimentos, DbContext, ref sat_M);
-
                 var imposto = new Sat_M
                 {
-                    ValorTributos = sat_M.FormatValue(2)
+                    ValorTributos = (produtos.Count == 0 ? sat_M : 0m).FormatValue(2)
                 };
 
                 #region [ Local Variables ]
@@ -635,7 +635,7 @@ namespace FenteDex.Services.Dfe.Communication
                         {
                             // When several card movements exist, each one overwrites cMP, so the
                             // last card decides between 03 (credit) and 04 (debit). If no card
-                            // movement is found, cMP stays unset while vMP is still filled.
+                            // movement is found, cMP is 99.
                             foreach (var movCartao1 in movCartao)
                             {
                                 var verifyCartao = DbContext.Cartoes_de_Credito.Join(DbContext.Fornecedores,
@@ -665,6 +665,10 @@ namespace FenteDex.Services.Dfe.Communication
                                     throw new Exception($"Informações do cartão não encontradas. Id de Venda: {item.IDVenda} Id Cartão: {movCartao1.Cartão}");
                                 }
                             }
+                        }
+                        else
+                        {
+                            mp.cMP = "99";
                         }
                         mp.vMP = item.Valor.FormatValue(2);
                     }

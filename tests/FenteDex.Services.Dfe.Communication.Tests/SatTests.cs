@@ -27,16 +27,8 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         [Fact]
         public void SatManager_SendsTwoQueuedSales_ToTheDevice_AndKeepsTheCFeItIssues()
         {
-            var device = Path.Combine(Path.GetTempPath(), "fentedex-sat-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(device);
-            var root = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "Sat"))) root = root.Parent;
-            File.Copy(Directory.GetFiles(Path.Combine(root.FullName, "stubs", "Sat", "bin"), "libsat.so", SearchOption.AllDirectories).First(), Path.Combine(device, "libsat.so"));
+            var device = NewDevice();
             var settings = BaseController.SettingFileStatic;
-            settings.Config_Dfe_Sat_Fabricante = 1;
-            settings.Config_Dfe_Sat_CodigoAtivacao = "12345678";
-            settings.Config_Dfe_Sat_VersaoLayout = 3;
-            settings.Config_Dfe_Sat_DllFile = Path.Combine(device, "libsat.so");
             var manager = new Manager(true);
             try
             {
@@ -73,6 +65,64 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 settings.Config_Dfe_Sat_Fabricante = 0;
                 Directory.Delete(device, true);
             }
+        }
+
+        /// <summary>
+        /// A sale of two items with approximate taxes of 3.00 and 2.00 queued for the SAT: the CF-e
+        /// the device issues declares the sale's 5.00 once over its items, not on every item.
+        /// </summary>
+        [Fact]
+        public void SatManager_DeclaresTheSalesApproximateTaxOnce()
+        {
+            const int idNf = 800;
+            var device = NewDevice();
+            var manager = new Manager(true);
+            try
+            {
+                SeedSat(idNf);
+                using (var context = new ContextModel(new BaseController().ConnectionString))
+                {
+                    context.Movimentacoes_em_Vendas.Single(v => v.IdVenda == 9000 + idNf).ValorTotalImpostos = 3;
+                    var segundo = context.Movimentacoes_em_Vendas.AsNoTracking().Single(v => v.IdVenda == 9000 + idNf);
+                    segundo.Codigo = 0;
+                    segundo.ValorTotalImpostos = 2;
+                    context.Movimentacoes_em_Vendas.Add(segundo);
+                    context.T011_ImagemDosMeiosDePagtoUtilizados.Single(t => t.IDVenda == 9000 + idNf).T011_Valor = 100;
+                    context.SaveChanges();
+                }
+                manager.StartTask();
+                var file = Path.Combine(XmlTools.GetPathXml(Documento.SAiDE, BaseController.SettingFileStatic.Config_Dfe_PastaXml, "", "Resp"), $"{Documento.SAiDE}_{idNf}.xml");
+                for (var until = DateTime.Now.AddSeconds(60); !File.Exists(file) && DateTime.Now < until;) Thread.Sleep(300);
+                AutorizacaoTests.Stop(manager);
+
+                var resposta = (RespostaVenda)XmlHandler.UnSerializer(File.ReadAllText(file), typeof(RespostaVenda));
+                Assert.Equal(2, resposta.Venda.Sat.Produtos.Count);
+                Assert.Equal(5.00m, resposta.Venda.Sat.Produtos.Sum(p => decimal.Parse(p.Imposto.ValorTributos, System.Globalization.CultureInfo.InvariantCulture)));
+            }
+            finally
+            {
+                AutorizacaoTests.Stop(manager);
+                BaseController.SettingFileStatic.Config_Dfe_Sat_Fabricante = 0;
+                using (var context = new ContextModel(new BaseController().ConnectionString))
+                    context.T008_Nfe_Solicitacoes.Where(t => t.T008_IDNF == idNf).ExecuteDelete();
+                Directory.Delete(device, true);
+            }
+        }
+
+        /// <summary>A fresh copy of the SAT stand-in (its numbering starts at 1), set as the station's device.</summary>
+        private static string NewDevice()
+        {
+            var device = Path.Combine(Path.GetTempPath(), "fentedex-sat-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(device);
+            var root = new DirectoryInfo(AppContext.BaseDirectory);
+            while (!Directory.Exists(Path.Combine(root.FullName, "stubs", "Sat"))) root = root.Parent;
+            File.Copy(Directory.GetFiles(Path.Combine(root.FullName, "stubs", "Sat", "bin"), "libsat.so", SearchOption.AllDirectories).First(), Path.Combine(device, "libsat.so"));
+            var settings = BaseController.SettingFileStatic;
+            settings.Config_Dfe_Sat_Fabricante = 1;
+            settings.Config_Dfe_Sat_CodigoAtivacao = "12345678";
+            settings.Config_Dfe_Sat_VersaoLayout = 3;
+            settings.Config_Dfe_Sat_DllFile = Path.Combine(device, "libsat.so");
+            return device;
         }
 
         /// <summary>The NF-e sale of AutorizacaoTests (2 x 25.00) made on the SAT instead, paid in cash.</summary>
