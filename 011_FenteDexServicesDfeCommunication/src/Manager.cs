@@ -301,6 +301,8 @@ namespace FenteDex.Services.Dfe.Communication
                                 T008_SaveError(context, item, ex.Message);
                             }
                         }
+                        else
+                            T008_SaveError(context, item, "Documento Não Identificado!");
                     }
                 }
             }
@@ -316,8 +318,8 @@ namespace FenteDex.Services.Dfe.Communication
         }
 
         /// <summary>
-        /// Returns null for an unknown model or when the handler cannot be built, and callers then
-        /// skip the request without marking it.
+        /// Returns null for an unknown model or when the handler cannot be built, and DoWork then
+        /// stores an error message on the request.
         /// </summary>
         private IService GetDocumentoAuxiliar(ContextModel context, string sModelo)
         {

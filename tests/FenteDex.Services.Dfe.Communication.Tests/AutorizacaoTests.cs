@@ -89,6 +89,28 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             }
         }
 
+        /// <summary>
+        /// A CT-e OS (model 67, picked up by the Manager, which has no handler for it) queued after
+        /// an NF-e: the Manager marks the CT-e OS with an error and goes on to authorize the NF-e.
+        /// </summary>
+        [Fact]
+        public void Manager_MarksARequestItCannotHandle_AndAuthorizesTheNextOne()
+        {
+            const int idNf = 508, idCteOs = 509;
+            SeedNFe(idNf);
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "67", Descrição = "CT-e OS", Modelo = "67", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
+                context.NotasFiscais_Movimentos.Add(new NotasFiscais_Movimentos { Codigo = idCteOs, Codigo_Modelo = "67", Numero_Nota_Fiscal = idCteOs, DataHora_Movimento = DateTime.Now, CodigoAleatorio = "45678901", Finalidade = 1, IsEmissaoPropria = true });
+                context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes { T008_IDNF = idCteOs, T008_Tipo = 0, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now.AddMinutes(1), T008_Modelo = "67" });
+                context.SaveChanges();
+            }
+
+            Assert.NotNull(RunManagerUntil(context => context.T009_Nfe_Retornos.AsNoTracking().FirstOrDefault(t => t.T009_IDNF == idNf && t.T009_Protocolo != null), idNf));
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                Assert.NotEmpty(context.T008_Nfe_Solicitacoes.Single(t => t.T008_IDNF == idCteOs).T008_MensagemErro);
+        }
+
         /// <summary>An NF-e of one item (2 x 25.00, ICMS 18%) to a customer, queued for authorization by CAIXA01.</summary>
         internal static void SeedNFe(int idNf, string cnpjCliente = "11.444.777/0001-61", bool danfe = false, string modelo = "55")
         {
