@@ -90,7 +90,7 @@ public class Manager : BaseControllerSvc
     {
         if (Monitor.TryEnter(LockerRequestAut))
         {
-            // Any exception ends the pass silently; the remaining steps wait for the next tick,
+            // Any exception is logged and ends the pass; the remaining steps wait for the next tick,
             // and the lock is still released in finally.
             try
             {
@@ -114,8 +114,9 @@ public class Manager : BaseControllerSvc
                 this.DoStep_ElectronicScoreboard();
                 ControllerAut.GetEncerrante();
             }
-            catch
+            catch (Exception ex)
             {
+                Utility_Events.SavePathLogs(ex.FullMessage(), "");
             }
             finally
             {
