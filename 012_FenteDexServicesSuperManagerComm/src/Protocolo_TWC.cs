@@ -339,6 +339,9 @@ namespace FenteDex.Services.SuperManager.Communication
                     break;
             }
 
+            if (modelo == null)
+                return string.Empty;
+
             objInOut = modelo.RunningScript(ID,context, this);
             objInOut.IdIndex = objInOut.IdAnsher + CONST_Ansher;
 

@@ -104,7 +104,8 @@ namespace FenteDex.Services.SuperManager.Communication
                     InPut_And_OutPut objInPut = new InPut_And_OutPut();
 
                     string cmd = ProtocoloTWC.ValidaEntradaIndex(ref objInPut, idTerminal, buffer, context);
-                    SendCommand(cmd, ProtocoloTWC.SendFirstAnsher.Timeout);
+                    if (!string.IsNullOrEmpty(cmd))
+                        SendCommand(cmd, ProtocoloTWC.SendFirstAnsher.Timeout);
 
                     // A pre-sale is saved only once ValidaEntradaIndex marks the input as
                     // finished; until then only the answer is sent.
