@@ -175,6 +175,11 @@ namespace FenteDex.Services.SuperManager.Communication
                                 Commons.Enumerators.enum_Notification.Erro, nameof(GetEncerrante));
                         }
                     }
+                    else
+                    {
+                        setting.MsgRetorno = "Bomba a ser configurada não encontrada.";
+                        dbModel.SaveChanges();
+                    }
                 }
             }
         }
@@ -269,7 +274,7 @@ namespace FenteDex.Services.SuperManager.Communication
                                     }
                                 }
                             }
-                            else throw new ExcecaoAutomacao("Bomba a ser configurada não encontrada.");
+                            else setting.MsgRetorno = "Bomba a ser configurada não encontrada.";
 
                             // Saving per row keeps each processed command's result even if a later
                             // row aborts the loop.
@@ -306,7 +311,7 @@ namespace FenteDex.Services.SuperManager.Communication
                     automacao.LstCanaisBicos.Add(new CanaisBicos
                     {
                         idCanal = i + 1,
-                        status = lstBombas.Any(b => canal.Contains(b.Código_Automação)) ? "D" : automacao.Protocolo.CaracterErro,
+                        status = lstBombas.Any(b => !string.IsNullOrEmpty(b.Código_Automação) && canal.Contains(b.Código_Automação)) ? "D" : automacao.Protocolo.CaracterErro,
                         idBicos = canal
                     });
                 }

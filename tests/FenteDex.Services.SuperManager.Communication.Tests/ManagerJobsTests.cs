@@ -70,6 +70,19 @@ public class ManagerJobsTests : IClassFixture<Station>
     }
 
     [Fact]
+    public void A_price_change_for_an_unknown_pump_is_marked_and_does_not_hold_back_the_next_one()
+    {
+        _station.Sql("INSERT INTO [Configurações do PDV - Automação] (Comando, Bomba, Valor, DataHoraAgendamento, DataHoraParaReajuste, QtdeDeTentativas, MsgRetorno) " +
+                     "VALUES ('CHANGE_PRICE_MOBILE', '999', 6.299, GETDATE(), GETDATE(), 0, ''), ('CHANGE_PRICE_MOBILE', '002', 6.299, GETDATE(), GETDATE(), 0, '')");
+
+        var order = _station.WaitFor(c => c.Configuracoes_do_PDV_Automacao.AsNoTracking().Single(o => o.Comando == "CHANGE_PRICE_MOBILE" && o.Bomba == "002"), o => !string.IsNullOrEmpty(o.MsgRetorno));
+        Assert.Equal("Sucesso!!!", order.MsgRetorno);
+        Assert.Equal(6299, _station.Concentrator.Price("05"));
+        using var context = _station.Context();
+        Assert.Equal("Bomba a ser configurada não encontrada.", context.Configuracoes_do_PDV_Automacao.Single(o => o.Bomba == "999").MsgRetorno);
+    }
+
+    [Fact]
     public void The_price_board_shows_each_fuel_price_on_its_display()
     {
         _station.Sql("INSERT INTO [Configurações do PDV - Automação] (Comando, Bomba, Valor, DataHoraAgendamento, DataHoraParaReajuste, QtdeDeTentativas, MsgRetorno) " +
