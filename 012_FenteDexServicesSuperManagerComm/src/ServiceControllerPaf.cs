@@ -155,7 +155,7 @@ namespace FenteDex.Services.SuperManager.Communication
 
                     foreach (var item in bicos)
                     {
-                        foreach (var itemAutomation in AutomacaoCtrl)
+                        foreach (var itemAutomation in AutomacaoCtrl.Where(a => a.Tabela.C027_ID == item.C027_ID))
                         {
                             // LstBicos lives in memory only, so DefineMode is sent once per pump
                             // while the service runs; after a restart, every pump still flagged is
@@ -163,12 +163,12 @@ namespace FenteDex.Services.SuperManager.Communication
                             if (!LstBicos.Any(a => a.idBico == item.Codigo))
                             {
                                 itemAutomation.Controlador.DefineMode(item.Código_Automação, Framework.InfraStandard.Commons.Enumerators.enum_Automacao_SmModoOperacao.DesligaBomba);
-                                // The pump is recorded after the first controller, so later
-                                // controllers in the inner loop skip it and only the first one
-                                // receives DefineMode.
-                                LstBicos.Add(new Bicos() { idBico = item.Codigo, idAutomacao = item.Código_Automação, isBloqueado = true });
                             }
                         }
+
+                        // The pump is recorded only after its own controller has received DefineMode.
+                        if (!LstBicos.Any(a => a.idBico == item.Codigo))
+                            LstBicos.Add(new Bicos() { idBico = item.Codigo, idAutomacao = item.Código_Automação, isBloqueado = true });
                     }
                 }
             }
@@ -217,7 +217,11 @@ namespace FenteDex.Services.SuperManager.Communication
                         }
                     }
                     else
-                        throw new ExcecaoAutomacao(string.Format("Bico não encontrado a partir de seu código: {0}", item.Bomba));
+                    {
+                        Framework.InfraStandard.Commons.Utility_Events.SavePathLogs(string.Format("Bico não encontrado a partir de seu código: {0}", item.Bomba), string.Empty, enum_ServiceOrApp.Service, Framework.InfraStandard.Commons.Enumerators.enum_Notification.Error, "Paf_UnlockNozzle");
+                        item.MsgRetorno = "Falha!!!";
+                        item.QtdeDeTentativas = -1;
+                    }
 
                     context.SaveChanges();
                 }
