@@ -33,9 +33,9 @@ namespace FenteDex.Services.SuperManager.Communication
         /// </summary>
         private string TWC_GetVersion(string idTerminal)
         {
-            // The version request goes to ProtocoloTWC directly rather than through the local
-            // wrapper, so a failure here throws instead of being logged.
-            ProtocoloTWC.SendCommand(string.Format(ProtocoloTWC.RequestVesionMenu.Cmd, idTerminal), ProtocoloTWC.RequestVesionMenu.Timeout);
+            // The version request goes through the local wrapper, so a failure here is logged
+            // instead of thrown.
+            SendCommand(string.Format(ProtocoloTWC.RequestVesionMenu.Cmd, idTerminal), ProtocoloTWC.RequestVesionMenu.Timeout);
             string versionTerminal = SendCommand(string.Format(ProtocoloTWC.GetVesionMenu.Cmd, idTerminal), ProtocoloTWC.GetVesionMenu.Timeout);
             //Limpa a pendencia que deixou no terminal
             SendCommand(string.Format(ProtocoloTWC.ClearPendency.Cmd, idTerminal), ProtocoloTWC.ClearPendency.Timeout);
