@@ -54,10 +54,10 @@ namespace FenteDex.Services.SuperManager.Communication
             switch (received.IdAnsher)
             {
                 case (int)EnumAnsher.Pergunta1:
-                    // The value must be a menu option from 1 to 5. Anything else repeats the same
-                    // question. A value that is not a number makes int.Parse throw, and nothing in
-                    // this method catches that.
-                    if (int.Parse(received.ValueReceived) > 0 && int.Parse(received.ValueReceived) <= 5)
+                    // The value must be a menu option from 1 to 5. Anything else, including a value
+                    // that is not a number, repeats the same question.
+                    int opcaoMenu;
+                    if (int.TryParse(received.ValueReceived, out opcaoMenu) && opcaoMenu > 0 && opcaoMenu <= 5)
                     {
                         send.IdAnsher = (int)EnumAnsher.Pergunta2;
                     }
@@ -68,8 +68,8 @@ namespace FenteDex.Services.SuperManager.Communication
                     break;
                 case (int)EnumAnsher.Pergunta2: //cpf/cnpj, codigo
                     // Option 1 asks for the tax ID and option 2 asks for the internal code.
-                    // Anything outside 1 to 2 repeats the question.
-                    if (int.Parse(received.ValueReceived) > 0 && int.Parse(received.ValueReceived) <= 2)
+                    // Anything else, including a value that is not a number, repeats the question.
+                    if (int.TryParse(received.ValueReceived, out opcaoMenu) && opcaoMenu > 0 && opcaoMenu <= 2)
                     {
                         if (int.Parse(received.ValueReceived) == 1)
                         {
@@ -97,12 +97,14 @@ namespace FenteDex.Services.SuperManager.Communication
                     }
                     break;
                 case (int)EnumAnsher.CartaoIdentifid:
-                    // Unlike the other questions, an empty answer leaves IdAnsher at 0 instead of
-                    // asking again. An id of 0 is not past the last question, so the display is
-                    // built from the value 0 of EnumAnsher.
+                    // Like the other questions, an empty answer asks the same question again.
                     if (!string.IsNullOrEmpty(received.ValueReceived))
                     {
                         send.IdAnsher = received.IdAnsher + 1;
+                    }
+                    else
+                    {
+                        send.IdAnsher = received.IdAnsher;
                     }
                     break;
                 default:

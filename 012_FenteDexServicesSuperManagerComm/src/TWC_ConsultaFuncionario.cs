@@ -46,9 +46,9 @@ public class TWC_ConsultaFuncionario : TWC
         switch (LastAnsher.IdAnsher)
         {
             case 1:
-                // Only options 1 and 2 advance to the card question. Any other number asks the
+                // Only options 1 and 2 advance to the card question. Any other answer asks the
                 // option question again.
-                if (int.Parse(LastAnsher.ValueReceived) > 0 && int.Parse(LastAnsher.ValueReceived) <= 2)
+                if (int.TryParse(LastAnsher.ValueReceived, out int opcao) && opcao > 0 && opcao <= 2)
                 {
                     send.IdAnsher = 2;
                 }

@@ -59,11 +59,12 @@ namespace FenteDex.Services.SuperManager.Communication
             InPut_And_OutPut lastReceived = terminal.Values.LastOrDefault();
             InPut_And_OutPut retorno = new InPut_And_OutPut();
             retorno.Id = lastReceived.Id + 1;
+            int opcao;
 
             switch (lastReceived.IdAnsher)
             {
                 case (int)EnumAnsher.Perg1Combustivel2Produto:
-                    if (int.Parse(lastReceived.ValueReceived) > 0 && int.Parse(lastReceived.ValueReceived) <= 2)
+                    if (int.TryParse(lastReceived.ValueReceived, out opcao) && opcao > 0 && opcao <= 2)
                     {
                         if (int.Parse(lastReceived.ValueReceived) == 1)
                             retorno.IdAnsher = (int)EnumAnsher.Bico;
@@ -81,7 +82,7 @@ namespace FenteDex.Services.SuperManager.Communication
                     break;
 
                 case (int)EnumAnsher.Perg1CodProduto2CodBarra:
-                    if (int.Parse(lastReceived.ValueReceived) > 0 && int.Parse(lastReceived.ValueReceived) <= 2)
+                    if (int.TryParse(lastReceived.ValueReceived, out opcao) && opcao > 0 && opcao <= 2)
                     {
                         if (int.Parse(lastReceived.ValueReceived) == 1)
                             retorno.IdAnsher = (int)EnumAnsher.CodigoProduto;
@@ -95,7 +96,7 @@ namespace FenteDex.Services.SuperManager.Communication
                     break;
 
                 case (int)EnumAnsher.Perg1CodBarras2DigitarCod:
-                    if (int.Parse(lastReceived.ValueReceived) > 0 && int.Parse(lastReceived.ValueReceived) <= 2)
+                    if (int.TryParse(lastReceived.ValueReceived, out opcao) && opcao > 0 && opcao <= 2)
                     {
                         if (int.Parse(lastReceived.ValueReceived) == 1)
                             retorno.IdAnsher = (int)EnumAnsher.CodigoBarra;
