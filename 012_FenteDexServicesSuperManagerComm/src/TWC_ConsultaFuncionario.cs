@@ -130,7 +130,7 @@ public class TWC_ConsultaFuncionario : TWC
                             s.Key.Bomba,
                             Valor = s.Sum(c => c.ValorTotalDaVenda),
                             Qtde = s.Sum(c => c.Qtde.Value),
-                        }).OrderBy(a => a.Bomba).ToList();
+                        }).ToList().OrderBy(a => int.Parse(a.Bomba)).ToList();
 
                     var idBico = 0;
                     if (!string.IsNullOrEmpty(continuar.ValueFilter))
@@ -161,7 +161,7 @@ public class TWC_ConsultaFuncionario : TWC
                         currentQtdLine++;
                     }
 
-                    if (currentQtdLine == 5 && ListMovSemFechamento.Count() > 5)
+                    if (currentQtdLine == 5 && ListMovSemFechamento.Count(a => int.Parse(a.Bomba) >= idBico) > 5)
                     {
                         // EN010 makes the terminal ask for the continuation reply. ValueFilter
                         // travels back with that answer and sets the next page's start.
