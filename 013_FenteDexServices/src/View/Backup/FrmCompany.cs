@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.InfraStandard.Commons.Enumerators;
@@ -19,6 +20,12 @@ public partial class FrmCompany : Form
 
     private void btnOK_Click(object sender, EventArgs e)
     {
+        if (string.IsNullOrEmpty(txtName.Text) || !txtCnpj.Text.Replace(",", ".").IsCNPJ())
+        {
+            MessageBox.Show("É obrigatório o preenchimento de todos os campos!", _backup.NameApp_BM, MessageBoxButtons.OK,
+                MessageBoxIcon.Information);
+            return;
+        }
         BaseController.SettingFileStatic.Config_Bkp_CompanyName = txtName.Text;
         // Commas become periods, the same normalization used when the value was checked on leaving
         // the field.
@@ -41,7 +48,7 @@ public partial class FrmCompany : Form
     {
         // Closing is cancelled while either field is empty, so the dialog cannot be dismissed,
         // even from the title bar, until both are filled.
-        if (!string.IsNullOrEmpty(txtName.Text) && !string.IsNullOrEmpty(txtCnpj.Text)) return;
+        if (!string.IsNullOrEmpty(txtName.Text) && txtCnpj.Text.Any(char.IsLetterOrDigit)) return;
         MessageBox.Show("É obrigatório o preenchimento de todos os campos!", _backup.NameApp_BM, MessageBoxButtons.OK,
             MessageBoxIcon.Information);
         e.Cancel = true;
