@@ -202,15 +202,23 @@ public partial class FrmMain : Form
         ShowStatusMessage(tipoMensagemEnum.RealizandoBackup);
 
         // The backup runs off the UI thread. IsProcessing stays true until ScheduledBackupStart
-        // returns, and if it throws, the reset below is skipped, so the form refuses to close from
-        // then on.
+        // returns or throws; an exception is shown to the user and the flag is still cleared.
         Task.Run(() =>
         {
             IsProcessing = true;
 
-            backupBase.ScheduledBackupStart();
-
-            IsProcessing = false;
+            try
+            {
+                backupBase.ScheduledBackupStart();
+            }
+            catch (Exception exception)
+            {
+                BeginInvoke(new Action(() => MessageBox.Show(exception.FullMessage())));
+            }
+            finally
+            {
+                IsProcessing = false;
+            }
         });
     }
 
@@ -488,9 +496,18 @@ public partial class FrmMain : Form
         {
             IsProcessing = true;
 
-            backupBase.SendFilesToCloud(false);
-
-            IsProcessing = false;
+            try
+            {
+                backupBase.SendFilesToCloud(false);
+            }
+            catch (Exception exception)
+            {
+                BeginInvoke(new Action(() => MessageBox.Show(exception.FullMessage())));
+            }
+            finally
+            {
+                IsProcessing = false;
+            }
         });
     }
 
