@@ -135,7 +135,7 @@ namespace FenteDex.Services.View.Backup
                 case BackupBase.backupStepEnum.WaitingUploadEnd:
                     // Upload progress is chunks sent over total chunks, rounded to a whole
                     // percent: 3 of 12 gives 25.
-                    valProgress = (int)Math.Round(((double)backupBase.PositionChunck / (double)backupBase.PercentTotalUpload) * 100);
+                    valProgress = backupBase.PercentTotalUpload != 0 ? (int)Math.Round(((double)backupBase.PositionChunck / (double)backupBase.PercentTotalUpload) * 100) : 0;
                     statusMessage = $"Realizando upload ({valProgress} %) {backupBase.PositionChunck} de {backupBase.PercentTotalUpload} arquivos...";
                     isIndeterminadeProgress = false;
                     break;
