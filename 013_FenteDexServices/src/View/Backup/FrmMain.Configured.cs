@@ -148,7 +148,7 @@ namespace FenteDex.Services.View.Backup
             lblDifferentialLenght.Text = FenteDex.Framework.CommonsBase.BaseController.SettingFileStatic.Config_Bkp_SizeLastDiff.ToString() + " MB";
 
             // Free space of the drive passed in by the caller, formatted with a size suffix.
-            lblFreeSpace.Text = this.treatmentsFiles.GetFileSizeSuffix(drive.TotalFreeSpace);
+            lblFreeSpace.Text = drive != null ? this.treatmentsFiles.GetFileSizeSuffix(drive.TotalFreeSpace) : string.Empty;
 
             lblMessageBackup.Text = FenteDex.Framework.CommonsBase.BaseController.SettingFileStatic.Config_Bkp_BackupCompletedMessage + Environment.NewLine + FenteDex.Framework.CommonsBase.BaseController.SettingFileStatic.Config_Bkp_DatabaseCheckMessage + Environment.NewLine + FenteDex.Framework.CommonsBase.BaseController.SettingFileStatic.Config_Bkp_SentEmailMessage;
         }
@@ -163,7 +163,7 @@ namespace FenteDex.Services.View.Backup
                 lblSqlServer.Text = treatmentsDatabase.GetVersion(int.Parse(backupBase.SqlVersion.Substring(0, backupBase.SqlVersion.IndexOf("."))));
 
             // Remove(2) keeps the first two characters of the drive name, such as "C:".
-            Label40.Text = "Espaço disponivel em " + drive.Name.Remove(2);
+            Label40.Text = "Espaço disponivel em " + drive?.Name.Remove(2);
         }
         #endregion
 

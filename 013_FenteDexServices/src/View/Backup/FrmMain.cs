@@ -496,7 +496,8 @@ public partial class FrmMain : System.Windows.Forms.Form
         if (BaseController.SettingFileStatic.Config_Bkp_ConfiguredSystem)
         {
             //--> Localiza a unidade mapeada....
-            var enum_driveInfo = System.IO.DriveInfo.GetDrives().Single(a => a.Name.Contains(BaseController.SettingFileStatic.Config_Bkp_LetterUnit));
+            var str_letterUnit = BaseController.SettingFileStatic.Config_Bkp_LetterUnit;
+            var enum_driveInfo = String.IsNullOrEmpty(str_letterUnit) ? null : System.IO.DriveInfo.GetDrives().FirstOrDefault(a => a.Name.Contains(str_letterUnit));
 
             // The same drive info is passed to the principal and about sections so both report on
             // the one mapped unit.
