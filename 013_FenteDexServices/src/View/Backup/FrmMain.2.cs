@@ -203,10 +203,9 @@ public partial class FrmMain : Form
 
         // The backup runs off the UI thread. IsProcessing stays true until ScheduledBackupStart
         // returns or throws; an exception is shown to the user and the flag is still cleared.
+        IsProcessing = true;
         Task.Run(() =>
         {
-            IsProcessing = true;
-
             try
             {
                 backupBase.ScheduledBackupStart();
@@ -492,10 +491,9 @@ public partial class FrmMain : Form
         SettingFileStatic.Config_Bkp_DateLastUpload = DateTime.MinValue;
         SettingFile_Save(enum_ServiceOrApp.Service_Backup);
 
+        IsProcessing = true;
         Task.Run(() =>
         {
-            IsProcessing = true;
-
             try
             {
                 backupBase.SendFilesToCloud(false);

@@ -23,6 +23,7 @@ namespace FenteDex.Services.View.Backup
         private TreatmentsDatabase  _treatmentsDatabase;
         private TreatmentsFiles     _treatmentsFiles;
         private TreatmentsZip       _treatmentsZip;
+        private volatile bool       _isProcessing;
 
         #endregion
 
@@ -51,7 +52,11 @@ namespace FenteDex.Services.View.Backup
         /// Written by the worker Task and read by the UI timer and by both close paths. It decides
         /// when the progress view ends and whether the app may exit.
         /// </summary>
-        private bool IsProcessing { get; set; }
+        private bool IsProcessing
+        {
+            get { return _isProcessing; }
+            set { _isProcessing = value; }
+        }
 
         private TreatmentsDatabase treatmentsDatabase
         {
@@ -92,14 +97,17 @@ namespace FenteDex.Services.View.Backup
 
                 // Only this Task body runs off the UI thread. The UI follows its progress through
                 // timerBackup and IsProcessing.
+                IsProcessing = true;
                 Task.Run(() =>
                 {
-                    IsProcessing = true;
-
-                    backupBase.ScheduledBackupStart();
-
-                    IsProcessing = false;
-
+                    try
+                    {
+                        backupBase.ScheduledBackupStart();
+                    }
+                    finally
+                    {
+                        IsProcessing = false;
+                    }
                 });
             }
             else
@@ -123,13 +131,11 @@ namespace FenteDex.Services.View.Backup
                 Thread.Sleep(500);
                 ShowStatusMessage(tipoMensagemEnum.RealizandoBackup);
 
-                
+                IsProcessing = true;
                 Task.Run(() =>
                 {
                     try
                     {
-                        IsProcessing = true;
-
                         backupBase.BackupByCmd(saveFileDialog1.FileName);
 
                         // With explorer's /select switch the new file is highlighted in its
@@ -216,13 +222,17 @@ namespace FenteDex.Services.View.Backup
                 Thread.Sleep(500);
                 ShowStatusMessage(tipoMensagemEnum.IniciandoBackup);
 
+                IsProcessing = true;
                 Task.Run(() =>
                 {
-                    IsProcessing = true;
-
-                    backupBase.SendFilesToCloud(false);
-
-                    IsProcessing = false;
+                    try
+                    {
+                        backupBase.SendFilesToCloud(false);
+                    }
+                    finally
+                    {
+                        IsProcessing = false;
+                    }
                 });
             }
             else
@@ -496,8 +506,8 @@ namespace FenteDex.Services.View.Backup
         //Ativa/Desativa botões durante processo
         private void ActiveButton(bool isEnabled)
         {
-            // btnBackupAvulso and btnLimparMemoria are not part of this set.
-            btnBackupAgendado.Enabled = btnOpenBackupFolders.Enabled = btnUploadBackup.Enabled = btnReduzirBanco.Enabled = btnRepararIndices.Enabled = isEnabled;
+            // btnLimparMemoria is not part of this set.
+            btnBackupAgendado.Enabled = btnBackupAvulso.Enabled = btnOpenBackupFolders.Enabled = btnUploadBackup.Enabled = btnReduzirBanco.Enabled = btnRepararIndices.Enabled = isEnabled;
         }
 
         //Ativa/Desativa tiles durante processo
@@ -512,9 +522,9 @@ namespace FenteDex.Services.View.Backup
             //Informações gerais
             if (BaseController.SettingFileStatic.Config_Bkp_ConfiguredSystem)
             {
-                // Single needs exactly one drive whose name contains Config_Bkp_LetterUnit. It
-                // throws when none or several match. This method also runs from the constructor.
-                var driveBkp = DriveInfo.GetDrives().Single(a => a.Name.Contains(BaseController.SettingFileStatic.Config_Bkp_LetterUnit));
+                // FirstOrDefault takes the first drive whose name contains Config_Bkp_LetterUnit,
+                // or null when none matches. This method also runs from the constructor.
+                var driveBkp = DriveInfo.GetDrives().FirstOrDefault(a => a.Name.Contains(BaseController.SettingFileStatic.Config_Bkp_LetterUnit));
 
                 LoadInformationBackupConfigurations_About();
                 LoadInformationBackupConfigurations_Company();
@@ -596,7 +606,7 @@ namespace FenteDex.Services.View.Backup
             lblMasterLenght.Text        = BaseController.SettingFileStatic.Config_Bkp_SizeLastMaster + " MB";
             lblDifferentialLenght.Text  = BaseController.SettingFileStatic.Config_Bkp_SizeLastDiff + " MB";
             // The ?? leaves the label empty instead of null when no size text comes back.
-            lblFreeSpace.Text           = treatmentsFiles.GetFileSizeSuffix(drive.TotalFreeSpace, 1) ?? "";
+            lblFreeSpace.Text           = drive != null ? treatmentsFiles.GetFileSizeSuffix(drive.TotalFreeSpace, 1) ?? "" : "";
             lblDataSpaceUsage.Text      = backupBase.DataSpaceUsage;
             lblSpaceAvailable.Text      = backupBase.SpaceAvailable;
             lblIndexSpace.Text          = backupBase.IndexSpace;
