@@ -193,9 +193,9 @@ namespace FenteDex.Services.View.Dw
                 OnPropertyChanged("IsWaitStatus");
 
                 // The list is replaced before validation, so a failed validation or an empty
-                // result still leaves a fresh instance, though the change is only announced when
-                // rows are added.
+                // result still leaves a fresh instance, and the change is announced at once.
                 ListaTransacoes = new ObservableCollectionEx<Proxy_Transacoes>();
+                OnPropertyChanged("ListaTransacoes");
 
                 if (ValidateFilter())
                 {
