@@ -479,6 +479,8 @@ namespace FenteDex.Services.View.Dw
             // call, which runs on a thread-pool continuation.
             Task.Delay(TimeSpan.FromSeconds(1)).ContinueWith(obj =>
             {
+              try
+              {
                 // Tratamento da Captura de informações
                 if (TefCapturaAtual != null)
                 {
@@ -532,6 +534,12 @@ namespace FenteDex.Services.View.Dw
                 }
 
                 RefreshView(true);
+              }
+              catch (Exception ex)
+              {
+                  Utility_Events.SavePathLogs(ex.Message, string.Empty, enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Error, "ExecuteFunction");
+                  ShowMessageUser(enum_DW_ProcessoLog.Cancelar);
+              }
             });
         }
 
@@ -695,11 +703,13 @@ namespace FenteDex.Services.View.Dw
                                 labelEntrada = Tef.Titulo;
                                 textoEntrada = Tef.Mensagem;
                                 var img = textoEntrada.ToQrCodeImg(300);
+                                var IsNovoQrCode = !string.Equals(strQrCode?.ToString(), textoEntrada);
                                 strQrCode = textoEntrada;
                                 OnPropertyChanged("strQrCode");
                                 imgQrCode = img;
                                 OnPropertyChanged("imgQrCode");
-                                Software.ComprovanteQrCode_Tef(strQrCode.ToString(), TransacaoGerada.ValorLiquido, true);
+                                if (IsNovoQrCode)
+                                    Software.ComprovanteQrCode_Tef(strQrCode.ToString(), TransacaoGerada.ValorLiquido, true);
                                 IsRepeatedRefresh = true;
                             }
                         }
