@@ -346,7 +346,7 @@ namespace FenteDex.Services.View.Dw
 				{
 					// For the chosen operator and bank, a certificate is generated before creating
 					// the charge when any TechPay entry asks for it.
-					if (lstTecPay.Any(a => a.IsGenerateCertificate))
+					if (lstTecPay != null && lstTecPay.Any(a => a.IsGenerateCertificate))
 					{
 						Base.Operadora.Banco.GenerateCertificate();
 						this.GenerateCertificateFinish(TransacaoGerada, Base.Proxy_Parametros);
@@ -409,7 +409,7 @@ namespace FenteDex.Services.View.Dw
 				// The return value decides whether the constructor confirms at once: with an
 				// operator, plus a bank for DebitMastercard.
 				if (TransacaoGerada.eOperadora == enum_DW_Operadoras.DebitMastercard) return OperatorSelected != null && BankSelected != null;
-				else return OperatorSelected != null;
+				else return OperatorSelected != null && TransacaoGerada.eOperadora != enum_DW_Operadoras.nenhum;
 			}
 			else strError = "Aplicação não configurada!\nFavor configurar e tentar novamente!"; return false;
 		}
@@ -515,7 +515,7 @@ namespace FenteDex.Services.View.Dw
 			uc_QrCode_SimulaPagamento = Visibility.Collapsed; OnPropertyChanged("uc_QrCode_SimulaPagamento");
 			IsWaitStatus = false; OnPropertyChanged("IsWaitStatus");
 
-			strOperacao = Base.GenerateStrLog(strOperacao, TransacaoGerada, eProcessLog);
+			if (Base != null) strOperacao = Base.GenerateStrLog(strOperacao, TransacaoGerada, eProcessLog);
 			WriteLog(TransacaoGerada, $"Message Box: {sMessage}");
 			CloseTask();
 
