@@ -48,6 +48,23 @@ namespace FenteDex.Services.Tests
             Assert.Equal("35240311222333000181550010000012341123456781", vm.ChaveAcesso);
         }
 
+        [Fact]
+        public void GenerateKeyAcess_WithANumberThatIsNotNumeric_GeneratesNoKey()
+        {
+            var vm = new VmGenerateKeyAcess
+            {
+                ModeloNFe = "NF-e Serie 1",
+                Data = new DateTime(2024, 3, 15),
+                Numero = "12a4",
+                TipoEmissao = 0,
+                CodigoNumerico = "12345678"
+            };
+
+            vm.GenerateKeyAcess.Execute(null);
+
+            Assert.Null(vm.ChaveAcesso);
+        }
+
         [Theory]
         [InlineData(true, 20, 22, new[] { 20, 21, 22 })]
         [InlineData(false, 30, 0, new[] { 30 })]

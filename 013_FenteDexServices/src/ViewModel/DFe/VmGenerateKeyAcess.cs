@@ -137,13 +137,14 @@ namespace FenteDex.Services.ViewModel.DFe
         if (string.IsNullOrEmpty(Modelo))
         { return false; }
 
-        if (string.IsNullOrEmpty(Serie))
+        int parsed;
+        if (!int.TryParse(Serie, out parsed))
         { return false; }
 
-        if (string.IsNullOrEmpty(Numero))
+        if (!int.TryParse(Numero, out parsed))
         { return false; }
 
-        if (string.IsNullOrEmpty(CodigoNumerico))
+        if (!int.TryParse(CodigoNumerico, out parsed))
         { return false; }
 
         return true;
