@@ -431,15 +431,17 @@ namespace FenteDex.Services.ViewModel.DFe
         }
 
         /// <summary>
-        /// This is the shared entry point for all device buttons. The cursor is reset at the end,
-        /// but not in a finally block: the manufacturer check throws before that point, and any
-        /// exception from the device calls also skips the reset and the SettingFileView
-        /// notification.
+        /// This is the shared entry point for all device buttons. The cursor is reset in a finally
+        /// block; an exception from the manufacturer check or the device calls is reported as an
+        /// error message.
         /// </summary>
         private void _ExecuteCommand(string NameComando)
         {
             base.Cursor = Cursors.AppStarting;
             base.OnPropertyChanged("Cursor");
+
+            try
+            {
 
             // MONTA A CONFIGURAÇÃO INICIAL DO SAT EM OPERAÇÃO
             if (SettingFileStatic.Config_Dfe_Sat_Fabricante <= 0)
@@ -526,10 +528,18 @@ namespace FenteDex.Services.ViewModel.DFe
                 }
             }
 
-            base.Cursor = Cursors.Arrow;
-            base.OnPropertyChanged("Cursor");
+            }
+            catch (Exception ex)
+            {
+                Messenger.Default.Send(new ErrorHandlingMessage(ex.Message, "Ops! Ocorreu um erro em sua solicitação."), this);
+            }
+            finally
+            {
+                base.Cursor = Cursors.Arrow;
+                base.OnPropertyChanged("Cursor");
 
-            base.OnPropertyChanged("SettingFileView");
+                base.OnPropertyChanged("SettingFileView");
+            }
         }
 
         /// <summary>
