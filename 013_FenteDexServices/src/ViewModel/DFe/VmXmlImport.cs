@@ -199,7 +199,21 @@ namespace FenteDex.Services.ViewModel.DFe
             // When orphan products or selected faults exist the wizard stays on the current step
             // and only loads the store product list for mapping; otherwise it jumps to the final
             // step.
-            if (OrphanProducts.Count > 0 || TempFaults.Any(f => f.IsSelected))
+            if (e.Error != null)
+            {
+                ShowFirstStep = false;
+                OnPropertyChanged(nameof(ShowFirstStep));
+
+                ShowProductsStep = false;
+                OnPropertyChanged(nameof(ShowProductsStep));
+
+                ShowFinalStep = true;
+                OnPropertyChanged(nameof(ShowFinalStep));
+
+                FinalMessage = $"Ocorreu um erro na verificação!\n{e.Error.FullMessage()}";
+                OnPropertyChanged(nameof(FinalMessage));
+            }
+            else if (OrphanProducts.Count > 0 || TempFaults.Any(f => f.IsSelected))
             {
                 var context = GetContextModel();
                 TsProducts = new(context.Produtos.OrderBy(p => p.Descrição));
@@ -354,7 +368,12 @@ namespace FenteDex.Services.ViewModel.DFe
             ShowProductsStep = false;
             OnPropertyChanged(nameof(ShowProductsStep));
 
-            if (NfeFaultsError.Count > 0)
+            if (e.Error != null)
+            {
+                FinalMessage = $"Ocorreu um erro durante as correções!\n{e.Error.FullMessage()}\n" +
+                               $"Execute a verificação novamente!";
+            }
+            else if (NfeFaultsError.Count > 0)
             {
                 // The corrected count is derived as total minus errors; for example 50 selected
                 // faults with 3 errors shows 47 corrected.
@@ -686,7 +705,7 @@ namespace FenteDex.Services.ViewModel.DFe
                         // Every processed item leaves TempFaults whether it succeeded or failed,
                         // which is what lets the outer do-while reach an empty selection and stop;
                         // failures survive only in NfeFaultsError.
-                        TempFaults.Remove(item);
+                        DispatcherHelper.UIDispatcher.Invoke(() => TempFaults.Remove(item));
                     }
                 }
 
