@@ -63,20 +63,20 @@ namespace FenteDex.Services.ViewModel.SuperManager
         {
           foreach (Bomba_Bico item in Bombas_Bicos)
           {
-            if (!item.Encerrante_Ajuste.Equals(item.Ultimo_Encerrante))
-            {
-              Bombas bombas = cm.Bombas.FirstOrDefault(b => b.Codigo == item.Bico);
+            Bombas bombas = cm.Bombas.FirstOrDefault(b => b.Codigo == item.Bico);
+            bombas.Código_Automação = item.Codigo_Automacao;
 
-              // Encerrante_Ajuste is held with a dot separator, so the dot is swapped for a comma
-              // before parsing with the current culture.
-              bombas.Último_Encerrante = double.Parse(item.Encerrante_Ajuste.Replace(".", ","));
-              bombas.Código_Automação = item.Codigo_Automacao;
+            if (double.Parse(item.Encerrante_Ajuste, CultureInfo.InvariantCulture) != item.Ultimo_Encerrante)
+            {
+              // Encerrante_Ajuste is held with a dot separator, so it is parsed with the
+              // invariant culture.
+              bombas.Último_Encerrante = double.Parse(item.Encerrante_Ajuste, CultureInfo.InvariantCulture);
 
               // The newest automation movement for the nozzle (highest Codigo) gets the same
               // total, so the next fueling read starts from the corrected value.
               Movimentacoes_em_Vendas_Automacao abs = cm.Movimentacoes_em_Vendas_Automacao.Where(m => m.Bombas.Codigo == item.Bico).OrderByDescending(m => m.Codigo).FirstOrDefault();
               if (abs != null)
-                abs.Encerrante = double.Parse(item.Encerrante_Ajuste.Replace(".", ","));
+                abs.Encerrante = double.Parse(item.Encerrante_Ajuste, CultureInfo.InvariantCulture);
             }
           }
           // One SaveChanges for all edited nozzles, so the changes are sent together.
@@ -165,9 +165,9 @@ namespace FenteDex.Services.ViewModel.SuperManager
       }
       set
       {
-        // Input is rounded to 2 decimals and stored with a dot, e.g. under a comma-decimal culture
-        // "1234.567" becomes "1234,567", then 1234.57, then "1234.57".
-        sEncerranteAjuste = Math.Round(Convert.ToDecimal(value.Replace(".", ",")), 2).ToString("F", CultureInfo.InvariantCulture);
+        // Input is rounded to 2 decimals and stored with a dot, e.g. "1234,567" or "1234.567"
+        // becomes "1234.567", then 1234.57, then "1234.57".
+        sEncerranteAjuste = Math.Round(Convert.ToDecimal(value.Replace(",", "."), CultureInfo.InvariantCulture), 2).ToString("F", CultureInfo.InvariantCulture);
       }
     }
   }
