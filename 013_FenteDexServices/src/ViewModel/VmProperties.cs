@@ -576,9 +576,10 @@ namespace FenteDex.Services.ViewModel
                     if (ipAddress.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
                     {
                         // This does a reverse DNS lookup for each address and can be slow or
-                        // throw. Nothing here catches the exception, so a failure reaches the
-                        // constructor or the setter that called ListaImpressoras.
-                        var hostName = Dns.GetHostEntry(ipAddress).HostName.ToLower();
+                        // throw. An address whose lookup fails is left out of the list.
+                        string hostName;
+                        try { hostName = Dns.GetHostEntry(ipAddress).HostName.ToLower(); }
+                        catch (System.Net.Sockets.SocketException) { continue; }
                         // The check compares the bare host name with entries stored as "ip [ HOST
                         // ]", so it never finds a match.
                         if (!ListReturn.Contains(hostName))
