@@ -165,6 +165,7 @@ namespace FenteDex.Admin.BackupFunctions
         {
             int tipoBackup = 0;
             var clienteId = 0;
+            L004_Solicitacoes_Download l004Atual = null;
 
             try
             {
@@ -175,6 +176,7 @@ namespace FenteDex.Admin.BackupFunctions
 
                 if (l004 != null)
                 {
+                    l004Atual = l004;
                     clienteId = l004.C001_Cliente_ID;
                     tipoBackup = l004.L004_Tipo;
 
@@ -226,14 +228,16 @@ namespace FenteDex.Admin.BackupFunctions
             }
             catch (Exception ex)
             {
-                // If the failure happened before clienteId was set, this First throws from inside
-                // the catch.
-                var l004Error = ctx.L004_Solicitacoes_Download.First(a => a.C001_Cliente_ID == clienteId && a.L004_Tipo == tipoBackup);
-                l004Error.L004_Informacao = "Erro";
-                l004Error.L004_StackTrace = ex.FullMessage(false);
+                // If the failure happened before a request was selected, no request is marked.
+                var l004Error = l004Atual;
+                if (l004Error != null)
+                {
+                    l004Error.L004_Informacao = "Erro";
+                    l004Error.L004_StackTrace = ex.FullMessage(false);
 
-                ctx.Entry(l004Error).State = EntityState.Modified;
-                ctx.SaveChanges();
+                    ctx.Entry(l004Error).State = EntityState.Modified;
+                    ctx.SaveChanges();
+                }
 
                 Events.EvtLog.WriteEntry($"SendBackupToTS:\n\nErro: {ex.FullMessage(false)}\n\nStackTrace: {ex.StackTrace}", EventLogEntryType.Error);
             }
