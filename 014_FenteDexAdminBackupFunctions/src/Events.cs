@@ -1,4 +1,6 @@
+using System;
 using System.Diagnostics;
+using System.Linq;
 
 namespace FenteDex.Admin.BackupFunctions
 {
@@ -46,7 +48,11 @@ namespace FenteDex.Admin.BackupFunctions
             var LogName = $"CYBEVIA{taskId} - Backup Restore";
 
             if (!EventLog.SourceExists(SVCSource))
+            {
+                if (!EventLog.Exists(LogName) && EventLog.GetEventLogs().Any(l => string.Compare(l.Log, 0, LogName, 0, 8, StringComparison.OrdinalIgnoreCase) == 0))
+                    LogName = $"{taskId:X8} - CYBEVIA Backup Restore";
                 EventLog.CreateEventSource(SVCSource, LogName);
+            }
 
             // A new instance is built on every call and is not cached, unlike EvtLog.
             var evtLog = new EventLog { Source = SVCSource };
