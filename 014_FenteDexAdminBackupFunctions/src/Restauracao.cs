@@ -939,9 +939,9 @@ namespace FenteDex.Admin.BackupFunctions
         private void RestoreDB_SrvCloud_Exec_SetNewSchedule(S001_Parametros s001)
         {
             var nextExecution = TimeSpan.Parse(s001.S001_Intervalo_Restauracao);
-            // Only the hours and minutes of the interval are used; for "1.02:30:00" the next run
-            // is 2 h 30 min later, the day part is dropped.
-            s001.S001_Proxima_Execucao = DateTime.Now.AddHours(nextExecution.Hours).AddMinutes(nextExecution.Minutes);
+            // Days, hours and minutes of the interval are used; for "1.02:30:00" the next run
+            // is 1 day 2 h 30 min later, the seconds are dropped.
+            s001.S001_Proxima_Execucao = DateTime.Now.AddDays(nextExecution.Days).AddHours(nextExecution.Hours).AddMinutes(nextExecution.Minutes);
         }
 
         private void UnifyChuncksFiles(DBModel_Backup ctx, string cnpj, string pathCustomer, bool isFenteDex = false, typeBackupSolicitation type = typeBackupSolicitation.None, int taskId = 0)
@@ -970,9 +970,8 @@ namespace FenteDex.Admin.BackupFunctions
             // removed, written into the customer folder itself.
             var nameFileAssembled = Path.Combine(pathCustomer, nameFileUnique.Substring(prefixPartBck).Replace(".chunck", ""));
 
-            // Chunks are joined in LastWriteTime order, not by their numeric index, so the
-            // assembled file is only correct if the chunks were written in sequence.
-            var files = pathChuncks.GetFiles("*.chunck").Where(a => a.Name.Contains(idChuncks)).OrderBy(a => a.LastWriteTime);
+            // Chunks are joined by their numeric index, the number before the first underscore.
+            var files = pathChuncks.GetFiles("*.chunck").Where(a => a.Name.Contains(idChuncks)).OrderBy(a => int.Parse(a.Name.Substring(0, a.Name.IndexOf("_", StringComparison.Ordinal))));
 
             Events.EventLogTaskId(taskId).WriteEntry("UnifyChuncksFiles: gerando arquivo ZIP com base nos arquivos CHUNCKS do cliente: " + cnpj, EventLogEntryType.Information);
 

@@ -58,6 +58,23 @@ namespace FenteDex.Admin.BackupFunctions.Tests
             Assert.Equal(backup, File.ReadAllBytes(Path.Combine(_customer, "20240102030405_DBBeltaDex.bak")));
         }
 
+        [Fact]
+        public void Chunks_written_out_of_order_are_joined_by_their_index()
+        {
+            const string archive = "20240102030405_DBBeltaDex_Full.zip";
+            var chunks = Path.Combine(_customer, "chuncks", "mestre");
+            var zipPath = Path.Combine(Directory.CreateDirectory(Path.GetDirectoryName(_customer)).FullName, archive);
+            File.WriteAllBytes(zipPath, Encoding.ASCII.GetBytes(string.Concat(Enumerable.Range(0, 300).Select(i => i + ";"))));
+            WriteChunks(chunks, zipPath, "12345678000195");
+            foreach (var file in Directory.GetFiles(chunks, "*.chunck"))
+                File.SetLastWriteTime(file, new DateTime(2024, 1, 2, 3, 10, 59 - int.Parse(Path.GetFileName(file).Substring(0, 9))));
+
+            typeof(Restauracao).GetMethod("UnifyChuncksFiles", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(new Restauracao(), new object[] { null, "12345678000195", _customer, true, BaseRestauracao.typeBackupSolicitation.Master, 0 });
+
+            Assert.Equal(File.ReadAllBytes(zipPath), File.ReadAllBytes(Path.Combine(_customer, archive)));
+        }
+
         /// <summary>
         /// A customer's upload as 010 splits it: the zip in numbered chunks (joined in the order they were
         /// written) and the info txt (CRLF, as the station writes it) naming the zip, its hash and the chunk count.
