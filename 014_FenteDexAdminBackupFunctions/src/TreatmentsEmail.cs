@@ -50,7 +50,7 @@ namespace FenteDex.Admin.BackupFunctions
                     }
 
                     // ReSharper disable once InvertIf
-                    if (!parametros.S001_Enviar_Email)
+                    if (parametros.S001_Enviar_Email)
                     {
                         var recipient = "";
 
