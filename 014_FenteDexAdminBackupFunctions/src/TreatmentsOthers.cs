@@ -144,12 +144,12 @@ namespace FenteDex.Admin.BackupFunctions
 
 		private CybeviaClientInfo CustomerAddOrUpdate_GetInfo(string cnpj)
 		{
-			CybeviaClientInfo model = new CybeviaClientInfo();
+			CybeviaClientInfo model = null;
 			try
 			{
 				// The CNPJ is parsed as a number and re-masked, so leading zeros come back:
 				// "01234567000189" becomes "01.234.567/0001-89". A non-numeric or overflowing CNPJ
-				// throws and is swallowed below, leaving the empty model created above.
+				// throws and is swallowed below, so null is returned.
 				model = RestHelper.GetResponse<CybeviaClientInfo>(CONST_URLAPI, "api/Cliente/ClienteCybevia?cnpj=", Convert.ToUInt64(cnpj).ToString(@"00\.000\.000\/0000\-00"));
 			}
 			catch { }
