@@ -38,5 +38,20 @@ namespace FenteDex.Admin.ContextModel.Tests
                 Assert.NotEmpty(db.S004_Tipo_Notificacao);
             }
         }
+
+        [Fact]
+        public void A_new_seed_after_the_administrator_changed_his_email_adds_no_second_administrator()
+        {
+            using (var db = new DBModel_Backup($"127.0.0.1,{_server.Port}", "SeedEmail", password: "stub"))
+            {
+                ((IObjectContextAdapter)db).ObjectContext.CreateDatabase();
+                InitialData.InsertU002Data(db);
+                InitialData.InsertU001Data(db);
+                db.U001_Usuarios.Single().U001_Email = "chefe@posto.example";
+                db.SaveChanges();
+                InitialData.InsertU001Data(db);
+                Assert.Equal(1, db.U001_Usuarios.Count());
+            }
+        }
     }
 }

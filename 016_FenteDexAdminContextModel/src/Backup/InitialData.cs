@@ -141,10 +141,9 @@ namespace FenteDex.Admin.ContextModel.Backup
 
                 };
 
-                // An existing account counts as a match only when both the user name and the email
-                // are equal. If the stored email was changed, this check finds nothing and a
-                // second Administrador account is added.
-                var existente = context.U001_Usuarios.FirstOrDefault(u => u.U001_Usuario == u001.U001_Usuario && u.U001_Email == u001.U001_Email);
+                // An existing account counts as a match when the user name is equal, whatever
+                // email it now holds, so a changed email does not lead to a second account.
+                var existente = context.U001_Usuarios.FirstOrDefault(u => u.U001_Usuario == u001.U001_Usuario);
 
                 // Existing accounts are left as they are, so an edited password or profile is
                 // never reset by this seed.
