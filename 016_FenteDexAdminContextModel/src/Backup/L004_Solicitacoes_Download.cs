@@ -61,7 +61,7 @@ namespace FenteDex.Admin.ContextModel.Backup
         /// <summary>
         /// Client navigation property.
         /// </summary>
-        [ForeignKey("C001_ClienteID")]
+        [ForeignKey("C001_Cliente_ID")]
         public virtual C001_Clientes C001_Clientes { get; set; }
     }
 }
