@@ -382,7 +382,7 @@ namespace FenteDex.Admin.ContextModel.Backup
                 else
                 {
                     var tb = new L003_Log_Tabela();
-                    var objDeserealizado = Deserializer.DeserializerJsonFile<T>(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory + @"App_Data\" + typeof(T).Name + ".json"));
+                    var objDeserealizado = new ImportBase<T> { Table = typeof(T).Name };
 
                     if (objDeserealizado.Table != null)
                     {
