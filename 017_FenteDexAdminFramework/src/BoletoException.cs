@@ -11,7 +11,7 @@ namespace FenteDex.Admin.Framework
         /// </summary>
         public new string Message { get; set; }
 
-        public BoletoException(string message)
+        public BoletoException(string message) : base(message)
         {
             this.Message = $"BOLETO: {message}";
         }
