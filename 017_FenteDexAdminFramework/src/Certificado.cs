@@ -151,7 +151,7 @@ namespace FenteDex.Admin.Framework
                 return certificateFileVM;
             }
 
-            certificateFileVM.FileBase64 = file.ToEncodeBase64();
+            certificateFileVM.FileBase64 = Convert.ToBase64String(File.ReadAllBytes(file));
             certificateFileVM.Password = password;
             certificateFileVM.FileName = cer.SubjectName.Name;
             certificateFileVM.CertificateExpiration = expirationDate.ToShortDateString();
