@@ -35,9 +35,8 @@ namespace FenteDex.Admin.Framework.Library
         /// <returns></returns>
         public static DateTime StartDayOfLastWeek(this DateTime date)
         {
-            // The offset uses today's weekday, not that of date, so the result is correct only
-            // when date is today. Sunday is day 0.
-            return date.AddDays(0 - (int)DateTime.Now.DayOfWeek - 7);
+            // The offset uses the weekday of date. Sunday is day 0.
+            return date.AddDays(0 - (int)date.DayOfWeek - 7);
         }
 
         /// <summary>
@@ -47,7 +46,7 @@ namespace FenteDex.Admin.Framework.Library
         /// <returns></returns>
         public static DateTime EndDayOfLastWeek(this DateTime date)
         {
-            return date.AddDays(6 - (int)DateTime.Now.DayOfWeek - 7);
+            return date.AddDays(6 - (int)date.DayOfWeek - 7);
         }
 
         /// <summary>
