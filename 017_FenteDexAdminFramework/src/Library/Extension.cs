@@ -35,7 +35,7 @@ namespace FenteDex.Admin.Framework.Library
             {
                 // Namespaces from w3.org and xmldsig are kept, because removing them would break
                 // XML signatures.
-                if (m.ToString().Contains("w3.org") || m.ToString().Contains("xmldsig"))
+                if (m.ToString().Contains("w3.org") || m.ToString().Contains("xmldsig") || ((Match)m).Groups[1].Success)
                 {
                     continue;
                 }
@@ -118,7 +118,7 @@ namespace FenteDex.Admin.Framework.Library
                     {
                         // Gets the inner type name from the property's text form, for example
                         // "System.Nullable`1[System.Int32] X" gives System.Int32.
-                        dt.Columns.Add(objInfo[i].Name, Type.GetType(objInfo[i].ToString().Split(new[] { '[', ']' })[1]));
+                        dt.Columns.Add(objInfo[i].Name, Nullable.GetUnderlyingType(objInfo[i].PropertyType));
                     }
                     else
                     {
@@ -139,7 +139,7 @@ namespace FenteDex.Admin.Framework.Library
                 for (var i = 0; i < objInfov.Length; i++) //Iterate the columns
                 {
                     var value = objInfov[i].GetValue(enumer.Current, null);
-                    dr[i] = value; //assign the value of the property of the enumeration
+                    dr[i] = value ?? DBNull.Value; //assign the value of the property of the enumeration
                 }
 
                 dt.Rows.Add(dr); //Add the filled row to the datatable
