@@ -159,7 +159,7 @@ namespace FenteDex.Admin.Framework.Library
         /// </summary>
         public static string RemoveDuplicateEmptys(string str)
         {
-            while (str.IndexOf("  ") != -1)
+            while (str.IndexOf("  ", StringComparison.Ordinal) != -1)
                 str = str.Replace("  ", " ");
             return str.Trim();
         }
