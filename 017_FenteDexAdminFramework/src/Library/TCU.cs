@@ -54,7 +54,15 @@ namespace FenteDex.Admin.Framework.Library
             // Gives the rest of the reply time to arrive, since DataReceived can fire before the
             // whole message is buffered.
             Thread.Sleep(50);
-            var result = TrataRetorno(((SerialPort)sender).ReadExisting());
+            Retorno result;
+            try
+            {
+                result = TrataRetorno(((SerialPort)sender).ReadExisting());
+            }
+            catch (ArgumentException)
+            {
+                return;
+            }
             // This runs on the port's worker thread, not the UI thread, and replies with a bad
             // checksum are dropped.
             if (IsValidCheckSum(result))
