@@ -531,7 +531,7 @@ namespace FenteDex.Admin.Framework.Library
                         pos = 12;
                         while (pos >= 1)
                         {
-                            i = Int32.Parse(comDv.Substring(pos - 1, 1));
+                            i = Int32.Parse(semDvCalculado.Substring(pos - 1, 1));
                             {
                                 i = i * aux;
                                 soma = soma + i;
@@ -544,9 +544,8 @@ namespace FenteDex.Admin.Framework.Library
                         somaProd = (soma % 11);
                         gap = (11 - somaProd);
                         dv1 = Int32.Parse(((somaProd < 2) ? "0" : Convert.ToString(gap)).Substring(((somaProd < 2) ? "0" : Convert.ToString(gap)).Length - 1));
-                        // comDvCalculado takes the 12 entered digits plus dv1, so dv2 is compared
-                        // only through those entered digits and not against its computed value.
-                        comDvCalculado = (comDv.Substring(0, 12) + dv1);
+                        // comDvCalculado takes the 11 base digits, the computed dv2, then dv1.
+                        comDvCalculado = (semDvCalculado + dv1);
                         return (comDvCalculado == iest);
                     }
                     break;

@@ -863,7 +863,7 @@ namespace FenteDex.Framework.Infra.Extensions
                 peso = 2;
                 for (var i = 12; i >= 1; i += -1)
                 {
-                    num = int.Parse(inscricao.Substring(i - 1, 1));
+                    num = int.Parse(primeiroDigVer.Substring(i - 1, 1));
                     num = num * peso;
                     cont = cont + num;
                     peso = peso + 1;
@@ -873,9 +873,9 @@ namespace FenteDex.Framework.Infra.Extensions
 
                 intDv = cont % 11;
                 numDigito = (intDv < 2 ? "0" : System.Convert.ToString(11 - intDv)).Substring((intDv < 2 ? "0" : System.Convert.ToString(11 - intDv)).Length - 1);
-                segundoDigVer = inscricao.Substring(0, 12) + numDigito;
-                // The second pass weighs the twelfth digit from the input, not the computed one,
-                // and the result is compared with the full 13 characters.
+                segundoDigVer = primeiroDigVer + numDigito;
+                // The second pass weighs the computed twelfth digit, and the result is compared
+                // with the full 13 characters.
                 string inscrValida = segundoDigVer;
                 return inscrValida == value;
             }
