@@ -452,11 +452,11 @@ namespace FenteDex.Admin.Framework.LogMein
                     // Busca o cliente pelo CNPJ e relaciona ao atendimento.
                     var cliente = clientes.FirstOrDefault(c => c.C003_CNPJ_CPF == t007.T007_ClienteCNPJ);
 
-                    // When no customer matches, these fields are set to null, which overwrites the
-                    // requester name and CNPJ taken from the report.
+                    // When no customer matches, C003_ID is set to null and the name and CNPJ
+                    // taken from the report are kept.
                     t007.C003_ID = cliente?.C003_ID;
-                    t007.T007_ClienteCNPJ = cliente?.C003_CNPJ_CPF;
-                    t007.T007_ClienteNome = cliente?.C003_RazaoSocial;
+                    t007.T007_ClienteCNPJ = cliente?.C003_CNPJ_CPF ?? t007.T007_ClienteCNPJ;
+                    t007.T007_ClienteNome = cliente?.C003_RazaoSocial ?? t007.T007_ClienteNome;
                     t007.T007_IsSobDemanda = cliente?.C003_IsSuporteSobDemanda ?? false;
                     // Takes the first non-billing address; with no customer or no such address,
                     // the result is " - " or a partial string.
