@@ -11,7 +11,7 @@ namespace FenteDex.Admin.Framework
         /// </summary>
         public new string Message { get; set; }
 
-        public NFSeException(string message)
+        public NFSeException(string message) : base(message)
         {
             this.Message = $"NFSe: {message}";
         }
