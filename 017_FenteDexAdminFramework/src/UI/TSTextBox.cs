@@ -337,8 +337,9 @@ namespace FenteDex.Admin.Framework.UI
                 {
                     // A bare run of digits no longer than NumbersOfDecimals is read as the decimal
                     // part. With 2 decimals, "5" becomes "0,05" and "12" becomes "0,12".
-                    if (FenteDex.Admin.Framework.Library.Validation.IsNumeric(Text) && Text.Length <= _numbersOfDecimals)
-                        Text = "0," + Text.PadLeft(_numbersOfDecimals, '0');
+                    string digits = Text.TrimStart('-');
+                    if (FenteDex.Admin.Framework.Library.Validation.IsNumeric(Text) && digits.Length <= _numbersOfDecimals)
+                        Text = (digits.Length < Text.Length ? "-" : "") + "0," + digits.PadLeft(_numbersOfDecimals, '0');
                 }
             }
 
@@ -376,7 +377,7 @@ namespace FenteDex.Admin.Framework.UI
                     {
                         Text = Text.Insert(Text.Length - 1, "-");
                     }
-                    else
+                    else if (Text != String.Empty)
                     {
                         SetError("Campo precisa conter um número válido!");
                         e.Cancel = true;
@@ -1322,7 +1323,7 @@ namespace FenteDex.Admin.Framework.UI
                         break;
 
                     case TSTextBoxFormatType.CEP:
-                        EditMask = "999.999-999";
+                        EditMask = "99.999-999";
                         TextAlign = HorizontalAlignment.Left;
                         _defaultText = "";
                         ValueBounds = TSTextBoxValueBounds.None;

@@ -368,8 +368,9 @@ namespace FenteDex.Admin.FrameworkAdmin.UI
 
             // Short numeric input is read as the decimal part. With 2 decimals, "5" becomes "0,05"
             // and "12" becomes "0,12". The comma is fixed here rather than taken from the culture.
-            if ((_format == TSTextBoxFormatType.Currency || _format == TSTextBoxFormatType.Percent || _format == TSTextBoxFormatType.Standard) && _numbersOfDecimals > 0 && this.Text.IsNumeric() && this.Text.Length <= _numbersOfDecimals)
-                this.Text = "0," + this.Text.PadLeft(_numbersOfDecimals, '0');
+            string digits = this.Text.TrimStart('-');
+            if ((_format == TSTextBoxFormatType.Currency || _format == TSTextBoxFormatType.Percent || _format == TSTextBoxFormatType.Standard) && _numbersOfDecimals > 0 && this.Text.IsNumeric() && digits.Length <= _numbersOfDecimals)
+                this.Text = (digits.Length < this.Text.Length ? "-" : "") + "0," + digits.PadLeft(_numbersOfDecimals, '0');
 
             // Clears the previous message before checking. Any failure below sets a message and
             // cancels, which keeps focus in the box.
