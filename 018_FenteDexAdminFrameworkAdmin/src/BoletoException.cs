@@ -8,9 +8,9 @@ namespace FenteDex.Admin.FrameworkAdmin
         public string Message { get; set; }
         /// <summary>
         /// The text is kept in this type's own Message with the prefix "BOLETO: ". base() receives
-        /// none.
+        /// the same text.
         /// </summary>
-        public BoletoException(string message) : base()
+        public BoletoException(string message) : base($"BOLETO: {message}")
         {
             Message = $"BOLETO: {message}";
         }
