@@ -58,7 +58,16 @@ namespace FenteDex.Admin.FrameworkAdmin.Library
 
             var response = ((SerialPort)sender).ReadExisting();
 
-            var retorno = TrataRetorno(response);
+            Retorno retorno;
+            try
+            {
+                retorno = TrataRetorno(response);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                // Incomplete or malformed message; ignore it.
+                return;
+            }
 
             if (IsValidCheckSum(retorno))
                 OnDataReceive?.Invoke(this, retorno.Number);
