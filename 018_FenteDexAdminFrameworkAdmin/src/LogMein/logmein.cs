@@ -268,12 +268,15 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
 
                     var cliente = clientes.FirstOrDefault(c => c.C003_CNPJ_CPF == contem.T007_ClienteCNPJ);
                     contem.C003_ID = cliente?.C003_ID;
-                    contem.T007_ClienteCNPJ = cliente?.C003_CNPJ_CPF;
-                    contem.T007_ClienteNome = cliente?.C003_RazaoSocial;
-                    contem.T007_IsSobDemanda = cliente?.C003_IsSuporteSobDemanda ?? false;
-                    contem.T007_ClienteCidade = cliente?.R001_Enderecos_EntidadesDeRelacimentos
+                    if (cliente != null)
+                    {
+                        contem.T007_ClienteCNPJ = cliente?.C003_CNPJ_CPF;
+                        contem.T007_ClienteNome = cliente?.C003_RazaoSocial;
+                        contem.T007_IsSobDemanda = cliente?.C003_IsSuporteSobDemanda ?? false;
+                        contem.T007_ClienteCidade = cliente?.R001_Enderecos_EntidadesDeRelacimentos
                                                        .FirstOrDefault(c => c.R001_IsEnderecoCobranca == false)?.C002_Enderecos.C001_Municipios.C001_Nome + " - " +
                                                 cliente?.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault(c => c.R001_IsEnderecoCobranca == false)?.C002_Enderecos.C001_Municipios.S001_Sigla;
+                    }
 
                     if (contem.T007_IsSobDemanda)
                         contem.T007_TempoCobranca = (byte)(!(e.Seconds <= 0 && e.Minutes <= 0) ? e.Hours + 1 : e.Hours); //Adicionar +1 caso tenha segundos ou minutos para cima
