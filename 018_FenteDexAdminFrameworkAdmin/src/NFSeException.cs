@@ -8,9 +8,9 @@ namespace FenteDex.Admin.FrameworkAdmin
         public string Message { get; set; }
         /// <summary>
         /// The text is kept in this type's own Message with the prefix "NFSe: ". base() receives
-        /// none.
+        /// the same text.
         /// </summary>
-        public NFSeException(string message) : base()
+        public NFSeException(string message) : base($"NFSe: {message}")
         {
             Message = $"NFSe: {message}";
         }
