@@ -13,6 +13,8 @@ namespace FenteDex.Admin.FrameworkAdmin.SendSmsModemUsb
         public void SendMessage(string msg, string number)
         {
             Open("COM7");
+            try
+            {
             ExecCommand(At+End);
             // Switches the modem to text mode, so the body can be sent as plain characters.
             ExecCommand(MessageFormat + "\"" + 1 + "\"" + "\r");
@@ -20,7 +22,11 @@ namespace FenteDex.Admin.FrameworkAdmin.SendSmsModemUsb
             ExecCommand(SendMess + "\"" + number + "\"" + "\r");
             // Ctrl-Z (0x1A) ends the body and submits the message.
             ExecCommand(msg + "\x1a");
-            Close();
+            }
+            finally
+            {
+                Close();
+            }
         }
     }
 }
