@@ -412,7 +412,7 @@ namespace FenteDex.Admin.FrameworkAdmin.UI
                         this.Text = this.Text.RemoveSpecialChars();
                         if (this.Text.IsNumeric())
                             this.Text = this.Text.Insert(this.Text.Length - 1, "-");
-                        else
+                        else if (this.Text != string.Empty)
                         {
                             SetError("Campo precisa conter um número válido!");
                             e.Cancel = true;
@@ -422,21 +422,21 @@ namespace FenteDex.Admin.FrameworkAdmin.UI
                     }
                 case TSTextBoxFormatType.CPF_CNPJ:
                     {
-                        // Counts characters of the raw text. Length 11 is checked as a CPF and 14
+                        // Counts characters of ClipText. Length 11 is checked as a CPF and 14
                         // as a CNPJ after ToCpfCnpj formats it. Empty text passes, and any other
                         // length is an error.
-                        if (this.Text.Length == 11)
+                        if (this.ClipText.Length == 11)
                         {
-                            this.Text = this.Text.ToCpfCnpj();
+                            this.Text = this.ClipText.ToCpfCnpj();
                             if (!this.Text.IsCpf())
                             {
                                 SetError("CPF informado é inválido!");
                                 e.Cancel = true;
                             }
                         }
-                        else if (this.Text.Length == 14)
+                        else if (this.ClipText.Length == 14)
                         {
-                            this.Text = this.Text.ToCpfCnpj();
+                            this.Text = this.ClipText.ToCpfCnpj();
                             if (!this.Text.IsCnpj())
                             {
                                 SetError("CNPJ informado é inválido!");
@@ -558,7 +558,7 @@ namespace FenteDex.Admin.FrameworkAdmin.UI
                                         }
                                 }
 
-                                this.Text = val.ToString(format);
+                                this.Text = format == string.Empty ? _text : val.ToString(format.Replace('#', '0'));
                             }
                         }
 
