@@ -521,9 +521,17 @@ namespace FenteDex.Admin.Notifiers
                     var w = cont.C014_Empresa.FirstOrDefault();
                     DateTime DateNow = DateTime.Now.Date;
 
-                    // Unpaid monthly-fee titles whose boleto fell due exactly yesterday. DateDiff
-                    // from today to the due date is -1, so on the 10th this picks titles due on
-                    // the 9th.
+                    // Check days that were skipped before today (Saturday, Sunday, Monday or
+                    // holiday) hand their due dates on to this run.
+                    var diasAtras = 1;
+                    var diaSemAviso = DateNow.AddDays(-diasAtras);
+                    while (new[] { DayOfWeek.Saturday, DayOfWeek.Sunday, DayOfWeek.Monday }.Contains(diaSemAviso.DayOfWeek) ||
+                           cont.C037_Feriados.Any(a => (a.C037_Data.Day == diaSemAviso.Day) && (a.C037_Data.Month == diaSemAviso.Month)))
+                        diaSemAviso = DateNow.AddDays(-++diasAtras);
+
+                    // Unpaid monthly-fee titles whose boleto fell due yesterday, or on a day whose
+                    // check was skipped since the last run day. DateDiff from today to the due
+                    // date lies between -diasAtras and -1.
                     var titulosParaInadiencia =
                         cont.T003_Titulos
                             .Where(
@@ -531,8 +539,8 @@ namespace FenteDex.Admin.Notifiers
                                     a.T003_ID != null &&
                                     a.T003_DataHora_Pagamento == null &&
                                     a.C012_PlanosDeContas.C012_PC == C012_Mensalidades.C012_PC &&
-                                    SqlFunctions.DateDiff("DAY", DateNow, a.T003_DataVectoBoleto) ==
-                                    -1);
+                                    SqlFunctions.DateDiff("DAY", DateNow, a.T003_DataVectoBoleto) >= -diasAtras &&
+                                    SqlFunctions.DateDiff("DAY", DateNow, a.T003_DataVectoBoleto) <= -1);
                     DateTime dataAtual = DateTime.Now;
 
                     if (!titulosParaInadiencia.Any())
@@ -657,11 +665,18 @@ namespace FenteDex.Admin.Notifiers
                 modelo = modelo.Replace("{CorpoMsg}", msg.T016_SMSCorpo);
             }
 
-            sendMail.SendMail(SendEmail.EmitenteEmail.Hosting,
-                new List<string> { sendMail.Destinatarios_CopiaOculta },
-                "Correção de Notificação [" + nat + "]!!!",
-                modelo.Replace("{Mensagem}", "Ao enviar " + nat + " ao cliente ocorreu um erro, cheque os dados para correção!!!")
-                , true, new List<string>(), MailPriority.High, true, null, "Tech Admin [Correção " + nat + "]", null);
+            try
+            {
+                sendMail.SendMail(SendEmail.EmitenteEmail.Hosting,
+                    new List<string> { sendMail.Destinatarios_CopiaOculta },
+                    "Correção de Notificação [" + nat + "]!!!",
+                    modelo.Replace("{Mensagem}", "Ao enviar " + nat + " ao cliente ocorreu um erro, cheque os dados para correção!!!")
+                    , true, new List<string>(), MailPriority.High, true, null, "Tech Admin [Correção " + nat + "]", null);
+            }
+            catch (Exception exEnvio)
+            {
+                Misc.GravarLog(exEnvio.FullMessage() + Environment.NewLine + exEnvio.StackTrace, EventLogEntryType.Error, LogName, SourceNotification);
+            }
         }        
 
 
