@@ -145,7 +145,7 @@ namespace FenteDex.Admin.Security
             {
                 ChangePassword_PersistDB();
 
-                if (!btnCancelar.Enabled)
+                if (!btnCancelar.Enabled && DialogType == dialogTypeEnum.Login)
                     Hide();
             }
             else
@@ -817,7 +817,7 @@ namespace FenteDex.Admin.Security
             // btnCancelar
             //
             btnCancelar.AccessibleRole = AccessibleRole.PushButton;
-            btnCancelar.DialogResult = DialogResult.Cancel;
+            btnCancelar.DialogResult = DialogResult.None;
             btnCancelar.Location = new System.Drawing.Point(286, 155);
             btnCancelar.Name = "btnCancelar";
             btnCancelar.Size = new System.Drawing.Size(92, 23);

@@ -95,6 +95,23 @@ namespace FenteDex.Admin.Security.Tests
         }
 
         [Fact]
+        public void A_forced_password_change_keeps_the_dialog_open_while_the_new_password_is_not_saved()
+        {
+            var id = Employee("rita", "s3nha", TsSecurityLevel.UsuárioPadrão, AllHours);
+            using (var db = new DBModel_TechAdmin())
+            {
+                db.C009_SobreLogin.Single(c => c.C003_ID == id).C009_IsDeveUsuarioAlterarSenhaProximoLogon = true;
+                db.SaveChanges();
+            }
+            using (var login = new Login())
+            {
+                Assert.Equal("", TryLogin(login, "rita", "s3nha"));
+                Field<Button>(login, "btnAlterarSenha").PerformClick();
+                Assert.True(login.Visible);
+            }
+        }
+
+        [Fact]
         public void A_resource_is_allowed_only_to_the_profiles_linked_to_it()
         {
             var allowed = Guid.NewGuid();
