@@ -135,9 +135,34 @@ namespace FenteDex.Admin.Transacoes.Tests
 
             var anexo = new BoletoAdmin().GeraAnexosPDF(titulo, Cadastro.Empresa()).Single();
 
-            Assert.Equal(Path.Combine(pasta, "5 - BOLETO", "DataGeracao_112026", "001_11222333000181_20112026.pdf"), anexo);
+            Assert.Equal(Path.Combine(pasta, "5 - BOLETO", "DataGeracao_112026", "001_11222333000181_20112026_43.pdf"), anexo);
             Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(anexo), 0, 4));
             Assert.Equal(41, titulo.C035_ContasBancarias.C035_UltimoNumeroBoleto);
+        }
+
+        [Fact]
+        public void Each_title_of_a_billing_for_one_payer_on_one_day_gets_its_own_slip_PDF()
+        {
+            PastaBoletos();
+            var faturamento = new T018_Faturamento();
+            foreach (var id in new[] { 43, 44 })
+            {
+                var titulo = new T003_Titulos
+                {
+                    T003_ID = id, T003_ValorDocumento = 99.9m, T003_NossoNumero = id.ToString(), T003_DataHora_Movimento = new DateTime(2026, 11, 20),
+                    T003_DataProcessamento = new DateTime(2026, 11, 21), T003_DataVectoBoleto = new DateTime(2026, 12, 10), C035_ContasBancarias = Cadastro.ContaBB(),
+                    T018_Faturamento = faturamento
+                };
+                titulo.R014_TitulosXClienteXSoftware.Add(new R014_TitulosXClienteXSoftware
+                {
+                    C003_EntidadesDeRelacionamentos = Cadastro.Entidade("11.222.333/0001-81", "Posto Exemplo Ltda")
+                });
+                faturamento.T003_Titulos.Add(titulo);
+            }
+
+            var anexos = new BoletoAdmin().GeraAnexosPDF(faturamento.T003_Titulos.First(), Cadastro.Empresa());
+
+            Assert.Equal(2, anexos.Distinct().Count(File.Exists));
         }
 
         [Theory]

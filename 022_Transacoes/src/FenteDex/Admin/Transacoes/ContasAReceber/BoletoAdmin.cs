@@ -109,10 +109,9 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 pdfBoletos.Add(fileByte);
 
                 var path = GetPath(boleto.DataEmissao, TitulosAdmin.Get_Path(TitulosAdmin.EnumPath.boleto));
-                // The name is bank, payer document and issue date. Two slips for the same payer
-                // issued on the same day write to the same path, and the later one replaces the
-                // earlier.
-                var fileName = Path.Combine(path, $"{conta.C034_IDBanco}_{strings.RemoveSpecialChars(boleto.Pagador.CPFCNPJ)}_{boleto.DataEmissao:ddMMyyyy}.pdf");
+                // The name is bank, payer document, issue date and document number, so each
+                // title gets its own file.
+                var fileName = Path.Combine(path, $"{conta.C034_IDBanco}_{strings.RemoveSpecialChars(boleto.Pagador.CPFCNPJ)}_{boleto.DataEmissao:ddMMyyyy}_{boleto.NumeroDocumento}.pdf");
                 if (anexos != null)
                     anexos.Add(fileName);
                 File.WriteAllBytes(fileName, fileByte);
@@ -384,6 +383,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 CodigoTransmissao = string.Empty,
             };
 
+            beneficiario.ContaBancaria = GetContaBancaria_Emissor(conta);
+
 
             switch (int.Parse(conta.C034_IDBanco))
             {
@@ -421,7 +422,6 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                     break;
             }
 
-            beneficiario.ContaBancaria = GetContaBancaria_Emissor(conta);
             return beneficiario;
         }
 
