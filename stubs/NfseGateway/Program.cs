@@ -69,10 +69,9 @@ XElement Cancel(string xml)
     if (error != null) return error;
     var pedido = doc.Descendants(ns + "InfPedidoCancelamento").Single();
     var numero = int.TryParse(pedido.Descendants(ns + "Numero").FirstOrDefault()?.Value, out var n) ? n : 0;
-    // The request names the taker's document, so the NFS-e is looked up by number among those issued to it.
-    var taker = pedido.Descendants(ns + "Cnpj").Concat(pedido.Descendants(ns + "Cpf")).FirstOrDefault()?.Value ?? "";
-    var key = issued.Keys.FirstOrDefault(k => k.Item2 == numero && issued[k].Nfse.Descendants(ns + "Tomador").Descendants().Any(e => e.Value == taker));
-    if (key == default) return Error("E79", $"NFS-e {numero} inexistente para o tomador.");
+    // The request names the provider's document, so the NFS-e is looked up by provider and number.
+    var key = (pedido.Descendants(ns + "Cnpj").Concat(pedido.Descendants(ns + "Cpf")).FirstOrDefault()?.Value ?? "", numero);
+    if (!issued.ContainsKey(key)) return Error("E79", $"NFS-e {numero} inexistente para o prestador.");
     if (issued[key].Cancelled) return Error("E68", $"NFS-e {numero} já cancelada.");
     issued[key] = (issued[key].Nfse, true);
     return Answer(new XElement(ns + "RetCancelamento", new XElement(ns + "NfseCancelamento", new XAttribute("versao", "2.03"),

@@ -221,7 +221,7 @@ namespace FenteDex.Admin.Transacoes.Tests
                     db.SaveChanges();
                 }
                 using (var db = new DBModel_TechAdmin())
-                    Assert.Equal(new[] { (1, false), (1, true) }, db.T003_Titulos.Find(t003).R015_T003xT017
+                    Assert.Equal(new[] { (1, true), (1, true) }, db.T003_Titulos.Find(t003).R015_T003xT017
                         .Select(r => (r.T017_NotaFiscalServicoEletronica.T017_NumeroNF, r.T017_NotaFiscalServicoEletronica.T017_IsCancelada)).OrderBy(n => n.Item2));
             }
         }

@@ -467,7 +467,7 @@ namespace FenteDex.Admin.Transacoes
 
 		private string MakeXml_CancelarNfse(T003_Titulos t003, T017_NotaFiscalServicoEletronica t017, C014_Empresa emp, TiposSimples.EnumTsCodigoCancelamentoNfse codigoCancelamento)
 		{
-			var cliente = TitulosAdmin.Get_ClientePadrao(t003);
+			var cliente = emp.C003_EntidadesDeRelacionamentos; // the NFS-e is identified by its issuer
 			var endCliente = TitulosAdmin.Get_EnderecoPadrao(cliente);
 			var data = new NFSe_CancelarNfseEnvio()
 			{
@@ -676,8 +676,8 @@ namespace FenteDex.Admin.Transacoes
 		{
 			var end = TitulosAdmin.Get_EnderecoPadrao(c003);
 			// Only the first address in a ';'-separated e-mail list is sent. An empty first entry
-			// sends no e-mail.
-			var email = c003.C003_EMail.Split(';');
+			// sends no e-mail, and neither does a null C003_EMail.
+			var email = (c003.C003_EMail ?? String.Empty).Split(';');
 
 			return new NFSe_tcDadosTomador()
 			{

@@ -218,9 +218,9 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 Versao = "2.03",
                 UF = emp.C003_EntidadesDeRelacionamentos.R001_Enderecos_EntidadesDeRelacimentos.First().C002_Enderecos.C001_Municipios.S001_Sigla,
 
-                Servico = "GerarNfse",
+                Servico = "EnviarLoteRpsSincrono",
                 TargetNS = "http://tempuri.org/",
-                SoapAction = String.Format("http://tempuri.org/IServiceNfse/{0}", "GerarNfse"),
+                SoapAction = String.Format("http://tempuri.org/IServiceNfse/{0}", "EnviarLoteRpsSincrono"),
             };
 
             var response = this.WS_NFSeEnviarLoteRps(reqestXml, dadosServico, cert.GetCertificate(emp.C014_Certificado, emp.C014_CertificadoSenha), syncrequest: true);
@@ -264,7 +264,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
             };
 
             // The cancellation is stored as a new invoice record flagged cancelled and linked to
-            // the bill. The original record is left as it was.
+            // the bill. The original record is flagged cancelled as well.
+            t017.T017_IsCancelada = true;
             t003.R015_T003xT017.Add(new R015_T003xT017() { T017_NotaFiscalServicoEletronica = _nota });
             return true;
         }
@@ -398,10 +399,10 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
         private String MakeXml_CancelarNfse(T003_Titulos t003, T017_NotaFiscalServicoEletronica t017, C014_Empresa emp, TiposSimples.EnumTsCodigoCancelamentoNfse codigoCancelamento)
         {
-            // The cancellation identifies the invoice using the client's municipality code and the
-            // client's CNPJ or CPF.
+            // The cancellation identifies the invoice using the issuer's municipality code and the
+            // issuer's CNPJ or CPF.
             var cliente = TitulosAdmin.Get_ClientePadrao(t003);
-            var endereco = TitulosAdmin.Get_EnderecoPadrao(cliente);
+            var endereco = TitulosAdmin.Get_EnderecoPadrao(emp.C003_EntidadesDeRelacionamentos);
 
             var request = new NFSe_CancelarNfseEnvio
             {
@@ -416,8 +417,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                             CodigoMunicpio = endereco.C001_Municipios.C001_IBGE.ToString(),
                             CpfCnpj = new NFSe_tcCpfCnpj
                             {
-                                Cnpj = (cliente.C003_CNPJ_CPF.KindOfDocument() == Strings.CPFCNPJ.CNPJ) ? cliente.C003_CNPJ_CPF.RemoveIlegalChars() : null,
-                                Cpf = (cliente.C003_CNPJ_CPF.KindOfDocument() == Strings.CPFCNPJ.CPF) ? cliente.C003_CNPJ_CPF.RemoveIlegalChars() : null,
+                                Cnpj = (emp.C003_EntidadesDeRelacionamentos.C003_CNPJ_CPF.KindOfDocument() == Strings.CPFCNPJ.CNPJ) ? emp.C003_EntidadesDeRelacionamentos.C003_CNPJ_CPF.RemoveIlegalChars() : null,
+                                Cpf = (emp.C003_EntidadesDeRelacionamentos.C003_CNPJ_CPF.KindOfDocument() == Strings.CPFCNPJ.CPF) ? emp.C003_EntidadesDeRelacionamentos.C003_CNPJ_CPF.RemoveIlegalChars() : null,
                             },
                         },
                     },
@@ -447,6 +448,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         {
             var cert = new Certificado();
 
+            var ultimoNumeroNFSe = emp.C014_UltimoNumeroNFSe;
             // NUMERO DE RPS CONFORME O PARAMETRO DE NOTAS POR LOTE
             var recibos = new NFSe_tcLoteRpsLst
             {
@@ -474,11 +476,13 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 var xmlassinado = XmlTools.Sign(xmlAssinar, emp.C014_Certificado, emp.C014_CertificadoSenha, "InfDeclaracaoPrestacaoServico", "Rps");
                 var xmlRecibo = (NFSe_tcLoteRpsLst)XmlHandler.UnSerializer(xmlassinado, typeof(NFSe_tcLoteRpsLst));
 
+                emp.C014_UltimoNumeroNFSe++;
                 // ADICIONA NA LISTA QUE SERA ENVIADA
                 foreach (var rps in xmlRecibo.Rps)
                     recibos.Rps.Add(rps);
             }
 
+            emp.C014_UltimoNumeroNFSe = ultimoNumeroNFSe;
             // CRIA O OBJETO FINAL
             var request = new NFSe_EnviarLoteRpsSincronoEnvio
             {
@@ -627,8 +631,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         {
             var tomadorEndereco = TitulosAdmin.Get_EnderecoPadrao(c003);
             // Only the first address in a ';'-separated email list is sent. An empty first entry
-            // sends no email at all, and a null C003_EMail throws here.
-            var tomadorEmails = c003.C003_EMail.Split(new char[] { ';' });
+            // sends no email at all, and a null C003_EMail sends no email either.
+            var tomadorEmails = (c003.C003_EMail ?? String.Empty).Split(new char[] { ';' });
 
             return new NFSe_tcDadosTomador
             {
