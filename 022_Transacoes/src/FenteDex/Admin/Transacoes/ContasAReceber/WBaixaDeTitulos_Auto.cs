@@ -143,8 +143,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 if (posLinha > 1)
                 {
                     // Positions are 1-based and can go up to 47 (the NumericUpDown maximum). A
-                    // line with fewer columns throws IndexOutOfRangeException, which is the only
-                    // exception the Lista page catches.
+                    // line with fewer columns throws IndexOutOfRangeException, which the Lista
+                    // page catches.
                     string[] colunas = linha.Split(';');
 
                     Titulo_Arquivo titulo = new Titulo_Arquivo
@@ -163,7 +163,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                     DateTime data;
 
                     // Vencimento is required and throws InvalidCastException, which the Lista page
-                    // does not catch. Pagamento below is optional and stays unset when unparsable.
+                    // catches. Pagamento below is optional and stays unset when unparsable.
                     if (DateTime.TryParse(colunas[Settings.Default.Posicao_Vencimento - 1].Trim(), out data))
                         titulo.Vencimento = data;
                     else
@@ -176,7 +176,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                     decimal diferenca = titulo.ValorPago - titulo.Valor;
 
                     if (diferenca < 0) //se o valor pago é menor que o valor original, concedeu desconto
-                        titulo.Desconto = diferenca;
+                        titulo.Desconto = -diferenca;
                     else if (diferenca > 0) //se o valor pago é maior que o valor original, cobrou juro
                         titulo.Juros = diferenca;
 
@@ -494,7 +494,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                     MessageBox.Show("Não foram encontrados registros para baixa no(s) arquivo(s) da pasta selecionada.", "FenteDex", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
             }
-            catch (IndexOutOfRangeException)
+            catch (Exception ex) when (ex is IndexOutOfRangeException || ex is InvalidCastException || ex is FormatException)
             {
                 e.Cancel = true;
                 MessageBox.Show("Falha ao ler o arquivo, ele pode estar corrompido ou em outro formato, caso necessário defina novamente as parametrizações do arquivo.",
