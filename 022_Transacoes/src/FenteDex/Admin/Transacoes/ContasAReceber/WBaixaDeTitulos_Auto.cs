@@ -220,7 +220,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                         continue;
 
                     // NumeroDocumento must parse as a long; it is matched directly to T003_ID.
-                    long numeroDoc = long.Parse(boleto.NumeroDocumento);
+                    long numeroDoc;
+                    if (!long.TryParse(boleto.NumeroDocumento, out numeroDoc)) continue;
 
                     // Only titles already processed and still unpaid qualify. The rest are skipped
                     // and end up in the "Já processados" count.

@@ -298,7 +298,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                                 var boleto = boletoArquivos[l];
                                 // NumeroDocumento must parse as a long, since it is matched
                                 // against T003_ID.
-                                var numeroDoc = long.Parse(boleto.NumeroDocumento);
+                                long numeroDoc;
+                                if (!long.TryParse(boleto.NumeroDocumento, out numeroDoc)) continue;
                                 // Only titles without a processing date are listed, so reading the
                                 // same file again does not list titles already processed.
                                 var t003 = db.T003_Titulos.FirstOrDefault(a => a.T003_ID == numeroDoc && a.T003_DataProcessamento == null);
@@ -397,6 +398,12 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                         catch (System.InvalidOperationException)
                         {
                             trans.Rollback();
+                            var falho = db.T003_Titulos.Local.FirstOrDefault(a => a.T003_ID == ret.T003Id);
+                            if (falho != null)
+                            {
+                                var dataProc = db.Entry(falho).Property(a => a.T003_DataProcessamento);
+                                dataProc.CurrentValue = dataProc.OriginalValue;
+                            }
                             ret.enumTipo = Titulo_Arquivo.Tipo.Erro;
                         }
                         catch (System.Exception z)
