@@ -436,7 +436,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                             T003_Tipo = "C",
                             T003_ValorDocumento = GetTrunkValueTitle(software.Valor, software.R006_DataAssinaturaDoContrato),
                             T003_IsRenovacaoContratual = IsRenovacaoContratual,
-                            T003_IsGerarNFSe = titulo.Software.Any(a => a.R006_IsGeraNFSe),
+                            T003_IsGerarNFSe = software.R006_IsGeraNFSe,
                         });
 
                         oDb.R014_TitulosXClienteXSoftware.Add(new R014_TitulosXClienteXSoftware
@@ -510,6 +510,9 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         {
             DadosSoftware softwareBase = GetSoftwareBase(titulo.Software);
 
+            if (softwareBase == null)
+                return;
+
             DateTime dataCobranca = (IsRenovacaoContratual ? new DateTime(clCompetencia.Value.Year, clCompetencia.Value.Month, 20) :
                                                       new DateTime(clCompetencia.Value.Year, clCompetencia.Value.Month, softwareBase.R006_DiaParaCobranca));
 
@@ -546,6 +549,9 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         private void SaveT003_Opcao4(DBModel_TechAdmin oDb, DadosTitulo titulo)
         {
             DadosSoftware softwareBase = GetSoftwareBase(titulo.Software);
+
+            if (softwareBase == null)
+                return;
 
             DateTime dataCobranca = (IsRenovacaoContratual ? new DateTime(clCompetencia.Value.Year, clCompetencia.Value.Month, 20) :
                                                        new DateTime(clCompetencia.Value.Year, clCompetencia.Value.Month, softwareBase.R006_DiaParaCobranca));
