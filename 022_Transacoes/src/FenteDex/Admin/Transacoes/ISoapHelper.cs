@@ -93,12 +93,16 @@ namespace FenteDex.Admin.Transacoes
 
             //Envia a requisição e recupera a resposta
             var asyncResult = webRequest.BeginGetResponse(null, null);
-            // The wait is capped at 60 seconds; on timeout the request is not aborted and the
+            // The wait is capped at 60 seconds; on timeout the request is aborted and the
             // caller gets an empty string rather than an exception.
             var respondeu = asyncResult.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60));
 
             //retorna vazio caso não tenha resposta
-            if (!respondeu) return string.Empty;
+            if (!respondeu)
+            {
+                webRequest.Abort();
+                return string.Empty;
+            }
 
             // EndGetResponse throws WebException for HTTP error statuses, so fault replies reach
             // the caller as exceptions, not as text.
@@ -157,7 +161,11 @@ namespace FenteDex.Admin.Transacoes
             var respondeu = asyncResult.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60));
 
             //retorna vazio caso não tenha resposta
-            if (!respondeu) return string.Empty;
+            if (!respondeu)
+            {
+                webRequest.Abort();
+                return string.Empty;
+            }
 
             using (var webResponse = webRequest.EndGetResponse(asyncResult))
             {
