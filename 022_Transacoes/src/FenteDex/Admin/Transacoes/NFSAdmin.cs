@@ -71,7 +71,7 @@ namespace FenteDex.Admin.Transacoes
 		}
 		public void Cancelar(T003_Titulos t003, C014_Empresa emp)
 		{
-			var t017s = t003.R015_T003xT017.Where(a => a.T017_NotaFiscalServicoEletronica.T017_IsCancelada == false);
+			var t017s = t003.R015_T003xT017.Where(a => a.T017_NotaFiscalServicoEletronica.T017_IsCancelada == false).ToList();
 			foreach (var r in t017s)
 			{
 				this.CancelarNFSe(t003, r.T017_NotaFiscalServicoEletronica, emp);
@@ -262,9 +262,9 @@ namespace FenteDex.Admin.Transacoes
 				url = emp.C014_WS_NFSe,
 				Versao = "2.03",
 				UF = emp.C003_EntidadesDeRelacionamentos.R001_Enderecos_EntidadesDeRelacimentos.First().C002_Enderecos.C001_Municipios.S001_Sigla,
-				Servico = "GerarNfse",
+				Servico = "EnviarLoteRpsSincrono",
 				TargetNS = "http://tempuri.org/",
-				SoapAction = string.Format("http://tempuri.org/IServiceNfse/{0}", 0)
+				SoapAction = string.Format("http://tempuri.org/IServiceNfse/{0}", "EnviarLoteRpsSincrono")
 			};
 
 			// Transmitir NFSe ao servidor do município
@@ -274,7 +274,7 @@ namespace FenteDex.Admin.Transacoes
 		}
 
 		/// <summary>
-		/// Cancellation does not change the original invoice record. It adds a second record with
+		/// Cancellation flags the original invoice record as cancelled. It also adds a second record with
 		/// T017_IsCancelada = true, carrying the confirmation id and time returned by the service.
 		/// The reason code is always DuplicidadeNFSe.
 		/// </summary>
@@ -307,6 +307,7 @@ namespace FenteDex.Admin.Transacoes
 				T017_XmlZip = xmlFinal.Compress_FileToDB(),
 				T017_IsCancelada = true
 			};
+			t017.T017_IsCancelada = true;
 			t003.R015_T003xT017.Add(new R015_T003xT017()
 			{
 				T017_NotaFiscalServicoEletronica = nfs
@@ -519,6 +520,8 @@ namespace FenteDex.Admin.Transacoes
 			};
 			foreach (var item in t003)
 			{
+				emp.C014_UltimoNumeroNFSe++;
+				emp.C014_UltimoNumeroRPS = emp.C014_UltimoNumeroNFSe + 1;
 				var c003 = TitulosAdmin.Get_ClientePadrao(item);
 				var xmlListaRps = new NFSe_tcLoteRpsLst()
 				{
