@@ -379,10 +379,10 @@ namespace FenteDex.Services.Backup.Communication
             }
             catch (Exception e)
             {
-                // Any other exception makes the finally block retry the whole upload with
+                // Any other exception makes the finally block retry the whole upload once with
                 // generateChuncks false, reusing the chunks already on disk.
                 error = true;
-                isException = true;
+                isException = !_isRepeatingUpload;
 
                 divergencia = "Falha Upload: " + e.Message;
                 mensagem = $"{nameof(SendFilesToCloud)}:\n\n" +
@@ -404,11 +404,17 @@ namespace FenteDex.Services.Backup.Communication
                 {
                     if (isException)
                     {
-                        // This retry is a recursive call with no attempt limit. If the same
-                        // generic failure keeps happening, the calls keep nesting until the stack
-                        // is exhausted. The failure flags and e-mail below are skipped on this
-                        // path.
-                        this.SendFilesToCloud(false);
+                        // One retry; a failure of the retry takes the failure path below. The
+                        // failure flags and e-mail below are skipped on this path.
+                        _isRepeatingUpload = true;
+                        try
+                        {
+                            this.SendFilesToCloud(false);
+                        }
+                        finally
+                        {
+                            _isRepeatingUpload = false;
+                        }
                     }
                     else
                     {
@@ -2883,6 +2889,7 @@ namespace FenteDex.Services.Backup.Communication
 
         private readonly Stopwatch _tempoCompactacao = new Stopwatch();
         private readonly Stopwatch _tempoUpload = new Stopwatch();
+        private bool _isRepeatingUpload;
 
         /// <summary>
         /// Updated as each chunk is written, so the UI can show progress while the file is split.

@@ -77,6 +77,8 @@ namespace FenteDex.BackupManager.ViewModel
 
         int _globalProximoChunck;
 
+        bool _isRepeatingUpload;
+
         Framework.ServicesInfo.ServiceInfo _serviceinfo;
 
         Framework.UpdateService.SelftUpdate _selfUpdate;
@@ -496,7 +498,7 @@ namespace FenteDex.BackupManager.ViewModel
             }
             catch (Exception x)
             {
-                repeatUpload = true;
+                repeatUpload = !_isRepeatingUpload;
                 error = true;
 
                 msgError = "Falha Upload: " + x.Message;
@@ -512,7 +514,15 @@ namespace FenteDex.BackupManager.ViewModel
                 {
                     if (repeatUpload)
                     {
-                        SendFilesToCloud(false);
+                        _isRepeatingUpload = true;
+                        try
+                        {
+                            SendFilesToCloud(false);
+                        }
+                        finally
+                        {
+                            _isRepeatingUpload = false;
+                        }
                     }
                     else
                     {
@@ -1772,6 +1782,7 @@ namespace FenteDex.BackupManager.ViewModel
                                              string.Format("Posição: {0}\n", i) +
                                              "Arquivo: " + fullPathName,
                                              EventLogEntryType.Error);
+                    break;
                 }
             }
             return result;
