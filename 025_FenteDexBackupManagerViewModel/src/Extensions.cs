@@ -30,7 +30,12 @@ namespace FenteDex.BackupManager.ViewModel
 			var cnpj = code.Substring(0, 12);
 			for (var i = 0; i < cnpj.Length; i++)
 			{
-				// A non-digit character makes Convert.ToInt32 throw instead of returning false.
+				// A non-digit character rejects the value before Convert.ToInt32 could throw.
+				if (cnpj[i] < '0' || cnpj[i] > '9')
+				{
+					return false;
+				}
+
 				var method = Convert.ToInt32(cnpj[i].ToString());
 				// Weights run 5,4,3,2 then wrap to 9..2 for the first check digit; the second pass
 				// starts at 6.
@@ -73,9 +78,9 @@ namespace FenteDex.BackupManager.ViewModel
 
 			try
 			{
-				// The pattern is unanchored, so any string containing a matching fragment passes;
+				// The pattern is anchored, so the whole string, blanks aside, must be an address;
 				// a null value throws inside the try and yields false.
-				var regex = new Regex(@"\w+@[a-zA-Z_]+?\.[a-zA-Z]{2,3}");
+				var regex = new Regex(@"^\s*[\w.+-]+@[a-zA-Z0-9-]+(\.[a-zA-Z0-9-]+)*\.[a-zA-Z]{2,}\s*$");
 				result = regex.IsMatch(value);
 			}
 			catch (Exception e)
