@@ -94,6 +94,7 @@ namespace FenteDex.BackupManager.ViewModel
 
             if (server.Status == ServerStatus.Online)
             {
+                var originalMaxServerMemory = server.Configuration.MaxServerMemory.ConfigValue;
                 try
                 {
                     var i = 0;
@@ -120,9 +121,9 @@ namespace FenteDex.BackupManager.ViewModel
                 }
                 finally
                 {
-                    // Always resets the maximum server memory to int.MaxValue, even after an
+                    // Always restores the original maximum server memory, even after an
                     // error.
-                    server.Configuration.MaxServerMemory.ConfigValue = int.MaxValue;
+                    server.Configuration.MaxServerMemory.ConfigValue = originalMaxServerMemory;
                     server.Alter();
                     server.Refresh();
                     Events.EvtLog.WriteEntry("Limpeza de memória concluída!", EventLogEntryType.Information);
