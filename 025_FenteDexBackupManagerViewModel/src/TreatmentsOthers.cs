@@ -6,6 +6,7 @@ using System.Management;
 using System.Net;
 using System.Security.Cryptography;
 using System.Configuration;
+using System.Data.Common;
 using Microsoft.Win32;
 using FenteDex.BackupManager.ViewModel.Auxiliary;
 
@@ -198,7 +199,8 @@ namespace FenteDex.BackupManager.ViewModel
 			// Both entries are removed before adding so the Add does not fail on a duplicate name.
 			section.ConnectionStrings.Remove("BeltaDex");
 			section.ConnectionStrings.Remove("LocalSqlServer");
-			section.ConnectionStrings.Add(new ConnectionStringSettings("BeltaDex", $"data source={server};initial catalog={database};user id={user};password={password}", "System.Data.SqlClient"));
+			var builder = new DbConnectionStringBuilder { { "data source", server }, { "initial catalog", database }, { "user id", user }, { "password", password } };
+			section.ConnectionStrings.Add(new ConnectionStringSettings("BeltaDex", builder.ConnectionString, "System.Data.SqlClient"));
 			config.Save(ConfigurationSaveMode.Modified);
 			// Without refreshing, ConfigurationManager keeps returning the cached, previous
 			// connection strings.
