@@ -2,6 +2,7 @@ using Ionic.Zip;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.InfraStandard.Commons;
 using ICSharpCode.SharpZipLib.Zip;
@@ -108,12 +109,13 @@ namespace FenteDex.Services.Backup.Communication
 
                 FastZip fastZip = new FastZip(events);
                 fastZip.RestoreDateTimeOnExtract = true;
-                // Recursive flag is true, with the file name as the file filter, so files with a
-                // matching name in subfolders are also included.
+                // Only the backup file itself: no subfolders, and the filter is its escaped name
+                // anchored at the end of the path.
+                string nameFilter = (Regex.Escape(Path.DirectorySeparatorChar + Path.GetFileName(fileFullName)) + "$").Replace(";", "\\;");
                 fastZip.CreateZip(
                     Path.Combine(Path.GetDirectoryName(fileFullName), Path.GetFileNameWithoutExtension(fileFullName) + (isError ? "BackupErro" : "") + ".zip"),
                     Path.GetDirectoryName(fileFullName),
-                    true, Path.GetFileName(fileFullName));
+                    false, nameFilter);
             }
             catch (Exception e)
             {

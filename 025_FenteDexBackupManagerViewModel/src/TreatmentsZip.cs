@@ -5,6 +5,7 @@ using Ionic.Zlib;
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using Events = FenteDex.Framework.Infra.EventLogEntries;
 
 namespace FenteDex.BackupManager.ViewModel
@@ -109,7 +110,8 @@ namespace FenteDex.BackupManager.ViewModel
                     RestoreDateTimeOnExtract = true
                 };
                 // Same output name as the DotNetZip path, built beside the source file.
-                fastZip.CreateZip(Path.Combine(Path.GetDirectoryName(fileFullName), Path.GetFileNameWithoutExtension(fileFullName) + (isError ? "BackupErro" : "") + ".zip"), Path.GetDirectoryName(fileFullName), true, Path.GetFileName(fileFullName));
+                string nameFilter = (Regex.Escape(Path.DirectorySeparatorChar + Path.GetFileName(fileFullName)) + "$").Replace(";", "\\;");
+                fastZip.CreateZip(Path.Combine(Path.GetDirectoryName(fileFullName), Path.GetFileNameWithoutExtension(fileFullName) + (isError ? "BackupErro" : "") + ".zip"), Path.GetDirectoryName(fileFullName), false, nameFilter);
             }
             catch (Exception e)
             {
