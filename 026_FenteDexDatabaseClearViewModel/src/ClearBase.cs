@@ -159,6 +159,8 @@ namespace FenteDex.DatabaseClear.ViewModel
         {
             bEmExecucao = true;
 
+            try
+            {
             using (SqlConnection conn = new SqlConnection(ConnectionStr))
             {
                 conn.Open();
@@ -204,6 +206,16 @@ namespace FenteDex.DatabaseClear.ViewModel
                         bEmExecucao = false;
                     }
                 }
+            }
+            }
+            catch (Exception ex)
+            {
+                Info_Linha1 = "Ocorreram erros no processo de limpeza...";
+                Info_Linha2 = ex.FullMessage();
+                OnPropertyChanged("Info_Linha1");
+                OnPropertyChanged("Info_Linha2");
+
+                bEmExecucao = false;
             }
         }
 

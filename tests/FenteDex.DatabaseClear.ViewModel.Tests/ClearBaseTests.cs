@@ -78,5 +78,24 @@ namespace FenteDex.DatabaseClear.ViewModel.Tests
             Assert.Equal(new[] { "[Abastecimentos]", "[Itens]", "[Vendas]" }, job.TabelasClear.Select(t => t.Table));
             Assert.Equal(new[] { 2, 1, 1 }, job.TabelasClear.Select(t => t.Qtde));
         }
+
+        [Fact]
+        public void A_server_that_cannot_be_reached_is_reported()
+        {
+            // A port with nothing listening on it.
+            var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var job = new ClearBase();
+            job.FileCommon.Servidor = $"127.0.0.1,{port}";
+            job.FileCommon.Usuario = "sa";
+            job.FileCommon.Senha = "stub";
+            job.FileCommon.BancoDados = "Posto";
+
+            job.ApagaBase();
+
+            Assert.Equal(("Ocorreram erros no processo de limpeza...", false), (job.Info_Linha1, job.bEmExecucao));
+        }
     }
 }
