@@ -35,7 +35,9 @@ namespace FenteDex.DatabaseClear.ViewModel
             }
             catch (SqlException nex)
             {
-                return FullTable(nex, conn, trans, table);
+                if (nex.Number == 9002 || (nex.Number == 547 &&
+                        nex.Message.StartsWith("The DELETE statement conflicted with the REFERENCE constraint")))
+                    return FullTable(nex, conn, trans, table);
             }
 
             return string.Empty;
