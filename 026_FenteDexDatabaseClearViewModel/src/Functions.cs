@@ -24,16 +24,17 @@ namespace FenteDex.DatabaseClear.ViewModel
                 {
                     cmd.CommandText = sql;
                     // The reader must be closed before the next command on this connection. Here
-                    // it is released only when the command is disposed.
-                    SqlDataReader cmdDataReader = cmd.ExecuteReader();
-
-                    string szResult = string.Empty;
-                    while (cmdDataReader.Read())
+                    // it is closed when the block below ends.
+                    using (SqlDataReader cmdDataReader = cmd.ExecuteReader())
                     {
-                        szResult = cmdDataReader[0].ToString();
-                    }
+                        string szResult = string.Empty;
+                        while (cmdDataReader.Read())
+                        {
+                            szResult = cmdDataReader[0].ToString();
+                        }
 
-                    return szResult;
+                        return szResult;
+                    }
                 }
                 else
                 {
