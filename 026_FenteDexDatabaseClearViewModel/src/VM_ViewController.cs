@@ -23,8 +23,8 @@ namespace FenteDex.DatabaseClear.ViewModel
         {
             this.FileCommon.InitializeFile();
 
-            // The thread is created once and can be started only once. A second start on the
-            // Execution page throws.
+            // The thread is created once and can be started only once. A second press on the
+            // Execution page does not start it again.
             threadDTW = new Thread(() => this.ApagaBase());
             threadDTW.IsBackground = true;
 
@@ -104,7 +104,8 @@ namespace FenteDex.DatabaseClear.ViewModel
             switch (CurrentPosition)
             {
                 case EnumPosition.Execution:
-                    threadDTW.Start();
+                    if ((threadDTW.ThreadState & ThreadState.Unstarted) != 0)
+                        threadDTW.Start();
                     break;
                 case EnumPosition.Listagem:
                     this.FileCommon.SaveFile();//Grava arquivo no Disco...
