@@ -118,10 +118,9 @@ namespace FenteDex.DatabaseConversion.ViewModel
                 sb.Append("ON ");
                 sb.Append("   r_pessoa_tipo_pessoa.i_cod_bs_tipo_pessoa = bs_tipo_pessoa.i_cod_bs_tipo_pessoa INNER JOIN r_pessoa_endereco ");
                 sb.Append("ON ");
-                // This join compares the person id with r_pessoa_endereco.i_cod_m_endereco, not
-                // with a person column of that table, so it decides which address row is attached
-                // to each person.
-                sb.Append("   m_pessoa.i_cod_m_pessoa = r_pessoa_endereco.i_cod_m_endereco INNER JOIN m_endereco ");
+                // This join compares the person id with the person column of r_pessoa_endereco,
+                // so it decides which address row is attached to each person.
+                sb.Append("   m_pessoa.i_cod_m_pessoa = r_pessoa_endereco.i_cod_m_pessoa INNER JOIN m_endereco ");
                 sb.Append("ON ");
                 sb.Append("   r_pessoa_endereco.i_cod_m_endereco = m_endereco.i_cod_m_endereco INNER JOIN b_cep ");
                 sb.Append("ON  ");
@@ -221,7 +220,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
                 sb.Append("ON ");
                 sb.Append("   r_pessoa_tipo_pessoa.i_cod_bs_tipo_pessoa = bs_tipo_pessoa.i_cod_bs_tipo_pessoa INNER JOIN r_pessoa_endereco ");
                 sb.Append("ON ");
-                sb.Append("   m_pessoa.i_cod_m_pessoa = r_pessoa_endereco.i_cod_m_endereco INNER JOIN m_endereco ");
+                sb.Append("   m_pessoa.i_cod_m_pessoa = r_pessoa_endereco.i_cod_m_pessoa INNER JOIN m_endereco ");
                 sb.Append("ON ");
                 sb.Append("   r_pessoa_endereco.i_cod_m_endereco = m_endereco.i_cod_m_endereco INNER JOIN b_cep ");
                 sb.Append("ON  ");
@@ -314,7 +313,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
                 sb.Append("ON ");
                 sb.Append("   r_pessoa_tipo_pessoa.i_cod_bs_tipo_pessoa = bs_tipo_pessoa.i_cod_bs_tipo_pessoa INNER JOIN r_pessoa_endereco ");
                 sb.Append("ON ");
-                sb.Append("   m_pessoa.i_cod_m_pessoa = r_pessoa_endereco.i_cod_m_endereco INNER JOIN m_endereco ");
+                sb.Append("   m_pessoa.i_cod_m_pessoa = r_pessoa_endereco.i_cod_m_pessoa INNER JOIN m_endereco ");
                 sb.Append("ON ");
                 sb.Append("   r_pessoa_endereco.i_cod_m_endereco = m_endereco.i_cod_m_endereco INNER JOIN b_cep ");
                 sb.Append("ON  ");
