@@ -147,9 +147,9 @@ namespace FenteDex.DatabaseConversion.ViewModel
                 // The product code is also used as the barcode, and the sale price fills both cost
                 // and unit price.
                 Sql.Append("   p.Codigo as codigo, p.Codigo as codigo_barra, p.Tributacao as tributacao, p.Descricao as nome, p.Grupo AS grupo, p.Unidade as unid_med, ");
-                // cst_tributacao is selected twice: once from the table code and once from the
-                // mapped description. Readers that look up by name may pick either one.
-                Sql.Append("   p.Preco as preco_custo, p.Preco as preco_unit, I.Cod_Situacao_Tributaria_ICMS as cst_tributacao, ");
+                // The table code is selected as cst_codigo; cst_tributacao comes from the
+                // mapped description.
+                Sql.Append("   p.Preco as preco_custo, p.Preco as preco_unit, I.Cod_Situacao_Tributaria_ICMS as cst_codigo, ");
                 Sql.Append("   (CASE ");
                 // Descriptions that are not in this list fall back to 60.
                 Sql.Append("   WHEN I.Descricao_CST_ICMS ='Tributada integralmente' THEN 00 ");
