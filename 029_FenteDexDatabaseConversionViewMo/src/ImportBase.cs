@@ -519,7 +519,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
                         szUF = dr["uf"] == DBNull.Value ? string.Empty : dr["uf"].ToString().Trim();
 
                         szTelefone = (string.IsNullOrEmpty(dr["fone"].ToString().RemoveIlegalChars())) ? string.Empty : dr["fone"].ToString().RemoveIlegalChars().SubstringLenght(12, false, Strings.Alignment.Left);
-                        szCelular = (string.IsNullOrEmpty(dr["celular"].ToString().RemoveIlegalChars())) ? string.Empty : dr["celular"].ToString().RemoveIlegalChars().SubstringLenght(60, false, Strings.Alignment.Left);
+                        szCelular = (string.IsNullOrEmpty(dr["celular"].ToString().RemoveIlegalChars())) ? string.Empty : dr["celular"].ToString().RemoveIlegalChars().SubstringLenght(12, false, Strings.Alignment.Left);
 
                         if (!string.IsNullOrEmpty(szCidade) && !string.IsNullOrEmpty(szUF))
                         {
@@ -643,7 +643,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
                             szRG = dr["rg"] == DBNull.Value ? string.Empty : dr["rg"].ToString().Trim();
                         }
 
-                        szCEP = dr["cep"] == DBNull.Value || (string)dr["cep"] == string.Empty ? string.Empty : dr["cep"].ToString().RemoveIlegalChars().SubstringLenght(8, false, Strings.Alignment.Left);
+                        szCEP = dr["cep"] == DBNull.Value || dr["cep"].ToString() == string.Empty ? string.Empty : dr["cep"].ToString().RemoveIlegalChars().SubstringLenght(8, false, Strings.Alignment.Left);
                         szCidade = dr["cidade"] == DBNull.Value ? string.Empty : dr["cidade"].ToString().Trim();
                         szUF = dr["uf"] == DBNull.Value ? string.Empty : dr["uf"].ToString().Trim();
 

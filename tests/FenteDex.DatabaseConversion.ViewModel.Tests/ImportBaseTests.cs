@@ -157,5 +157,24 @@ namespace FenteDex.DatabaseConversion.ViewModel.Tests
             using (var db = new DBEntities())
                 Assert.False(db.Grupos.Any(g => g.Descrição == "LANCHES"));
         }
+
+        [Fact]
+        public void A_supplier_with_two_mobile_numbers_and_a_numeric_customer_CEP_are_converted()
+        {
+            var job = SellerJob("SellerCampos", "Bebidas", "7891234567895", "1");
+            Execute("SellerCampos", @"ALTER TABLE Fornecedor DROP COLUMN Telefone2; ALTER TABLE Fornecedor ADD Telefone2 nvarchar(40);
+                UPDATE Fornecedor SET Codigo = 13, Telefone2 = '(11)98888-7777/(11)97777-6666';
+                ALTER TABLE Cliente DROP COLUMN CEP; ALTER TABLE Cliente ADD CEP int; UPDATE Cliente SET CEP = 1310100; DELETE FROM Produtos");
+
+            job.ImportaBase();
+
+            Assert.Equal("Processo concluído com sucesso...", job.Info_Linha1);
+            // The supplier goes again (and no product came): the other cases read a BeltaDex with one of each.
+            using (var db = new DBEntities())
+            {
+                db.Fornecedores.Remove(db.Fornecedores.Single(f => f.Código == "000013"));
+                db.SaveChanges();
+            }
+        }
     }
 }
