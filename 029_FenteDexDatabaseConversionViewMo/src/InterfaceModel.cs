@@ -204,7 +204,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
                 sql.Append("   p.CodTanque = 0 AND ");
                 // Any product whose description is shared by another product is skipped entirely,
                 // so every copy of that description is left out, not just the extra ones.
-                sql.Append("   p.Descricao NOT IN (SELECT Descricao FROM Produto p1 WHERE p1.CodProduto <> p.CodProduto)");
+                sql.Append("   p.Descricao NOT IN (SELECT Descricao FROM Produto p1 WHERE p1.CodProduto <> p.CodProduto AND p1.Descricao IS NOT NULL)");
                 
                 return sql.ToString();
             }

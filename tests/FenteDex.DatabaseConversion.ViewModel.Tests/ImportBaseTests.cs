@@ -176,5 +176,24 @@ namespace FenteDex.DatabaseConversion.ViewModel.Tests
                 db.SaveChanges();
             }
         }
+
+        [Fact]
+        public void SelteDor_products_are_read_when_one_has_no_description()
+        {
+            Execute("master", "CREATE DATABASE SelteDor");
+            Execute("SelteDor", @"CREATE TABLE Produto (CodProduto int, Descricao nvarchar(60), CodUnidade int, PrecoCusto money, PrecoTabela money,
+                    CodSituacaoTributaria nvarchar(4), NCM nvarchar(10), CFOPEntradaUF nvarchar(4), CFOPEntradaFora nvarchar(4), CodTributacao int, CodNatureza int, CodTanque int);
+                INSERT INTO Produto VALUES (1, 'AGUA', 0, 1, 2, '060', '22021000', '5102', '6102', 1, 1, 0), (2, NULL, 0, 1, 2, '060', '', '5102', '6102', 1, 1, 0);
+                CREATE TABLE ProdutoCodBarras (CodProduto int, CodBarras nvarchar(14));
+                CREATE TABLE Tributacao (CodTributacao int, Tributacao nvarchar(4));
+                INSERT INTO Tributacao VALUES (1, 'FF');
+                CREATE TABLE ProdutoNatureza (CodNatureza int, Natureza nvarchar(30));
+                INSERT INTO ProdutoNatureza VALUES (1, 'BEBIDAS')");
+            var rows = new System.Data.DataTable();
+            using (var adapter = new SqlDataAdapter(new IModel_SelteDor().Produtos, $"data source=127.0.0.1,{server.Port};initial catalog=SelteDor;user id=sa;password=stub"))
+                adapter.Fill(rows);
+
+            Assert.Equal("AGUA", Assert.Single(rows.Rows.Cast<System.Data.DataRow>())["nome"]);
+        }
     }
 }
