@@ -26,8 +26,8 @@ namespace FenteDex.DatabaseConversion.ViewModel
 
         public VM_ViewController()
         {
-            // The thread is built once, so Avancar at Conversao can start the import only once; a
-            // second Start on the same Thread throws.
+            // The thread is built once, so Avancar at Conversao starts the import only once; a
+            // second press does not start it again.
             threadDTW = new Thread(() => { ImportaBase(); });
             // A background thread does not keep the process alive, so closing the window ends an
             // import that is still running.
@@ -228,7 +228,8 @@ namespace FenteDex.DatabaseConversion.ViewModel
                 case EnumPosition.Conversao:
                     // The import runs off the UI thread, so the window stays responsive while it
                     // works.
-                    threadDTW.Start();
+                    if ((threadDTW.ThreadState & System.Threading.ThreadState.Unstarted) != 0)
+                        threadDTW.Start();
                     break;
             }
         }
