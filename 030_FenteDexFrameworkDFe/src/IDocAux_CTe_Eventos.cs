@@ -39,14 +39,13 @@ namespace FenteDex.Framework.DFe
                 }
             }
             /// <summary>
-            /// ifdNfe is never assigned here, so reading this property throws
-            /// NullReferenceException.
+            /// ifdNfe is never assigned here, so this property returns null.
             /// </summary>
             public override RectangleF? RetanguloNumeroFolhas
             {
                 get
                 {
-                    return ifdNfe.RetanguloNumeroFolhas;
+                    return ifdNfe?.RetanguloNumeroFolhas;
                 }
             }
             #endregion
