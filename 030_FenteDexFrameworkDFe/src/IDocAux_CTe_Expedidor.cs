@@ -34,9 +34,11 @@ namespace FenteDex.Framework.DFe
 
             public CTe_BlocoExpedidor(DanfeViewModel viewModel, Estilo estilo) : base(viewModel, estilo)
             {
-                // Expedidor is optional in a CT-e, and when it is absent this dereference throws;
+                // Expedidor is optional in a CT-e; when it is absent the block is left without lines;
                 // the sample XML has none.
                 EmpresaViewModel exp = ViewModel.Vm_CTe.Expedidor;
+                if (exp == null)
+                    return;
 
                 FlexibleLine linha1_Principal = new FlexibleLine()
                 {
