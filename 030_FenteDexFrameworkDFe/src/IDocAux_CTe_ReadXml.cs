@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using FenteDex.Framework.Base.Utils;
 using FenteDex.Framework.DFe.CT;
@@ -34,12 +35,11 @@ namespace FenteDex.Framework.DFe
                 var eventos = Documento.Eventos;
                 if (eventos != null)
                 {
-                    // Checked first because the Any below dereferences RetornoEvento on every
-                    // event and would throw on one that has none.
+                    // Checked first; the Any below skips any event that has no RetornoEvento.
                     if (eventos.Any(a => a.RetornoEvento != null))
                     {
                         // Event type 110111 marks the document as cancelled.
-                        viewModel.IsCancelada = Documento.Eventos.Any(a => a.RetornoEvento.infEvento.tpEvento == 110111.ToString());
+                        viewModel.IsCancelada = Documento.Eventos.Any(a => a.RetornoEvento?.infEvento.tpEvento == 110111.ToString());
                     }
                 }
                 // A normal CT-e takes precedence; only when it is absent is the CTeOS branch used.
@@ -116,12 +116,11 @@ namespace FenteDex.Framework.DFe
                 #region Diversos
                 model.Vm_CTe.ProdutoPredominante = infCte.InformacoesCargaNormal.InfCargas.Produto;
                 model.Vm_CTe.OutrasCaractDaCarga = infCte.InformacoesCargaNormal.InfCargas.OutrasCaracteristicas;
-                // Swaps the dot for a comma before double.Parse, so it only parses as intended
-                // under a culture whose decimal separator is a comma; under "." cultures "3000.50"
-                // would read as 300050.
-                model.Vm_CTe.ValorDaCarga = double.Parse(infCte.InformacoesCargaNormal.InfCargas.ValorCarga.Replace(".", ","));
-                model.Vm_CTe.ValorDoServico = double.Parse(infCte.ValoresServico.ValorTotal.Replace(".", ","));
-                model.Vm_CTe.ValorReceber = double.Parse(infCte.ValoresServico.ValorReceber.Replace(".", ","));
+                // The XML uses a dot as decimal separator, so these values are parsed with the
+                // invariant culture whatever the server culture is.
+                model.Vm_CTe.ValorDaCarga = double.Parse(infCte.InformacoesCargaNormal.InfCargas.ValorCarga, CultureInfo.InvariantCulture);
+                model.Vm_CTe.ValorDoServico = double.Parse(infCte.ValoresServico.ValorTotal, CultureInfo.InvariantCulture);
+                model.Vm_CTe.ValorReceber = double.Parse(infCte.ValoresServico.ValorReceber, CultureInfo.InvariantCulture);
                 // Components keep document order; the values block prints at most the first ten.
                 foreach (var item in infCte.ValoresServico.Componentes)
                 {

@@ -209,13 +209,13 @@
 					model.Vm_CTe.Protocolo = string.Format(Formatador.Cultura, "{0} - {1}", model.Vm_CTe.Protocolo, Formatador.FormatarDataHora(model.Vm_CTe.DataHoraRecebimento));
 				}
 				List<procEventoCTe> eventos = Documento.Eventos;
-				// Guards the lambda below: only events that carry a return are dereferenced. A
-				// list that is null or holds no returns leaves IsCancelada at its default.
+				// A list that is null or holds no returns leaves IsCancelada at its default; the
+				// lambda below skips events that carry no return.
 				if (eventos != null && eventos.Any<procEventoCTe>((procEventoCTe a) => null != a.RetornoEvento))
 				{
 					// Event type 110111 is the cancellation event. The comparison is on strings,
 					// so the XML value must be exactly "110111" with no padding.
-					model.IsCancelada = Documento.Eventos.Any<procEventoCTe>((procEventoCTe a) => a.RetornoEvento.infEvento.tpEvento == 110111.ToString());
+					model.IsCancelada = Documento.Eventos.Any<procEventoCTe>((procEventoCTe a) => a.RetornoEvento?.infEvento.tpEvento == 110111.ToString());
 				}
 				// A normal CT-e takes priority. The OS overload runs only when no CTe element is
 				// present, and overload resolution picks it from the static type of CTeOS.
