@@ -34,9 +34,11 @@ namespace FenteDex.Framework.DFe
 
             public CTe_BlocoRecebedor(DanfeViewModel viewModel, Estilo estilo) : base(viewModel, estilo)
             {
-                // Recebedor is optional, and when it is absent this dereference throws; the sample
+                // Recebedor is optional, and when it is absent the block is left without lines; the sample
                 // XML has none.
                 EmpresaViewModel rec = ViewModel.Vm_CTe.Recebedor;
+                if (rec == null)
+                    return;
 
                 FlexibleLine linha1_Principal = new FlexibleLine()
                 {
