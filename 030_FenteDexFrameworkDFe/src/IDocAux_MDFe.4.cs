@@ -222,7 +222,7 @@ namespace FenteDex.Framework.DFe
                 LinhaBloco.ComElemento(new CampoAlinhado(string.Empty, "Responsavel CPF/CNPJ", Estilo, AlinhamentoHorizontal.Esquerda, AlinhamentoHorizontal.Esquerda) { Height = 4 })
                           .ComElemento(new CampoAlinhado(string.Empty, "Fornecedor CNPJ", Estilo, AlinhamentoHorizontal.Esquerda, AlinhamentoHorizontal.Esquerda) { Height = 4 })
                           .ComElemento(new CampoAlinhado(string.Empty, "N Comprovante", Estilo, AlinhamentoHorizontal.Esquerda, AlinhamentoHorizontal.Esquerda) { Height = 4 })
-                          .ComLarguras(15, 15, 0);
+                          .ComLarguras(33.3F, 33.3F, 0);
                 MainVerticalStack.Add(LinhaBloco);
 
                 if (viewModel.Vm_MDFe.Modal_Rodoviario_Pedagios.Count > 0)

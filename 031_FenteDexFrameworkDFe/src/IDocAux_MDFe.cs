@@ -923,7 +923,7 @@ namespace FenteDex.Framework.DFe
                         }.ComElemento(new CampoAlinhado(viewModel, string.Empty, "Responsavel CPF/CNPJ", this.Estilo) { Height = 4f })
                          .ComElemento(new CampoAlinhado(viewModel, string.Empty, "Fornecedor CNPJ", this.Estilo) { Height = 4f })
                          .ComElemento(new CampoAlinhado(viewModel, string.Empty, "N Comprovante", this.Estilo) { Height = 4f })
-                         .ComLarguras(15f, 15f, 0f)
+                         .ComLarguras(33.3f, 33.3f, 0f)
                     });
 
                 foreach (var info in this.ViewModel.Vm_MDFe.Modal_Rodoviario_Pedagios)
