@@ -3,6 +3,7 @@ using FenteDex.Framework.DFe.Modelo;
 using FenteDex.Framework.Infra.Extensions;
 
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -78,11 +79,10 @@ namespace FenteDex.Framework.DFe
                 Emitente_From(danfe.Vm_MDFe, globalInformacoes.Emitente);
                 ExtrairDatas_DFe_From(danfe.Vm_MDFe, globalInformacoes.Identificacao);
 
-                // Dots become commas before parsing, so the result follows the current culture's
-                // decimal separator. Under a comma culture "9650.0000" becomes "9650,0000" and
-                // parses to 9650.
-                danfe.Vm_MDFe.PesoTotal = double.Parse(globalInformacoes.Totalizacao.CargaTotal.Replace(".", ","));
-                danfe.Vm_MDFe.ValorTotal = double.Parse(globalInformacoes.Totalizacao.ValorCarga.Replace(".", ","));
+                // The XML uses a dot as decimal separator, so the values are parsed with the
+                // invariant culture: "9650.0000" parses to 9650.
+                danfe.Vm_MDFe.PesoTotal = double.Parse(globalInformacoes.Totalizacao.CargaTotal, CultureInfo.InvariantCulture);
+                danfe.Vm_MDFe.ValorTotal = double.Parse(globalInformacoes.Totalizacao.ValorCarga, CultureInfo.InvariantCulture);
 
                 // Left unset when the XML has no qrCodMDFe. MDFe_QrCode draws nothing for an empty
                 // code.
@@ -213,7 +213,7 @@ namespace FenteDex.Framework.DFe
                     model.Emitente = new EmpresaViewModel
                     {
                         RazaoSocial = entidade.RazaoSocial,
-                        CnpjCpf = !string.IsNullOrWhiteSpace(entidade.Cnpj) ? entidade.Cnpj : entidade.Cnpj,
+                        CnpjCpf = !string.IsNullOrWhiteSpace(entidade.Cnpj) ? entidade.Cnpj : entidade.Cpf,
                         Ie = entidade.InscricaoEstadual,
                         Email = string.Empty
                     };

@@ -10,6 +10,9 @@ namespace FenteDex.Framework.DFe.MDF
         [XmlElement("CNPJ")]
         public string Cnpj { get; set; }
 
+        [XmlElement("CPF")]
+        public string Cpf { get; set; }
+
         [XmlElement("IE")]
         public string InscricaoEstadual { get; set; }
 
