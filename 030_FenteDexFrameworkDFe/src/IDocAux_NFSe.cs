@@ -570,8 +570,8 @@ namespace FenteDex.Framework.DFe
 
                 EmitenteTextStack.LineHeightScale = 1f;
 
-                EmitenteTextStack.AddLine($"{ViewModel.Vm_NFSe.Emitente.RazaoSocial.ToUpper() ?? ""}", fonte_8_Negrito)
-                                 .AddLine($"{ViewModel.Vm_NFSe.Emitente.NomeFantasia.ToUpper() ?? ""}", fonte_8_Negrito)
+                EmitenteTextStack.AddLine($"{ViewModel.Vm_NFSe.Emitente.RazaoSocial?.ToUpper() ?? ""}", fonte_8_Negrito)
+                                 .AddLine($"{ViewModel.Vm_NFSe.Emitente.NomeFantasia?.ToUpper() ?? ""}", fonte_8_Negrito)
                                  .AddLine($"{Strings.ToCpfCnpj(ViewModel.Vm_NFSe.Emitente.CnpjCpf) ?? ""}", fonte_8_Negrito)
                                  .AddLine($"{ViewModel.Vm_NFSe.Emitente.IM ?? ""}", fonte_8_Negrito)
                                  .AddLine($"{ViewModel.Vm_NFSe.Emitente.EnderecoLinha4.ToUpper() ?? ""}", fonte_8_Negrito)
