@@ -225,7 +225,7 @@ namespace FenteDex.Framework.DFe
                 // separator the formatter produces. This relies on ExtrairDatas_SAT_From having
                 // set DataHoraEmissao; otherwise .Value throws.
                 viewModel.Vm_Sat.UrlConsultaQrCode = viewModel.Vm_Sat.ChaveAcesso +
-                    "|" + string.Format("{0:yyyyMMddHHmmss}|", viewModel.Vm_Sat.DataHoraEmissao.Value) + Formatador.FormatarCasaDecimal(viewModel.Vm_Sat.CalculoImposto.ValorTotalProdutos, 2).Replace(",", ".") +
+                    "|" + string.Format("{0:yyyyMMddHHmmss}|", viewModel.Vm_Sat.DataHoraEmissao.Value) + Formatador.FormatarCasaDecimal(viewModel.Vm_Sat.CalculoImposto.ValorTotalNota, 2).Replace(",", ".") +
                     "|" + (string.IsNullOrEmpty(viewModel.Vm_Sat.Destinatario.CnpjCpf) ? string.Empty : viewModel.Vm_Sat.Destinatario.CnpjCpf) +
                     "|" + proc.Identificacao.AssinaturaQrcode;
 
