@@ -16,9 +16,9 @@ namespace FenteDex.Framework.DFe.NF
     public class NFe_HR09
     {
         /// <summary>
-        /// Without XmlAttribute this maps to a child element named versao, not to an attribute.
+        /// Version attribute of the response.
         /// </summary>
-        public string versao { get; set; }
+        [XmlAttribute] public string versao { get; set; }
         [XmlElement("infEvento")] public NFe_HR11 infEvento { get; set; }
         public string Signature { get; set; }
     }
