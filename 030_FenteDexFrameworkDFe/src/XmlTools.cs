@@ -381,7 +381,17 @@ namespace FenteDex.Framework.DFe
         /// </summary>
         public static XmlSchemaSet GetXmlSchemaSet(string schemaname, Documento schema)
         {
+            return GetXmlSchemaSet(schemaname, schema, new HashSet<string>());
+        }
+
+        private static XmlSchemaSet GetXmlSchemaSet(string schemaname, Documento schema, HashSet<string> loaded)
+        {
             XmlSchemaSet schemaSet = new XmlSchemaSet();
+
+            if (!loaded.Add(schemaname))
+            {
+                return schemaSet;
+            }
 
             var xsd = GetXmlSchema(schemaname, schema).ReadToEnd();
 
@@ -392,13 +402,13 @@ namespace FenteDex.Framework.DFe
 
             foreach (var item in e.Descendants().Where(d => d.Name.LocalName == "include"))
             {
-                // Uses the last attribute, assumed to be schemaLocation. Cyclic includes would
-                // recurse without end.
-                schemaSet.Add(GetXmlSchemaSet(Path.GetFileNameWithoutExtension(item.LastAttribute.Value), schema));
+                // Uses the last attribute, assumed to be schemaLocation. Schemas already loaded
+                // are skipped.
+                schemaSet.Add(GetXmlSchemaSet(Path.GetFileNameWithoutExtension(item.LastAttribute.Value), schema, loaded));
             }
             foreach (var item in e.Descendants().Where(d => d.Name.LocalName == "import"))
             {
-                schemaSet.Add(GetXmlSchemaSet(Path.GetFileNameWithoutExtension(item.LastAttribute.Value), schema));
+                schemaSet.Add(GetXmlSchemaSet(Path.GetFileNameWithoutExtension(item.LastAttribute.Value), schema, loaded));
             }
 
             return schemaSet;
@@ -445,10 +455,9 @@ namespace FenteDex.Framework.DFe
             }
 
             string resourceName = typeof(XmlTools).Namespace + ".Schemas." + schemasName;
-            // Contains also matches schemasName anywhere in the name; "NF" matches the "NFS"
-            // resources too.
+            // Only resources directly under the folder prefix are matched.
             return assembly.GetManifestResourceNames()
-                .Where(r => Path.GetExtension(r) == ".xsd" && r.Contains(schemasName))
+                .Where(r => Path.GetExtension(r) == ".xsd" && r.StartsWith(resourceName + "."))
                 .Select(r => r.Replace(resourceName, string.Empty)).ToList();
         }
     }

@@ -421,8 +421,8 @@ namespace FenteDex.Framework.DFe
 
         /// <summary>
         /// Lists the embedded .xsd names for the type with the assembly prefix removed. For
-        /// example, "…Schemas.NF.nfe_v4.00.xsd" becomes ".nfe_v4.00.xsd". Contains(format) also
-        /// matches names in other folders, such as NF inside NFS.
+        /// example, "…Schemas.NF.nfe_v4.00.xsd" becomes ".nfe_v4.00.xsd". Only names directly in
+        /// the type's folder are listed, so NF does not take the NFS ones.
         /// </summary>
         public static IList<string> GetXmlSchemaList(Documento schema)
         {
@@ -451,7 +451,7 @@ namespace FenteDex.Framework.DFe
             }
             string resourceName = typeof(XmlTools).Namespace + ".Schemas." + format;
             return asm.GetManifestResourceNames()
-                .Where(manifestResourceName => Path.GetExtension(manifestResourceName) == ".xsd" && manifestResourceName.Contains(format))
+                .Where(manifestResourceName => Path.GetExtension(manifestResourceName) == ".xsd" && manifestResourceName.StartsWith(resourceName + "."))
                 .Select(manifestResourceName => manifestResourceName.Replace(resourceName, string.Empty)).ToList();
         }
 
