@@ -68,9 +68,9 @@ namespace FenteDex.Framework.DFe.CT
     public class retEventoCT
     {
         /// <summary>
-        /// Plain string with no XmlAttribute, so versao is written as an element here, not as an
-        /// attribute.
+        /// Version attribute of the response.
         /// </summary>
+        [XmlAttribute]
         public string versao { get; set; }
 
         /// <summary>

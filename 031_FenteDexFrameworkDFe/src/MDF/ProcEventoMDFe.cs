@@ -38,6 +38,7 @@ namespace FenteDex.Framework.DFe.MDF
         /// <summary>
         /// Versão XML do Evento retornado
         /// </summary>
+        [XmlAttribute]
         public string versao { get; set; }
 
         /// <summary>
