@@ -105,9 +105,9 @@ namespace FenteDex.Framework.DFe.CT
         {
             get
             {
-                // Only the leading digit is used, so "01" parses as 0 and falls to "Rodoviário",
-                // the same as "1". Null, empty or a non-digit start throws.
-                switch (int.Parse(this.Modal.Substring(0, 1)))
+                // The whole code is parsed, so "01" and "1" both give "Rodoviário" and "02" gives
+                // "Aéreo". Null, empty or a non-numeric value throws.
+                switch (int.Parse(this.Modal))
                 {
                     case 2:
                         return "Aéreo";
