@@ -34,7 +34,7 @@ namespace FenteDex.Framework.DFe.CT
 
     public class BaseObservacao
     {
-        [XmlElement("xCampo")]
+        [XmlAttribute("xCampo")]
         public string Campo { get; set; }
 
         [XmlElement("xTexto")]
