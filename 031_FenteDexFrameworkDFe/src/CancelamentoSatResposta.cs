@@ -19,7 +19,7 @@ namespace FenteDex.Framework.DFe
         {
             // Only return code 7000 fills Resposta. Any other code leaves it null, so callers must
             // check it before use.
-            if ((CodigoDeRetorno != 7000) || (RetornoLst.Count < 6))
+            if ((CodigoDeRetorno != 7000) || (RetornoLst.Count < 12))
             {
                 return;
             }

@@ -13,7 +13,7 @@ namespace FenteDex.Framework.DFe
         public VendaSatResposta(string retorno, string comando, System.Text.Encoding encoding) : base(retorno, comando, encoding)
         {
             // Only code 6000 fills Resposta. Otherwise it stays null.
-            if ((CodigoDeRetorno != 6000) || (RetornoLst.Count < 6))
+            if ((CodigoDeRetorno != 6000) || (RetornoLst.Count < 12))
             {
                 return;
             }

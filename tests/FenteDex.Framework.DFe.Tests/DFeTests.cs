@@ -190,6 +190,17 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.ThrowsAny<Exception>(() => InfraStandard.Commons.XmlHandler.Validate(string.Format(xml.Replace(required, ""), signature), set));
         }
 
+        /// <summary>A SAT reply cut short after its codes carries no document: no exception, no document.</summary>
+        [Fact]
+        public void Sat_replies_without_their_document_fields_give_no_document()
+        {
+            const string curta = "1|{0}|0000|Resposta|||";
+            Assert.Null(new VendaSatResposta(string.Format(curta, "06000"), "EnviarDadosVenda", System.Text.Encoding.UTF8).Resposta);
+            Assert.Null(new CancelamentoSatResposta(string.Format(curta, "07000"), "CancelarUltimaVenda", System.Text.Encoding.UTF8).Resposta);
+            Assert.Null(new ConsultaSessaoResposta(string.Format(curta, "06000"), "ConsultarNumeroSessao", System.Text.Encoding.UTF8).Venda);
+            Assert.Null(new ConsultaSessaoResposta(string.Format(curta, "07000"), "ConsultarNumeroSessao", System.Text.Encoding.UTF8).Cancelamento);
+        }
+
         private static NFeProc_Root Utils_UnSerializer(string xml)
         {
             var ser = new System.Xml.Serialization.XmlSerializer(typeof(NFeProc_Root));
