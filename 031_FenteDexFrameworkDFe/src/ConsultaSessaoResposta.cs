@@ -19,7 +19,7 @@ namespace FenteDex.Framework.DFe
             switch (CodigoDeRetorno)
             {
                 case 6000:
-                    if (RetornoLst.Count < 6)
+                    if (RetornoLst.Count < 12)
                     {
                         return;
                     }
@@ -39,7 +39,7 @@ namespace FenteDex.Framework.DFe
                 // Mirrors the 6000 branch. Only the target type differs, so changes to one branch
                 // usually belong in both.
                 case 7000:
-                    if (RetornoLst.Count < 6)
+                    if (RetornoLst.Count < 12)
                     {
                         return;
                     }
