@@ -3,6 +3,7 @@
 	using System;
 	using System.Collections.Generic;
 	using System.Drawing;
+	using System.Globalization;
 	using System.Linq;
 	using FenteDex.Framework.DFe.Blocos;
 	using FenteDex.Framework.DFe.CT;
@@ -282,13 +283,12 @@
 				this.ExtrairDatas_DFe_From(model.Vm_CTe, dados.Identificacao);
 				model.Vm_CTe.ProdutoPredominante = dados.InformacoesCargaNormal.InfCargas.Produto;
 				model.Vm_CTe.OutrasCaractDaCarga = dados.InformacoesCargaNormal.InfCargas.OutrasCaracteristicas;
-				// The dot becomes a comma before parsing, so these values read correctly only
-				// under a culture whose decimal separator is a comma. For example "3000.50"
-				// becomes "3000,50" and parses as 3000.5. Under a dot-decimal culture the comma
-				// would be taken as a group separator instead.
-				model.Vm_CTe.ValorDaCarga = double.Parse(dados.InformacoesCargaNormal.InfCargas.ValorCarga.Replace(".", ","));
-				model.Vm_CTe.ValorDoServico = double.Parse(dados.ValoresServico.ValorTotal.Replace(".", ","));
-				model.Vm_CTe.ValorReceber = double.Parse(dados.ValoresServico.ValorReceber.Replace(".", ","));
+				// These values are parsed with the invariant culture, so the XML dot is read as
+				// the decimal separator whatever the server culture. For example "3000.50"
+				// parses as 3000.5.
+				model.Vm_CTe.ValorDaCarga = double.Parse(dados.InformacoesCargaNormal.InfCargas.ValorCarga, CultureInfo.InvariantCulture);
+				model.Vm_CTe.ValorDoServico = double.Parse(dados.ValoresServico.ValorTotal, CultureInfo.InvariantCulture);
+				model.Vm_CTe.ValorReceber = double.Parse(dados.ValoresServico.ValorReceber, CultureInfo.InvariantCulture);
 				// Adds every component in XML order. The value block shows only the first ten of
 				// them.
 				foreach (BaseComponente componente in dados.ValoresServico.Componentes)
@@ -296,7 +296,7 @@
 					model.Vm_CTe.ComposicaoServico.Add(new QuantidadeValorViewModel()
 					{
 						Nome = componente.Nome,
-						Valor = double.Parse(componente.Valor.Replace(".", ","))
+						Valor = double.Parse(componente.Valor, CultureInfo.InvariantCulture)
 					});
 				}
 				// The null-conditional chain does not protect foreach: if InfCargas or Quantidades
@@ -306,7 +306,7 @@
 					model.Vm_CTe.CargaQtdes.Add(new QuantidadeValorViewModel()
 					{
 						CodigoDaUnidade = int.Parse(quantidade.CodigoUnidade),
-						QtdeCarga = double.Parse(quantidade.QuantidadeCarga.Replace(".", ",")),
+						QtdeCarga = double.Parse(quantidade.QuantidadeCarga, CultureInfo.InvariantCulture),
 						TipoMedicao = quantidade.TipoMedida
 					});
 				}
@@ -478,25 +478,25 @@
 				if (null != imposto.Icms.Icms_00)
 				{
 					model.SubstituicaoTributaria = string.Concat(imposto.Icms.Icms_00.CST, " - ", imposto.Icms.Icms_00.Nome);
-					model.Valor_Icms = double.Parse(imposto.Icms.Icms_00.Valor.Replace(".", ","));
-					model.Aliq_Icms = double.Parse(imposto.Icms.Icms_00.Aliquota.Replace(".", ","));
-					model.BC_Icms = double.Parse(imposto.Icms.Icms_00.ValorBaseCalculo.Replace(".", ","));
+					model.Valor_Icms = double.Parse(imposto.Icms.Icms_00.Valor, CultureInfo.InvariantCulture);
+					model.Aliq_Icms = double.Parse(imposto.Icms.Icms_00.Aliquota, CultureInfo.InvariantCulture);
+					model.BC_Icms = double.Parse(imposto.Icms.Icms_00.ValorBaseCalculo, CultureInfo.InvariantCulture);
 					return;
 				}
 				if (null != imposto.Icms.Icms_20)
 				{
 					model.SubstituicaoTributaria = string.Concat(imposto.Icms.Icms_20.CST, " - ", imposto.Icms.Icms_20.Nome);
-					model.Valor_Icms = double.Parse(imposto.Icms.Icms_20.Valor.Replace(".", ","));
-					model.Aliq_Icms = double.Parse(imposto.Icms.Icms_20.Aliquota.Replace(".", ","));
-					model.BC_Icms = double.Parse(imposto.Icms.Icms_20.ValorBaseCalculo.Replace(".", ","));
-					model.Reducao_BC_Icms = double.Parse(imposto.Icms.Icms_20.PercentualReducao.Replace(".", ","));
+					model.Valor_Icms = double.Parse(imposto.Icms.Icms_20.Valor, CultureInfo.InvariantCulture);
+					model.Aliq_Icms = double.Parse(imposto.Icms.Icms_20.Aliquota, CultureInfo.InvariantCulture);
+					model.BC_Icms = double.Parse(imposto.Icms.Icms_20.ValorBaseCalculo, CultureInfo.InvariantCulture);
+					model.Reducao_BC_Icms = double.Parse(imposto.Icms.Icms_20.PercentualReducao, CultureInfo.InvariantCulture);
 					return;
 				}
 				if (null != imposto.Icms.Icms_60)
 				{
 					model.SubstituicaoTributaria = string.Concat(imposto.Icms.Icms_60.CST, " - ", imposto.Icms.Icms_60.Nome);
 					// The 60 group fills only the ST value. Base, rate and amount stay at zero.
-					model.ST_Icms = double.Parse(imposto.Icms.Icms_60.ValorST.Replace(".", ","));
+					model.ST_Icms = double.Parse(imposto.Icms.Icms_60.ValorST, CultureInfo.InvariantCulture);
 					return;
 				}
 				if (null != imposto.Icms.Icms_45)
@@ -507,19 +507,19 @@
 				if (null != imposto.Icms.Icms_90)
 				{
 					model.SubstituicaoTributaria = string.Concat(imposto.Icms.Icms_90.CST, " - ", imposto.Icms.Icms_90.Nome);
-					model.Valor_Icms = double.Parse(imposto.Icms.Icms_90.Valor.Replace(".", ","));
-					model.Aliq_Icms = double.Parse(imposto.Icms.Icms_90.Aliquota.Replace(".", ","));
-					model.BC_Icms = double.Parse(imposto.Icms.Icms_90.ValorBaseCalculo.Replace(".", ","));
-					model.Reducao_BC_Icms = double.Parse(imposto.Icms.Icms_90.PercentualReducao.Replace(".", ","));
+					model.Valor_Icms = double.Parse(imposto.Icms.Icms_90.Valor, CultureInfo.InvariantCulture);
+					model.Aliq_Icms = double.Parse(imposto.Icms.Icms_90.Aliquota, CultureInfo.InvariantCulture);
+					model.BC_Icms = double.Parse(imposto.Icms.Icms_90.ValorBaseCalculo, CultureInfo.InvariantCulture);
+					model.Reducao_BC_Icms = double.Parse(imposto.Icms.Icms_90.PercentualReducao, CultureInfo.InvariantCulture);
 					return;
 				}
 				if (null != imposto.Icms.Icms_OutraUF)
 				{
 					model.SubstituicaoTributaria = string.Concat(imposto.Icms.Icms_OutraUF.CST, " - ", imposto.Icms.Icms_OutraUF.Nome);
-					model.Valor_Icms = double.Parse(imposto.Icms.Icms_OutraUF.ValorICMS.Replace(".", ","));
-					model.Aliq_Icms = double.Parse(imposto.Icms.Icms_OutraUF.AliquotaICMS.Replace(".", ","));
-					model.BC_Icms = double.Parse(imposto.Icms.Icms_OutraUF.ValorBaseICMS.Replace(".", ","));
-					model.Reducao_BC_Icms = double.Parse(imposto.Icms.Icms_OutraUF.PercentualReducaoBC.Replace(".", ","));
+					model.Valor_Icms = double.Parse(imposto.Icms.Icms_OutraUF.ValorICMS, CultureInfo.InvariantCulture);
+					model.Aliq_Icms = double.Parse(imposto.Icms.Icms_OutraUF.AliquotaICMS, CultureInfo.InvariantCulture);
+					model.BC_Icms = double.Parse(imposto.Icms.Icms_OutraUF.ValorBaseICMS, CultureInfo.InvariantCulture);
+					model.Reducao_BC_Icms = double.Parse(imposto.Icms.Icms_OutraUF.PercentualReducaoBC, CultureInfo.InvariantCulture);
 					return;
 				}
 				if (null != imposto.Icms.Icms_SimplesNacional)

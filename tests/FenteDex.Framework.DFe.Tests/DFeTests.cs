@@ -201,6 +201,18 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.Null(new ConsultaSessaoResposta(string.Format(curta, "07000"), "ConsultarNumeroSessao", System.Text.Encoding.UTF8).Cancelamento);
         }
 
+        [Fact]
+        public void CTe_and_MDFe_amounts_are_read_alike_under_a_dot_decimal_culture()
+        {
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            var cte = DanfeViewModelCreator.CriarDeStringXml(new IDocAux_CTe().Xml(StatusXML.Autorizacao)
+                .Replace("<vCarga>3000</vCarga>", "<vCarga>3000.50</vCarga>").Replace("<vComp>120</vComp>", "<vComp>120.25</vComp>"), Orientacao.Retrato);
+            var mdfe = DanfeViewModelCreator.CriarDeStringXml(new IDocAux_MDFe().Xml(StatusXML.Autorizacao), Orientacao.Retrato);
+
+            Assert.Equal((3000.5, 120.25), (cte.Vm_CTe.ValorDaCarga, cte.Vm_CTe.ComposicaoServico[0].Valor));
+            Assert.Equal((9650d, 120000d), (mdfe.Vm_MDFe.PesoTotal, mdfe.Vm_MDFe.ValorTotal));
+        }
+
         private static NFeProc_Root Utils_UnSerializer(string xml)
         {
             var ser = new System.Xml.Serialization.XmlSerializer(typeof(NFeProc_Root));
