@@ -4,6 +4,7 @@ namespace FenteDex.Framework.DFe
     using System.Collections.Generic;
     using System.Linq;
     using System.Drawing;
+    using System.Globalization;
     using System.Text;
 
     using FenteDex.Framework.DFe.Blocos;
@@ -215,12 +216,10 @@ namespace FenteDex.Framework.DFe
                 this.Emitente_From(model.Vm_MDFe, infMdfe.Emitente);
                 this.ExtrairDatas_DFe_From(model.Vm_MDFe, infMdfe.Identificacao);
 
-                // The dot in the XML decimal is swapped for a comma before parsing. The parse
-                // therefore relies on the current culture using a comma as the decimal separator,
-                // so that "9650.0000" becomes "9650,0000" and reads as 9650. Under a dot-decimal
-                // culture the same text would be read differently.
-                model.Vm_MDFe.PesoTotal = double.Parse(infMdfe.Totalizacao.CargaTotal.Replace(".", ","));
-                model.Vm_MDFe.ValorTotal = double.Parse(infMdfe.Totalizacao.ValorCarga.Replace(".", ","));
+                // The XML decimal uses a dot, so it is parsed with the invariant culture and
+                // "9650.0000" reads as 9650 whatever the current culture is.
+                model.Vm_MDFe.PesoTotal = double.Parse(infMdfe.Totalizacao.CargaTotal, CultureInfo.InvariantCulture);
+                model.Vm_MDFe.ValorTotal = double.Parse(infMdfe.Totalizacao.ValorCarga, CultureInfo.InvariantCulture);
 
                 if (!string.IsNullOrEmpty(Documento.MDFe.InfSuplementar?.QrCode))
                 {
