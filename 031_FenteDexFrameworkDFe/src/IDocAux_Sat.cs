@@ -188,7 +188,7 @@ namespace FenteDex.Framework.DFe
                 // ExtrairDatas_SAT_From to have run.
                 ret.Vm_Sat.UrlConsultaQrCode = ret.Vm_Sat.ChaveAcesso + "|" +
                     $"{ret.Vm_Sat.DataHoraEmissao.Value:yyyyMMddHHmmss}|" +
-                    $"{ret.Vm_Sat.CalculoImposto.ValorTotalProdutos.FormatarCasaDecimal(2).Replace(",", ".")}|" +
+                    $"{ret.Vm_Sat.CalculoImposto.ValorTotalNota.FormatarCasaDecimal(2).Replace(",", ".")}|" +
                     $"{(string.IsNullOrEmpty(ret.Vm_Sat.Destinatario.CnpjCpf) ? string.Empty : ret.Vm_Sat.Destinatario.CnpjCpf)}|" +
                     $"{proc.Identificacao.AssinaturaQrcode}";
 
@@ -420,7 +420,7 @@ namespace FenteDex.Framework.DFe
 
                 // Same pipe-separated layout as the issued coupon, but it starts with the
                 // cancelled coupon's key and the cancellation date, time and signature.
-                ret.Vm_Sat.UrlConsultaQrCodeCancelado = ret.Vm_Sat.ChaveAcessoCancelamento + "|" +
+                ret.Vm_Sat.UrlConsultaQrCodeCancelado = ret.Vm_Sat.ChaveAcesso + "|" +
                     ret.Vm_Sat.DataHoraEmissao.Value.ToString("yyyyMMddHHmmss") + "|" +
                     ret.Vm_Sat.CalculoImposto.ValorTotalNota.FormatarCasaDecimal(2).Replace(",", ".") + "|" +
                     (string.IsNullOrEmpty(ret.Vm_Sat.Destinatario.CnpjCpf) ? string.Empty : ret.Vm_Sat.Destinatario.CnpjCpf) + "|" +
@@ -436,10 +436,10 @@ namespace FenteDex.Framework.DFe
             {
                 model.NfNumero = int.Parse(proc.Identificacao.NumeroCFe);
                 model.NfSerie = int.Parse(proc.Identificacao.NumeroSerieSAT);
-                model.ChaveAcesso = proc.Id.Substring(3);
+                model.ChaveAcessoCancelamento = proc.Id.Substring(3);
                 // chCanc holds the key of the coupon being cancelled. Like Id, its "CFe" prefix is
                 // dropped.
-                model.ChaveAcessoCancelamento = proc.chCanc.Substring(3);
+                model.ChaveAcesso = proc.chCanc.Substring(3);
             }
 
             private void Emitente_SAT_From(Modelo.vm_Sat model, DFe.Sat.CancSat_A proc, Sat.CancSat_C empresa)

@@ -213,6 +213,16 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.Equal((9650d, 120000d), (mdfe.Vm_MDFe.PesoTotal, mdfe.Vm_MDFe.ValorTotal));
         }
 
+        [Fact]
+        public void Sat_extract_of_a_cancellation_shows_the_cancelled_coupon_under_its_own_key()
+        {
+            var vm = DanfeViewModelCreator.CriarDeStringXml(new IDocAux_Sat().Xml(StatusXML.Cancelamento), Orientacao.Continuo_80mm);
+
+            Assert.Equal("35190645170289000125599000112150000266992727", vm.Vm_Sat.ChaveAcesso);
+            Assert.StartsWith(vm.Vm_Sat.ChaveAcesso + "|", vm.Vm_Sat.UrlConsultaQrCode);
+            Assert.NotEqual(vm.Vm_Sat.ChaveAcesso, vm.Vm_Sat.ChaveAcessoCancelamento);
+        }
+
         private static NFeProc_Root Utils_UnSerializer(string xml)
         {
             var ser = new System.Xml.Serialization.XmlSerializer(typeof(NFeProc_Root));
