@@ -24,9 +24,9 @@ namespace FenteDex.Framework.DFe.MDF
         public List<Base_ProdutosPerigosos> ProdutosPerigosos { get; set; }
 
         /// <summary>
-        /// Element name is capitalised here, unlike the others; it must match the layout exactly.
+        /// Element name is lower-case here, like the others; it must match the layout exactly.
         /// </summary>
-        [XmlElement("InfEntregaParcial")]
+        [XmlElement("infEntregaParcial")]
         public List<InfCTe_InfEntregaParcial> InfEntregaParcial { get; set; }
     }
 }
