@@ -3,14 +3,14 @@ using System.Xml.Serialization;
 namespace FenteDex.Framework.DFe.MDF
 {
     /// <summary>
-    /// Empty transport unit; element names are taken from the cargo-unit variant.
+    /// Empty transport unit.
     /// </summary>
     public class InfUnidTranspVazia
     {
-        [XmlElement("idUnidCargaVazia")]
+        [XmlElement("idUnidTranspVazia")]
         public string IdentificacaoUnidadeCarga { get; set; }
 
-        [XmlElement("tpUnidCargaVazia")]
+        [XmlElement("tpUnidTranspVazia")]
         public string TipoUnidadeCarga { get; set; }
     }
 }

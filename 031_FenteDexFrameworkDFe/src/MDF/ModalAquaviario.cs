@@ -52,7 +52,7 @@ namespace FenteDex.Framework.DFe.MDF
         public List<InfUnidCargaVazia> InfUnidadeCarga { get; set; }
 
         /// <summary>
-        /// Reuses the idUnidCargaVazia and tpUnidCargaVazia names, as InfUnidTranspVazia declares.
+        /// Holds idUnidTranspVazia and tpUnidTranspVazia, as InfUnidTranspVazia declares.
         /// </summary>
         [XmlElement("infUnidTranspVazia")]
         public List<InfUnidTranspVazia> InfUnidadeTransporte { get; set; }
