@@ -98,7 +98,7 @@ namespace FenteDex.Framework.DFe.MDF
         /// <summary>
         /// Longitude
         /// </summary>
-        [XmlElement("Longitude")]
+        [XmlElement("longitude")]
         public string Longitude { get; set; }
         #endregion
     }
@@ -124,7 +124,7 @@ namespace FenteDex.Framework.DFe.MDF
         /// <summary>
         /// Longitude
         /// </summary>
-        [XmlElement("Longitude")]
+        [XmlElement("longitude")]
         public string Longitude { get; set; }
         #endregion
     }
