@@ -23,10 +23,10 @@ namespace FenteDex.Framework.DFe.NF
         public string RaizCNPJ { get; set; }
 
         /// <summary>
-        /// The element name here is DadosCsc, while the reply class reads dadosCsc. XML names are
+        /// The element name here is dadosCsc, matching what the reply class reads. XML names are
         /// case-sensitive.
         /// </summary>
-        [XmlElement("DadosCsc")]
+        [XmlElement("dadosCsc")]
         public DadosCsc DadosCsc { get; set; }
     }
 
