@@ -718,7 +718,7 @@ namespace FenteDex.Framework.DFe.NF
     {
         /// <summary>
         /// This is written as an attribute of obsCont, not as a child element. NFe_Z07 stores the
-        /// same name as a child element instead.
+        /// same name as an attribute as well.
         /// </summary>
         [XmlAttribute]
         public string xCampo { get; set; }
@@ -729,8 +729,9 @@ namespace FenteDex.Framework.DFe.NF
     public class NFe_Z07
     {
         /// <summary>
-        /// Unlike NFe_Z04, no XmlAttribute is set here, so xCampo is written as an element.
+        /// As in NFe_Z04, XmlAttribute is set here, so xCampo is written as an attribute.
         /// </summary>
+        [XmlAttribute]
         public string xCampo { get; set; }
         public string xTexto { get; set; }
     }
