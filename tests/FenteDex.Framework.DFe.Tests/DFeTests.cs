@@ -223,6 +223,25 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.NotEqual(vm.Vm_Sat.ChaveAcesso, vm.Vm_Sat.ChaveAcessoCancelamento);
         }
 
+        /// <summary>The models write the element names and order the MDF-e and NFS-e layouts ask for.</summary>
+        [Fact]
+        public void MDFe_and_NFSe_models_write_the_layout_names_and_order()
+        {
+            var lote = Serializar(new NFS.NFSe_EnviarLoteRpsSincronoEnvio { LoteRps = new NFS.NFSe_tcLoteRps { NumeroLote = "1", InscricaoMunicipal = "12345", QuantidadeRps = "1", ListaRps = new NFS.NFSe_tcLoteRpsLst() } });
+            Assert.True(lote.IndexOf("<QuantidadeRps>") < lote.IndexOf("<ListaRps"));
+
+            Assert.Contains("<idUnidTranspVazia>U1</idUnidTranspVazia>", Serializar(new MDF.InfUnidTranspVazia { IdentificacaoUnidadeCarga = "U1", TipoUnidadeCarga = "1" }));
+            Assert.Contains("<infEntregaParcial>", Serializar(new MDF.InfCTe { InfEntregaParcial = new[] { new MDF.InfCTe_InfEntregaParcial { QtdeTotal = "2" } }.ToList() }));
+            Assert.Contains("<longitude>-49.2</longitude>", Serializar(new MDF.infLocalDescarrega { CEP = "80000000", Longitude = "-49.2" }));
+        }
+
+        private static string Serializar<T>(T obj)
+        {
+            var sw = new StringWriter();
+            new System.Xml.Serialization.XmlSerializer(typeof(T)).Serialize(sw, obj);
+            return sw.ToString();
+        }
+
         private static NFeProc_Root Utils_UnSerializer(string xml)
         {
             var ser = new System.Xml.Serialization.XmlSerializer(typeof(NFeProc_Root));

@@ -187,7 +187,7 @@ namespace FenteDex.Framework.DFe.NFS
     // ENVIO / RESPOSTA CONSULTA LOTE
     // ============================================================
 
-    [XmlRoot("NFSe_ConsultarLoteRpsResposta")]
+    [XmlRoot("ConsultarLoteRpsResposta")]
     [Serializable]
     public class NFSe_ConsultarLoteRpsResposta
     {
@@ -560,12 +560,6 @@ namespace FenteDex.Framework.DFe.NFS
 
         public NFSe_tcCpfCnpj CpfCnpj { get; set; }
 
-        /// <summary>
-        /// XmlSerializer writes elements in declaration order, so moving these properties changes
-        /// the element sequence sent to the service. That holds for every class here.
-        /// </summary>
-        public NFSe_tcLoteRpsLst ListaRps { get; set; }
-
         public string InscricaoMunicipal { get; set; }
 
         /// <summary>
@@ -573,6 +567,12 @@ namespace FenteDex.Framework.DFe.NFS
         /// it equal to the number of RPS in the list.
         /// </summary>
         public string QuantidadeRps { get; set; }
+
+        /// <summary>
+        /// XmlSerializer writes elements in declaration order, so moving these properties changes
+        /// the element sequence sent to the service. That holds for every class here.
+        /// </summary>
+        public NFSe_tcLoteRpsLst ListaRps { get; set; }
     }
 
     public class NFSe_tcLoteRpsLst
