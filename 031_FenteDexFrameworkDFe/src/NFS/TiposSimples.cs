@@ -495,35 +495,35 @@ namespace FenteDex.Framework.DFe.NFS
                 });
                 listaRetorno.Add(new ListaServico
                 {
-                    IdIndex = 0,
+                    IdIndex = 6,
                     IsPai = false,
                     IdServico = "06.01",
                     Servico = "Barbearia, cabeleireiros, manicuros, pedicuros e congêneres."
                 });
                 listaRetorno.Add(new ListaServico
                 {
-                    IdIndex = 0,
+                    IdIndex = 6,
                     IsPai = false,
                     IdServico = "06.02",
                     Servico = "Esteticistas, tratamento de pele, depilação e congêneres."
                 });
                 listaRetorno.Add(new ListaServico
                 {
-                    IdIndex = 0,
+                    IdIndex = 6,
                     IsPai = false,
                     IdServico = "06.03",
                     Servico = "Banhos, duchas, sauna, massagens e congêneres."
                 });
                 listaRetorno.Add(new ListaServico
                 {
-                    IdIndex = 0,
+                    IdIndex = 6,
                     IsPai = false,
                     IdServico = "06.04",
                     Servico = "Ginástica, dança, esportes, natação, artes marciais e demais atividades físicas."
                 });
                 listaRetorno.Add(new ListaServico
                 {
-                    IdIndex = 0,
+                    IdIndex = 6,
                     IsPai = false,
                     IdServico = "06.05",
                     Servico = "Centros de emagrecimento, spa e congêneres."
