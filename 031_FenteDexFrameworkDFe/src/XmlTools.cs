@@ -449,7 +449,7 @@ namespace FenteDex.Framework.DFe
                 default:
                     break;
             }
-            string resourceName = typeof(XmlTools).Namespace + ".Schemas." + format;
+            string resourceName = "FenteDex.Framework.DfeStandard.Schemas." + format;
             return asm.GetManifestResourceNames()
                 .Where(manifestResourceName => Path.GetExtension(manifestResourceName) == ".xsd" && manifestResourceName.StartsWith(resourceName + "."))
                 .Select(manifestResourceName => manifestResourceName.Replace(resourceName, string.Empty)).ToList();
