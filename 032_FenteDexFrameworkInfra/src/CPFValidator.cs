@@ -20,7 +20,7 @@ namespace FenteDex.Framework.Infra
             // alike.
             string cpf = Regex.Replace(value, @"[^0-9]", "");
 
-            if (cpf.Length != 11)
+            if (cpf.Length != 11 || cpf == new string(cpf[0], 11))
                 return false;
 
             tempCpf = cpf.Substring(0, 9);

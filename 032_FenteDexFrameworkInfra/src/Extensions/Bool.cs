@@ -134,7 +134,7 @@ namespace FenteDex.Framework.Infra.Extensions
 
             var cpf = Strings.RemoveIlegalChars(value.Trim());
 
-            if (cpf.Length != 11)
+            if (cpf.Length != 11 || cpf == new string(cpf[0], 11))
                 return false;
 
             var tempCpf = cpf.Substring(0, 9);

@@ -47,7 +47,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Extensions
                 return false;
 
             var cpf = RemoveIlegalChars(value.Trim());
-            if (cpf.Length != 11)
+            if (cpf.Length != 11 || cpf == new string(cpf[0], 11))
                 return false;
 
             var d1 = CheckDigit(cpf.Substring(0, 9), new[] { 10, 9, 8, 7, 6, 5, 4, 3, 2 });
