@@ -56,16 +56,16 @@ namespace FenteDex.Framework.Infra.EscPos
     }
 
     /// <summary>
-    /// Sends GS twice (GS 29), not GS 'B'.
+    /// Sends GS 'B' n.
     /// </summary>
     public byte[] ReverseWBOff()
     {
-      return new byte[] { GS, (byte)29, 0 };
+      return new byte[] { GS, (byte)'B', 0 };
     }
 
     public byte[] ReverseWBOn()
     {
-      return new byte[] { GS, (byte)29, 1 };
+      return new byte[] { GS, (byte)'B', 1 };
     }
 
     public byte[] Rotate90Off()
