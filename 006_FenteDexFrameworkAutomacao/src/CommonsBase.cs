@@ -179,6 +179,21 @@ public class CommonsBase : Base
         // um envio desnecessário.
         var valorCnnNull = PortEthernet == null && PortSerial == null ? true : false;
 
+        // A loss is logged once; IsBroked stops repeat critical logs until the link comes back.
+        void LogLoss()
+        {
+            Utility_Events.SavePathLogs(string.Format(
+                            ConstMsgAutomacaoErro,
+                            TypeAutomation.GetEnumDescription(),
+                            TypeCommunication == enum_Automacao_Comunicacao.Ethernet ? "Endereço IP " + _HostAdress + ":" + _Port.ToString() : "Porta Serial COM" + _Port.ToString()),
+                            "",
+                            enum_ServiceOrApp.Service,
+                            enum_Notification.Critical,
+                            "SendCommandTest");
+
+            IsBroked = true;
+        }
+
         try
         {
             bool flag = false;
@@ -284,18 +299,7 @@ public class CommonsBase : Base
             }
             else if (flag == false && !valorCnnNull && IsBroked == false)
             {
-                // A loss is logged once; IsBroked stops repeat critical logs until the link comes
-                // back.
-                Utility_Events.SavePathLogs(string.Format(
-                                ConstMsgAutomacaoErro,
-                                TypeAutomation.GetEnumDescription(),
-                                TypeCommunication == enum_Automacao_Comunicacao.Ethernet ? "Endereço IP " + _HostAdress + ":" + _Port.ToString() : "Porta Serial COM" + _Port.ToString()),
-                                "",
-                                enum_ServiceOrApp.Service,
-                                enum_Notification.Critical,
-                                "SendCommandTest");
-
-                IsBroked = true;
+                LogLoss();
             }
 
             return flag;
@@ -303,18 +307,7 @@ public class CommonsBase : Base
         catch (Exception)
         {
             if (IsBroked == false && !valorCnnNull)
-            {
-                Utility_Events.SavePathLogs(string.Format(
-                                ConstMsgAutomacaoErro,
-                                TypeAutomation.GetEnumDescription(),
-                                TypeCommunication == enum_Automacao_Comunicacao.Ethernet ? "Endereço IP " + _HostAdress + ":" + _Port.ToString() : "Porta Serial COM" + _Port.ToString()),
-                                "",
-                                enum_ServiceOrApp.Service,
-                                enum_Notification.Critical,
-                                "SendCommandTest");
-
-                IsBroked = true;
-            }
+                LogLoss();
 
             return false;
         }
