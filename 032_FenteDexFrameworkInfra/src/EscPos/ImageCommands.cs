@@ -46,11 +46,11 @@ namespace FenteDex.Framework.Infra.EscPos
             if (((num1 + m) < bitmap.Height))
             {
               Color color = bitmap.GetPixel(k, j * 24 + m);
-              // In low-density mode a pure-red-zero pixel can also pass the threshold test below,
-              // so its bit gets added twice and carries into the neighbouring bit.
+              // In low-density mode a pure-red-zero pixel is marked here and skips the threshold
+              // test below, so its bit is added only once.
               if (!highDensity && color.R == 0)
                 buffer1[m / 8] += (byte)(128 >> m % 8);
-              if ((color.R <= 160 || color.G <= 160 || color.B <= 160))
+              else if ((color.R <= 160 || color.G <= 160 || color.B <= 160))
               {
                 buffer1[m / 8] += (byte)(128 >> m % 8);
               }
