@@ -52,7 +52,7 @@ namespace FenteDex.Framework.Infra.EscPos
                             // A pixel counts as dark when any one channel is at or below 160.
                             if (point.R <= 160 || point.G <= 160 || point.B <= 160)
                             {
-                                bytes[k / 8] += (byte)(128 >> (k % 8));
+                                bytes[(j * 24 + k) * ((image.Width + 7) / 8) + i / 8] += (byte)(128 >> (i % 8));
                             }
                         }
                     }
