@@ -56,7 +56,7 @@ namespace FenteDex.Framework.CommonsBase.Tests
                 Assert.True(cliente >= 0 && estabelecimento > cliente);
                 Assert.Contains("VISA CREDITO\nAPROVADO\n", text.Substring(cliente, estabelecimento - cliente));
                 Assert.Contains("NSU 123456\n", text.Substring(estabelecimento));
-                Assert.Equal(2, text.Split("\u001dVA").Length - 1);
+                Assert.Equal(2, text.Split("\u001dVB").Length - 1);
             }
             finally
             {

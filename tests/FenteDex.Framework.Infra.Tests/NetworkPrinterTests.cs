@@ -57,7 +57,7 @@ namespace FenteDex.Framework.Infra.Tests
                 0x1B, 0x61, 0x02,           // ESC a 2 right
                 (byte)'R', (byte)'$', (byte)' ', (byte)'1', (byte)'2', (byte)',', (byte)'5',
                 (byte)'0', 0x0A,
-                0x1D, 0x56, 0x41, 0x01,     // GS V A 1 feed and partial cut
+                0x1D, 0x56, 0x42, 0x01,     // GS V B 1 feed and partial cut
             };
             Assert.Equal(expected, bytes);
         }

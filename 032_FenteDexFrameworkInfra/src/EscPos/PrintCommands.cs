@@ -16,7 +16,7 @@ namespace FenteDex.Framework.Infra.EscPos
         {
             GS,
             86,
-            65,
+            66,
             (byte) n
         };
 
