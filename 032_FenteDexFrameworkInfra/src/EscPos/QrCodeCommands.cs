@@ -52,7 +52,7 @@ namespace FenteDex.Framework.Infra.EscPos
             {
                 49,
                 69,
-                48
+                (byte)l
             }; // Command SetErroLevel - Erreur Correction Level
 
             builder.Append(this.GetHeader(command.Length));
