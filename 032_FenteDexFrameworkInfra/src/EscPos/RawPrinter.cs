@@ -103,6 +103,7 @@ namespace FenteDex.Framework.Infra.EscPos
                     }
                     EndDocPrinter(_hPrinter);
                 }
+                Marshal.FreeCoTaskMem(ptrUnmanagedBytes);
             }
 
             // Success means only that WritePrinter returned true; any earlier failure also lands
