@@ -233,7 +233,7 @@ namespace FenteDex.Framework.Infra.Extensions
         /// </returns>
         public static bool IsEmail(this string value)
         {
-            return Regex.Match(value, @"^([0-9a-zA-Z]([\+\-_\.][0-9a-zA-Z]+)*)+@(([0-9a-zA-Z][-\w]*[0-9a-zA-Z]*\.)+[a-zA-Z0-9]{2,17})$", RegexOptions.IgnoreCase).Success;
+            return Regex.Match(value, @"^([0-9a-zA-Z]+([\+\-_\.][0-9a-zA-Z]+)*)@(([0-9a-zA-Z][-\w]*\.)+[a-zA-Z0-9]{2,17})$", RegexOptions.IgnoreCase).Success;
         }
         /// <summary>
         /// Rotina para validar uma inscrição estadual de acordo com a UF
@@ -1409,18 +1409,18 @@ namespace FenteDex.Framework.Infra.Extensions
             }
             else
             {
-                // Only the first 9 of the 14 characters are used, and the 9-character result is
-                // compared with a 14-character value, so this comparison never matches.
-                var inscricao = (value.Trim() + "000000000").Substring(0, 9);
-                // The weighed part is the five digits after the first three, with weights 6 down
+                // All 14 characters are used, and the rebuilt 14-character result is compared
+                // with the value.
+                var inscricao = (value.Trim() + "00000000000000").Substring(0, 14);
+                // The weighed part is the first 13 digits, with weights 6 down to 2, then 9 down
                 // to 2.
-                var inscrF = inscricao.Substring(3, 5);
+                var inscrF = inscricao.Substring(0, 13);
                 Cont = 0;
                 Num = 0;
-                for (var i = 1; i <= 5; i++)
+                for (var i = 1; i <= 13; i++)
                 {
                     Num = int.Parse(inscrF.Substring(i - 1, 1));
-                    Num = Num * (7 - i);
+                    Num = Num * (i <= 5 ? 7 - i : 15 - i);
                     Cont = Cont + Num;
                 }
 
@@ -1430,7 +1430,7 @@ namespace FenteDex.Framework.Infra.Extensions
                 if (Num > 9)
                     Num = Num - 10;
                 codDigito = System.Convert.ToString(Num).Substring(System.Convert.ToString(Num).Length - 1);
-                inscrF = inscricao.Substring(0, 8) + codDigito;
+                inscrF = inscricao.Substring(0, 13) + codDigito;
                 return inscrF == value;
             }
         }

@@ -68,7 +68,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Extensions
 
         public static bool IsEmail(this string value)
         {
-            return Regex.IsMatch(value, @"^([0-9a-zA-Z]([\+\-_\.][0-9a-zA-Z]+)*)+@(([0-9a-zA-Z][-\w]*[0-9a-zA-Z]*\.)+[a-zA-Z0-9]{2,17})$", RegexOptions.IgnoreCase);
+            return Regex.IsMatch(value, @"^([0-9a-zA-Z]+([\+\-_\.][0-9a-zA-Z]+)*)@(([0-9a-zA-Z][-\w]*\.)+[a-zA-Z0-9]{2,17})$", RegexOptions.IgnoreCase);
         }
 
         /// <summary>
