@@ -48,14 +48,12 @@ namespace FenteDex.Framework.Infra.Extensions
     }
 
     /// <summary>
-    /// The image is created from a stream that is disposed on return.
+    /// The image is created from a stream that stays open for the image's lifetime.
     /// </summary>
     public static Image ToImage(this byte[] byteArrayIn)
     {
-      using (MemoryStream ms = new MemoryStream(byteArrayIn))
-      {
-        return Image.FromStream(ms);
-      }
+      MemoryStream ms = new MemoryStream(byteArrayIn);
+      return Image.FromStream(ms);
     }
   }
 }
