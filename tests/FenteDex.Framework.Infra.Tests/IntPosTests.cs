@@ -92,6 +92,31 @@ namespace FenteDex.Framework.Infra.Tests
         }
 
         [Fact]
+        public void Amounts_AreReadAlike_UnderADotCulture()
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            var intPos = new IntPos(_dir);
+            File.WriteAllLines(intPos.FileRx_001, new[] { "000-000 = CRT", "003-000 = 12,50", "050-000 = 1.25", "999-999 = 0" });
+
+            intPos.Read(enum_intpos_path.Resp);
+
+            Assert.Equal(12.50m, intPos.ObjIntPos._003_ValorTotal);
+            Assert.Equal(1.25m, intPos.ObjIntPos._050_ValorTaxa);
+        }
+
+        [Fact]
+        public void EmptyAmount_ReadsAsNull()
+        {
+            var intPos = new IntPos(_dir);
+            File.WriteAllLines(intPos.FileRx_001, new[] { "000-000 = CRT", "003-000 = 1250", "050-000 = ", "999-999 = 0" });
+
+            intPos.Read(enum_intpos_path.Resp);
+
+            Assert.Equal(12.50m, intPos.ObjIntPos._003_ValorTotal);
+            Assert.Null(intPos.ObjIntPos._050_ValorTaxa);
+        }
+
+        [Fact]
         public void MissingResponse_ReadsAsNull()
         {
             var intPos = new IntPos(_dir);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -178,7 +179,7 @@ namespace FenteDex.DigitalWalletClient.Communication
                                 }
                                 else if (prop.PropertyType == typeof(decimal?))
                                 {
-                                    prop.SetValue(INTPOS, Read_Convert<decimal>(value));
+                                    prop.SetValue(INTPOS, string.IsNullOrEmpty(value) ? null : (object)Read_Convert<decimal>(value));
                                 }
                                 else if (prop.PropertyType == typeof(double?))
                                 {
@@ -296,15 +297,15 @@ namespace FenteDex.DigitalWalletClient.Communication
 
         /// <summary>
         /// A whole number with no separator is taken to hold two implied decimal places. "12345"
-        /// becomes "123,45", and a '.' is swapped for ','. Parsing runs in the current culture, so
-        /// a culture without ',' as its decimal separator reads the value wrongly.
+        /// becomes "123,45". Either ',' or '.' is read as the decimal separator, whatever the
+        /// current culture.
         /// </summary>
         private T Read_Convert<T>(string value)
         {
             if ((value.Length > 1) && (!value.Contains(",")) && (!value.Contains(".")) && (new[] { typeof(decimal), typeof(double) }.Contains(typeof(T))))
                 value = value.Insert(value.Length - 2, ",");
 
-            return (T)Convert.ChangeType(value.Replace(".", ","), typeof(T));
+            return (T)Convert.ChangeType(value.Replace(",", "."), typeof(T), CultureInfo.InvariantCulture);
         }
 
         private void Read_AddGenericType<T>(ref object objeto, PropertyInfo property, object value)
@@ -406,10 +407,10 @@ namespace FenteDex.DigitalWalletClient.Communication
                         }
                         else if (prop.IsNullableProperty())
                         {
-                            if (prop.PropertyType == typeof(bool))
+                            if (prop.PropertyType == typeof(bool?))
                             {
-                                // A nullable property's type is never exactly bool, so nullable
-                                // booleans fall through to the ToString branch below.
+                                // Nullable booleans go out as "1" or "0", which ReadFile reads
+                                // back as numeric booleans.
                                 sbrFile.AppendLine(string.Format("{0} = {1}", description.Description, bool.Parse(prop.GetValue(ObjIntPos).ToString()) ? "1" : "0"));
                             }
                             else
