@@ -61,8 +61,9 @@ namespace FenteDex.Framework.Infra.Helpers
             //suspend this thread until call is complete.
             if (!asyncResult.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)))
             {
-                // On timeout this returns an empty string without aborting the request, so callers
+                // On timeout this aborts the request and returns an empty string, so callers
                 // cannot tell a timeout from an empty reply.
+                webRequest.Abort();
                 return string.Empty;
             }
 
@@ -121,6 +122,7 @@ namespace FenteDex.Framework.Infra.Helpers
             //suspend this thread until call is complete.
             if (!asyncResult.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(60)))
             {
+                webRequest.Abort();
                 return string.Empty;
             }
 
