@@ -25,6 +25,8 @@ public class WindowsFirewallHelper
         firewallRule.Direction = NET_FW_RULE_DIRECTION_.NET_FW_RULE_DIR_IN;
         firewallRule.Enabled = true;
         firewallRule.InterfaceTypes = "All";
+        firewallRule.Protocol = (int)NET_FW_IP_PROTOCOL_.NET_FW_IP_PROTOCOL_TCP;
+        firewallRule.LocalPorts = port.ToString();
         // RemoveRule finds the rule by this exact name, so both texts must stay identical
         // including the trailing period.
         firewallRule.Name = $"Abre a porta: {port}, utilizada pelo SelfHosting.";

@@ -31,6 +31,12 @@ namespace NetFwTypeLib
 		NET_FW_ACTION_MAX
 	}
 
+	[TypeIdentifier("58fbcf7c-e7a9-467c-80b3-fc65e8fcca08", "NetFwTypeLib.NET_FW_IP_PROTOCOL_")]
+	public enum NET_FW_IP_PROTOCOL_
+	{
+		NET_FW_IP_PROTOCOL_TCP = 6
+	}
+
 	[ComImport]
 	[Guid("AF230D27-BABA-4E42-ACED-F524F22CFCE2")]
 	[TypeIdentifier]
@@ -49,10 +55,20 @@ namespace NetFwTypeLib
 		/// </summary>
 		[MethodImpl(MethodImplOptions.InternalCall)]
 		[SpecialName]
-		void _VtblGap1_16();
+		void _VtblGap1_4();
+
+		[DispId(5)]
+		int Protocol { [DispId(5)] get; [DispId(5)] [param: In] set; }
+
+		[DispId(6)]
+		string LocalPorts { [return: MarshalAs(UnmanagedType.BStr)] [DispId(6)] get; [DispId(6)] [param: In, MarshalAs(UnmanagedType.BStr)] set; }
+
+		[MethodImpl(MethodImplOptions.InternalCall)]
+		[SpecialName]
+		void _VtblGap4_8();
 
 		/// <summary>
-		/// Dispatch id 11 follows the gap, so ids 3 to 10 belong to the skipped members.
+		/// Dispatch id 11 follows the gap, so ids 7 to 10 belong to the skipped members.
 		/// </summary>
 		[DispId(11)]
 		NET_FW_RULE_DIRECTION_ Direction { [DispId(11)] get; [DispId(11)] [param: In] set; }
