@@ -192,6 +192,8 @@ namespace FenteDex.Framework.Infra.ServicesInfo
                         {
                             if (bool.Parse(row["S043_IsDesativado"].ToString()) && !_IsApp)
                             {
+                                Common.ParaServico(AppData.Name);
+
                                 throw new InvalidProgramException("Este aplicativo foi desativado para esta estação.");
                             }
                             else s043Id = row["S043_Id"];

@@ -127,7 +127,10 @@ namespace FenteDex.Framework.ServicesInfo
                             // Reaching this throw after the guard above means this station is
                             // present but disabled.
                             if (Boolean.Parse(lastCommunication["S043_IsDesativado"].ToString()))
+                            {
+                                Common.ParaServico(AppData.Name);
                                 throw new InvalidProgramException("Este aplicativo foi desativado para esta estação.");
+                            }
 
                             s043Id = lastCommunication["S043_Id"];
                         }
