@@ -109,8 +109,9 @@ namespace FenteDex.Framework.InfraStandard.Commons.Sms.Base
         /// <returns></returns>
         internal string Send(DateTime start, DateTime end)
         {
-            // Both dates are formatted with the current culture's default DateTime format.
-            var urlParameters = $@"startDate={start}&endDate={end}";
+            // Both dates are formatted with DATE_FORMAT in the invariant culture and URL-encoded.
+            var urlParameters = "startDate=" + Uri.EscapeDataString(start.ToString(DATE_FORMAT, CultureInfo.InvariantCulture))
+                + "&endDate=" + Uri.EscapeDataString(end.ToString(DATE_FORMAT, CultureInfo.InvariantCulture));
 
             var credentials = Account + ":" + Password;
             var encodedCredentials = Convert.ToBase64String(new UTF8Encoding().GetBytes(credentials));
@@ -120,7 +121,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Sms.Base
 
             var req = (HttpWebRequest)WebRequest.Create(Host);
             req.Method = Method;
-            req.ContentType = ContentType;
+            req.ContentType = "application/x-www-form-urlencoded";
             req.Accept = ContentTypeApp;
             req.Headers.Set("Authorization", "Basic " + encodedCredentials);
             req.ContentLength = messageBytes.Length;
