@@ -39,7 +39,7 @@ namespace FenteDex.Framework.Infra.UpdateService
             CurrentBuild = currentbuild;
 
             foreach (string[] strings in from cnn in tsconnectionstring.Split(';')
-                                         select cnn.Split(char.Parse("="))
+                                         select cnn.Split(new[] { char.Parse("=") }, 2)
                                          into cnnFieds
                                          select cnnFieds)
             {
