@@ -122,7 +122,10 @@ namespace FenteDex.Framework.InfraStandard.Commons.Cryptography
                 {
                     var cryptoStream = new CryptoStream(stram, desCrypto.CreateDecryptor(_Key, _IV), CryptoStreamMode.Read);
                     byte[] aux = new byte[buffer.Length];
-                    var BytesRead = cryptoStream.Read(aux, 0, aux.Length);
+                    var BytesRead = 0;
+                    int read;
+                    while ((read = cryptoStream.Read(aux, BytesRead, aux.Length - BytesRead)) > 0)
+                        BytesRead += read;
                     FinalString = Encoding.UTF8.GetString(aux, 0, BytesRead);
                 }
             }
