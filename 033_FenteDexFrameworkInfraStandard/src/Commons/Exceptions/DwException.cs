@@ -32,6 +32,7 @@ namespace FenteDex.Framework.InfraStandard.Commons.Exceptions
         public DwException(string message)
             : base(message)
         {
+            messageIntern = message;
         }
         public DwException(WebException ex, string szCaption, string szMessageIntern, enum_DW_Status eStatus = enum_DW_Status.Nenhum)
             : base()
