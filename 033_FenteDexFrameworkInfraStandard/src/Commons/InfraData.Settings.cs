@@ -31,7 +31,7 @@ namespace FenteDex.Framework.InfraStandard.Commons
             {
                 // Properties starting with "Config_Dfe_Sat_Ctrl_" are excluded as control or state
                 // values rather than user input.
-                return this.IsValidateAll(Service_Boleto, this.GetType().GetProperties().Where(a => a.Name.StartsWith("Config_Dfe_Sat_") && !a.Name.StartsWith("Config_Dfe_Sat_Ctrl_")));
+                return this.IsValidateAll(Service_DFe, this.GetType().GetProperties().Where(a => a.Name.StartsWith("Config_Dfe_Sat_") && !a.Name.StartsWith("Config_Dfe_Sat_Ctrl_")));
             }
         }
 
