@@ -56,6 +56,23 @@ namespace FenteDex.Framework.InfraStandard.Tests
             Assert.Equal("T1", logs[1].sThread);
         }
 
+        /// <summary>
+        /// The NFS-e request is stored after its namespaces are stripped; the Id of a parent
+        /// element must stay.
+        /// </summary>
+        [Fact]
+        public void RemoveAllNamespaces_keeps_attributes_of_parent_elements()
+        {
+            var xml = "<GerarNfseEnvio xmlns=\"http://www.abrasf.org.br/nfse.xsd\"><Rps>"
+                + "<InfDeclaracaoPrestacaoServico Id=\"R42\"><Competencia>2024-03-10</Competencia></InfDeclaracaoPrestacaoServico>"
+                + "</Rps></GerarNfseEnvio>";
+
+            var result = XmlHandler.RemoveAllNamespaces(xml);
+
+            Assert.Contains("<InfDeclaracaoPrestacaoServico Id=\"R42\">", result);
+            Assert.DoesNotContain("xmlns", result);
+        }
+
         [Fact]
         public void GetDatesFolders_lists_each_day_across_a_month_end()
         {

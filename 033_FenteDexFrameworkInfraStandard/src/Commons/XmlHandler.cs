@@ -115,7 +115,7 @@ namespace FenteDex.Framework.InfraStandard.Commons
                 return xElement;
             }
 
-            return new XElement(xmlDocument.Name.LocalName, xmlDocument.Elements().Select(el => RemoveAllNamespaces(el)));
+            return new XElement(xmlDocument.Name.LocalName, xmlDocument.Attributes().Where(a => !a.IsNamespaceDeclaration), xmlDocument.Elements().Select(el => RemoveAllNamespaces(el)));
         }
 
         #region >>> PAF
