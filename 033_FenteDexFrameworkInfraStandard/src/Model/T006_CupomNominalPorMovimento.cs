@@ -7,13 +7,13 @@ namespace FenteDex.Framework.InfraStandard.Model
     public partial class T006_CupomNominalPorMovimento
     {
         /// <summary>
-        /// Both collections start empty; Movimentacoes_em_Cheques is not set here and stays null
-        /// until loaded or assigned.
+        /// All three collections start empty.
         /// </summary>
         public T006_CupomNominalPorMovimento()
         {
             this.Contas_a_Receber = new HashSet<Contas_a_Receber>();
             this.Movimentacoes_em_Cartoes_de_Credito = new HashSet<Movimentacoes_em_Cartoes_de_Credito>();
+            this.Movimentacoes_em_Cheques = new HashSet<Movimentacoes_em_Cheques>();
         }
     
         public int T006_ID { get; set; }
