@@ -74,12 +74,14 @@ namespace FenteDex.Framework.Infra
                             // a matching row ends the loop.
                             if (!isDisabledResult.Read())
                                 continue;
+                            var isDisabled = Boolean.Parse(isDisabledResult["S043_IsDesativado"].ToString());
+                            isDisabledResult.Close();
 
                             sql = "UPDATE S043_Servicos SET S043_Versao = {0}, S043_UltimaComunicacao = GETDATE() WHERE S043_Servico = {1} AND S043_Estacao = {2}";
                             GetCommand(dbCnn, sql, AppData.Version, AppData.Name, Environment.MachineName).ExecuteNonQuery();
                             // The version and last contact time are written before the flag is
                             // returned, so a disabled service still updates its row.
-                            return Boolean.Parse(isDisabledResult["S043_IsDesativado"].ToString());
+                            return isDisabled;
                         }
                     }
                     catch (Exception ex)
@@ -130,13 +132,16 @@ namespace FenteDex.Framework.Infra
                 serviceId = (int) isDisabledResult["S043_Id"];
                 // The flag is parsed from its text form, so a NULL in this column throws a
                 // FormatException.
-                if(Boolean.Parse(isDisabledResult["S043_IsDesativado"].ToString()))
+                var isDisabled = Boolean.Parse(isDisabledResult["S043_IsDesativado"].ToString());
+                isDisabledResult.Close();
+                if(isDisabled)
                     throw new InvalidProgramException("Este aplicativo foi desativado para esta estação.");
 
                 GetCommand(dbCnn, "UPDATE S043_Servicos SET S043_Versao = {0}, S043_UltimaComunicacao = GETDATE() WHERE S043_Id = {1}", AppData.Version, serviceId).ExecuteNonQuery();
             }
             else
             {
+                isDisabledResult.Close();
                 GetCommand(dbCnn, "INSERT INTO S043_Servicos (S043_Servico,S043_Estacao,S043_Versao,S043_UltimaComunicacao, S043_IsDesativado) VALUES ({0},{1},{2},GETDATE(),0)", AppData.Name, Environment.MachineName, AppData.Version).ExecuteNonQuery();
                 // @@IDENTITY reads the last identity made on this connection in any scope, so a
                 // trigger that inserts elsewhere would change the id returned here.
@@ -183,7 +188,10 @@ namespace FenteDex.Framework.Infra
         private void VerifyServiceAssemblies(SqlConnection dbcnn, int service_id, AssemblyData assembly)
         {
             var sql = "SELECT S044_Id FROM S044_Servicos_Assemblies WHERE  S043_Id = {0} AND S044_Id = {1}";
-            if (GetCommand(dbcnn, sql, service_id, assembly.Id).ExecuteReader().Read())
+            bool exists;
+            using (var reader = GetCommand(dbcnn, sql, service_id, assembly.Id).ExecuteReader())
+                exists = reader.Read();
+            if (exists)
             {
                 // An existing assembly row gets the application version, not the version of that
                 // assembly.
