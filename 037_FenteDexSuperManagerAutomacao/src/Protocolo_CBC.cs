@@ -346,11 +346,11 @@ namespace FenteDex.SuperManager.Automacao
         /// <param name="resposta">Resposta da automação</param>
         public void TrataRetorno(string resposta, string RxRetorno)
         {
-            // Only 4-character replies are checked for errors: the code at index 2 is a "?" and a
+            // Only 4-character replies are checked for errors: the code at index 1 is a "?" and a
             // letter, e.g. "(?b)" gives "?b". Longer or shorter replies pass without a check.
             if (resposta.Length == 4)
             {
-                string erro = resposta.Substring(2, 2);
+                string erro = resposta.Substring(1, 2);
                 if (erro.StartsWith("?"))
                 {
                     switch (erro)
