@@ -607,7 +607,7 @@ public class Protocolo_CBC : IProtocolo
         if (resposta.IndexOf("(") != resposta.LastIndexOf("("))
             resposta = resposta.Substring(0, resposta.IndexOf(")") + 1);
         else if (resposta.IndexOf(")") != resposta.LastIndexOf(")"))
-            resposta = resposta.Substring(0, resposta.IndexOf("(") + 1);
+            resposta = resposta.Substring(0, resposta.IndexOf(")") + 1);
 
         if (resposta.IndexOf("(0)") >= 0)
             return string.Empty;

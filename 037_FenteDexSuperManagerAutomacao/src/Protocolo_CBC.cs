@@ -494,7 +494,7 @@ namespace FenteDex.SuperManager.Automacao
             }
             else if (resposta.IndexOf(")").Equals(resposta.LastIndexOf(")")) == false)
             {
-                resposta = resposta.Substring(0, resposta.IndexOf("(") + 1);
+                resposta = resposta.Substring(0, resposta.IndexOf(")") + 1);
             }
 
             if (resposta.IndexOf("(0)") >= 0)

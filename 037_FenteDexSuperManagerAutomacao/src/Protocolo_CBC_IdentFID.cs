@@ -235,7 +235,7 @@ namespace FenteDex.SuperManager.Automacao
             // error.
             if (resposta.Length.Equals(4) || resposta.Length.Equals(5))
             {   // possível retorno de erro
-                string aux = resposta.Substring(2, 2);
+                string aux = resposta.Substring(1, 2);
                 if (aux.StartsWith("?"))
                 {
                     switch (aux)
@@ -371,7 +371,7 @@ namespace FenteDex.SuperManager.Automacao
 
             #region Validando CheckSum
             //retira os parenteses ( )
-            if (!(Strings.GetCheckSum(resposta.Substring(1, resposta.Length - 4)) == resposta.Substring(retornoCmd.IndexOf("KK"), 2)))
+            if (retornoCmd.IndexOf("KK") >= 0 && !(Strings.GetCheckSum(resposta.Substring(1, resposta.Length - 4)) == resposta.Substring(retornoCmd.IndexOf("KK"), 2)))
             {
                 throw new ExcecaoAutomacao(string.Format("Resposta da automação com checksum inválido:\n{0}", resposta));
             }
@@ -388,7 +388,7 @@ namespace FenteDex.SuperManager.Automacao
             if (resposta.IndexOf("(") != resposta.LastIndexOf("("))
             { resposta = resposta.Substring(0, resposta.IndexOf(")") + 1); }
             else if (resposta.IndexOf(")") != resposta.LastIndexOf(")"))
-            { resposta = resposta.Substring(0, resposta.IndexOf("(") + 1); }
+            { resposta = resposta.Substring(0, resposta.IndexOf(")") + 1); }
 
             if (resposta.IndexOf("(0)") >= 0) //Qualquer resposta 0 (Não identificado)
             { return string.Empty; }

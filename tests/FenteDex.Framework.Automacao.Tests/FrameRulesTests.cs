@@ -35,6 +35,12 @@ public class FrameRulesTests
             Assert.Throws<ExcecaoAutomacao>(() => _cbc.ValidaRetorno(reply, template));
     }
 
+    [Fact]
+    public void A_pump_state_reply_with_a_stray_closing_parenthesis_keeps_its_nozzles()
+    {
+        Assert.Equal("'04','05',", _cbc.RetornaBicosEmAbastecimento("(0412345605654321))"));
+    }
+
     [Theory]
     [InlineData("(?t)", "Erro de timeout da bomba!")]
     [InlineData("(?b)", "Número de bico inexistente!")]
