@@ -201,14 +201,14 @@ namespace FenteDex.Framework.Infra
 
             if (SettingNode != null)
             {
-                SettingNode.InnerText = propVal.SerializedValue.ToString();
+                SettingNode.InnerText = Convert.ToString(propVal.SerializedValue);
             }
             else
             {
                 if (IsRoaming(propVal.Property))
                 {
                     SettingNode = SettingsXML.CreateElement(propVal.Name);
-                    SettingNode.InnerText = propVal.SerializedValue.ToString();
+                    SettingNode.InnerText = Convert.ToString(propVal.SerializedValue);
 
                     SettingsXML.SelectSingleNode(SETTINGSROOT).AppendChild(SettingNode);
                 }
@@ -231,7 +231,7 @@ namespace FenteDex.Framework.Infra
                     }
 
                     SettingNode = SettingsXML.CreateElement(propVal.Name);
-                    SettingNode.InnerText = propVal.SerializedValue.ToString();
+                    SettingNode.InnerText = Convert.ToString(propVal.SerializedValue);
                     MachineNode.AppendChild(SettingNode);
                 }
             }

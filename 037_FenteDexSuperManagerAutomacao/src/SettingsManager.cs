@@ -199,14 +199,14 @@ namespace FenteDex.SuperManager.Automacao
 
             if (SettingNode != null)
             {
-                SettingNode.InnerText = propVal.SerializedValue.ToString();
+                SettingNode.InnerText = Convert.ToString(propVal.SerializedValue);
             }
             else
             {
                 if (IsRoaming(propVal.Property))
                 {
                     SettingNode = SettingsXML.CreateElement(propVal.Name);
-                    SettingNode.InnerText = propVal.SerializedValue.ToString();
+                    SettingNode.InnerText = Convert.ToString(propVal.SerializedValue);
 
                     SettingsXML.SelectSingleNode(SETTINGSROOT).AppendChild(SettingNode);
                 }
@@ -229,7 +229,7 @@ namespace FenteDex.SuperManager.Automacao
                     }
 
                     SettingNode = SettingsXML.CreateElement(propVal.Name);
-                    SettingNode.InnerText = propVal.SerializedValue.ToString();
+                    SettingNode.InnerText = Convert.ToString(propVal.SerializedValue);
                     MachineNode.AppendChild(SettingNode);
                 }
             }
