@@ -111,9 +111,9 @@ public static class Strings
         int lBCDH = Value1 / 16;
         int lBCDL = Value1 % 16;
 
-        Value2 = int.Parse(string.Format("{0}{1}", lBCDH, lBCDL));
-        // The value is split into nibbles and the digits are then parsed again as hex by
-        // ToStringByte.
+        Value2 = Value1;
+        // Each decimal digit becomes one BCD nibble: ToStringByte reads the digits as hex, so 37
+        // gives the byte 0x37.
         return ToStringByte(Value2.ToString(), bytes);
     }
 

@@ -146,11 +146,10 @@ namespace FenteDex.SuperManager.Automacao
             Value = Value.Replace(".", string.Empty).Replace(",", string.Empty);
             int valor1 = System.Convert.ToInt32(Value);
             int valor2;
-            // Splits the decimal value into base-16 digits, e.g. "37" gives 2 and 5, then "25".
-            // This is correct only for values up to 255.
+            // Each decimal digit becomes one BCD nibble, e.g. "37" is written as the byte 0x37.
             int Hi_Nibble = valor1 / 16;
             int Lo_Nibble = valor1 % 16;
-            valor2 = int.Parse(string.Format("{0}{1}", Hi_Nibble, Lo_Nibble));
+            valor2 = valor1;
             return ToStringByte(valor2.ToString(), bytes);
 
 
