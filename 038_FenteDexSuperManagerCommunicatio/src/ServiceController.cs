@@ -224,6 +224,11 @@ namespace FenteDex.SuperManager.Communication
                             LogGeral.WriteEntry(string.Format("{0} - {1}", nameof(GetEncerrante), ex.FullMessage()), System.Diagnostics.EventLogEntryType.Error);
                         }
                     }
+                    else
+                    {
+                        setting.MsgRetorno = "Bomba a ser configurada não encontrada.";
+                        dbModel.SaveChanges();
+                    }
                 }
             }
         }
@@ -321,6 +326,8 @@ namespace FenteDex.SuperManager.Communication
                             {
                                 // This exception goes to the outer catch and ends the whole batch,
                                 // so the rows after it wait for a later call.
+                                setting.MsgRetorno = "Bomba a ser configurada não encontrada.";
+                                dbModel.SaveChanges();
                                 throw new ExcecaoAutomacao("Bomba a ser configurada não encontrada.");
                             }
 
