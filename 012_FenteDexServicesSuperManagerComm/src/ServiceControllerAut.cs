@@ -916,6 +916,14 @@ namespace FenteDex.Services.SuperManager.Communication
 
                         Utility_Events.SavePathLogs(strErr.ToString(), automacao?.NameThread, enum_ServiceOrApp.Service, enum_Notification.WARN);
 
+                        // The tank sales added for this fueling are undone, so ReadFueling's next
+                        // SaveChanges does not store them for a fueling that was not stored.
+                        foreach (var tanqueAlterado in dbModel.ChangeTracker.Entries<Tanques>().Where(e => e.State == EntityState.Modified).ToList())
+                        {
+                            tanqueAlterado.CurrentValues.SetValues(tanqueAlterado.OriginalValues);
+                            tanqueAlterado.State = EntityState.Unchanged;
+                        }
+
                         if (dbModel.Entry(ObjectData).State == EntityState.Added)
                             dbModel.Movimentacoes_em_Vendas_Automacao.Remove(ObjectData);
                     }
@@ -1063,7 +1071,7 @@ namespace FenteDex.Services.SuperManager.Communication
         {
             foreach (ObjAutomation objAutomation in AutomacaoCtrl)
             {
-                if (AutomacaoCtrl.Any(a => EnumsAutomation.AutomacoesIdentifid.Contains((int)a.Controlador.Protocolo.ModeloAutomacao)))
+                if (EnumsAutomation.AutomacoesIdentifid.Contains((int)objAutomation.Controlador.Protocolo.ModeloAutomacao))
                 {
                     //Faz o controle de limpeza ou busca de cartões na memória, para eliminar ocupação de memória por cartões já utilizados
                     foreach (C004_CartoesIdentFID card in GetCardsIdentifid(dbModel, objAutomation.Tabela))
@@ -1140,7 +1148,11 @@ namespace FenteDex.Services.SuperManager.Communication
             foreach (R028_C027xC004 cardMemory in card.R028_C027xC004)
                 try
                 {
-                    automacao.IdentFID_RemoveCard(cardMemory.R028_PosicaoMemoria, cardMemory.C004_ID);
+                    Automacao_Svc controlador = AutomacaoCtrl.FirstOrDefault(a => a.Tabela.C027_ID == cardMemory.C027_ID)?.Controlador;
+                    if (controlador == null)
+                        continue;
+
+                    controlador.IdentFID_RemoveCard(cardMemory.R028_PosicaoMemoria, cardMemory.C004_ID);
 
                     string strRemove = $"DELETE FROM [R028_C027xC004] WHERE (C027_ID = '{cardMemory.C027_ID}') AND (C004_ID = '{cardMemory.C004_ID}')";
                     dbModel.ExecuteSqlCommand(strRemove);

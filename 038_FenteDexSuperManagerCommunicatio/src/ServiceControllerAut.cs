@@ -611,6 +611,7 @@ namespace FenteDex.SuperManager.Communication
             if (error.Length > 0)
             {
                 message.Append(string.Format("\nErros: {0}", error.ToString()));
+                RevertTankChanges(dbModel);
 
                 // ERRO EM CADASTRO! REMOVE
                 if (dbModel.Entry(ObjectData).State == EntityState.Added)
@@ -834,6 +835,23 @@ namespace FenteDex.SuperManager.Communication
             }
 
             return strRetorno.ToString();
+        }
+
+        /// <summary>
+        /// Desfaz alterações pendentes nos tanques do contexto.
+        /// </summary>
+        /// <param name="dbModel"></param>
+        private void RevertTankChanges(Model dbModel)
+        {
+            foreach (var tanque in dbModel.Tanques.Local.ToList())
+            {
+                var entry = dbModel.Entry(tanque);
+                if (entry.State == EntityState.Modified)
+                {
+                    entry.CurrentValues.SetValues(entry.OriginalValues);
+                    entry.State = EntityState.Unchanged;
+                }
+            }
         }
 
         #region FORMULAR
@@ -1486,6 +1504,7 @@ namespace FenteDex.SuperManager.Communication
                         }
 
                         automacao.LogInfo.WriteEntry(strMsg.ToString(), EventLogEntryType.Error);
+                        RevertTankChanges(dbModel);
                         // A failed save detaches the record, so that later SaveChanges calls on
                         // this context do not retry it.
                         if (dbModel.Entry(ObjectData).State == EntityState.Added)
@@ -1504,6 +1523,7 @@ namespace FenteDex.SuperManager.Communication
                         }
 
                         automacao.LogInfo.WriteEntry(strMsg.ToString(), EventLogEntryType.Error);
+                        RevertTankChanges(dbModel);
                         if (dbModel.Entry(ObjectData).State == EntityState.Added)
                         {
                             dbModel.Movimentações_em_Vendas___Automação.Remove(ObjectData);
@@ -1537,6 +1557,7 @@ namespace FenteDex.SuperManager.Communication
                     dbModel.Movimentações_em_Vendas___Automação.Remove(ObjectData);
                 }
 
+                RevertTankChanges(dbModel);
                 automacao?.LogInfo.WriteEntry(strMsg.ToString(), EventLogEntryType.Error);
             }
         }
@@ -1673,9 +1694,9 @@ namespace FenteDex.SuperManager.Communication
                     {
                         // BLOQUEANDO A SINCRONIZAÇÃO DE CARTÕES APÓS O DIA CORRENTE.
                         DateTime dtLast = Properties.Settings.Default.DateSynchronizationLast;
-                        // Scheduling runs only when the stored last-sync date is at least one
-                        // whole day after now. Otherwise limits are checked.
-                        if (dtLast.Subtract(DateTime.Now).Days > 0)
+                        // Scheduling runs only when the stored last-sync date falls on a day
+                        // before today. Otherwise limits are checked.
+                        if (DateTime.Now.Date.Subtract(dtLast.Date).Days > 0)
                         {
                             // CASO GRAVE OS CARTOES 1x AO DIA, SE PASSAR DO DIA CORRENTE COMPARACAO VAI gravar novamente."
                             if (dbModel.Configurações_do_PDV___Automação.Count(c => c.Comando == "SYNCH" &&
@@ -1722,8 +1743,8 @@ namespace FenteDex.SuperManager.Communication
         {
             foreach (var aut in AutomacaoCtrl)
             {
-                // VALIDAÇÃO SE EXISTE PELO MENOS UMA AUTOMAÇÃO IDENTFID.
-                if (AutomacaoCtrl.Any(a => EnumsAutomation.AutomacoesIdentifid.Contains(a.Controlador.Protocolo.ModeloAutomacao)))
+                // VALIDAÇÃO SE A AUTOMAÇÃO É IDENTFID.
+                if (EnumsAutomation.AutomacoesIdentifid.Contains(aut.Controlador.Protocolo.ModeloAutomacao))
                 {
                     // QUANTIDADE DE CARTOES QUE PODE ABASTECER E QUE NÃO PODE ABASTECER
                     foreach (var card in GetCardsIdentifid(dbModel, aut.Tabela))
@@ -1844,7 +1865,9 @@ namespace FenteDex.SuperManager.Communication
                 {
                     // The link row is deleted only after the controller confirms removal, so a
                     // failed removal keeps the link for another try.
-                    automacao.IdentFID_RemoveCard(c.R028_PosicaoMemoria, c.C004_ID);
+                    var ctrl = AutomacaoCtrl.FirstOrDefault(a => a.Tabela.C027_ID == c.C027_ID)?.Controlador;
+                    if (ctrl == null) continue;
+                    ctrl.IdentFID_RemoveCard(c.R028_PosicaoMemoria, c.C004_ID);
                     string _sDelete = "DELETE FROM [R028_C027xC004] WHERE (C027_ID = @p0) AND (C004_ID = @p1)";
                     dbModel.Database.ExecuteSqlCommand(_sDelete, c.C027_ID, c.C004_ID);
                 }

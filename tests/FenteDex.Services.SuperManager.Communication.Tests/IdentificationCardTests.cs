@@ -9,6 +9,12 @@ public sealed class CardStation : Station
     public CardStation() : base(1) { }
 }
 
+/// <summary>The card station with a second concentrator that reads identification cards.</summary>
+public sealed class TwoCardReadersStation : Station
+{
+    public TwoCardReadersStation() : base(1, true) { }
+}
+
 /// <summary>
 /// Attendant identification: the cards of the attendants go into the concentrator's memory, and
 /// each fueling comes with the card read at the nozzle.
@@ -50,5 +56,34 @@ public class IdentificationCardTests : IClassFixture<CardStation>
         var unknown = _station.WaitFor(c => c.Movimentacoes_em_Vendas_Automacao.AsNoTracking().FirstOrDefault(m => m.Bomba == "002"), s => s != null);
         Assert.Null(unknown.IDFuncionario);
         Assert.Equal("00000000000000B2", unknown.IDIdentFID);
+    }
+}
+
+public class TwoCardReadersTests : IClassFixture<TwoCardReadersStation>
+{
+    private const string AttendantCard = "00000000000000C3";
+    private readonly TwoCardReadersStation _station;
+
+    public TwoCardReadersTests(TwoCardReadersStation station)
+    {
+        _station = station;
+    }
+
+    [Fact]
+    public void A_card_that_reaches_its_limit_of_open_fuelings_is_taken_out_of_every_concentrator()
+    {
+        _station.Sql($"INSERT INTO [C004_CartoesIdentFID] (C004_ID, C004_Desativado, C004_Nivel, C004_Permissao, C004_QtdeDeAbastecimentosEmAberto) VALUES ('{AttendantCard}', 0, '0', '0', 1)");
+        _station.Sql($"INSERT INTO [Funcionários] ([Código], Nome, IDIdentFID, IsSistema, Synch_ID) VALUES ('000008', 'PAULO', '{AttendantCard}', 0, '{Guid.NewGuid()}')");
+        _station.WaitFor(c => c.R028_C027xC004.AsNoTracking().Count(r => r.C004_ID == AttendantCard), links => links == 2);
+        Assert.Equal(new[] { AttendantCard }, _station.Concentrator.Cards());
+        Assert.Equal(new[] { AttendantCard }, _station.Second.Cards());
+
+        Assert.True(_station.Concentrator.StartFueling("04", AttendantCard));
+        _station.Concentrator.Pump("04", 1000);
+        _station.Concentrator.FinishFueling("04");
+
+        _station.WaitFor(c => c.R028_C027xC004.AsNoTracking().Count(r => r.C004_ID == AttendantCard), links => links == 0);
+        Assert.Empty(_station.Concentrator.Cards());
+        Assert.Empty(_station.Second.Cards());
     }
 }
