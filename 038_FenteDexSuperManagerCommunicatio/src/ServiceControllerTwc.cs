@@ -56,7 +56,7 @@ namespace FenteDex.SuperManager.Communication
         private string TWC_GetVersion(string idTerminal)
         {
             //Envia mensagem para terminal 
-            ProtocoloTWC.SendCommand(string.Format(ProtocoloTWC.RequestVesionMenu.Cmd, idTerminal), ProtocoloTWC.RequestVesionMenu.Timeout);
+            SendCommand(string.Format(ProtocoloTWC.RequestVesionMenu.Cmd, idTerminal), ProtocoloTWC.RequestVesionMenu.Timeout);
             //Solicita nova tela
             string strVersion = SendCommand(string.Format(ProtocoloTWC.GetVesionMenu.Cmd, idTerminal), ProtocoloTWC.GetVesionMenu.Timeout);
             //Limpa pendencia
