@@ -270,10 +270,10 @@ namespace FenteDex.Services.SuperManager.Communication
                             _qtPrecos += 1;
                         }
 
-                        // Paging is offered only when exactly two items were shown and the full
-                        // list holds more than two. The count covers all prices, not only those
-                        // from nextStart onward, so the last page can still offer to continue.
-                        if (_qtPrecos == 2 && prices.Count() > 2)
+                        // Paging is offered only when exactly two items were shown and more than
+                        // two remain from nextStart onward, so the last page does not offer to
+                        // continue.
+                        if (_qtPrecos == 2 && prices.Count(a => a.Codigo >= nextStart) > 2)
                         {
                             send.Terminal_TypeCmd = "EN010";
                             // ValueFilter is sent to the terminal and comes back on the next

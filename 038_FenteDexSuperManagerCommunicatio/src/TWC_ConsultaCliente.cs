@@ -104,9 +104,11 @@ namespace FenteDex.SuperManager.Communication
                         newScript.IdAnsher = LastScript.IdAnsher;
                     break;
                 case 5:
-                    // With an empty answer IdAnsher stays 0 and indexes no enum member.
+                    // An empty answer repeats the same prompt.
                     if (!string.IsNullOrEmpty(LastScript.ValueReceived))
                         newScript.IdAnsher = LastScript.IdAnsher + 1;
+                    else
+                        newScript.IdAnsher = LastScript.IdAnsher;
                     break;
                 default:
                     // Past the last step, every reply, such as the "Continuar?" answer, pushes
@@ -238,8 +240,8 @@ namespace FenteDex.SuperManager.Communication
                         if (!string.IsNullOrEmpty(recebido3.ValueFilter))
                             FilteValue = int.Parse(recebido3.ValueFilter);
 
-                        // ValueFilter holds the last code already shown, and the filter is >=, so
-                        // that item opens the next page again.
+                        // ValueFilter holds the first code not yet shown, and the filter is >=, so
+                        // the next page starts from that item.
                         if (!valpersonal.Any(a => a.Código >= FilteValue))
                             throw new InvalidOperationException($"Sem VL. pers. p cliente!");
 
@@ -258,9 +260,9 @@ namespace FenteDex.SuperManager.Communication
                             sequencial++;
                         }
 
-                        // Uses the full list count, not the filtered one, so a last page with
-                        // exactly two items can still ask to continue.
-                        if (sequencial == 2 && valpersonal.Count() > 2)
+                        // Uses the filtered count, so it asks to continue only when items remain
+                        // after this page.
+                        if (sequencial == 2 && valpersonal.Count(a => a.Código >= FilteValue) > 2)
                         {
                             send.Terminal_TypeCmd = "EN010";
                             send.ValueFilter = setIdCons;
