@@ -112,7 +112,8 @@ namespace FenteDex.SuperManager.Communication
 
 						var valoresPorBico = abastecimentoEmAberto.GroupBy(a => new { a.Bomba.Bico })
 							.Select(s => new { s.Key.Bico, Valor = s.Sum(c => c.ValorTotalDaVenda), Qtde = s.Sum(c => c.Qtde.Value) })
-							.OrderBy(a => a.Bico)
+							.ToList()
+							.OrderBy(a => int.Parse(a.Bico))
 							.ToList();
 
 						var idBico = 0;
@@ -137,7 +138,7 @@ namespace FenteDex.SuperManager.Communication
 							pag++;
 						}
 
-						if (pag == 5 && valoresPorBico.Count() > 5)
+						if (pag == 5 && valoresPorBico.Count(a => int.Parse(a.Bico) >= idBico) > 5)
 						{
 							// EN010 asks the terminal for the continuation reply; the nozzle
 							// travels back through ValueFilter.
