@@ -15,6 +15,7 @@ namespace FenteDex.SuperManager.ContextModel
         {
             this.Clientes___Valores_Personalizados = new HashSet<Clientes___Valores_Personalizados>();
             this.Dependentes = new HashSet<Dependentes>();
+            this.L035_PersonalizacaoDePrecoNoBico = new HashSet<L035_PersonalizacaoDePrecoNoBico>();
             this.Movimentações_em_Vendas = new HashSet<Movimentações_em_Vendas>();
         }
 
