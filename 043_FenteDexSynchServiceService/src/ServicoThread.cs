@@ -31,7 +31,7 @@ namespace FenteDex.SynchService.Service {
         }
 
         /// <summary>
-        /// Failures are shown on screen and not rethrown, so the start is not reported as failed.
+        /// Failures are written to the event log and rethrown, so the start is reported as failed.
         /// </summary>
         protected override void OnStart( string[] args ) {
             try {
@@ -47,8 +47,9 @@ namespace FenteDex.SynchService.Service {
                     erro = erro.InnerException;
                     stringBuilder.Append( erro.Message + Environment.NewLine );
                 }
-                MessageBox.Show( stringBuilder.ToString(), "FenteDex", MessageBoxButtons.OK, MessageBoxIcon.Hand,
-                                 MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification );
+                EventLog.WriteEntry( stringBuilder.ToString(), EventLogEntryType.Error );
+                ExitCode = 1;
+                throw;
             }
         }
 
