@@ -54,7 +54,7 @@ namespace FenteDex.SynchService.ViewModel
                 b.L004_Hora,
                 b.L004_JustificativaOcorrencia,
                 b.L004_MedidasAdotadas
-            });
+            }).ToList();
             foreach (var item in dados)
             {
                 // Every Synch_ID is followed by ConstDelSynch, so the list ends with a trailing
