@@ -392,7 +392,8 @@ namespace FenteDex.SynchService.ViewModel
                             // SaldoPrincipalTanques is affected, and for other keys this call does
                             // nothing.
                             ModifyTriggerBD(model, false, numConfigReceiveSendData);//Desativar as trigger
-
+                            try
+                            {
                             model.Database.ExecuteSqlCommand(
                                 string.Format(vStrSqlStampUpdate,
                                 Enumerator.GetTable((EnumSynch)numConfigReceiveSendData)
@@ -400,8 +401,11 @@ namespace FenteDex.SynchService.ViewModel
                                 , Enumerator.GetColumnPk((EnumSynch)numConfigReceiveSendData))
                                 , id
                             );
-
-                            ModifyTriggerBD(model, true, numConfigReceiveSendData);//Ativar as trigger
+                            }
+                            finally
+                            {
+                                ModifyTriggerBD(model, true, numConfigReceiveSendData);//Ativar as trigger
+                            }
                         }
 
                         #endregion [ Registros de Sincronização ]
