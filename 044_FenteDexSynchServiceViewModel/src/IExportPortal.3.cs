@@ -110,10 +110,10 @@ namespace FenteDex.SynchService.ViewModel
 
             // Enumerating dados runs the query against the database; the Where below runs it a
             // second time.
-            foreach (var item in dados)
+            foreach (var item in dados.Where(e => e.CompanyID != "" && e.City != "" && e.UF != ""))
             {
-                // The list is built from the Código key, not Synch_ID, and covers every employee,
-                // including those filtered out on return.
+                // The list is built from the Código key, not Synch_ID, and covers only the
+                // employees that are returned.
                 _Id = _Id.AppendFormat("{0}{1}", item.IDPK, Base.ConstDelSynch);
             }
             id = _Id.ToString();
