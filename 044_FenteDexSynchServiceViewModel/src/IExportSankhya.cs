@@ -289,6 +289,13 @@ namespace FenteDex.SynchService.ViewModel
                                     {
                                         File.Move(Path.Combine(PathFiles, nameFile), Path.Combine(fileConfig.SettingFilesExport, nameFile));
                                     }
+                                    else if (Directory.Exists(Path.Combine(PathFiles, nameFile)))
+                                    {
+                                        foreach (var xml in Directory.GetFiles(Path.Combine(PathFiles, nameFile), "*.xml", SearchOption.AllDirectories))
+                                        {
+                                            File.Move(xml, Path.Combine(fileConfig.SettingFilesExport, Path.GetFileName(xml)));
+                                        }
+                                    }
                                     print.Passo1 = "S";
 
                                     foreach (var id in idsFile.ToList())
@@ -929,7 +936,7 @@ namespace FenteDex.SynchService.ViewModel
                     // 0. Example: 15000.00 - 12000.00 = 3000.00, written as "300000".
                     decimal VendaBruta = mr.GT_Final.Value - mr.GT_Inicial.Value;
                     StringBuilder.Append("R02");
-                    StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF.PadRight(20)));
+                    StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
                     StringBuilder.Append(ecf.MFAdicional.PadRight(1));
                     StringBuilder.Append(ecf.Modelo.PadRight(20));
                     {
@@ -1146,7 +1153,7 @@ namespace FenteDex.SynchService.ViewModel
                 var valorTotalAliquota = valorTotal * (Aliquota / 100);
 
                 StringBuilder.Append("R03");
-                StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF.PadRight(20)));
+                StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
                 StringBuilder.Append(ecf.MFAdicional.PadRight(1));
                 StringBuilder.Append(ecf.Modelo.PadRight(20));
                 {
@@ -1313,7 +1320,7 @@ namespace FenteDex.SynchService.ViewModel
 
                     #region Gerar Registro 04
                     StringBuilder.Append("R04");                                                                  //01
-                    StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF.PadRight(20)));            //02
+                    StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));            //02
                     StringBuilder.Append(ecf.MFAdicional.PadRight(1));                                            //03
                     StringBuilder.Append(ecf.Modelo.PadRight(20));                                                //04
                     {
@@ -1428,7 +1435,8 @@ namespace FenteDex.SynchService.ViewModel
                         else if (cupom.S010_ID == null && cupom.T006_UF != null)
                         {
                             var IsDentroUF = cupom.T006_UF == model.Empresa.FirstOrDefault().UF;
-                            CFOP = produtoComercializado.FirstOrDefault(a => a.R001_IsDentroUF == IsDentroUF).S010_ID.Replace(".", string.Empty);
+                            var cfopProduto = produtoComercializado.FirstOrDefault(a => a.R001_IsDentroUF == IsDentroUF);
+                            CFOP = cfopProduto == null ? (IsDentroUF ? "5102" : "6102") : cfopProduto.S010_ID.Replace(".", string.Empty);
                         }
                         else if (cupom.T006_UF == null)
                         {
@@ -1462,7 +1470,7 @@ namespace FenteDex.SynchService.ViewModel
 
                     #region Registro 05
                     StringBuilder.Append("R05");
-                    StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF.PadRight(20)));
+                    StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
                     StringBuilder.Append(ecf.MFAdicional.PadRight(1));
                     StringBuilder.Append(ecf.Modelo.PadRight(20));
                     {
@@ -1645,7 +1653,7 @@ namespace FenteDex.SynchService.ViewModel
                     foreach (var dadosChequeMeioPgato in listDadosChequeMeioPgato)
                     {
                         StringBuilder.Append("R07");                                                             //01
-                        StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF.PadRight(20)));       //02
+                        StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));       //02
                         StringBuilder.Append(ecf.MFAdicional.PadRight(1));                                       //03
                         StringBuilder.Append(ecf.Modelo.PadRight(20));                                           //04
                         {
