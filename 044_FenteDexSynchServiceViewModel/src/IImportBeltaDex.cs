@@ -787,7 +787,7 @@ namespace FenteDex.SynchService.ViewModel
                     // The table name and key are added to the text, so the event-log entry
                     // identifies the row. The key is empty when the failure came before the
                     // handler returned.
-                    regstatus = string.Format(regstatus + " (ID: {0} - Tabela: {1} - PK: {2})", idRegister, Enumerator.GetTable((EnumSynch)idRegister), pk);
+                    regstatus = regstatus + string.Format(" (ID: {0} - Tabela: {1} - PK: {2})", idRegister, Enumerator.GetTable((EnumSynch)idRegister), pk);
 
                     Base.ResumeSynch.Add(new objResumeSynch
                     {
@@ -1320,12 +1320,11 @@ namespace FenteDex.SynchService.ViewModel
 
         private string GrupoTicketCar(DBModel model, Grupos___Ticket_Car_Smart result)
         {
-            // Every group reference is cleared in Produtos and Bombas, not only the ones for this
-            // group, before the group is rewritten. Products and pumps imported earlier in the
-            // same run lose their link.
-            model.Database.ExecuteSqlCommand("UPDATE Produtos SET Grupo_Ticket_Card_Smart = NULL");
+            // References to this group are cleared in Produtos and Bombas before the group is
+            // rewritten. Links to other groups are left untouched.
+            model.Database.ExecuteSqlCommand("UPDATE Produtos SET Grupo_Ticket_Card_Smart = NULL WHERE Grupo_Ticket_Card_Smart = @p0", result.Código);
 
-            model.Database.ExecuteSqlCommand("UPDATE Bombas SET Grupo_Ticket_Card_Smart = NULL");
+            model.Database.ExecuteSqlCommand("UPDATE Bombas SET Grupo_Ticket_Card_Smart = NULL WHERE Grupo_Ticket_Card_Smart = @p0", result.Código);
 
             model.Database.ExecuteSqlCommand("DELETE FROM [SubGrupos - Ticket Car Smart] WHERE Grupo = @p0", result.Código);
 
@@ -1552,19 +1551,18 @@ namespace FenteDex.SynchService.ViewModel
 
         private string Turnos(DBModel model, Turnos result)
         {
-            // The shift-employee links are rewritten with raw SQL that runs immediately, before
-            // SaveChanges. If the save fails, the new links stay in place. On a new shift the
-            // insert can run before the Turnos row exists.
-            model.Database.ExecuteSqlCommand("DELETE FROM R013_ControleTurnoPorFuncionario WHERE IDCaixa = @p0", result.Código);
-
+            // The shift-employee links are rewritten with raw SQL after SaveChanges, so the
+            // Turnos row exists before the links are inserted.
             model.Turnos.AddOrUpdate(a => a.Código, result);
+
+            model.SaveChanges();
+
+            model.Database.ExecuteSqlCommand("DELETE FROM R013_ControleTurnoPorFuncionario WHERE IDCaixa = @p0", result.Código);
 
             foreach (var funcionario in result.Funcionários)
             {
                 model.Database.ExecuteSqlCommand("INSERT INTO R013_ControleTurnoPorFuncionario (IDFuncionario,IDCaixa) VALUES (@p0, @p1)", funcionario.Código, result.Código);
             }
-
-            model.SaveChanges();
 
             return result.Código;
         }

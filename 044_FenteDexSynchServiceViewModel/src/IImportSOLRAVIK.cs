@@ -1193,14 +1193,15 @@ namespace FenteDex.SynchService.ViewModel
         }
 
         /// <summary>
-        /// Replaces a shift's employee links. The raw DELETE and INSERT statements run immediately
-        /// and do not wait for SaveChanges, so they are not undone if the later save fails.
+        /// Replaces a shift's employee links. The raw DELETE and INSERT statements run after
+        /// SaveChanges, so the Turnos row exists before the links are inserted.
         /// </summary>
         private object Turnos(DBModel model, Turnos result, string idSynch, string[] IDFuncionarios)
         {
-            ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM R013_ControleTurnoPorFuncionario WHERE IDCaixa = {0}", result.Código);
-
             model.Turnos.AddOrUpdate(a => a.Código, result);
+            ((DbContext)model).SaveChanges();
+
+            ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM R013_ControleTurnoPorFuncionario WHERE IDCaixa = {0}", result.Código);
 
             foreach (var item in IDFuncionarios)
             {
