@@ -31,8 +31,8 @@ namespace FenteDex.SynchService.ViewModel
             get
             {
                 var result = new List<Enum>();
-                for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
-                    result.Add((EnumSynch)i);
+                foreach (EnumSynch value in Enum.GetValues(typeof(EnumSynch)))
+                    result.Add(value);
 
                 return result;
             }
@@ -197,10 +197,11 @@ namespace FenteDex.SynchService.ViewModel
                 // shared summary survive this run.
                 Base.ResumeSynch.RemoveAll(a => a.TypeService == Resources.EnumTypeService.Import);
 
-                // The loop index is sent as idTable and later used as the switch key in
+                // Each EnumSynch value is sent as idTable and later used as the switch key in
                 // ChoiceSetRegister. Those cases are written against the numeric EnumSynch values.
-                for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
+                foreach (EnumSynch value in Enum.GetValues(typeof(EnumSynch)))
                 {
+                    int i = (int)value;
                     IList obj = null;
                     string configLog = string.Empty;
                     List<string> lstIDAttValid = new List<string>();
@@ -279,8 +280,8 @@ namespace FenteDex.SynchService.ViewModel
 
         /// <summary>
         /// Requests a bearer token when none is cached. Otherwise it converts expires_in with
-        /// UnixTimeToDateTime and requests a new token once the current time of day passes the
-        /// expiry's time of day. Only the TimeOfDay parts are compared, not the dates.
+        /// UnixTimeToDateTime and requests a new token once the current time passes the
+        /// expiry. Full dates and times are compared.
         /// </summary>
         private void GetBearer(SettingConfig_SS fileConfig)
         {
@@ -293,7 +294,7 @@ namespace FenteDex.SynchService.ViewModel
             {
                 var dt = Resources.UnixTimeToDateTime(Token.expires_in);
 
-                if (DateTime.Now.TimeOfDay > dt.TimeOfDay)
+                if (DateTime.Now > dt)
                 {
                     string password = "&grant_type=password&username=Administrator&password=YOUR_PASSWORD";
                     Token = RestHelper.PostResponse<Token>(fileConfig.SettingWsImport, "Token", System.Text.Encoding.UTF8.GetBytes(password), string.Empty, false);
@@ -415,7 +416,7 @@ namespace FenteDex.SynchService.ViewModel
 
                     // strPK is never assigned in this method, so the PK part of the message is
                     // always empty.
-                    retVal = string.Format(retVal + " (ID: {0} - Tabela: {1} - PK: {2})", idRegister, ((EnumSynch)idRegister).GetTable(), strPK);
+                    retVal = retVal + string.Format(" (ID: {0} - Tabela: {1} - PK: {2})", idRegister, ((EnumSynch)idRegister).GetTable(), strPK);
 
                     // The status flag picks the summary icon: 2 for error, 0 for success.
                     // Substring(1) drops the flag from the stored description.
@@ -450,10 +451,11 @@ namespace FenteDex.SynchService.ViewModel
                 {
                     if (!model.Impressoras_Fiscais___SCHEDULE.Any(a => a.Código_ECF == result.Código_ECF && a.ComandoECF == result.ComandoECF))
                     {
-                        model.Impressoras_Fiscais___SCHEDULE.Add(result);
+                        model.Impressoras_Fiscais___SCHEDULE.Add(Resources.DeserializerJson_Content<Impressoras_Fiscais___SCHEDULE>(JsonConvert.SerializeObject(result)));
                     }
                 }
             }
+            ((DbContext)model).SaveChanges();
 
             // Only Código is returned. The printers the schedule was queued for are not included.
             return new { IdRegister = 21, IdSynch = idSynch, Return = result.Código };
@@ -542,9 +544,8 @@ namespace FenteDex.SynchService.ViewModel
             model.C004_CartoesIdentFID.AddOrUpdate(a => a.C004_ID, result);
             ((DbContext)model).SaveChanges();
 
-            // This acknowledgement reports IdRegister 15, the same number used by the credit/debit
-            // card handler.
-            return new { IdRegister = 15, IdSynch = idSynch, Return = result.C004_ID };
+            // This acknowledgement reports IdRegister 14.
+            return new { IdRegister = 14, IdSynch = idSynch, Return = result.C004_ID };
         }
 
         /// <summary>
@@ -807,8 +808,8 @@ namespace FenteDex.SynchService.ViewModel
 
                 ((DbContext)model).SaveChanges();
 
-                // This acknowledgement reports IdRegister 8, the same number used by Fornecedores.
-                return new { IdRegister = 8, IdSynch = idSynch, Return = result.Código };
+                // This acknowledgement reports IdRegister 1.
+                return new { IdRegister = 1, IdSynch = idSynch, Return = result.Código };
             }
             catch (Exception ex)
             {
@@ -919,8 +920,8 @@ namespace FenteDex.SynchService.ViewModel
 
                 result.Cidade = FenteDex.Framework.Infra.Extensions.Extensions.RemoveSymbolsDiacritics(result.Cidade);
                 result.CPF = FenteDex.Framework.Infra.Extensions.Extensions.ToCpfCnpj(result.CPF);
-                // CEP goes through ToCpfCnpj here, whereas the other handlers use ToCEP.
-                result.CEP = FenteDex.Framework.Infra.Extensions.Extensions.ToCpfCnpj(result.CEP);
+                // CEP goes through ToCEP, as in the other handlers.
+                result.CEP = FenteDex.Framework.Infra.Extensions.Extensions.ToCEP(result.CEP);
                 result.Telefone1 = FenteDex.Framework.Infra.Extensions.Extensions.ToPhone(result.Telefone1);
                 result.Telefone2 = FenteDex.Framework.Infra.Extensions.Extensions.ToPhone(result.Telefone2);
                 result.Celular1 = FenteDex.Framework.Infra.Extensions.Extensions.ToPhone(result.Celular1);
@@ -1107,9 +1108,9 @@ namespace FenteDex.SynchService.ViewModel
 
                 ((DbContext)model).SaveChanges();
 
-                // Unlike the other handlers, this returns the bare Código rather than an
-                // IdRegister/IdSynch object. That bare value is what gets posted back.
-                return result.Código;
+                // Like the other handlers, this returns an IdRegister/IdSynch object. That object
+                // is what gets posted back.
+                return new { IdRegister = 12, IdSynch = idSynch, Return = result.Código };
             }
             catch (Exception ex)
             {
@@ -1210,8 +1211,8 @@ namespace FenteDex.SynchService.ViewModel
                     ((DbContext)model).Database.ExecuteSqlCommand("INSERT INTO R013_ControleTurnoPorFuncionario (IDFuncionario,IDCaixa) VALUES ({0}, {1})", item, result.Código);
             }
             ((DbContext)model).SaveChanges();
-            // This acknowledgement reports IdRegister 15.
-            return new { IdRegister = 15, IdSynch = idSynch, Return = result.Código };
+            // This acknowledgement reports IdRegister 20.
+            return new { IdRegister = 20, IdSynch = idSynch, Return = result.Código };
         }
         #endregion
 
