@@ -73,14 +73,22 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private static byte[] dataToSend;
 
+        private static readonly object postLock = new object();
+
+        private static Exception postError;
+
         public static void PostResponse(string serveruri, string service, object value)
         {
+            Exception error = null;
+            Monitor.Enter(postLock);
             try
             {
 
                 //Faz bind com o servidor e inicia o serviço passado por parametro
                 string uri = string.Format("{0}{1}", serveruri, service);
                 dataToSend = null;
+                postError = null;
+                allDone.Reset();
                 var settings = new JsonSerializerSettings();
                 settings.DateFormatHandling = DateFormatHandling.IsoDateFormat;
 
@@ -103,14 +111,18 @@ namespace FenteDex.SynchService.ViewModel
             }
             catch (Exception ex)
             {
+                allDone.Set();
                 throw new System.ServiceModel.FaultException(ex.Message);
             }
             finally
             {
-                // Blocks until a callback signals allDone; the event is never reset, so once it is
-                // set later calls do not wait.
+                // Blocks until a callback signals allDone; the event is reset at the start of each call.
                 allDone.WaitOne();
+                error = postError;
+                Monitor.Exit(postLock);
             }
+            if (error != null)
+                throw new System.ServiceModel.FaultException(error.Message);
         }
 
         private static void GetRequestStreamCallback(IAsyncResult asynchronousResult)
@@ -129,12 +141,9 @@ namespace FenteDex.SynchService.ViewModel
             }
             catch (WebException ex)
             {
-                throw new WebException(ex.Message);
+                postError = ex;
+                allDone.Set();
             }
-
-            // Signals after the response request has only started, so PostResponse can return
-            // before the server has answered.
-            allDone.Set();
         }
 
         private static void GetResponseCallback(IAsyncResult asynchronousResult)
@@ -159,7 +168,7 @@ namespace FenteDex.SynchService.ViewModel
             }
             catch (WebException ex)
             {
-                throw new WebException(ex.Message);
+                postError = ex;
             }
 
 
