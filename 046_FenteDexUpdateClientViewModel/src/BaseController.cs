@@ -116,12 +116,15 @@ namespace FenteDex.Update.Client.ViewModel
             // Framework connection string; joining on the same character restores the quotes.
             var constent = connectionStringSection.ConnectionString.Split('"');
 
-            // Empty pieces are dropped, so a quote at the very start or end of the entry is not
-            // written back.
+            // Empty pieces are kept as they are, so a quote at the very start or end of the entry
+            // is written back.
             foreach (var item in constent)
             {
                 if (string.IsNullOrEmpty(item))
+                {
+                    connectiontring.Add(item);
                     continue;
+                }
 
                 if (item.Contains("data source"))
                 {
