@@ -107,7 +107,7 @@ namespace FenteDex.Update.Client.ViewModel
                             updateConnectionString);
 
                         if (newUpdates == null)
-                            continue;
+                            break;
 
                         if (newUpdates.Any())
                         {
@@ -306,7 +306,7 @@ namespace FenteDex.Update.Client.ViewModel
                         }
 
                         if (restart)
-                            continue;
+                            break;
 
                         var totalTime = DateTime.Now.Subtract(updateStart);
                         var sbl = new StringBuilder();

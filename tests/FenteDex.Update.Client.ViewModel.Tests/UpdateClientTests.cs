@@ -111,6 +111,21 @@ namespace FenteDex.Update.Client.ViewModel.Tests
             Assert.EndsWith($"Initial Catalog=TSUS_db;Data Source={_db.ServerName}", (string)_db.Empresa("tsus_connection")[0]);
         }
 
+        /// <summary>A pass that reads no update list ends; the next pass is the timer's.</summary>
+        [Fact]
+        public void DoWork_ends_when_the_update_service_gives_no_list()
+        {
+            _service.HasNewUpdateFails = true;
+            var station = _program.Station;
+            station.Configure(_db.ServerName, "stub", "Station", _service.Uri);
+
+            var run = new Thread(station.DoWork) { IsBackground = true };
+            run.Start();
+
+            Assert.True(run.Join(TimeSpan.FromSeconds(60)));
+            Assert.Single(_service.Requests, r => r.Contains("hasnewupdate"));
+        }
+
         /// <summary>The self-update runs the installer of a newer release of the program once, and not that of the
         /// release of the program's own version (005's AssemblyInfo).</summary>
         [Theory]

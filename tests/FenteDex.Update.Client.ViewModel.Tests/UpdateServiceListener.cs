@@ -24,6 +24,8 @@ namespace FenteDex.Update.Client.ViewModel.Tests
         public ConcurrentQueue<string> Requests { get; } = new ConcurrentQueue<string>();
         public string Uri { get; }
         public int ValidateClient { get; set; } = 1;
+        /// <summary>Answers hasnewupdate with an error, so the client reads no list.</summary>
+        public bool HasNewUpdateFails { get; set; }
         public List<Release> Releases { get; } = new List<Release>();
 
         public sealed class Release
@@ -57,6 +59,11 @@ namespace FenteDex.Update.Client.ViewModel.Tests
                 Requests.Enqueue(context.Request.HttpMethod + " " + context.Request.Url.PathAndQuery);
                 using (var response = context.Response)
                 {
+                    if (HasNewUpdateFails && context.Request.Url.AbsolutePath.Contains("/hasnewupdate/"))
+                    {
+                        response.StatusCode = 500;
+                        continue;
+                    }
                     response.ContentType = "application/json; charset=utf-8";
                     var answer = Answer(context.Request);
                     var json = new MemoryStream();
