@@ -33,6 +33,7 @@ namespace FenteDex.UpdateService.Model.Migrations
                         L005_SaldoLiberacao = c.Int(nullable: false),
                         L005_CriticidadeRelease = c.DateTime(nullable: false),
                         L005_PrazoAtualizacao = c.Int(),
+                        C003Entity_C003_ID = c.Int(),
                     })
                 .PrimaryKey(t => new { t.C003_Id, t.L005_IdProduto, t.L005_VersaoProduto, t.L005_BuildProduto, t.L005_DataLiberacao });
             
