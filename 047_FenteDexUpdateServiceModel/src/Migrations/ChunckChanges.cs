@@ -42,18 +42,17 @@ namespace FenteDex.UpdateService.Model.Migrations
                 .ForeignKey("upd.S005_Releases_Anexos", t => t.S005_Id)
                 .Index(t => t.S005_Id);
             
-            AddColumn("upd.S005_Releases_Anexos", "S005_Nome", c => c.String(nullable: false, maxLength: 100, unicode: false));
+            RenameColumn("upd.S005_Releases_Anexos", "S005_NomeAnexo", "S005_Nome");
+            AlterColumn("upd.S005_Releases_Anexos", "S005_Nome", c => c.String(nullable: false, maxLength: 100, unicode: false));
             AddColumn("upd.S005_Releases_Anexos", "S005_Tamanho", c => c.Long(nullable: false));
             AddColumn("upd.S005_Releases_Anexos", "S005_Hash", c => c.String(nullable: false, maxLength: 80, unicode: false));
             AddColumn("upd.S005_Releases_Anexos", "S005_Parametros", c => c.String(unicode: false));
-            AddColumn("upd.S006_Releases_Excecoes", "S006_Tipo", c => c.Int(nullable: false));
+            RenameColumn("upd.S006_Releases_Excecoes", "S006_Type", "S006_Tipo");
             AlterColumn("upd.S004_Releases", "S004_Nome", c => c.String(nullable: false, maxLength: 30, unicode: false));
             AlterColumn("upd.S004_Releases", "S004_Versao", c => c.String(nullable: false, maxLength: 15, unicode: false));
             AlterColumn("upd.S005_Releases_Anexos", "S005_Tipo", c => c.String(nullable: false, maxLength: 3, unicode: false));
             AlterColumn("upd.S005_Releases_Anexos", "S005_Anexo", c => c.Binary());
-            DropColumn("upd.S005_Releases_Anexos", "S005_NomeAnexo");
             DropColumn("upd.S005_Releases_Anexos", "S005_Parameters");
-            DropColumn("upd.S006_Releases_Excecoes", "S006_Type");
         }
         
         public override void Down()
