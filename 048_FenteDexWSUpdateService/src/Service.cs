@@ -387,7 +387,7 @@ namespace FenteDex.WS.UpdateService
                                             switch (exception.S006_Type)
                                             {
                                                 case S006_ReleasesExceptions.ExceptionsType.Version:
-                                                    s004Id = exception.S006_Exception.Split(';').Aggregate(s004Id, (current, item) => c003.Any(e => e.R004_C003XC006.Any(r => int.Parse(r.R004_Build) >= int.Parse(item))) ? build.S004_Id : Guid.Empty);
+                                                    s004Id = exception.S006_Exception.Split(';').Aggregate(Guid.Empty, (current, item) => current != Guid.Empty || c003.Any(e => e.R004_C003XC006.Any(r => int.Parse(r.R004_Build) >= int.Parse(item))) ? build.S004_Id : Guid.Empty);
                                                     break;
                                                 case S006_ReleasesExceptions.ExceptionsType.CNPJ:
                                                     s004Id = exception.S006_Exception.Split(';').Any(cnpj => clientList.Contains(cnpj)) ? build.S004_Id : Guid.Empty;
@@ -735,7 +735,8 @@ namespace FenteDex.WS.UpdateService
 
                 var c008 = client.R008_ER_SC_Modules.FirstOrDefault(e => e.R008_Module == module);
 
-                return c008 != null && Common.IsVersionApplicable(c008.R008_Version, releaseversion);
+                if (c008 == null || !Common.IsVersionApplicable(c008.R008_Version, releaseversion))
+                    return false;
             }
 
             return true;
@@ -998,7 +999,7 @@ namespace FenteDex.WS.UpdateService
                         if (cliente == null) throw new System.Data.Entity.Core.ObjectNotFoundException("O cliente não foi localizado.");
 
                         if (db.S022_RelatorioGalonamento.AsNoTracking().Any(a => a.C003_ID == cliente.C003_ID && a.S022_Combustivel == gtsData.Combustivel && a.S022_Periodo == gtsData.Periodo && a.S022_Qtde == gtsData.Qtde))
-                            return;
+                            continue;
 
                         db.S022_RelatorioGalonamento.Add(new S022_RelatorioGalonamento
                         {

@@ -25,6 +25,7 @@ namespace FenteDex.WS.UpdateService.Tests
         readonly SqlServerStub _server = new SqlServerStub();
         readonly WebServiceHost _host;
         readonly Uri _baseAddress;
+        public Uri BaseAddress => _baseAddress;
 
         public SelfHostedService()
         {
@@ -168,6 +169,7 @@ namespace FenteDex.WS.UpdateService.Tests
         [InlineData("30000000000430", "2.0.1", 2, "30.000.000/0099-30", false)]
         [InlineData("30000000000530", "2.0.1", 1, "20", true)]
         [InlineData("30000000000630", "2.0.1", 1, "21", false)]
+        [InlineData("30000000000730", "2.0.1", 1, "20;21", true)]
         public void Hasnewupdate_offers_a_module_release_by_version_and_exceptions(string cnpj, string version, int exceptionType, string exception, bool offered)
         {
             Guid releaseId;
@@ -270,6 +272,29 @@ namespace FenteDex.WS.UpdateService.Tests
                 Assert.Equal(new[] { "Super Gerente", "COMPANY - CBC", "Ethernet", "2.0" },
                     new[] { equipment.S023_EquipmentType, equipment.S023_AutomationModel, equipment.S023_ComunicationType, equipment.S023_AutomationFirmwareVersion });
             }
+        }
+
+        /// <summary>A report batch that repeats a stored entry stores the batch's new entries.</summary>
+        [Fact]
+        public void Updategts_stores_the_new_entries_of_a_batch_that_repeats_a_stored_one()
+        {
+            using (var db = new ModelDb())
+            {
+                Client(db, "60.000.000/0001-60");
+                db.SaveChanges();
+            }
+
+            foreach (var periods in new[] { new[] { "2021-09" }, new[] { "2021-09", "2021-10" } })
+                using (var web = new WebClient())
+                {
+                    web.Headers[HttpRequestHeader.ContentType] = "application/json";
+                    web.UploadString(new Uri(_service.BaseAddress, "updategts"), JsonConvert.SerializeObject(
+                        periods.Select(p => new { Cnpj = "60000000000160", Combustivel = "Gasolina", Qtde = 100f, Periodo = p, IsAutomacao = true })));
+                }
+
+            using (var db = new ModelDb())
+                Assert.Equal(new[] { "2021-09", "2021-10" }, db.S022_RelatorioGalonamento
+                    .Where(r => r.C003Entity.C003_CNPJ_CPF == "60.000.000/0001-60").Select(r => r.S022_Periodo).OrderBy(p => p).ToArray());
         }
 
         [Fact]
