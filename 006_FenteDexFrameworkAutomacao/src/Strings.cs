@@ -107,14 +107,10 @@ public static class Strings
         Value = Value.Replace(".", string.Empty).Replace(",", string.Empty);
 
         int Value1 = Convert.ToInt32(Value);
-        int Value2;
-        int lBCDH = Value1 / 16;
-        int lBCDL = Value1 % 16;
 
-        Value2 = Value1;
         // Each decimal digit becomes one BCD nibble: ToStringByte reads the digits as hex, so 37
         // gives the byte 0x37.
-        return ToStringByte(Value2.ToString(), bytes);
+        return ToStringByte(Value1.ToString(), bytes);
     }
 
     /// <summary>

@@ -145,12 +145,8 @@ namespace FenteDex.SuperManager.Automacao
         {
             Value = Value.Replace(".", string.Empty).Replace(",", string.Empty);
             int valor1 = System.Convert.ToInt32(Value);
-            int valor2;
             // Each decimal digit becomes one BCD nibble, e.g. "37" is written as the byte 0x37.
-            int Hi_Nibble = valor1 / 16;
-            int Lo_Nibble = valor1 % 16;
-            valor2 = valor1;
-            return ToStringByte(valor2.ToString(), bytes);
+            return ToStringByte(valor1.ToString(), bytes);
 
 
         }
