@@ -101,10 +101,10 @@ public partial class INfe_Nfce : ServiceController, IService
 			{
 				_MaintenceDateControl = new Dictionary<int, DateTime>
 				{
-					{ 0, DateTime.Now.AddMinutes(-30.0) },
-					{ 1, DateTime.Now.AddMinutes(-5.0) },
-					{ 2, DateTime.Now.AddMinutes(5.0) },
-					{ 3, DateTime.Now.AddMinutes(1.0) }
+					{ (int)DateTimeMaintenance.SefazTime, DateTime.Now.AddMinutes(-30.0) },
+					{ (int)DateTimeMaintenance.EventosAuto, DateTime.Now.AddMinutes(-5.0) },
+					{ (int)DateTimeMaintenance.Destinadas, DateTime.Now.AddMinutes(5.0) },
+					{ (int)DateTimeMaintenance.VerificacaoDados, DateTime.Now.AddMinutes(1.0) }
 				};
 			}
 			return _MaintenceDateControl;
@@ -351,27 +351,27 @@ public partial class INfe_Nfce : ServiceController, IService
 		{
 			// Each task resets its own timestamp only after it finishes; an exception skips the
 			// reset so the task runs again on the next pass.
-			if (GetDateControl(3, DateIntervalEnum.Minute, MaintenceDateControl) >= 1)
+			if (GetDateControl((int)DateTimeMaintenance.VerificacaoDados, DateIntervalEnum.Minute, MaintenceDateControl) >= 1)
 			{
 				VerificaXml(context);
 				VerificaFaltas(context);
-				SetDateControl(3, MaintenceDateControl);
+				SetDateControl((int)DateTimeMaintenance.VerificacaoDados, MaintenceDateControl);
 			}
-			if (GetDateControl(0, DateIntervalEnum.Minute, MaintenceDateControl) >= 30)
+			if (GetDateControl((int)DateTimeMaintenance.SefazTime, DateIntervalEnum.Minute, MaintenceDateControl) >= 30)
 			{
 				DoWork_GetDateTimeSefaz(Documento.NFe);
 				DoWork_GetDateTimeSefaz(Documento.NFCe);
-				SetDateControl(0, MaintenceDateControl);
+				SetDateControl((int)DateTimeMaintenance.SefazTime, MaintenceDateControl);
 			}
-			if (GetDateControl(1, DateIntervalEnum.Minute, MaintenceDateControl) >= 5)
+			if (GetDateControl((int)DateTimeMaintenance.EventosAuto, DateIntervalEnum.Minute, MaintenceDateControl) >= 5)
 			{
 				DoWork_Generate_Event_Auto();
-				SetDateControl(1, MaintenceDateControl);
+				SetDateControl((int)DateTimeMaintenance.EventosAuto, MaintenceDateControl);
 			}
-			if (GetDateControl(2, DateIntervalEnum.Minute, MaintenceDateControl) >= 5)
+			if (GetDateControl((int)DateTimeMaintenance.Destinadas, DateIntervalEnum.Minute, MaintenceDateControl) >= 5)
 			{
 				DoWork_Destinadas(context);
-				SetDateControl(2, MaintenceDateControl);
+				SetDateControl((int)DateTimeMaintenance.Destinadas, MaintenceDateControl);
 			}
 			context.SaveChanges();
 		}
