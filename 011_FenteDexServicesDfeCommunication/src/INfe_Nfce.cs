@@ -211,7 +211,7 @@ public partial class INfe_Nfce : ServiceController, IService
 	public void Autorizacao(ContextModel context, T008_Nfe_Solicitacoes t008)
 	{
 		NameThread = $"[{DocXml.Doc.GetEnumDescription()}] - Autorização";
-		string text = string.Empty;
+		string emailDestinatario = string.Empty;
 		// Data is corrected before the transaction opens, so those corrections are not undone by a
 		// rollback of the sending step.
 		CorrectData(context, t008);
@@ -238,14 +238,14 @@ public partial class INfe_Nfce : ServiceController, IService
 			// is only picked up once the document has actually gone to the authority.
 			if (!IsInContingenciaOffLine_NFe_NFCe)
 			{
-				text = ((t008.NotasFiscais_Movimentos.NotasFiscais_Clientes != null) ? t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.EMail : string.Empty);
+				emailDestinatario = ((t008.NotasFiscais_Movimentos.NotasFiscais_Clientes != null) ? t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.EMail : string.Empty);
 			}
-			short num = (short)t008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.QtdeCopiasNFe;
+			short copias = (short)t008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.QtdeCopiasNFe;
 			// No copies are printed when printing was not requested or the model is MDFe; the
 			// e-mail address is still passed on.
 			if (!t008.T008_IsPrintDANFE || t008.T008_Modelo == Documento.MDFe.GetAtt_Modelo())
 			{
-				num = 0;
+				copias = 0;
 			}
 			// Online, the request row is removed once processed; offline it stays, the attempt
 			// count rises and the print flag is cleared so a retry does not print again.
@@ -259,7 +259,7 @@ public partial class INfe_Nfce : ServiceController, IService
 				// is printed only on the first offline attempt.
 				if (t008.T008_NumeroTentativas > 0 && !t008.T008_IsPrintDANFE)
 				{
-					num = 0;
+					copias = 0;
 				}
 				t008.T008_NumeroTentativas++;
 				t008.T008_IsPrintDANFE = false;
@@ -269,7 +269,7 @@ public partial class INfe_Nfce : ServiceController, IService
 			context.SaveChanges();
 			dbContextTransaction.Commit();
 			SendIntegration_Auth(context, t008, consultarUpload_Req);
-			Print(t008, num, text);
+			Print(t008, copias, emailDestinatario);
 		}
 		catch (CommunicationException ex)
 		{
@@ -296,10 +296,10 @@ public partial class INfe_Nfce : ServiceController, IService
 			// row is left for whoever changed it.
 			context = null;
 		}
-		catch (CertificateExpirationException ex2)
+		catch (CertificateExpirationException ex)
 		{
-			EventLog_Write_DFe(ex2.FullMessage(), NameThread, enum_Notification.ERROR);
-			T008_SaveError(context, t008, ex2.FullMessage(), dbContextTransaction);
+			EventLog_Write_DFe(ex.FullMessage(), NameThread, enum_Notification.ERROR);
+			T008_SaveError(context, t008, ex.FullMessage(), dbContextTransaction);
 			StatusPdvServiceDFe(string.Empty, isState: true);
 			// An expired certificate stops the whole service after the error is saved, since no
 			// further document could be signed.
@@ -310,15 +310,15 @@ public partial class INfe_Nfce : ServiceController, IService
 			EventLog_Write_DFe($"Falha ao transmitir DF-e. Tentativa {t008.T008_NumeroTentativas} de 3", NameThread, enum_Notification.WARNING);
 			T008_SaveError(context, t008, "Tentativas de transmissão do DF-e excedidas! Entre em contato com o SUPORTE!", dbContextTransaction);
 		}
-		catch (InvalidOperationException ex3)
+		catch (InvalidOperationException ex)
 		{
-			EventLog_Write_DFe(ex3.Message, NameThread, enum_Notification.ERROR);
-			T008_SaveError(context, t008, ex3.Message, dbContextTransaction);
+			EventLog_Write_DFe(ex.Message, NameThread, enum_Notification.ERROR);
+			T008_SaveError(context, t008, ex.Message, dbContextTransaction);
 		}
-		catch (Exception ex4)
+		catch (Exception ex)
 		{
-			EventLog_Write_DFe(ex4.FullMessage() + "\n\nStack:\n" + ex4.StackTrace, NameThread, enum_Notification.ERROR);
-			T008_SaveError(context, t008, ex4.Message, dbContextTransaction);
+			EventLog_Write_DFe(ex.FullMessage() + "\n\nStack:\n" + ex.StackTrace, NameThread, enum_Notification.ERROR);
+			T008_SaveError(context, t008, ex.Message, dbContextTransaction);
 		}
 		finally
 		{
@@ -383,7 +383,7 @@ public partial class INfe_Nfce : ServiceController, IService
 
 	public string Download(ContextModel context, T008_Nfe_Solicitacoes t008)
 	{
-		int num = 0;
+		int tentativas = 0;
 		ParametersMakeXml parametersMakeXml = new ParametersMakeXml();
 		NameThread = $"[{DocXml.Doc.GetEnumDescription()}] - Downloads";
 		// Reloaded so a cancellation made elsewhere shows up; the loop checks the entity state
@@ -403,10 +403,10 @@ public partial class INfe_Nfce : ServiceController, IService
 			{
 			// Status 137 is retried up to 3 times, 2 seconds apart, before giving up.
 			case 137:
-				if (num < 3)
+				if (tentativas < 3)
 				{
-					num++;
-					EventLog_Write_DFe($"{retDistDFeInt.Status} - {retDistDFeInt.Motivo} [Tentativa {num} de 3]", NameThread, eEvent: enum_Notification.Info);
+					tentativas++;
+					EventLog_Write_DFe($"{retDistDFeInt.Status} - {retDistDFeInt.Motivo} [Tentativa {tentativas} de 3]", NameThread, eEvent: enum_Notification.Info);
 					Thread.Sleep(TimeSpan.FromSeconds(2.0));
 					continue;
 				}

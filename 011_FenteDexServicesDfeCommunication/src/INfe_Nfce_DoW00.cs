@@ -517,16 +517,16 @@ namespace FenteDex.Services.Dfe.Communication
                         if (IsUF_CFe_SAT)
                         {
 
-                            var obj = context.Modelo_Notas_Fiscais
+                            var modeloSat = context.Modelo_Notas_Fiscais
                                 .FirstOrDefault(a => a.Modelo == idModeloSat);
 
-                            if (obj == null)
+                            if (modeloSat == null)
                                 throw new InvalidOperationException("Não existe modelo de SAT para a nota fiscal solicitada. Entre nos MODELOS DE NOTAS FISCAIS e crie UM.");
 
                             // In states that use SAT, the movement and the request switch to the
                             // SAT model. Because of this, the save step below is skipped for this
                             // document.
-                            t008.NotasFiscais_Movimentos.Codigo_Modelo = obj.Codigo;
+                            t008.NotasFiscais_Movimentos.Codigo_Modelo = modeloSat.Codigo;
 
                             t008.T008_Modelo = idModeloSat;
 
