@@ -19,7 +19,7 @@ namespace FenteDex.Services.Dfe.Communication
             // An item with no IPI value, or with zero, gets no IPI group. BC_Ipi and AL_Ipi are
             // read with .Value only after this check, so they must be set whenever VL_Ipi is
             // positive.
-            decimal ipi_vl_aliquota = (decimal)(item.VL_Ipi ?? 0m);
+            decimal ipi_vl_aliquota = item.VL_Ipi ?? 0m;
 
             //verifica se existe valor de IPI
             if (ipi_vl_aliquota > 0)
