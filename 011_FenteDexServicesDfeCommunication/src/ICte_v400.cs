@@ -251,10 +251,10 @@ namespace FenteDex.Services.Dfe.Communication
             // empty, and the Contains filter below then matches only rows whose type is empty.
             switch (parameters.T008.T008_Tipo)
             {
-                case 1:
+                case (int)enum_BeltaDex_T008.Cancelamento:
                     szEvento = "110111";
                     break;
-                case 7:
+                case (int)enum_BeltaDex_T008.CartaCorrecao:
                     szEvento = "110110";
                     break;
             }

@@ -144,7 +144,7 @@ namespace FenteDex.Services.Dfe.Communication
                         {
                             // Types 11 and 97 re-queue as type 97 without a PDF, so the request is
                             // rendered again when processed.
-                            if (t008.T008_Tipo == 11 || t008.T008_Tipo == 97)
+                            if (t008.T008_Tipo == (int)enum_BeltaDex_T008.AutorizacaoPOS || t008.T008_Tipo == (int)enum_BeltaDex_T008.ImpressaoPOS)
                             {
                                 db.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes
                                 {
@@ -157,7 +157,7 @@ namespace FenteDex.Services.Dfe.Communication
                                     T008_IsPrintDANFE = t008.T008_IsPrintDANFE,
                                     T008_Modelo = t008.T008_Modelo,
                                     T008_NumeroTentativas = 0,
-                                    T008_Tipo = 97
+                                    T008_Tipo = (int)enum_BeltaDex_T008.ImpressaoPOS
                                 });
                             }
                             else
@@ -191,7 +191,7 @@ namespace FenteDex.Services.Dfe.Communication
                                         T008_IsPrintDANFE = t008.T008_IsPrintDANFE,
                                         T008_Modelo = t008.T008_Modelo,
                                         T008_NumeroTentativas = 0,
-                                        T008_Tipo = 99,
+                                        T008_Tipo = (int)enum_BeltaDex_T008.ImpressaoPrintClient,
                                         T008_Danfe = danfes.Length > 0 ? danfes : null
                                     });
                                 }
@@ -202,7 +202,7 @@ namespace FenteDex.Services.Dfe.Communication
                         {
                             // At most one e-mail request (type 98) per invoice and station; a
                             // second call with an address adds nothing.
-                            var exists = db.T008_Nfe_Solicitacoes.Any(s => s.T008_IDNF.Equals(t008.T008_IDNF) && s.T008_Tipo.Equals(98) && s.T008_Estacao.Equals(t008.T008_Estacao));
+                            var exists = db.T008_Nfe_Solicitacoes.Any(s => s.T008_IDNF.Equals(t008.T008_IDNF) && s.T008_Tipo.Equals((int)enum_BeltaDex_T008.EnvioEmailPrintClient) && s.T008_Estacao.Equals(t008.T008_Estacao));
 
                             if (!exists)
                             {
@@ -222,7 +222,7 @@ namespace FenteDex.Services.Dfe.Communication
                                     T008_IsPrintDANFE = t008.T008_IsPrintDANFE,
                                     T008_Modelo = t008.T008_Modelo,
                                     T008_NumeroTentativas = 0,
-                                    T008_Tipo = 98,
+                                    T008_Tipo = (int)enum_BeltaDex_T008.EnvioEmailPrintClient,
                                     T008_Danfe = danfes.Length > 0 ? danfes : null,
                                     T008_Destinatarios = email,
                                     T008_XML = T009.Get_T009_XML_Str()

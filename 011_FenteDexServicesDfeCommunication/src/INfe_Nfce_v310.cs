@@ -572,18 +572,18 @@ namespace FenteDex.Services.Dfe.Communication
             {
                 //(0 = Envio da NFe ao SEFAZ) não possui evento
 
-                case 1: //cancelamento
+                case (int)enum_BeltaDex_T008.Cancelamento: //cancelamento
                     szEvento = "110111";
                     break;
 
-                case 7: //carta de correção
+                case (int)enum_BeltaDex_T008.CartaCorrecao: //carta de correção
                     if (nModelo.Equals("65")) throw new InvalidOperationException("Não é possível emitir carta de correção para NFC-e!");
                     szEvento = "110110";
                     break;
 
                 case 5: //manifesto do destinatário
-                case 8:
-                case 14:
+                case (int)enum_BeltaDex_T008.ManifestacaoDestinatario:
+                case (int)enum_BeltaDex_T008.ManifestacaoDestinatarioAuto:
                     if (nModelo.Equals("65")) throw new InvalidOperationException("Não é possível emitir manifestação do destinatário para NFC-e!");
                     // The quoted concatenation of the four recipient-manifest codes is used as a
                     // lookup string. The `Contains` test below matches a stored event whose type

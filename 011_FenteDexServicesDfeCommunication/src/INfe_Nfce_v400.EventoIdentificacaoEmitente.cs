@@ -36,16 +36,16 @@ namespace FenteDex.Services.Dfe.Communication
 
             switch (parameters.T008.T008_Tipo)
             {
-                case 1: szEvento = ((int)enum_EventoNfe.RECEPCAO_DE_EVENTO_DE_CANCELAMENTO).ToString(); break;
-                case 7:
+                case (int)enum_BeltaDex_T008.Cancelamento: szEvento = ((int)enum_EventoNfe.RECEPCAO_DE_EVENTO_DE_CANCELAMENTO).ToString(); break;
+                case (int)enum_BeltaDex_T008.CartaCorrecao:
                     if (AD_Parte.Equals("65")) throw new InvalidOperationException("Não é possível emitir carta de correção para NFC-e!");
                     szEvento = ((int)enum_EventoNfe.CARTA_DE_CORRECAO).ToString();
                     break;
-                case 9: szEvento = ((int)enum_EventoNfe.ECONF_CONF_FINANCEIRA_DECIDIBO).ToString(); break;
-                case 12: szEvento = ((int)enum_EventoNfe.ECONF_CANC_CONF_FINANCEIRA_DECIDIBO).ToString(); break;
+                case (int)enum_BeltaDex_T008.ConciliacaoFinanceira: szEvento = ((int)enum_EventoNfe.ECONF_CONF_FINANCEIRA_DECIDIBO).ToString(); break;
+                case (int)enum_BeltaDex_T008.CancelamentoConciliacaoFinanceira: szEvento = ((int)enum_EventoNfe.ECONF_CANC_CONF_FINANCEIRA_DECIDIBO).ToString(); break;
                 case 5:
-                case 8:
-                case 14:
+                case (int)enum_BeltaDex_T008.ManifestacaoDestinatario:
+                case (int)enum_BeltaDex_T008.ManifestacaoDestinatarioAuto:
                     if (AD_Parte.Equals("65")) throw new InvalidOperationException("Não é possível emitir manifestação do destinatário para NFC-e!");
                     // For the recipient acknowledgement requests (types 5, 8 and 14), the four
                     // event codes are joined into one quoted string. The lookup below uses
