@@ -130,11 +130,11 @@ namespace FenteDex.Services.Dfe.Communication
                 // fuel is used. When several pumps serve the same fuel the choice is not tied to
                 // the actual sale. When none matches, Codigo_Produto keeps the product code and
                 // Tanque stays unset.
-                var b = dbContext.Bombas.FirstOrDefault(e => e.Tanques.IDCombustivel == produto.Codigo);
-                if (b != null)
+                var bomba = dbContext.Bombas.FirstOrDefault(e => e.Tanques.IDCombustivel == produto.Codigo);
+                if (bomba != null)
                 {
-                    movVendasItem.Codigo_Produto = b.Codigo;
-                    movVendasItem.Tanque = b.Tanque;
+                    movVendasItem.Codigo_Produto = bomba.Codigo;
+                    movVendasItem.Tanque = bomba.Tanque;
                 }
             }
             // Absent other-charges and discount values are recorded as zero rather than left
