@@ -59,10 +59,10 @@ namespace FenteDex.Services.Dfe.Communication
                     // copias, email and saveindb are ignored.
                     if (IsInput) //Entrada de NF de Consumo
                     {
-                        var m = db.T016_NFeEntradaCAB.FirstOrDefault(n => n.T016_ChaveAcesso == t008.T008_ChaveAcesso);
+                        var nfeEntrada = db.T016_NFeEntradaCAB.FirstOrDefault(n => n.T016_ChaveAcesso == t008.T008_ChaveAcesso);
                         // With no matching incoming header, nothing is rendered and nothing is
                         // saved.
-                        if (m != null)
+                        if (nfeEntrada != null)
                         {
                             try
                             {
@@ -70,7 +70,7 @@ namespace FenteDex.Services.Dfe.Communication
                                 // first document is compressed Base64. If reading or unpacking
                                 // fails, the catch below renders the stored XML as it is.
                                 using (StreamReader sr = new StreamReader(ZipFile.DecompressBase64(
-                                        ((retDistDFeInt)XmlHandler.UnSerializer(m.T016_XML, typeof(retDistDFeInt)))
+                                        ((retDistDFeInt)XmlHandler.UnSerializer(nfeEntrada.T016_XML, typeof(retDistDFeInt)))
                                         .Lote_Distribuicao.Documento.First().Value)))
                                 {
                                     t008.T008_Danfe = Print_Pdf(t008.NotasFiscais_Movimentos, db, sr.ReadToEnd(), modelo, orientacao, IsInput);
@@ -80,7 +80,7 @@ namespace FenteDex.Services.Dfe.Communication
                             }
                             catch
                             {
-                                t008.T008_Danfe = Print_Pdf(t008.NotasFiscais_Movimentos, db, m.T016_XML, modelo, orientacao, IsInput);
+                                t008.T008_Danfe = Print_Pdf(t008.NotasFiscais_Movimentos, db, nfeEntrada.T016_XML, modelo, orientacao, IsInput);
                                 t008.T008_MensagemErro = $"DANFE gerado com sucesso!";
                                 db.SaveChanges();
                             }
