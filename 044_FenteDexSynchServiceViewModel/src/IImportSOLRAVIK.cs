@@ -221,8 +221,6 @@ namespace FenteDex.SynchService.ViewModel
 
                     try
                     {
-                        string a = string.Format(stringIdTable, tkRetVal, i);
-
                         obj = RestHelper.GetResponse<IList>(fileConfig.SettingWsImport, "SynchronizationSvc", string.Format(stringIdTable, tkRetVal, i) + "&ext=json", Token.access_token);
 
                         // Passo1 is the number of records received. Passo3 is the number that
