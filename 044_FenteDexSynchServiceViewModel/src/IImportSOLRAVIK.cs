@@ -328,60 +328,60 @@ namespace FenteDex.SynchService.ViewModel
                     // the first item.
                     switch (idRegister)
                     {
-                        case 21:
+                        case (int)EnumSynch.Aliquota:
                             // Each handler gets a new DBModel. Entities tracked by a failed record
                             // therefore do not carry over into the next record's SaveChanges.
                             result = Aliquotas(new DBModel(), Resources.DeserializerJson_Content<Impressoras_Fiscais___SCHEDULE>(item.ToString()), objSolravik.IdSynch, objSolravik.Aliquot);
                             break;
-                        case 18:
+                        case (int)EnumSynch.Bombas:
                             result = Bombas(new DBModel(), Resources.DeserializerJson_Content<Bombas>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 16:
+                        case (int)EnumSynch.Tanques:
                             result = Tanques(new DBModel(), Resources.DeserializerJson_Content<Tanques>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 17:
+                        case (int)EnumSynch.Brindes:
                             result = Brindes(new DBModel(), Resources.DeserializerJson_Content<C007_Brindes>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 15:
+                        case (int)EnumSynch.CartoesCreditoDebito:
                             result = CartoesCreditoDebito(new DBModel(), Resources.DeserializerJson_Content<Cartões_de_Crédito>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 14:
+                        case (int)EnumSynch.CartaoIdentifid:
                             result = CartaoIdentifid(new DBModel(), Resources.DeserializerJson_Content<C004_CartoesIdentFID>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 7:
+                        case (int)EnumSynch.Cliente:
                             result = Cliente(new DBModel(), Resources.DeserializerJson_Content<Clientes>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 5:
+                        case (int)EnumSynch.ContaCorrente:
                             result = ContaCorrente(new DBModel(), Resources.DeserializerJson_Content<Contas_Correntes>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 10:
+                        case (int)EnumSynch.Factory:
                             result = Factory(new DBModel(), Resources.DeserializerJson_Content<Factory>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 1:
+                        case (int)EnumSynch.Feriados:
                             result = Feriado(new DBModel(), Resources.DeserializerJson_Content<Feriados>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 8:
+                        case (int)EnumSynch.Fornecedores:
                             result = Fornecedores(new DBModel(), Resources.DeserializerJson_Content<Fornecedores>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 9:
+                        case (int)EnumSynch.Funcionario:
                             result = Funcionarios(new DBModel(), Resources.DeserializerJson_Content<Funcionários>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 11:
+                        case (int)EnumSynch.ModeloBoleto:
                             result = ModeloBoletoBancario(new DBModel(), Resources.DeserializerJson_Content<Modelo___Boletos_Bancários>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 3:
+                        case (int)EnumSynch.ModeloNfe:
                             result = ModeloNfe(new DBModel(), Resources.DeserializerJson_Content<Modelo___Notas_Fiscais>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 2:
+                        case (int)EnumSynch.PlanoDeContas:
                             result = PlanoDeContas(new DBModel(), Resources.DeserializerJson_Content<Plano_de_Contas>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 12:
+                        case (int)EnumSynch.Produto:
                             result = Produtos(new DBModel(), Resources.DeserializerJson_Content<Produtos>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 4:
+                        case (int)EnumSynch.ReguaMedicao:
                             result = ReguaMedicao(new DBModel(), Resources.DeserializerJson_Content<TabelaReguaMedicao>(item.ToString()), objSolravik.IdSynch);
                             break;
-                        case 20:
+                        case (int)EnumSynch.Turnos:
                             result = Turnos(new DBModel(), Resources.DeserializerJson_Content<Turnos>(item.ToString()), objSolravik.IdSynch, objSolravik.IDFuncionarios);
                             break;
                     }
