@@ -30,14 +30,14 @@ namespace FenteDex.SynchService.ViewModel
 
             // Ordering by Código before Take keeps the batch deterministic, so repeated runs pick
             // the lowest unsent codes first.
-            var c = (from a in model.Controle_Bancário 
+            var pending = (from a in model.Controle_Bancário 
                      where ((a.SynchExport_Stamp == null))
                      orderby a.Código
                      select a).Take(TakeMax);
 
             // ToList runs the query once; the id string and the returned list come from this same
             // snapshot.
-            var b = (c.Select(x => new
+            var rows = (pending.Select(x => new
             {
                 x.Synch_ID,
                 x.Código,
@@ -65,14 +65,14 @@ namespace FenteDex.SynchService.ViewModel
                 x.Código_Gestão
             })).ToList();
             
-            foreach (var item in b)
+            foreach (var item in rows)
             {
                 cc.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
             }
 
             // With no pending rows, id becomes an empty string and the list is empty.
             id = cc.ToString();
-            return b.ToList();
+            return rows.ToList();
         }
         #endregion
     }

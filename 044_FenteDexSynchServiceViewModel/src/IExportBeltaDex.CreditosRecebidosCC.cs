@@ -22,7 +22,7 @@ namespace FenteDex.SynchService.ViewModel
                 .Take(TakeMax);
             // The management code is projected as null when absent, so movements without one are
             // still exported.
-            var l = c_CC.Select(b => new
+            var rows = c_CC.Select(b => new
             {
                 Synch_ID = b.Synch_ID,
                 DataHora_Movimento = b.DataHora_Movimento,
@@ -64,7 +64,7 @@ namespace FenteDex.SynchService.ViewModel
             }).ToList();
             // Every exported row adds its id plus a trailing delimiter; three rows give three
             // delimiters, and an empty batch gives an empty string.
-            foreach (var i in l)
+            foreach (var i in rows)
             {
                 cc.AppendFormat("{0}{1}", i.Synch_ID, Base.ConstDelSynch);
             }
@@ -72,7 +72,7 @@ namespace FenteDex.SynchService.ViewModel
             id = cc.ToString();
             // ToList copies the projected rows into a new list that satisfies the non-generic
             // IList return type.
-            return l.ToList();
+            return rows.ToList();
         }
     }
 }

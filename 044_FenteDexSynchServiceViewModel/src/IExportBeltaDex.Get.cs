@@ -16,7 +16,7 @@ namespace FenteDex.SynchService.ViewModel
             var cc = new System.Text.StringBuilder();
             // Only rows with a null SynchExport_Stamp are taken, so a batch stays eligible on
             // every call until it is stamped.
-            var s = model.Movimentações_em_Cheques
+            var rows = model.Movimentações_em_Cheques
                 .Where(a => a.SynchExport_Stamp == null)
                 .OrderByDescending(a => a.Código)
                 .Take(TakeMax)
@@ -96,7 +96,7 @@ namespace FenteDex.SynchService.ViewModel
                 .ToList();
             // Each Synch_ID is followed by Base.ConstDelSynch, including the last one, so id ends
             // with the delimiter; with no rows id is an empty string.
-            foreach (var xx in s)
+            foreach (var xx in rows)
             {
                 // The id order matches the list order, so id entries line up with the returned
                 // records by position.
@@ -104,7 +104,7 @@ namespace FenteDex.SynchService.ViewModel
             }
             id = cc.ToString();
             // Calling ToList again returns a new list holding the same projected objects.
-            return s.ToList();
+            return rows.ToList();
         }
     }
 }

@@ -19,10 +19,10 @@ namespace FenteDex.SynchService.ViewModel
             var cc = new StringBuilder();
             // Only rows with no SynchExport_Stamp are taken. Ordering by CodigoPK descending means
             // the newest TakeMax rows go first, so the older backlog waits for later calls.
-            var abc = model.Mapa_Resumo.Where(a => a.SynchExport_Stamp == null ).OrderByDescending(a => a.CodigoPK).Take(TakeMax);
+            var pending = model.Mapa_Resumo.Where(a => a.SynchExport_Stamp == null ).OrderByDescending(a => a.CodigoPK).Take(TakeMax);
             // ToList runs the query once, so the returned rows and the id string describe the same
             // set.
-            var b = abc
+            var rows = pending
                 .Select(
 
                     b => new
@@ -80,13 +80,13 @@ namespace FenteDex.SynchService.ViewModel
 
             // Every id is followed by the delimiter, including the last. For example, ids 5 and 7
             // give "5" + delimiter + "7" + delimiter.
-            foreach (var s in b)
+            foreach (var s in rows)
             {
                 cc.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
             }
             id = cc.ToString();
 
-            return b;
+            return rows;
         }
     }
 }

@@ -369,9 +369,9 @@ namespace FenteDex.SynchService.ViewModel
                 // that the first three characters are the table index.
                 var intLoop = Convert.ToInt16(fileCSV.Replace(PathIds, string.Empty).Substring(0, 3));
 
-                var s = new StreamReader(fileCSV, Encode.GetEncodingFile(fileCSV));
-                var fileContents = s.ReadToEnd();
-                s.Close();
+                var reader = new StreamReader(fileCSV, Encode.GetEncodingFile(fileCSV));
+                var fileContents = reader.ReadToEnd();
+                reader.Close();
 
                 var listIds = fileContents.Split(Char.Parse(Base.ConstDelSynch)).ToList();
                 // The ID list ends with the delimiter, so Split yields a trailing empty element,

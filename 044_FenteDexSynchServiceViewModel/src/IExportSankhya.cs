@@ -830,8 +830,8 @@ namespace FenteDex.SynchService.ViewModel
                         // Dispensed volume is closing minus opening minus calibration. Example:
                         // 1000.500 - 900.250 - 20.000 = 80.250, written as "80250" padded to 14.
                         // Its value is that volume times the price per litre.
-                        double a = (mc.L021_Fechamento - mc.L021_Abertura - mc.L021_Afericao);
-                        var ValorEncerrante = Resources.Truncate(a);
+                        double volume = (mc.L021_Fechamento - mc.L021_Abertura - mc.L021_Afericao);
+                        var ValorEncerrante = Resources.Truncate(volume);
 
                         StringBuilder.Append("ENC");
                         StringBuilder.Append(mov.Caixa.PadLeft(3));

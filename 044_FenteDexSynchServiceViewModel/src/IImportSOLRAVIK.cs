@@ -202,7 +202,7 @@ namespace FenteDex.SynchService.ViewModel
                 foreach (EnumSynch value in Enum.GetValues(typeof(EnumSynch)))
                 {
                     int i = (int)value;
-                    IList obj = null;
+                    IList records = null;
                     string configLog = string.Empty;
                     List<string> lstIDAttValid = new List<string>();
                     int countUpdateBatch = 0;
@@ -221,15 +221,15 @@ namespace FenteDex.SynchService.ViewModel
 
                     try
                     {
-                        obj = RestHelper.GetResponse<IList>(fileConfig.SettingWsImport, "SynchronizationSvc", string.Format(stringIdTable, tkRetVal, i) + "&ext=json", Token.access_token);
+                        records = RestHelper.GetResponse<IList>(fileConfig.SettingWsImport, "SynchronizationSvc", string.Format(stringIdTable, tkRetVal, i) + "&ext=json", Token.access_token);
 
                         // Passo1 is the number of records received. Passo3 is the number that
                         // failed locally, and Passo2 is the rest. For example, 10 received with 2
                         // failures gives Passo1 "10", Passo2 "8", Passo3 "2".
-                        report.Passo1 = obj.Count.ToString();
-                        if (obj.Count > 0)
+                        report.Passo1 = records.Count.ToString();
+                        if (records.Count > 0)
                         {
-                            countUpdateBatch = ChoiceSetRegister(obj, i, fileConfig.SettingRpWsImport);
+                            countUpdateBatch = ChoiceSetRegister(records, i, fileConfig.SettingRpWsImport);
                             // The first character of configLog is a status flag: "1" for success,
                             // "0" for error. The finally block splits it off.
                             configLog = "1Importado pacote com Sucesso!";
@@ -242,7 +242,7 @@ namespace FenteDex.SynchService.ViewModel
 
                         // These are only set when the download succeeds. On a fault they keep the
                         // "0" defaults, or Passo1 alone when ChoiceSetRegister throws.
-                        report.Passo2 = ((obj.Count) - countUpdateBatch).ToString();
+                        report.Passo2 = ((records.Count) - countUpdateBatch).ToString();
                         report.Passo3 = countUpdateBatch.ToString();
                     }
                     catch (FaultException ex)
