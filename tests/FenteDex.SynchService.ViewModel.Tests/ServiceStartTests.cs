@@ -7,7 +7,7 @@ using Xunit;
 
 namespace FenteDex.SynchService.ViewModel.Tests
 {
-    /// <summary>The sync service's start (043) on a station whose database is not there.</summary>
+    /// <summary>The sync service's start (FenteDex.SynchService.Service) on a station whose database is not there.</summary>
     [Collection("Station")]
     public class ServiceStartTests
     {
