@@ -18,13 +18,13 @@ namespace FenteDex.SynchService.ViewModel
             StringBuilder cc = new StringBuilder();
             // Only rows with no export stamp are taken, highest Código first, capped at TakeMax
             // per call.
-            var ab = (from a in model.Tanques
+            var pending = (from a in model.Tanques
                       where a.SynchExport_Stamp == null
                       orderby a.Código descending
                       select a).Take(TakeMax);
             // ToList runs the query once, so the returned rows and the code list describe the same
             // batch.
-            var xx = ab.Select(b => new
+            var rows = pending.Select(b => new
             {
                 b.Código,
                 b.Alíquota,
@@ -62,14 +62,14 @@ namespace FenteDex.SynchService.ViewModel
                 b.Qtde_Monitorador
             }).ToList();
          
-            foreach (var a in xx)
+            foreach (var a in rows)
             {
                 // Each code is followed by the delimiter, so the list ends with one; with no rows
                 // id becomes an empty string.
                 cc.AppendFormat("{0}{1}", a.Código, Base.ConstDelSynch);
             }
             id = cc.ToString();
-            return xx.ToList();
+            return rows.ToList();
         }
     }
 }

@@ -20,7 +20,7 @@ namespace FenteDex.SynchService.ViewModel
         private IList<dynamic> Clientes(DBModel model, ref string id)
         {
             var _Id = new StringBuilder();
-            var dado1 = model.NotasFiscais_Clientes
+            var customers = model.NotasFiscais_Clientes
                 .Where(e => e.SynchPS_Stamp == null && !string.IsNullOrEmpty(e.CPF_CNPJ))
                 .GroupBy(a => new {
                     a.CPF_CNPJ,
@@ -36,7 +36,7 @@ namespace FenteDex.SynchService.ViewModel
                     UF = a.Key.UF
                 }).ToList();
             
-            var d = model.Cupons_Nominais
+            var fromCupons = model.Cupons_Nominais
              .Where(e => e.SynchPS_Stamp == null && !string.IsNullOrEmpty(e.CPF_CGC))
              .GroupBy(s => new 
                  {
@@ -56,9 +56,9 @@ namespace FenteDex.SynchService.ViewModel
 
             // The three sources are appended without merging, so a document that appears in
             // invoices, receipts and customers is listed once per source.
-            dado1.AddRange(d.ToList());
+            customers.AddRange(fromCupons.ToList());
             
-            var f = model.Clientes
+            var fromClientes = model.Clientes
              .Where(e => e.SynchPS_Stamp == null)
              .GroupBy(s => new 
                  {
@@ -78,9 +78,9 @@ namespace FenteDex.SynchService.ViewModel
 
             // Customers are grouped on the CPF when it is present and on the CGC otherwise, so a
             // row with both empty yields a null ID.
-            dado1.AddRange(f.ToList());
+            customers.AddRange(fromClientes.ToList());
 
-            dado1.ForEach(x =>
+            customers.ForEach(x =>
             {
                 // Every id is followed by the delimiter, so a non-empty list always ends with
                 // Base.ConstDelSynch; with no rows, id is an empty string.
@@ -89,7 +89,7 @@ namespace FenteDex.SynchService.ViewModel
             id = _Id.ToString();
             // The id list built above still includes rows with an empty ID, so those documents are
             // marked as synced even though they are not returned for sending.
-            return dado1.Where(e => e.ID != "").ToList<dynamic>();
+            return customers.Where(e => e.ID != "").ToList<dynamic>();
         }
 
         private IList<dynamic> Funcionarios(DBModel model, ref string id, DateTime DateInitial)
