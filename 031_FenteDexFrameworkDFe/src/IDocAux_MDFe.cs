@@ -594,7 +594,7 @@ namespace FenteDex.Framework.DFe
                     }
 
                     // Imprimindo em texto
-                    var text = new TextStack(this.ViewModel, retangleIdEmitente)
+                    var textoTopo = new TextStack(this.ViewModel, retangleIdEmitente)
                     {
                         LineHeightScale = 1f
                     };
@@ -602,33 +602,33 @@ namespace FenteDex.Framework.DFe
                     // Names are wrapped at 35 characters per line, and each resulting line is
                     // added separately so the text stack can measure its height.
                     foreach (string _trim in Formatador.ToLineBreaks(Formatador.ToUpperFirstLetter(this.ViewModel.Vm_MDFe.Emitente.NomeFantasia), 35).Split('\n'))
-                        text.AddLine(_trim, fontEmpresa);
+                        textoTopo.AddLine(_trim, fontEmpresa);
 
                     foreach (string _trim in Formatador.ToLineBreaks(Formatador.ToUpperFirstLetter(this.ViewModel.Vm_MDFe.Emitente.RazaoSocial), 35).Split('\n'))
-                        text.AddLine(_trim, fontBody);
+                        textoTopo.AddLine(_trim, fontBody);
 
-                    text.AddLine(this.ViewModel.Vm_MDFe.Emitente.EnderecoLinha1.Trim(), fontBody2)
+                    textoTopo.AddLine(this.ViewModel.Vm_MDFe.Emitente.EnderecoLinha1.Trim(), fontBody2)
                          .AddLine(this.ViewModel.Vm_MDFe.Emitente.EnderecoLinha2.Trim(), fontBody2)
                          .AddLine(this.ViewModel.Vm_MDFe.Emitente.EnderecoLinha3.Trim(), fontBody2);
 
-                    text.AlinhamentoHorizontal = AlinhamentoHorizontal.Centro;
-                    text.AlinhamentoVertical = AlinhamentoVertical.Topo;
-                    text.Draw(gfx);
+                    textoTopo.AlinhamentoHorizontal = AlinhamentoHorizontal.Centro;
+                    textoTopo.AlinhamentoVertical = AlinhamentoVertical.Topo;
+                    textoTopo.Draw(gfx);
 
                     // Imprimindo em texto a parte de baixo
-                    var text2 = new TextStack(this.ViewModel, retangleIdEmitente)
+                    var textoBase = new TextStack(this.ViewModel, retangleIdEmitente)
                     {
                         LineHeightScale = 1f
                     };
 
                     // The upper text is anchored to the top and this one to the bottom of the same
                     // rectangle, so long names can grow down toward the CNPJ/IE lines.
-                    text2.AddLine("CNPJ: " + Formatador.FormatarCpfCnpj(this.ViewModel.Vm_MDFe.Emitente.CnpjCpf.Trim()), fontBody2)
+                    textoBase.AddLine("CNPJ: " + Formatador.FormatarCpfCnpj(this.ViewModel.Vm_MDFe.Emitente.CnpjCpf.Trim()), fontBody2)
                         .AddLine("IE: " + Formatador.FormatarCpfCnpj(this.ViewModel.Vm_MDFe.Emitente.Ie.Trim()), fontBody2);
-                    text2.AlinhamentoHorizontal = AlinhamentoHorizontal.Centro;
-                    text2.AlinhamentoVertical = AlinhamentoVertical.Base;
+                    textoBase.AlinhamentoHorizontal = AlinhamentoHorizontal.Centro;
+                    textoBase.AlinhamentoVertical = AlinhamentoVertical.Base;
 
-                    text2.Draw(gfx);
+                    textoBase.Draw(gfx);
                 }
             }
             #endregion

@@ -458,7 +458,7 @@ namespace FenteDex.Framework.DFe
                 .ComCampo("Data de Recebimento", null, AlinhamentoHorizontal.Esquerda)
                 .ComCampo("Identificação e assinatura do recebedor", null, AlinhamentoHorizontal.Esquerda)
                 .ComLarguras(30, 0);
-                var s = new FlexibleLine(viewModel)
+                var linhaNumeroCanhoto = new FlexibleLine(viewModel)
                 {
                     Height = linhaCanhoto.Height,
                 }
@@ -467,7 +467,7 @@ namespace FenteDex.Framework.DFe
                 .ComLarguras(0, 14);
                 
                 // A dashed line after the stub marks where it is cut off.
-                MainVerticalStack.Add(s, new LinhaTracejada(viewModel, 1));
+                MainVerticalStack.Add(linhaNumeroCanhoto, new LinhaTracejada(viewModel, 1));
             }
         }
 
@@ -574,21 +574,21 @@ namespace FenteDex.Framework.DFe
 
 
                     // Desenha tipo de nota selecionada
-                    float s = 1.75f * alturaFntRegular_8;
+                    float simboloTipoNfSize = 1.75f * alturaFntRegular_8;
                     // The selected-type box is square, 1.75 font lines wide, right-aligned and
                     // vertically centred on the two legend lines.
-                    var r = new RectangleF
+                    var borderTipoNf = new RectangleF
                     {
-                        X = labelBounding2.Right - s,
-                        Y = labelBounding2.Y + (((2 * alturaFntRegular_8) - s) / 2),
-                        Height = s,
-                        Width = s
+                        X = labelBounding2.Right - simboloTipoNfSize,
+                        Y = labelBounding2.Y + (((2 * alturaFntRegular_8) - simboloTipoNfSize) / 2),
+                        Height = simboloTipoNfSize,
+                        Width = simboloTipoNfSize
                     };
 
-                    gfx.StrokeRectangle(r, 0.25f);
+                    gfx.StrokeRectangle(borderTipoNf, 0.25f);
                     gfx.DrawString(
                         ViewModel.TipoNF.ToString(),
-                        r,
+                        borderTipoNf,
                         Estilo.FonteNumeroFolhas,
                         AlinhamentoHorizontal.Centro,
                         AlinhamentoVertical.Centro);
