@@ -1817,7 +1817,7 @@
 					gfx.DrawString("Eventos DF-e", areaTexto, fonteTitulo, AlinhamentoHorizontal.Centro, AlinhamentoVertical.Topo);
 					areaTexto = areaTexto.CutTop(alturaLinha + 0.5f);
 					Fonte fonteDescricao = this.Estilo.CriarFonteRegular(8f);
-					float alturaLinhaDescricao = (float)fonteDescricao.AlturaLinha;
+					float alturaLinhaDescricao = fonteDescricao.AlturaLinha;
 					(new TextStack(base.ViewModel, areaTexto)
 					{
 						AlinhamentoVertical = AlinhamentoVertical.Topo
@@ -1833,7 +1833,7 @@
 						AlinhamentoVertical = AlinhamentoVertical.Topo,
 						AlinhamentoHorizontal = AlinhamentoHorizontal.Centro
 					}).AddLine(string.Concat("Nº.: ", base.ViewModel.Vm_CTe.Numero.ToString("000\\.000\\.000")), fonteNumero).AddLine(string.Format("Série: {0}", base.ViewModel.Vm_CTe.Serie), fonteNumero).Draw(gfx);
-					this.RetanguloNumeroFolhas = new RectangleF(area.Left, area.Bottom - this.Estilo.FonteNumeroFolhas.AlturaLinha, area.Width, (float)this.Estilo.FonteNumeroFolhas.AlturaLinha);
+					this.RetanguloNumeroFolhas = new RectangleF(area.Left, area.Bottom - this.Estilo.FonteNumeroFolhas.AlturaLinha, area.Width, this.Estilo.FonteNumeroFolhas.AlturaLinha);
 				}
 			}
 		}

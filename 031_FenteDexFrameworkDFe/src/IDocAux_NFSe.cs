@@ -552,7 +552,7 @@ namespace FenteDex.Framework.DFe
                     labelBounding2 = labelBounding2.CutTop(alturaTextoDanfe + 0.5f);
 
                     var fnt_Regular_8 = Estilo.CriarFonteRegular(8);
-                    float alturaFntRegular_8 = (float)fnt_Regular_8.AlturaLinha;
+                    float alturaFntRegular_8 = fnt_Regular_8.AlturaLinha;
 
                     // Desenha preâmbulo
                     new Elementos.TextStack(ViewModel, labelBounding2) { AlinhamentoVertical = AlinhamentoVertical.Topo }

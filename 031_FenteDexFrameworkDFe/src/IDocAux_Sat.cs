@@ -696,7 +696,7 @@ namespace FenteDex.Framework.DFe
                     rct = rct.CutTop(fDestAltura + 0.5f);
 
                     Fonte fRegular = Estilo.CriarFonteRegular(8);
-                    float fRegularAltura = (float)fRegular.AlturaLinha;
+                    float fRegularAltura = fRegular.AlturaLinha;
 
                     new TextStack(ViewModel, rct) { AlinhamentoVertical = AlinhamentoVertical.Topo }
                         .AddLine("Documento Auxiliar de", fRegular)

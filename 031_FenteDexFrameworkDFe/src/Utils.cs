@@ -114,12 +114,12 @@ internal static class Utils
         int lineNumberTotal = 0;
         foreach (string item in textList)
         {
-            float division = (float)item.Length / (float)QtdeCaracteres;
+            float division = (float)item.Length / QtdeCaracteres;
             int divisionInt = (int)division;
-            int lineNumberTwa = divisionInt + ((division > (float)divisionInt) ? 1 : 0);
+            int lineNumberTwa = divisionInt + ((division > divisionInt) ? 1 : 0);
             lineNumberTotal += lineNumberTwa;
         }
-        return ((lineNumberTotal == 1) ? 6f : 4f) * (float)lineNumberTotal;
+        return ((lineNumberTotal == 1) ? 6f : 4f) * lineNumberTotal;
     }
 
     public static T GetField_VM<T>(DanfeViewModel value, string field)
