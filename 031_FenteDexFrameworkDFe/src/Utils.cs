@@ -80,8 +80,7 @@ internal static class Utils
 
     public static Estilo CriarEstilo(StandardType1Font font_Regular, StandardType1Font font_Negrito, StandardType1Font font_Italico, float tFonteCampoCabecalho = 6f, float tFonteCampoConteudo = 8f)
     {
-        var vector = new Estilo(font_Regular, font_Negrito, font_Italico, tFonteCampoCabecalho, tFonteCampoConteudo);
-        return vector;
+        return new Estilo(font_Regular, font_Negrito, font_Italico, tFonteCampoCabecalho, tFonteCampoConteudo);
     }
 
     public static T AdicionarBloco<T>(DanfeViewModel viewModel, Estilo estilo, float widhtFolha, bool isPaintLoop = true) where T : BlocoBase

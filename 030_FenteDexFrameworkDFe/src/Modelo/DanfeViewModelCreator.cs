@@ -58,8 +58,7 @@ namespace FenteDex.Framework.DFe.Modelo
         {
             try
             {
-                var danfemodel = Read_DocAux(xml, doc, orientacao, IsShowEncerrante);
-                return danfemodel;
+                return Read_DocAux(xml, doc, orientacao, IsShowEncerrante);
             }
             catch (System.InvalidOperationException ex)
             {
@@ -73,8 +72,7 @@ namespace FenteDex.Framework.DFe.Modelo
                 // The whole text is read first, so the document reader always gets one complete
                 // string.
                 var texto = reader.ReadToEnd();
-                var danfemodel = Read_DocAux(texto, doc, orientacao, IsShowEncerrante);
-                return danfemodel;
+                return Read_DocAux(texto, doc, orientacao, IsShowEncerrante);
 
             }
             catch (InvalidOperationException ex)
