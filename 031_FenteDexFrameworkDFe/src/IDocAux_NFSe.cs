@@ -664,13 +664,13 @@ namespace FenteDex.Framework.DFe
                 // area.
                 stack.Add(campo_NFSe_NumeroNota, campo_NFSe_DataHoraEmissao, campo_NFSe_CodigoVerificacao);
 
-                var l = new FlexibleLine(viewModel)
+                var linhaCabecalho = new FlexibleLine(viewModel)
                 {
                     Height = stack.Height
                 };
 
-                l.ComElemento(idEmitente).ComElemento(stack).ComLarguras(0, 20);
-                MainVerticalStack.Add(l);
+                linhaCabecalho.ComElemento(idEmitente).ComElemento(stack).ComLarguras(0, 20);
+                MainVerticalStack.Add(linhaCabecalho);
 
                 // EMITENTE
                 var fnt_Regular = Estilo.CriarFonteRegular(8);
