@@ -141,15 +141,15 @@ internal static class Utils
         // the same as an empty value.
         try
         {
-            object obj = typeof(D).GetProperty(_name).GetValue(value, null);
-            if (obj == null)
+            object propertyValue = typeof(D).GetProperty(_name).GetValue(value, null);
+            if (propertyValue == null)
             {
                 return default(T);
             }
 
             // This is a plain cast with no conversion, so T must match the property's type
             // exactly.
-            return (T)obj;
+            return (T)propertyValue;
         }
         catch (Exception)
         {
