@@ -70,11 +70,11 @@ namespace FenteDex.Framework.CommonsBase
             // Any other setting returns null, so callers must check for it.
             switch (SettingFileStatic.Config_DigitalWallet_TipoImpressao)
             {
-                case 0:
+                case (int)enum_TypePrinter.Usb_Raw:
                     return new RawPrinter(SettingFileStatic.Config_DigitalWallet_ParametroDeImpressao);
-                case 1:
+                case (int)enum_TypePrinter.Serial:
                     return new SerialPrinter(SettingFileStatic.Config_DigitalWallet_ParametroDeImpressao, 115200);
-                case 2:
+                case (int)enum_TypePrinter.Network:
                     return new NetworkPrinter(SettingFileStatic.Config_DigitalWallet_ParametroDeImpressao, 9000, true);
                 default:
                     return null;
