@@ -125,9 +125,9 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         // every request that carries one.
         if (System.Diagnostics.Debugger.IsAttached)
           proxyCheckCnn.gasStationID = "T0000000000000";
-        IFidelidade_Abastece99.Proxy_Root proxyCheckCnnResp = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/heartbeat", (object) proxyCheckCnn);
+        IFidelidade_Abastece99.Proxy_Root proxyCheckCnnResp = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/heartbeat", proxyCheckCnn);
         if (proxyCheckCnnResp != null)
-          Utility_Events.SavePathLogs($"*** HeartBeat (CHECK CNN) ***\n\nREQ :{JSON.JsonConvert.SerializeObject((object) proxyCheckCnn, Newtonsoft.Json.Formatting.Indented)}RESP:{JSON.JsonConvert.SerializeObject((object) proxyCheckCnnResp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "IsAtivo");
+          Utility_Events.SavePathLogs($"*** HeartBeat (CHECK CNN) ***\n\nREQ :{JSON.JsonConvert.SerializeObject(proxyCheckCnn, Newtonsoft.Json.Formatting.Indented)}RESP:{JSON.JsonConvert.SerializeObject(proxyCheckCnnResp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "IsAtivo");
         return proxyCheckCnnResp != null;
       }
       catch (WebException ex)
@@ -210,9 +210,9 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
             proxyPreco.gasStationID = "T0000000000000";
           proxyPreco.timestamp = this.Get_TimeStamp;
           proxyPreco.requestId = Guid.NewGuid().ToString();
-          IFidelidade_Abastece99.Proxy_Root proxyPrecoResp = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/productSync", (object) proxyPreco);
+          IFidelidade_Abastece99.Proxy_Root proxyPrecoResp = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/productSync", proxyPreco);
           if (proxyPrecoResp != null)
-            Utility_Events.SavePathLogs($"*** Sincronização Preços ***\n\nREQ :\n{JSON.JsonConvert.SerializeObject((object) proxyPreco, Newtonsoft.Json.Formatting.Indented)}RESP:\n{JSON.JsonConvert.SerializeObject((object) proxyPrecoResp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "SincronizaDados");
+            Utility_Events.SavePathLogs($"*** Sincronização Preços ***\n\nREQ :\n{JSON.JsonConvert.SerializeObject(proxyPreco, Newtonsoft.Json.Formatting.Indented)}RESP:\n{JSON.JsonConvert.SerializeObject(proxyPrecoResp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "SincronizaDados");
           // Returns the codes of all products that were sent, whether or not the response was
           // null, so the caller can mark them as synced.
           return proxyPreco != null ? proxyPreco.products.Select<IFidelidade_Abastece99.Proxy_Sincronizar_Produtos, string>((Func<IFidelidade_Abastece99.Proxy_Sincronizar_Produtos, string>) (a => a.productCode)).ToList<string>() : (List<string>) null;
@@ -266,9 +266,9 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
             unitPrice = new float?(a.ValorUnitario)
           })).ToList<IFidelidade_Abastece99.Proxy_Validacao_OrderItem>()
         };
-        IFidelidade_Abastece99.Proxy_Root proxyValidacaoResp = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/validateCode", (object) proxyValidacaoReq);
+        IFidelidade_Abastece99.Proxy_Root proxyValidacaoResp = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/validateCode", proxyValidacaoReq);
         // This log is written even when the response is null, unlike the heartbeat and sync logs.
-        Utility_Events.SavePathLogs($"*** Valida Codigo ***\n\nREQ :{JSON.JsonConvert.SerializeObject((object) proxyValidacaoReq, Newtonsoft.Json.Formatting.Indented)}RESP:{JSON.JsonConvert.SerializeObject((object) proxyValidacaoResp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "ValidaCodigo");
+        Utility_Events.SavePathLogs($"*** Valida Codigo ***\n\nREQ :{JSON.JsonConvert.SerializeObject(proxyValidacaoReq, Newtonsoft.Json.Formatting.Indented)}RESP:{JSON.JsonConvert.SerializeObject(proxyValidacaoResp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "ValidaCodigo");
         if (proxyValidacaoResp != null)
         {
           foreach (IFidelidade_Abastece99.Proxy_DataItem orderItem in proxyValidacaoResp.data.orderItems)
@@ -332,10 +332,10 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         requestId = Guid.NewGuid().ToString(),
         orderId = data.CodigoAutenticacao(enum_ProgramaFidelidade_Evento.Autorizado),
         orderTime = this.Get_TimeStamp,
-        receipt = string.IsNullOrEmpty(data.LinkDocumento) ? (string) null : data.LinkDocumento
+        receipt = string.IsNullOrEmpty(data.LinkDocumento) ? null : data.LinkDocumento
       };
-      IFidelidade_Abastece99.Proxy_Root proxyCancelar_Resp = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/order/cancel", (object) proxyCancelar);
-      Utility_Events.SavePathLogs($"*** Cancelamento ***\n\nREQ :{JSON.JsonConvert.SerializeObject((object) proxyCancelar, Newtonsoft.Json.Formatting.Indented)}RESP:{JSON.JsonConvert.SerializeObject((object) proxyCancelar_Resp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, nameof (Cancelamento));
+      IFidelidade_Abastece99.Proxy_Root proxyCancelar_Resp = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/order/cancel", proxyCancelar);
+      Utility_Events.SavePathLogs($"*** Cancelamento ***\n\nREQ :{JSON.JsonConvert.SerializeObject(proxyCancelar, Newtonsoft.Json.Formatting.Indented)}RESP:{JSON.JsonConvert.SerializeObject(proxyCancelar_Resp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, nameof (Cancelamento));
       if (proxyCancelar_Resp != null)
       {
         evento.jsonReq = Json.SerializeJson<IFidelidade_Abastece99.Proxy_Cancelar>(proxyCancelar, true, false);
@@ -376,7 +376,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         // The signed text is method, path, timestamp, nonce, body and secret, each followed by a
         // newline, including a trailing one after the secret. The order and the separators must
         // match what the remote side rebuilds, or every request is rejected.
-        string s = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n", (object) method, (object) path, (object) timeStamp, (object) nonceStr, (object) body, (object) Secret);
+        string s = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n", method, path, timeStamp, nonceStr, body, Secret);
         // The SHA-256 digest is written as two hex digits per byte, giving 64 characters, and then
         // upper-cased. For example, a byte of 0x0a becomes "0A".
         foreach (byte num in sha256.ComputeHash(Encoding.UTF8.GetBytes(s)))
@@ -577,11 +577,11 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
       // The order to confirm is the one that was authorized when the code was validated.
       venda.orderId = data.CodigoAutenticacao(enum_ProgramaFidelidade_Evento.Autorizado);
       venda.orderTime = this.Get_TimeStamp;
-      venda.receipt = isContingencia ? (string) null : data.LinkDocumento;
+      venda.receipt = isContingencia ? null : data.LinkDocumento;
       venda.paymentMethod = this.GetPgtos(data.idNF.ToInteger());
       IFidelidade_Abastece99.Proxy_Venda proxyVenda = venda;
-      IFidelidade_Abastece99.Proxy_Root result = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/order/confirm", (object) proxyVenda);
-      Utility_Events.SavePathLogs($"*** Vendas ({(isContingencia ? "CONTINGENCIA" : "CONFIRMAÇÃO")}) ***\n\nREQ :{JSON.JsonConvert.SerializeObject((object) proxyVenda, Newtonsoft.Json.Formatting.Indented)}\nRESP:{JSON.JsonConvert.SerializeObject((object) result, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "Venda");
+      IFidelidade_Abastece99.Proxy_Root result = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/order/confirm", proxyVenda);
+      Utility_Events.SavePathLogs($"*** Vendas ({(isContingencia ? "CONTINGENCIA" : "CONFIRMAÇÃO")}) ***\n\nREQ :{JSON.JsonConvert.SerializeObject(proxyVenda, Newtonsoft.Json.Formatting.Indented)}\nRESP:{JSON.JsonConvert.SerializeObject(result, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "Venda");
       if (result != null)
       {
         evento.jsonReq = Json.SerializeJson<IFidelidade_Abastece99.Proxy_Venda>(proxyVenda, true, false);
