@@ -149,7 +149,7 @@ namespace FenteDex.Framework.CommonsBase
 
                         if (ListItensNF.Any())
                         {
-                            var x = ListItensNF.FirstOrDefault();
+                            var itemNF = ListItensNF.FirstOrDefault();
                             long? numeroAutorizacao = null;
                             // The authorization number is sent only when the stored code is
                             // numeric; otherwise it goes as null and the provider has to locate
@@ -161,9 +161,9 @@ namespace FenteDex.Framework.CommonsBase
                             var req_BuscarAutorizacao = new FenteDex.Framework.InfraStandard.Proxy.TicketLog.Consultar_Req
                             {
                                 codigoEstabelecimento = codigoEstabelecimento,
-                                valorCupom = Math.Round(x.valorCupom, 2),// 2500,00,                         
+                                valorCupom = Math.Round(itemNF.valorCupom, 2),// 2500,00,                         
                                 dataHoraCupom = t008.NotasFiscais_Movimentos.DataHora_Movimento.Value.ToString("yyyy-MM-ddTHH:mm:sszzzz"), // formato :yyyy-mm-ddThh:mm:sszzzz  "2014-06-01T08:25:29-03:00",
-                                volumeAbastecido = Math.Round(x.volumeAbastecido.Value, 2), // 20000,50,
+                                volumeAbastecido = Math.Round(itemNF.volumeAbastecido.Value, 2), // 20000,50,
                                 numeroAutorizacao = numeroAutorizacao          // * numeroAutorizacao - Número da autorização
                             };
 

@@ -355,10 +355,10 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
     private string GenerateNonceStr(int length)
     {
       string nonceStr = string.Empty;
-      string str = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
-      int length1 = str.Length;
+      string chars = "0123456789abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ";
+      int charCount = chars.Length;
       for (int index = length; index > 0; --index)
-        nonceStr += str[System.Security.Cryptography.RandomNumberGenerator.GetInt32(length1)].ToString();
+        nonceStr += chars[System.Security.Cryptography.RandomNumberGenerator.GetInt32(charCount)].ToString();
       return nonceStr;
     }
 
@@ -376,11 +376,11 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         // The signed text is method, path, timestamp, nonce, body and secret, each followed by a
         // newline, including a trailing one after the secret. The order and the separators must
         // match what the remote side rebuilds, or every request is rejected.
-        string s = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n", method, path, timeStamp, nonceStr, body, Secret);
+        string signedText = string.Format("{0}\n{1}\n{2}\n{3}\n{4}\n{5}\n", method, path, timeStamp, nonceStr, body, Secret);
         // The SHA-256 digest is written as two hex digits per byte, giving 64 characters, and then
         // upper-cased. For example, a byte of 0x0a becomes "0A".
-        foreach (byte num in sha256.ComputeHash(Encoding.UTF8.GetBytes(s)))
-          stringBuilder.Append(num.ToString("x2"));
+        foreach (byte hashByte in sha256.ComputeHash(Encoding.UTF8.GetBytes(signedText)))
+          stringBuilder.Append(hashByte.ToString("x2"));
         return stringBuilder.ToString().ToUpper();
       }
     }
@@ -579,12 +579,11 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
       venda.orderTime = this.Get_TimeStamp;
       venda.receipt = isContingencia ? null : data.LinkDocumento;
       venda.paymentMethod = this.GetPgtos(data.idNF.ToInteger());
-      IFidelidade_Abastece99.Proxy_Venda proxyVenda = venda;
-      IFidelidade_Abastece99.Proxy_Root result = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/order/confirm", proxyVenda);
-      Utility_Events.SavePathLogs($"*** Vendas ({(isContingencia ? "CONTINGENCIA" : "CONFIRMAÇÃO")}) ***\n\nREQ :{JSON.JsonConvert.SerializeObject(proxyVenda, Newtonsoft.Json.Formatting.Indented)}\nRESP:{JSON.JsonConvert.SerializeObject(result, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "Venda");
+      IFidelidade_Abastece99.Proxy_Root result = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/order/confirm", venda);
+      Utility_Events.SavePathLogs($"*** Vendas ({(isContingencia ? "CONTINGENCIA" : "CONFIRMAÇÃO")}) ***\n\nREQ :{JSON.JsonConvert.SerializeObject(venda, Newtonsoft.Json.Formatting.Indented)}\nRESP:{JSON.JsonConvert.SerializeObject(result, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "Venda");
       if (result != null)
       {
-        evento.jsonReq = Json.SerializeJson<IFidelidade_Abastece99.Proxy_Venda>(proxyVenda, true, false);
+        evento.jsonReq = Json.SerializeJson<IFidelidade_Abastece99.Proxy_Venda>(venda, true, false);
         evento.jsonResp = Json.SerializeJson<IFidelidade_Abastece99.Proxy_Root>(result, true, false);
         evento.IdRef = result.data.requestId;
       }
