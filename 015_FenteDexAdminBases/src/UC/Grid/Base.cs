@@ -650,8 +650,8 @@ namespace FenteDex.Admin.Bases.UC.Grid
         {
             // GetMethods lists public methods only. The first method with a matching name returns
             // its first ExplorerBarAttribute; null if there is none.
-            var b = this.GetType().GetMethods();
-            foreach (var mi in b)
+            var methods = this.GetType().GetMethods();
+            foreach (var mi in methods)
             {
                 if (mi.Name == methodName)
                 {
@@ -660,8 +660,7 @@ namespace FenteDex.Admin.Bases.UC.Grid
                     {
                         for (int i = 0; i < attributes.Length; i++)
                         {
-                            ExplorerBarAttribute at = (ExplorerBarAttribute)attributes[i];
-                            return at;
+                            return (ExplorerBarAttribute)attributes[i];
                         }
                     }
                 }
