@@ -684,7 +684,7 @@ namespace FenteDex.Admin.Bases.UC.Grid
 
         protected bool IsHasRecordAvailable()
         {
-            bool b = false;
+            bool hasRecord = false;
             // Shows its own message for the first two failures. It returns false without a message
             // when a current item exists but no item is selected.
             if (sfDataGrid1.RowCount <= 3)
@@ -692,8 +692,8 @@ namespace FenteDex.Admin.Bases.UC.Grid
             else if (sfDataGrid1.CurrentItem == null)
                 ShowMsgHasNoRecordSelected();
             else if (sfDataGrid1.SelectedItem != null)
-                b = true;
-            return b;
+                hasRecord = true;
+            return hasRecord;
         }
 
         protected void LoadAttributes(Type value)
