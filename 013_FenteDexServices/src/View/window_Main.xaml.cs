@@ -26,13 +26,13 @@ namespace FenteDex.Services.View
             WindowMessages.On(this, "_SuperManager_AjusteEncerrante", () => new w_AjusteDeEncerrantes { Owner = this }.ShowDialog());
             WindowMessages.On(this, "_SuperManager_AssistenteArquivo", () => new w_Import { Owner = this }.ShowDialog());
 
-            var s = vm.SettingFileView;
-            pwdBanco.Password = s.Cred_Password;
-            pwdBanco.PasswordChanged += (o, e) => s.Cred_Password = pwdBanco.Password;
-            pwdPin.Password = s.Config_Dfe_PinCertificadoA3;
-            pwdPin.PasswordChanged += (o, e) => s.Config_Dfe_PinCertificadoA3 = pwdPin.Password;
-            pwdSync.Password = s.Config_Sync_WsPassword;
-            pwdSync.PasswordChanged += (o, e) => s.Config_Sync_WsPassword = pwdSync.Password;
+            var settings = vm.SettingFileView;
+            pwdBanco.Password = settings.Cred_Password;
+            pwdBanco.PasswordChanged += (o, e) => settings.Cred_Password = pwdBanco.Password;
+            pwdPin.Password = settings.Config_Dfe_PinCertificadoA3;
+            pwdPin.PasswordChanged += (o, e) => settings.Config_Dfe_PinCertificadoA3 = pwdPin.Password;
+            pwdSync.Password = settings.Config_Sync_WsPassword;
+            pwdSync.PasswordChanged += (o, e) => settings.Config_Sync_WsPassword = pwdSync.Password;
         }
     }
 }
