@@ -179,7 +179,7 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
                 var sessionId = long.Parse(s[(int)RelSes.SessionId]);
                 var e = TimeSpan.Parse(s[(int)RelSes.WorkTime]);
 
-                if (atendimentosDb.Any(c => c.T007_SessaoID == long.Parse(s[5]) && c.T007_DataInicio == DateTime.Parse(s[0])))
+                if (atendimentosDb.Any(c => c.T007_SessaoID == long.Parse(s[(int)RelSes.SessionId]) && c.T007_DataInicio == DateTime.Parse(s[(int)RelSes.StartTime])))
                     //Já existem atendimentos no banco...
                     return;
 
