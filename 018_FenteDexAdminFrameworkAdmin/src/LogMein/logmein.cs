@@ -177,7 +177,7 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
                     return;
 
                 var sessionId = long.Parse(s[(int)RelSes.SessionId]);
-                var e = TimeSpan.Parse(s[(int)RelSes.WorkTime]);
+                var workTime = TimeSpan.Parse(s[(int)RelSes.WorkTime]);
 
                 if (atendimentosDb.Any(c => c.T007_SessaoID == long.Parse(s[(int)RelSes.SessionId]) && c.T007_DataInicio == DateTime.Parse(s[(int)RelSes.StartTime])))
                     //Já existem atendimentos no banco...
@@ -279,7 +279,7 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
                     }
 
                     if (contem.T007_IsSobDemanda)
-                        contem.T007_TempoCobranca = (byte)(!(e.Seconds <= 0 && e.Minutes <= 0) ? e.Hours + 1 : e.Hours); //Adicionar +1 caso tenha segundos ou minutos para cima
+                        contem.T007_TempoCobranca = (byte)(!(workTime.Seconds <= 0 && workTime.Minutes <= 0) ? workTime.Hours + 1 : workTime.Hours); //Adicionar +1 caso tenha segundos ou minutos para cima
                 }
 
                 #endregion
