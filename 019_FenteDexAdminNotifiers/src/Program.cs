@@ -518,7 +518,7 @@ namespace FenteDex.Admin.Notifiers
                 using (var cont = new DBModel_TechAdmin())
                 {
                     // The first company row is passed to every notification created below.
-                    var w = cont.C014_Empresa.FirstOrDefault();
+                    var empresa = cont.C014_Empresa.FirstOrDefault();
                     DateTime DateNow = DateTime.Now.Date;
 
                     // Check days that were skipped before today (Saturday, Sunday, Monday or
@@ -558,7 +558,7 @@ namespace FenteDex.Admin.Notifiers
                         Misc.GravarLog($"Execução em andamento: {DateTime.Now:dd/MM/yyyy HH:mm:ss}, com: {titulosParaInadiencia.Count()} a serem AVISADOS.", EventLogEntryType.Information, LogName, SourceAvisoBloqueio);
                         foreach (var titulo in titulosParaInadiencia.ToList())
                         {
-                            TitulosAdmin.Set_CreateNotification(titulo, w, null,
+                            TitulosAdmin.Set_CreateNotification(titulo, empresa, null,
                                 TitulosAdmin.EnumNatureza.EMAIL_AVISO_BLOQUEIO);
                             var cliente = TitulosAdmin.Get_ClientePadrao(titulo);
                             Misc.GravarLog(
