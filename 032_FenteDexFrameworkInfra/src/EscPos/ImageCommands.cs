@@ -42,8 +42,8 @@ namespace FenteDex.Framework.Infra.EscPos
         {
           for (int m = 0; (m < 24); m++)
           {
-            int num1 = j * 24;
-            if (((num1 + m) < bitmap.Height))
+            int bandTop = j * 24;
+            if (((bandTop + m) < bitmap.Height))
             {
               Color color = bitmap.GetPixel(k, j * 24 + m);
               // In low-density mode a pure-red-zero pixel is marked here and skips the threshold
