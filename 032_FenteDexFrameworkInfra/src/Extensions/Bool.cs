@@ -608,8 +608,7 @@ namespace FenteDex.Framework.Infra.Extensions
             }
 
             var int_DV = cont % 11;
-            var num2 = 11 - int_DV;
-            var codBanco = Convert.ToString(num2);
+            var codBanco = Convert.ToString(11 - int_DV);
             var codDigito = (codBanco).Substring(codBanco.Length - 1);
             return (inscrRetirada.Substring(0, 8) + codDigito == value);
         }
