@@ -29,7 +29,7 @@ namespace FenteDex.Framework.Infra.EscPos
       buffer1[1] = 0;
       buffer1[2] = 0;
       byte[] buffer2 = new byte[] { 27, 42, 0, 0, 0 };
-      buffer2[2] = (byte)33;
+      buffer2[2] = 33;
       // The width is sent as a little-endian pair: 300 gives 44 and 1.
       buffer2[3] = (byte)(bitmap.Width % 0x100);
       buffer2[4] = (byte)(bitmap.Width / 0x100);
@@ -63,7 +63,7 @@ namespace FenteDex.Framework.Infra.EscPos
           buffer1[1] = 0;
           buffer1[2] = 0;
         }
-        byte[] buffer3 = new byte[] { (byte)10 };
+        byte[] buffer3 = new byte[] { 10 };
         local.AddRange(buffer3);
       }
       return local.ToArray();
@@ -79,9 +79,9 @@ namespace FenteDex.Framework.Infra.EscPos
 
       // Width and height are split into low and high bytes, so each value must be below 65536.
       byte xL = (byte)(image.Width);
-      byte xH = (byte)(((int)image.Width) >> 8);
-      byte yL = (byte)(((int)image.Height));
-      byte yH = (byte)(((int)image.Height) >> 8);
+      byte xH = (byte)(image.Width >> 8);
+      byte yL = (byte)(image.Height);
+      byte yH = (byte)(image.Height >> 8);
 
       // Two GS ( L blocks are sent: the first carries only the "01" tag, the second carries the
       // image parameters and the pixel data.
