@@ -35,9 +35,7 @@ namespace FenteDex.Framework.Infra.Sms
             var response = Send(json);
 
             // Per-message statuses come back in sendSmsMultiResponse.sendSmsResponseList.
-            var obj = JsonConvert.DeserializeObject<MultipleSendingResponse>(response);
-
-            return obj;
+            return JsonConvert.DeserializeObject<MultipleSendingResponse>(response);
         }
     }
 }

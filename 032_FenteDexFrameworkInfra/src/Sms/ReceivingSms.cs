@@ -26,9 +26,7 @@ namespace FenteDex.Framework.Infra.Sms
             // The request is posted without a body.
             var response = Send();
 
-            var obj = JsonConvert.DeserializeObject<RetornoObjectJson>(response);
-
-            return obj;
+            return JsonConvert.DeserializeObject<RetornoObjectJson>(response);
         }
 
         /// <summary>
@@ -38,9 +36,7 @@ namespace FenteDex.Framework.Infra.Sms
         {
             var response = Send(start, end);
 
-            var obj = JsonConvert.DeserializeObject<RetornoObjectJson>(response);
-
-            return obj;
+            return JsonConvert.DeserializeObject<RetornoObjectJson>(response);
         }
 
     }

@@ -31,9 +31,7 @@ namespace FenteDex.Framework.Infra.Sms
             // Produces a body of the form {"sendSmsRequest":{...}}.
             var json = JsonConvert.SerializeObject(postObj);
             var response = Send(json);
-            var obj = JsonConvert.DeserializeObject<RetornoObjectJson>(response);
-
-            return obj;
+            return JsonConvert.DeserializeObject<RetornoObjectJson>(response);
         }
     }
 }
