@@ -65,11 +65,11 @@ namespace FenteDex.DigitalWalletClient.Communication
         /// </summary>
         private string File001(FenteDex.Framework.Infra.Enums.Intpos.enum_intpos_path ePath)
         {
-            return ((int)ePath == 0) ? FileTx_001 : FileRx_001;
+            return (ePath == enum_intpos_path.Req) ? FileTx_001 : FileRx_001;
         }
         private string FileSts(FenteDex.Framework.Infra.Enums.Intpos.enum_intpos_path ePath)
         {
-            return ((int)ePath == 0) ? FileTx_Sts : FileRx_Sts;
+            return (ePath == enum_intpos_path.Req) ? FileTx_Sts : FileRx_Sts;
         }
         #endregion
         private string _sPathPadrao;
@@ -349,7 +349,7 @@ namespace FenteDex.DigitalWalletClient.Communication
         public void DeleteAll(FenteDex.Framework.Infra.Enums.Intpos.enum_intpos_path ePath)
         {
             // The same 0 test as File001 selects the request or the response folder.
-            var Dir = new DirectoryInfo((int)ePath == 0 ? FolderTx : FolderRx);
+            var Dir = new DirectoryInfo(ePath == enum_intpos_path.Req ? FolderTx : FolderRx);
             foreach (var file in Dir.GetFiles())
             {
                 try
