@@ -26,7 +26,7 @@ namespace FenteDex.Framework.Infra.EscPos
     /// </summary>
     public byte[] CancelPrint()
     {
-      return new byte[] { (byte)24 };
+      return new byte[] { 24 };
     }
 
     /// <summary>

@@ -11,8 +11,8 @@ namespace FenteDex.Framework.Infra.EscPos
     /// </summary>
     public class ByteArrayBuilder : IDisposable
     {
-        private const byte StreamTrue = (byte)1;
-        private const byte StreamFalse = (byte)0;
+        private const byte StreamTrue = 1;
+        private const byte StreamFalse = 0;
         private MemoryStream store = new MemoryStream();
 
         public int Length => (int)store.Length;
