@@ -28,7 +28,7 @@ namespace FenteDex.Framework.Infra.EscPos
       buffer1[0] = 0;
       buffer1[1] = 0;
       buffer1[2] = 0;
-      byte[] buffer2 = new byte[] { 27, 42, 0, 0, 0 };
+      byte[] buffer2 = new byte[] { ESC, 42, 0, 0, 0 };
       buffer2[2] = 33;
       // The width is sent as a little-endian pair: 300 gives 44 and 1.
       buffer2[3] = (byte)(bitmap.Width % 0x100);
