@@ -48,8 +48,7 @@ namespace FenteDex.Framework.InfraStandard.Commons
         static byte[] StringToUtf8ByteArray(string pXmlString)
         {
             UTF8Encoding encoding = new UTF8Encoding();
-            byte[] byteArray = encoding.GetBytes(pXmlString);
-            return byteArray;
+            return encoding.GetBytes(pXmlString);
         }
 
         /// <summary>

@@ -111,8 +111,7 @@ namespace FenteDex.Framework.InfraStandard.Proxy
 
         public Proxy_Listagem FindListByName(string _name)
         {
-            var _item = _listagem.FirstOrDefault(p => p.Nome == _name);
-            return _item;
+            return _listagem.FirstOrDefault(p => p.Nome == _name);
         }
     }
 }
