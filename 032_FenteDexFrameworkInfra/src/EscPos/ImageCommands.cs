@@ -71,7 +71,7 @@ namespace FenteDex.Framework.Infra.EscPos
 
     public byte[] BufferImage(Image image)
     {
-      ByteArrayBuilder a = new ByteArrayBuilder();
+      ByteArrayBuilder builder = new ByteArrayBuilder();
       ImageHelper imageHelper = new ImageHelper();
       byte[] bytes = imageHelper.GetBytesFromBitmap2(image as System.Drawing.Bitmap);
       byte[] checkSumTag = new byte[] { (byte)'0', (byte)'1' };
@@ -85,29 +85,29 @@ namespace FenteDex.Framework.Infra.EscPos
 
       // Two GS ( L blocks are sent: the first carries only the "01" tag, the second carries the
       // image parameters and the pixel data.
-      a.Append(GetHeader(checkSumTag.Length));
-      a.Append(checkSumTag);
+      builder.Append(GetHeader(checkSumTag.Length));
+      builder.Append(checkSumTag);
 
       byte[] command = ByteSplicer.Combine(defineImageParams, new byte[] { xL, xH, yL, yH }, bytes);
 
-      a.Append(GetHeader(command.Length));
-      a.Append(command);
+      builder.Append(GetHeader(command.Length));
+      builder.Append(command);
 
-      return a.ToArray();
+      return builder.ToArray();
     }
 
     public byte[] WriteImageFromBuffer()
     {
-      ByteArrayBuilder a = new ByteArrayBuilder();
+      ByteArrayBuilder builder = new ByteArrayBuilder();
 
       byte fn = (byte)'2';
 
       byte[] checkSumTag = new byte[] { (byte)'0', fn };
 
-      a.Append(GetHeader(checkSumTag.Length));
-      a.Append(checkSumTag);
+      builder.Append(GetHeader(checkSumTag.Length));
+      builder.Append(checkSumTag);
 
-      return a.ToArray();
+      return builder.ToArray();
     }
 
     /// <summary>

@@ -38,10 +38,10 @@ namespace FenteDex.Framework.Infra.EscPos
             var data_bytes = Encoding.UTF8.GetBytes(data);
             // The function bytes come first and the data directly after them, so the header length
             // covers both.
-            var ret = ByteSplicer.Combine(command, data_bytes);
+            var payload = ByteSplicer.Combine(command, data_bytes);
 
-            builder.Append(this.GetHeader(ret.Length));
-            builder.Append(ret);
+            builder.Append(this.GetHeader(payload.Length));
+            builder.Append(payload);
             return builder.ToArray();
         }
 
