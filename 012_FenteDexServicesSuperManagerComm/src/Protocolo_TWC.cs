@@ -266,8 +266,8 @@ namespace FenteDex.Services.SuperManager.Communication
                 {
                     var bytes = new byte[1024];
 
-                    var num2 = this.PortEthernet.Receive(bytes);
-                    respostaCmd = Encoding.ASCII.GetString(bytes, 0, num2);
+                    var bytesRead = this.PortEthernet.Receive(bytes);
+                    respostaCmd = Encoding.ASCII.GetString(bytes, 0, bytesRead);
                     result = result + string.Format("RX: {0}", respostaCmd) + Environment.NewLine;
                 }
                 return FormatResponse(respostaCmd);
@@ -305,10 +305,10 @@ namespace FenteDex.Services.SuperManager.Communication
                 if (GetDecimal(cmd.Substring(0, 2)) >= CONST_Ansher)
                 {
                     var idIndex = GetDecimal(cmd.Substring(0, 2));
-                    var r = ID.Values.LastOrDefault(a => a.IdIndex == idIndex);
+                    var answer = ID.Values.LastOrDefault(a => a.IdIndex == idIndex);
 
-                    if (r != null)
-                        r.ValueReceived = valueReceived;
+                    if (answer != null)
+                        answer.ValueReceived = valueReceived;
                 }
                 else
                 {
@@ -396,13 +396,13 @@ namespace FenteDex.Services.SuperManager.Communication
 
         private string GetCheckSum(string str)
         {
-            var num = 0;
+            var sum = 0;
 
             for (var i = 0; i < str.Length; i++)
-                num += Convert.ToChar(str.Substring(i, 1));
+                sum += Convert.ToChar(str.Substring(i, 1));
 
-            var text = num.ToString("X");
-            return text.Substring(text.Length - 2);
+            var hexSum = sum.ToString("X");
+            return hexSum.Substring(hexSum.Length - 2);
         }
 
         private int GetDecimal(string hexNumber)

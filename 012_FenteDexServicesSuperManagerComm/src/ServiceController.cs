@@ -329,11 +329,11 @@ namespace FenteDex.Services.SuperManager.Communication
                 using (var dbModel = GetContextModel())
                 {
                     bico = int.Parse(bico).ToString("000");
-                    foreach (var t in dbModel.Produtos
+                    foreach (var produto in dbModel.Produtos
                         .Where(a => a.Codigo_PlacarEletronico > 0 && a.Tanques
                         .FirstOrDefault(b => b.Bombas.FirstOrDefault(c => c.Codigo == bico) != null) != null).ToList())
                     {
-                        ControllerPlacar.Alter_ValuesDisplay(t);                        
+                        ControllerPlacar.Alter_ValuesDisplay(produto);                        
                     }
                 }
             }

@@ -402,9 +402,9 @@ namespace FenteDex.Services.SuperManager.Communication
 
                 return texto.ToString();
             }
-            catch (InvalidOperationException ex1)
+            catch (InvalidOperationException ex)
             {
-                return string.Format(format, ex1.Message);
+                return string.Format(format, ex.Message);
             }
             catch (Exception)
             {

@@ -161,12 +161,12 @@ namespace FenteDex.Services.SuperManager.Communication
                         break;
 
                     case 9:
-                        var t = terminal.Values.LastOrDefault(a => a.IdAnsher == 9);
+                        var senhaInformada = terminal.Values.LastOrDefault(a => a.IdAnsher == 9);
                         funcionario = context.Funcionários.Where(a => a.IDIdentFID == send.objVenda.T038_IDIdentFID).FirstOrDefault();
 
                         produto = context.Produtos.Where(a => a.Codigo == send.objVenda.T038_CodigoProduto).FirstOrDefault();
 
-                        if (TsCripto.Desencriptar(funcionario.Senha) == t.ValueReceived)
+                        if (TsCripto.Desencriptar(funcionario.Senha) == senhaInformada.ValueReceived)
                         {
                             send.objVenda.T038_Tipo = "P";
                             send.objVenda.T038_IDProduto = produto.Codigo;
