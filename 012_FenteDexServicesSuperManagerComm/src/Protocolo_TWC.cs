@@ -322,19 +322,19 @@ namespace FenteDex.Services.SuperManager.Communication
             }
             switch (GetDecimal(ID.IdMenu))
             {
-                case 32: //Consulta Produto
+                case (int)TwcMenu.ConsultaProduto:
                     modelo = new TWC_ConsultaProduto();
                     break;
-                case 33: //Consulta Cliente
+                case (int)TwcMenu.ConsultaCliente:
                     modelo = new TWC_ConsultaCliente();
                     break;
-                case 34: //Consulta Funcionario
+                case (int)TwcMenu.ConsultaFuncionario:
                     modelo = new TWC_ConsultaFuncionario();
                     break;
-                case 42: //Venda Produto
+                case (int)TwcMenu.VendaProduto:
                     modelo = new TWC_VendasProduto();
                     break;
-                case 43: //Venda Combustivel
+                case (int)TwcMenu.VendaCombustivel:
                     modelo = new TWC_VendasCombustivel();
                     break;
             }
