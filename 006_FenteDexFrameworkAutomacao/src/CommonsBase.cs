@@ -196,23 +196,23 @@ public class CommonsBase : Base
 
         try
         {
-            bool flag = false;
+            bool isConnected = false;
 
-            // An empty command sets true here, but the switch below always overwrites the flag.
+            // An empty command sets true here, but the switch below always overwrites isConnected.
             if (string.IsNullOrEmpty(command))
             {
-                flag = true;
+                isConnected = true;
             }
 
             switch (TypeCommunication)
             {
                 case enum_Automacao_Comunicacao.Serial:
-                    // On the first call the port is opened. The flag stays false until the checks
+                    // On the first call the port is opened. isConnected stays false until the checks
                     // below set it.
                     if (PortSerial == null)
                     {
                         OpenConnection();
-                        flag = false;
+                        isConnected = false;
                     }
                     else
                     {
@@ -232,13 +232,13 @@ public class CommonsBase : Base
                     // sent.
                     if (EnumsAutomation.AutomacaoFusion.Contains((int)TypeAutomation))
                     {
-                        flag = true;
+                        isConnected = true;
                     }
                     else
                     {
                         // Other models count as connected only when the probe command gets a
                         // non-empty reply.
-                        flag = !string.IsNullOrEmpty(SendCommand(command, timeout));
+                        isConnected = !string.IsNullOrEmpty(SendCommand(command, timeout));
                     }
                     break;
                 case enum_Automacao_Comunicacao.Ethernet:
@@ -246,7 +246,7 @@ public class CommonsBase : Base
                     if (PortEthernet == null)
                     {
                         OpenConnection();
-                        flag = false;
+                        isConnected = false;
                     }
                     else
                     {
@@ -265,13 +265,13 @@ public class CommonsBase : Base
 
                     // Connected only reflects the state after the last I/O, so a 1 µs poll with
                     // no data available is read as a closed link.
-                    flag = PortEthernet.Connected && !(PortEthernet.Poll(1, SelectMode.SelectRead) && PortEthernet.Available == 0);
+                    isConnected = PortEthernet.Connected && !(PortEthernet.Poll(1, SelectMode.SelectRead) && PortEthernet.Available == 0);
                     break;
             }
 
             // "Connected" is logged only on the first successful test, when both ports were still
             // null.
-            if (flag == true && valorCnnNull && IsBroked == false)
+            if (isConnected == true && valorCnnNull && IsBroked == false)
             {
                 Utility_Events.SavePathLogs(string.Format(
                                 ConstMsgAutomacaoSuccesso,
@@ -282,7 +282,7 @@ public class CommonsBase : Base
                                 enum_Notification.Info,
                                 "SendCommandTest");
             }
-            else if (flag == true && !valorCnnNull && IsBroked == true)
+            else if (isConnected == true && !valorCnnNull && IsBroked == true)
             {
                 // A restore is logged only after a loss was logged; clearing IsBroked stops it
                 // repeating.
@@ -297,12 +297,12 @@ public class CommonsBase : Base
 
                 IsBroked = false;
             }
-            else if (flag == false && !valorCnnNull && IsBroked == false)
+            else if (isConnected == false && !valorCnnNull && IsBroked == false)
             {
                 LogLoss();
             }
 
-            return flag;
+            return isConnected;
         }
         catch (Exception)
         {
