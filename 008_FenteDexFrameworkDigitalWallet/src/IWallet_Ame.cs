@@ -98,7 +98,7 @@ namespace FenteDex.Framework.DigitalWallet
 
                     // The request is built anew on each attempt, so each retry gets a fresh
                     // timestamp in its description.
-                    var str = new Orders_DateTime
+                    var order = new Orders_DateTime
                     {
                         Title = "BeltaDex",
                         Description = $"Pedido {DateTime.Now:ddMMyyHHmmss}",
@@ -116,7 +116,7 @@ namespace FenteDex.Framework.DigitalWallet
                         }
                     };
 
-                    data = endpoint.Ws_RequestObj<Orders_DateTime, Orders_DateTime>(enum_Verbs.POST, enum_ContentTypeWs.JSon, Url_Services("/ordens"), str, GetHeader_Credentials());
+                    data = endpoint.Ws_RequestObj<Orders_DateTime, Orders_DateTime>(enum_Verbs.POST, enum_ContentTypeWs.JSon, Url_Services("/ordens"), order, GetHeader_Credentials());
                 }
                 while (data == null && count <= 3);
 

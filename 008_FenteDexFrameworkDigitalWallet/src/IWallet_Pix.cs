@@ -566,31 +566,31 @@ namespace FenteDex.Framework.DigitalWallet
         /// </summary>
         private string GetTxId_PadronizeToCreateOrder(int idPdv, string cnpj, string sValue = "")
         {
-            var str1 = new StringBuilder();
+            var prefix = new StringBuilder();
 
             if (string.IsNullOrEmpty(cnpj) == true)
             {
-                str1.Append(idPdv == 0 ? 1 : idPdv);
+                prefix.Append(idPdv == 0 ? 1 : idPdv);
             }
             else
             {
-                str1.Append("T");
-                str1.Append((idPdv == 0 ? 1 : idPdv).ToString("000"));
-                str1.Append(cnpj.RemoveIlegalChars());
+                prefix.Append("T");
+                prefix.Append((idPdv == 0 ? 1 : idPdv).ToString("000"));
+                prefix.Append(cnpj.RemoveIlegalChars());
             }
 
-            var str2 = new StringBuilder();
+            var suffix = new StringBuilder();
             // The default suffix is the current time as ddMMyyHHmmssfff, 15 characters, which
             // makes each new charge id distinct down to the millisecond.
-            str2.Append(string.IsNullOrEmpty(sValue) ? $"{DateTime.Now:ddMMyyHHmmssfff}" : sValue);
+            suffix.Append(string.IsNullOrEmpty(sValue) ? $"{DateTime.Now:ddMMyyHHmmssfff}" : sValue);
 
             // Example: PDV 2 with a 14-digit CNPJ gives "T002" plus 14 characters, 18 in all.
             // Adding the 15-character suffix leaves 2 zeros. Without a CNPJ, "2" plus 15 leaves 19
             // zeros. A prefix and suffix longer than 35 make the count negative, and the string
             // constructor throws.
-            var zeros = 35 - (str1.ToString().Length + str2.ToString().Length);
+            var zeros = 35 - (prefix.ToString().Length + suffix.ToString().Length);
 
-            return $"{str1}{new string('0', zeros)}{str2}";
+            return $"{prefix}{new string('0', zeros)}{suffix}";
         }
 
         #endregion
