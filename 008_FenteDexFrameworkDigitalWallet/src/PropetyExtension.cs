@@ -258,8 +258,7 @@ namespace FenteDex.Framework.DigitalWallet
                 }
                 // When nothing is left for the body, default is returned, and the caller then
                 // sends no content.
-                objeto = isValid ? default : objeto;
-                return objeto;
+                return isValid ? default : objeto;
             }
             catch
             {
