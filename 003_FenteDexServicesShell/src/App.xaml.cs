@@ -85,16 +85,16 @@ namespace FenteDex.Services.Shell
                         if (ValidateAccess.TryAccess())
                         {
                             // Carregar a estrura de aplicativo com base no arg passado ao executavel
-                            int enumPass = e.Args.Contains("Apps") ? (int)enum_ServiceOrApp.App : (int)enum_ServiceOrApp.Service;
+                            enum_ServiceOrApp serviceOrApp = e.Args.Contains("Apps") ? enum_ServiceOrApp.App : enum_ServiceOrApp.Service;
 
                             // The main window is built before the service dialog but shown only
                             // after that dialog closes.
                             View.window_Main window_Main = new(
-                                (enum_ServiceOrApp)enumPass
+                                serviceOrApp
                             );
 
                             // Carregar a manutenção dos serviços do TS
-                            if (enumPass == (int)enum_ServiceOrApp.Service)
+                            if (serviceOrApp == enum_ServiceOrApp.Service)
                             {
                                 View.window_ServiceHandle window_ServiceHandle = new(enum_ServiceOrApp.Service);
                                 window_ServiceHandle.ShowDialog();
