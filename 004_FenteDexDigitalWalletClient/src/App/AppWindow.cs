@@ -1599,8 +1599,8 @@ public class AppWindow : Form
 					isReturn = File.Exists(sz_DllPath) == false;
 					if (Base_Ctrl.SettingFileView.Config_DigitalWallet_IsHomologacao == true)
 					{
-						var sz = Assembly.GetExecutingAssembly().GetCustomAttribute<AssemblyMetadataAttribute>()?.Value;
-						sz_File = $@"{sz}\DLLs\{bitProcess}B\{sz_DllName}";
+						var sz_DllRoot = Assembly.GetExecutingAssembly().GetCustomAttribute<AssemblyMetadataAttribute>()?.Value;
+						sz_File = $@"{sz_DllRoot}\DLLs\{bitProcess}B\{sz_DllName}";
 
 						Utility_Events.SavePathLogs("Caminho arquivo DLL!\n" + sz_File, "", enum_ServiceOrApp.App_DigitalWalletClient, enum_Notification.Information);
 					}
