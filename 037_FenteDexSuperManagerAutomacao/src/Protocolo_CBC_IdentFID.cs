@@ -235,10 +235,10 @@ namespace FenteDex.SuperManager.Automacao
             // error.
             if (resposta.Length.Equals(4) || resposta.Length.Equals(5))
             {   // possível retorno de erro
-                string aux = resposta.Substring(1, 2);
-                if (aux.StartsWith("?"))
+                string erro = resposta.Substring(1, 2);
+                if (erro.StartsWith("?"))
                 {
-                    switch (aux)
+                    switch (erro)
                     {
                         case "?t":
                             throw new ExcecaoAutomacao("Erro de timeout da bomba!");
