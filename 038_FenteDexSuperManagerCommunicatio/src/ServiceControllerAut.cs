@@ -1058,7 +1058,7 @@ namespace FenteDex.SuperManager.Communication
 
                                         foreach (var custom in lstBicosValorPersonalizado)
                                         {
-                                            string s = string.Empty;
+                                            string cmd = string.Empty;
                                             var supplies = dbSM.Bombas.FirstOrDefault(a => a.Código == custom.Key.Código);
                                             // A nozzle that is fueling keeps its current price for
                                             // now.
@@ -1106,7 +1106,7 @@ namespace FenteDex.SuperManager.Communication
                                                                                     "A PRAZO (ORIGINAL DA BOMBA)" : "A VISTA (DIFERENCIADO DA BOMBA)");
 
                                                     // ALTERA VALOR DO COMBUSTIVEL
-                                                    aut.Controlador.AlterPrice(supplies.Código_Automação, newValor, supplies.QtdeCasasVpl, ref s);
+                                                    aut.Controlador.AlterPrice(supplies.Código_Automação, newValor, supplies.QtdeCasasVpl, ref cmd);
 
                                                     // CASO O PREÇO CADASTRADO NA BOMBA SEJA DIFERENTE, A ALTERAÇÃO SEJA PERSONALIZADA!!!
                                                     if (newValor != Math.Round((decimal)supplies.Valor, 3))
@@ -1127,7 +1127,7 @@ namespace FenteDex.SuperManager.Communication
                                                             L035_Valor_Novo = (decimal)supplies.Valor,
                                                             L035_Historico = string.Format("Cliente: {0}-{1}\nIdentifid: {2}\n{3}\n{4}\n{5}",
                                                                                         client.Clientes.Código, client.Clientes.Nome, ID_IdentFID,
-                                                                                        sInformation, string.Format(CONST_StrCmdExec, s),
+                                                                                        sInformation, string.Format(CONST_StrCmdExec, cmd),
                                                                                         string.Format(CONST_MsgSucesso, supplies.Código,
                                                                                                 supplies.Código_Automação, supplies.ValorPersonalizado.ToString("#,##0.000")))
                                                         });
@@ -1143,12 +1143,12 @@ namespace FenteDex.SuperManager.Communication
                                                     }
 
                                                     log.AppendLine(string.Format("{0}\nComandos:\n{1}\n",
-                                                                                 sInformation, s));
+                                                                                 sInformation, cmd));
                                                 }
                                                 catch (ExcecaoAutomacao e)
                                                 {
                                                     log.AppendLine(string.Format("{0}\nComandos:\n{1}\n{2}\n",
-                                                                                 sInformation, s, e.Message));
+                                                                                 sInformation, cmd, e.Message));
                                                 }
                                             }
                                         }
@@ -1238,11 +1238,11 @@ namespace FenteDex.SuperManager.Communication
                                     {
                                         try
                                         {
-                                            string s = string.Empty;
+                                            string cmd = string.Empty;
                                             // ALTERA VALOR DO COMBUSTIVEL
-                                            aut.Controlador.AlterPrice(b.Código_Automação, (decimal)b.Valor.Value, b.QtdeCasasVpl, ref s);
+                                            aut.Controlador.AlterPrice(b.Código_Automação, (decimal)b.Valor.Value, b.QtdeCasasVpl, ref cmd);
                                             // AMARZENA O HISTORICO
-                                            CreateHistoryL035(dbSM, aut.Controlador.LogInfo, b, s, dtChecagem);
+                                            CreateHistoryL035(dbSM, aut.Controlador.LogInfo, b, cmd, dtChecagem);
                                         } 
                                         catch (ExcecaoAutomacao e1)
                                         {
@@ -1354,9 +1354,9 @@ namespace FenteDex.SuperManager.Communication
                                         if (Math.Round((double)bico.Valor.Value, 3) != Math.Round(double.Parse(strLstRetorno), 3))
                                         {
                                             // RESET PRICEBICO
-                                            string s = string.Empty;
-                                            aut.Controlador.AlterPrice(item.idAutomacao, (decimal)bico.Valor.Value, bico.QtdeCasasVpl, ref s);
-                                            CreateHistoryL035(dbSM, aut.Controlador.LogInfo, bico, s);
+                                            string cmd = string.Empty;
+                                            aut.Controlador.AlterPrice(item.idAutomacao, (decimal)bico.Valor.Value, bico.QtdeCasasVpl, ref cmd);
+                                            CreateHistoryL035(dbSM, aut.Controlador.LogInfo, bico, cmd);
                                         }
                                     }
                                     catch (ExcecaoAutomacao e)
