@@ -177,7 +177,7 @@ public class CommonsBase : Base
 
         // Flag necessária para o envio do email nos casos da conexão estar sendo inicializada, impedindo assim
         // um envio desnecessário.
-        var valorCnnNull = PortEthernet == null && PortSerial == null ? true : false;
+        var valorCnnNull = PortEthernet == null && PortSerial == null;
 
         // A loss is logged once; IsBroked stops repeat critical logs until the link comes back.
         void LogLoss()
