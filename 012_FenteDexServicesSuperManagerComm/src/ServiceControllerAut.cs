@@ -253,7 +253,7 @@ namespace FenteDex.Services.SuperManager.Communication
                         if (dTotalLitros <= 0) //Automação não retornou a  quantidade no abastecimento >> DIVISÃO DOS VALORES QUANDO HOUVER DOIS ELEMENTOS RETORNANDO VALORES NULOS
                             if (dTotalDinheiro > decimal.Zero) //Caso a automação não retorne a quantidade de venda, faz-se o calculo da qtd(q) pelo TOTAL(t) / PU(p) = q
                             {
-                                dTotalLitros = Convert.ToDouble((double)(dTotalDinheiro / dPU));
+                                dTotalLitros = (double)(dTotalDinheiro / dPU);
                                 sSuccess.Append($"\nQuantidade: {dTotalLitros.ToString("#,##0.000")} calculado por divisão pelo S.G.");
                             }
                             else //Caso contrário
