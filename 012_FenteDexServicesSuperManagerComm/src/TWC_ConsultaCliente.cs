@@ -250,7 +250,7 @@ namespace FenteDex.Services.SuperManager.Communication
                         {
                             // The type code maps to a screen label: 0 is %A/D, 1 is VUnit and 2 is
                             // $A/D. Every other value shows as VCad.
-                            var val = item.TipoValor == 0 ? "%A/D" : (item.TipoValor == 1 ? "VUnit" : (item.TipoValor == 2 ? "$A/D" : "VCad"));
+                            var tipo = item.TipoValor == 0 ? "%A/D" : (item.TipoValor == 1 ? "VUnit" : (item.TipoValor == 2 ? "$A/D" : "VCad"));
 
                             navigator = item.Codigo.ToString();
 
@@ -264,7 +264,7 @@ namespace FenteDex.Services.SuperManager.Communication
                             else
                             {
                                 texto.AppendFormat(format, $"[{item.Produtos.Descrição.FormatText(21)}]|R");
-                                texto.AppendFormat(format, $"Valor: {Math.Round(item.Valor.Value, 2).FormatValue(2).FormatText(7)} Tipo:{val}|R");
+                                texto.AppendFormat(format, $"Valor: {Math.Round(item.Valor.Value, 2).FormatValue(2).FormatText(7)} Tipo:{tipo}|R");
                             }
 
                             _qtPrecos += 1;
@@ -368,23 +368,23 @@ namespace FenteDex.Services.SuperManager.Communication
                                 case 2:
                                     // At most the first four addresses of the semicolon-separated
                                     // list are shown, and empty entries are skipped.
-                                    var mials = client.EMail.Split(';');
+                                    var emails = client.EMail.Split(';');
 
-                                    if (mials.Count() > 0 && !string.IsNullOrEmpty(mials[0]))
+                                    if (emails.Count() > 0 && !string.IsNullOrEmpty(emails[0]))
                                     {
-                                        texto.AppendFormat(format, $"{(mials[0].FormatText(25))}|R");
+                                        texto.AppendFormat(format, $"{(emails[0].FormatText(25))}|R");
                                     }
-                                    if (mials.Count() > 1 && !string.IsNullOrEmpty(mials[1]))
+                                    if (emails.Count() > 1 && !string.IsNullOrEmpty(emails[1]))
                                     {
-                                        texto.AppendFormat(format, $"{(mials[1].FormatText(25))}|R");
+                                        texto.AppendFormat(format, $"{(emails[1].FormatText(25))}|R");
                                     }
-                                    if (mials.Count() > 2 && !string.IsNullOrEmpty(mials[2]))
+                                    if (emails.Count() > 2 && !string.IsNullOrEmpty(emails[2]))
                                     {
-                                        texto.AppendFormat(format, $"{(mials[2].FormatText(25))}|R");
+                                        texto.AppendFormat(format, $"{(emails[2].FormatText(25))}|R");
                                     }
-                                    if (mials.Count() > 3 && !string.IsNullOrEmpty(mials[3]))
+                                    if (emails.Count() > 3 && !string.IsNullOrEmpty(emails[3]))
                                     {
-                                        texto.AppendFormat(format, $"{(mials[3].FormatText(25))}|R");
+                                        texto.AppendFormat(format, $"{(emails[3].FormatText(25))}|R");
                                     }
 
                                     send.ValueFilter = string.Empty;
