@@ -62,7 +62,7 @@ namespace FenteDex.Services.SuperManager.Communication
 
         public new InPut_And_OutPut RunningScript(Terminais terminal, ContextModel context, Protocolo_TWC ProtocoloTWC)
         {
-            TwcAtt teste = new TwcAtt();
+            TwcAtt twcAtt = new TwcAtt();
             InPut_And_OutPut send = new InPut_And_OutPut();
             string defPresset = string.Empty;
             try
@@ -205,36 +205,36 @@ namespace FenteDex.Services.SuperManager.Communication
                         operador = context.Funcionários.FirstOrDefault(a => a.IDIdentFID == send.objVenda.T038_IDIdentFID);
                         objBico = context.Bombas.FirstOrDefault(a => a.Codigo == send.objVenda.T038_CodigoProduto);
 
-                        InPut_And_OutPut value = terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.CartaoIdentifid);
-                        InPut_And_OutPut value2 = terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.Bico);
-                        InPut_And_OutPut value3 = terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.Senha);
+                        InPut_And_OutPut cartaoInformado = terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.CartaoIdentifid);
+                        InPut_And_OutPut bicoInformado = terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.Bico);
+                        InPut_And_OutPut senhaInformada = terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.Senha);
 
-                        if (TsCripto.Desencriptar(operador.Senha) == value3.ValueReceived)
+                        if (TsCripto.Desencriptar(operador.Senha) == senhaInformada.ValueReceived)
                         {
                             if (terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.Perg1Quantidade2Valor) != null)
                             {
                                 if (terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.Perg1Quantidade2Valor).ValueReceived == "1")
                                 {
                                     long valorQtde = long.Parse(terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.PressetQtde).ValueReceived.Replace(",", "").Replace(".", ""));
-                                    defPresset = $"{valorQtde.ToString("000000")}{teste.PrintCmd(TwcAtt.Enum_Ansher.Float)}";
+                                    defPresset = $"{valorQtde.ToString("000000")}{twcAtt.PrintCmd(TwcAtt.Enum_Ansher.Float)}";
                                 }
                                 else if (terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.Perg1Quantidade2Valor).ValueReceived == "2")
                                 {
                                     long valorAux = long.Parse(terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.PressetValor).ValueReceived.Replace(",", "").Replace(".", ""));
-                                    defPresset = $"{valorAux.ToString("000000")}{teste.PrintCmd(TwcAtt.Enum_Ansher.Decimal)}";
+                                    defPresset = $"{valorAux.ToString("000000")}{twcAtt.PrintCmd(TwcAtt.Enum_Ansher.Decimal)}";
 
                                 }
                                 else
                                 {
-                                    defPresset = "000000" + teste.PrintCmd(TwcAtt.Enum_Ansher.Float);
+                                    defPresset = "000000" + twcAtt.PrintCmd(TwcAtt.Enum_Ansher.Float);
                                 }
                             }
                             else
                             {
-                                defPresset = "000000" + teste.PrintCmd(TwcAtt.Enum_Ansher.Float);
+                                defPresset = "000000" + twcAtt.PrintCmd(TwcAtt.Enum_Ansher.Float);
                             }
 
-                            ProtocoloTWC.SendCommand(string.Format(ProtocoloTWC.SendPresset.Cmd, value2.ValueReceived, value.ValueReceived, defPresset), ProtocoloTWC.SendPresset.Timeout);
+                            ProtocoloTWC.SendCommand(string.Format(ProtocoloTWC.SendPresset.Cmd, bicoInformado.ValueReceived, cartaoInformado.ValueReceived, defPresset), ProtocoloTWC.SendPresset.Timeout);
 
                             #region Setar Valores para efetuar Venda    
                             send.objVenda.T038_Tipo = "C";                                              // Indica que vendas foi de combustivel
