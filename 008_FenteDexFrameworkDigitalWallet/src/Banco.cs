@@ -189,10 +189,10 @@ public class IBanco_Brasil : IBanco
 
         try
         {
-            var lm = JsonConvert.DeserializeObject<ListagemErros>(message);
-            if(lm?.erros != null)
+            var listagem = JsonConvert.DeserializeObject<ListagemErros>(message);
+            if(listagem?.erros != null)
             {
-                foreach (var itm in lm.erros)
+                foreach (var itm in listagem.erros)
                 {
                     retorno.AppendLine($"Codigo Status: {itm.codigo}");
                     retorno.AppendLine($"Mensagem: {itm.mensagem}");
@@ -207,12 +207,12 @@ public class IBanco_Brasil : IBanco
         // possibly with empty fields.
         try
         {
-            var lm = JsonConvert.DeserializeObject<ErroDefault>(message);
-            if (lm is not null)
+            var erro = JsonConvert.DeserializeObject<ErroDefault>(message);
+            if (erro is not null)
             {
-                retorno.AppendLine($"Codigo Status: {lm.statusCode}");
-                retorno.AppendLine($"Erro: {lm.error}");
-                retorno.AppendLine($"Mensagem: {lm.message}");
+                retorno.AppendLine($"Codigo Status: {erro.statusCode}");
+                retorno.AppendLine($"Erro: {erro.error}");
+                retorno.AppendLine($"Mensagem: {erro.message}");
                 retorno.AppendLine();
             }
         }

@@ -116,10 +116,10 @@ namespace FenteDex.Framework.DigitalWallet
         {
             get
             {
-                var ob = _carteira;
-                if (ob?.ContaCorrente != null)
+                var carteira = _carteira;
+                if (carteira?.ContaCorrente != null)
                 {
-                    return new System.Security.Cryptography.X509Certificates.X509Certificate2(ob.ContaCorrente.DigitalCertificate,ob.ContaCorrente.DigitalCertificateSenha);
+                    return new System.Security.Cryptography.X509Certificates.X509Certificate2(carteira.ContaCorrente.DigitalCertificate,carteira.ContaCorrente.DigitalCertificateSenha);
                 }
 
                 return null;

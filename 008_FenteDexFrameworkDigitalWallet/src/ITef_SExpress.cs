@@ -984,13 +984,13 @@ namespace FenteDex.Framework.DigitalWallet
             {
                 // The modality code is padded to 4 characters. The first two digits give the group
                 // and the last two the subgroup, so "3" becomes "3000" (group 30, subgroup 00).
-                string nom = interatividade.Mensagem.PadRight(4, '0');
+                string codigoModalidade = interatividade.Mensagem.PadRight(4, '0');
 
                 Proxy_ListagemObjetos subModalida = new Proxy_ModalidadePagamentoGrupo();
-                var modalida = subModalida.FindListById(int.Parse(nom[..2]));
+                var modalida = subModalida.FindListById(int.Parse(codigoModalidade[..2]));
 
                 Proxy_ListagemObjetos submodalida = new Proxy_ModalidadePagamentoSubGrupo();
-                var _submodalida = submodalida.FindListById(int.Parse(nom.Substring(2, 2)));
+                var _submodalida = submodalida.FindListById(int.Parse(codigoModalidade.Substring(2, 2)));
 
                 if (modalida != null && _submodalida != null)
                 {

@@ -156,13 +156,13 @@ namespace FenteDex.Framework.DigitalWallet
             // FormatPropertysFromBodyRaw unchanged.
             if (parameters != default)
             {
-                List<string> paramQussy = new List<string>();
+                List<string> paramsQuery = new List<string>();
                 foreach (var item in parameters)
                 {
                     // Keys and values are URL-encoded, so a space becomes '+' and '&' becomes %26.
-                    paramQussy.Add($"{HttpUtility.UrlEncode(item.Key)}={HttpUtility.UrlEncode(item.Value)}");
+                    paramsQuery.Add($"{HttpUtility.UrlEncode(item.Key)}={HttpUtility.UrlEncode(item.Value)}");
                 }
-                value = string.Join("&", paramQussy);
+                value = string.Join("&", paramsQuery);
             }
             #endregion PARAMETERS QUERY
             #region TLS
