@@ -339,16 +339,16 @@ namespace FenteDex.Framework.Automacao
         /// <returns></returns>
         public string RetornaStringStatus(string resposta)
         {
-            StringBuilder StrStatus = new StringBuilder();
-            string Strstatus = RetornaStatusBicos(resposta);
+            StringBuilder retorno = new StringBuilder();
+            string statusBicos = RetornaStatusBicos(resposta);
 
-            if (!string.IsNullOrEmpty(Strstatus))
+            if (!string.IsNullOrEmpty(statusBicos))
             {
-                for (int i = 0; i < Strstatus.Length; i++)
-                    StrStatus.Append(Strstatus.Substring(i, 1).Contains(CaracterErro) ? CaracterErro : "D");
+                for (int i = 0; i < statusBicos.Length; i++)
+                    retorno.Append(statusBicos.Substring(i, 1).Contains(CaracterErro) ? CaracterErro : "D");
             }
 
-            return StrStatus.ToString();
+            return retorno.ToString();
         }
 
         /// <summary>
