@@ -548,7 +548,7 @@ namespace FenteDex.Framework.DigitalWallet
             }
             else if (value.Length == 15 || value.Length == 14)
             {
-                value = GetTxId_PadronizeToCreateOrder(idPdv, cnpj, value.Substring(0, value.Length));
+                value = GetTxId_PadronizeToCreateOrder(idPdv, cnpj, value);
             }
             else
             {

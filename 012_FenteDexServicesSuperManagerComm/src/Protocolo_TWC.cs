@@ -355,7 +355,7 @@ namespace FenteDex.Services.SuperManager.Communication
 
         private string AddCheckSumToSend(String str)
         {
-            var cksum = GetCheckSum("?" + str.Substring(0, str.Length));
+            var cksum = GetCheckSum("?" + str);
             str = str + cksum;
             return str;
         }
