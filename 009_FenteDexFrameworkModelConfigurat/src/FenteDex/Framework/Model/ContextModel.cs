@@ -959,15 +959,15 @@ namespace FenteDex.Framework.Model
 
                     using (var reader = cmd.ExecuteReader())
                     {
-                        var list1 = new List<object>();
+                        var values = new List<object>();
 
                         while (reader.Read())
                         {
                             for (int i = 0; i < reader.FieldCount; i++)
-                                list1.Add((reader.IsDBNull(i)) ? null : reader[i]);
+                                values.Add((reader.IsDBNull(i)) ? null : reader[i]);
                         }
                         reader.Close();
-                        return list1;
+                        return values;
                     }
                 }
             }
@@ -1004,7 +1004,7 @@ namespace FenteDex.Framework.Model
 
                         while (reader.Read())
                         {
-                            T obj = Activator.CreateInstance<T>();
+                            T row = Activator.CreateInstance<T>();
                             for (int i = 0; i < reader.FieldCount; i++)
                             {
                                 string columName = reader.GetName(i);
@@ -1020,10 +1020,10 @@ namespace FenteDex.Framework.Model
                                     // must be assignable to the property type. For example, a SQL
                                     // int cannot go into a long property. A mismatch throws, and
                                     // the whole call returns null.
-                                    prop.SetValue(obj, value, null);
+                                    prop.SetValue(row, value, null);
                                 }
                             }
-                            result.Add(obj);
+                            result.Add(row);
                         }
                         reader.Close();
 
