@@ -73,19 +73,19 @@ namespace FenteDex.BackupManager.ViewModel
 			}
 			else
 			{
-				// d1 is the power of 1024, which indexes sizeSuffixes, e.g. 1536 gives d1 = 1 and
-				// d2 = 1.5, shown as "1.5 KB".
-				var d1 = (int)Math.Log(value, 1024);
-				var d2 = (decimal)value / (1L << (d1 * 10));
+				// mag is the power of 1024, which indexes sizeSuffixes, e.g. 1536 gives mag = 1 and
+				// adjustedSize = 1.5, shown as "1.5 KB".
+				var mag = (int)Math.Log(value, 1024);
+				var adjustedSize = (decimal)value / (1L << (mag * 10));
 				// A value that would round to 1000 or more moves up one unit, e.g. 1023.96 KB
 				// becomes 1.0 MB instead of "1,024.0 KB".
-				if (Math.Round(d2, decimalPlaces) >= 1000)
+				if (Math.Round(adjustedSize, decimalPlaces) >= 1000)
 				{
-					d1 += 1;
-					d2 /= 1024;
+					mag += 1;
+					adjustedSize /= 1024;
 				}
 
-				result = string.Format("{0:n" + decimalPlaces + "} {1}", d2, sizeSuffixes[d1]);
+				result = string.Format("{0:n" + decimalPlaces + "} {1}", adjustedSize, sizeSuffixes[mag]);
 			}
 
 			return result;
