@@ -1057,7 +1057,7 @@ namespace FenteDex.BackupManager.ViewModel
 
         private void ScheduledBackupExecute_CompactBackupFile_CopyToDestiny(Backup backup, string bckFileName, string bckFileFullName, out bool isError, out bool isSuccess)
         {
-            int x = 0;
+            int ordemBck = 0;
             var fInfo = new FileInfo(bckFileFullName);
             string bckFileZippedFullName = fInfo.DirectoryName + "\\" + Path.GetFileNameWithoutExtension(bckFileName) + "." + treatmentsZip.GetFileExtesion(fileConfiguration.TypeZip);
             string pDestTmp = "";
@@ -1079,9 +1079,9 @@ namespace FenteDex.BackupManager.ViewModel
                     isSuccess = true;
                     // Salva informações sobre o backup na base de dados.
                     // Repetir em TODAS as pastas causa MERGE desnecessário.
-                    if (x == 0) { 
+                    if (ordemBck == 0) { 
                          treatmentsFiles.SaveBackupFileSize(pDestTmp, !backup.Incremental, fileConfiguration);
-                         x++;
+                         ordemBck++;
                     }
                 }
                 catch (Exception ex)
@@ -1368,38 +1368,38 @@ namespace FenteDex.BackupManager.ViewModel
 
         private void WorkDir_ACL()
         {
-            bool flag = false;
+            bool save = false;
             if (Directory.Exists(_pathTmp) && !fileConfiguration.IsPathTmpCfg)
             {
                 WorkDir_ACL_Config(_pathTmp);
                 this.fileConfiguration.IsPathTmpCfg = true;
-                flag = true;
+                save = true;
             }
             if (!string.IsNullOrEmpty(fileConfiguration.CaminhoArqProgramas) && Directory.Exists(fileConfiguration.CaminhoArqProgramas) && !fileConfiguration.IsPathArqProgramas)
             {
                 WorkDir_ACL_Config(fileConfiguration.CaminhoArqProgramas);
                 this.fileConfiguration.IsPathArqProgramas = true;
-                flag = true;
+                save = true;
             }
             if (Directory.Exists(_pathBackup) && !fileConfiguration.IsPathBackupCfg)
             {
                 WorkDir_ACL_Config(_pathBackup);
                 this.fileConfiguration.IsPathBackupCfg = true;
-                flag = true;
+                save = true;
             }
             if (Directory.Exists(_pathArqMorto) && !fileConfiguration.IsPathArqMortoCfg)
             {
                 WorkDir_ACL_Config(_pathArqMorto);
                 this.fileConfiguration.IsPathArqMortoCfg = true;
-                flag = true;
+                save = true;
             }
             if (Directory.Exists(_pathChuncks) && !fileConfiguration.IsPathChuncksCfg)
             {
                 WorkDir_ACL_Config(_pathChuncks);
                 this.fileConfiguration.IsPathChuncksCfg = true;
-                flag = true;
+                save = true;
             }
-            if (flag)
+            if (save)
             {
                 this.fileConfiguration.Save();
             }
