@@ -2196,7 +2196,7 @@ namespace FenteDex.Services.Backup.Communication
                     DirectoryInfo diChuncks = new DirectoryInfo(bckInfo.CaminhoChuncks);
                     // The count of chunk files on disk is compared with the expected total only to
                     // decide whether to log that the upload is starting.
-                    if ((int)diChuncks.GetFiles("*.chunck").Length == bckInfo.QuantidadeChuncks)
+                    if (diChuncks.GetFiles("*.chunck").Length == bckInfo.QuantidadeChuncks)
                     {
                         Utility_Events.SavePathLogs("SendFilesToCloud_TransferFiles: Aguarde, iniciando upload de arquivos chunck.", "", Enumerators.enum_ServiceOrApp.Service_Backup, Enumerators.enum_Notification.Success, nameof(SendFilesToCloud_TransferFiles));
                     }
@@ -2305,7 +2305,7 @@ namespace FenteDex.Services.Backup.Communication
 
             // The TXT is sent only when every chunk is still on disk; on a resumed upload with
             // chunks already deleted, it is skipped and the method still returns true.
-            if ((int)diChuncks.GetFiles("*.chunck").Length == bckInfo.QuantidadeChuncks)
+            if (diChuncks.GetFiles("*.chunck").Length == bckInfo.QuantidadeChuncks)
             {
                 foreach (FileInfo txtFile in diChuncks.GetFiles("*.txt").ToList())
                 {
