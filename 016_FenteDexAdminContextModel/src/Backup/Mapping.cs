@@ -275,7 +275,7 @@ namespace FenteDex.Admin.ContextModel.Backup
         {
             StreamReader objStreamReader = File.OpenText(localFile);            
             System.Console.WriteLine("\\n\\n-------------------------------------");
-            System.Console.WriteLine("File: " + (object)localFile + "\\n\\n");
+            System.Console.WriteLine("File: " + localFile + "\\n\\n");
 
             // DataContractJsonSerializer rejects \' because it is not a valid JSON escape, so it
             // is turned into a plain quote before parsing.
@@ -284,8 +284,7 @@ namespace FenteDex.Admin.ContextModel.Backup
             DataContractJsonSerializer serializerToCoords = new DataContractJsonSerializer(typeof(ImportBase<T>));
 
             MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(json));            
-            ImportBase<T> objDeserealizado = (ImportBase<T>)serializerToCoords.ReadObject((Stream)stream);
-            return objDeserealizado;
+            return (ImportBase<T>)serializerToCoords.ReadObject(stream);
         }
 
         public static T DeserializerJsonContent<T>(string content) where T : class
@@ -295,8 +294,7 @@ namespace FenteDex.Admin.ContextModel.Backup
             // Same \' to ' rewrite as the file reader, so inline JSON and seed files accept the
             // same input.
             MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(content.Replace("\\'", "'")));
-            T objDeserealizado = (T)serializerToCoords.ReadObject((Stream)stream);
-            return objDeserealizado;
+            return (T)serializerToCoords.ReadObject(stream);
         }
     }
 

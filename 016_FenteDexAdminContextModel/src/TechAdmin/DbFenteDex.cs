@@ -127,8 +127,7 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
             var conn = new SqlConnection(connection);
             var cmd = new SqlCommand(query, conn);
             cmd.Connection.Open();
-            var reader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
-            return reader;
+            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
         }
         /// <summary>
         /// Opens the command's connection and overwrites its text; closing the returned reader
@@ -138,8 +137,7 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
         {
             command.Connection.Open();
             command.CommandText = query;
-            var reader = command.ExecuteReader(CommandBehavior.CloseConnection);
-            return reader;
+            return command.ExecuteReader(CommandBehavior.CloseConnection);
         }
         /// <summary>
         /// Writes an error record; any failure while logging is swallowed so logging never throws
