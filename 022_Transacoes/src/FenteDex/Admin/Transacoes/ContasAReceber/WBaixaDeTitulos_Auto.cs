@@ -395,8 +395,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
             }
 
             titulo.Selecionado = msg.Length <= 0;
-            string r = msg.ToString();
-            return r;
+            return msg.ToString();
         }
 
         private static bool IsSelecionado(Titulo_Arquivo titulos)

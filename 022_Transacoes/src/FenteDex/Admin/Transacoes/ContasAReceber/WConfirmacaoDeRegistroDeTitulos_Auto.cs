@@ -43,8 +43,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
             {
                 var query = (from o in gridEX_Titulos.GetCheckedRows()
                              select o.DataRow).ToList();
-                var tmp = query.Cast<Titulo_Arquivo>();
-                return tmp.ToList();
+                return query.Cast<Titulo_Arquivo>().ToList();
             }
         }
 
