@@ -119,27 +119,27 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         /// </summary>
         public static C002_Enderecos Get_EnderecoPadrao(this C003_EntidadesDeRelacionamentos c003)
         {
-            C002_Enderecos obj;
+            C002_Enderecos endereco;
 
             if (c003.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault(a => !a.R001_IsEnderecoCobranca)?.C002_Enderecos != null)
             {
-                obj = c003.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault(a => !a.R001_IsEnderecoCobranca).C002_Enderecos;
+                endereco = c003.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault(a => !a.R001_IsEnderecoCobranca).C002_Enderecos;
             }
             else if (c003.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault()?.C002_Enderecos != null)
             {
-                obj = c003.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault().C002_Enderecos;
+                endereco = c003.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault().C002_Enderecos;
             }
             else if (c003.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault()?.C002_ID > 0)
             {
                 using (var model = new DBModel_TechAdmin())
-                    obj = model.C002_Enderecos
+                    endereco = model.C002_Enderecos
                         .FirstOrDefault(a => a.C002_ID == c003.R001_Enderecos_EntidadesDeRelacimentos
                                                                 .FirstOrDefault().C002_ID);
             }
             else
                 throw new InvalidOperationException("Nao encontrado endereço!!");
 
-            return obj;
+            return endereco;
         }
 
         /// <summary>
