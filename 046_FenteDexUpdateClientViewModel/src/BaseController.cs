@@ -84,18 +84,18 @@ namespace FenteDex.Update.Client.ViewModel
         /// </summary>
         private string EncryptPwd(string pwd)
         {
-            var pwdIsEncrypted = string.Empty;
+            var plainPwd = string.Empty;
 
             try
             {
-                pwdIsEncrypted = Cripto.DoDecryption(pwd);
+                plainPwd = Cripto.DoDecryption(pwd);
             }
             catch
             {
-                pwdIsEncrypted = pwd;
+                plainPwd = pwd;
             }
 
-            return Cripto.DoEncryption(pwdIsEncrypted);
+            return Cripto.DoEncryption(plainPwd);
         }
 
       

@@ -70,9 +70,9 @@ namespace FenteDex.Update.Client.ViewModel
             dbContext.S001_Releases.Any();
             try
             {
-                var decriprtedUser = TsCripto.Encriptar(Cripto.DoDecryption(Settings.Pwd));
+                var tsEncryptedPwd = TsCripto.Encriptar(Cripto.DoDecryption(Settings.Pwd));
                 var updateconnString = "Data Source=" + Settings.ServerName + ";User ID=" + Settings.UserId + ";Password=" +
-                                       decriprtedUser;
+                                       tsEncryptedPwd;
 
                 _selfUpdate = new SelftUpdate("US", LOG_NAME, updateconnString, 1);
             }
