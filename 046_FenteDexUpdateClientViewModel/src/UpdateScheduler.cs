@@ -74,7 +74,7 @@ namespace FenteDex.Update.Client.ViewModel
                 var updateconnString = "Data Source=" + Settings.ServerName + ";User ID=" + Settings.UserId + ";Password=" +
                                        tsEncryptedPwd;
 
-                _selfUpdate = new SelftUpdate("US", LOG_NAME, updateconnString, 1);
+                _selfUpdate = new SelftUpdate("US", LOG_NAME, updateconnString, CONST_CurrentServiceBuild);
             }
             catch (WrongSGVersionException versionException)
             {
@@ -175,7 +175,7 @@ namespace FenteDex.Update.Client.ViewModel
                                 foreach (var attach in release.S002_Releases_Attachments)
                                 {
                                     long pos = 0;
-                                    var size = ((double) attach.S002_Size / (1024 * 1024)).ToString("#,##0.000");
+                                    var size = ((double) attach.S002_Size / BytesToMegaBytes).ToString("#,##0.000");
 
                                     LogEventos.WriteEntry("Verificando se existem partes para o anexo: " + attach.S002_Name + ", tamanho total (Mb):" + size + "...",
                                         EventLogEntryType.Information);
