@@ -45,8 +45,7 @@ namespace FenteDex.Update.Client.ViewModel
                 // One connection string per non-empty catalogue in InitialCatalog_TS; "a;;b;"
                 // gives two strings, an empty value gives an empty list. The password is decrypted
                 // on every read.
-                var connectionstring =
-                    Settings.InitialCatalog_TS.Split(';')
+                return Settings.InitialCatalog_TS.Split(';')
                         .Where(item => !string.IsNullOrEmpty(item))
                         .Select(item => "data source=" + Settings.ServerName + ";" +
                                     "user id=" + Settings.UserId + ";" +
@@ -56,8 +55,6 @@ namespace FenteDex.Update.Client.ViewModel
                                     "MultipleActiveResultSets =True;" +
                                     "App=TSUS")
                         .ToList();
-
-                return connectionstring;
             }
         }
 
