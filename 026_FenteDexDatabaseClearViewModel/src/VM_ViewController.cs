@@ -9,7 +9,7 @@ using System.Windows.Input;
 namespace FenteDex.DatabaseClear.ViewModel
 {
     /// <summary>
-    /// The numeric values, 0 to 3, are used directly in comparisons by CanAvancar and CanVoltar.
+    /// The declaration order, 0 to 3, is used in comparisons by CanAvancar and CanVoltar.
     /// </summary>
     public enum EnumPosition { Origem, Listagem, Resume, Execution }
 
@@ -79,19 +79,19 @@ namespace FenteDex.DatabaseClear.ViewModel
             switch (CurrentPosition)
             {
                 case EnumPosition.Origem:
-                    return FileCommon.IsValid(0);
+                    return FileCommon.IsValid((int)EnumPosition.Origem);
                 case EnumPosition.Listagem:
                 case EnumPosition.Execution:
                 default:
                     // Every position value is at most 3, so this is always true.
-                    return ((int)CurrentPosition <= 3);
+                    return (CurrentPosition <= EnumPosition.Execution);
             }
         }
 
         private bool CanVoltar()
         {
             // Going back is allowed only from Listagem and Resume.
-            return (int)CurrentPosition > 0 && (int)CurrentPosition < 3;
+            return CurrentPosition > EnumPosition.Origem && CurrentPosition < EnumPosition.Execution;
         }
 
         private bool CanFechar()

@@ -114,9 +114,9 @@ namespace FenteDex.DatabaseConversion.ViewModel
 
                 case EnumPosition.CampoDestinoCredenciais:
 
-                    // The 2 here selects the destination field set, next to the CampoOrigem value
+                    // Destino selects the destination field set, next to the CampoOrigem value
                     // used on the step above.
-                    if (!FileCommon.IsValid(2, FileCommon.Tipo_BancoDados))
+                    if (!FileCommon.IsValid((int)EnumPosition.Destino, FileCommon.Tipo_BancoDados))
                         return false;
 
                     break;
@@ -261,7 +261,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
         {
             switch (idBD)
             {
-                case 1: // ORACLE
+                case (int)Enumeradores.BancoDados.Oracle:
                     Settings.Default.Credenciais_Oracle_Usuario = FileCommon.Oracle_Usuario;
                     Settings.Default.Credenciais_Oracle_Senha = FileCommon.Oracle_Senha;
                     Settings.Default.Credenciais_Oracle_TnsNames = FileCommon.Oracle_TnsName;
@@ -273,7 +273,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
                     // database name to keep.
                     FileCommon.Origem_BancoDados = string.Empty;
                     break;
-                case 2: // POSTGRE
+                case (int)Enumeradores.BancoDados.PostgreSql:
                     Settings.Default.Credenciais_Postgres_BancoDados = FileCommon.Postgres_BancoDados;
                     Settings.Default.Credenciais_Postgres_Porta = FileCommon.Postgres_Porta;
                     Settings.Default.Credenciais_Postgres_Senha = FileCommon.Postgres_Senha;
@@ -285,7 +285,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
                     FileCommon.Origem_Usuario = FileCommon.Postgres_Usuario;
                     FileCommon.Origem_BancoDados = FileCommon.Postgres_BancoDados;
                     break;
-                case 3: // SQLSERVER
+                case (int)Enumeradores.BancoDados.SqlServer:
                     Settings.Default.Credenciais_Sqlserver_Servidor = FileCommon.Sqlserver_Servidor;
                     Settings.Default.Credenciais_Sqlserver_BancoDados = FileCommon.Sqlserver_BancoDados;
                     Settings.Default.Credenciais_Sqlserver_Senha = FileCommon.Sqlserver_Senha;
@@ -296,7 +296,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
                     FileCommon.Origem_Usuario = FileCommon.Sqlserver_Usuario;
                     FileCommon.Origem_BancoDados = FileCommon.Sqlserver_BancoDados;
                     break;
-                case 0: // FIREBIRD 
+                case (int)Enumeradores.BancoDados.Firebird:
                     Settings.Default.Credenciais_Firebird_BancoDados = FileCommon.Firebird_BancoDados;
                     Settings.Default.Credenciais_Firebird_Senha = FileCommon.Firebird_Senha;
                     Settings.Default.Credenciais_Firebird_Servidor = FileCommon.Firebird_Servidor;
