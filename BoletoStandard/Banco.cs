@@ -38,7 +38,7 @@ namespace FenteDex.Framework.BoletoStandard
         public static string Num(long valor, int tamanho) => valor.ToString(new string('0', tamanho));
         public static string Num(string valor, int tamanho)
         {
-            var s = new string((valor ?? "").ToCharArray(), 0, (valor ?? "").Length).Trim();
+            var s = (valor ?? "").Trim();
             s = System.Text.RegularExpressions.Regex.Replace(s, "[^0-9]", "");
             return s.Length > tamanho ? s.Substring(s.Length - tamanho) : s.PadLeft(tamanho, '0');
         }

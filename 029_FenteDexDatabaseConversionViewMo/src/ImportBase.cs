@@ -721,7 +721,7 @@ namespace FenteDex.DatabaseConversion.ViewModel
                                 regCliente.Referência_Pessoal_Telefone2 = string.Empty;
                                 regCliente.Referência_Pessoal_Telefone3 = string.Empty;
                                 regCliente.Referência_Pessoal_Telefone4 = string.Empty;
-                                regCliente.RG = (szRG.Length > 18) ? ((string)szRG).SubstringLenght(18, false, Strings.Alignment.Left)  : szRG;
+                                regCliente.RG = (szRG.Length > 18) ? szRG.SubstringLenght(18, false, Strings.Alignment.Left)  : szRG;
                                 regCliente.Requisição = false;
                                 regCliente.Telefone1 = (string.IsNullOrEmpty(szTelefone)) ? string.Empty : !Strings.IsNumeric(szTelefone) ? string.Empty : string.Format("{0:\\(00\\)0000\\-0000}", Convert.ToInt64(szTelefone));
                                 regCliente.Telefone2 = (string.IsNullOrEmpty(szFax)) ? string.Empty : !Strings.IsNumeric(szFax) ? string.Empty : string.Format("{0:\\(00\\)0000\\-0000}", Convert.ToInt64(szFax));
