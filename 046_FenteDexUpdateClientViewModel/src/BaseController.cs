@@ -125,20 +125,20 @@ namespace FenteDex.Update.Client.ViewModel
 
                 if (item.Contains("data source"))
                 {
-                    foreach (var item2 in item.Split(';'))
+                    foreach (var keyValue in item.Split(';'))
                     {
                         // Only the key part before "=" is kept and given the new value, so the
                         // original spelling and spacing of each key survive.
-                        if (item2.Contains("data source"))
-                            output.Add(string.Format("{0}={1}", item2.Split('=')[0], datasource));
-                        else if (item2.Contains("user id"))
-                            output.Add(string.Format("{0}={1}", item2.Split('=')[0], userid));
-                        else if (item2.Contains("password"))
-                            output.Add(string.Format("{0}={1}", item2.Split('=')[0], pwd));
-                        else if (item2.Contains("initial catalog"))
-                            output.Add(string.Format("{0}={1}", item2.Split('=')[0], initialcatalog));
+                        if (keyValue.Contains("data source"))
+                            output.Add(string.Format("{0}={1}", keyValue.Split('=')[0], datasource));
+                        else if (keyValue.Contains("user id"))
+                            output.Add(string.Format("{0}={1}", keyValue.Split('=')[0], userid));
+                        else if (keyValue.Contains("password"))
+                            output.Add(string.Format("{0}={1}", keyValue.Split('=')[0], pwd));
+                        else if (keyValue.Contains("initial catalog"))
+                            output.Add(string.Format("{0}={1}", keyValue.Split('=')[0], initialcatalog));
                         else
-                            output.Add(string.Format("{0}", item2));
+                            output.Add(string.Format("{0}", keyValue));
                     }
 
                     connectiontring.Add(string.Join(";", output));

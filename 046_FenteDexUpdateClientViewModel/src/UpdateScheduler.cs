@@ -256,22 +256,22 @@ namespace FenteDex.Update.Client.ViewModel
 
                                     LogEventos.WriteEntry("Iniciando a validação das partes para o anexo: " + attach.S002_Name + ", tamanho total (Mb):" + size + "!",
                                         EventLogEntryType.Information);
-                                    using (var str = new MemoryStream())
+                                    using (var attachmentStream = new MemoryStream())
                                     {
                                         pos = 0;
 
                                         foreach (var chunck in attach.S003_ReleaseChuncks
                                                      .OrderBy(c => c.S003_Position))
                                         {
-                                            str.Write(chunck.S003_Data, 0, chunck.S003_Data.Length);
+                                            attachmentStream.Write(chunck.S003_Data, 0, chunck.S003_Data.Length);
                                         }
 
-                                        var tempArray = str.ReadToEnd();
-                                        var dataMd5 = BitConverter.ToString(MD5.Create().ComputeHash(tempArray)).Replace("-", "").ToLower();
+                                        var attachmentData = attachmentStream.ReadToEnd();
+                                        var dataMd5 = BitConverter.ToString(MD5.Create().ComputeHash(attachmentData)).Replace("-", "").ToLower();
 
                                         if (attach.S002_AttachmentMD5 == dataMd5)
                                         {
-                                            attach.S002_Attachment = tempArray;
+                                            attach.S002_Attachment = attachmentData;
 
                                             if (attach.S001_Release.S001_ProductId == new Guid("F71400C8-6A16-407A-9ACA-163668A40999"))
                                                 attach.S001_Release.S001_ProductId = new Guid("F71400C8-6A16-407A-9ACA-163668A40FE1");
