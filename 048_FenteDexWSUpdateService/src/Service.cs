@@ -691,8 +691,8 @@ namespace FenteDex.WS.UpdateService
                     if (!client.R004_C003XC006.Any())
                         return false;
 
-                    int.TryParse(client.R004_C003XC006.OrderBy(c => c.C006_ID).First().R004_Build, out var gt);
-                    if (gt < releasebuild)
+                    int.TryParse(client.R004_C003XC006.OrderBy(c => c.C006_ID).First().R004_Build, out var clientBuild);
+                    if (clientBuild < releasebuild)
                         continue;
 
                     return false;
