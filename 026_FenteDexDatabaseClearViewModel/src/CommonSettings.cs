@@ -79,7 +79,7 @@ namespace FenteDex.DatabaseClear.ViewModel
             // Only position 0, the connection page, has rules; every other position always passes.
             switch (Position)
             {
-                case 0:
+                case (int)EnumPosition.Origem:
                     switch (propertyName)
                     {
                         case "Servidor":
@@ -100,11 +100,11 @@ namespace FenteDex.DatabaseClear.ViewModel
                             break;
                     }
                     break;
-                case 1:
+                case (int)EnumPosition.Listagem:
                     break;
-                case 2:
+                case (int)EnumPosition.Resume:
                     break;
-                case 3:
+                case (int)EnumPosition.Execution:
                     break;
             }
             return error;
