@@ -10,7 +10,7 @@ namespace FenteDex.Tests
     /// <summary>
     /// The back-office database (DBModel_TechAdmin) on the stand-in SQL Server. The context sets no
     /// initializer (the schema is kept outside the code), so the fixture creates it from the schema
-    /// script 016_FenteDexAdminContextModel/Schema/TechAdmin.sql, batch by batch.
+    /// script FenteDex.Admin.ContextModel/Schema/TechAdmin.sql, batch by batch.
     /// </summary>
     public class TechAdminDb : IDisposable
     {
@@ -21,8 +21,8 @@ namespace FenteDex.Tests
             get
             {
                 var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-                while (!Directory.Exists(Path.Combine(dir.FullName, "016_FenteDexAdminContextModel"))) dir = dir.Parent;
-                return Path.Combine(dir.FullName, "016_FenteDexAdminContextModel", "Schema", "TechAdmin.sql");
+                while (!Directory.Exists(Path.Combine(dir.FullName, "FenteDex.Admin.ContextModel"))) dir = dir.Parent;
+                return Path.Combine(dir.FullName, "FenteDex.Admin.ContextModel", "Schema", "TechAdmin.sql");
             }
         }
 
