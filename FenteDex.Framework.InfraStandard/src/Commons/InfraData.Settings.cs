@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 
 namespace FenteDex.Framework.InfraStandard.Commons
 {
@@ -90,9 +91,9 @@ namespace FenteDex.Framework.InfraStandard.Commons
                 IEnumerable<PropertyInfo> properties = null;
                 // The "Config_Sync_Ws" prefix also matches Config_Sync_WsDateInitialUpload, so the
                 // upload start date is not required in mode 1.
-                if (this.Config_Sync_Service == 1)
+                if (this.Config_Sync_Service == (int)enum_Sync_TypeService.ExchangeFiles)
                     properties = this.GetType().GetProperties().Where(a => a.Name.StartsWith("Config_Sync_") && !a.Name.StartsWith("Config_Sync_Ctrl_") && !a.Name.StartsWith("Config_Sync_Ws"));
-                else if (this.Config_Sync_Service == 2)
+                else if (this.Config_Sync_Service == (int)enum_Sync_TypeService.ExchangeWebService)
                     properties = this.GetType().GetProperties().Where(a => a.Name.StartsWith("Config_Sync_") && !a.Name.StartsWith("Config_Sync_Ctrl_") && !(a.Name.StartsWith("Config_Sync_Files")));
                 else
                     properties = this.GetType().GetProperties().Where(a => a.Name.StartsWith("Config_Sync_") && !a.Name.StartsWith("Config_Sync_Ctrl_") && !(a.Name.StartsWith("Config_Sync_Files") || a.Name.StartsWith("Config_Sync_Ws")));
@@ -324,11 +325,11 @@ namespace FenteDex.Framework.InfraStandard.Commons
         {
             switch (this.Config_Dfe_Sat_VersaoLayout)
             {
-                case 1:
+                case (int)enum_DFe_Sat_Versao._006:
                     return "0.06";
-                case 2:
+                case (int)enum_DFe_Sat_Versao._007:
                     return "0.07";
-                case 3:
+                case (int)enum_DFe_Sat_Versao._008:
                     return "0.08";
                 default:
                     return string.Empty;
