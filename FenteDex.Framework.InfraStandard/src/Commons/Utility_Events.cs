@@ -119,19 +119,19 @@ namespace FenteDex.Framework.InfraStandard.Commons
             // The time is read once so the folder name, dtEvento and hrEvento all refer to the
             // same instant, even across midnight.
             var dateNow = DateTime.Now;
-            var objTemp = new Proxy_Log() { Id = Guid.NewGuid(), sEvento = $"{methodName}()\n\n" + Mensagem, eServiceOrApp = eServicoOuApp, dtEvento = new DateTime(dateNow.Year, dateNow.Month, dateNow.Day), hrEvento = dateNow, sThread = ThreadExecute, eNotification = eNotification };
+            var logEntry = new Proxy_Log() { Id = Guid.NewGuid(), sEvento = $"{methodName}()\n\n" + Mensagem, eServiceOrApp = eServicoOuApp, dtEvento = new DateTime(dateNow.Year, dateNow.Month, dateNow.Day), hrEvento = dateNow, sThread = ThreadExecute, eNotification = eNotification };
             var sPath = Path.Combine(PathLogs, $"{dateNow.ToString("ddMMyyyy")}");
             Utility_Folder.CreatePath(sPath);
-            var namePath = Path.Combine(sPath, objTemp.eServiceOrApp.GetEnumDescription().ToUpper() + ".json");
+            var namePath = Path.Combine(sPath, logEntry.eServiceOrApp.GetEnumDescription().ToUpper() + ".json");
             // Every call reads the whole day's JSON list, appends one entry and rewrites the file,
             // so each write costs more as the day's log grows.
-            Proxy_ListaLog objLogTemp = GetContentFile(namePath, objTemp);
+            Proxy_ListaLog dayLog = GetContentFile(namePath, logEntry);
 
             // GetContentFile returns null when the existing file cannot be read or parsed;
             // skipping the write then keeps the old file as it is rather than replacing it with a
             // one-entry list.
-            if (objLogTemp != null)
-                SetWriteContent_Json(namePath, objLogTemp);
+            if (dayLog != null)
+                SetWriteContent_Json(namePath, dayLog);
 
             // Service log day folders are kept for only 2 days.
             Utility_Folder.FoldersClear(PathLogs, 2);
@@ -162,22 +162,22 @@ namespace FenteDex.Framework.InfraStandard.Commons
         {
             try
             {
-                Proxy_ListaLog objLog = new Proxy_ListaLog { lista = new List<Proxy_Log>() };
+                Proxy_ListaLog logList = new Proxy_ListaLog { lista = new List<Proxy_Log>() };
 
                 if (File.Exists(filePath))
                 {
                     while (!CanReadFile(filePath)) { }
 
-                    Proxy_ListaLog objTemp = JsonConvert.DeserializeObject<Proxy_ListaLog>(File.ReadAllText(filePath));
+                    Proxy_ListaLog storedList = JsonConvert.DeserializeObject<Proxy_ListaLog>(File.ReadAllText(filePath));
                     // An empty file deserializes to null, which keeps the new empty list.
-                    if (objTemp != null)
-                        objLog = objTemp;
+                    if (storedList != null)
+                        logList = storedList;
                 }
 
                 if (objects != null)
-                    objLog.lista.Add(objects);
+                    logList.lista.Add(objects);
 
-                return objLog;
+                return logList;
             }
             catch { return null; }
         }
@@ -191,12 +191,12 @@ namespace FenteDex.Framework.InfraStandard.Commons
             List<Proxy_FilesLog> listaObjeto = new List<Proxy_FilesLog>();//Busca as pastas
             int code = 1;
 
-            foreach (var paths in Directory.GetDirectories(string.IsNullOrEmpty(sPath) ? PathLogs : sPath))
+            foreach (var folderPath in Directory.GetDirectories(string.IsNullOrEmpty(sPath) ? PathLogs : sPath))
             {
-                listaObjeto.Add(new Proxy_FilesLog { Id = code++, Dir = new DirectoryInfo(paths) });
+                listaObjeto.Add(new Proxy_FilesLog { Id = code++, Dir = new DirectoryInfo(folderPath) });
 
-                if (IsRecursive && Directory.GetDirectories(paths).Count() > 0)
-                    listaObjeto.AddRange(GetPathsLogs(IsRecursive, paths));//Caso tenha recursividade
+                if (IsRecursive && Directory.GetDirectories(folderPath).Count() > 0)
+                    listaObjeto.AddRange(GetPathsLogs(IsRecursive, folderPath));//Caso tenha recursividade
             }
 
             return listaObjeto;

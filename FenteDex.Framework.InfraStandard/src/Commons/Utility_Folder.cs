@@ -46,12 +46,12 @@ namespace FenteDex.Framework.InfraStandard.Commons
             List<Proxy_FilesLog> listaObjeto = new List<Proxy_FilesLog>();//Busca as pastas
             int code = 1;
 
-            foreach (var paths in Directory.GetDirectories(sPath))
+            foreach (var folderPath in Directory.GetDirectories(sPath))
             {
-                listaObjeto.Add(new Proxy_FilesLog { Id = code++, Dir = new DirectoryInfo(paths) });
+                listaObjeto.Add(new Proxy_FilesLog { Id = code++, Dir = new DirectoryInfo(folderPath) });
 
-                if (IsRecursive && Directory.GetDirectories(paths).Count() > 0)
-                    listaObjeto.AddRange(GetPathsLogs(paths, IsRecursive));//Caso tenha recursividade
+                if (IsRecursive && Directory.GetDirectories(folderPath).Count() > 0)
+                    listaObjeto.AddRange(GetPathsLogs(folderPath, IsRecursive));//Caso tenha recursividade
             }
 
             return listaObjeto;
@@ -69,8 +69,8 @@ namespace FenteDex.Framework.InfraStandard.Commons
                 // Only the direct subfolders of sPath are checked, and age is taken from the
                 // creation time, not the folder name. All errors are swallowed, so one folder that
                 // cannot be deleted also stops the deletion of the rest.
-                foreach (var files in GetPathsLogs(sPath).Where(folder => folder.Dir.CreationTime.DateDiff(DateTime.Now, DateIntervalEnum.Days) > days).OrderByDescending(folder => folder.Dir.CreationTime).ToList())
-                    files.Dir.Delete(true);
+                foreach (var oldFolder in GetPathsLogs(sPath).Where(folder => folder.Dir.CreationTime.DateDiff(DateTime.Now, DateIntervalEnum.Days) > days).OrderByDescending(folder => folder.Dir.CreationTime).ToList())
+                    oldFolder.Dir.Delete(true);
             }
             catch (Exception) { }
         }

@@ -64,14 +64,14 @@ namespace FenteDex.Framework.InfraStandard.Commons
             using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(resourceName))
             using (StreamReader reader = new StreamReader(stream))
             {
-                string s = reader.ReadToEnd();
-                var xdoc = XElement.Parse(s);
+                string schemaText = reader.ReadToEnd();
+                var xdoc = XElement.Parse(schemaText);
                 // A schema without targetNamespace takes the namespace passed down from its
                 // parent, which is what chameleon includes need.
                 if (xdoc.Attribute("targetNamespace") != null && xdoc.Attribute("targetNamespace").Value != null)
                     parentns = xdoc.Attribute("targetNamespace").Value;
 
-                using (StringReader xdocreader = new StringReader(s))
+                using (StringReader xdocreader = new StringReader(schemaText))
                 using (XmlReader xmlReader = XmlReader.Create(xdocreader))
                     xmlSet.Add(parentns, xmlReader);
 

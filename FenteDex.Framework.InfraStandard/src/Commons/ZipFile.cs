@@ -154,8 +154,8 @@ namespace FenteDex.Framework.InfraStandard.Commons
                     decompressionStream.CopyTo(outputFileStream);
 
                 outputFileStream.Position = 0;
-                using (StreamReader srd_ = new StreamReader(outputFileStream))
-                    convertToString = srd_.ReadToEnd();
+                using (StreamReader reader = new StreamReader(outputFileStream))
+                    convertToString = reader.ReadToEnd();
             }
             return convertToString;
         }

@@ -20,7 +20,7 @@ namespace FenteDex.Framework.InfraStandard.Proxy
 			{
 				// The body is read once, before the try, so the catch can still print the raw text
 				// when parsing or the casts fail.
-				var stTemp = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
+				var responseBody = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
 
 				try
 				{
@@ -32,7 +32,7 @@ namespace FenteDex.Framework.InfraStandard.Proxy
 
 					// The body is expected in the shape of Errors; any other JSON or plain text
 					// falls through to the catch and is printed as it came.
-					var jsonError = Newtonsoft.Json.JsonConvert.DeserializeObject<Errors>(stTemp);
+					var jsonError = Newtonsoft.Json.JsonConvert.DeserializeObject<Errors>(responseBody);
 
 					if (jsonError is not null)
 					{
@@ -54,7 +54,7 @@ namespace FenteDex.Framework.InfraStandard.Proxy
 				}
 				catch (Exception)
 				{
-					sb.AppendLine("\n\n" + stTemp);
+					sb.AppendLine("\n\n" + responseBody);
 				}
 
 			}
