@@ -166,7 +166,7 @@ namespace FenteDex.Framework.InfraStandard.Commons
 
                 serializer.Serialize(writer, objectclass, xmlns);
 
-                string retorno = Utf8ByteArrayToString(((MemoryStream)writer.BaseStream).ToArray());
+                string retorno = Utf8ByteArrayToString(stream.ToArray());
 
                 // The UTF-8 writer emits a BOM, which decodes to a leading character before "<",
                 // so that character is removed.
@@ -188,7 +188,7 @@ namespace FenteDex.Framework.InfraStandard.Commons
 
             serializer.Serialize(writer, objectclass, xmlns);
 
-            string retorno = Utf8ByteArrayToString(((MemoryStream)writer.BaseStream).ToArray());
+            string retorno = Utf8ByteArrayToString(stream.ToArray());
 
             return (retorno.Substring(0, 1) == "<") ? retorno : retorno.Substring(1);
         }

@@ -31,8 +31,6 @@ namespace FenteDex.Framework.InfraStandard.Proxy.Utilitarios
 		/// </summary>
 		public string CodigoAutenticacao(enum_ProgramaFidelidade_Evento status = enum_ProgramaFidelidade_Evento.Validacao)
 		{
-			var sRet = string.Empty;
-
 			// Eventos must be set before this is called; a null list throws here.
 			var evento = Eventos.FirstOrDefault(a => a.Status == status);
 
@@ -41,7 +39,7 @@ namespace FenteDex.Framework.InfraStandard.Proxy.Utilitarios
 			if (Eventos.Any()) return Eventos.FirstOrDefault().IdRef;
 
 
-			return sRet;
+			return string.Empty;
 		}
 	}
 
