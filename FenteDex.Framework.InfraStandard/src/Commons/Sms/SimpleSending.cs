@@ -1,4 +1,4 @@
-// Copy of 032's Sms/SimpleSending.cs in 033's namespace (see Base/BaseServiceSending.cs for why).
+// Copy of FenteDex.Framework.Infra's Sms/SimpleSending.cs in this namespace (see Base/BaseServiceSending.cs for why).
 using Newtonsoft.Json;
 using FenteDex.Framework.InfraStandard.Commons.Sms.Base;
 using FenteDex.Framework.InfraStandard.Commons.Sms.Json;

@@ -1,5 +1,5 @@
-// Copy of 032's Sms/Base/BaseServiceSending.cs in 033's namespace. 032's file cannot compile here: it
-// names 032's SimpleMessage (FenteDex.Framework.Infra.Sms), while 033's first-commit SMS classes use their own.
+// Copy of FenteDex.Framework.Infra's Sms/Base/BaseServiceSending.cs in this namespace. That file cannot compile here: it
+// names Infra's SimpleMessage (FenteDex.Framework.Infra.Sms), while the SMS classes here use their own.
 using System;
 using System.Globalization;
 using System.IO;

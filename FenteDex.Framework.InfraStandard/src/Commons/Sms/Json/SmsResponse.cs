@@ -1,4 +1,4 @@
-// Copy of 032's Sms/Json/SmsResponse.cs in 033's namespace (see Base/BaseServiceSending.cs for why).
+// Copy of FenteDex.Framework.Infra's Sms/Json/SmsResponse.cs in this namespace (see Base/BaseServiceSending.cs for why).
 using Newtonsoft.Json;
 
 namespace FenteDex.Framework.InfraStandard.Commons.Sms.Json
