@@ -188,18 +188,18 @@ namespace FenteDex.Framework.InfraStandard.Commons
         /// </summary>
         public static List<Proxy_FilesLog> GetPathsLogs(bool IsRecursive = false, string sPath = "")
         {
-            List<Proxy_FilesLog> listaObjeto = new List<Proxy_FilesLog>();//Busca as pastas
+            List<Proxy_FilesLog> listaPastas = new List<Proxy_FilesLog>();//Busca as pastas
             int code = 1;
 
             foreach (var folderPath in Directory.GetDirectories(string.IsNullOrEmpty(sPath) ? PathLogs : sPath))
             {
-                listaObjeto.Add(new Proxy_FilesLog { Id = code++, Dir = new DirectoryInfo(folderPath) });
+                listaPastas.Add(new Proxy_FilesLog { Id = code++, Dir = new DirectoryInfo(folderPath) });
 
                 if (IsRecursive && Directory.GetDirectories(folderPath).Count() > 0)
-                    listaObjeto.AddRange(GetPathsLogs(IsRecursive, folderPath));//Caso tenha recursividade
+                    listaPastas.AddRange(GetPathsLogs(IsRecursive, folderPath));//Caso tenha recursividade
             }
 
-            return listaObjeto;
+            return listaPastas;
         }
 
         /// <summary>

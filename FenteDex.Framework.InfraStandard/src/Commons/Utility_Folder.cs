@@ -43,18 +43,18 @@ namespace FenteDex.Framework.InfraStandard.Commons
         /// </summary>
         public static List<Proxy_FilesLog> GetPathsLogs(string sPath, bool IsRecursive = false)
         {
-            List<Proxy_FilesLog> listaObjeto = new List<Proxy_FilesLog>();//Busca as pastas
+            List<Proxy_FilesLog> listaPastas = new List<Proxy_FilesLog>();//Busca as pastas
             int code = 1;
 
             foreach (var folderPath in Directory.GetDirectories(sPath))
             {
-                listaObjeto.Add(new Proxy_FilesLog { Id = code++, Dir = new DirectoryInfo(folderPath) });
+                listaPastas.Add(new Proxy_FilesLog { Id = code++, Dir = new DirectoryInfo(folderPath) });
 
                 if (IsRecursive && Directory.GetDirectories(folderPath).Count() > 0)
-                    listaObjeto.AddRange(GetPathsLogs(folderPath, IsRecursive));//Caso tenha recursividade
+                    listaPastas.AddRange(GetPathsLogs(folderPath, IsRecursive));//Caso tenha recursividade
             }
 
-            return listaObjeto;
+            return listaPastas;
         }
 
         /// <summary>
