@@ -477,7 +477,7 @@ namespace FenteDex.Framework.Infra.Extensions
             else
             {
                 int cont, num, peso;
-                string inscrValida, codBanco, codDigito;
+                string inscrValida, digitoCalculado, codDigito;
                 // Weights run 4, 3, 2, then 9 down to 2 for the first 11 digits; this first result
                 // is overwritten and never used.
                 peso = 4;
@@ -515,9 +515,8 @@ namespace FenteDex.Framework.Infra.Extensions
                 }
 
                 int_DV = cont % 11;
-                codBanco = Convert.ToString(int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV));
-                string retCodBanco = codBanco;
-                codDigito = (retCodBanco).Substring(retCodBanco.Length - 1);
+                digitoCalculado = Convert.ToString(int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV));
+                codDigito = (digitoCalculado).Substring(digitoCalculado.Length - 1);
                 inscrValida = inscrRetirada.Substring(0, 12);
                 inscrValida = inscrValida + codDigito;
                 return (inscrValida == value);
@@ -553,9 +552,8 @@ namespace FenteDex.Framework.Infra.Extensions
                     // 10 becomes 0.
                     cont = cont * 10;
                     var int_DV = cont % 11;
-                    var codBanco = Convert.ToString(int_DV == 10 ? "0" : Convert.ToString(int_DV));
-                    var retCodBanco = codBanco;
-                    var codDigito = retCodBanco.Substring(retCodBanco.Length - 1);
+                    var digitoCalculado = Convert.ToString(int_DV == 10 ? "0" : Convert.ToString(int_DV));
+                    var codDigito = digitoCalculado.Substring(digitoCalculado.Length - 1);
                     return (inscrRetirada.Substring(0, 8) + codDigito == value);
                 }
             }
@@ -608,8 +606,8 @@ namespace FenteDex.Framework.Infra.Extensions
             }
 
             var int_DV = cont % 11;
-            var codBanco = Convert.ToString(11 - int_DV);
-            var codDigito = (codBanco).Substring(codBanco.Length - 1);
+            var digitoCalculado = Convert.ToString(11 - int_DV);
+            var codDigito = (digitoCalculado).Substring(digitoCalculado.Length - 1);
             return (inscrRetirada.Substring(0, 8) + codDigito == value);
         }
 
@@ -636,7 +634,7 @@ namespace FenteDex.Framework.Infra.Extensions
             cont = 0;
             peso = 0;
             int intDv;
-            string codBanco = "";
+            string primeiroDigito = "";
             string codDigito = "";
             // Eight-digit form: the second check digit (position 7) is found first from digits 1
             // to 6, then the first (position 8) from digits 1 to 6 plus the second digit.
@@ -676,8 +674,8 @@ namespace FenteDex.Framework.Infra.Extensions
                         }
 
                         intDv = cont % 10;
-                        codBanco = (intDv == 0 ? "0" : Convert.ToString(10 - intDv)).Substring((intDv == 0 ? "0" : Convert.ToString(10 - intDv)).Length - 1);
-                        return inscrRetirada.Substring(0, 6) + codBanco + codDigito == value;
+                        primeiroDigito = (intDv == 0 ? "0" : Convert.ToString(10 - intDv)).Substring((intDv == 0 ? "0" : Convert.ToString(10 - intDv)).Length - 1);
+                        return inscrRetirada.Substring(0, 6) + primeiroDigito + codDigito == value;
                     }
 
                     return false;
@@ -713,8 +711,8 @@ namespace FenteDex.Framework.Infra.Extensions
                         }
 
                         intDv = cont % 11;
-                        codBanco = (intDv == 0 ? "0" : Convert.ToString(11 - intDv)).Substring((intDv == 0 ? "0" : Convert.ToString(11 - intDv)).Length - 1);
-                        return inscrRetirada.Substring(0, 6) + codBanco + codDigito == value;
+                        primeiroDigito = (intDv == 0 ? "0" : Convert.ToString(11 - intDv)).Substring((intDv == 0 ? "0" : Convert.ToString(11 - intDv)).Length - 1);
+                        return inscrRetirada.Substring(0, 6) + primeiroDigito + codDigito == value;
                     }
 
                     return false;
@@ -777,16 +775,16 @@ namespace FenteDex.Framework.Infra.Extensions
                         intDv = cont % a;
                         if (a == 11)
                         {
-                            codBanco = (intDv == 0 || intDv == 1 ? "0" : Convert.ToString(a - intDv)).Substring(((intDv == 0 || intDv == 1 ? "0" : Convert.ToString(a - intDv))).Length - 1);
+                            primeiroDigito = (intDv == 0 || intDv == 1 ? "0" : Convert.ToString(a - intDv)).Substring(((intDv == 0 || intDv == 1 ? "0" : Convert.ToString(a - intDv))).Length - 1);
                         }
                         else
                         {
-                            codBanco = (intDv == 0 ? "0" : Convert.ToString(a - intDv)).Substring(((intDv == 0 ? "0" : Convert.ToString(a - intDv))).Length - 1);
+                            primeiroDigito = (intDv == 0 ? "0" : Convert.ToString(a - intDv)).Substring(((intDv == 0 ? "0" : Convert.ToString(a - intDv))).Length - 1);
                         }
 
                         // Rebuilt as the first seven digits, then the second computed digit, then
                         // the first, and compared with the input.
-                        return inscrRetirada.Substring(0, 7) + codBanco + codDigito == value;
+                        return inscrRetirada.Substring(0, 7) + primeiroDigito + codDigito == value;
                     }
 
                     return false;
@@ -900,9 +898,8 @@ namespace FenteDex.Framework.Infra.Extensions
                 }
 
                 var int_DV = cont % 11;
-                var codBanco = Convert.ToString(int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV));
-                var retCodBanco = codBanco;
-                var codDigito = (retCodBanco).Substring(retCodBanco.Length - 1);
+                var digitoCalculado = Convert.ToString(int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV));
+                var codDigito = (digitoCalculado).Substring(digitoCalculado.Length - 1);
                 return (inscrRetirada.Substring(0, 8) + codDigito == value);
             }
         }
@@ -910,7 +907,7 @@ namespace FenteDex.Framework.Infra.Extensions
         private static bool IsIE_GO(string value)
         {
             int cont, num, peso, intDv;
-            string inscrValida, codBanco, codDigito;
+            string inscrValida, digitoCalculado, codDigito;
             if ((value.Length != 9))
             {
                 return false;
@@ -934,20 +931,20 @@ namespace FenteDex.Framework.Infra.Extensions
                     switch (intDv)
                     {
                         case 0:
-                            codBanco = "0";
+                            digitoCalculado = "0";
                             break;
                         // A remainder of 1 gives check digit 1 only when the first eight digits
                         // fall between 10103105 and 10119997, otherwise 0.
                         case 1:
                             int aux = int.Parse(inscF.Substring(0, 8));
-                            codBanco = (aux >= 10103105 && aux <= 10119997 ? "1" : "0").Substring((aux >= 10103105 && aux <= 10119997 ? "1" : "0").Length - 1);
+                            digitoCalculado = (aux >= 10103105 && aux <= 10119997 ? "1" : "0").Substring((aux >= 10103105 && aux <= 10119997 ? "1" : "0").Length - 1);
                             break;
                         default:
-                            codBanco = System.Convert.ToString(11 - intDv).Substring(System.Convert.ToString(11 - intDv).Length - 1);
+                            digitoCalculado = System.Convert.ToString(11 - intDv).Substring(System.Convert.ToString(11 - intDv).Length - 1);
                             break;
                     }
 
-                    codDigito = codBanco;
+                    codDigito = digitoCalculado;
                     inscrValida = inscF.Substring(0, 8) + codDigito;
                     return inscrValida == value;
                 }
