@@ -76,14 +76,14 @@ public class WindowsFirewallHelper
 
         // Active connections, TCP listeners and UDP listeners are merged, so a port is reported as
         // available only when none of the three uses it, on any local address.
-        var tcpConnInfoArray = properties.GetActiveTcpConnections().Select(a => a.LocalEndPoint.Port).ToList();
-        ports.AddRange(tcpConnInfoArray);
+        var tcpConnectionPorts = properties.GetActiveTcpConnections().Select(a => a.LocalEndPoint.Port).ToList();
+        ports.AddRange(tcpConnectionPorts);
 
-        var tcpConnInfoArray2 = properties.GetActiveTcpListeners().Select(a => a.Port).ToList();
-        ports.AddRange(tcpConnInfoArray2);
+        var tcpListenerPorts = properties.GetActiveTcpListeners().Select(a => a.Port).ToList();
+        ports.AddRange(tcpListenerPorts);
 
-        var tcpConnInfoArray3 = properties.GetActiveUdpListeners().Select(a => a.Port).ToList();
-        ports.AddRange(tcpConnInfoArray3);
+        var udpListenerPorts = properties.GetActiveUdpListeners().Select(a => a.Port).ToList();
+        ports.AddRange(udpListenerPorts);
 
         return !ports.Any(a => a == myPort);
     }
