@@ -12,32 +12,32 @@ namespace FenteDex.Framework.Infra.EscPos
     /// </summary>
     public byte[] BufferImage2(Image image, bool highDensity = true)
     {
-      List<byte> local = new List<byte>();
+      List<byte> output = new List<byte>();
       Bitmap bitmap = new Bitmap(image);
 
-      string text;
-      byte[] buffer1;
-      text = "\u001B3\n";
-      buffer1 = new byte[text.Length];
-      for (int i = 0; (i < text.Length); i++)
+      string lineSpacingCommand;
+      byte[] columnBytes;
+      lineSpacingCommand = "\u001B3\n";
+      columnBytes = new byte[lineSpacingCommand.Length];
+      for (int i = 0; (i < lineSpacingCommand.Length); i++)
       {
-        buffer1[i] = ((byte)text[i]);
+        columnBytes[i] = ((byte)lineSpacingCommand[i]);
       }
       // The text bytes are only there to size the buffer to 3. They are zeroed here and reused as
       // the per-column accumulator.
-      buffer1[0] = 0;
-      buffer1[1] = 0;
-      buffer1[2] = 0;
-      byte[] buffer2 = new byte[] { ESC, 42, 0, 0, 0 };
-      buffer2[2] = 33;
+      columnBytes[0] = 0;
+      columnBytes[1] = 0;
+      columnBytes[2] = 0;
+      byte[] bandHeader = new byte[] { ESC, 42, 0, 0, 0 };
+      bandHeader[2] = 33;
       // The width is sent as a little-endian pair: 300 gives 44 and 1.
-      buffer2[3] = (byte)(bitmap.Width % 0x100);
-      buffer2[4] = (byte)(bitmap.Width / 0x100);
+      bandHeader[3] = (byte)(bitmap.Width % 0x100);
+      bandHeader[4] = (byte)(bitmap.Width / 0x100);
       // One extra band is always emitted, so a height of exactly 48 produces three bands, the last
       // one blank.
       for (int j = 0; (j < ((bitmap.Height / 24) + 1)); j++)
       {
-        local.AddRange(buffer2);
+        output.AddRange(bandHeader);
         for (int k = 0; (k < bitmap.Width); k++)
         {
           for (int m = 0; (m < 24); m++)
@@ -49,24 +49,24 @@ namespace FenteDex.Framework.Infra.EscPos
               // In low-density mode a pure-red-zero pixel is marked here and skips the threshold
               // test below, so its bit is added only once.
               if (!highDensity && color.R == 0)
-                buffer1[m / 8] += (byte)(128 >> m % 8);
+                columnBytes[m / 8] += (byte)(128 >> m % 8);
               else if ((color.R <= 160 || color.G <= 160 || color.B <= 160))
               {
-                buffer1[m / 8] += (byte)(128 >> m % 8);
+                columnBytes[m / 8] += (byte)(128 >> m % 8);
               }
             }
           }
-          local.AddRange(buffer1);
+          output.AddRange(columnBytes);
           // Clears the accumulator before the next column, since bits are added rather than
           // assigned.
-          buffer1[0] = 0;
-          buffer1[1] = 0;
-          buffer1[2] = 0;
+          columnBytes[0] = 0;
+          columnBytes[1] = 0;
+          columnBytes[2] = 0;
         }
-        byte[] buffer3 = new byte[] { 10 };
-        local.AddRange(buffer3);
+        byte[] lineFeed = new byte[] { 10 };
+        output.AddRange(lineFeed);
       }
-      return local.ToArray();
+      return output.ToArray();
     }
 
     public byte[] BufferImage(Image image)
