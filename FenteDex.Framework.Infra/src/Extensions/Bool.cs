@@ -531,8 +531,8 @@ namespace FenteDex.Framework.Infra.Extensions
             }
             else
             {
-                var value1 = value.Trim() + "000000000";
-                var inscrRetirada = value1.Substring(0, 9);
+                var valorPreenchido = value.Trim() + "000000000";
+                var inscrRetirada = valorPreenchido.Substring(0, 9);
                 if (inscrRetirada.Substring(0, 2) != "24")
                 {
                     return false;
@@ -1040,7 +1040,7 @@ namespace FenteDex.Framework.Infra.Extensions
         private static bool IsIE_MG(string value)
         {
             int cont, num, peso;
-            string numDigito, inscricao, value1;
+            string numDigito, inscricao, inscricaoComZero;
             if ((value.Length != 13))
             {
                 return false;
@@ -1056,9 +1056,9 @@ namespace FenteDex.Framework.Infra.Extensions
 
                 inscricao = (value.Trim() + "0000000000000").Substring(0, 13);
                 // The first check digit is computed over the first three digits, an inserted "0",
-                // then digits 4 to 12, so value1 holds 13 characters of which only the first 12
+                // then digits 4 to 12, so inscricaoComZero holds 13 characters of which only the first 12
                 // are weighed.
-                value1 = inscricao.Substring(0, 3) + "0" + inscricao.Substring(3, 9);
+                inscricaoComZero = inscricao.Substring(0, 3) + "0" + inscricao.Substring(3, 9);
                 cont = 0;
                 num = 0;
                 peso = 1;
@@ -1066,13 +1066,13 @@ namespace FenteDex.Framework.Infra.Extensions
                 // (product - 9), e.g. 8 * 2 = 16 adds 7.
                 for (var i = 0; i < 12; i++)
                 {
-                    if (int.Parse(value1.Substring(i, 1)) * peso >= 10)
+                    if (int.Parse(inscricaoComZero.Substring(i, 1)) * peso >= 10)
                     {
-                        num = num + int.Parse(value1.Substring(i, 1)) * peso - 9;
+                        num = num + int.Parse(inscricaoComZero.Substring(i, 1)) * peso - 9;
                     }
                     else
                     {
-                        num = num + int.Parse(value1.Substring(i, 1)) * peso;
+                        num = num + int.Parse(inscricaoComZero.Substring(i, 1)) * peso;
                     }
 
                     peso = peso + 1;
