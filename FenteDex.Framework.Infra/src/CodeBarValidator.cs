@@ -71,11 +71,11 @@ namespace FenteDex.Framework.Infra
 
             // This is the distance up to the next multiple of 10, e.g. a sum of 57 gives 3 and a
             // sum of 60 gives 0.
-            var divide = 10 - sum % 10;
-            if (divide == 10)
-                divide = 0;
+            var expectedCheckDigit = 10 - sum % 10;
+            if (expectedCheckDigit == 10)
+                expectedCheckDigit = 0;
 
-            isValid = checkDigit == divide;
+            isValid = checkDigit == expectedCheckDigit;
 
             if (isValid)
             {

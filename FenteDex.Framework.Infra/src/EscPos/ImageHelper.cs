@@ -18,7 +18,7 @@ namespace FenteDex.Framework.Infra.EscPos
             // Loads the dot matrix (take the point)
             for (int i = 0; i < image.Height; i++)
             {
-                int nI = i * (width / 8);
+                int rowStart = i * (width / 8);
 
                 for (int j = 0; j < image.Width; ++j)
                 {
@@ -28,7 +28,7 @@ namespace FenteDex.Framework.Infra.EscPos
                     {
                         // Pixel 10 of a row lands in that row's second byte as bit 0x20 (1 << (7 -
                         // 2)).
-                        bytes[nI + j / 8] |= (byte)(1 << (7 - j % 8));
+                        bytes[rowStart + j / 8] |= (byte)(1 << (7 - j % 8));
                     }
                 }
             }

@@ -52,10 +52,10 @@ namespace FenteDex.Framework.Infra.Extensions
         /// </summary>
         public static string SubstringLenght(this string value, int lenght, bool isFill, Alignment alignment)
         {
-            var text = value.SubstringLenght(lenght);
+            var cut = value.SubstringLenght(lenght);
             if (!isFill)
-                return text;
-            return alignment == Alignment.Left ? text.PadRight(lenght) : text.PadLeft(lenght);
+                return cut;
+            return alignment == Alignment.Left ? cut.PadRight(lenght) : cut.PadLeft(lenght);
         }
 
         /// <summary>
