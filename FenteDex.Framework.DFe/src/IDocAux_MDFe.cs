@@ -686,7 +686,7 @@ namespace FenteDex.Framework.DFe
                 {
                     base.Draw(gfx);
 
-                    var re = this.BoundingBox.InflatedRetangle(0.75f);
+                    var area = this.BoundingBox.InflatedRetangle(0.75f);
 
                     // When the XML has no qrCodMDFe the URL stays null, and the QR cell is drawn
                     // as an empty bordered box.
@@ -698,15 +698,15 @@ namespace FenteDex.Framework.DFe
                             // The QR image is a square of AlturaLinha1 (30) placed 30 − 23.5 = 6.5
                             // below the top of the cell, tied to the identification block's
                             // first-line height.
-                            var re02 = new RectangleF(
-                                re.X + 0.5f,
-                                re.Y + MDFe_BlocoIdentificacao.AlturaLinha1 - 23.5f,
+                            var areaQrCode = new RectangleF(
+                                area.X + 0.5f,
+                                area.Y + MDFe_BlocoIdentificacao.AlturaLinha1 - 23.5f,
                                 MDFe_BlocoIdentificacao.AlturaLinha1,
                                 MDFe_BlocoIdentificacao.AlturaLinha1);
 
-                            re = re.CutLeft(0);
+                            area = area.CutLeft(0);
 
-                            gfx.ShowXObject(qrcode.Logo, re02);
+                            gfx.ShowXObject(qrcode.Logo, areaQrCode);
                         }
                     }
                 }
@@ -724,19 +724,19 @@ namespace FenteDex.Framework.DFe
             {
                 var Obs = string.IsNullOrEmpty(viewModel.Vm_MDFe.Observacoes) ? "Carga sem observações" : viewModel.Vm_MDFe.Observacoes;
                 var campo = new CampoMultilinha(viewModel, string.Empty, Obs, this.Estilo, AlinhamentoHorizontal.Esquerda);
-                var line2 = new FlexibleLine(viewModel)
+                var linha = new FlexibleLine(viewModel)
                 {
                     Height = Utils.CalculeHeight(Obs, 143),
                 }.ComElemento(campo)
                 .ComLarguras(0);
 
-                this.MainVerticalStack.Add(line2);
+                this.MainVerticalStack.Add(linha);
 
                 // Base Documento
-                var re = BoundingBox.InflatedRetangle(0.75f);
+                var area = BoundingBox.InflatedRetangle(0.75f);
                 // The document footer is added inside the notes block, so it appears wherever this
                 // block is placed at the bottom of the page.
-                var rodape = Utils.CreateRodape(viewModel, re, this.Estilo.CriarFonteNegrito(6));
+                var rodape = Utils.CreateRodape(viewModel, area, this.Estilo.CriarFonteNegrito(6));
                 this.MainVerticalStack.Add(rodape);
             }
 
@@ -757,13 +757,13 @@ namespace FenteDex.Framework.DFe
                 var Seg = string.IsNullOrEmpty(viewModel.Vm_MDFe.Seguros) ? "Carga sem seguros" : viewModel.Vm_MDFe.Seguros;
                 var campo = new CampoMultilinha(viewModel, string.Empty, Seg, this.Estilo, AlinhamentoHorizontal.Esquerda);
 
-                var line2 = new FlexibleLine(viewModel)
+                var linha = new FlexibleLine(viewModel)
                 {
                     Height = Utils.CalculeHeight(Seg, 143)
                 }.ComElemento(campo)
                  .ComLarguras(0);
 
-                this.MainVerticalStack.Add(line2);
+                this.MainVerticalStack.Add(linha);
             }
 
             public override void Draw(Gfx gfx)
