@@ -676,7 +676,7 @@ namespace FenteDex.Framework.DFe
                 var fnt_Regular = Estilo.CriarFonteRegular(8);
                 var fnt_Negrito = Estilo.CriarFonteNegrito(8);
 
-                var labelBounding2 = BoundingBox.InflatedRetangle(0.75f);
+                var labelBounding = BoundingBox.InflatedRetangle(0.75f);
 
                 TextoSimples txtEmitente = new TextoSimples(viewModel, Estilo, "PRESTADOR DE SERVIÇOS")
                 {
@@ -695,7 +695,7 @@ namespace FenteDex.Framework.DFe
 
                 MainVerticalStack.Add(fl_txtEmitente);
 
-                var ts_emitente = new TextStack(ViewModel, labelBounding2)
+                var ts_emitente = new TextStack(ViewModel, labelBounding)
                 {
                     LineHeightScale = 1.0f,
                 };
@@ -711,7 +711,7 @@ namespace FenteDex.Framework.DFe
                 ts_emitente.AlinhamentoHorizontal = AlinhamentoHorizontal.Direita;
                 ts_emitente.AlinhamentoVertical = AlinhamentoVertical.Centro;
 
-                var ts_emitente_valores = new TextStack(ViewModel, labelBounding2)
+                var ts_emitente_valores = new TextStack(ViewModel, labelBounding)
                 {
                     LineHeightScale = 1.0f,
                 };
@@ -764,9 +764,9 @@ namespace FenteDex.Framework.DFe
                 var fnt_Regular = Estilo.CriarFonteRegular(8);
                 var fnt_Negrito = Estilo.CriarFonteNegrito(8);
 
-                var labelBounding2 = BoundingBox.InflatedRetangle(0.75f);
+                var labelBounding = BoundingBox.InflatedRetangle(0.75f);
 
-                var ts_Destinatario = new TextStack(ViewModel, labelBounding2)
+                var ts_Destinatario = new TextStack(ViewModel, labelBounding)
                 {
                     LineHeightScale = 1.0f,
                 };
@@ -781,7 +781,7 @@ namespace FenteDex.Framework.DFe
                 ts_Destinatario.AlinhamentoHorizontal = AlinhamentoHorizontal.Direita;
                 ts_Destinatario.AlinhamentoVertical = AlinhamentoVertical.Centro;
 
-                var ts_Destinatario_Valores = new TextStack(ViewModel, labelBounding2)
+                var ts_Destinatario_Valores = new TextStack(ViewModel, labelBounding)
                 {
                     LineHeightScale = 1.0f,
                 };
