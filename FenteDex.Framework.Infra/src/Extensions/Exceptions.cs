@@ -49,18 +49,18 @@ namespace FenteDex.Framework.Infra.Extensions
     /// </summary>
     public static String FullMessageEfValidate(this DbEntityValidationException value)
     {
-      StringBuilder _value = new StringBuilder();
+      StringBuilder validationMessages = new StringBuilder();
 
       foreach (var result in value.EntityValidationErrors)
       {
-        _value.AppendFormat(@"A entidade do tipo ""{0}"" status ""{1}"" possui os seguintes erros de validação:", result.Entry.Entity.GetType().Name, result.Entry.State);
+        validationMessages.AppendFormat(@"A entidade do tipo ""{0}"" status ""{1}"" possui os seguintes erros de validação:", result.Entry.Entity.GetType().Name, result.Entry.State);
         foreach (var error in result.ValidationErrors)
         {
-          _value.AppendFormat(@"- Propriedade: ""{0}"", Campo: ""{1}""", error.PropertyName, error.ErrorMessage);
+          validationMessages.AppendFormat(@"- Propriedade: ""{0}"", Campo: ""{1}""", error.PropertyName, error.ErrorMessage);
         }
       }
 
-      return $"{value.FullMessage()}\n{_value}";
+      return $"{value.FullMessage()}\n{validationMessages}";
     }
   }
 }
