@@ -244,9 +244,9 @@ internal static class Utils
         using MemoryStream ms = new MemoryStream();
         // Copies from the stream's current position onward.
         stream.CopyTo(ms);
-        var array = ms.ToArray();
+        var bytes = ms.ToArray();
         ms.Dispose();
-        return array;
+        return bytes;
     }
 
     /// <summary>
