@@ -515,7 +515,7 @@ namespace FenteDex.Framework.Infra.Extensions
                 }
 
                 int_DV = cont % 11;
-                digitoCalculado = Convert.ToString(int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV));
+                digitoCalculado = int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV);
                 codDigito = (digitoCalculado).Substring(digitoCalculado.Length - 1);
                 inscrValida = inscrRetirada.Substring(0, 12);
                 inscrValida = inscrValida + codDigito;
@@ -552,7 +552,7 @@ namespace FenteDex.Framework.Infra.Extensions
                     // 10 becomes 0.
                     cont = cont * 10;
                     var int_DV = cont % 11;
-                    var digitoCalculado = Convert.ToString(int_DV == 10 ? "0" : Convert.ToString(int_DV));
+                    var digitoCalculado = int_DV == 10 ? "0" : Convert.ToString(int_DV);
                     var codDigito = digitoCalculado.Substring(digitoCalculado.Length - 1);
                     return (inscrRetirada.Substring(0, 8) + codDigito == value);
                 }
@@ -576,7 +576,7 @@ namespace FenteDex.Framework.Infra.Extensions
             var int_DV = cont % 11;
             // When the sum is below 11, the digit is 11 - sum directly; otherwise remainders below
             // 2 give 0.
-            var codDigito = cont < 11 ? (11 - cont).ToString() : (Convert.ToString(int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV))).Substring((int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV)).Length - 1);
+            var codDigito = cont < 11 ? (11 - cont).ToString() : (int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV)).Substring((int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV)).Length - 1);
             return (inscrRetirada.Substring(0, 8) + codDigito == value);
         }
 
@@ -898,7 +898,7 @@ namespace FenteDex.Framework.Infra.Extensions
                 }
 
                 var int_DV = cont % 11;
-                var digitoCalculado = Convert.ToString(int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV));
+                var digitoCalculado = int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV);
                 var codDigito = (digitoCalculado).Substring(digitoCalculado.Length - 1);
                 return (inscrRetirada.Substring(0, 8) + codDigito == value);
             }
@@ -1032,7 +1032,7 @@ namespace FenteDex.Framework.Infra.Extensions
                 }
 
                 var int_DV = cont % 11;
-                codDigito = (Convert.ToString(int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV))).Substring(((int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV))).Length - 1);
+                codDigito = (int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV)).Substring(((int_DV < 2 ? "0" : System.Convert.ToString(11 - int_DV))).Length - 1);
                 return (inscricao.Substring(0, 8) + codDigito == value);
             }
         }
