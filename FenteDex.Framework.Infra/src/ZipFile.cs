@@ -178,7 +178,6 @@ namespace FenteDex.Framework.Infra
 
         public static string Decompress_FileToDB(byte[] input)
         {
-            var strRetorno = string.Empty;
             using (MemoryStream result = new MemoryStream())
             {
                 using (var fileStream = new MemoryStream(input))
@@ -197,8 +196,7 @@ namespace FenteDex.Framework.Infra
                     {
                         // StreamReader reads UTF-8 by default, which matches the encoding used by
                         // Compress_FileToDB.
-                        strRetorno = reader.ReadToEnd();
-                        return strRetorno;
+                        return reader.ReadToEnd();
                     }
                 }
             }
