@@ -160,14 +160,14 @@ namespace FenteDex.Framework.Infra
         /// </summary>
         public static byte[] Compress_FileToDB(string input)
         {
-            using (var result = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(input)))
+            using (var source = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(input)))
             {
                 // cria memory stream para escrever "compacta-lo"
                 using (MemoryStream compressed = new MemoryStream())
                 {
                     using (GZipStream zip = new GZipStream(compressed, CompressionMode.Compress))
                     {
-                        result.CopyTo(zip);
+                        source.CopyTo(zip);
                     }
                     // Runs after the GZip stream is disposed, so the output is complete; ToArray
                     // still works on a closed MemoryStream.
@@ -232,9 +232,9 @@ namespace FenteDex.Framework.Infra
             {
                 using (DeflateStream ds = new DeflateStream(stream, CompressionMode.Decompress))
                 {
-                    using (StreamReader wr = new StreamReader(ds, System.Text.Encoding.UTF8))
+                    using (StreamReader reader = new StreamReader(ds, System.Text.Encoding.UTF8))
                     {
-                        return wr.ReadToEnd();
+                        return reader.ReadToEnd();
                     }
                 }
             }
