@@ -236,7 +236,7 @@
 			{
 				CTeNormal dados = cte.Dados;
 				// Only model 57 is accepted. Other models throw here, before any field is copied.
-				if (dados.Identificacao.Modelo != "57")
+				if (dados.Identificacao.Modelo != Modelo)
 				{
 					throw new NotSupportedException("Modelo difere de 57 (CTe) para este documento.");
 				}
@@ -430,7 +430,7 @@
 			private DanfeViewModel Read_CTe(CTeRootOS cte, DanfeViewModel model)
 			{
 				CTeOS dados = cte.Dados;
-				if (dados.Identificacao.Modelo != "57")
+				if (dados.Identificacao.Modelo != Modelo)
 				{
 					throw new NotSupportedException("Modelo difere de 57 (CTe) para este documento.");
 				}
