@@ -50,7 +50,7 @@ namespace FenteDex.Framework.DFe
             // partial layout.
             if (OrientacaosDisponiveis.Contains(viewModel.Orientacao))
             {
-                var _result = new List<BlocoBase>
+                var blocos = new List<BlocoBase>
                 {
                     Utils.AdicionarBloco<MDFe_BlocoIdentificacao>(viewModel, this.EstiloPadrao, widhtFolha, true),
                     Utils.AdicionarBloco<MDFe_BlocoModal>(viewModel, this.EstiloPadrao, widhtFolha, true)
@@ -72,22 +72,22 @@ namespace FenteDex.Framework.DFe
                         break;
                     default:
                         if (viewModel.Vm_MDFe.Modal_Rodoviario_Veiculos.Any())
-                            _result.Add(Utils.AdicionarBloco<MDFe_BlocoModal_Rodoviario_Veiculos>(viewModel, this.EstiloPadrao, widhtFolha, true));
+                            blocos.Add(Utils.AdicionarBloco<MDFe_BlocoModal_Rodoviario_Veiculos>(viewModel, this.EstiloPadrao, widhtFolha, true));
                         if (viewModel.Vm_MDFe.Modal_Rodoviario_Condutores.Any())
-                            _result.Add(Utils.AdicionarBloco<MDFe_BlocoModal_Rodoviario_Condutor>(viewModel, this.EstiloPadrao, widhtFolha, true));
+                            blocos.Add(Utils.AdicionarBloco<MDFe_BlocoModal_Rodoviario_Condutor>(viewModel, this.EstiloPadrao, widhtFolha, true));
                         if (viewModel.Vm_MDFe.Modal_Rodoviario_Contratantes.Any())
-                            _result.Add(Utils.AdicionarBloco<MDFe_BlocoModal_Rodoviario_Contratantes>(viewModel, this.EstiloPadrao, widhtFolha, true));
+                            blocos.Add(Utils.AdicionarBloco<MDFe_BlocoModal_Rodoviario_Contratantes>(viewModel, this.EstiloPadrao, widhtFolha, true));
                         if (viewModel.Vm_MDFe.Modal_Rodoviario_Pedagios.Any())
-                            _result.Add(Utils.AdicionarBloco<MDFe_BlocoModal_Rodoviario_Pedagios>(viewModel, this.EstiloPadrao, widhtFolha, true));
+                            blocos.Add(Utils.AdicionarBloco<MDFe_BlocoModal_Rodoviario_Pedagios>(viewModel, this.EstiloPadrao, widhtFolha, true));
                         break;
                 }
 
                 // Notes and insurance are always added, even when empty. Their blocks then print a
                 // default text such as "Carga sem observações".
-                _result.Add(Utils.AdicionarBloco<MDFe_BlocoDadosObservacoes>(viewModel, this.EstiloPadrao, widhtFolha, true));
-                _result.Add(Utils.AdicionarBloco<MDFe_BlocoDadosSeguradora>(viewModel, this.EstiloPadrao, widhtFolha, true));
+                blocos.Add(Utils.AdicionarBloco<MDFe_BlocoDadosObservacoes>(viewModel, this.EstiloPadrao, widhtFolha, true));
+                blocos.Add(Utils.AdicionarBloco<MDFe_BlocoDadosSeguradora>(viewModel, this.EstiloPadrao, widhtFolha, true));
 
-                return _result;
+                return blocos;
             }
             else
                 throw new InvalidOperationException("Orientação de Documento Auxiliar não existente para essa modalidade MDFe!");
@@ -508,19 +508,19 @@ namespace FenteDex.Framework.DFe
                     Height = AlturaLinha1 - labelConsultaDoucmentoFiscalEletronico.Height - labelChaveDeAcesso.Height,
                 };
 
-                var LinhaCaminho = new Campo(viewModel, "Modelo", this.ViewModel.Vm_MDFe.Modelo, Estilo, AlinhamentoHorizontal.Centro);
-                var linhaCaminho2 = new Campo(viewModel, "Serie", this.ViewModel.Vm_MDFe.Serie.ToString(), Estilo, AlinhamentoHorizontal.Centro);
-                var LinhaCaminho3 = new Campo(viewModel, "Numero", this.ViewModel.Vm_MDFe.Numero.ToString(), Estilo, AlinhamentoHorizontal.Centro);
-                var LinhaCaminho4 = new Campo(viewModel, "Folha", "", Estilo, AlinhamentoHorizontal.Centro);
-                var LinhaCaminho5 = new Campo(viewModel, "Data e Hora Emissao", Formatador.FormatarDataHora(this.ViewModel.Vm_MDFe.DataHoraEmissao), Estilo, AlinhamentoHorizontal.Centro);
+                var campoModelo = new Campo(viewModel, "Modelo", this.ViewModel.Vm_MDFe.Modelo, Estilo, AlinhamentoHorizontal.Centro);
+                var campoSerie = new Campo(viewModel, "Serie", this.ViewModel.Vm_MDFe.Serie.ToString(), Estilo, AlinhamentoHorizontal.Centro);
+                var campoNumero = new Campo(viewModel, "Numero", this.ViewModel.Vm_MDFe.Numero.ToString(), Estilo, AlinhamentoHorizontal.Centro);
+                var campoFolha = new Campo(viewModel, "Folha", "", Estilo, AlinhamentoHorizontal.Centro);
+                var campoEmissao = new Campo(viewModel, "Data e Hora Emissao", Formatador.FormatarDataHora(this.ViewModel.Vm_MDFe.DataHoraEmissao), Estilo, AlinhamentoHorizontal.Centro);
                 var linhaCaminho = new FlexibleLine(viewModel)
                 {
                     Height = 6.75f
-                }.ComElemento(LinhaCaminho)
-                .ComElemento(linhaCaminho2)
-                .ComElemento(LinhaCaminho3)
-                .ComElemento(LinhaCaminho4)
-                .ComElemento(LinhaCaminho5)
+                }.ComElemento(campoModelo)
+                .ComElemento(campoSerie)
+                .ComElemento(campoNumero)
+                .ComElemento(campoFolha)
+                .ComElemento(campoEmissao)
                 .ComLarguras(14.3f, 12.9f, 19f, 13f, 0);
 
                 var stackCampoValorEAlimentosBarCode = new VerticalStack(viewModel);
@@ -722,11 +722,11 @@ namespace FenteDex.Framework.DFe
 
             public MDFe_BlocoDadosObservacoes(DanfeViewModel viewModel, Estilo estilo, bool isPaintLoop, float widhtFolha) : base(viewModel, estilo, isPaintLoop, widhtFolha)
             {
-                var Obs = string.IsNullOrEmpty(viewModel.Vm_MDFe.Observacoes) ? "Carga sem observações" : viewModel.Vm_MDFe.Observacoes;
-                var campo = new CampoMultilinha(viewModel, string.Empty, Obs, this.Estilo, AlinhamentoHorizontal.Esquerda);
+                var observacoes = string.IsNullOrEmpty(viewModel.Vm_MDFe.Observacoes) ? "Carga sem observações" : viewModel.Vm_MDFe.Observacoes;
+                var campo = new CampoMultilinha(viewModel, string.Empty, observacoes, this.Estilo, AlinhamentoHorizontal.Esquerda);
                 var linha = new FlexibleLine(viewModel)
                 {
-                    Height = Utils.CalculeHeight(Obs, 143),
+                    Height = Utils.CalculeHeight(observacoes, 143),
                 }.ComElemento(campo)
                 .ComLarguras(0);
 
@@ -754,12 +754,12 @@ namespace FenteDex.Framework.DFe
 
             public MDFe_BlocoDadosSeguradora(DanfeViewModel viewModel, Estilo estilo, bool isPaintLoop, float widhtFolha) : base(viewModel, estilo, isPaintLoop, widhtFolha)
             {
-                var Seg = string.IsNullOrEmpty(viewModel.Vm_MDFe.Seguros) ? "Carga sem seguros" : viewModel.Vm_MDFe.Seguros;
-                var campo = new CampoMultilinha(viewModel, string.Empty, Seg, this.Estilo, AlinhamentoHorizontal.Esquerda);
+                var seguros = string.IsNullOrEmpty(viewModel.Vm_MDFe.Seguros) ? "Carga sem seguros" : viewModel.Vm_MDFe.Seguros;
+                var campo = new CampoMultilinha(viewModel, string.Empty, seguros, this.Estilo, AlinhamentoHorizontal.Esquerda);
 
                 var linha = new FlexibleLine(viewModel)
                 {
-                    Height = Utils.CalculeHeight(Seg, 143)
+                    Height = Utils.CalculeHeight(seguros, 143)
                 }.ComElemento(campo)
                  .ComLarguras(0);
 
