@@ -160,11 +160,11 @@ namespace FenteDex.Framework.Infra.ServicesInfo
                             }
                             else
                             {
-                                var Now = DateTime.Now;
-                                var Subtract = Now.Subtract(DateTime.Parse(row["S043_UltimaComunicacao"].ToString()));
+                                var agora = DateTime.Now;
+                                var desdeUltimaComunicacao = agora.Subtract(DateTime.Parse(row["S043_UltimaComunicacao"].ToString()));
 
                                 //Já existe 5 minutos que o serviço encontra-se em EXECUÇÃO.
-                                if (Subtract.TotalMinutes > 5)
+                                if (desdeUltimaComunicacao.TotalMinutes > 5)
                                 {
                                     Console.Write("Nada faz! ***Já existe 5 minutos que o serviço encontra-se em EXECUÇÃO.***");
                                 }

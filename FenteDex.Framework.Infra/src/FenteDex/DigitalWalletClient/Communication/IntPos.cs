@@ -349,8 +349,8 @@ namespace FenteDex.DigitalWalletClient.Communication
         public void DeleteAll(FenteDex.Framework.Infra.Enums.Intpos.enum_intpos_path ePath)
         {
             // The same 0 test as File001 selects the request or the response folder.
-            var Dir = new DirectoryInfo(ePath == enum_intpos_path.Req ? FolderTx : FolderRx);
-            foreach (var file in Dir.GetFiles())
+            var folder = new DirectoryInfo(ePath == enum_intpos_path.Req ? FolderTx : FolderRx);
+            foreach (var file in folder.GetFiles())
             {
                 try
                 {
