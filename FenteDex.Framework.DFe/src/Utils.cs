@@ -115,8 +115,8 @@ internal static class Utils
         {
             float division = (float)item.Length / QtdeCaracteres;
             int divisionInt = (int)division;
-            int lineNumberTwa = divisionInt + ((division > divisionInt) ? 1 : 0);
-            lineNumberTotal += lineNumberTwa;
+            int lineNumberItem = divisionInt + ((division > divisionInt) ? 1 : 0);
+            lineNumberTotal += lineNumberItem;
         }
         return ((lineNumberTotal == 1) ? 6f : 4f) * lineNumberTotal;
     }
