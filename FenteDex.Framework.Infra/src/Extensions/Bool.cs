@@ -721,15 +721,15 @@ namespace FenteDex.Framework.Infra.Extensions
 
             if (inscrRetirada.Length == 9)
             {
-                int a;
+                int modulo;
                 // Nine-digit form: the second digit, not the first, chooses modulus 10 or 11.
                 if ("0123458".IndexOf(inscrRetirada.Substring(1, 1), 0, StringComparison.OrdinalIgnoreCase) + 1 > 0)
                 {
-                    a = 10;
+                    modulo = 10;
                 }
                 else
                 {
-                    a = 11;
+                    modulo = 11;
                 }
 
                 {
@@ -746,15 +746,15 @@ namespace FenteDex.Framework.Infra.Extensions
                         peso = peso - 1;
                     }
 
-                    intDv = cont % a;
-                    if (a == 11)
+                    intDv = cont % modulo;
+                    if (modulo == 11)
                     {
                         // With modulus 11, remainders 0 and 1 both give check digit 0.
-                        codDigito = (intDv == 0 || intDv == 1 ? "0" : Convert.ToString(a - intDv)).Substring(((intDv == 0 || intDv == 1 ? "0" : Convert.ToString(a - intDv))).Length - 1);
+                        codDigito = (intDv == 0 || intDv == 1 ? "0" : Convert.ToString(modulo - intDv)).Substring(((intDv == 0 || intDv == 1 ? "0" : Convert.ToString(modulo - intDv))).Length - 1);
                     }
                     else
                     {
-                        codDigito = (intDv == 0 ? "0" : Convert.ToString(a - intDv)).Substring(((intDv == 0 ? "0" : Convert.ToString(a - intDv))).Length - 1);
+                        codDigito = (intDv == 0 ? "0" : Convert.ToString(modulo - intDv)).Substring(((intDv == 0 ? "0" : Convert.ToString(modulo - intDv))).Length - 1);
                     }
 
                     if (inscrRetirada.Substring(0, 8) + codDigito == value)
@@ -772,14 +772,14 @@ namespace FenteDex.Framework.Infra.Extensions
                             peso = peso - 1;
                         }
 
-                        intDv = cont % a;
-                        if (a == 11)
+                        intDv = cont % modulo;
+                        if (modulo == 11)
                         {
-                            primeiroDigito = (intDv == 0 || intDv == 1 ? "0" : Convert.ToString(a - intDv)).Substring(((intDv == 0 || intDv == 1 ? "0" : Convert.ToString(a - intDv))).Length - 1);
+                            primeiroDigito = (intDv == 0 || intDv == 1 ? "0" : Convert.ToString(modulo - intDv)).Substring(((intDv == 0 || intDv == 1 ? "0" : Convert.ToString(modulo - intDv))).Length - 1);
                         }
                         else
                         {
-                            primeiroDigito = (intDv == 0 ? "0" : Convert.ToString(a - intDv)).Substring(((intDv == 0 ? "0" : Convert.ToString(a - intDv))).Length - 1);
+                            primeiroDigito = (intDv == 0 ? "0" : Convert.ToString(modulo - intDv)).Substring(((intDv == 0 ? "0" : Convert.ToString(modulo - intDv))).Length - 1);
                         }
 
                         // Rebuilt as the first seven digits, then the second computed digit, then
