@@ -177,7 +177,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         // Sync is skipped under a debugger and when the integration is not configured. In both
         // cases null is returned.
         if (System.Diagnostics.Debugger.IsAttached || !this.isConfigurado)
-          return (List<string>) null;
+          return null;
         Console.Write(this.IsAtivo());
         // Only products that are not yet stamped, have an ANP code, are not archived, and sit in
         // at least one active tank are sent. GROUP BY collapses the duplicate rows produced when a
@@ -195,8 +195,8 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
               prod.productType = "ARLA32";
             else if (prod.productType.ToUpper().Contains("GNV"))
               prod.productType = "GNV";
-            else if (!string.IsNullOrEmpty(prod.anp) && !string.IsNullOrEmpty(noMapeados.FirstOrDefault<KeyValuePair<string, string>>((Func<KeyValuePair<string, string>, bool>) (a => a.Key.Contains(prod.anp))).Value))
-              prod.productType = noMapeados.FirstOrDefault<KeyValuePair<string, string>>((Func<KeyValuePair<string, string>, bool>) (a => a.Key.Contains(prod.anp))).Value;
+            else if (!string.IsNullOrEmpty(prod.anp) && !string.IsNullOrEmpty(noMapeados.FirstOrDefault(a => a.Key.Contains(prod.anp)).Value))
+              prod.productType = noMapeados.FirstOrDefault(a => a.Key.Contains(prod.anp)).Value;
             else
               prod.productType = "OUTRO";
           }
@@ -215,19 +215,19 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
             Utility_Events.SavePathLogs($"*** Sincronização Preços ***\n\nREQ :\n{JSON.JsonConvert.SerializeObject(proxyPreco, Newtonsoft.Json.Formatting.Indented)}RESP:\n{JSON.JsonConvert.SerializeObject(proxyPrecoResp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "SincronizaDados");
           // Returns the codes of all products that were sent, whether or not the response was
           // null, so the caller can mark them as synced.
-          return proxyPreco != null ? proxyPreco.products.Select<IFidelidade_Abastece99.Proxy_Sincronizar_Produtos, string>((Func<IFidelidade_Abastece99.Proxy_Sincronizar_Produtos, string>) (a => a.productCode)).ToList<string>() : (List<string>) null;
+          return proxyPreco != null ? proxyPreco.products.Select(a => a.productCode).ToList() : null;
         }
       }
       catch (WebException ex)
       {
         Utility_Events.SavePathLogs(this.MessageErrorHttpApi(ex), "ABASTECE99", this.eService, enum_Notification.Medium, "SincronizaDados");
-        return (List<string>) null;
+        return null;
       }
       catch (Exception ex)
       {
         Utility_Events.SavePathLogs("SincronizaDados - Não foi possível atualizar as informações sobre os precos. \n" + ex.FullMessage(false), "", this.eService, enum_Notification.High, "SincronizaDados");
       }
-      return (List<string>) null;
+      return null;
     }
 
     /// <summary>
@@ -240,15 +240,15 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
       try
       {
         if (!this.isConfigurado)
-          return (Proxy_Fidelidade) null;
+          return null;
         // Before a new code is validated, the first earlier authorization on this sale is
         // cancelled remotely and its discount lines removed. This stops two discounts from
         // staying open for the same sale. The result of the cancellation is not checked.
-        IEnumerable<Proxy_Fidelidade_Eventos> source = data.Eventos.Where<Proxy_Fidelidade_Eventos>((Func<Proxy_Fidelidade_Eventos, bool>) (a => a.Status == enum_ProgramaFidelidade_Evento.Autorizado));
+        IEnumerable<Proxy_Fidelidade_Eventos> source = data.Eventos.Where(a => a.Status == enum_ProgramaFidelidade_Evento.Autorizado);
         if (source.Any<Proxy_Fidelidade_Eventos>())
         {
           this.Cancelamento(data, source.FirstOrDefault<Proxy_Fidelidade_Eventos>());
-          data.Pgtos.RemoveAll((Predicate<Proxy_Fidelidade_Pagamentos>) (a => a.eTipo == enum_BeltaDex_TiposDescontos.PromocaoPostoFidelidade));
+          data.Pgtos.RemoveAll(a => a.eTipo == enum_BeltaDex_TiposDescontos.PromocaoPostoFidelidade);
         }
         IFidelidade_Abastece99.Proxy_Validacao proxyValidacaoReq = new IFidelidade_Abastece99.Proxy_Validacao()
         {
@@ -257,14 +257,14 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
           gasStationID = System.Diagnostics.Debugger.IsAttached ? "T0000000000000" : data.Empresa.Documento,
           orderTime = this.Get_TimeStamp,
           requestId = Guid.NewGuid().ToString(),
-          totalOrderAmount = data.Itens.Sum<Proxy_Fidelidade_Itens>((Func<Proxy_Fidelidade_Itens, float>) (s => s.Valor)),
-          orderItemList = data.Itens.Select<Proxy_Fidelidade_Itens, IFidelidade_Abastece99.Proxy_Validacao_OrderItem>((Func<Proxy_Fidelidade_Itens, IFidelidade_Abastece99.Proxy_Validacao_OrderItem>) (a => new IFidelidade_Abastece99.Proxy_Validacao_OrderItem()
+          totalOrderAmount = data.Itens.Sum(s => s.Valor),
+          orderItemList = data.Itens.Select(a => new IFidelidade_Abastece99.Proxy_Validacao_OrderItem()
           {
             productCode = a.Codigo,
             quantity = new float?(a.Qtde),
             totalAmount = new float?(a.Valor),
             unitPrice = new float?(a.ValorUnitario)
-          })).ToList<IFidelidade_Abastece99.Proxy_Validacao_OrderItem>()
+          }).ToList()
         };
         IFidelidade_Abastece99.Proxy_Root proxyValidacaoResp = this.SendIntegration<IFidelidade_Abastece99.Proxy_Root>("/open/rms/validateCode", proxyValidacaoReq);
         // This log is written even when the response is null, unlike the heartbeat and sync logs.
@@ -276,7 +276,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
             IFidelidade_Abastece99.Proxy_DataItem item = orderItem;
             // The response item is matched to the local item by product code. If the same code
             // appears twice locally, the first one is used.
-            Proxy_Fidelidade_Itens proxyFidelidadeItens = data.Itens.FirstOrDefault<Proxy_Fidelidade_Itens>((Func<Proxy_Fidelidade_Itens, bool>) (a => a.Codigo == item.productCode));
+            Proxy_Fidelidade_Itens proxyFidelidadeItens = data.Itens.FirstOrDefault(a => a.Codigo == item.productCode);
             float? discountAmount = item.discountAmount;
             // Only items that come back with a positive discount produce a payment line. Items
             // with a null or zero discount are skipped.
@@ -287,7 +287,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                 eTipo = enum_BeltaDex_TiposDescontos.PromocaoPostoFidelidade,
                 eFpgto = this.fnFP(string.Empty),
                 CodigoProduto = item.productCode,
-                ValorBruto = (float) proxyFidelidadeItens.Valor
+                ValorBruto = proxyFidelidadeItens.Valor
               };
               // The discount is stored as a negative adjustment, the net amount is the gross minus
               // the discount, and the per-unit value is the discount divided by the quantity.
@@ -320,7 +320,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
       {
         Utility_Events.SavePathLogs(ex.FullMessage(false), "ABASTECE99", this.eService, enum_Notification.High, "ValidaCodigo");
       }
-      return (Proxy_Fidelidade) null;
+      return null;
     }
 
     private bool Cancelamento(
@@ -397,9 +397,9 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         List<IFidelidade_Abastece99.Proxy_Venda_Payment> pgtos = new List<IFidelidade_Abastece99.Proxy_Venda_Payment>();
         // A missing fiscal document throws, and SendStatus catches and logs it as a High
         // notification.
-        NotasFiscais_Movimentos notasFiscaisMovimentos = contextModel.NotasFiscais_Movimentos.FirstOrDefault<NotasFiscais_Movimentos>((Expression<Func<NotasFiscais_Movimentos, bool>>) (a => a.Codigo == idNF)) ?? throw new InvalidOperationException("Não identificado o documento fiscal!");
-        List<int> ids = notasFiscaisMovimentos.NotasFiscais_Itens == null ? (List<int>) null : notasFiscaisMovimentos.NotasFiscais_Itens.Select<NotasFiscais_Itens, int>((Func<NotasFiscais_Itens, int>) (a => a.Codigo_Venda)).ToList<int>();
-        var list = contextModel.T011_ImagemDosMeiosDePagtoUtilizados.Where<T011_ImagemDosMeiosDePagtoUtilizados>((Expression<Func<T011_ImagemDosMeiosDePagtoUtilizados, bool>>) (fp => ids.Contains(fp.IDVenda.Value))).GroupBy(fp => new
+        NotasFiscais_Movimentos notasFiscaisMovimentos = contextModel.NotasFiscais_Movimentos.FirstOrDefault(a => a.Codigo == idNF) ?? throw new InvalidOperationException("Não identificado o documento fiscal!");
+        List<int> ids = notasFiscaisMovimentos.NotasFiscais_Itens == null ? null : notasFiscaisMovimentos.NotasFiscais_Itens.Select(a => a.Codigo_Venda).ToList();
+        var list = contextModel.T011_ImagemDosMeiosDePagtoUtilizados.Where(fp => ids.Contains(fp.IDVenda.Value)).GroupBy(fp => new
         {
           IDVenda = fp.IDVenda,
           T011_FormaDePagto = fp.T011_FormaDePagto
@@ -411,7 +411,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         }).ToList();
         if (list.Any())
         {
-          List<T012_ImagemDosMeiosDeTrocoUtilizados> imgTroco = contextModel.T012_ImagemDosMeiosDeTrocoUtilizados.Where<T012_ImagemDosMeiosDeTrocoUtilizados>((Expression<Func<T012_ImagemDosMeiosDeTrocoUtilizados, bool>>) (a => ids.Contains(a.IDVenda.Value))).ToList<T012_ImagemDosMeiosDeTrocoUtilizados>();
+          List<T012_ImagemDosMeiosDeTrocoUtilizados> imgTroco = contextModel.T012_ImagemDosMeiosDeTrocoUtilizados.Where(a => ids.Contains(a.IDVenda.Value)).ToList();
           foreach (var item in list)
           {
             IFidelidade_Abastece99.Proxy_Venda_Payment proxyVendaPayment = new IFidelidade_Abastece99.Proxy_Venda_Payment()
@@ -422,7 +422,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
             // exist, the last group enumerated decides the type for the whole amount.
             if (item.FormaDePagto.ToLower().Contains("cartão"))
             {
-              var movCartoes = contextModel.Movimentacoes_em_Cartoes_de_Credito.Include<Movimentacoes_em_Cartoes_de_Credito, Cartoes_de_Credito>((Expression<Func<Movimentacoes_em_Cartoes_de_Credito, Cartoes_de_Credito>>) (a => a.Cartoes_de_Credito)).Where<Movimentacoes_em_Cartoes_de_Credito>((Expression<Func<Movimentacoes_em_Cartoes_de_Credito, bool>>) (a => a.Código_Venda == item.IDVenda)).GroupBy(g => new
+              var movCartoes = contextModel.Movimentacoes_em_Cartoes_de_Credito.Include(a => a.Cartoes_de_Credito).Where(a => a.Código_Venda == item.IDVenda).GroupBy(g => new
               {
                 IsCartaoDeDebito = g.Cartoes_de_Credito.IsCartaoDeDebito,
                 IsCarteiraDigital = g.Cartoes_de_Credito.IsCarteiraDigital,
@@ -460,7 +460,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
               // Change is matched to the payment by sale and by a case-insensitive comparison of the
               // payment form name, and only the first matching change row is subtracted. Example: 150.00
               // in cash with 20.00 cash change is reported as 130.00.
-              T012_ImagemDosMeiosDeTrocoUtilizados dosMeiosDeTrocoUtilizados = imgTroco.FirstOrDefault<T012_ImagemDosMeiosDeTrocoUtilizados>((Func<T012_ImagemDosMeiosDeTrocoUtilizados, bool>) (a => a.IDVenda == item.IDVenda && a.T012_FormaDePagto.ToLower() == item.FormaDePagto.ToLower()));
+              T012_ImagemDosMeiosDeTrocoUtilizados dosMeiosDeTrocoUtilizados = imgTroco.FirstOrDefault(a => a.IDVenda == item.IDVenda && a.T012_FormaDePagto.ToLower() == item.FormaDePagto.ToLower());
               if (dosMeiosDeTrocoUtilizados != null)
                 proxyVendaPayment.amount -= (float) dosMeiosDeTrocoUtilizados.T012_Valor;
             }
