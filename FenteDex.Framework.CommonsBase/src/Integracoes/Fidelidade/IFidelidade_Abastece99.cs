@@ -271,9 +271,8 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         Utility_Events.SavePathLogs($"*** Valida Codigo ***\n\nREQ :{JSON.JsonConvert.SerializeObject(proxyValidacaoReq, Newtonsoft.Json.Formatting.Indented)}RESP:{JSON.JsonConvert.SerializeObject(proxyValidacaoResp, Newtonsoft.Json.Formatting.Indented)}", "ABASTECE99", this.eService, enum_Notification.Medium, "ValidaCodigo");
         if (proxyValidacaoResp != null)
         {
-          foreach (IFidelidade_Abastece99.Proxy_DataItem orderItem in proxyValidacaoResp.data.orderItems)
+          foreach (IFidelidade_Abastece99.Proxy_DataItem item in proxyValidacaoResp.data.orderItems)
           {
-            IFidelidade_Abastece99.Proxy_DataItem item = orderItem;
             // The response item is matched to the local item by product code. If the same code
             // appears twice locally, the first one is used.
             Proxy_Fidelidade_Itens proxyFidelidadeItens = data.Itens.FirstOrDefault(a => a.Codigo == item.productCode);
