@@ -459,9 +459,9 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
               // Change is matched to the payment by sale and by a case-insensitive comparison of the
               // payment form name, and only the first matching change row is subtracted. Example: 150.00
               // in cash with 20.00 cash change is reported as 130.00.
-              T012_ImagemDosMeiosDeTrocoUtilizados dosMeiosDeTrocoUtilizados = imgTroco.FirstOrDefault(a => a.IDVenda == item.IDVenda && a.T012_FormaDePagto.ToLower() == item.FormaDePagto.ToLower());
-              if (dosMeiosDeTrocoUtilizados != null)
-                proxyVendaPayment.amount -= (float) dosMeiosDeTrocoUtilizados.T012_Valor;
+              T012_ImagemDosMeiosDeTrocoUtilizados troco = imgTroco.FirstOrDefault(a => a.IDVenda == item.IDVenda && a.T012_FormaDePagto.ToLower() == item.FormaDePagto.ToLower());
+              if (troco != null)
+                proxyVendaPayment.amount -= (float) troco.T012_Valor;
             }
             pgtos.Add(proxyVendaPayment);
           }
@@ -507,14 +507,14 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
       StringBuilder stringBuilder = new StringBuilder();
       if (ex.Response != null)
       {
-        string end = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
+        string responseBody = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
         try
         {
           stringBuilder.AppendLine($"Codigo do Status: {((HttpWebResponse) ex.Response).StatusCode}");
           stringBuilder.AppendLine($"Descrição do Status: {((HttpWebResponse) ex.Response).StatusDescription}");
           stringBuilder.AppendLine();
           stringBuilder.AppendLine("Resposta Servidor:");
-          IFidelidade_Abastece99.Proxy_Root proxyRoot = JSON.JsonConvert.DeserializeObject<IFidelidade_Abastece99.Proxy_Root>(end);
+          IFidelidade_Abastece99.Proxy_Root proxyRoot = JSON.JsonConvert.DeserializeObject<IFidelidade_Abastece99.Proxy_Root>(responseBody);
           if (proxyRoot != null)
           {
             stringBuilder.AppendLine($"     * TraceId: {proxyRoot.trace_id}");
@@ -523,7 +523,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         }
         catch (Exception)
         {
-          stringBuilder.AppendLine($"\n\n{end}");
+          stringBuilder.AppendLine($"\n\n{responseBody}");
         }
       }
       else
@@ -543,15 +543,15 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
       string timeStamp = this.Get_TimeStamp.ToString();
       // A fresh 32-character nonce is drawn for every call, so two requests in the same second
       // still carry different signatures.
-      string locGenNonce = this.GenerateNonceStr(32);
+      string nonce = this.GenerateNonceStr(32);
       // The signature covers the request path (for example "/open/rms/heartbeat") as the "method"
       // argument. The HTTP verb is always POST here.
-      string generateSignature = this.GenerateSignature(this.Get_Secret, timeStamp, locGenNonce, "POST", method, requestBody);
+      string requestSignature = this.GenerateSignature(this.Get_Secret, timeStamp, nonce, "POST", method, requestBody);
       IFidelidade_Abastece99.Proxy_Request proxyRequest = new IFidelidade_Abastece99.Proxy_Request()
       {
         api_key = this.Get_Key,
-        nonce_string = locGenNonce,
-        signature = generateSignature,
+        nonce_string = nonce,
+        signature = requestSignature,
         timestamp = timeStamp
       };
       // The Authorization header is the literal prefix "DIDI-AUTH-SHA256|" followed by the JSON
