@@ -30,9 +30,9 @@ namespace FenteDex.Framework.CommonsBase
             if (!IsDFEntrada && nfMovimento != null)
             {
                 result.vm_NFeNFCe.AppSystemBuild = GetEmpresa.LastUpdate_ID;
-                var f = nfMovimento.NotasFiscais_Itens.FirstOrDefault();
-                if (f != null)
-                    result.vm_NFeNFCe.IDVenda = f.Codigo_Venda.ToString();
+                var primeiroItem = nfMovimento.NotasFiscais_Itens.FirstOrDefault();
+                if (primeiroItem != null)
+                    result.vm_NFeNFCe.IDVenda = primeiroItem.Codigo_Venda.ToString();
                 List<int> Ids = nfMovimento.NotasFiscais_Itens.Select(a => a.Codigo_Venda).ToList();
 
                 result.vm_NFeNFCe.NaturezaOperacao = nfMovimento.S010_ID + " - " + nfMovimento.S010_CFOP.S010_Descricao;
@@ -113,7 +113,7 @@ namespace FenteDex.Framework.CommonsBase
         {
             // One invoice line per invoice number and due date, summing the receivables that share
             // them. Rows with a null or zero invoice number are left out.
-            var aa = Context.Contas_a_Receber
+            var faturas = Context.Contas_a_Receber
                 .Where(a => Ids.Contains(a.Código_Venda.Value) && a.Número_Fatura != null && a.Número_Fatura != 0)
                 .GroupBy(g => new
                 {
@@ -128,13 +128,13 @@ namespace FenteDex.Framework.CommonsBase
                 }).ToList();
             // Instalments already read from the XML are kept when the database has none. Otherwise
             // the database rows replace them entirely.
-            if (duplicatas.Count > 0 && aa.Count() <= 0)
+            if (duplicatas.Count > 0 && faturas.Count() <= 0)
             {
                 Console.Write("Nada Faz!");
                 return;
             }
             duplicatas.Clear();
-            foreach (var data in aa)
+            foreach (var data in faturas)
             {
                 duplicatas.Add(
                     new DuplicataViewModel
@@ -205,7 +205,7 @@ namespace FenteDex.Framework.CommonsBase
             var idsCv = new List<int>();
             foreach (var item in t011s)
             {
-                var a = false;
+                var isPagamentoAdicionado = false;
                 idsCv.Add(item.T011_ID);
                 // Card rows are matched to the recorded payment image within a 0.01 tolerance to
                 // absorb rounding. When no match is found, the generic line at the bottom is
@@ -214,7 +214,7 @@ namespace FenteDex.Framework.CommonsBase
                 {
                     // This query loads every card movement of the sale, not only those of this
                     // payment row, and runs again for each "Cartão" row.
-                    var pgtoss = Context.Movimentacoes_em_Cartoes_de_Credito
+                    var pgtosCartao = Context.Movimentacoes_em_Cartoes_de_Credito
                         .Where(mov => Ids.Contains(mov.Código_Venda.Value)).OrderBy(mov => mov.Codigo)
                         .GroupBy(mov => new
                         {
@@ -242,29 +242,29 @@ namespace FenteDex.Framework.CommonsBase
                             Valor = g.Sum(t => t.mov.Valor) ?? 0,
                             NumeroParcelas = g.Key.Parcela
                         }).ToList();
-                    if (pgtoss.Any())
+                    if (pgtosCartao.Any())
                     {
                         // First choice: a single card group whose total equals this payment within
                         // ±0.01. For example, a payment of 100.00 accepts a group of 99.99 to
                         // 100.01.
-                        PagamentoDfe pgto = pgtoss.FirstOrDefault(a =>
+                        PagamentoDfe pgto = pgtosCartao.FirstOrDefault(a =>
                             a.Valor >= (item.T011_Valor - (decimal)0.01) &&
                             a.Valor <= (item.T011_Valor + (decimal)0.01));
                         if (pgto != null)
                         {
-                            NewMethod_X09(pgto, item);
-                            a = true;
+                            AdicionaPagamentoCartao(pgto, item);
+                            isPagamentoAdicionado = true;
                         }
-                        else if (pgtoss.Sum(a => a.Valor) >= (item.T011_Valor - (decimal)0.01))
+                        else if (pgtosCartao.Sum(a => a.Valor) >= (item.T011_Valor - (decimal)0.01))
                         {
-                            if (pgtoss.Sum(a => a.Valor) <= (item.T011_Valor + (decimal)0.01))
+                            if (pgtosCartao.Sum(a => a.Valor) <= (item.T011_Valor + (decimal)0.01))
                             {
-                                foreach (var pgto2 in pgtoss)
+                                foreach (var pgto2 in pgtosCartao)
                                 {
-                                    NewMethod_X09(pgto2, item);
+                                    AdicionaPagamentoCartao(pgto2, item);
                                 }
 
-                                a = true;
+                                isPagamentoAdicionado = true;
                             }
                         }
                     }
@@ -272,7 +272,7 @@ namespace FenteDex.Framework.CommonsBase
 
                 // No card detail matched, so the payment prints with its stored form and value
                 // only.
-                if (!a)
+                if (!isPagamentoAdicionado)
                 {
                     pagamentos.Add(
                         new PagamentoViewModel
@@ -284,10 +284,10 @@ namespace FenteDex.Framework.CommonsBase
             }
 
 
-            void NewMethod_X09(PagamentoDfe pgto, T011_ImagemDosMeiosDePagtoUtilizados t011)
+            void AdicionaPagamentoCartao(PagamentoDfe pgto, T011_ImagemDosMeiosDePagtoUtilizados t011)
             {
                 var obs = t011.T011_Historico;
-                var bn = $"#ID:{pgto.IDCartaoBD}# {pgto.NomeCartao}";
+                var bandeira = $"#ID:{pgto.IDCartaoBD}# {pgto.NomeCartao}";
                 // PIX and digital wallets print their enum description. Plain cards keep the form
                 // stored on the payment row.
                 var formaPgto = pgto.IdFormaPgto != enum_BeltaDex_FormasPgto.Cartão
@@ -295,13 +295,13 @@ namespace FenteDex.Framework.CommonsBase
                     : t011.T011_FormaDePagto;
                 // The history text is appended in brackets only when it is non-empty and not
                 // already part of the brand label, which avoids repeating it.
-                if (!string.IsNullOrEmpty(obs) && bn.Contains(obs) || string.IsNullOrEmpty(obs))
+                if (!string.IsNullOrEmpty(obs) && bandeira.Contains(obs) || string.IsNullOrEmpty(obs))
                 {
                     Console.Write("Nada faz");
                 }
                 else
                 {
-                    bn = bn + " [" + obs + "]";
+                    bandeira = bandeira + " [" + obs + "]";
                 }
 
                 pagamentos.Add(
@@ -312,7 +312,7 @@ namespace FenteDex.Framework.CommonsBase
                         Nsu = pgto.NSU?.TrimStart().TrimEnd(),
                         CodigoAutorizacao = pgto.CodigoAutorizacao?.TrimStart().TrimEnd(),
                         Parcela = int.Parse(pgto.NumeroParcelas),
-                        Bandeira = Regex.Replace((bn ?? string.Empty).ToUpper().Replace("-", string.Empty),
+                        Bandeira = Regex.Replace((bandeira ?? string.Empty).ToUpper().Replace("-", string.Empty),
                             @"\s+", " ")
                     });
             }
@@ -402,8 +402,8 @@ namespace FenteDex.Framework.CommonsBase
             if (GetEmpresa.CRT == "3")
                 return decimal.Zero;
             using var ctx = GetContextModel();
-            var a = ctx.S058_SN_Aliq.FirstOrDefault(a => a.S058_ID == GetEmpresa.S058_ID);
-            return a == null ? decimal.Zero : (decimal)a.S058_ICMS;
+            var aliquota = ctx.S058_SN_Aliq.FirstOrDefault(a => a.S058_ID == GetEmpresa.S058_ID);
+            return aliquota == null ? decimal.Zero : (decimal)aliquota.S058_ICMS;
         }
         protected string GetConvertCstToCson(string cst)
         {
@@ -443,14 +443,14 @@ namespace FenteDex.Framework.CommonsBase
                     var funcionarios = context.Funcionários.Where(a => IdsFuncionarios.Contains(a.Codigo));
 
 
-                    var aa = funcionarios.Select(s => new { frentista = s.Codigo + "-" + s.Nome }).ToList();
+                    var frentistas = funcionarios.Select(s => new { frentista = s.Codigo + "-" + s.Nome }).ToList();
 
                     if (IdsFuncionarios.Any())
                     {
                         // The output is "code-name" entries joined by commas, for example
                         // "12-Ana,15-Rui", with one entry per distinct employee, because of the
                         // Contains filter.
-                        return String.Join(",", aa.Select(f => f.frentista));
+                        return String.Join(",", frentistas.Select(f => f.frentista));
                     }
                 }
             }
