@@ -203,33 +203,33 @@ namespace FenteDex.Framework.CommonsBase
 			{
 				// The key is split on ';'. Part 0 is the program id and part 1 becomes the event
 				// IdRef, so the key needs at least two parts.
-				var cha_proxy = t008.NotasFiscais_Movimentos.ChaveAutenticacaoFidelizacao.Split(";");
+				var chaveFidelizacao = t008.NotasFiscais_Movimentos.ChaveAutenticacaoFidelizacao.Split(";");
 				var Ids = t008.NotasFiscais_Movimentos.NotasFiscais_Itens.Select(a => (int)a.Codigo_Venda).ToList();
 				var pgtos = context.T011_ImagemDosMeiosDePagtoUtilizados.Where(a => Ids.Contains((int)a.IDVenda)).ToList();
 				var vendas = context.Movimentacoes_em_Vendas.Where(a => Ids.Contains((int)a.IdVenda)).ToList();
 				// When the invoice covers several sales, the attendant and the client are those
 				// with the highest id among them.
 				var idFuncionario = vendas.Max(a => a.Funcionario);
-				var fun = context.Funcionários.FirstOrDefault(a => a.Codigo == idFuncionario);
+				var funcionario = context.Funcionários.FirstOrDefault(a => a.Codigo == idFuncionario);
 				var idClienteEsp = vendas.Max(a => a.IDClienteEspecial);
-				var cli = context.Clientes.FirstOrDefault(a => a.Codigo == idClienteEsp);
+				var cliente = context.Clientes.FirstOrDefault(a => a.Codigo == idClienteEsp);
 
 				oFidelidade = new Proxy_Fidelidade()
 				{
 					idNF = t008.T008_IDNF.ToString(),
-					idFidelidade = (enum_ProgramaFidelidade)cha_proxy[0].ToInteger(),
-					CodigoAtendente = fun.Codigo,
-					NomeAtendente = fun.Nome,
+					idFidelidade = (enum_ProgramaFidelidade)chaveFidelizacao[0].ToInteger(),
+					CodigoAtendente = funcionario.Codigo,
+					NomeAtendente = funcionario.Nome,
 					LinkDocumento = t008.NotasFiscais_Movimentos?.T009_Nfe_Retornos?.T009_QrCodeParams,
 					CodigoVoucher = string.Empty,
 					ValorTotal = vendas.Sum(s => (float)s.Valor_Venda),
 					DataGeracao = vendas.Max(a => (DateTime)a.Data_Movimento),
 					Cliente = new Proxy_Fidelidade_Entidade()
 					{
-						Documento = (cli?.CGC + cli?.CPF).RemoveIlegalChars(),
-						Nome = cli?.Nome,
-						Cidade = cli?.Cidade,
-						UF = cli?.UF
+						Documento = (cliente?.CGC + cliente?.CPF).RemoveIlegalChars(),
+						Nome = cliente?.Nome,
+						Cidade = cliente?.Cidade,
+						UF = cliente?.UF
 					},
 					Empresa = new Proxy_Fidelidade_Entidade()
 					{
@@ -254,7 +254,7 @@ namespace FenteDex.Framework.CommonsBase
 					new Proxy_Fidelidade_Eventos()
 					{
 						DataHoraEvento = vendas.Max(a => (DateTime)a.Data_Movimento),
-						IdRef = cha_proxy[1],
+						IdRef = chaveFidelizacao[1],
 						Status = enum_ProgramaFidelidade_Evento.ExportaVenda
 					}
 				};
@@ -294,8 +294,8 @@ namespace FenteDex.Framework.CommonsBase
 				if (pos > 9)
 					pos = 2;
 
-				int nVal2num = int.Parse(id.Substring(i, 1));
-				totSoma += (nVal2num * pos);
+				int digito = int.Parse(id.Substring(i, 1));
+				totSoma += (digito * pos);
 				pos += 1;
 			}
 
