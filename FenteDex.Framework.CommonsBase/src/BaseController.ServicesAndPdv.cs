@@ -668,9 +668,9 @@ namespace FenteDex.Framework.CommonsBase
             return DtControl.FirstOrDefault(a => a.Key == idMaintenance).Value.DateDiff(DateTime.Now, interval);
         }
 
-        internal static enum_BeltaDex_FormasPgto ToFormaPgto(string item1)
+        internal static enum_BeltaDex_FormasPgto ToFormaPgto(string formaPagamento)
         {
-            switch (item1)
+            switch (formaPagamento)
             {
                 case "Cartão":
                     return enum_BeltaDex_FormasPgto.CartaoCredito;

@@ -476,9 +476,9 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
       }
     }
 
-    private enum_BeltaDex_FormasPgto fnFP(string item1)
+    private enum_BeltaDex_FormasPgto fnFP(string formaPagamento)
     {
-      switch (item1)
+      switch (formaPagamento)
       {
         case "Cartão de crédito":
           return enum_BeltaDex_FormasPgto.CartaoCredito;

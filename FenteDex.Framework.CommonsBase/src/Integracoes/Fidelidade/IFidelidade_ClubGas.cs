@@ -45,13 +45,13 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
             {
                 // A missing or empty setting is returned as an empty string, which isConfigurado
                 // treats as not configured.
-                string temp = baseCtrl.GetSysConfig<string>(ConstS084_Field_DFe_ClubGas_Cnpj, string.Empty, BaseController.enum_SysConfig.DFe, "");
-                if (string.IsNullOrEmpty(temp))
+                string cnpj = baseCtrl.GetSysConfig<string>(ConstS084_Field_DFe_ClubGas_Cnpj, string.Empty, BaseController.enum_SysConfig.DFe, "");
+                if (string.IsNullOrEmpty(cnpj))
                 {
                     return string.Empty;
                 }
 
-                return temp;
+                return cnpj;
             }
         }
 

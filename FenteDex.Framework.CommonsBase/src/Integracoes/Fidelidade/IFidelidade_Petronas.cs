@@ -707,7 +707,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
             {
                 // The error body is read before the status is inspected, so it is available for
                 // the fallback text.
-                var _sr = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
+                var responseBody = new StreamReader(ex.Response.GetResponseStream()).ReadToEnd();
                 try
                 {
                     _strBuilder.AppendLine($"Codigo do Status: {((HttpWebResponse)ex.Response).StatusCode}");
@@ -716,7 +716,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                 }
                 catch (Exception)
                 {
-                    _strBuilder.AppendLine($"\n\n{_sr}");
+                    _strBuilder.AppendLine($"\n\n{responseBody}");
                 }
             }
             else
@@ -731,9 +731,9 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         /// Maps a payment description to the local enum. Matching is exact and case-sensitive, and
         /// anything unknown becomes Outras.
         /// </summary>
-        private enum_BeltaDex_FormasPgto fnFP(String item1)
+        private enum_BeltaDex_FormasPgto fnFP(String formaPagamento)
         {
-            switch (item1)
+            switch (formaPagamento)
             {
                 case "Cartão de crédito":
                     return enum_BeltaDex_FormasPgto.CartaoCredito;

@@ -229,12 +229,12 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                             // under two labels, such as 320102003 under GASOLINA and
                             // GASOLINA_PREMIUM, always resolves to the earlier one, so reordering
                             // the list changes the mapping.
-                            var titem = prod.FirstOrDefault(a => a.Key.Contains(item.anp));
+                            var modalidade = prod.FirstOrDefault(a => a.Key.Contains(item.anp));
 
-                            // When nothing matches, titem is the default pair and its Value is
+                            // When nothing matches, modalidade is the default pair and its Value is
                             // null. Such products, and those with an empty anp, are sent as OUTRO.
-                            if (!string.IsNullOrEmpty(item.anp) && !string.IsNullOrEmpty(titem.Value))
-                                item.modalidadeProduto = titem.Value;
+                            if (!string.IsNullOrEmpty(item.anp) && !string.IsNullOrEmpty(modalidade.Value))
+                                item.modalidadeProduto = modalidade.Value;
                             else
                                 item.modalidadeProduto = "OUTRO";
                         }
@@ -321,12 +321,12 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                         // A response item with several payment methods separated by ';' produces
                         // one payment per method, each carrying the item's full values. A null or
                         // empty formaPagamento still yields one payment, mapped to Indefinido.
-                        var t = (item.formaPagamento ?? string.Empty).Split(";");
-                        foreach (var item1 in t)
+                        var formasPagamento = (item.formaPagamento ?? string.Empty).Split(";");
+                        foreach (var formaPagamento in formasPagamento)
                         {
                             data.Pgtos.Add(new Proxy_Fidelidade_Pagamentos()
                             {
-                                eFpgto = fnFP(item1),
+                                eFpgto = fnFP(formaPagamento),
                                 eTipo = enum_BeltaDex_TiposDescontos.DescontoBonificacao,
                                 CodigoProduto = item.identificadorExternoProduto,
                                 ValorBruto = (float)(item.valorVendaTotal ?? 0),
@@ -607,9 +607,9 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
         /// <summary>
         /// Payment method names not listed here map to Indefinido and are not rejected.
         /// </summary>
-        private enum_BeltaDex_FormasPgto fnFP(string item1)
+        private enum_BeltaDex_FormasPgto fnFP(string formaPagamento)
         {
-            switch (item1)
+            switch (formaPagamento)
             {
                 case "CREDITO_VISTA":
                 case "CREDITO_PARCELADO": return enum_BeltaDex_FormasPgto.CartaoCredito;
