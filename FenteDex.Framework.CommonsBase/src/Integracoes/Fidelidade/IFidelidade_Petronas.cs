@@ -433,8 +433,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
 
                     // The padded code is returned even when the response body is null. Only
                     // exceptions count as failure here.
-                    var codgfd = produto.codigo;
-                    return codgfd.ToString("00000000000000");
+                    return produto.codigo.ToString("00000000000000");
                 }
                 catch (WebException ex)
                 {
