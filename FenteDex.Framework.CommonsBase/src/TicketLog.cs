@@ -168,27 +168,27 @@ namespace FenteDex.Framework.CommonsBase
                             };
 
                             // *** Buscar Autorizacao ***
-                            var result1 = SendIntegration<FenteDex.Framework.InfraStandard.Proxy.TicketLog.Consultar_Resp>("/recolhaAutonoma/buscarAutorizacao", req_BuscarAutorizacao);
+                            var autorizacao = SendIntegration<FenteDex.Framework.InfraStandard.Proxy.TicketLog.Consultar_Resp>("/recolhaAutonoma/buscarAutorizacao", req_BuscarAutorizacao);
                             // The second call depends on the authorization code from this
                             // response, so nothing further happens when it is null.
-                            if (result1 != null)
+                            if (autorizacao != null)
                             {
-                                Utility_Events.SavePathLogs($"*** Buscar Autorizacao ***\n\n{Newtonsoft.Json.JsonConvert.SerializeObject(result1, Newtonsoft.Json.Formatting.Indented)}", ConstNameIntegradora, eServiceOrApp, enum_Notification.Information, nameof(Svc_Consulta_GetInfo));
+                                Utility_Events.SavePathLogs($"*** Buscar Autorizacao ***\n\n{Newtonsoft.Json.JsonConvert.SerializeObject(autorizacao, Newtonsoft.Json.Formatting.Indented)}", ConstNameIntegradora, eServiceOrApp, enum_Notification.Information, nameof(Svc_Consulta_GetInfo));
                                 // Busca informações para Gerar NFC-e base na Autorização
                                 var req = new FenteDex.Framework.InfraStandard.Proxy.TicketLog.ConsultarInfoDFe_Req();
                                 req.codigoEstabelecimento = codigoEstabelecimento;
-                                req.codigoAutorizacao = result1.codigoAutorizacao; // * "123434"
+                                req.codigoAutorizacao = autorizacao.codigoAutorizacao; // * "123434"
                                 req.dataAutorizacao = pgto.dataAutorizacao.Value.ToString("yyyy-MM-dd"); // *-
 
                                 // *** Dados Emissao Nfe Recolha Autonoma ***
-                                var result2 = SendIntegration<FenteDex.Framework.InfraStandard.Proxy.TicketLog.ConsultarInfoDFe_Resp>("/recolhaAutonoma/dadosEmissaoNfeRecolhaAutonoma", req);
-                                if (result2 != null)
+                                var dadosEmissao = SendIntegration<FenteDex.Framework.InfraStandard.Proxy.TicketLog.ConsultarInfoDFe_Resp>("/recolhaAutonoma/dadosEmissaoNfeRecolhaAutonoma", req);
+                                if (dadosEmissao != null)
                                 {
-                                    Utility_Events.SavePathLogs($"*** Dados Emissao Nfe Recolha Autonoma ***\n\n{Newtonsoft.Json.JsonConvert.SerializeObject(result2, Newtonsoft.Json.Formatting.Indented)}", ConstNameIntegradora, eServiceOrApp, enum_Notification.Information, nameof(Svc_Consulta_GetInfo));
+                                    Utility_Events.SavePathLogs($"*** Dados Emissao Nfe Recolha Autonoma ***\n\n{Newtonsoft.Json.JsonConvert.SerializeObject(dadosEmissao, Newtonsoft.Json.Formatting.Indented)}", ConstNameIntegradora, eServiceOrApp, enum_Notification.Information, nameof(Svc_Consulta_GetInfo));
                                     // The IBGE city code must parse as an integer; a malformed
                                     // code raises an exception, which is logged by the general
                                     // catch, and the method returns null.
-                                    int idCidade = int.Parse(result2.endereco.codigoIbge);
+                                    int idCidade = int.Parse(dadosEmissao.endereco.codigoIbge);
                                     var rsCidade = Context.C002_Municipios.Where(a => a.C002_ID == idCidade).FirstOrDefault();
                                     // An existing buyer record on the invoice is overwritten field
                                     // by field instead of replaced, so the tracked entity and its
@@ -197,38 +197,38 @@ namespace FenteDex.Framework.CommonsBase
                                     {
                                         t008.NotasFiscais_Movimentos.NotasFiscais_Clientes = new NotasFiscais_Clientes
                                         {
-                                            CPF_CNPJ = result2.cnpj.ToCPFCNPJ(),
-                                            RazaoSocial = result2.razaoSocial,
-                                            NomeFantasia = result2.razaoSocial,
-                                            IE = result2.inscricaoEstadual,
-                                            Endereco = result2.endereco.logradouro,
-                                            Numero = result2.endereco.numero,
-                                            Complemento = result2.endereco.complemento,
-                                            Bairro = result2.endereco.bairro,
-                                            CEP = result2.endereco.cep,
-                                            Municipio = rsCidade?.C002_Nome ?? result2.endereco.cidade,
-                                            UF = rsCidade?.C002_UF ?? result2.endereco.uf
+                                            CPF_CNPJ = dadosEmissao.cnpj.ToCPFCNPJ(),
+                                            RazaoSocial = dadosEmissao.razaoSocial,
+                                            NomeFantasia = dadosEmissao.razaoSocial,
+                                            IE = dadosEmissao.inscricaoEstadual,
+                                            Endereco = dadosEmissao.endereco.logradouro,
+                                            Numero = dadosEmissao.endereco.numero,
+                                            Complemento = dadosEmissao.endereco.complemento,
+                                            Bairro = dadosEmissao.endereco.bairro,
+                                            CEP = dadosEmissao.endereco.cep,
+                                            Municipio = rsCidade?.C002_Nome ?? dadosEmissao.endereco.cidade,
+                                            UF = rsCidade?.C002_UF ?? dadosEmissao.endereco.uf
                                         };
                                     }
                                     else
                                     {
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ = result2.cnpj.ToCPFCNPJ();
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.RazaoSocial = result2.razaoSocial;
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.NomeFantasia = result2.razaoSocial;
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.IE = result2.inscricaoEstadual;
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Endereco = result2.endereco.logradouro;
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Numero = result2.endereco.numero;
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Complemento = result2.endereco.complemento;
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Bairro = result2.endereco.bairro;
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CEP = result2.endereco.cep;
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Municipio = rsCidade?.C002_Nome ?? result2.endereco.cidade;
-                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.UF = rsCidade?.C002_UF ?? result2.endereco.uf;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CPF_CNPJ = dadosEmissao.cnpj.ToCPFCNPJ();
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.RazaoSocial = dadosEmissao.razaoSocial;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.NomeFantasia = dadosEmissao.razaoSocial;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.IE = dadosEmissao.inscricaoEstadual;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Endereco = dadosEmissao.endereco.logradouro;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Numero = dadosEmissao.endereco.numero;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Complemento = dadosEmissao.endereco.complemento;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Bairro = dadosEmissao.endereco.bairro;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.CEP = dadosEmissao.endereco.cep;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.Municipio = rsCidade?.C002_Nome ?? dadosEmissao.endereco.cidade;
+                                        t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.UF = rsCidade?.C002_UF ?? dadosEmissao.endereco.uf;
                                     }
 
                                     // The provider returns the fiscal operation code in any dot
                                     // layout; dots are stripped and one is put after the first
                                     // digit, so "5656" and "56.56" both become "5.656".
-                                    t008.NotasFiscais_Movimentos.S010_ID = result2.cfop.Replace(".", string.Empty).Insert(1, ".");
+                                    t008.NotasFiscais_Movimentos.S010_ID = dadosEmissao.cfop.Replace(".", string.Empty).Insert(1, ".");
 
                                     // The file part is left empty here; Svc_Consulta_SetInfo fills
                                     // it once the invoice XML exists, so this request must be
@@ -236,7 +236,7 @@ namespace FenteDex.Framework.CommonsBase
                                     return new FenteDex.Framework.InfraStandard.Proxy.TicketLog.ConsultarUpload_Req
                                     {
                                         codigoEstabelecimento = codigoEstabelecimento,
-                                        codigoAutorizacao = result1.codigoAutorizacao, // "123434",
+                                        codigoAutorizacao = autorizacao.codigoAutorizacao, // "123434",
                                         dataAutorizacao = pgto.dataAutorizacao.Value.ToString("yyyy-MM-dd"), // "2014-06-01",
                                         arquivo = new ConsultarUpload_Arquivo_Req()
                                     };
