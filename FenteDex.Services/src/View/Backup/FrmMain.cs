@@ -368,7 +368,7 @@ public partial class FrmMain : System.Windows.Forms.Form
     /// </summary>
     private System.Boolean GetCustomerInfoFromTPDB()
     {
-        var str_value = false;
+        var isCustomerInfoLoaded = false;
 
         try
         {
@@ -379,16 +379,16 @@ public partial class FrmMain : System.Windows.Forms.Form
             {
                 // The context comes from the backup base, not from the entry found above, so the
                 // company read is whichever database that context points to.
-                using (var enti_context = this.backupBase.GetContextModel(enum_NotMappedEFCore.False))
+                using (var context = this.backupBase.GetContextModel(enum_NotMappedEFCore.False))
                 {
                     // Only the first company row is used; with no rows nothing is saved and the
                     // method returns false.
-                    var enti_entity = enti_context.Empresa.FirstOrDefault();
+                    var empresa = context.Empresa.FirstOrDefault();
 
-                    if (enti_entity != null)
+                    if (empresa != null)
                     {
-                        BaseController.SettingFileStatic.Config_Bkp_CompanyName = enti_entity.Fantasia;
-                        BaseController.SettingFileStatic.Config_Bkp_CompanyCnpj = enti_entity.CNPJ;
+                        BaseController.SettingFileStatic.Config_Bkp_CompanyName = empresa.Fantasia;
+                        BaseController.SettingFileStatic.Config_Bkp_CompanyCnpj = empresa.CNPJ;
 
                         // The settings file is saved before the labels are filled, so the stored
                         // name and CNPJ are persisted even if a later control update fails.
@@ -397,9 +397,9 @@ public partial class FrmMain : System.Windows.Forms.Form
                         //--> Trata acesso controles
                         this.lblCompanyName.Text = BaseController.SettingFileStatic.Config_Bkp_CompanyName ?? String.Empty;
                         this.lblCompanyCNPJ.Text = BaseController.SettingFileStatic.Config_Bkp_CompanyCnpj ?? String.Empty;
-                        this.txtEmail1.Text = enti_entity.EMail;
+                        this.txtEmail1.Text = empresa.EMail;
 
-                        str_value = true;
+                        isCustomerInfoLoaded = true;
                     }
                 }
             }
@@ -411,7 +411,7 @@ public partial class FrmMain : System.Windows.Forms.Form
             Utility_Events.SavePathLogs(exception.FullMessage(), "", enum_ServiceOrApp.Service_Backup, enum_Notification.Error, "GetCustomerInfoFromTPDB");
         }
 
-        return str_value;
+        return isCustomerInfoLoaded;
     }
     #endregion
 
@@ -497,13 +497,13 @@ public partial class FrmMain : System.Windows.Forms.Form
         {
             //--> Localiza a unidade mapeada....
             var str_letterUnit = BaseController.SettingFileStatic.Config_Bkp_LetterUnit;
-            var enum_driveInfo = String.IsNullOrEmpty(str_letterUnit) ? null : System.IO.DriveInfo.GetDrives().FirstOrDefault(a => a.Name.Contains(str_letterUnit));
+            var driveInfo = String.IsNullOrEmpty(str_letterUnit) ? null : System.IO.DriveInfo.GetDrives().FirstOrDefault(a => a.Name.Contains(str_letterUnit));
 
             // The same drive info is passed to the principal and about sections so both report on
             // the one mapped unit.
-            LoadInformationBackupConfigurations_Principal(enum_driveInfo);
+            LoadInformationBackupConfigurations_Principal(driveInfo);
             LoadInformationBackupConfigurations_GerenciarBackup();
-            LoadInformationBackupConfigurations_Sobre(enum_driveInfo);
+            LoadInformationBackupConfigurations_Sobre(driveInfo);
 
             this.tabControl.SelectedTab = this.tbPrincipal;
         }
