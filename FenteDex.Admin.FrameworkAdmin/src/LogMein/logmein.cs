@@ -123,17 +123,17 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
                 return null;
             }
 
-            var txt = LogMeinApi.getReport(out var report, LogMeinNode, NODE_REF.NODE, auth);
-            if (txt != getReportRet.getReport_OK)
+            var reportResult = LogMeinApi.getReport(out var report, LogMeinNode, NODE_REF.NODE, auth);
+            if (reportResult != getReportRet.getReport_OK)
             {
-                Library.Misc.GravarLog("GetReport: " + txt, EventLogEntryType.Error, "FenteDex - ADMIN", SourceImport);
+                Library.Misc.GravarLog("GetReport: " + reportResult, EventLogEntryType.Error, "FenteDex - ADMIN", SourceImport);
                 return null;
             }
 
             report = report.Replace("§\n§", "§§");
-            var qry = report.Split(new[] { "§\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
-            qry.RemoveAt(0);
-            return qry.Select(l => l.Split(LogMeinDelimiter)).ToList();
+            var rows = report.Split(new[] { "§\n" }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            rows.RemoveAt(0);
+            return rows.Select(l => l.Split(LogMeinDelimiter)).ToList();
         }
 
         public static List<T007_AtendimentosSuporte> ImportConvert(DateTime dataInicial, DateTime dataFinal, bool manual = true)
@@ -183,7 +183,7 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
                     //Já existem atendimentos no banco...
                     return;
 
-                var contem = new T007_AtendimentosSuporte
+                var atendimento = new T007_AtendimentosSuporte
                              {
                                  #region Sessão
 
@@ -226,8 +226,8 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
 
                 var customer = customerSurvey?.FirstOrDefault(c => c[1] == sessionId.ToString());
 
-                if (customer != null && contem.T007_SessaoStatus.Contains("Closed") && customer.Length == 12)
-                    contem.T011_AtendimentosFeedBack = new T011_AtendimentosFeedBack
+                if (customer != null && atendimento.T007_SessaoStatus.Contains("Closed") && customer.Length == 12)
+                    atendimento.T011_AtendimentosFeedBack = new T011_AtendimentosFeedBack
                                                        {
                                                            T011_SessaoID = string.IsNullOrEmpty(customer[1]) ? 0 : long.Parse(customer[1]),
                                                            T011_DataHora = DateTime.Parse(customer[2]),
@@ -246,8 +246,8 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
 
                 var tecinician = technicianSurvey?.FirstOrDefault(c => c[1] == sessionId.ToString());
 
-                if (tecinician != null && contem.T007_SessaoStatus.Contains("Closed"))
-                    contem.T012_TecnicoFeedBack =
+                if (tecinician != null && atendimento.T007_SessaoStatus.Contains("Closed"))
+                    atendimento.T012_TecnicoFeedBack =
                             new T012_TecnicoFeedBack
                             {
                                 T012_HorarioAtendimento = string.IsNullOrEmpty(tecinician[8]) ? null : tecinician[8],
@@ -262,30 +262,30 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
 
                 #region Menssalidades
 
-                if (FenteDex.Framework.InfraStandard.Commons.Extensions.strings.IsCnpj(contem.T007_ClienteCNPJ))
+                if (FenteDex.Framework.InfraStandard.Commons.Extensions.strings.IsCnpj(atendimento.T007_ClienteCNPJ))
                 {
-                    contem.T007_ClienteCNPJ = contem.T007_ClienteCNPJ.ToCpfCnpj(); //Formatar CNPJ para pegar do banco
+                    atendimento.T007_ClienteCNPJ = atendimento.T007_ClienteCNPJ.ToCpfCnpj(); //Formatar CNPJ para pegar do banco
 
-                    var cliente = clientes.FirstOrDefault(c => c.C003_CNPJ_CPF == contem.T007_ClienteCNPJ);
-                    contem.C003_ID = cliente?.C003_ID;
+                    var cliente = clientes.FirstOrDefault(c => c.C003_CNPJ_CPF == atendimento.T007_ClienteCNPJ);
+                    atendimento.C003_ID = cliente?.C003_ID;
                     if (cliente != null)
                     {
-                        contem.T007_ClienteCNPJ = cliente?.C003_CNPJ_CPF;
-                        contem.T007_ClienteNome = cliente?.C003_RazaoSocial;
-                        contem.T007_IsSobDemanda = cliente?.C003_IsSuporteSobDemanda ?? false;
-                        contem.T007_ClienteCidade = cliente?.R001_Enderecos_EntidadesDeRelacimentos
+                        atendimento.T007_ClienteCNPJ = cliente?.C003_CNPJ_CPF;
+                        atendimento.T007_ClienteNome = cliente?.C003_RazaoSocial;
+                        atendimento.T007_IsSobDemanda = cliente?.C003_IsSuporteSobDemanda ?? false;
+                        atendimento.T007_ClienteCidade = cliente?.R001_Enderecos_EntidadesDeRelacimentos
                                                        .FirstOrDefault(c => c.R001_IsEnderecoCobranca == false)?.C002_Enderecos.C001_Municipios.C001_Nome + " - " +
                                                 cliente?.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault(c => c.R001_IsEnderecoCobranca == false)?.C002_Enderecos.C001_Municipios.S001_Sigla;
                     }
 
-                    if (contem.T007_IsSobDemanda)
-                        contem.T007_TempoCobranca = (byte)(!(workTime.Seconds <= 0 && workTime.Minutes <= 0) ? workTime.Hours + 1 : workTime.Hours); //Adicionar +1 caso tenha segundos ou minutos para cima
+                    if (atendimento.T007_IsSobDemanda)
+                        atendimento.T007_TempoCobranca = (byte)(!(workTime.Seconds <= 0 && workTime.Minutes <= 0) ? workTime.Hours + 1 : workTime.Hours); //Adicionar +1 caso tenha segundos ou minutos para cima
                 }
 
                 #endregion
 
                 lock (atendimentosWeb)
-                    atendimentosWeb.Add(contem);
+                    atendimentosWeb.Add(atendimento);
             });
 
             return atendimentosWeb;
