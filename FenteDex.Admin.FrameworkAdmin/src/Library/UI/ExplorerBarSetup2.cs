@@ -67,11 +67,9 @@ namespace FenteDex.Admin.FrameworkAdmin.Library.UI
                         buttonItem.Text = explorerBarAtt.Rotulo;
                         buttonItem.Tooltip = explorerBarAtt.ToolTipText == null ? string.Empty : explorerBarAtt.ToolTipText;
 
-                        var buttonItem1 = buttonItem;
+                        buttonItem.Click += this.ButtonItem_Click;
 
-                        buttonItem1.Click += this.ButtonItem_Click;
-
-                        eb.Groups[(int)explorerBarAtt.Tipo].SubItems.Add(buttonItem1);
+                        eb.Groups[(int)explorerBarAtt.Tipo].SubItems.Add(buttonItem);
 
                         // When two methods share a label, both get buttons but clicks run only the
                         // first one registered.
