@@ -17,11 +17,11 @@ namespace FenteDex.Admin.FrameworkAdmin.SendSmsModemUsb
             {
             ExecCommand(At+End);
             // Switches the modem to text mode, so the body can be sent as plain characters.
-            ExecCommand(MessageFormat + "\"" + 1 + "\"" + "\r");
+            ExecCommand(MessageFormat + "\"" + 1 + "\"" + End);
             // The modem answers with the "> " prompt and waits for the body.
-            ExecCommand(SendMess + "\"" + number + "\"" + "\r");
+            ExecCommand(SendMess + "\"" + number + "\"" + End);
             // Ctrl-Z (0x1A) ends the body and submits the message.
-            ExecCommand(msg + "\x1a");
+            ExecCommand(msg + EndMessage);
             }
             finally
             {
