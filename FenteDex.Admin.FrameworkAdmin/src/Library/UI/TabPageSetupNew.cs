@@ -8,17 +8,17 @@ namespace FenteDex.Admin.FrameworkAdmin.Library.UI
     {
         public void Show(UserControl uc, Syncfusion.Windows.Forms.Tools.TabControlAdv t, out bool IsNew)
         {
-            TabPageAdv temp = SearchTabPage(uc, t);
+            TabPageAdv tabPage = SearchTabPage(uc, t);
 
-            if (temp == null)
+            if (tabPage == null)
             {
                 uc.Dock = DockStyle.Fill;
                 uc.BackColor = System.Drawing.Color.Transparent;
                 // A leading "**" in the tag is dropped from the tab caption, so tab text matches
                 // the tag without it.
-                temp = new TabPageAdv(uc.Tag.ToString().Replace("**", string.Empty));
-                temp.Controls.Add(uc);
-                t.TabPages.Add(temp);
+                tabPage = new TabPageAdv(uc.Tag.ToString().Replace("**", string.Empty));
+                tabPage.Controls.Add(uc);
+                t.TabPages.Add(tabPage);
                 IsNew = true;
             }
             else
@@ -27,7 +27,7 @@ namespace FenteDex.Admin.FrameworkAdmin.Library.UI
             }
 
 
-            t.SelectedTab = temp;
+            t.SelectedTab = tabPage;
 
         }
 
