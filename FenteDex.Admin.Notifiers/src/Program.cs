@@ -308,10 +308,10 @@ namespace FenteDex.Admin.Notifiers
                 // configured intervals is ignored.
                 var horaAtual = TimeSpan.Parse($"{DateTime.Now.Hour}:{DateTime.Now.Minute}:{DateTime.Now.Second}");
 
-                foreach (var inte in _interval)
+                foreach (var intervalo in _interval)
                 {
-                    var inicio = TimeSpan.Parse($"{inte.Start.Hour}:{inte.Start.Minute}:{inte.Start.Second}");
-                    var fim = TimeSpan.Parse($"{inte.End.Hour}:{inte.End.Minute}:{inte.End.Second}");
+                    var inicio = TimeSpan.Parse($"{intervalo.Start.Hour}:{intervalo.Start.Minute}:{intervalo.Start.Second}");
+                    var fim = TimeSpan.Parse($"{intervalo.End.Hour}:{intervalo.End.Minute}:{intervalo.End.Second}");
 
                     // A start later than the end is a window that crosses midnight. For
                     // 22:00–06:00, both 23:00 and 05:00 match. Both bounds are exclusive, so
@@ -448,14 +448,14 @@ namespace FenteDex.Admin.Notifiers
                                     }
                                     else
                                     {
-                                        var ssoftware = cont.C003_EntidadesDeRelacionamentos.FirstOrDefault(a => a.C003_ID == tranTitulo.C003_ID);
-                                        if (string.IsNullOrEmpty(ssoftware.C003_EMail))
-                                            throw new Exception("Cliente [" + ssoftware.C003_CNPJ_CPF + " - " +
-                                                                ssoftware.C003_RazaoSocial + "] não possue nenhum email cadastrado!");
+                                        var cliente = cont.C003_EntidadesDeRelacionamentos.FirstOrDefault(a => a.C003_ID == tranTitulo.C003_ID);
+                                        if (string.IsNullOrEmpty(cliente.C003_EMail))
+                                            throw new Exception("Cliente [" + cliente.C003_CNPJ_CPF + " - " +
+                                                                cliente.C003_RazaoSocial + "] não possue nenhum email cadastrado!");
                                         // The address found is written back to the row. If the
                                         // send fails and the row is rescheduled, the next try uses
                                         // it directly.
-                                        msg.T016_EmailDestinatario = ssoftware.C003_EMail;
+                                        msg.T016_EmailDestinatario = cliente.C003_EMail;
                                     }
                                 }
 
