@@ -118,8 +118,7 @@ namespace FenteDex.Services.View.Backup
                     isIndeterminadeProgress = false; break;
                 case BackupBase.backupStepEnum.VerifyMidia: statusMessage = "Verificando midia de backup..."; break;
                 case BackupBase.backupStepEnum.Compress:
-                    // The cast truncates rather than rounds, so 99.9 shows as 99.
-                    valProgress = (int)backupBase.PercentZip;
+                    valProgress = backupBase.PercentZip;
                     statusMessage = "Compactando backup... " + valProgress.ToString() + "%";
                     isIndeterminadeProgress = false;
                     break;

@@ -275,7 +275,7 @@ namespace FenteDex.Services.ViewModel.SuperManager
       long count = 0;
 
       if (!string.IsNullOrEmpty(file))
-      { count = (long)File.ReadAllLines(file).Count(); }
+      { count = File.ReadAllLines(file).Count(); }
 
       return count;
     }
