@@ -547,15 +547,15 @@ namespace FenteDex.Services.ViewModel
             // company 2 offers types 1 and 2. Any other company leaves the list empty.
             switch (SettingFileStatic.Config_Sync_Companie)
             {
-                case 1:
-                    ListServices.Add(new Proxy_ListItem(((enum_Sync_TypeService)1).GetEnumDescription(), ((int)1).ToString()));
-                    ListServices.Add(new Proxy_ListItem(((enum_Sync_TypeService)3).GetEnumDescription(), ((int)3).ToString()));
-                    ListServices.Add(new Proxy_ListItem(((enum_Sync_TypeService)4).GetEnumDescription(), ((int)4).ToString()));
+                case (int)enum_Sync_CompanyIntegration.BeltaDex:
+                    ListServices.Add(new Proxy_ListItem(enum_Sync_TypeService.File.GetEnumDescription(), ((int)enum_Sync_TypeService.File).ToString()));
+                    ListServices.Add(new Proxy_ListItem(enum_Sync_TypeService.DashBoard.GetEnumDescription(), ((int)enum_Sync_TypeService.DashBoard).ToString()));
+                    ListServices.Add(new Proxy_ListItem(enum_Sync_TypeService.BrasilBestTaxi.GetEnumDescription(), ((int)enum_Sync_TypeService.BrasilBestTaxi).ToString()));
                     break;
 
-                case 2:
-                    ListServices.Add(new Proxy_ListItem(((enum_Sync_TypeService)1).GetEnumDescription(), ((int)1).ToString()));
-                    ListServices.Add(new Proxy_ListItem(((enum_Sync_TypeService)2).GetEnumDescription(), ((int)2).ToString()));
+                case (int)enum_Sync_CompanyIntegration.Sankhya:
+                    ListServices.Add(new Proxy_ListItem(enum_Sync_TypeService.File.GetEnumDescription(), ((int)enum_Sync_TypeService.File).ToString()));
+                    ListServices.Add(new Proxy_ListItem(enum_Sync_TypeService.WS.GetEnumDescription(), ((int)enum_Sync_TypeService.WS).ToString()));
                     break;
             }
             OnPropertyChanged(nameof(ListServices));
