@@ -66,15 +66,15 @@ namespace FenteDex.Admin.FrameworkAdmin
             // With no file, the current values stay as they are and this instance is returned.
             if (!File.Exists(xmlPath)) return this;
                 string xmlString = XElement.Load(xmlPath).ToString();
-                object des = XmlHandler.UnSerializer(xmlString, GetType());
+                object loadedSettings = XmlHandler.UnSerializer(xmlString, GetType());
 
-                foreach (var p in des.GetType().GetProperties())
+                foreach (var p in loadedSettings.GetType().GetProperties())
                 {
                     // Properties marked XmlIgnore on this type keep their in-memory value instead
                     // of taking the deserialized one.
-                    var custoAtr = GetType().GetProperty(p.Name).GetCustomAttributes(false);
-                    if (!custoAtr.Any(a => a is XmlIgnoreAttribute))
-                        GetType().GetProperty(p.Name).SetValue(this, p.GetValue(des, null), null);
+                    var customAttributes = GetType().GetProperty(p.Name).GetCustomAttributes(false);
+                    if (!customAttributes.Any(a => a is XmlIgnoreAttribute))
+                        GetType().GetProperty(p.Name).SetValue(this, p.GetValue(loadedSettings, null), null);
                 }
                 return this;
             
