@@ -469,7 +469,7 @@ namespace FenteDex.Services.View.Dw
             {
                 // Any other failure only resets eOperadora to 0; the screen stays as it was and
                 // nothing is polled.
-                TransacaoGerada.eOperadora = 0;
+                TransacaoGerada.eOperadora = enum_DW_Operadoras.nenhum;
             }
         }
 
