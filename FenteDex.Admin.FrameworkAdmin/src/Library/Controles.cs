@@ -44,8 +44,7 @@ namespace FenteDex.Admin.FrameworkAdmin.Library
                 var value = grid.SelectedItem;
                 var MappingName = grid.Columns[columnPKId].MappingName;
                 var data = propertyAccess.GetValue(value, MappingName);
-                string userId = data.ToString();
-                Id = userId;
+                Id = data.ToString();
             }
             return Id;
         }
