@@ -213,11 +213,11 @@ namespace FenteDex.Services.View.Dw {
             if (Directory.Exists(fl.Dir.FullName)) {
               string arquivo = Directory.GetFiles(fl.Dir.FullName).FirstOrDefault(a => a.Contains(IdTransacaoInformado));
               if (arquivo != null) {
-                FileInfo a = new FileInfo(arquivo);
-                string sData = File.ReadAllText(a.FullName);
+                FileInfo arquivoInfo = new FileInfo(arquivo);
+                string json = File.ReadAllText(arquivoInfo.FullName);
                 // If the file deserializes to null, TransacaoSelecionada becomes null and the
                 // result panel stays hidden.
-                this.TransacaoSelecionada = JsonConvert.DeserializeObject<Proxy_Transacoes>(sData);
+                this.TransacaoSelecionada = JsonConvert.DeserializeObject<Proxy_Transacoes>(json);
               }
             }
           }
