@@ -467,37 +467,37 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private string Triggers()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTrigger()) && ((EnumSynch)i).GetIsAddTgrDel())
                 {
                     var script = Properties.Resources.TriggerDelAndUpdt.Replace("{4}", ((EnumSynch)i).GetFilterTriggerUpdt());
-                    StringBuilder.AppendLine(string.Format(script, ((EnumSynch)i).GetTrigger(), ((EnumSynch)i).GetTable(), ((EnumSynch)i).GetColumnPk(), IExportSankhya.CONST_NameColumnStamp, ((EnumSynch)i).GetFilterTriggerUpdt(), "FenteDex.SynchService"));
+                    sql.AppendLine(string.Format(script, ((EnumSynch)i).GetTrigger(), ((EnumSynch)i).GetTable(), ((EnumSynch)i).GetColumnPk(), IExportSankhya.CONST_NameColumnStamp, ((EnumSynch)i).GetFilterTriggerUpdt(), "FenteDex.SynchService"));
                 }
                 else if (!string.IsNullOrEmpty(((EnumSynch)i).GetTrigger()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.TriggerUpdt, ((EnumSynch)i).GetTrigger(), ((EnumSynch)i).GetTable(), ((EnumSynch)i).GetColumnPk(), IExportSankhya.CONST_NameColumnStamp));
+                    sql.AppendLine(string.Format(Properties.Resources.TriggerUpdt, ((EnumSynch)i).GetTrigger(), ((EnumSynch)i).GetTable(), ((EnumSynch)i).GetColumnPk(), IExportSankhya.CONST_NameColumnStamp));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
 
         private string AddColumns()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.AddColumns, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameColumnStamp));
+                    sql.AppendLine(string.Format(Properties.Resources.AddColumns, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameColumnStamp));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
 
         /// <summary>
@@ -506,54 +506,54 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private string AddIndexColumns()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.AddIndexColumns, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameColumnStamp, IExportSankhya.CONST_NameIndexColumnStamp));
+                    sql.AppendLine(string.Format(Properties.Resources.AddIndexColumns, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameColumnStamp, IExportSankhya.CONST_NameIndexColumnStamp));
                 }
 
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()) && ((EnumSynch)i).IsCreateID())
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.AddIndexGuid, ((EnumSynch)i).GetTable(), "Synch_ID", "idxSynch_ID"));
+                    sql.AppendLine(string.Format(Properties.Resources.AddIndexGuid, ((EnumSynch)i).GetTable(), "Synch_ID", "idxSynch_ID"));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
 
         private string AddSynchID()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (((EnumSynch)i).IsCreateID() && !string.IsNullOrEmpty(((EnumSynch)i).GetColumnPk()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.AddSynchID, ((EnumSynch)i).GetTable(), "Synch_ID"));
+                    sql.AppendLine(string.Format(Properties.Resources.AddSynchID, ((EnumSynch)i).GetTable(), "Synch_ID"));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
 
         #region Clear
 
         private string UpdateClearStamp()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.StampUpdateClear, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameColumnStamp));
+                    sql.AppendLine(string.Format(Properties.Resources.StampUpdateClear, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameColumnStamp));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
 
         #endregion
@@ -562,17 +562,17 @@ namespace FenteDex.SynchService.ViewModel
 
         private string DestroyTriggers_001()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTrigger()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.DropTrigger_001, ((EnumSynch)i).GetTrigger()));
+                    sql.AppendLine(string.Format(Properties.Resources.DropTrigger_001, ((EnumSynch)i).GetTrigger()));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
 
         /// <summary>
@@ -580,63 +580,63 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private string DestroyIndexs_002()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.DropIndex_002, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameIndexColumnStamp));
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.DropIndex_002, ((EnumSynch)i).GetTable(), "idxSynch_ID"));
+                    sql.AppendLine(string.Format(Properties.Resources.DropIndex_002, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameIndexColumnStamp));
+                    sql.AppendLine(string.Format(Properties.Resources.DropIndex_002, ((EnumSynch)i).GetTable(), "idxSynch_ID"));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
 
         private string DestroyColumns_003()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.DropColumn_003, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameColumnStamp));
+                    sql.AppendLine(string.Format(Properties.Resources.DropColumn_003, ((EnumSynch)i).GetTable(), IExportSankhya.CONST_NameColumnStamp));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
 
         private string DestroyIndexsGuidID_004()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.DropIndexsGuidID_004, ((EnumSynch)i).GetTable(), "Synch_ID"));
+                    sql.AppendLine(string.Format(Properties.Resources.DropIndexsGuidID_004, ((EnumSynch)i).GetTable(), "Synch_ID"));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
 
         private string DestroyColumnsGuidID_005()
         {
-            var StringBuilder = new StringBuilder();
+            var sql = new StringBuilder();
 
             for (int i = 0; i < Enum.GetValues(typeof(EnumSynch)).Length; i++)
             {
                 if (!string.IsNullOrEmpty(((EnumSynch)i).GetTable()))
                 {
-                    StringBuilder.AppendLine(string.Format(Properties.Resources.DropColumn_003, ((EnumSynch)i).GetTable(), "Synch_ID"));
+                    sql.AppendLine(string.Format(Properties.Resources.DropColumn_003, ((EnumSynch)i).GetTable(), "Synch_ID"));
                 }
             }
 
-            return StringBuilder.ToString();
+            return sql.ToString();
         }
         #endregion
 
@@ -716,7 +716,7 @@ namespace FenteDex.SynchService.ViewModel
             {
                 foreach (var item in abastecimentos)
                 {
-                    var StringBuilder = new StringBuilder();
+                    var linha = new StringBuilder();
                     // This reloads the row so the line uses current database values and not values
                     // cached in this long-lived context.
                     model.Entry(item).Reload();
@@ -767,34 +767,34 @@ namespace FenteDex.SynchService.ViewModel
                     ValorUnitarioNosUsos = Convert.ToDouble(item.ValorPorLitro) * item.Qtde.Value;
 
                     #region Gerar Linha
-                    StringBuilder.Append("ABS");
-                    StringBuilder.Append(Reg1.PadRight(20));
-                    StringBuilder.Append(Reg2.PadRight(1));
-                    StringBuilder.Append(Reg3.PadRight(20));
-                    StringBuilder.Append(CCF.PadLeft(2, '0'));
-                    StringBuilder.Append(COO.PadLeft(6, '0'));
-                    StringBuilder.Append(item.Data_Movimento.Value.ToString(@"yyyyMMdd").PadRight(8));
-                    StringBuilder.Append(item.Hora_Movimento.Value.ToString(@"HHmmss").PadRight(6));
-                    StringBuilder.Append(item.IDTanque.PadLeft(3));
-                    StringBuilder.Append(item.Bombas.IDBomba.PadLeft(3));
-                    StringBuilder.Append(item.Bomba.PadLeft(3));
-                    StringBuilder.Append((Resources.Truncate(item.EncerranteInicial.Value) * 1000d).ToString("0.###").PadLeft(14, '0'));
-                    StringBuilder.Append((Resources.Truncate(item.Encerrante.Value) * 1000d).ToString("0.###").PadLeft(14, '0'));
-                    StringBuilder.Append((Resources.Truncate(item.Qtde.Value) * 1000d).ToString("0.###").PadLeft(14, '0'));
-                    StringBuilder.Append((Resources.Truncate(Convert.ToDouble(item.ValorPorLitro)) * 1000d).ToString("0.###").PadLeft(11, '0'));
-                    StringBuilder.Append((Resources.Truncate(Convert.ToDouble(item.ValorCusto)) * 1000d).ToString("0.###").PadLeft(11, '0'));
-                    StringBuilder.Append((Resources.Truncate(ValorUnitarioNosUsos) * 1000d).ToString("0.###").PadLeft(14, '0'));
-                    StringBuilder.Append((item.IDFuncionario == null ? "0" : item.IDFuncionario).PadLeft(6, '0'));
-                    StringBuilder.Append((item.IDIdentFID == null ? "0" : item.IDIdentFID).PadLeft(20));
+                    linha.Append("ABS");
+                    linha.Append(Reg1.PadRight(20));
+                    linha.Append(Reg2.PadRight(1));
+                    linha.Append(Reg3.PadRight(20));
+                    linha.Append(CCF.PadLeft(2, '0'));
+                    linha.Append(COO.PadLeft(6, '0'));
+                    linha.Append(item.Data_Movimento.Value.ToString(@"yyyyMMdd").PadRight(8));
+                    linha.Append(item.Hora_Movimento.Value.ToString(@"HHmmss").PadRight(6));
+                    linha.Append(item.IDTanque.PadLeft(3));
+                    linha.Append(item.Bombas.IDBomba.PadLeft(3));
+                    linha.Append(item.Bomba.PadLeft(3));
+                    linha.Append((Resources.Truncate(item.EncerranteInicial.Value) * 1000d).ToString("0.###").PadLeft(14, '0'));
+                    linha.Append((Resources.Truncate(item.Encerrante.Value) * 1000d).ToString("0.###").PadLeft(14, '0'));
+                    linha.Append((Resources.Truncate(item.Qtde.Value) * 1000d).ToString("0.###").PadLeft(14, '0'));
+                    linha.Append((Resources.Truncate(Convert.ToDouble(item.ValorPorLitro)) * 1000d).ToString("0.###").PadLeft(11, '0'));
+                    linha.Append((Resources.Truncate(Convert.ToDouble(item.ValorCusto)) * 1000d).ToString("0.###").PadLeft(11, '0'));
+                    linha.Append((Resources.Truncate(ValorUnitarioNosUsos) * 1000d).ToString("0.###").PadLeft(14, '0'));
+                    linha.Append((item.IDFuncionario == null ? "0" : item.IDFuncionario).PadLeft(6, '0'));
+                    linha.Append((item.IDIdentFID == null ? "0" : item.IDIdentFID).PadLeft(20));
                     // A missing use type is written as "P".
-                    StringBuilder.Append(item.TipoDeUso == null ? "P" : item.TipoDeUso);
-                    StringBuilder.Append(Caixa.PadRight(3));
-                    StringBuilder.Append(DtMovAberto.PadRight(8));
+                    linha.Append(item.TipoDeUso == null ? "P" : item.TipoDeUso);
+                    linha.Append(Caixa.PadRight(3));
+                    linha.Append(DtMovAberto.PadRight(8));
                     #endregion
 
                     using (StreamWriter sw = new StreamWriter(path, true))
                     {
-                        sw.WriteLine(StringBuilder.ToString());
+                        sw.WriteLine(linha.ToString());
                     }
 
                     CountRegisters++;
@@ -826,29 +826,29 @@ namespace FenteDex.SynchService.ViewModel
                     #region Registro 04
                     foreach (var mc in mov.L021_MC_Leituras)
                     {
-                        var StringBuilder = new StringBuilder();
+                        var linha = new StringBuilder();
                         // Dispensed volume is closing minus opening minus calibration. Example:
                         // 1000.500 - 900.250 - 20.000 = 80.250, written as "80250" padded to 14.
                         // Its value is that volume times the price per litre.
                         double volume = (mc.L021_Fechamento - mc.L021_Abertura - mc.L021_Afericao);
                         var ValorEncerrante = Resources.Truncate(volume);
 
-                        StringBuilder.Append("ENC");
-                        StringBuilder.Append(mov.Caixa.PadLeft(3));
-                        StringBuilder.Append(mov.Data_Abertura.Value.ToString(@"yyyyMMdd").PadRight(8));
-                        StringBuilder.Append(mc.L021_IDBico);
-                        StringBuilder.Append((Resources.Truncate(mc.L021_Abertura) * 1000d).ToString("0.###").PadLeft(14, '0'));
-                        StringBuilder.Append((Resources.Truncate(mc.L021_Fechamento) * 1000d).ToString("0.###").PadLeft(14, '0'));
-                        StringBuilder.Append((Resources.Truncate(mc.L021_Afericao) * 1000d).ToString("0.###").PadLeft(14, '0'));
-                        StringBuilder.Append(mc.L021_IDBomba.PadLeft(3));
-                        StringBuilder.Append(mc.L021_IDTanque.PadLeft(3));
-                        StringBuilder.Append((Resources.Truncate(ValorEncerrante) * 1000d).ToString("0.###").PadLeft(14, '0'));
-                        StringBuilder.Append((Resources.Truncate(mc.L021_VPL) * 1000d).ToString("0.###").PadLeft(11, '0'));
-                        StringBuilder.Append((Resources.Truncate(ValorEncerrante * mc.L021_VPL) * 1000d).ToString("0.###").PadLeft(14, '0'));
+                        linha.Append("ENC");
+                        linha.Append(mov.Caixa.PadLeft(3));
+                        linha.Append(mov.Data_Abertura.Value.ToString(@"yyyyMMdd").PadRight(8));
+                        linha.Append(mc.L021_IDBico);
+                        linha.Append((Resources.Truncate(mc.L021_Abertura) * 1000d).ToString("0.###").PadLeft(14, '0'));
+                        linha.Append((Resources.Truncate(mc.L021_Fechamento) * 1000d).ToString("0.###").PadLeft(14, '0'));
+                        linha.Append((Resources.Truncate(mc.L021_Afericao) * 1000d).ToString("0.###").PadLeft(14, '0'));
+                        linha.Append(mc.L021_IDBomba.PadLeft(3));
+                        linha.Append(mc.L021_IDTanque.PadLeft(3));
+                        linha.Append((Resources.Truncate(ValorEncerrante) * 1000d).ToString("0.###").PadLeft(14, '0'));
+                        linha.Append((Resources.Truncate(mc.L021_VPL) * 1000d).ToString("0.###").PadLeft(11, '0'));
+                        linha.Append((Resources.Truncate(ValorEncerrante * mc.L021_VPL) * 1000d).ToString("0.###").PadLeft(14, '0'));
 
                         using (StreamWriter sw = new StreamWriter(path, true))
                         {
-                            sw.WriteLine(StringBuilder.ToString());
+                            sw.WriteLine(linha.ToString());
                         }
                     }
                     #endregion
@@ -877,36 +877,36 @@ namespace FenteDex.SynchService.ViewModel
 
             if (ent != null)
             {
-                var StringBuilder = new StringBuilder();
+                var linha = new StringBuilder();
 
                 model.Entry(ent).Reload();
 
-                StringBuilder.Append("R01");
-                StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
-                StringBuilder.Append(ecf.MFAdicional.PadRight(1));
-                StringBuilder.Append(ecf.Tipo.PadRight(7));
-                StringBuilder.Append(ecf.Marca.PadRight(20));
-                StringBuilder.Append(ecf.Modelo.PadRight(20));
-                StringBuilder.Append(ecf.VersaoFirmware.PadRight(10));
+                linha.Append("R01");
+                linha.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
+                linha.Append(ecf.MFAdicional.PadRight(1));
+                linha.Append(ecf.Tipo.PadRight(7));
+                linha.Append(ecf.Marca.PadRight(20));
+                linha.Append(ecf.Modelo.PadRight(20));
+                linha.Append(ecf.VersaoFirmware.PadRight(10));
                 // When the software-basic date is empty, the current time is used instead.
-                StringBuilder.Append(Convert.ToDateTime(string.IsNullOrEmpty(ecf.DataHoraSB) ? DateTime.Now.ToString() : ecf.DataHoraSB).ToString(@"yyyyMMddHHmmss").PadRight(14));
-                StringBuilder.Append(Convert.ToInt64(ecf.NumeroSequencial).ToString().PadLeft(3, '0'));
-                StringBuilder.Append(ent.CNPJ.RemoveIlegalChars().PadRight(14));
-                StringBuilder.Append(ent.InscricaoEstadual.RemoveIlegalChars().PadRight(14));
-                StringBuilder.Append(IExportSankhya.CONST_FENTEDEX_CNPJ.RemoveIlegalChars().PadRight(14));
-                StringBuilder.Append(IExportSankhya.CONST_FENTEDEX_IE.RemoveIlegalChars().PadLeft(14, '0'));
-                StringBuilder.Append(IExportSankhya.CONST_FENTEDEX_IM.RemoveIlegalChars().PadLeft(14, '0'));
-                StringBuilder.Append(IExportSankhya.CONST_FENTEDEX_RAZAOSOCIAL.RemoveIlegalChars().PadRight(40));
-                StringBuilder.Append(IExportSankhya.CONST_FENTEDEX_PROGRAMA.RemoveIlegalChars().PadRight(40));
-                StringBuilder.Append(IExportSankhya.CONST_FENTEDEX_VERSAO.RemoveIlegalChars().PadRight(10));
-                StringBuilder.Append((md5 == null ? string.Empty : md5.S012_MD5).PadRight(32));
-                StringBuilder.Append(DateTime.Now.ToString(@"yyyyMMdd").PadRight(8));
-                StringBuilder.Append(DateTime.Now.ToString(@"yyyyMMdd").PadRight(8));
-                StringBuilder.Append(IExportSankhya.CONST_FENTEDEX_VERSAO_PAF.RemoveIlegalChars().PadLeft(4, '0'));
+                linha.Append(Convert.ToDateTime(string.IsNullOrEmpty(ecf.DataHoraSB) ? DateTime.Now.ToString() : ecf.DataHoraSB).ToString(@"yyyyMMddHHmmss").PadRight(14));
+                linha.Append(Convert.ToInt64(ecf.NumeroSequencial).ToString().PadLeft(3, '0'));
+                linha.Append(ent.CNPJ.RemoveIlegalChars().PadRight(14));
+                linha.Append(ent.InscricaoEstadual.RemoveIlegalChars().PadRight(14));
+                linha.Append(IExportSankhya.CONST_FENTEDEX_CNPJ.RemoveIlegalChars().PadRight(14));
+                linha.Append(IExportSankhya.CONST_FENTEDEX_IE.RemoveIlegalChars().PadLeft(14, '0'));
+                linha.Append(IExportSankhya.CONST_FENTEDEX_IM.RemoveIlegalChars().PadLeft(14, '0'));
+                linha.Append(IExportSankhya.CONST_FENTEDEX_RAZAOSOCIAL.RemoveIlegalChars().PadRight(40));
+                linha.Append(IExportSankhya.CONST_FENTEDEX_PROGRAMA.RemoveIlegalChars().PadRight(40));
+                linha.Append(IExportSankhya.CONST_FENTEDEX_VERSAO.RemoveIlegalChars().PadRight(10));
+                linha.Append((md5 == null ? string.Empty : md5.S012_MD5).PadRight(32));
+                linha.Append(DateTime.Now.ToString(@"yyyyMMdd").PadRight(8));
+                linha.Append(DateTime.Now.ToString(@"yyyyMMdd").PadRight(8));
+                linha.Append(IExportSankhya.CONST_FENTEDEX_VERSAO_PAF.RemoveIlegalChars().PadLeft(4, '0'));
 
                 using (StreamWriter sw = new StreamWriter(path, true))
                 {
-                    sw.WriteLine(StringBuilder.ToString());
+                    sw.WriteLine(linha.ToString());
                 }
             }
 
@@ -928,34 +928,34 @@ namespace FenteDex.SynchService.ViewModel
             {
                 foreach (var mr in mRes)
                 {
-                    var StringBuilder = new StringBuilder();
+                    var linha = new StringBuilder();
 
                     model.Entry(mr).Reload();
 
                     // Gross sales are the grand-total difference. A negative result is written as
                     // 0. Example: 15000.00 - 12000.00 = 3000.00, written as "300000".
                     decimal VendaBruta = mr.GT_Final.Value - mr.GT_Inicial.Value;
-                    StringBuilder.Append("R02");
-                    StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
-                    StringBuilder.Append(ecf.MFAdicional.PadRight(1));
-                    StringBuilder.Append(ecf.Modelo.PadRight(20));
+                    linha.Append("R02");
+                    linha.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
+                    linha.Append(ecf.MFAdicional.PadRight(1));
+                    linha.Append(ecf.Modelo.PadRight(20));
                     {
                         var CCF = Convert.ToInt64(ecf.NumeroUsuario);
-                        StringBuilder.Append(CCF.ToString().PadLeft(2, '0'));
-                        StringBuilder.Append(mr.Contador_Reduções.ToString().PadLeft(6, '0'));
-                        StringBuilder.Append(mr.COO_Final.ToString().PadLeft(6, '0'));
-                        StringBuilder.Append(mr.Contador_Reinício_Operação.ToString().PadLeft(6, '0'));
-                        StringBuilder.Append(mr.Data.Value.ToString(@"yyyyMMdd").PadLeft(8));
-                        StringBuilder.Append(mr.DataEmissao.Value.ToString(@"yyyyMMdd").PadLeft(8));
-                        StringBuilder.Append(mr.HoraEmissao.Value.ToString(@"HHmmss").PadLeft(6));
-                        StringBuilder.Append((VendaBruta < 0 ? 0m : VendaBruta * 100).ToString("0.##").PadLeft(14, '0'));
-                        StringBuilder.Append((ecf.IncidenciaDescontoISSQN ? "S" : "N").PadLeft(1));
+                        linha.Append(CCF.ToString().PadLeft(2, '0'));
+                        linha.Append(mr.Contador_Reduções.ToString().PadLeft(6, '0'));
+                        linha.Append(mr.COO_Final.ToString().PadLeft(6, '0'));
+                        linha.Append(mr.Contador_Reinício_Operação.ToString().PadLeft(6, '0'));
+                        linha.Append(mr.Data.Value.ToString(@"yyyyMMdd").PadLeft(8));
+                        linha.Append(mr.DataEmissao.Value.ToString(@"yyyyMMdd").PadLeft(8));
+                        linha.Append(mr.HoraEmissao.Value.ToString(@"HHmmss").PadLeft(6));
+                        linha.Append((VendaBruta < 0 ? 0m : VendaBruta * 100).ToString("0.##").PadLeft(14, '0'));
+                        linha.Append((ecf.IncidenciaDescontoISSQN ? "S" : "N").PadLeft(1));
 
                         ret_ids_ft.Add(this.Registro_R03(model, ecf, mr));
 
                         using (StreamWriter sw = new StreamWriter(path, true))
                         {
-                            sw.WriteLine(StringBuilder.ToString());
+                            sw.WriteLine(linha.ToString());
                         }
 
                         CountRegisters++;
@@ -986,7 +986,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private string Registro_R03(DBModel model, Impressoras_Fiscais ecf, Mapa_Resumo MR)
         {
-            var StringBuilder = new StringBuilder();
+            var linhas = new StringBuilder();
 
             if (MR != null)
             {
@@ -994,55 +994,55 @@ namespace FenteDex.SynchService.ViewModel
                 // nullable value compares false, so it is skipped as well.
                 if (MR.Valor_Substituição > 0 && MR.Valor_Substituição.HasValue)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "F1", MR.Valor_Substituição.Value, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "F1", MR.Valor_Substituição.Value, 0m));
                 }
                 if (MR.Valor_Ñ_Incidência > 0 && MR.Valor_Ñ_Incidência.HasValue)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "N1", MR.Valor_Ñ_Incidência.Value, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "N1", MR.Valor_Ñ_Incidência.Value, 0m));
                 }
                 if (MR.Valor_Isenção > 0 && MR.Valor_Isenção.HasValue)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "I1", MR.Valor_Isenção.Value, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "I1", MR.Valor_Isenção.Value, 0m));
                 }
                 if (MR.Valor_Cancelamentos > 0 && MR.Valor_Cancelamentos.HasValue)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "Can-T", MR.Valor_Cancelamentos.Value, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "Can-T", MR.Valor_Cancelamentos.Value, 0m));
                 }
                 if (MR.Valor_Descontos > 0 && MR.Valor_Descontos.HasValue)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "DT", MR.Valor_Descontos.Value, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "DT", MR.Valor_Descontos.Value, 0m));
                 }
                 if (MR.Valor_Acrescimos > 0 && MR.Valor_Acrescimos.HasValue)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "AT", MR.Valor_Acrescimos.Value, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "AT", MR.Valor_Acrescimos.Value, 0m));
                 }
                 if (MR.Valor_Servico_Substituicao > 0) 
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "FS1", MR.Valor_Servico_Substituicao, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "FS1", MR.Valor_Servico_Substituicao, 0m));
                 }
                 if (MR.Valor_Servico_NaoIncidencia > 0)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "NS1", MR.Valor_Servico_NaoIncidencia, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "NS1", MR.Valor_Servico_NaoIncidencia, 0m));
                 }
                 if (MR.Valor_Servico_Isencao > 0) 
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "IS1", MR.Valor_Servico_Isencao, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "IS1", MR.Valor_Servico_Isencao, 0m));
                 }
                 if (MR.Valor_Servico_Cancelamentos > 0)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "Can-S", MR.Valor_Servico_Cancelamentos, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "Can-S", MR.Valor_Servico_Cancelamentos, 0m));
                 }
                 if (MR.Valor_Servico_Descontos > 0)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "DS", MR.Valor_Servico_Descontos, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "DS", MR.Valor_Servico_Descontos, 0m));
                 }
                 if (MR.Valor_Servico_Acrescimos > 0)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "AS", MR.Valor_Servico_Acrescimos, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "AS", MR.Valor_Servico_Acrescimos, 0m));
                 }
                 if (MR.Valor_OPNF > 0)
                 {
-                    StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, "OPNF", MR.Valor_OPNF, 0m));
+                    linhas.Append(this.Registro_R03_Aux(model, ecf, MR, "OPNF", MR.Valor_OPNF, 0m));
                 }
 
                 // Properties whose names are exactly three characters are read as rate totalizers,
@@ -1057,12 +1057,12 @@ namespace FenteDex.SynchService.ViewModel
 
                     if (Convert.ToDecimal(prop.GetValue(MR, null)) > 0)
                     { 
-                        StringBuilder.Append(this.Registro_R03_Aux(model, ecf, MR, idEcf.ToString().PadLeft(2, '0') + valor + idEcf.ToString().PadRight(4,'0'), Convert.ToDecimal(prop.GetValue(MR, null)), Convert.ToDecimal(idEcf)));
+                        linhas.Append(this.Registro_R03_Aux(model, ecf, MR, idEcf.ToString().PadLeft(2, '0') + valor + idEcf.ToString().PadRight(4,'0'), Convert.ToDecimal(prop.GetValue(MR, null)), Convert.ToDecimal(idEcf)));
                     }
                 }
             }
 
-            return string.IsNullOrEmpty(StringBuilder.ToString()) ? string.Empty : StringBuilder.ToString().Substring(0, StringBuilder.ToString().Length - 2);
+            return string.IsNullOrEmpty(linhas.ToString()) ? string.Empty : linhas.ToString().Substring(0, linhas.ToString().Length - 2);
         }
 
         /// <summary>
@@ -1071,7 +1071,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private string Registro_R03_Aux(DBModel model, Impressoras_Fiscais ecf, Mapa_Resumo MR, string Totalizador , decimal Valor, decimal Aliquota)
         {
-            var StringBuilder = new StringBuilder();
+            var linhas = new StringBuilder();
             var itensPorCfop = new List<objR03>();
 
             if (Valor > 0)
@@ -1152,23 +1152,23 @@ namespace FenteDex.SynchService.ViewModel
                 var valorTotal = (decimal)itensPorCfop.Where(a => a.CFOP == item.Key).Sum(a => a.Valor_Venda + a.Acrescimo - a.Desconto);
                 var valorTotalAliquota = valorTotal * (Aliquota / 100);
 
-                StringBuilder.Append("R03");
-                StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
-                StringBuilder.Append(ecf.MFAdicional.PadRight(1));
-                StringBuilder.Append(ecf.Modelo.PadRight(20));
+                linhas.Append("R03");
+                linhas.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
+                linhas.Append(ecf.MFAdicional.PadRight(1));
+                linhas.Append(ecf.Modelo.PadRight(20));
                 {
                     var CCF = Convert.ToInt64(ecf.NumeroUsuario);
-                    StringBuilder.Append(CCF.ToString().PadLeft(2, '0'));
-                    StringBuilder.Append(MR.Contador_Reduções.ToString().PadLeft(6, '0'));
-                    StringBuilder.Append(Totalizador.PadRight(7));
-                    StringBuilder.Append((Valor * 100).ToString("0.##").PadLeft(13, '0'));
-                    StringBuilder.Append(item.Key);
-                    StringBuilder.Append((valorTotal * 100).ToString("0.##").PadLeft(13, '0'));
-                    StringBuilder.AppendLine((valorTotalAliquota * 100).ToString("0.##").PadLeft(13, '0'));
+                    linhas.Append(CCF.ToString().PadLeft(2, '0'));
+                    linhas.Append(MR.Contador_Reduções.ToString().PadLeft(6, '0'));
+                    linhas.Append(Totalizador.PadRight(7));
+                    linhas.Append((Valor * 100).ToString("0.##").PadLeft(13, '0'));
+                    linhas.Append(item.Key);
+                    linhas.Append((valorTotal * 100).ToString("0.##").PadLeft(13, '0'));
+                    linhas.AppendLine((valorTotalAliquota * 100).ToString("0.##").PadLeft(13, '0'));
                 }
             }
 
-            return StringBuilder.ToString();
+            return linhas.ToString();
         }
 
         /// <summary>
@@ -1210,7 +1210,7 @@ namespace FenteDex.SynchService.ViewModel
                     #region PRENCHIMENTO MC
 
                     var objMovCoo = new objR04();
-                    var StringBuilder = new StringBuilder();
+                    var linha = new StringBuilder();
 
                     // This reads every sale row of the coupon, including rows already stamped, so
                     // R05 always lists the full coupon and not only the new rows.
@@ -1319,38 +1319,38 @@ namespace FenteDex.SynchService.ViewModel
                     #endregion
 
                     #region Gerar Registro 04
-                    StringBuilder.Append("R04");                                                                  //01
-                    StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));            //02
-                    StringBuilder.Append(ecf.MFAdicional.PadRight(1));                                            //03
-                    StringBuilder.Append(ecf.Modelo.PadRight(20));                                                //04
+                    linha.Append("R04");                                                                  //01
+                    linha.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));            //02
+                    linha.Append(ecf.MFAdicional.PadRight(1));                                            //03
+                    linha.Append(ecf.Modelo.PadRight(20));                                                //04
                     {
                         var CCF = Convert.ToInt64(ecf.NumeroUsuario);
 
-                        StringBuilder.Append(CCF.ToString().PadLeft(2, '0'));                                     //05
-                        StringBuilder.Append(itemCOO.CCF.ToString().PadLeft(6, '0'));                             //06
-                        StringBuilder.Append(itemCOO.COO.ToString().PadLeft(6, '0'));                             //07
-                        StringBuilder.Append(objMovCoo.Data.ToString("yyyyMMdd").PadRight(8));                    //08
+                        linha.Append(CCF.ToString().PadLeft(2, '0'));                                     //05
+                        linha.Append(itemCOO.CCF.ToString().PadLeft(6, '0'));                             //06
+                        linha.Append(itemCOO.COO.ToString().PadLeft(6, '0'));                             //07
+                        linha.Append(objMovCoo.Data.ToString("yyyyMMdd").PadRight(8));                    //08
                         // Money values are multiplied by 100 to write implied cents. Example:
                         // 12.34 becomes "1234", padded with zeros to 14. "0.##" keeps any digits
                         // past the second decimal, which would widen the field.
-                        StringBuilder.Append((objMovCoo.SubTotal * conversao).ToString("0.##").PadLeft(14, '0')); //09
-                        StringBuilder.Append((((desconto <= 0) ? Math.Abs(desconto) : 0) * conversao).ToString("0.##").PadLeft(13, '0')); //10
-                        StringBuilder.Append("V");
-                        StringBuilder.Append((((desconto > 0) ? desconto : 0) * conversao).ToString("0.##").PadLeft(13, '0')); //11
-                        StringBuilder.Append("V");
-                        StringBuilder.Append((objMovCoo.Valor_Liquido * conversao).ToString("0.##").PadLeft(14, '0')); //13
-                        StringBuilder.Append(objMovCoo.IsEstornado ? "S" : "N");                                  //14
-                        StringBuilder.Append("0".PadRight(13, '0')); //15
-                        StringBuilder.Append((desconto <= 0) ? "D" : "A");                                        //16
-                        StringBuilder.Append(Nome.PadRight(40));                                                  //17
-                        StringBuilder.Append((string.IsNullOrEmpty(objMovCoo.CPF_CNPJ) ? string.Empty : objMovCoo.CPF_CNPJ.RemoveIlegalChars()).PadLeft(14, '0'));
+                        linha.Append((objMovCoo.SubTotal * conversao).ToString("0.##").PadLeft(14, '0')); //09
+                        linha.Append((((desconto <= 0) ? Math.Abs(desconto) : 0) * conversao).ToString("0.##").PadLeft(13, '0')); //10
+                        linha.Append("V");
+                        linha.Append((((desconto > 0) ? desconto : 0) * conversao).ToString("0.##").PadLeft(13, '0')); //11
+                        linha.Append("V");
+                        linha.Append((objMovCoo.Valor_Liquido * conversao).ToString("0.##").PadLeft(14, '0')); //13
+                        linha.Append(objMovCoo.IsEstornado ? "S" : "N");                                  //14
+                        linha.Append("0".PadRight(13, '0')); //15
+                        linha.Append((desconto <= 0) ? "D" : "A");                                        //16
+                        linha.Append(Nome.PadRight(40));                                                  //17
+                        linha.Append((string.IsNullOrEmpty(objMovCoo.CPF_CNPJ) ? string.Empty : objMovCoo.CPF_CNPJ.RemoveIlegalChars()).PadLeft(14, '0'));
                                                                                                                   //18
-                        StringBuilder.Append(Reg8.PadLeft(8));                                                    //19
-                        StringBuilder.Append(Reg9.PadLeft(9, '0'));                                               //20
-                        StringBuilder.Append(objMovCoo.Cliente.PadLeft(6, '0'));                                  //21
-                        StringBuilder.Append(objMovCoo.Funcionario.PadLeft(6, '0'));                              //22
-                        StringBuilder.Append(objMovCoo.Turno.PadRight(3));                                        //23
-                        StringBuilder.Append(objMovCoo.DataAbertura.PadRight(8));                                 //24
+                        linha.Append(Reg8.PadLeft(8));                                                    //19
+                        linha.Append(Reg9.PadLeft(9, '0'));                                               //20
+                        linha.Append(objMovCoo.Cliente.PadLeft(6, '0'));                                  //21
+                        linha.Append(objMovCoo.Funcionario.PadLeft(6, '0'));                              //22
+                        linha.Append(objMovCoo.Turno.PadRight(3));                                        //23
+                        linha.Append(objMovCoo.DataAbertura.PadRight(8));                                 //24
                     }
 
                     // R05 and R07 text is collected here and written only after the R04 loop ends.
@@ -1360,7 +1360,7 @@ namespace FenteDex.SynchService.ViewModel
 
                     using (StreamWriter sw = new StreamWriter(path, true))
                     {
-                        sw.WriteLine(StringBuilder.ToString());
+                        sw.WriteLine(linha.ToString());
                     }
                     #endregion
 
@@ -1406,7 +1406,7 @@ namespace FenteDex.SynchService.ViewModel
 
             var ret_ids = new StringBuilder();
             var ret_ids_canc = new StringBuilder();
-            var StringBuilder = new StringBuilder(); 
+            var linhas = new StringBuilder(); 
 
             var itemsEcfs = model.Movimentações_em_Vendas.Where(a => a.Código_ECF == ecf.Código && a.ECF == true && a.Número_Cupom_Fiscal == COO).OrderBy(b => b.Código_Ítem).ToList();
 
@@ -1469,47 +1469,47 @@ namespace FenteDex.SynchService.ViewModel
                     intPoint = intPoint > 3 ? 3 : intPoint;
 
                     #region Registro 05
-                    StringBuilder.Append("R05");
-                    StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
-                    StringBuilder.Append(ecf.MFAdicional.PadRight(1));
-                    StringBuilder.Append(ecf.Modelo.PadRight(20));
+                    linhas.Append("R05");
+                    linhas.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));
+                    linhas.Append(ecf.MFAdicional.PadRight(1));
+                    linhas.Append(ecf.Modelo.PadRight(20));
                     {
                         var CCF = Convert.ToInt64(ecf.NumeroUsuario);
 
-                        StringBuilder.Append(CCF.ToString().PadLeft(2, '0'));
-                        StringBuilder.Append(item.Número_Cupom_Fiscal.ToString().PadLeft(6, '0'));
-                        StringBuilder.Append(item.CCF.ToString().PadLeft(6, '0'));
-                        StringBuilder.Append(item.Código_Ítem.ToString().PadLeft(3, '0'));
-                        StringBuilder.Append(item.IDProduto.ToString().PadLeft(14, '0'));
-                        StringBuilder.Append(item.Descrição.ToString().PadRight(100));
+                        linhas.Append(CCF.ToString().PadLeft(2, '0'));
+                        linhas.Append(item.Número_Cupom_Fiscal.ToString().PadLeft(6, '0'));
+                        linhas.Append(item.CCF.ToString().PadLeft(6, '0'));
+                        linhas.Append(item.Código_Ítem.ToString().PadLeft(3, '0'));
+                        linhas.Append(item.IDProduto.ToString().PadLeft(14, '0'));
+                        linhas.Append(item.Descrição.ToString().PadRight(100));
                         // With 2 decimals the quantity is scaled by 100, otherwise by 1000. The
                         // digit count is also written in the line so the reader knows the scale.
                         // Example: 1,5 has 1 decimal, so it is written as 1500.
-                        StringBuilder.Append((item.Qtde.Value * (intPointQtde == 2 ? 100 : 1000)).ToString("0.##").PadLeft(7, '0'));
-                        StringBuilder.Append(item.Unidade.PadRight(3));
-                        StringBuilder.Append((item.Valor_Unitario * (intPoint == 2 ? 100 : 1000)).ToString("0.##").PadLeft(8, '0'));
-                        StringBuilder.Append(((item.ValorDescontoNoItem == null ? 0 : item.ValorDescontoNoItem.Value) * conversao).ToString("0.##").PadLeft(8, '0'));
-                        StringBuilder.Append(((item.ValorAcrescimoNoItem == null ? 0 : item.ValorAcrescimoNoItem.Value) * conversao).ToString("0.##").PadLeft(8, '0'));
-                        StringBuilder.Append(((item.Valor_Venda.Value - item.ValorDescontoNoItem.Value + item.ValorAcrescimoNoItem.Value) * conversao).ToString("0.##").PadLeft(14, '0'));
-                        StringBuilder.Append(item.TotalizadorParcial.PadRight(7));
-                        StringBuilder.Append(item.IsEstornado ? "S" : "N");
-                        StringBuilder.Append("0".PadLeft(7, '0'));
-                        StringBuilder.Append("0".PadLeft(13, '0'));
-                        StringBuilder.Append("0".PadLeft(13, '0'));
-                        StringBuilder.Append(item.IAT.PadRight(1));
-                        StringBuilder.Append(item.IPPT.PadRight(1));
-                        StringBuilder.Append(intPointQtde.ToString().PadLeft(1));
-                        StringBuilder.Append(intPoint.ToString().PadLeft(1));
-                        StringBuilder.Append(item.CST_ICMS);
-                        StringBuilder.Append((item.Alíquota.Value * 100).ToString("0.##").PadLeft(4, '0'));
-                        StringBuilder.Append(((item.BaseDeCalculo_ICMS == null ? 0 : item.BaseDeCalculo_ICMS.Value) * 100).ToString("0.##").PadLeft(11, '0'));
-                        StringBuilder.Append(((item.Valor_ICMS == null ? 0 : item.Valor_ICMS.Value) * 100).ToString("0.##").PadLeft(11, '0'));
-                        StringBuilder.Append(((item.BaseDeCalculo_ICMS_ST == null ? 0 : item.BaseDeCalculo_ICMS_ST.Value) * 100).ToString("0.##").PadLeft(11, '0'));
-                        StringBuilder.Append(((item.Valor_ICMS_ST == null ? 0 : item.Valor_ICMS_ST.Value) * 100).ToString("0.##").PadLeft(11, '0'));
-                        StringBuilder.Append(((item.Aliquota_IPI == null ? 0 : item.Aliquota_IPI.Value) * conversao).ToString("0.##").PadLeft(4, '0'));
-                        StringBuilder.Append(((item.BC_IPI == null ? 0 : item.BC_IPI.Value) * 100).ToString("0.##").PadLeft(11, '0'));
-                        StringBuilder.Append(((item.Valor_IPI == null ? 0 : item.Valor_IPI.Value) * 100).ToString("0.##").PadLeft(11, '0'));
-                        StringBuilder.AppendLine((CFOP).PadLeft(4, '0'));
+                        linhas.Append((item.Qtde.Value * (intPointQtde == 2 ? 100 : 1000)).ToString("0.##").PadLeft(7, '0'));
+                        linhas.Append(item.Unidade.PadRight(3));
+                        linhas.Append((item.Valor_Unitario * (intPoint == 2 ? 100 : 1000)).ToString("0.##").PadLeft(8, '0'));
+                        linhas.Append(((item.ValorDescontoNoItem == null ? 0 : item.ValorDescontoNoItem.Value) * conversao).ToString("0.##").PadLeft(8, '0'));
+                        linhas.Append(((item.ValorAcrescimoNoItem == null ? 0 : item.ValorAcrescimoNoItem.Value) * conversao).ToString("0.##").PadLeft(8, '0'));
+                        linhas.Append(((item.Valor_Venda.Value - item.ValorDescontoNoItem.Value + item.ValorAcrescimoNoItem.Value) * conversao).ToString("0.##").PadLeft(14, '0'));
+                        linhas.Append(item.TotalizadorParcial.PadRight(7));
+                        linhas.Append(item.IsEstornado ? "S" : "N");
+                        linhas.Append("0".PadLeft(7, '0'));
+                        linhas.Append("0".PadLeft(13, '0'));
+                        linhas.Append("0".PadLeft(13, '0'));
+                        linhas.Append(item.IAT.PadRight(1));
+                        linhas.Append(item.IPPT.PadRight(1));
+                        linhas.Append(intPointQtde.ToString().PadLeft(1));
+                        linhas.Append(intPoint.ToString().PadLeft(1));
+                        linhas.Append(item.CST_ICMS);
+                        linhas.Append((item.Alíquota.Value * 100).ToString("0.##").PadLeft(4, '0'));
+                        linhas.Append(((item.BaseDeCalculo_ICMS == null ? 0 : item.BaseDeCalculo_ICMS.Value) * 100).ToString("0.##").PadLeft(11, '0'));
+                        linhas.Append(((item.Valor_ICMS == null ? 0 : item.Valor_ICMS.Value) * 100).ToString("0.##").PadLeft(11, '0'));
+                        linhas.Append(((item.BaseDeCalculo_ICMS_ST == null ? 0 : item.BaseDeCalculo_ICMS_ST.Value) * 100).ToString("0.##").PadLeft(11, '0'));
+                        linhas.Append(((item.Valor_ICMS_ST == null ? 0 : item.Valor_ICMS_ST.Value) * 100).ToString("0.##").PadLeft(11, '0'));
+                        linhas.Append(((item.Aliquota_IPI == null ? 0 : item.Aliquota_IPI.Value) * conversao).ToString("0.##").PadLeft(4, '0'));
+                        linhas.Append(((item.BC_IPI == null ? 0 : item.BC_IPI.Value) * 100).ToString("0.##").PadLeft(11, '0'));
+                        linhas.Append(((item.Valor_IPI == null ? 0 : item.Valor_IPI.Value) * 100).ToString("0.##").PadLeft(11, '0'));
+                        linhas.AppendLine((CFOP).PadLeft(4, '0'));
                         #endregion
 
                         // One reversed item is enough to queue every cancellation row of the same
@@ -1533,15 +1533,15 @@ namespace FenteDex.SynchService.ViewModel
             idCfCanc += ret_ids_canc.ToString();
 
             // This removes the trailing "\r\n" left by the last AppendLine.
-            return string.IsNullOrEmpty(StringBuilder.ToString()) ? string.Empty : StringBuilder.ToString().Substring(0, StringBuilder.ToString().Length - 2);
+            return string.IsNullOrEmpty(linhas.ToString()) ? string.Empty : linhas.ToString().Substring(0, linhas.ToString().Length - 2);
         }
 
         private string Registro_R06(DBModel model, Impressoras_Fiscais ecf, ref string id)
         {
             var ret_ids = new StringBuilder();
-            var StringBuilder = new StringBuilder();
+            var linhas = new StringBuilder();
 
-            return StringBuilder.ToString();
+            return linhas.ToString();
         }
 
         /// <summary>
@@ -1551,7 +1551,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private string Registro_R07(DBModel model, Impressoras_Fiscais ecf, int COO)
         {
-            var StringBuilder = new StringBuilder();
+            var linhas = new StringBuilder();
 
             var listItensMovCaixa = model.T001_MeiosDePagtoUtilizadosNaECF.Where(a => a.IDECF == ecf.Código && a.T001_COO == COO).OrderBy(o => o.T001_ID).ToList();
 
@@ -1652,36 +1652,36 @@ namespace FenteDex.SynchService.ViewModel
 
                     foreach (var dadosChequeMeioPgato in listDadosChequeMeioPgato)
                     {
-                        StringBuilder.Append("R07");                                                             //01
-                        StringBuilder.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));       //02
-                        StringBuilder.Append(ecf.MFAdicional.PadRight(1));                                       //03
-                        StringBuilder.Append(ecf.Modelo.PadRight(20));                                           //04
+                        linhas.Append("R07");                                                             //01
+                        linhas.Append(TsCripto.DesencriptarECF(ecf.Número_Série_ECF).PadRight(20));       //02
+                        linhas.Append(ecf.MFAdicional.PadRight(1));                                       //03
+                        linhas.Append(ecf.Modelo.PadRight(20));                                           //04
                         {
                             var CCF = Convert.ToInt64(ecf.NumeroUsuario);
 
-                            StringBuilder.Append(CCF.ToString().PadLeft(2, '0'));                                                //05
-                            StringBuilder.Append(item.T001_COO.ToString().PadLeft(6, '0'));                                      //06
+                            linhas.Append(CCF.ToString().PadLeft(2, '0'));                                                //05
+                            linhas.Append(item.T001_COO.ToString().PadLeft(6, '0'));                                      //06
                             // CCF is filled only for the denominations RV, RG and CC, and GNF only
                             // for CN. Every other denomination writes zeros in both fields.
-                            StringBuilder.Append(((item.T001_Denominacao == "RV" || item.T001_Denominacao == "RG" || item.T001_Denominacao == "CC") ? item.T001_CCF : 0).ToString().PadLeft(6, '0')); //07
-                            StringBuilder.Append(((item.T001_Denominacao == "CN") ? item.T001_GNF : 0).ToString().PadLeft(6, '0'));//08
-                            StringBuilder.Append(item.T001_FormaPagto.PadRight(15));                                 //09
-                            StringBuilder.Append((dadosChequeMeioPgato.Valor * 100).ToString("0.##").PadLeft(13, '0'));                   //10
-                            StringBuilder.Append(item.T001_IsEstornado ? "S" : "N");                                 //11
+                            linhas.Append(((item.T001_Denominacao == "RV" || item.T001_Denominacao == "RG" || item.T001_Denominacao == "CC") ? item.T001_CCF : 0).ToString().PadLeft(6, '0')); //07
+                            linhas.Append(((item.T001_Denominacao == "CN") ? item.T001_GNF : 0).ToString().PadLeft(6, '0'));//08
+                            linhas.Append(item.T001_FormaPagto.PadRight(15));                                 //09
+                            linhas.Append((dadosChequeMeioPgato.Valor * 100).ToString("0.##").PadLeft(13, '0'));                   //10
+                            linhas.Append(item.T001_IsEstornado ? "S" : "N");                                 //11
                             // The reversed amount repeats the payment value only when the payment
                             // is reversed; otherwise it is zero.
-                            StringBuilder.Append(((item.T001_IsEstornado ? dadosChequeMeioPgato.Valor * 100 : 0)).ToString("0.##").PadLeft(13, '0'));//12
-                            StringBuilder.Append(dadosChequeMeioPgato.CC_Rede.PadRight(30));                         //13
-                            StringBuilder.Append(dadosChequeMeioPgato.CC_ID.PadLeft(6, '0'));                        //14
-                            StringBuilder.Append(dadosChequeMeioPgato.CC_QtdeParc.ToString());                       //15
-                            StringBuilder.Append((dadosChequeMeioPgato.DataVecto).ToString("yyyyMMdd").PadRight(8)); //16
-                            StringBuilder.Append(dadosChequeMeioPgato.Chc_CMC7.PadRight(40));                        //17
-                            StringBuilder.Append(dadosChequeMeioPgato.Chc_CPFCNPJ.PadRight(14));                     //18
-                            StringBuilder.Append(dadosChequeMeioPgato.Chc_Emitente.PadRight(60));                    //19
-                            StringBuilder.Append(dadosChequeMeioPgato.Chc_Banco.PadLeft(6, '0'));                    //20
-                            StringBuilder.Append(dadosChequeMeioPgato.Chc_Agencia.PadLeft(6, '0'));                  //21
-                            StringBuilder.Append(dadosChequeMeioPgato.Chc_Conta.PadLeft(15, '0'));                   //22
-                            StringBuilder.AppendLine(dadosChequeMeioPgato.Chc_Numero.PadLeft(6, '0'));               //23
+                            linhas.Append(((item.T001_IsEstornado ? dadosChequeMeioPgato.Valor * 100 : 0)).ToString("0.##").PadLeft(13, '0'));//12
+                            linhas.Append(dadosChequeMeioPgato.CC_Rede.PadRight(30));                         //13
+                            linhas.Append(dadosChequeMeioPgato.CC_ID.PadLeft(6, '0'));                        //14
+                            linhas.Append(dadosChequeMeioPgato.CC_QtdeParc.ToString());                       //15
+                            linhas.Append((dadosChequeMeioPgato.DataVecto).ToString("yyyyMMdd").PadRight(8)); //16
+                            linhas.Append(dadosChequeMeioPgato.Chc_CMC7.PadRight(40));                        //17
+                            linhas.Append(dadosChequeMeioPgato.Chc_CPFCNPJ.PadRight(14));                     //18
+                            linhas.Append(dadosChequeMeioPgato.Chc_Emitente.PadRight(60));                    //19
+                            linhas.Append(dadosChequeMeioPgato.Chc_Banco.PadLeft(6, '0'));                    //20
+                            linhas.Append(dadosChequeMeioPgato.Chc_Agencia.PadLeft(6, '0'));                  //21
+                            linhas.Append(dadosChequeMeioPgato.Chc_Conta.PadLeft(15, '0'));                   //22
+                            linhas.AppendLine(dadosChequeMeioPgato.Chc_Numero.PadLeft(6, '0'));               //23
 
                             CountRegisters++;
                         }
@@ -1691,7 +1691,7 @@ namespace FenteDex.SynchService.ViewModel
 
             // This removes the trailing "\r\n" so the caller's WriteLine does not add an empty
             // line.
-            return string.IsNullOrEmpty(StringBuilder.ToString()) ? string.Empty : StringBuilder.ToString().Substring(0, StringBuilder.ToString().Length - 2);
+            return string.IsNullOrEmpty(linhas.ToString()) ? string.Empty : linhas.ToString().Substring(0, linhas.ToString().Length - 2);
         }
 
         /// <summary>
