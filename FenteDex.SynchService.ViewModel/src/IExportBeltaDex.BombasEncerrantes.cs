@@ -16,10 +16,10 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList BombasEncerrantes(DBModel model,ref string id)
         {
-            var gg = new StringBuilder();
+            var ids = new StringBuilder();
             // Ordering by Código descending before Take picks the highest codes first, so with
             // TakeMax 50 and 120 pending pumps, the 50 largest codes go in this batch.
-            var bcs =
+            var rows =
                  (from b in model.Bombas.Where(a => a.SynchExport_Stamp == null).OrderByDescending(a => a.Código).Take(TakeMax)
                   select new
                   {
@@ -50,15 +50,15 @@ namespace FenteDex.SynchService.ViewModel
                       b.IsBloquearAutomacao
                   }
                 ).ToList();
-            foreach (var b in bcs)
+            foreach (var b in rows)
             {
                 // Each code is followed by the delimiter, so codes 7 and 3 give "7" + delimiter +
                 // "3" + delimiter, with a trailing delimiter.
-                gg.AppendFormat("{0}{1}", b.Código, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", b.Código, Base.ConstDelSynch);
             }
-            id = gg.ToString();
+            id = ids.ToString();
 
-                return bcs.ToList() ;
+                return rows.ToList() ;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList MovimentacaoCancelamentosEcf(DBModel model, ref string id)
         {
-            var str = new StringBuilder();
+            var ids = new StringBuilder();
             // The query is left deferred here. Filtering, ordering and Take are translated
             // together and executed once, by the ToList in the projection below.
             var query =
@@ -31,7 +31,7 @@ namespace FenteDex.SynchService.ViewModel
 
             // The projection sends only these columns to the export. A field added to the entity
             // is not exported unless it is also listed here.
-            var q =
+            var rows =
                 (from b in query
                     select new
                         {
@@ -49,12 +49,12 @@ namespace FenteDex.SynchService.ViewModel
                         }).ToList();
             // The ID string is built from the same materialized list that is returned. This keeps
             // the reported IDs matching exactly the rows in the payload, in the same order.
-            foreach (var tabela in q)
+            foreach (var tabela in rows)
             {
-                str.AppendFormat("{0}{1}", tabela.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", tabela.Synch_ID, Base.ConstDelSynch);
             }
-            id = str.ToString();
-            return q;
+            id = ids.ToString();
+            return rows;
         }
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList MovimentacaoDeCaixa(DBModel model, ref string id)
         {
-            var stringBuilder = new StringBuilder();
+            var ids = new StringBuilder();
             // The inner ToList runs the filtered, ordered, limited query in the database before
             // projecting. The nested Leituras and Tanques projections then run in memory, loading
             // each session's reading and tank collections through the navigation properties.
@@ -181,9 +181,9 @@ namespace FenteDex.SynchService.ViewModel
             // delimiter. For example, two sessions give "A" + delimiter + "B" + delimiter.
             foreach (var tabela in ret)
             {
-                stringBuilder.AppendFormat("{0}{1}", tabela.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", tabela.Synch_ID, Base.ConstDelSynch);
             }
-            id = stringBuilder.ToString();
+            id = ids.ToString();
             // ret is already a list; this call returns a new list holding the same anonymous
             // items.
             return ret.ToList();

@@ -23,11 +23,11 @@ namespace FenteDex.SynchService.ViewModel
             // Only rows with no SynchExport_Stamp qualify. Highest T011_ID comes first and at most
             // TakeMax rows are taken, so a backlog larger than TakeMax is drained over several
             // calls.
-            var or = (from b in model.T011_ImagemDosMeiosDePagtoUtilizados where b.SynchExport_Stamp == null orderby b.T011_ID descending select b).Take(TakeMax);
+            var pending = (from b in model.T011_ImagemDosMeiosDePagtoUtilizados where b.SynchExport_Stamp == null orderby b.T011_ID descending select b).Take(TakeMax);
             // The projection runs as one query with the sale-code fields inline. The null check
             // keeps rows without a linked sale code, giving them a null Códigos_de_Vendas.
-            var dad =
-                or.Select(
+            var rows =
+                pending.Select(
                     b =>
                     new
                         {
@@ -58,14 +58,14 @@ namespace FenteDex.SynchService.ViewModel
                                    C013_ID = b.Códigos_de_Vendas.C013_ID
                                },
                         }).ToList();
-            foreach (var Item in dad)
+            foreach (var Item in rows)
             {
                 // The delimiter follows every id, including the last. For example, ids 5 and 9
                 // give "5", delimiter, "9", delimiter.
                 cc.AppendFormat("{0}{1}", Item.Synch_ID, Base.ConstDelSynch); 
             }
             id = cc.ToString();
-            return dad.ToList();
+            return rows.ToList();
         }
 
 

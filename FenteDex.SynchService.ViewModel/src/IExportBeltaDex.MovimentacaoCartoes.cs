@@ -20,7 +20,7 @@ namespace FenteDex.SynchService.ViewModel
 
             // Only rows whose SynchExport_Stamp is still null are picked, so the same rows come
             // back on every call until that stamp is set.
-            var q = (from a in model.Movimentações_em_Cartões_de_Crédito
+            var rows = (from a in model.Movimentações_em_Cartões_de_Crédito
                      where a.SynchExport_Stamp == null
                      orderby a.Código descending
                      select new
@@ -91,7 +91,7 @@ namespace FenteDex.SynchService.ViewModel
                      }).Take(TakeMax).ToList();
 
 
-            foreach (var s in q)
+            foreach (var s in rows)
             {
                 // The delimiter is appended after every id, including the last, so the string ends
                 // with the delimiter whenever the batch is not empty. For example, ids 7 and 9
@@ -100,9 +100,9 @@ namespace FenteDex.SynchService.ViewModel
             }
 
             id = cc.ToString();
-            // q is already a materialised list, so this returns a copy with the same rows in the
+            // rows is already a materialised list, so this returns a copy with the same rows in the
             // same order as the ids in the string.
-            return q.ToList();
+            return rows.ToList();
         } 
     }
 }

@@ -16,7 +16,7 @@ namespace FenteDex.SynchService.ViewModel
         private System.Collections.IList MovimentacaoEmVendasAutomacao(FenteDex.SynchService.ModelPdv.DBModel model, ref string id)
         {
             StringBuilder cc = new StringBuilder();
-            var the = (from a in model.Movimentações_em_Vendas___Automação
+            var rows = (from a in model.Movimentações_em_Vendas___Automação
                        where a.SynchExport_Stamp == null
                        orderby a.Código descending
                        select new
@@ -50,14 +50,14 @@ namespace FenteDex.SynchService.ViewModel
             // Every id, including the last, is followed by Base.ConstDelSynch, so three rows give
             // "id1,id2,id3," when the delimiter is a comma. With no pending rows, id becomes
             // empty.
-            foreach (var s in the)
+            foreach (var s in rows)
             {
                 cc.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
             }
             id = cc.ToString();
             // The list already materialized by the query is copied, so the returned rows match the
             // ids exactly.
-            return the.ToList();
+            return rows.ToList();
         }
         #endregion
     }

@@ -37,10 +37,10 @@ namespace FenteDex.SynchService.ViewModel
             // stamped.
             qr = qr.OrderByDescending(a => a.M.Código).Take(TakeMax);
 
-            StringBuilder b = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
             // The batch is re-sorted by ascending Código after the descending Take, so both the
             // key list and the returned rows run from the lowest to the highest key.
-            var qrf = qr.Select(o => new
+            var rows = qr.Select(o => new
             {
                 IDPK = o.M.Código,
                 ID = o.M.Synch_ID,
@@ -52,20 +52,20 @@ namespace FenteDex.SynchService.ViewModel
                 Value = Math.Round((double)((o.M.Anterior == true ? (o.M.Tipo == "C" ? -1 : 1) : 1) * o.M.Valor), 3)
             }).OrderBy(o => o.IDPK);
 
-            // Enumerating qrf here and again in ToList runs the query twice. If data changes in
+            // Enumerating rows here and again in ToList runs the query twice. If data changes in
             // between, the key list and the returned rows can differ.
-            foreach (var x in qrf)
+            foreach (var x in rows)
             {
                 // Each key is followed by the delimiter, including the last one. For example, keys
                 // 7 and 9 give "7", delimiter, "9", delimiter.
-                b.AppendFormat("{0}{1}", x.IDPK, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", x.IDPK, Base.ConstDelSynch);
             }
 
             // The caller gets the list of keys sent in this batch. An empty batch gives an empty
             // string.
-            id = b.ToString();
+            id = ids.ToString();
 
-            return qrf.ToList<object>();
+            return rows.ToList<object>();
         }
         #endregion
 

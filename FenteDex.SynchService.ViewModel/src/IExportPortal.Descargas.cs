@@ -21,7 +21,7 @@ namespace FenteDex.SynchService.ViewModel
                              where d.L023_Data >= DateInitial && d.SynchPS_Stamp == null
                              orderby d.L023_ID descending
                              select d).Take(TakeMax);
-            var r = from s in descargas
+            var rows = from s in descargas
                     select new
                     {
                         IDPK = s.L023_ID,
@@ -42,16 +42,16 @@ namespace FenteDex.SynchService.ViewModel
                     } into q
                     orderby q.IDPK
                     select q;
-            // Enumerating r runs the query; ToList below runs it again, so rows added between the
+            // Enumerating rows runs the query; ToList below runs it again, so rows added between the
             // two may differ from id.
-            foreach (var qObject in r)
+            foreach (var qObject in rows)
             {
                 // Every key, including the last, is followed by the delimiter.
                 list.AppendFormat("{0}{1}", qObject.IDPK, Base.ConstDelSynch);
             }
 
             id = list.ToString();
-            return r.ToList<object>();
+            return rows.ToList<object>();
         }
     }
 }
