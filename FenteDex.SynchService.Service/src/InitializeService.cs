@@ -18,16 +18,16 @@ namespace FenteDex.SynchService.Service {
             } catch (Exception erro) {
                 // Messages are joined outermost first, and each inner message is followed by a
                 // newline.
-                var stringBuilder = new StringBuilder();
-                stringBuilder.Append( erro.Message );
+                var messages = new StringBuilder();
+                messages.Append( erro.Message );
                 while (erro.InnerException != null) {
                     erro = erro.InnerException;
-                    stringBuilder.Append( erro.Message + Environment.NewLine );
+                    messages.Append( erro.Message + Environment.NewLine );
                 }
 
                 // ServiceNotification lets the box appear from a service process, which has no
                 // interactive desktop of its own.
-                MessageBox.Show(stringBuilder.ToString(), "FenteDex", MessageBoxButtons.OK, MessageBoxIcon.Hand,
+                MessageBox.Show(messages.ToString(), "FenteDex", MessageBoxButtons.OK, MessageBoxIcon.Hand,
                                 MessageBoxDefaultButton.Button1, MessageBoxOptions.ServiceNotification);
             }
         }

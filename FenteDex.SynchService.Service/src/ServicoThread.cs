@@ -41,13 +41,13 @@ namespace FenteDex.SynchService.Service {
                 Log.WriteEntry( "TS - Synch Service: inicializado com Sucesso...", EventLogEntryType.Information );
                 _oManager.StartTask();
             } catch (Exception erro) {
-                var stringBuilder = new StringBuilder();
-                stringBuilder.Append( erro.Message );
+                var messages = new StringBuilder();
+                messages.Append( erro.Message );
                 while (erro.InnerException != null) {
                     erro = erro.InnerException;
-                    stringBuilder.Append( erro.Message + Environment.NewLine );
+                    messages.Append( erro.Message + Environment.NewLine );
                 }
-                EventLog.WriteEntry( stringBuilder.ToString(), EventLogEntryType.Error );
+                EventLog.WriteEntry( messages.ToString(), EventLogEntryType.Error );
                 ExitCode = 1;
                 throw;
             }
