@@ -709,7 +709,7 @@ namespace FenteDex.SynchService.ViewModel
 
             // Only integration type 3 sends status to the portal. For other types, WsUpdate does
             // nothing.
-            if (typeInt == 3)
+            if (typeInt == (int)Resources.TypeService.DashBoard)
                 WsPortalUpdate(fileConfig, timeSync, eventLog);
         }
 

@@ -154,7 +154,7 @@ namespace FenteDex.SynchService.ViewModel
             switch (FileCommon.LocalCompanyIntegration)
             {
                 //BeltaDex
-                case (0):
+                case (int)Resources.CompanyIntegration.BeltaDex:
                     //BeltaDex Portal
                     if ((int)Resources.TypeService.DashBoard == FileCommon.LocalTypeIntegration)
                     {
@@ -167,12 +167,12 @@ namespace FenteDex.SynchService.ViewModel
                     _IImport = new IImportBeltaDex();
                     break;
                 //Sankhya
-                case (2):
+                case (int)Resources.CompanyIntegration.Sankhya:
                     _IExport = new IExportSankhya();
                     _IImport = new IImportSankhya();
                     break;
                 //Solravik
-                case (1):
+                case (int)Resources.CompanyIntegration.SOLRAVIK:
                     _IExport = new IExportSOLRAVIK();
                     _IImport = new IImportSOLRAVIK();
                     break;

@@ -85,7 +85,7 @@ namespace FenteDex.SynchService.ViewModel
                 switch (FileCommon.LocalCompanyIntegration)
                 {
                     //BeltaDex
-                    case (0):
+                    case (int)Resources.CompanyIntegration.BeltaDex:
                         return new ObservableCollection<objDictionary>
                     {
                         new objDictionary{ ID = (int)Resources.TypeService.Replication, Name = ((Resources.TypeService.Replication)).GetStringValue()},
@@ -94,10 +94,10 @@ namespace FenteDex.SynchService.ViewModel
                     };
                     //Solravik
                     //Sankhya
-                    case (1):
+                    case (int)Resources.CompanyIntegration.SOLRAVIK:
                     // SOLRAVIK and Sankhya offer file exchange and web service but no replication or
                     // dashboard.
-                    case (2):
+                    case (int)Resources.CompanyIntegration.Sankhya:
                         return new ObservableCollection<objDictionary>
                     {
                         new objDictionary{ ID = (int)Resources.TypeService.ExchangeFiles, Name = ((Resources.TypeService.ExchangeFiles)).GetStringValue()},
@@ -241,21 +241,21 @@ namespace FenteDex.SynchService.ViewModel
             switch (FileCommon.LocalTypeIntegration)
             {
                 //Arquivos
-                case (0):
+                case (int)Resources.TypeService.ExchangeFiles:
                     Messenger.Default.Send(new Messenger(), "ParametrizationFile");
                     break;
                 //Excanhgedados WS
-                case (1):
+                case (int)Resources.TypeService.ExchangeWebService:
                     //Genericos
                     Messenger.Default.Send(new Messenger(), "ParametrizationWs");
                     break;
                 //Excanhgedados WS
-                case (3):
+                case (int)Resources.TypeService.DashBoard:
                     //Genericos
                     Messenger.Default.Send(new Messenger(), "ParametrizationWs");
                     break;
                 //Replication WS
-                case (2):
+                case (int)Resources.TypeService.Replication:
                     Messenger.Default.Send(new Messenger(), "ReplicationWs");
                     break;
 
@@ -286,16 +286,16 @@ namespace FenteDex.SynchService.ViewModel
                 {
                     // Type codes match parametrization: 0 files, 1 and 3 web service, 2
                     // replication; other types need no extra check.
-                    case (0):
+                    case (int)Resources.TypeService.ExchangeFiles:
                         if (!FileCommon.IsValidSettingExchangeFiles)
                             return false;
                         break;
-                    case (1):
-                    case (3):
+                    case (int)Resources.TypeService.ExchangeWebService:
+                    case (int)Resources.TypeService.DashBoard:
                         if (!FileCommon.IsValidSettingExchangeWebService)
                             return false;
                         break;
-                    case (2):
+                    case (int)Resources.TypeService.Replication:
                         if (!FileCommon.IsValidSettingReplication)
                             return false;
                         break;
