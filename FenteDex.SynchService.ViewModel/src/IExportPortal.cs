@@ -361,13 +361,13 @@ namespace FenteDex.SynchService.ViewModel
         /// <param name="model">Conexão do banco de dados que esta sendo exportado</param>
         private void ReadingFileStamp(DBModel model)
         {
-            var lines = Directory.GetFiles(PathIds, "*.csv", SearchOption.AllDirectories).OrderBy(a => a);
-            foreach (var fileCSV in lines)
+            var files = Directory.GetFiles(PathIds, "*.csv", SearchOption.AllDirectories).OrderBy(a => a);
+            foreach (var fileCSV in files)
             {
                 // Removing PathIds leaves only the file name. This relies on PathIds ending with a
                 // backslash and matching the directory text that Directory.GetFiles returns, so
                 // that the first three characters are the table index.
-                var intLoop = Convert.ToInt16(fileCSV.Replace(PathIds, string.Empty).Substring(0, 3));
+                var typeFile = Convert.ToInt16(fileCSV.Replace(PathIds, string.Empty).Substring(0, 3));
 
                 var reader = new StreamReader(fileCSV, Encode.GetEncodingFile(fileCSV));
                 var fileContents = reader.ReadToEnd();
@@ -389,7 +389,7 @@ namespace FenteDex.SynchService.ViewModel
                     foreach (var a in listIds.ToList())
                     {
                         //identifica é nescessário uma table especial
-                        if (intLoop == (int)EnumSynch.Clientes)
+                        if (typeFile == (int)EnumSynch.Clientes)
                         {
                             // A client is identified by CPF/CNPJ, which appears under different
                             // column names in several tables. The same value is stamped in all
@@ -397,12 +397,12 @@ namespace FenteDex.SynchService.ViewModel
                             var id = a.ToCpfCnpj();
                             model.Database.ExecuteSqlCommand(string.Format(queryString, EnumSynchAux.ClienteCF.GetTable(), CONST_NameColumnStamp, "CPF_CGC"), id);
                             model.Database.ExecuteSqlCommand(string.Format(queryString, EnumSynchAux.ClienteNF.GetTable(), CONST_NameColumnStamp, "CPF_CNPJ"), id);
-                            model.Database.ExecuteSqlCommand(string.Format(queryString, ((EnumSynch)intLoop).GetTable(), CONST_NameColumnStamp, "CGC"), id);
-                            model.Database.ExecuteSqlCommand(string.Format(queryString, ((EnumSynch)intLoop).GetTable(), CONST_NameColumnStamp, "CPF"), id);
+                            model.Database.ExecuteSqlCommand(string.Format(queryString, ((EnumSynch)typeFile).GetTable(), CONST_NameColumnStamp, "CGC"), id);
+                            model.Database.ExecuteSqlCommand(string.Format(queryString, ((EnumSynch)typeFile).GetTable(), CONST_NameColumnStamp, "CPF"), id);
                         }
                         else
                         {
-                            if (intLoop == (int)EnumSynch.ComprasNf)
+                            if (typeFile == (int)EnumSynch.ComprasNf)
                             {
                                 // Purchases also stamp the header rows linked through the fuel
                                 // entries list before the table's own rows are stamped.
@@ -410,7 +410,7 @@ namespace FenteDex.SynchService.ViewModel
                                 model.Database.ExecuteSqlCommand(string.Format(queryCompras, EnumSynchAux.ComprasCab.GetTable(), CONST_NameColumnStamp, EnumSynchAux.ComprasCab.GetColumnPk()), a);
                             }
 
-                            model.Database.ExecuteSqlCommand(string.Format(queryString, ((EnumSynch)intLoop).GetTable(), CONST_NameColumnStamp, ((EnumSynch)intLoop).GetColumnPk()), a);
+                            model.Database.ExecuteSqlCommand(string.Format(queryString, ((EnumSynch)typeFile).GetTable(), CONST_NameColumnStamp, ((EnumSynch)typeFile).GetColumnPk()), a);
                         }
                     }
                 }
@@ -427,8 +427,8 @@ namespace FenteDex.SynchService.ViewModel
         {
             try
             {
-                var construct = model.Database.Connection.ConnectionString;
-                DataBase(ref construct, EnumInterfaceOptionsBD.Update);
+                var stringConnection = model.Database.Connection.ConnectionString;
+                DataBase(ref stringConnection, EnumInterfaceOptionsBD.Update);
 
                 IsUpdatedBd = true;
             }
