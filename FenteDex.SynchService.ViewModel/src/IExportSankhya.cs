@@ -1214,22 +1214,22 @@ namespace FenteDex.SynchService.ViewModel
 
                     // This reads every sale row of the coupon, including rows already stamped, so
                     // R05 always lists the full coupon and not only the new rows.
-                    var tmp = model.Movimentações_em_Vendas.Where(a => a.Código_ECF == ecf.Código && a.ECF == true && a.Número_Cupom_Fiscal == itemCOO.COO).ToList();
+                    var vendasDoCupom = model.Movimentações_em_Vendas.Where(a => a.Código_ECF == ecf.Código && a.ECF == true && a.Número_Cupom_Fiscal == itemCOO.COO).ToList();
 
-                    if (tmp.Count() > 0)
+                    if (vendasDoCupom.Count() > 0)
                     {
                         var itemVenda = new Movimentações_em_Vendas();
                         Movimentações mov = null;
 
                         // The header data comes from a row that has an employee, if one exists;
                         // otherwise from the first row.
-                        if (tmp.Count(a => !string.IsNullOrEmpty(a.Funcionário)) > 0)
+                        if (vendasDoCupom.Count(a => !string.IsNullOrEmpty(a.Funcionário)) > 0)
                         {
-                            itemVenda = tmp.FirstOrDefault(a => !string.IsNullOrEmpty(a.Funcionário));
+                            itemVenda = vendasDoCupom.FirstOrDefault(a => !string.IsNullOrEmpty(a.Funcionário));
                         }
                         else
                         {
-                            itemVenda = tmp.FirstOrDefault();
+                            itemVenda = vendasDoCupom.FirstOrDefault();
                         }
 
                         if (itemVenda != null)
@@ -1239,7 +1239,7 @@ namespace FenteDex.SynchService.ViewModel
 
                         // The coupon counts as reversed only when every one of its rows is
                         // reversed. A single reversed row marks only its own R05 line.
-                        var isEstornado = tmp.Count == tmp.Count(a => a.IsEstornado);
+                        var isEstornado = vendasDoCupom.Count == vendasDoCupom.Count(a => a.IsEstornado);
 
                         // For a reversed sale, the shift is looked up through the cancellation
                         // record. It is only a fallback for Turno and DataAbertura when the sale
@@ -1266,10 +1266,10 @@ namespace FenteDex.SynchService.ViewModel
                         // is the item value after item discount and surcharge. The other two sums
                         // take out the item-level part of the discount and surcharge, leaving only
                         // what applies to the subtotal.
-                        objMovCoo.SubTotal = tmp.Where(a => !a.IsCanceladoAntesDeTotalizado).Sum(c => ((c.Valor_Venda.Value - c.ValorDescontoNoItem.Value) +  c.ValorAcrescimoNoItem.Value));
-                        objMovCoo.DescontoSobreSubTotal = tmp.Where(a => !a.IsCanceladoAntesDeTotalizado).Sum(c => (c.Valor_Desconto.Value - c.ValorDescontoNoItem.Value));
-                        objMovCoo.AcrescimoSobreSubTotal = tmp.Where(a => !a.IsCanceladoAntesDeTotalizado).Sum(c => (c.Valor_Acrescimo.Value - c.ValorAcrescimoNoItem.Value));
-                        objMovCoo.Valor_Liquido = tmp.Where(a => !a.IsCanceladoAntesDeTotalizado).Sum(c => (c.Valor_Venda.Value - c.Valor_Desconto.Value + c.Valor_Acrescimo.Value));
+                        objMovCoo.SubTotal = vendasDoCupom.Where(a => !a.IsCanceladoAntesDeTotalizado).Sum(c => ((c.Valor_Venda.Value - c.ValorDescontoNoItem.Value) +  c.ValorAcrescimoNoItem.Value));
+                        objMovCoo.DescontoSobreSubTotal = vendasDoCupom.Where(a => !a.IsCanceladoAntesDeTotalizado).Sum(c => (c.Valor_Desconto.Value - c.ValorDescontoNoItem.Value));
+                        objMovCoo.AcrescimoSobreSubTotal = vendasDoCupom.Where(a => !a.IsCanceladoAntesDeTotalizado).Sum(c => (c.Valor_Acrescimo.Value - c.ValorAcrescimoNoItem.Value));
+                        objMovCoo.Valor_Liquido = vendasDoCupom.Where(a => !a.IsCanceladoAntesDeTotalizado).Sum(c => (c.Valor_Venda.Value - c.Valor_Desconto.Value + c.Valor_Acrescimo.Value));
                         objMovCoo.IsEstornado = isEstornado;
                     }
                     else
