@@ -301,7 +301,7 @@ namespace FenteDex.Services.Dfe.Communication
 
             T009_Nfe_Retornos t009Nfe = DbContext.T009_Nfe_Retornos.FirstOrDefault(e => e.T009_IDNF == parameters.T008.T008_IDNF);
 
-            var tmp = DateTime.Now.Add(GetTimeAdjustSrv(uf));
+            var dataHoraEvento = DateTime.Now.Add(GetTimeAdjustSrv(uf));
 
             parameters.Evento.T009 = t009Nfe;
             content.Versao = parameters.Evento.Versao;
@@ -312,7 +312,7 @@ namespace FenteDex.Services.Dfe.Communication
                 chCTe = etp.T027_ChaveAcesso,
                 CNPJ = GetEmpresa.CNPJ.RemoveIlegalChars(),
                 CPF = null,
-                DataHora_Evento = (tmp.ToString("yyyy-MM-ddTHH:mm:ss")) + (!parameters.Evento.Uf.Equals("91") ? BaseControllerSvc.TimeZoneCte : "-03:00"),
+                DataHora_Evento = (dataHoraEvento.ToString("yyyy-MM-ddTHH:mm:ss")) + (!parameters.Evento.Uf.Equals("91") ? BaseControllerSvc.TimeZoneCte : "-03:00"),
                 Id = "ID" + etp.T027_Tipo + etp.T027_ChaveAcesso + seqEvento.ToString("00"),
                 cOrgao = parameters.Evento.Uf,
                 nSeqEvento = seqEvento.ToString(),
@@ -366,7 +366,7 @@ namespace FenteDex.Services.Dfe.Communication
                         ComprovanteEntrega = new detEventoCT_ComprovanteEntrega()
                         {
                             Descricao = "Comprovante de Entregado CT-e",
-                            DataHoraEntrega = (tmp.ToString("yyyy-MM-ddTHH:mm:ss")) + 
+                            DataHoraEntrega = (dataHoraEvento.ToString("yyyy-MM-ddTHH:mm:ss")) + 
                                     (!parameters.Evento.Uf.Equals("91") ? BaseControllerSvc.TimeZoneCte : "-03:00"),
                             Protocolo = etp.T027_Protocolo,
                         }
@@ -424,20 +424,20 @@ namespace FenteDex.Services.Dfe.Communication
             // own time so the document keeps the moment it was first created.
             if (!t008.T008_IsContingenciaOffLine)
             {
-                var tmp = DateTime.Now;
-                tmp = tmp.Add(
+                var dataHoraEmissao = DateTime.Now;
+                dataHoraEmissao = dataHoraEmissao.Add(
                         GetTimeAdjustSrv(t008.T008_Modelo));
 
-                dataEmissao = tmp.ToString("yyyy-MM-ddTHH:mm:ss");
+                dataEmissao = dataHoraEmissao.ToString("yyyy-MM-ddTHH:mm:ss");
             }
             else
             {
                 // Caso seja offline - colocar a data que o t008 já trás (para sincronizar as notas para envio) 
-                var tmp = t008.T008_DataHora;
-                tmp = tmp.Add(
+                var dataHoraEmissao = t008.T008_DataHora;
+                dataHoraEmissao = dataHoraEmissao.Add(
                         GetTimeAdjustSrv(t008.T008_Modelo));
 
-                dataEmissao = tmp.ToString("yyyy-MM-ddTHH:mm:ss");
+                dataEmissao = dataHoraEmissao.ToString("yyyy-MM-ddTHH:mm:ss");
             }
 
 
@@ -517,10 +517,10 @@ namespace FenteDex.Services.Dfe.Communication
                 cte.Identificacao.Tomador = tomador;
             }
 
-            var tmp2 = t008.T008_DataHora;
-            tmp2 = tmp2.Add(GetTimeAdjustSrv(t008.T008_Modelo));
+            var dataHoraContingencia = t008.T008_DataHora;
+            dataHoraContingencia = dataHoraContingencia.Add(GetTimeAdjustSrv(t008.T008_Modelo));
 
-            string dataContingencia = tmp2.ToString("yyyy-MM-ddTHH:mm:ss") + GetTimeZone(t008.T008_Modelo, municipio.C002_UF);
+            string dataContingencia = dataHoraContingencia.ToString("yyyy-MM-ddTHH:mm:ss") + GetTimeZone(t008.T008_Modelo, municipio.C002_UF);
 
             // Either the state-level contingency switch or an offline request forces emission type
             // "7" with a contingency time and reason; this type feeds the access key and the QR

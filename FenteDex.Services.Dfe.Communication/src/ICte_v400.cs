@@ -176,12 +176,12 @@ namespace FenteDex.Services.Dfe.Communication
             XmlDocument xmlDoc = new XmlDocument { PreserveWhitespace = false };
             xmlDoc.LoadXml(xml.ToString());
 
-            var doc02 = XElement.Parse(xmlDoc.OuterXml);
+            var cteElement = XElement.Parse(xmlDoc.OuterXml);
 
             // Drops the last child of the root before signing again. The supplement sits at index
             // 1, so it survives this removal as long as the root has at least three children.
-            doc02.LastNode.Remove();
-            string xmlNFesigned = XmlTools.Sign(doc02.ToString(),
+            cteElement.LastNode.Remove();
+            string xmlNFesigned = XmlTools.Sign(cteElement.ToString(),
                 this.Certificado,
                 "infCte", "CTe",
                 base.IsCertificateBD);

@@ -713,8 +713,8 @@ namespace FenteDex.Services.Dfe.Communication
                             else
                             {
                                 // Sefaz não retornou uma chave válida, então deduz uma com o mês anterior
-                                DateTime Aux = DateTime.Parse($"20{t008.T008_ChaveAcesso.Substring(2, 2)}/{t008.T008_ChaveAcesso.Substring(4, 2)}/01");
-                                t008.T008_ChaveAcesso = t008.T008_ChaveAcesso.Remove(2, 4).Insert(2, Aux.AddMonths(-1).ToString("yyMM"));
+                                DateTime dtEmiss = DateTime.Parse($"20{t008.T008_ChaveAcesso.Substring(2, 2)}/{t008.T008_ChaveAcesso.Substring(4, 2)}/01");
+                                t008.T008_ChaveAcesso = t008.T008_ChaveAcesso.Remove(2, 4).Insert(2, dtEmiss.AddMonths(-1).ToString("yyMM"));
                             }
 
                             // Remove o dígito verificador da chave de acesso
@@ -1076,7 +1076,7 @@ namespace FenteDex.Services.Dfe.Communication
         private void DoWork_GetDateTimeSefaz()
         {
             // consulta o status na sefaz(primeira consulta)
-            DateTime Aux = new DateTime();
+            DateTime datahoraws = new DateTime();
             if (BaseController.SettingFileStatic.Config_Dfe_IsUseTimeSefaz)
             {
                 var iCont = 0;
@@ -1087,7 +1087,7 @@ namespace FenteDex.Services.Dfe.Communication
                         // If the status call succeeds, the offset is the authority's clock minus
                         // the local clock. Otherwise a zero span is stored, so local time is used
                         // unchanged.
-                        BaseControllerSvc.TimeAdjustMdfe = (Svc_Consulta_StatusServidorSefaz(ref Aux, ref BaseControllerSvc.TimeZoneMdfe) ? Aux.Subtract(DateTime.Now) : DateTime.Now.Subtract(DateTime.Now));
+                        BaseControllerSvc.TimeAdjustMdfe = (Svc_Consulta_StatusServidorSefaz(ref datahoraws, ref BaseControllerSvc.TimeZoneMdfe) ? datahoraws.Subtract(DateTime.Now) : DateTime.Now.Subtract(DateTime.Now));
                         // Setting iCont to 4 leaves the loop. Only a wrong web service version
                         // repeats, up to four attempts in total.
                         iCont = 4;
@@ -1176,9 +1176,9 @@ namespace FenteDex.Services.Dfe.Communication
                 datahoraws = DateTime.Parse(dhRecbto.Substring(0, 19));
                 BaseController.EventLog_Write_DFe($"Horário obtido do servidor SEFAZ (UF:{nProtocolo} - MODELO:{DocXml.Doc.GetAtt_Modelo()}): {datahoraws}\nXml Retorno:\n{XmlRetorno}", NameThread, enum_Notification.Information);
 
-                string Prov_Temp = dhRecbto.Substring(dhRecbto.Length - 6);
-                if (timeZoneSefaz != Prov_Temp)
-                    timeZoneSefaz = Prov_Temp;
+                string timezonews = dhRecbto.Substring(dhRecbto.Length - 6);
+                if (timeZoneSefaz != timezonews)
+                    timeZoneSefaz = timezonews;
 
                 return true;
             }
@@ -1222,7 +1222,7 @@ namespace FenteDex.Services.Dfe.Communication
                     foreach (T009_Nfe_Retornos item in T009)
                     {
 
-                        bool Check = false;
+                        bool verificado = false;
                         // Carrega as variáveis para facilitar leitura do código
                         T008_Nfe_Solicitacoes t008Ver = null;
 
@@ -1342,10 +1342,10 @@ namespace FenteDex.Services.Dfe.Communication
                                 }
                             }
 
-                            // Check is set only on completion or on a rejection. Communication and
+                            // verificado is set only on completion or on a rejection. Communication and
                             // certificate failures leave the row unverified, so a later sweep
                             // retries it.
-                            Check = true;
+                            verificado = true;
                         }
                         catch (NfRejectionException ex)
                         {
@@ -1354,7 +1354,7 @@ namespace FenteDex.Services.Dfe.Communication
                                 BaseController.EventLog_Write_DFe($"Documento eletronico com chave [{t008Ver.T008_ChaveAcesso}] não encontrado na base da SEFAZ," +
                                     " Avaliar se podemos criar uma T008 em contingencia para envio!", NameThread, enum_Notification.Error);
 
-                            Check = true;
+                            verificado = true;
                         }
                         catch (WrongTypeResponseSefaz ex)
                         {
@@ -1386,7 +1386,7 @@ namespace FenteDex.Services.Dfe.Communication
                         finally
                         {
                             // Marca como verificado
-                            if (Check)
+                            if (verificado)
                             {
                                 item.T009_dtVerificacao = DateTime.Now;
                                 item.T009_dtAtualizacaoStatusDFe = DateTime.Now;

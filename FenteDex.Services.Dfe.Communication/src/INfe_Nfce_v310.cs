@@ -183,7 +183,7 @@ namespace FenteDex.Services.Dfe.Communication
                 // Dots, dashes and slashes are removed before the document goes into the tag. The
                 // type is still detected on the raw string, so the formatting does not change how
                 // it is classified.
-                var dc = parameters.Consulta_Cadastro.Documento
+                var documento = parameters.Consulta_Cadastro.Documento
                     .Replace(".", string.Empty)
                     .Replace("-", string.Empty)
                     .Replace("/", string.Empty);
@@ -193,13 +193,13 @@ namespace FenteDex.Services.Dfe.Communication
                     // A state registration goes into IE. An empty document sets none of the three
                     // tags.
                     case TipoDeDocumentoIDEnum.InscricaoEstadual:
-                        xmlConsultaCadastro.IE = dc;
+                        xmlConsultaCadastro.IE = documento;
                         break;
                     case TipoDeDocumentoIDEnum.Cpf:
-                        xmlConsultaCadastro.CPF = dc;
+                        xmlConsultaCadastro.CPF = documento;
                         break;
                     case TipoDeDocumentoIDEnum.Cnpj:
-                        xmlConsultaCadastro.CNPJ = dc;
+                        xmlConsultaCadastro.CNPJ = documento;
                         break;
                 }
             }
@@ -1857,8 +1857,8 @@ namespace FenteDex.Services.Dfe.Communication
                 #region -- Fixer para verificar se a notação de objeto tem CFOP inválido --
                 // The CFOP must exist, because its flag decides whether the fuel group is
                 // required. The message uses the item's 1-based position.
-                var teste = DbContext.S010_CFOP.FirstOrDefault(c => c.S010_ID == item.Cfop);
-                if (teste == null)
+                var s010 = DbContext.S010_CFOP.FirstOrDefault(c => c.S010_ID == item.Cfop);
+                if (s010 == null)
                 {
                     throw new InvalidOperationException("Código C.F.O.P. (" + item.Cfop + ") para o item " + setItem + " não encontrado na base de dados.");
                 }
@@ -1869,7 +1869,7 @@ namespace FenteDex.Services.Dfe.Communication
                 // The fuel (ANP) group is added only when the item has an ANP code and its CFOP
                 // requires it. `UFCons` is the recipient's state when the recipient has an
                 // address, and the emitter's state otherwise.
-                if (!string.IsNullOrEmpty(item.IdAnp) && teste.S010_IsExigeL101NFe)
+                if (!string.IsNullOrEmpty(item.IdAnp) && s010.S010_IsExigeL101NFe)
                 {
                     nfeArma = new NFe_LA01
                     {
@@ -2041,7 +2041,7 @@ namespace FenteDex.Services.Dfe.Communication
                 var szTipoCpfCnpj = string.Empty;
                 var szDocumento = string.Empty;
                 var nfTransp = transportes.First();
-                var doc2 = new NFe_X26
+                var volume = new NFe_X26
                 {
                     qVol = (nfTransp.T013_Volume_Quantidade.Value != 0) ? nfTransp.T013_Volume_Quantidade.Value.ToString() : null,
                     esp = nfTransp.T013_Volume_Especie.RemoveIlegalChars(),
@@ -2094,7 +2094,7 @@ namespace FenteDex.Services.Dfe.Communication
                         // Registro Nacional de Transportador de Carga (ANTT), opcional.
                     };
                 }
-                nfe.Transporte.Volumes.Add(doc2);
+                nfe.Transporte.Volumes.Add(volume);
             }
 
             // For NF-e with a product that requires a carrier but none given, the recipient's

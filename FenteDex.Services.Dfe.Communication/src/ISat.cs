@@ -448,9 +448,9 @@ namespace FenteDex.Services.Dfe.Communication
 
       Expression<Func<T009_Nfe_Retornos, bool>> expressionToFind = r => r.T009_ChaveAcesso == T009.T009_ChaveAcesso;
       // Only keys stored more than once form a group here.
-      var fault06 = dbContext.T009_Nfe_Retornos.Where(expressionToFind).GroupBy(a => a.T009_ChaveAcesso).Where(a => a.Count() > 1).ToList();
+      var chavesRepetidas = dbContext.T009_Nfe_Retornos.Where(expressionToFind).GroupBy(a => a.T009_ChaveAcesso).Where(a => a.Count() > 1).ToList();
 
-      if (fault06.Any())
+      if (chavesRepetidas.Any())
       {
         fault.FailedOnStep06 = (fault.CFeRoot.CFe.Sat.Id.Substring(3) == T009.T009_ChaveAcesso);
       }
@@ -610,9 +610,9 @@ namespace FenteDex.Services.Dfe.Communication
       {
         // Finds the last note already issued for this product, to show a known-good example next
         // to the failing item.
-        var dtSet = context.Movimentacoes_em_Vendas as IQueryable<Movimentacoes_em_Vendas>;
-        var dtSet2 = context.NotasFiscais_Itens as IQueryable<NotasFiscais_Itens>;
-        var lastFalha = dtSet.Join(dtSet2, a => a.IdVenda, b => b.Codigo_Venda, (a, b) => new { mov = a, t009 = b.NotasFiscais_Movimentos.T009_Nfe_Retornos }).OrderBy(a => a.mov.Codigo).LastOrDefault(a => a.mov.IDProduto == item.Produto.cProd && a.t009 != null);
+        var movimentacoes = context.Movimentacoes_em_Vendas as IQueryable<Movimentacoes_em_Vendas>;
+        var itensNotas = context.NotasFiscais_Itens as IQueryable<NotasFiscais_Itens>;
+        var lastFalha = movimentacoes.Join(itensNotas, a => a.IdVenda, b => b.Codigo_Venda, (a, b) => new { mov = a, t009 = b.NotasFiscais_Movimentos.T009_Nfe_Retornos }).OrderBy(a => a.mov.Codigo).LastOrDefault(a => a.mov.IDProduto == item.Produto.cProd && a.t009 != null);
 
         if (lastFalha != null)
         {

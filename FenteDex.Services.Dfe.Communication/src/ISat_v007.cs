@@ -164,26 +164,26 @@ namespace FenteDex.Services.Dfe.Communication
 
         private void Emitente(Sat_A sat, Empresa emp)
         {
-            var c = new Sat_C();
+            var emit = new Sat_C();
             // Environment 1 sends the stored company identifiers with punctuation removed; any
             // other value sends fixed issuer data with no municipal registration.
             if (SettingFileStatic.Config_Dfe_Ambiente == 1)
             {
-                c.CNPJ = emp.CNPJ.RemoveIlegalChars();
-                c.IE = emp.InscricaoEstadual.RemoveIlegalChars();
+                emit.CNPJ = emp.CNPJ.RemoveIlegalChars();
+                emit.IE = emp.InscricaoEstadual.RemoveIlegalChars();
                 // Only dots and hyphens are stripped from the municipal registration, unlike the
                 // other fields which use RemoveIlegalChars.
-                c.IM = emp.InscricaoMunicipal.Replace(".", "").Replace("-", "");
-                c.IndRatISSQN = "N";
+                emit.IM = emp.InscricaoMunicipal.Replace(".", "").Replace("-", "");
+                emit.IndRatISSQN = "N";
             }
             else
             {
-                c.CNPJ = "45170289000125";
-                c.IE = "688023460111";
-                c.IndRatISSQN = "N";
+                emit.CNPJ = "45170289000125";
+                emit.IE = "688023460111";
+                emit.IndRatISSQN = "N";
             }
 
-            sat.Emitente = c;
+            sat.Emitente = emit;
         }
 
         private void Destinatario(Sat_A sat, T008_Nfe_Solicitacoes t008, NotasFiscais_Clientes nfCli)
@@ -193,7 +193,7 @@ namespace FenteDex.Services.Dfe.Communication
 
             if (nfCli != null)
             {
-                var e = new Sat_E();
+                var dest = new Sat_E();
 
                 // The document type decides which of CPF or CNPJ is filled; the other is always
                 // set to null so only one appears in the XML.
@@ -203,16 +203,16 @@ namespace FenteDex.Services.Dfe.Communication
                 switch (idDocType)
                 {
                     case Framework.InfraStandard.Commons.Enumerators.TipoDeDocumentoIDEnum.Nenhum:
-                        e.CNPJ = null;
-                        e.CPF = null;
+                        dest.CNPJ = null;
+                        dest.CPF = null;
                         break;
                     case Framework.InfraStandard.Commons.Enumerators.TipoDeDocumentoIDEnum.CPF:
-                        e.CPF = nfCli.CPF_CNPJ.RemoveIlegalChars();
-                        e.CNPJ = null;
+                        dest.CPF = nfCli.CPF_CNPJ.RemoveIlegalChars();
+                        dest.CNPJ = null;
                         break;
                     case Framework.InfraStandard.Commons.Enumerators.TipoDeDocumentoIDEnum.CNPJ:
-                        e.CNPJ = nfCli.CPF_CNPJ.RemoveIlegalChars();
-                        e.CPF = null;
+                        dest.CNPJ = nfCli.CPF_CNPJ.RemoveIlegalChars();
+                        dest.CPF = null;
                         break;
                     default:
                         // Any enum value added later without a case here aborts the coupon.
@@ -220,22 +220,22 @@ namespace FenteDex.Services.Dfe.Communication
                 }
 
                 // An empty company name falls back to the generic consumer label.
-                e.Nome = string.IsNullOrEmpty(nfCli.RazaoSocial) ? "Venda Consumidor" : nfCli.RazaoSocial;
-                sat.Destinatario = e;
+                dest.Nome = string.IsNullOrEmpty(nfCli.RazaoSocial) ? "Venda Consumidor" : nfCli.RazaoSocial;
+                sat.Destinatario = dest;
 
                 // The delivery block is only built when a street is present; number, complement
                 // and the rest are then read without their own empty checks.
                 if (!string.IsNullOrEmpty(nfCli.Endereco))
                 {
-                    var g = new Sat_G();
+                    var entrega = new Sat_G();
                     // Street and complement are padded or cut to 60 characters by FormatText.
-                    g.XLgr = nfCli.Endereco.RemoveIlegalChars().FormatText(60, false, Framework.InfraStandard.Commons.Enumerators.enum_Alignment.Left, ' ');
-                    g.Nro = nfCli.Numero.RemoveIlegalChars();
-                    g.XCpl = nfCli.Complemento.RemoveIlegalChars().FormatText(60, false, Framework.InfraStandard.Commons.Enumerators.enum_Alignment.Left, ' ');
-                    g.XBairro = nfCli.Bairro.RemoveIlegalChars();
-                    g.XMun = nfCli.Municipio.RemoveIlegalChars();
-                    g.UF = nfCli.UF;
-                    sat.Entrega = g;
+                    entrega.XLgr = nfCli.Endereco.RemoveIlegalChars().FormatText(60, false, Framework.InfraStandard.Commons.Enumerators.enum_Alignment.Left, ' ');
+                    entrega.Nro = nfCli.Numero.RemoveIlegalChars();
+                    entrega.XCpl = nfCli.Complemento.RemoveIlegalChars().FormatText(60, false, Framework.InfraStandard.Commons.Enumerators.enum_Alignment.Left, ' ');
+                    entrega.XBairro = nfCli.Bairro.RemoveIlegalChars();
+                    entrega.XMun = nfCli.Municipio.RemoveIlegalChars();
+                    entrega.UF = nfCli.UF;
+                    sat.Entrega = entrega;
                 }
             }
             else
@@ -256,7 +256,7 @@ namespace FenteDex.Services.Dfe.Communication
 
             foreach (var item in itens)
             {
-                var i = new Sat_M { ValorTributos = (produtos.Count == 0 ? valorAproxSn : 0m).FormatValue() };
+                var impostoProd = new Sat_M { ValorTributos = (produtos.Count == 0 ? valorAproxSn : 0m).FormatValue() };
 
                 var vDesc = string.Empty;
                 var vOutro = string.Empty;
@@ -283,7 +283,7 @@ namespace FenteDex.Services.Dfe.Communication
                 // rounding.
                 var vUnCom = item.ValorUnitario.FormatValue(3);
 
-                var s = new Sat_I
+                var prod = new Sat_I
                 {
                     cProd = item.CProd,
                     cEAN = string.IsNullOrEmpty(item.CEan) ? null : item.CEan,
@@ -300,10 +300,10 @@ namespace FenteDex.Services.Dfe.Communication
 
                 if (!string.IsNullOrEmpty(item.IdAnp) || !string.IsNullOrEmpty(item.Cest))
                 {
-                    s.obsFiscoDet = new List<Sat_I17>();
+                    prod.obsFiscoDet = new List<Sat_I17>();
                     if (!string.IsNullOrEmpty(item.IdAnp))
                     {
-                        s.obsFiscoDet.Add(new Sat_I17()
+                        prod.obsFiscoDet.Add(new Sat_I17()
                         {
                             xCampoDet = "Cod. Produto ANP",
                             xTextoDet = item.IdAnp
@@ -311,7 +311,7 @@ namespace FenteDex.Services.Dfe.Communication
                     }
                     if (!string.IsNullOrEmpty(item.Cest))
                     {
-                        s.obsFiscoDet.Add(new Sat_I17()
+                        prod.obsFiscoDet.Add(new Sat_I17()
                         {
                             xCampoDet = "Cod. CEST",
                             xTextoDet = item.Cest
@@ -319,9 +319,9 @@ namespace FenteDex.Services.Dfe.Communication
                     }
                 }
 
-                produtos.Add(new Sat_H { nItem = nItem, Produto = s, Imposto = i });
+                produtos.Add(new Sat_H { nItem = nItem, Produto = prod, Imposto = impostoProd });
 
-                var n = new Sat_N();
+                var icms = new Sat_N();
 
                 // A credit rate of zero or less means the company is treated as a normal-regime
                 // issuer and the CST tables apply; any positive rate switches to the Simples
@@ -336,7 +336,7 @@ namespace FenteDex.Services.Dfe.Communication
                         case "00":
                         case "20":
                         case "90":
-                            n.ICMS00 = new Sat_N02 { Origem = ((int)item.OrigemDaCompra).ToString(), CST = item.CST_ICMS, pICMS = ((double)item.AL_Icms).FormatValue() };
+                            icms.ICMS00 = new Sat_N02 { Origem = ((int)item.OrigemDaCompra).ToString(), CST = item.CST_ICMS, pICMS = ((double)item.AL_Icms).FormatValue() };
                             break;
 
                         //Isenta, Não Tributada e Suspensa
@@ -344,7 +344,7 @@ namespace FenteDex.Services.Dfe.Communication
                         case "41":
                         case "50":
                         case "60":
-                            n.ICMS40 = new Sat_N03 { Origem = ((int)item.OrigemDaCompra).ToString(), CST = item.CST_ICMS };
+                            icms.ICMS40 = new Sat_N03 { Origem = ((int)item.OrigemDaCompra).ToString(), CST = item.CST_ICMS };
                             break;
 
                         //Tributada com Redução de Base de Cálculo - NÃO PREVISTO PELA LEI NO ART.15 DO LIVRO II DO RICMS-SP/2000
@@ -382,27 +382,27 @@ namespace FenteDex.Services.Dfe.Communication
                         case "500":
                             // The CSOSN is recomputed from the CST here instead of reusing the
                             // switch value, so it must produce the same result each call.
-                            n.ICMSSN102 = new Sat_N04 { Origem = ((int)item.OrigemDaCompra).ToString(), CSOSN = GetConvertCstToCson(item.CST_ICMS) };
+                            icms.ICMSSN102 = new Sat_N04 { Origem = ((int)item.OrigemDaCompra).ToString(), CSOSN = GetConvertCstToCson(item.CST_ICMS) };
                             break;
 
                         //Outros
                         case "900":
-                            n.ICMSSN900 = new Sat_N05 { Origem = ((int)item.OrigemDaCompra).ToString(), CSOSN = GetConvertCstToCson(item.CST_ICMS), pICMS = ((double)item.AL_Icms).FormatValue() };
+                            icms.ICMSSN900 = new Sat_N05 { Origem = ((int)item.OrigemDaCompra).ToString(), CSOSN = GetConvertCstToCson(item.CST_ICMS), pICMS = ((double)item.AL_Icms).FormatValue() };
                             break;
                     }
                 }
 
                 // The ICMS group is attached after the item was already added to produtos; this
                 // works because Sat_M is a reference held by the Sat_H entry.
-                i.ICMS = n;
+                impostoProd.ICMS = icms;
 
-                var q = new Sat_Q();
+                var pis = new Sat_Q();
                 switch (item.CstPis)
                 {
                     //Aliquota normal
                     case "01":
                     case "02":
-                        q.PISAliq = new Sat_Q02 { CST = item.CstPis, pPIS = ((double)item.AlPis).FormatValue(), vBC = ((decimal)item.BcPis).FormatValue() };
+                        pis.PISAliq = new Sat_Q02 { CST = item.CstPis, pPIS = ((double)item.AlPis).FormatValue(), vBC = ((decimal)item.BcPis).FormatValue() };
                         break;
 
                     //Aliquota em reais
@@ -410,7 +410,7 @@ namespace FenteDex.Services.Dfe.Communication
                         // The per-unit PIS amount is derived as rate percent times item value,
                         // e.g. AlPis 1.65 and VProd 100 give 1.65; the quantity base is the
                         // commercial quantity.
-                        q.PISQtde = new Sat_Q03 { CST = item.CstPis, qBCProd = ((double)item.QCom).FormatQtd(), vAliqProd = ((((double)item.AlPis) / 100) * ((double)item.VProd)).FormatValue() };
+                        pis.PISQtde = new Sat_Q03 { CST = item.CstPis, qBCProd = ((double)item.QCom).FormatQtd(), vAliqProd = ((((double)item.AlPis) / 100) * ((double)item.VProd)).FormatValue() };
                         break;
 
                     //Não tributado
@@ -419,25 +419,25 @@ namespace FenteDex.Services.Dfe.Communication
                     case "07":
                     case "08":
                     case "09":
-                        q.PISNT = new Sat_Q04 { CST = item.CstPis };
+                        pis.PISNT = new Sat_Q04 { CST = item.CstPis };
                         break;
 
                     case "49":
-                        q.PISSN = new Sat_Q05 { CST = item.CstPis };
+                        pis.PISSN = new Sat_Q05 { CST = item.CstPis };
                         break;
 
                     //Outros
                     case "99":
-                        q.PISOutr = new Sat_Q06 { CST = item.CstPis, pPIS = ((double)item.AlPis).FormatValue(), vBC = ((decimal)item.BcPis).FormatValue() };
+                        pis.PISOutr = new Sat_Q06 { CST = item.CstPis, pPIS = ((double)item.AlPis).FormatValue(), vBC = ((decimal)item.BcPis).FormatValue() };
                         break;
                     // Unlisted PIS codes leave every PIS group unset, producing an empty PIS
                     // element.
                     default:
                         break;
                 }
-                i.PIS = q;
+                impostoProd.PIS = pis;
 
-                var w = new Sat_S();
+                var cofins = new Sat_S();
                 // The COFINS group chosen depends on the PIS CST value, while the CST written
                 // inside each group comes from CstCofins.
                 switch (item.CstPis)
@@ -445,14 +445,14 @@ namespace FenteDex.Services.Dfe.Communication
                     //Aliquota Normal
                     case "01":
                     case "02":
-                        w.COFINSAliq = new Sat_S02 { CST = item.CstCofins, pCOFINS = ((double)item.AlCofins).FormatValue(), vBC = ((decimal)item.BcCofins).FormatValue() };
+                        cofins.COFINSAliq = new Sat_S02 { CST = item.CstCofins, pCOFINS = ((double)item.AlCofins).FormatValue(), vBC = ((decimal)item.BcCofins).FormatValue() };
                         break;
 
                     //Aliquota em reais
                     case "03":
                         // Same derivation as PIS: AlCofins 7.6 and VProd 100 give 7.60 for
                         // vAliqProd.
-                        w.COFINSQtde = new Sat_S03 { CST = item.CstCofins, qBCProd = ((double)item.QCom).FormatQtd(), vAliqProd = ((((double)item.AlCofins) / 100) * ((double)item.VProd)).FormatValue() };
+                        cofins.COFINSQtde = new Sat_S03 { CST = item.CstCofins, qBCProd = ((double)item.QCom).FormatQtd(), vAliqProd = ((((double)item.AlCofins) / 100) * ((double)item.VProd)).FormatValue() };
                         break;
 
                     //Não Tributada
@@ -461,21 +461,21 @@ namespace FenteDex.Services.Dfe.Communication
                     case "07":
                     case "08":
                     case "09":
-                        w.COFINSNT = new Sat_S04 { CST = item.CstCofins };
+                        cofins.COFINSNT = new Sat_S04 { CST = item.CstCofins };
                         break;
 
                     case "49":
-                        w.COFINSSN = new Sat_S05 { CST = item.CstCofins };
+                        cofins.COFINSSN = new Sat_S05 { CST = item.CstCofins };
                         break;
                     //Outros
                     case "99":
-                        w.COFINSOutr = new Sat_S06 { CST = item.CstCofins, pCOFINS = ((double)item.AlCofins).FormatValue(), vBC = ((decimal)item.BcCofins).FormatValue() };
+                        cofins.COFINSOutr = new Sat_S06 { CST = item.CstCofins, pCOFINS = ((double)item.AlCofins).FormatValue(), vBC = ((decimal)item.BcCofins).FormatValue() };
                         break;
                     default:
                         break;
                 }
 
-                i.COFINS = w;
+                impostoProd.COFINS = cofins;
             }
             sat.Produtos = produtos;
             sat.Total = new Sat_W();
@@ -484,8 +484,8 @@ namespace FenteDex.Services.Dfe.Communication
 
         private void InformacoesAdicionais(Sat_A sat, T008_Nfe_Solicitacoes t008)
         {
-            var z = new Sat_Z { infCpl = t008.NotasFiscais_Movimentos.DadosAdicionais.RemoveIlegalCharsDFe() };
-            sat.InfAdicional = z;
+            var infAdic = new Sat_Z { infCpl = t008.NotasFiscais_Movimentos.DadosAdicionais.RemoveIlegalCharsDFe() };
+            sat.InfAdicional = infAdic;
         }
 
         private void FormasPgto(Sat_A sat, T008_Nfe_Solicitacoes t008)
@@ -510,7 +510,7 @@ namespace FenteDex.Services.Dfe.Communication
             {
                 foreach (var item in formasPgto)
                 {
-                    var p = new Sat_WA02();
+                    var itemPagto = new Sat_WA02();
 
                     // Card forms are identified by the text "Cartão" in the form name, matched
                     // case-sensitively, while the other forms below are matched in lower case.
@@ -520,7 +520,7 @@ namespace FenteDex.Services.Dfe.Communication
                         // With several card movements on one sale, each pass overwrites cMP, so
                         // the last card decides between credit "03" and debit "04"; without any,
                         // cMP is 99.
-                        p.cMP = "99";
+                        itemPagto.cMP = "99";
                         foreach (var m in movCartao)
                         {
                             var info = (from cc in DbContext.Cartoes_de_Credito
@@ -535,37 +535,37 @@ namespace FenteDex.Services.Dfe.Communication
                                 if (string.IsNullOrEmpty(info.First().S051_ID))
                                     throw new Exception("Código da Bandeira da operadora de cartão de crédito e/ou débito não informado.");
                                 else
-                                    p.cMP = !info.First().IsCartaoDeDebito ? "03" : "04";
+                                    itemPagto.cMP = !info.First().IsCartaoDeDebito ? "03" : "04";
                             }
                             else
                                 throw new Exception($"Informações do cartão não encontradas. Id de Venda: {item.IDVenda} Id Cartão: {m.Cartão}");
                         }
-                        p.vMP = item.Valor.FormatValue();
+                        itemPagto.vMP = item.Valor.FormatValue();
                     }
                     else
                     {
                         // The checks run in this order, so a name containing both "dinheiro" and
                         // "crédito" gets "01"; anything unmatched becomes "99".
                         if (item.FormaDePagto.ToLower().Contains("dinheiro"))
-                            p.cMP = "01";
+                            itemPagto.cMP = "01";
                         else if (item.FormaDePagto.ToLower().Contains("cheque"))
-                            p.cMP = "02";
+                            itemPagto.cMP = "02";
                         else if (item.FormaDePagto.ToLower().Contains("crédito"))
-                            p.cMP = "05";
+                            itemPagto.cMP = "05";
                         else if (item.FormaDePagto.ToLower().Contains("alimentação"))
-                            p.cMP = "10";
+                            itemPagto.cMP = "10";
                         else if (item.FormaDePagto.ToLower().Contains("refeição"))
-                            p.cMP = "11";
+                            itemPagto.cMP = "11";
                         else if (item.FormaDePagto.ToLower().Contains("presente"))
-                            p.cMP = "12";
+                            itemPagto.cMP = "12";
                         else if (item.FormaDePagto.ToLower().Contains("combustível"))
-                            p.cMP = "13";
+                            itemPagto.cMP = "13";
                         else
-                            p.cMP = "99";
+                            itemPagto.cMP = "99";
 
-                        p.vMP = item.Valor.FormatValue();
+                        itemPagto.vMP = item.Valor.FormatValue();
                     }
-                    sat.Pagto.MP.Add(p);
+                    sat.Pagto.MP.Add(itemPagto);
                 }
             }
             else
