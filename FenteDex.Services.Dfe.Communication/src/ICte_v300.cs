@@ -63,15 +63,13 @@ namespace FenteDex.Services.Dfe.Communication
 
         private string MakeXml_ConsultaSituacaoDfe(ParametersMakeXml parameters)
         {
-            var doc = XmlHandler.DoSerializer(new consSitCTe()
+            return XmlHandler.DoSerializer(new consSitCTe()
             {
                 Versao = parameters.ServiceData.Versao,
                 Ambiente = SettingFileStatic.Config_Dfe_Ambiente.ToString(),
                 Servico = @"CONSULTAR",
                 ChaveAcesso = parameters.CTe_Fiscal.ChaveAcesso
             }, NamespacesDFe.SchemasDFeCte);
-
-            return doc;
         }
 
         private string MakeXml_ConsultaStatusSefaz(ParametersMakeXml parameters)
@@ -238,9 +236,7 @@ namespace FenteDex.Services.Dfe.Communication
             cID.Append(parameters.T008.NotasFiscais_Movimentos.Numero_Nota_Fiscal.ToString("000000000"));
             inut.Dados.Id = cID.ToString();
 
-            string inum = XmlHandler.DoSerializer(inut, NamespacesDFe.SchemasDFeCte);
-
-            return inum;
+            return XmlHandler.DoSerializer(inut, NamespacesDFe.SchemasDFeCte);
         }
 
         /// <summary>
@@ -1565,9 +1561,7 @@ namespace FenteDex.Services.Dfe.Communication
             var tpEmis = parameters.CTe_Fiscal.CTe.Dados.Identificacao.TipoEmissao != "1";
 
             // Obtem a url do qr code da sefaz
-            string src = $"{UrlConsulta}?{QRCode.GetUrlQrCode_CTe(chNFe, tpAmb, tpEmis)}";
-
-            return src;
+            return $"{UrlConsulta}?{QRCode.GetUrlQrCode_CTe(chNFe, tpAmb, tpEmis)}";
         }
     }
 }
