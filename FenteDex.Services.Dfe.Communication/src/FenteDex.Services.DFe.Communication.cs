@@ -188,9 +188,9 @@ namespace FenteDex.Services.Dfe.Communication
             // empty, so the lookup below decides the outcome.
             switch (parameters.T008.T008_Tipo)
             {
-                case 1: szEvento = "110111"; break;
-                case 15: szEvento = "110112"; break;
-                case 16: szEvento = "110116"; break;
+                case (int)Enumerators.enum_BeltaDex_T008.Cancelamento: szEvento = "110111"; break;
+                case (int)Enumerators.enum_BeltaDex_T008.Evento_Encerramento: szEvento = "110112"; break;
+                case (int)Enumerators.enum_BeltaDex_T008.Evento_IncluirFormaPgto: szEvento = "110116"; break;
             }
 
             // An event not yet protocolled is preferred. When none is pending, the already

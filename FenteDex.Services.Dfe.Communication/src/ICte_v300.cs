@@ -259,11 +259,11 @@ namespace FenteDex.Services.Dfe.Communication
             // lookup below depends on how Contains treats each stored type.
             switch (parameters.T008.T008_Tipo)
             {
-                case 1:
+                case (int)enum_BeltaDex_T008.Cancelamento:
                     szEvento = ((int)enmTipoEvento.Cancelamento).ToString();
                     break;
 
-                case 7:
+                case (int)enum_BeltaDex_T008.CartaCorrecao:
                     szEvento = ((int)enmTipoEvento.CartaCorrecao).ToString();
                     break;
             }
@@ -287,7 +287,7 @@ namespace FenteDex.Services.Dfe.Communication
             //  Esse campo não se aplica a eventos do tipo cancelamento
             var seqEvento = parameters.T008.T008_Tipo switch
             {
-                7 => etp.T027_Sequencial,
+                (int)enum_BeltaDex_T008.CartaCorrecao => etp.T027_Sequencial,
                 _ => 1, // Para cancelamento e para os outros casos eu estarei deixando para o padrão.
             };
 

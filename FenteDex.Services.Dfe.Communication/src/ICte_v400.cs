@@ -278,7 +278,7 @@ namespace FenteDex.Services.Dfe.Communication
 
             // Only type 7 takes the stored sequence number. Every other type always sends sequence
             // 1.
-            var sequencial = parameters.T008.T008_Tipo.Equals(7) ? eventosNfe.T027_Sequencial : 1;
+            var sequencial = parameters.T008.T008_Tipo.Equals((int)enum_BeltaDex_T008.CartaCorrecao) ? eventosNfe.T027_Sequencial : 1;
             // On a retry the event row is reloaded, so any values written by an earlier attempt
             // are used instead of the tracked copy.
             if (parameters.T008.T008_NumeroTentativas > 1)

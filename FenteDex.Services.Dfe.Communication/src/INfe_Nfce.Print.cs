@@ -110,11 +110,11 @@ namespace FenteDex.Services.Dfe.Communication
                         // Types 0, 1 and 6 always render. Types 3 and 99 render unless the station
                         // has an ESC/POS printer also flagged for 80 mm NFe. Any other type never
                         // renders here, so danfes stays empty.
-                        if (new List<int>() { 0, 1, 6 }.Contains(t008.T008_Tipo))
+                        if (new List<int>() { (int)enum_BeltaDex_T008.Autorizacao, (int)enum_BeltaDex_T008.Cancelamento, (int)enum_BeltaDex_T008.VisualizacaoPdf }.Contains(t008.T008_Tipo))
                         {
                             isPrint = true;
                         }
-                        else if (new List<int>() { 3, 99 }.Contains(t008.T008_Tipo))
+                        else if (new List<int>() { (int)enum_BeltaDex_T008.Reimpressao, (int)enum_BeltaDex_T008.ImpressaoPrintClient }.Contains(t008.T008_Tipo))
                         {
                             // With no ESC/POS printer for this station and OS user, the PDF is the
                             // only printable output.
@@ -241,7 +241,7 @@ namespace FenteDex.Services.Dfe.Communication
 
                 // For types 0 and 1 the failure is only logged; for every other type it is passed
                 // on to the caller, keeping the message and inner exception.
-                if (!new int[] { 0, 1 }.Contains(t008.T008_Tipo))
+                if (!new int[] { (int)enum_BeltaDex_T008.Autorizacao, (int)enum_BeltaDex_T008.Cancelamento }.Contains(t008.T008_Tipo))
                     throw new Exception(e.Message, e.InnerException);
             }
         }

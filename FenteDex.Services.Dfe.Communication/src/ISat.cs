@@ -2065,7 +2065,7 @@ namespace FenteDex.Services.Dfe.Communication
           T008_Modelo = t009.T009_Modelo,
           T008_DataHora = DateTime.Now,
           T008_NumeroTentativas = 1,
-          T008_Tipo = 0,// Autorização!
+          T008_Tipo = (int)enum_BeltaDex_T008.Autorizacao,// Autorização!
           T008_MensagemErro = "Correção pelo Tools da Aplicação [TSNS]!",
           T008_XML = null,
           T008_ChaveAcesso = null,
