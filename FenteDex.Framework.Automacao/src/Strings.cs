@@ -27,17 +27,17 @@ public static class Strings
     /// <param name="str">String a ser verificada</param>
     public static string GetCheckSum(this string str)
     {
-        int numChars = 0;
+        int soma = 0;
         string sHex = string.Empty;
 
         for (int i = 0; i < str.Length; i++)
         {
             // Adds the UTF-16 code of each character. Example: "&V" is 38 + 86 = 124, which is hex
             // 7C.
-            numChars += Convert.ToChar(str.Substring(i, 1));
+            soma += Convert.ToChar(str.Substring(i, 1));
         }
 
-        sHex = numChars.ToString("X");
+        sHex = soma.ToString("X");
         // Keeps the last two hex digits, i.e. the sum modulo 256. A sum below 16 gives a single
         // digit, and Substring then throws.
         return sHex.Substring(sHex.Length - 2);
@@ -138,14 +138,14 @@ public static class Strings
 
     public static string IntToBcd(this string intValor, int bytes)
     {
-        int ddz = 0;
-        int dez = 0;
+        int dezena = 0;
+        int unidade = 0;
         // Packs a value of 0 to 99 into one BCD byte. Example: "42" gives 4*16+2 = 66. Values of
         // 160 and above overflow Convert.ToByte.
-        ddz = int.Parse(intValor) / 10;
-        dez = int.Parse(intValor) % 10;
-        ddz = (ddz * 16) + dez;
-        return Convert.ToByte(ddz.ToString()).ToString();
+        dezena = int.Parse(intValor) / 10;
+        unidade = int.Parse(intValor) % 10;
+        dezena = (dezena * 16) + unidade;
+        return Convert.ToByte(dezena.ToString()).ToString();
     }
 
     public static string GetTypeAttribute(this Enum value)
