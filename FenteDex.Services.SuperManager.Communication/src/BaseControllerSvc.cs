@@ -24,7 +24,7 @@ namespace FenteDex.Services.SuperManager.Communication
                 {
                     using (var db = GetContextModel(enum_NotMappedEFCore.readOnly, false))
                     {
-                        var settingPlacar = db.C027_Automacoes.Where(a => a.C027_IdTipoAutomacao == 2).FirstOrDefault();
+                        var settingPlacar = db.C027_Automacoes.Where(a => a.C027_IdTipoAutomacao == (int)enum_Automacao_Tipo.PlacarEletronico).FirstOrDefault();
                         if (settingPlacar != null)
                         {
                             _controlePlacar = new Communication.Protocolo_Placar();

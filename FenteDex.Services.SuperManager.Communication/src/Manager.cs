@@ -34,7 +34,7 @@ public class Manager : BaseControllerSvc
 
             using (FenteDex.Framework.Model.ContextModel pdvcontext = base.GetContextModel())
             {
-                foreach (var objautomacao in pdvcontext.C027_Automacoes.Where(a => !a.C027_Desativado && a.C027_IdTipoAutomacao == 0).ToList())
+                foreach (var objautomacao in pdvcontext.C027_Automacoes.Where(a => !a.C027_Desativado && a.C027_IdTipoAutomacao == (int)enum_Automacao_Tipo.SuperManager).ToList())
                     ControllerAut.Initialize(objautomacao.C027_ID);
 
                 pdvcontext.SaveChanges();
