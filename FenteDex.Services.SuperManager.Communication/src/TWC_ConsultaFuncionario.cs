@@ -45,19 +45,19 @@ public class TWC_ConsultaFuncionario : TWC
 
         switch (LastAnsher.IdAnsher)
         {
-            case 1:
+            case (int)EnumAnsher.Pergunta:
                 // Only options 1 and 2 advance to the card question. Any other answer asks the
                 // option question again.
                 if (int.TryParse(LastAnsher.ValueReceived, out int opcao) && opcao > 0 && opcao <= 2)
                 {
-                    send.IdAnsher = 2;
+                    send.IdAnsher = (int)EnumAnsher.CartaoIdentifid;
                 }
                 else
                 {
                     send.IdAnsher = LastAnsher.IdAnsher;
                 }
                 break;
-            case 2:
+            case (int)EnumAnsher.CartaoIdentifid:
                 if (!string.IsNullOrEmpty(LastAnsher.ValueReceived))
                 {
                     send.IdAnsher = LastAnsher.IdAnsher + 1;
@@ -97,8 +97,8 @@ public class TWC_ConsultaFuncionario : TWC
 
             // The latest answer for each question wins, so a re-asked option or card replaces the
             // earlier one.
-            var identifid = received.LastOrDefault(a => a.IdAnsher == 2);
-            var option = received.LastOrDefault(a => a.IdAnsher == 1);
+            var identifid = received.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.CartaoIdentifid);
+            var option = received.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.Pergunta);
             var continuar = received.LastOrDefault();
 
 

@@ -33,11 +33,11 @@ namespace FenteDex.Services.SuperManager.Communication
 
             [TwcAtt(Display = "T1Quantidade: ", IsObg = true, TypeAnsher = TwcAtt.Enum_Ansher.Numeric)]
             QuantidadeProduto = 6,
-            [TwcAtt(Display = "T1Cpf/Cnpj: |R", TypeAnsher = (TwcAtt.Enum_Ansher)8)]
+            [TwcAtt(Display = "T1Cpf/Cnpj: |R", TypeAnsher = TwcAtt.Enum_Ansher.CpfCnpj)]
             CpfCnpj = 7,
-            [TwcAtt(Display = "T1Cartao Identifid: |R", IsObg = true, TypeAnsher = (FenteDex.Framework.Infra.TwcAtt.Enum_Ansher)9)]
+            [TwcAtt(Display = "T1Cartao Identifid: |R", IsObg = true, TypeAnsher = TwcAtt.Enum_Ansher.Funcionario)]
             CartaoIdentifid = 8,
-            [TwcAtt(Display = "T1Senha: |R", IsObg = true, TypeAnsher = (FenteDex.Framework.Infra.TwcAtt.Enum_Ansher)10)]
+            [TwcAtt(Display = "T1Senha: |R", IsObg = true, TypeAnsher = TwcAtt.Enum_Ansher.Senha)]
             Senha = 9
         }
 
@@ -69,40 +69,40 @@ namespace FenteDex.Services.SuperManager.Communication
 
                 switch (received.IdAnsher)
                 {
-                    case 1: //Seleciona op
+                    case (int)EnumAnsher.Perg1CodProduto2CodBarra: //Seleciona op
                         switch (int.Parse(received.ValueReceived))
                         {
                             case 1:
-                                send.IdAnsher = 2;
+                                send.IdAnsher = (int)EnumAnsher.CodigoProduto;
                                 break;
                             case 2:
-                                send.IdAnsher = 3;
+                                send.IdAnsher = (int)EnumAnsher.Perg1CodBarras2DigitarCod;
                                 break;
                             default:
-                                send.IdAnsher = 1;
+                                send.IdAnsher = (int)EnumAnsher.Perg1CodProduto2CodBarra;
                                 break;
                         }
                         break;
-                    case 3: //Seleciona op
+                    case (int)EnumAnsher.Perg1CodBarras2DigitarCod: //Seleciona op
                         switch (int.Parse(received.ValueReceived))
                         {
                             case 1:
-                                send.IdAnsher = 4;
+                                send.IdAnsher = (int)EnumAnsher.CodigoBarra;
                                 break;
                             case 2:
-                                send.IdAnsher = 5;
+                                send.IdAnsher = (int)EnumAnsher.CodigoBarraDigitado;
                                 break;
                             default:
-                                send.IdAnsher = 3;
+                                send.IdAnsher = (int)EnumAnsher.Perg1CodBarras2DigitarCod;
                                 break;
                         }
                         break;
-                    case 2:
-                    case 4:
-                    case 5: //Cod Barra //CodProduto
-                        if (received.IdAnsher == 2)
+                    case (int)EnumAnsher.CodigoProduto:
+                    case (int)EnumAnsher.CodigoBarra:
+                    case (int)EnumAnsher.CodigoBarraDigitado: //Cod Barra //CodProduto
+                        if (received.IdAnsher == (int)EnumAnsher.CodigoProduto)
                             produto = context.Produtos.Where(a => a.IsCombustivel == false && a.Codigo == received.ValueReceived).FirstOrDefault();
-                        else if (received.IdAnsher == 4 || received.IdAnsher == 5)
+                        else if (received.IdAnsher == (int)EnumAnsher.CodigoBarra || received.IdAnsher == (int)EnumAnsher.CodigoBarraDigitado)
                             produto = context.Produtos.Where(a => a.IsCombustivel == false && a.CodigoDeBarra == received.ValueReceived).FirstOrDefault();
 
                         if (!string.IsNullOrEmpty(received.ValueReceived))
@@ -110,7 +110,7 @@ namespace FenteDex.Services.SuperManager.Communication
                             if (produto != null)
                             {
                                 send.objVenda.T038_CodigoProduto = produto.Codigo;
-                                send.IdAnsher = 6;
+                                send.IdAnsher = (int)EnumAnsher.QuantidadeProduto;
                             }
                             else
                                 throw new InvalidOperationException("|T1Op. Cancelada!|R|T1Produto nao encontrado");
@@ -120,7 +120,7 @@ namespace FenteDex.Services.SuperManager.Communication
 
                         break;
 
-                    case 6: //Qtde
+                    case (int)EnumAnsher.QuantidadeProduto: //Qtde
                         if (!string.IsNullOrEmpty(received.ValueReceived))
                         {
                             send.objVenda.T038_Qtde = Convert.ToDouble(received.ValueReceived);
@@ -130,7 +130,7 @@ namespace FenteDex.Services.SuperManager.Communication
                             send.IdAnsher = received.IdAnsher;
                         break;
 
-                    case 7: //CPF/CNPJ
+                    case (int)EnumAnsher.CpfCnpj: //CPF/CNPJ
                         if (!string.IsNullOrEmpty(received.ValueReceived))
                         {
                             send.objVenda.T038_CPFCNPJ = received.ValueReceived.ToCPFCNPJ();
@@ -143,7 +143,7 @@ namespace FenteDex.Services.SuperManager.Communication
                         send.IdAnsher = received.IdAnsher + 1;
                         break;
 
-                    case 8: //CardFid
+                    case (int)EnumAnsher.CartaoIdentifid: //CardFid
                         if (!string.IsNullOrEmpty(received.ValueReceived))
                         {
                             funcionario = context.Funcionários.Where(a => a.IDIdentFID == received.ValueReceived).FirstOrDefault();
@@ -160,8 +160,8 @@ namespace FenteDex.Services.SuperManager.Communication
 
                         break;
 
-                    case 9:
-                        var senhaInformada = terminal.Values.LastOrDefault(a => a.IdAnsher == 9);
+                    case (int)EnumAnsher.Senha:
+                        var senhaInformada = terminal.Values.LastOrDefault(a => a.IdAnsher == (int)EnumAnsher.Senha);
                         funcionario = context.Funcionários.Where(a => a.IDIdentFID == send.objVenda.T038_IDIdentFID).FirstOrDefault();
 
                         produto = context.Produtos.Where(a => a.Codigo == send.objVenda.T038_CodigoProduto).FirstOrDefault();
