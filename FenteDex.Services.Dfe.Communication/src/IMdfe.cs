@@ -804,12 +804,12 @@ namespace FenteDex.Services.Dfe.Communication
                                 Email = t008.NotasFiscais_Movimentos.NotasFiscais_Clientes.EMail;
                             break;
                         case Nfe_Status_SolicitacaoRetorno.Imprimir_Contingencia:
-                            nQtdeImpressoes = (short)1;
+                            nQtdeImpressoes = 1;
                             break;
                         case Nfe_Status_SolicitacaoRetorno.Imprimir_Danfe:
                             // Printing with saveindb stores the generated PDF on the return row
                             // and queues nothing more when there are no copies or e-mail.
-                            Print(t008, (short)0, Email, true);
+                            Print(t008, 0, Email, true);
                             break;
                         case Nfe_Status_SolicitacaoRetorno.EMail_Reenviar:
                             Email = t008.T008_Destinatarios;
