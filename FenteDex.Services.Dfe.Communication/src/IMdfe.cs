@@ -1279,7 +1279,7 @@ namespace FenteDex.Services.Dfe.Communication
                                     // Se o XML não contiver assinatura força uma reassinatura do documento.
                                     if (!IsConsultar)
                                     {
-                                        IsConsultar = XML.Contains("Signature") ? false : true;
+                                        IsConsultar = !XML.Contains("Signature");
                                     }
                                 }
                             }

@@ -55,11 +55,11 @@ namespace FenteDex.Services.Dfe.Communication
                     Desativado = false,
                     Modelo = mod,
                     Serie = serie,
-                    IsScan = (mod == "55" ? true : false) & isScam,
+                    IsScan = (mod == "55") & isScam,
                     IsNFEletronica = mod == "55",
                     IsNFCe = mod == "65",
                     IsSAT = mod == "59",
-                    IsNFCeContingencia = (mod == "65" ? true : false) & isScam,
+                    IsNFCeContingencia = (mod == "65") & isScam,
                     SubSerie = string.Empty,
                     QtdeCopiasNFe = 1,
                     IsImprimirFPGT = false,
@@ -112,7 +112,7 @@ namespace FenteDex.Services.Dfe.Communication
                 DataHora_Movimento = DateTime.Parse(xnf.Dados.Identificacao.dEmi ?? xnf.Dados.Identificacao.dhEmi),
                 Finalidade = short.Parse(xnf.Dados.Identificacao.finNFe),
                 IsAgrupadoPorValorVenda = false,
-                IsEntrada = xnf.Dados.Identificacao.tpNF.Equals("0") ? true : false,
+                IsEntrada = xnf.Dados.Identificacao.tpNF.Equals("0"),
                 IsImprimirDataHoraSaida = false,
                 IsNFAvulsa = false,
                 IsSelecionar = false,
@@ -188,7 +188,7 @@ namespace FenteDex.Services.Dfe.Communication
                 nfm.DadosAdicionais = xnf.Dados.InformacoesAdicionais?.infCpl;
                 nfm.DataHora_Movimento = DateTime.Parse(xnf.Dados.Identificacao.dEmi ?? xnf.Dados.Identificacao.dhEmi);
                 nfm.Finalidade = short.Parse(xnf.Dados.Identificacao.finNFe);
-                nfm.IsEntrada = xnf.Dados.Identificacao.tpNF.Equals("0") ? true : false;
+                nfm.IsEntrada = xnf.Dados.Identificacao.tpNF.Equals("0");
                 nfm.Numero_Nota_Fiscal = NumeroNF;
                 nfm.S010_ID = s010_id.Replace(" ", string.Empty).Trim();
 

@@ -227,7 +227,7 @@ public partial class INfe_Nfce : ServiceController, IService
             T008_XML = null,
             T008_ChaveAcesso = null,
             T008_IsPrintDANFE = false,
-            T008_IsContingenciaOffLine = t009.T009_Modelo == "65" ? true : false,
+            T008_IsContingenciaOffLine = t009.T009_Modelo == "65",
             T008_Danfe = null,
             T008_CCe = null,
             T008_Destinatarios = string.Empty

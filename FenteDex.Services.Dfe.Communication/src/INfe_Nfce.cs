@@ -501,7 +501,7 @@ public partial class INfe_Nfce : ServiceController, IService
 				T009_Danfe = null,
 				T009_dtVerificacao = DateTime.Now,
 				T009_dtAtualizacaoStatusDFe = DateTime.Now,
-				T009_IsContingenciaOffLine = ((item.NFeProc.NFe.Dados.Identificacao.tpEmis == "9") ? true : false)
+				T009_IsContingenciaOffLine = (item.NFeProc.NFe.Dados.Identificacao.tpEmis == "9")
 			};
 			if (item.Modelo == "65")
 			{
