@@ -280,15 +280,15 @@ namespace FenteDex.Services.SuperManager.Communication
 
         public string ValidaEntradaIndex(ref InPut_And_OutPut objInOut, string idTerminal, string cmd, FenteDex.Framework.Model.ContextModel context)
         {
-            var ID = List.Where(a => a.IdTerminal == idTerminal).FirstOrDefault();
+            var terminal = List.Where(a => a.IdTerminal == idTerminal).FirstOrDefault();
             TWC modelo = null;
             string valueReceived = cmd.Substring(cmd.IndexOf("|"), cmd.Length - cmd.IndexOf("|"));
 
             valueReceived = valueReceived.Replace("|", string.Empty); //Traser apenas valor digitado
 
-            if (ID == null)
+            if (terminal == null)
             {
-                ID = new Terminais()
+                terminal = new Terminais()
                 {
                     IdMenu = cmd.Substring(0, 2),
                     objVenda = new FenteDex.Framework.InfraStandard.Model.T038_PreVenda(),
@@ -298,29 +298,29 @@ namespace FenteDex.Services.SuperManager.Communication
                     }
                 };
 
-                List.Add(ID);
+                List.Add(terminal);
             }
             else
             {
                 if (GetDecimal(cmd.Substring(0, 2)) >= CONST_Ansher)
                 {
                     var idIndex = GetDecimal(cmd.Substring(0, 2));
-                    var answer = ID.Values.LastOrDefault(a => a.IdIndex == idIndex);
+                    var answer = terminal.Values.LastOrDefault(a => a.IdIndex == idIndex);
 
                     if (answer != null)
                         answer.ValueReceived = valueReceived;
                 }
                 else
                 {
-                    ID.IdMenu = cmd.Substring(0, 2);
-                    ID.objVenda = new FenteDex.Framework.InfraStandard.Model.T038_PreVenda();
-                    ID.Values = new List<InPut_And_OutPut>() { 
+                    terminal.IdMenu = cmd.Substring(0, 2);
+                    terminal.objVenda = new FenteDex.Framework.InfraStandard.Model.T038_PreVenda();
+                    terminal.Values = new List<InPut_And_OutPut>() { 
                             new InPut_And_OutPut(){ Id = 1, IdIndex = GetDecimal(cmd.Substring(0, 2)), ValueReceived = valueReceived, IdAnsher = 1}
                     };
                 }
 
             }
-            switch (GetDecimal(ID.IdMenu))
+            switch (GetDecimal(terminal.IdMenu))
             {
                 case (int)TwcMenu.ConsultaProduto:
                     modelo = new TWC_ConsultaProduto();
@@ -342,13 +342,13 @@ namespace FenteDex.Services.SuperManager.Communication
             if (modelo == null)
                 return string.Empty;
 
-            objInOut = modelo.RunningScript(ID,context, this);
+            objInOut = modelo.RunningScript(terminal,context, this);
             objInOut.IdIndex = objInOut.IdAnsher + CONST_Ansher;
 
-            var sendString = string.Format(SendFirstAnsher.Cmd, idTerminal, String.Format("{0:X}", objInOut.IdIndex), ((TwcMenu)GetDecimal(ID.IdMenu)).GetEnumDescription(), objInOut.Terminal_DisplayMsg, objInOut.Terminal_TypeCmd);
+            var sendString = string.Format(SendFirstAnsher.Cmd, idTerminal, String.Format("{0:X}", objInOut.IdIndex), ((TwcMenu)GetDecimal(terminal.IdMenu)).GetEnumDescription(), objInOut.Terminal_DisplayMsg, objInOut.Terminal_TypeCmd);
             objInOut.ValueSend = sendString;
 
-            ID.Values.Add(objInOut);
+            terminal.Values.Add(objInOut);
 
             return sendString;
         }
