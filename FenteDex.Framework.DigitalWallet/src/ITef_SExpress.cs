@@ -184,7 +184,7 @@ namespace FenteDex.Framework.DigitalWallet
             mTransacao = log;
             // Each entry point uses its own default function code when the caller has not set one.
             // 110 is used for the admin menu here.
-            mTransacao.ProgressoId ??= 110;
+            mTransacao.ProgressoId ??= (int)enum_DW_SExpress_TefFuncoes.Menu_Gerenciais;
             Proxy_Tef response = new()
             {
                 RespostaCode = FazerRequisicao(mTransacao.ProgressoId.Value, intpos._000_Header, 0, mTransacao.Documento, "", "")
@@ -219,7 +219,7 @@ namespace FenteDex.Framework.DigitalWallet
         private Proxy_Tef RecargaCelular(Proxy_Transacoes log, IntPos_File intpos)
         {
             mTransacao = log;
-            mTransacao.ProgressoId ??= 300;
+            mTransacao.ProgressoId ??= (int)enum_DW_SExpress_TefFuncoes.RecargaCelular;
             Proxy_Tef response = new()
             {
                 RespostaCode = FazerRequisicao(mTransacao.ProgressoId.Value, intpos._000_Header, 0, mTransacao.Documento, "", "")
@@ -236,7 +236,7 @@ namespace FenteDex.Framework.DigitalWallet
         private Proxy_Tef CorrespondenteBancario(Proxy_Transacoes log, IntPos_File intpos)
         {
             mTransacao = log;
-            mTransacao.ProgressoId ??= 310;
+            mTransacao.ProgressoId ??= (int)enum_DW_SExpress_TefFuncoes.Corresponde_Bancario;
             Proxy_Tef response = new()
             {
                 RespostaCode = FazerRequisicao(mTransacao.ProgressoId.Value, intpos._000_Header, 0, mTransacao.Documento, "", "")
@@ -288,20 +288,20 @@ namespace FenteDex.Framework.DigitalWallet
             // code falls back to the generic cancellation, 200.
             switch (mTransacao.ProgressoId)
             {
-                case 3:
-                    mTransacao.ProgressoId = 210;
+                case (int)enum_DW_SExpress_TefFuncoes.Credito:
+                    mTransacao.ProgressoId = (int)enum_DW_SExpress_TefFuncoes.Cancelamento_de_venda_com_cartao_de_Credito;
                     break;
-                case 2:
-                    mTransacao.ProgressoId = 211;
+                case (int)enum_DW_SExpress_TefFuncoes.Debito:
+                    mTransacao.ProgressoId = (int)enum_DW_SExpress_TefFuncoes.Cancelamento_de_venda_com_cartao_de_Debito;
                     break;
-                case 7:
-                    mTransacao.ProgressoId = 212;
+                case (int)enum_DW_SExpress_TefFuncoes.CartaoCombustivel:
+                    mTransacao.ProgressoId = (int)enum_DW_SExpress_TefFuncoes.Cancelamento_de_venda_com_cartao_Combustivel;
                     break;
-                case 122:
-                    mTransacao.ProgressoId = 123;
+                case (int)enum_DW_SExpress_TefFuncoes.CarteiraDigital:
+                    mTransacao.ProgressoId = (int)enum_DW_SExpress_TefFuncoes.Cancelamento_de_venda_com_CarteiraDigital;
                     break;
                 default:
-                    mTransacao.ProgressoId = 200;
+                    mTransacao.ProgressoId = (int)enum_DW_SExpress_TefFuncoes.Cancelamento_Normal;
                     break;
             }
 
@@ -360,7 +360,7 @@ namespace FenteDex.Framework.DigitalWallet
                 };
             }
 
-            mTransacao.ProgressoId ??= 0;
+            mTransacao.ProgressoId ??= (int)enum_DW_SExpress_TefFuncoes.PagamentoGenerico;
             string adicionais = string.Empty;
             // With CPF capture enabled and no document, eleven zeros are sent as the customer
             // document.
@@ -396,7 +396,7 @@ namespace FenteDex.Framework.DigitalWallet
         public Proxy_Tef Consulta(Proxy_Transacoes log, IntPos_File intpos)
         {
             mTransacao = log;
-            mTransacao.ProgressoId ??= 600;
+            mTransacao.ProgressoId ??= (int)enum_DW_SExpress_TefFuncoes.Consulta_Saldo;
             Proxy_Tef response = new()
             {
                 RespostaCode = FazerRequisicao(mTransacao.ProgressoId.Value, intpos._000_Header, 0, mTransacao.Documento, "", "")
@@ -715,7 +715,7 @@ namespace FenteDex.Framework.DigitalWallet
                                 {
                                     // Product data is supplied automatically only in progress mode
                                     // 7 (the fuel-card path) when the sale carries products.
-                                    if (mTransacao.ProgressoId == 7 && mIntPos._515_Produto_EAN?.Any() == true)
+                                    if (mTransacao.ProgressoId == (int)enum_DW_SExpress_TefFuncoes.CartaoCombustivel && mIntPos._515_Produto_EAN?.Any() == true)
                                     {
                                         // Itens com prompts 
                                         if (new long[] { 1115 }.Contains(interatividade.TipoCampo))
@@ -809,7 +809,7 @@ namespace FenteDex.Framework.DigitalWallet
                                     // Field 2083 takes the sale value of the product currently
                                     // selected by the last 1026 prompt, formatted with a comma
                                     // decimal separator.
-                                    if (mTransacao.ProgressoId == 7 && mIntPos._515_Produto_EAN?.Any() == true)
+                                    if (mTransacao.ProgressoId == (int)enum_DW_SExpress_TefFuncoes.CartaoCombustivel && mIntPos._515_Produto_EAN?.Any() == true)
                                     {
                                         interatividade.Resposta = mIntPos._524_Produto_ValorVenda[_iCountProdutos - 1].FormatValue(2).Replace(".", ",");
                                         interatividade.DataType = enum_DW_DataTypeEnum.VoidType;
