@@ -181,11 +181,10 @@ namespace FenteDex.Services.Dfe.Communication
             // Drops the last child of the root before signing again. The supplement sits at index
             // 1, so it survives this removal as long as the root has at least three children.
             cteElement.LastNode.Remove();
-            string xmlNFesigned = XmlTools.Sign(cteElement.ToString(),
+            return XmlTools.Sign(cteElement.ToString(),
                 this.Certificado,
                 "infCte", "CTe",
                 base.IsCertificateBD);
-            return xmlNFesigned;
         }
         private string MakeXml_EnviaConsultaRecibo(ParametersMakeXml parameters)
         {

@@ -167,9 +167,7 @@ namespace FenteDex.Services.Dfe.Communication
         /// </summary>
         private string MakeXml_EnviaConsultaRecibo(ParametersMakeXml parameters)
         {
-            var xml = string.Empty;
-
-            return xml;
+            return string.Empty;
         }
 
         private string MakeXml_Evento(ParametersMakeXml parameters)

@@ -583,7 +583,7 @@ namespace FenteDex.Services.Dfe.Communication
             if (string.IsNullOrEmpty(chaveAcesso)) return null;
             else if (chaveAcesso.Length != 44) return null;
 
-            var objCA = new objChaveAcesso()
+            return new objChaveAcesso()
             {
                 CodigoUF = chaveAcesso.Substring(0, 2),
                 DataAA = chaveAcesso.Substring(2, 2),
@@ -596,7 +596,6 @@ namespace FenteDex.Services.Dfe.Communication
                 CodigoNF = chaveAcesso.Substring(35, 8),
                 CodigoDigitoVerificador = chaveAcesso.Substring(43, 1),
             };
-            return objCA;
         }
 
         /// <summary>
