@@ -43,7 +43,7 @@ namespace FenteDex.Services.Dfe.Communication
                 // without tracking. Its printing and cancellation settings are copied so a new
                 // series behaves like the others; with no such row, the model-specific defaults
                 // below apply.
-                var dtbm = dbContext.Modelo_Notas_Fiscais.AsNoTracking().AsEnumerable()
+                var modeloExistente = dbContext.Modelo_Notas_Fiscais.AsNoTracking().AsEnumerable()
                     .OrderBy(o => o.Codigo).FirstOrDefault(a => a.Modelo == mod);
 
                 modelo = new Modelo_Notas_Fiscais
@@ -68,12 +68,12 @@ namespace FenteDex.Services.Dfe.Communication
                     IsEmitirViaCancelamento = false,
                     IsEnviarViaCancelamento = false,
                     TipoPrazoCancelamento = "H",
-                    RejeicoesOffLine = dtbm?.RejeicoesOffLine ?? (mod == "55" ? string.Empty : "999;"),
-                    Logotipo = dtbm?.Logotipo,
-                    IsRecepcaoSincrona = dtbm?.IsRecepcaoSincrona ?? false,
-                    PrazoCancelamento = dtbm?.PrazoCancelamento ?? (mod == "55" ? 2 : 24),
-                    IsImprimir80mm = dtbm?.IsImprimir80mm ?? true,
-                    IsShowSeller = dtbm?.IsShowSeller ?? false
+                    RejeicoesOffLine = modeloExistente?.RejeicoesOffLine ?? (mod == "55" ? string.Empty : "999;"),
+                    Logotipo = modeloExistente?.Logotipo,
+                    IsRecepcaoSincrona = modeloExistente?.IsRecepcaoSincrona ?? false,
+                    PrazoCancelamento = modeloExistente?.PrazoCancelamento ?? (mod == "55" ? 2 : 24),
+                    IsImprimir80mm = modeloExistente?.IsImprimir80mm ?? true,
+                    IsShowSeller = modeloExistente?.IsShowSeller ?? false
                 };
 
                 // The new model row is only tracked here and is saved by the SaveChanges further
@@ -312,9 +312,9 @@ namespace FenteDex.Services.Dfe.Communication
                 ObservableCollection<OrphanProduct> orphanProducts)
         {
             // The sales code created in step 02 groups every product movement of this invoice.
-            var ni = dbContext.NotasFiscais_Itens.FirstOrDefault(i => i.Codigo_NF.Equals(data.Id));
+            var itemNota = dbContext.NotasFiscais_Itens.FirstOrDefault(i => i.Codigo_NF.Equals(data.Id));
 
-            if (ni != null)
+            if (itemNota != null)
             {
                 foreach (var a in xnf.Dados.ProdutosServicos)
                 {
@@ -326,7 +326,7 @@ namespace FenteDex.Services.Dfe.Communication
                         xnf.Dados.Destinatario,
                         xnf.Dados.Pagamento.Detalhes,
                         ecf,
-                        ni.Codigo_Venda,
+                        itemNota.Codigo_Venda,
                         data.Date,
                         int.Parse(xnf.Dados.Identificacao.nNF),
                         xnf.Dados.Emitente.CNPJ.ToCPFCNPJ(),
