@@ -41,18 +41,18 @@ namespace FenteDex.Update.Client.ViewModel
         /// </summary>
         private string EncryptPwd(string pwd)
         {
-            string pwdIsEncrypted = string.Empty;
+            string plainPwd = string.Empty;
 
             try
             {
-                pwdIsEncrypted = Cripto.DoDecryption(pwd);
+                plainPwd = Cripto.DoDecryption(pwd);
             }
             catch
             {
-                pwdIsEncrypted = pwd;
+                plainPwd = pwd;
             }
 
-            return Cripto.DoEncryption(pwdIsEncrypted);
+            return Cripto.DoEncryption(plainPwd);
         }
 
         public ICommand Save
