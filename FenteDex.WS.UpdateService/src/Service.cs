@@ -265,30 +265,30 @@ namespace FenteDex.WS.UpdateService
                             throw new FaultException<FaultHandler>(new FaultHandler { Reason = "Não foi possível encontrar as informações do(s) cliente(s)!" });
                         }
 
-                        var query = db.S010ReleasesChuncks.FirstOrDefault(c => c.S005_Id == attachid && c.S010_Position == chunckposition);
+                        var chunk = db.S010ReleasesChuncks.FirstOrDefault(c => c.S005_Id == attachid && c.S010_Position == chunckposition);
 
-                        if (query == null)
+                        if (chunk == null)
                             return null;
 
-                        if (!UpdateQueue(db, clients, query.S005_Releases_Anexos.S004_Id, attachid, chunckposition))
+                        if (!UpdateQueue(db, clients, chunk.S005_Releases_Anexos.S004_Id, attachid, chunckposition))
                         {
                             return null;
                         }
 
-                        if (query.S005_Releases_Anexos.S004_Releases.S004_IsDesativado)
+                        if (chunk.S005_Releases_Anexos.S004_Releases.S004_IsDesativado)
                             throw new InvalidOperationException("Release desativada!");
 
-                        if (query.S010_Position == 65536 || query.S010_Position == query.S005_Releases_Anexos.S005_Size)
+                        if (chunk.S010_Position == 65536 || chunk.S010_Position == chunk.S005_Releases_Anexos.S005_Size)
                         {
                             SetTelemetry(clients, attachid, chunckposition);
                         }
 
                         return new Wcf.AttachChunck
                         {
-                            AttachId = query.S005_Id,
-                            Id = query.S010_Id,
-                            Position = query.S010_Position,
-                            Data = query.S010_Data
+                            AttachId = chunk.S005_Id,
+                            Id = chunk.S010_Id,
+                            Position = chunk.S010_Position,
+                            Data = chunk.S010_Data
                         };
                     }
                 }
@@ -308,18 +308,18 @@ namespace FenteDex.WS.UpdateService
                     Thread.Sleep(5000);
                     continue;
                 }
-                catch (DbUpdateException ecex)
+                catch (DbUpdateException dbuex)
                 {
                     count++;
                     if (count > 10)
                     {
                         Log.WriteEntry(
-                            $"Erro ao obter parte da atualização para o cliente com o IP: {ClientIp}\n\nDetalhes do Erro:\n{ecex.FullMessage()}\nDados: {attachid}-{chunckposition}\nIteração: {count}/10",
+                            $"Erro ao obter parte da atualização para o cliente com o IP: {ClientIp}\n\nDetalhes do Erro:\n{dbuex.FullMessage()}\nDados: {attachid}-{chunckposition}\nIteração: {count}/10",
                             EventLogEntryType.Error);
-                        throw new FaultException<FaultHandler>(new FaultHandler(), ecex.FullMessage());
+                        throw new FaultException<FaultHandler>(new FaultHandler(), dbuex.FullMessage());
                     }
                     Log.WriteEntry(
-                        $"Erro ao obter parte da atualização para o cliente com o IP: {ClientIp}\n\nDetalhes do Erro:\n{ecex.FullMessage()}\nDados: {attachid}-{chunckposition}\nIteração: {count}/10",
+                        $"Erro ao obter parte da atualização para o cliente com o IP: {ClientIp}\n\nDetalhes do Erro:\n{dbuex.FullMessage()}\nDados: {attachid}-{chunckposition}\nIteração: {count}/10",
                         EventLogEntryType.Warning);
                     Thread.Sleep(5000);
                     continue;
@@ -535,9 +535,9 @@ namespace FenteDex.WS.UpdateService
 
                         foreach (var module in systeminfo.Modules)
                         {
-                            var c008 = db.R008_ER_SC_Modules.Find(client.C003_ID, er_sc_id, module.Name, module.MachineName);
+                            var r008 = db.R008_ER_SC_Modules.Find(client.C003_ID, er_sc_id, module.Name, module.MachineName);
 
-                            if (c008 == null)
+                            if (r008 == null)
                             {
                                 client.R008_ER_SC_Modules.Add(new R008_ER_SC_Modules
                                 {
@@ -554,20 +554,20 @@ namespace FenteDex.WS.UpdateService
                             {
                                 if (!string.IsNullOrEmpty(module.Products))
                                 {
-                                    if (c008.R008_Module == "FenteDex.PosCardDroid")
+                                    if (r008.R008_Module == "FenteDex.PosCardDroid")
                                     {
-                                        if (!c008.R008_Product.Contains(module.Products))
-                                            c008.R008_Product += $";{module.Products}";
+                                        if (!r008.R008_Product.Contains(module.Products))
+                                            r008.R008_Product += $";{module.Products}";
                                     }
                                     else
                                     {
-                                        c008.R008_Product = module.Products;
+                                        r008.R008_Product = module.Products;
                                     }
                                 }
 
-                                c008.R008_IsDisabled = module.IsDisabled;
-                                c008.R008_Version = module.Version;
-                                c008.R008_LastCommunication = DateTime.Now;
+                                r008.R008_IsDisabled = module.IsDisabled;
+                                r008.R008_Version = module.Version;
+                                r008.R008_LastCommunication = DateTime.Now;
                             }
                         }
 
@@ -733,9 +733,9 @@ namespace FenteDex.WS.UpdateService
                         break;
                 }
 
-                var c008 = client.R008_ER_SC_Modules.FirstOrDefault(e => e.R008_Module == module);
+                var r008 = client.R008_ER_SC_Modules.FirstOrDefault(e => e.R008_Module == module);
 
-                if (c008 == null || !Common.IsVersionApplicable(c008.R008_Version, releaseversion))
+                if (r008 == null || !Common.IsVersionApplicable(r008.R008_Version, releaseversion))
                     return false;
             }
 
@@ -810,7 +810,7 @@ namespace FenteDex.WS.UpdateService
             }
         }
 
-        private bool UpdateQueue(ModelDb db, IEnumerable<C003_Entity> clients, Guid releaseproduct, int attachid,
+        private bool UpdateQueue(ModelDb db, IEnumerable<C003_Entity> clients, Guid releaseId, int attachid,
             long chunckpostion)
         {
             foreach (var client in clients)
@@ -825,7 +825,7 @@ namespace FenteDex.WS.UpdateService
                             "L004_Datetime = GETDATE() " +
                             "WHERE C003_ID = {3}";
 
-                db.Database.ExecuteSqlCommand(query, ClientIp ?? string.Empty, releaseproduct, chunckpostion, client.C003_ID);
+                db.Database.ExecuteSqlCommand(query, ClientIp ?? string.Empty, releaseId, chunckpostion, client.C003_ID);
             }
 
             return true;
