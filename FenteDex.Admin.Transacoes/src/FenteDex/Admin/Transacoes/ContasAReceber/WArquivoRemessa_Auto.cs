@@ -80,14 +80,14 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
         private void GridEX_Titulos_ColumnButtonClick(object sender, ColumnActionEventArgs e)
         {
-            using (DBModel_TechAdmin _ = new DBModel_TechAdmin())
+            using (DBModel_TechAdmin db = new DBModel_TechAdmin())
             {
                 if (e.Column.DataMember == "Observacao")
                 {
                     if (gridEX_Titulos.CurrentRow is null) return;
 
                     var titulo = gridEX_Titulos.CurrentRow.DataRow as Titulo_Arquivo;
-                    var ct = _.T003_Titulos.FirstOrDefault(a => a.T003_ID == titulo.T003Id);
+                    var ct = db.T003_Titulos.FirstOrDefault(a => a.T003_ID == titulo.T003Id);
                     TitulosAdmin.Get_Information(ct, "");
                 }
             }
@@ -95,11 +95,11 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
         private void cbContaBancaria_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            using (var _ = new DBModel_TechAdmin())
+            using (var db = new DBModel_TechAdmin())
             {
                 // Requires a selected account whose value parses as an integer id.
                 var idConta = int.Parse(cbContaBancaria.SelectedValue.ToString());
-                var cb = _.C035_ContasBancarias.FirstOrDefault(a => a.C035_ID == idConta);
+                var cb = db.C035_ContasBancarias.FirstOrDefault(a => a.C035_ID == idConta);
                 if (cb != null)
                 {
                     // Tag keeps the "{0}" template, so the text can be rebuilt on every account
@@ -112,7 +112,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
         private void wizardPage_Arquivo_BeforePageDisplayed(object sender, WizardCancelPageChangeEventArgs e)
         {
-            using (var _ = new DBModel_TechAdmin())
+            using (var db = new DBModel_TechAdmin())
             {
                 FillCombo.ContaBancaria(cbContaBancaria);
 
@@ -203,27 +203,27 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                                                                     @"FenteDex", MessageBoxButtons.YesNo,
                                                                     MessageBoxIcon.Question) == DialogResult.Yes)
             {
-                using (var _ = new DBModel_TechAdmin())
+                using (var db = new DBModel_TechAdmin())
                 {
                     // SaveChanges and Commit run in one transaction. Any exception rolls
                     // everything back and leaves the form open, because Close is reached only
                     // after success.
-                    using (DbContextTransaction trans = _.Database.BeginTransaction())
+                    using (DbContextTransaction trans = db.Database.BeginTransaction())
                     {
                         try
                         {
                             BoletoAdmin b = new BoletoAdmin();
                             int idConta = int.Parse(cbContaBancaria.SelectedValue.ToString());
-                            var cb = _.C035_ContasBancarias.FirstOrDefault(a => a.C035_ID == idConta);
+                            var cb = db.C035_ContasBancarias.FirstOrDefault(a => a.C035_ID == idConta);
                             // Uses the first company row found.
-                            var c = _.C014_Empresa.FirstOrDefault();
+                            var c = db.C014_Empresa.FirstOrDefault();
                             var idsTitulos = TitulosSelecionados.Select(a => a.T003Id).ToList();
                             // Titles are reloaded by id into this context so that changes made by
                             // GeraTitulos are tracked and saved by SaveChanges. Grid rows are
                             // Titulo_Arquivo projections, not entities.
-                            var titulos = _.T003_Titulos.Where(a => idsTitulos.Contains(a.T003_ID)).ToList();
+                            var titulos = db.T003_Titulos.Where(a => idsTitulos.Contains(a.T003_ID)).ToList();
                             b.GeraTitulos(titulos, cb, c, null);
-                            _.SaveChanges();
+                            db.SaveChanges();
                             trans.Commit();
 
                             // The "hide welcome" checkbox is bound to Settings, but the setting is
@@ -275,7 +275,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         private void FillGrid()
         {
             _titulos = new System.Collections.Generic.List<Titulo_Arquivo>();
-            using (DBModel_TechAdmin _ = new DBModel_TechAdmin())
+            using (DBModel_TechAdmin db = new DBModel_TechAdmin())
             {
                 // Relies on the "MM/yyyy" text built above: characters 0–1 are the month and 3–6
                 // the year. Changing that format breaks this parse.
@@ -284,7 +284,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 // Only unpaid titles with no bank account and no NossoNumero in the chosen
                 // competence month qualify. Titles that already received a slip therefore drop out
                 // of later runs.
-                var data = _.T003_Titulos.Where(w => w.T003_DataHora_Pagamento == null && w.C035_IDContaBancaria == null && w.T003_Data_Competencia.Month == monthComp && w.T003_Data_Competencia.Year == yearComp && string.IsNullOrEmpty(w.T003_NossoNumero))
+                var data = db.T003_Titulos.Where(w => w.T003_DataHora_Pagamento == null && w.C035_IDContaBancaria == null && w.T003_Data_Competencia.Month == monthComp && w.T003_Data_Competencia.Year == yearComp && string.IsNullOrEmpty(w.T003_NossoNumero))
                     .Select(g => new
                     {
                         T003_ID = g.T003_ID,
