@@ -11,7 +11,7 @@ using System.Collections.Generic;using System.Linq;using System.Text;using Syste
             { // Arredondar com base no envio do SPED
                 // The Int64 cast truncates toward zero and throws OverflowException outside the
                 // Int64 range. Negative values always round toward zero.
-                decimal resto = ValorCalculo - (Decimal)((Int64)ValorCalculo);
+                decimal resto = ValorCalculo - (Int64)ValorCalculo;
                 // Halves go up, e.g. 12.5 gives 13 and 12.49 gives 12.
                 decimal valor = resto >= 0.5M ? 1 : 0;
                 return (Int64)ValorCalculo + valor;

@@ -378,9 +378,9 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
         {
             decimal Valor_X = (valorCalculado - (long)valorCalculado);
 
-            decimal Valor_Final_Unitario = ((decimal)(Valor_X >= 0.5M ? 1 : 0));
+            decimal Valor_Final_Unitario = Valor_X >= 0.5M ? 1 : 0;
 
-            return (decimal)(long)valorCalculado + Valor_Final_Unitario;
+            return (long)valorCalculado + Valor_Final_Unitario;
         }
 
         /// <summary>
