@@ -147,11 +147,11 @@ namespace FenteDex.Admin.BackupFunctions
                     ctx.SaveChanges();
 
                     // libera o cliente para novo envio
-                    var c001Update = ctx.L001_Log_Restauracao.First(a => a.C001_Cliente_ID == ClienteId);
+                    var l001 = ctx.L001_Log_Restauracao.First(a => a.C001_Cliente_ID == ClienteId);
                     // Clearing the flag keeps the next pass from queuing the same client again.
-                    c001Update.L001_Solicitacao_Novo_Backup = null;
-                    c001Update.L001_Data_Solicitacao_Novo_Backup = null;
-                    ctx.Entry(c001Update).State = EntityState.Modified;
+                    l001.L001_Solicitacao_Novo_Backup = null;
+                    l001.L001_Data_Solicitacao_Novo_Backup = null;
+                    ctx.Entry(l001).State = EntityState.Modified;
                     ctx.SaveChanges();
                 }
             }
@@ -248,10 +248,10 @@ namespace FenteDex.Admin.BackupFunctions
                 {
                     // Runs even after an error, so the client's new-backup flag is cleared either
                     // way.
-                    var c001Update = ctx.L001_Log_Restauracao.First(a => a.C001_Cliente_ID == clienteId);
-                    c001Update.L001_Solicitacao_Novo_Backup = null;
-                    c001Update.L001_Data_Solicitacao_Novo_Backup = null;
-                    ctx.Entry(c001Update).State = EntityState.Modified;
+                    var l001 = ctx.L001_Log_Restauracao.First(a => a.C001_Cliente_ID == clienteId);
+                    l001.L001_Solicitacao_Novo_Backup = null;
+                    l001.L001_Data_Solicitacao_Novo_Backup = null;
+                    ctx.Entry(l001).State = EntityState.Modified;
                     ctx.SaveChanges();
                 }
             }

@@ -52,7 +52,7 @@ namespace FenteDex.Admin.BackupFunctions
         {
             // DateTime.MinValue is returned when the folder is missing or holds no matching file,
             // so callers can treat it as "no backup yet".
-            DateTime wr = DateTime.MinValue;
+            DateTime newestWriteTime = DateTime.MinValue;
             if (Directory.Exists(path))
             {
                 //Get all files info
@@ -61,10 +61,10 @@ namespace FenteDex.Admin.BackupFunctions
                 //Get dates
                 var file = dir.GetFiles("*.*").Where(a => extensions.Contains(a.Extension)).OrderByDescending(a => a.LastWriteTime).FirstOrDefault();
                 if (file != null)
-                    wr = file.LastWriteTime;
+                    newestWriteTime = file.LastWriteTime;
             }
 
-            return wr;
+            return newestWriteTime;
         }
 
         /// <summary>
