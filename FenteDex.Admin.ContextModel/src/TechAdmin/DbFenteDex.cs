@@ -231,8 +231,8 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
             {
                 // Find runs lazily during the loop; an id that no longer exists yields null, which
                 // Remove does not accept.
-                IEnumerable<C042_RecursosTPPlus> enumerable = guidQueueForDelete.Select(guid => oDb.C042_RecursosTpPlus.Find(guid));
-                foreach (C042_RecursosTPPlus rec in enumerable)
+                IEnumerable<C042_RecursosTPPlus> recursos = guidQueueForDelete.Select(guid => oDb.C042_RecursosTpPlus.Find(guid));
+                foreach (C042_RecursosTPPlus rec in recursos)
                     oDb.C042_RecursosTpPlus.Remove(rec);
                 oDb.SaveChanges();
             }
