@@ -103,14 +103,14 @@ namespace FenteDex.Admin.Transacoes
 				else if (t003.T018_Faturamento != null)
 				{
 					// Envia Parcelas
-					var f = t003.T018_Faturamento;
+					var faturamento = t003.T018_Faturamento;
 					// For an invoice with installments, only labour plus other extras minus
 					// discount is invoiced as a service. For example, 300 + 50 − 20 = 330. When
 					// the result is zero or negative, no invoice is sent and the code goes
 					// straight to the PDFs.
-					decimal valorServicoFatura = f.T018_ValorAdicionalMaoObra + f.T018_ValorAdicionalOutras - f.T018_ValorDesconto;
+					decimal valorServicoFatura = faturamento.T018_ValorAdicionalMaoObra + faturamento.T018_ValorAdicionalOutras - faturamento.T018_ValorDesconto;
 					if (valorServicoFatura > 0)
-						this.EnvioNFSe(f.T003_Titulos.ToList(), cliente, emp, valorServicoFatura, t003.T003_DataHora_Movimento);
+						this.EnvioNFSe(faturamento.T003_Titulos.ToList(), cliente, emp, valorServicoFatura, t003.T003_DataHora_Movimento);
 				}
 			}
 
@@ -171,17 +171,17 @@ namespace FenteDex.Admin.Transacoes
 			{
 				try
 				{
-					using (var e = new DBModel_TechAdmin())
+					using (var db = new DBModel_TechAdmin())
 					{
 						// Atualiza config de interface emissão
-						C014_Empresa cfgemp = e.C014_Empresa.FirstOrDefault();
+						C014_Empresa cfgemp = db.C014_Empresa.FirstOrDefault();
 						if (cfgemp != null)
 						{
 							// NFSe
 							cfgemp.C014_UltimoNumeroNFSe++;
 							cfgemp.C014_UltimoNumeroRPS = cfgemp.C014_UltimoNumeroNFSe + 1;
 
-							e.SaveChanges();
+							db.SaveChanges();
 						}
 
 						// Buscar NFSeResposta: Obtém através do envio e recebe a resposta através do json
@@ -321,7 +321,7 @@ namespace FenteDex.Admin.Transacoes
 
 		public NFSe_CancelarNfseResposta WS_NFSeCancelar(string xmlrequest, string usuario, string senha)
 		{
-			var d = new JsonSend()
+			var request = new JsonSend()
 			{
 				xml = xmlrequest,
 				usuario = usuario,
@@ -329,7 +329,7 @@ namespace FenteDex.Admin.Transacoes
 			};
 
 			// Chamar WebService e cancelar a NFSe!
-			var retorno = RestHelperTechAdm.PostResponse<NFSe_CancelarNfseResposta>(this.UrlWebService.Replace("{service}", "cancelar"), String.Empty, d);
+			var retorno = RestHelperTechAdm.PostResponse<NFSe_CancelarNfseResposta>(this.UrlWebService.Replace("{service}", "cancelar"), String.Empty, request);
 
 			// Any returned message list is treated as a failure, even when it holds no messages.
 			if (retorno.ListaMensagemRetorno != null)
@@ -343,7 +343,7 @@ namespace FenteDex.Admin.Transacoes
 
 		public NFSe_GerarNfseResposta WS_NFSeGerarEnvio_Post(string xmlrequest, string usuario, string senha)
 		{
-			var d = new JsonSend()
+			var request = new JsonSend()
 			{
 				xml = xmlrequest,
 				usuario = usuario,
@@ -351,7 +351,7 @@ namespace FenteDex.Admin.Transacoes
 			};
 
 			// Chamar WebService e obter NFSe Gerada!
-			var retorno = RestHelperTechAdm.PostResponse<NFSe_GerarNfseResposta>(this.UrlWebService.Replace("{service}", "gerar"), String.Empty, d);
+			var retorno = RestHelperTechAdm.PostResponse<NFSe_GerarNfseResposta>(this.UrlWebService.Replace("{service}", "gerar"), String.Empty, request);
 
 			if (retorno.ListaMensagemRetorno != null)
 			{
@@ -529,8 +529,8 @@ namespace FenteDex.Admin.Transacoes
 						MakeXml_RPS(c003, emp, item.T003_ValorDocumento, item.T003_DataHora_Movimento, true)
 					}
 				};
-				var s = XmlHandler.DoSerializer(xmlListaRps, String.Empty);
-				var xmlRoot = XmlTools.Sign(s, emp.C014_Certificado, emp.C014_CertificadoSenha, "InfDeclaracaoPrestacaoServico", "Rps");
+				var xmlRps = XmlHandler.DoSerializer(xmlListaRps, String.Empty);
+				var xmlRoot = XmlTools.Sign(xmlRps, emp.C014_Certificado, emp.C014_CertificadoSenha, "InfDeclaracaoPrestacaoServico", "Rps");
 
 				var listaRpsResult = (NFSe_tcLoteRpsLst)XmlHandler.UnSerializer(xmlRoot, typeof(NFSe_tcLoteRpsLst));
 				foreach (var rps in listaRpsResult.Rps) ListaRps.Rps.Add(rps);

@@ -212,17 +212,17 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                     {
                         try
                         {
-                            BoletoAdmin b = new BoletoAdmin();
+                            BoletoAdmin boletoAdmin = new BoletoAdmin();
                             int idConta = int.Parse(cbContaBancaria.SelectedValue.ToString());
                             var cb = db.C035_ContasBancarias.FirstOrDefault(a => a.C035_ID == idConta);
                             // Uses the first company row found.
-                            var c = db.C014_Empresa.FirstOrDefault();
+                            var empresa = db.C014_Empresa.FirstOrDefault();
                             var idsTitulos = TitulosSelecionados.Select(a => a.T003Id).ToList();
                             // Titles are reloaded by id into this context so that changes made by
                             // GeraTitulos are tracked and saved by SaveChanges. Grid rows are
                             // Titulo_Arquivo projections, not entities.
                             var titulos = db.T003_Titulos.Where(a => idsTitulos.Contains(a.T003_ID)).ToList();
-                            b.GeraTitulos(titulos, cb, c, null);
+                            boletoAdmin.GeraTitulos(titulos, cb, empresa, null);
                             db.SaveChanges();
                             trans.Commit();
 
