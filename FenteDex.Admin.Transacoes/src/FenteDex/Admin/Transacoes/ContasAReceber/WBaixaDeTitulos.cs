@@ -205,22 +205,22 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
         // The indexes here and the GRID_* constants must follow the column order of
         // vw_T003_Titulos_AReceber. GetValue and the button handler read cells by these positions.
-        GridEXColumn colTitulo_ID = gridEX1.RootTable.Columns[0];
-        gridEX1.RootTable.Columns[1].Visible =
-          gridEX1.RootTable.Columns[2].Visible = colTitulo_ID.Visible = false;
+        GridEXColumn colTitulo_ID = gridEX1.RootTable.Columns[GRID_Titulo_ID];
+        gridEX1.RootTable.Columns[GRID_Cliente_ID].Visible =
+          gridEX1.RootTable.Columns[GRID_PlanoDeConta_ID].Visible = colTitulo_ID.Visible = false;
 
-        gridEX1.RootTable.Columns[3].Caption = "CNPJ";
-        gridEX1.RootTable.Columns[4].Caption = "Razão Social";
-        gridEX1.RootTable.Columns[5].Caption = "Nome Fantasia";
+        gridEX1.RootTable.Columns[GRID_Cliente_CNPJ].Caption = "CNPJ";
+        gridEX1.RootTable.Columns[GRID_Cliente_RazaoSocial].Caption = "Razão Social";
+        gridEX1.RootTable.Columns[GRID_Cliente_NomeFantasia].Caption = "Nome Fantasia";
 
-        gridEX1.RootTable.Columns[6].Caption = "Data de Vecto";
-        gridEX1.RootTable.Columns[6].FormatString = "dd/MM/yyyy";
-        gridEX1.RootTable.Columns[7].Caption = "Valor";
-        gridEX1.RootTable.Columns[7].FormatString = "#,###.00";
-        gridEX1.RootTable.Columns[7].TextAlignment = gridEX1.RootTable.Columns[7].HeaderAlignment = TextAlignment.Far;
-        gridEX1.RootTable.Columns[8].Visible = false;
+        gridEX1.RootTable.Columns[GRID_Titulo_DataDeVecto].Caption = "Data de Vecto";
+        gridEX1.RootTable.Columns[GRID_Titulo_DataDeVecto].FormatString = "dd/MM/yyyy";
+        gridEX1.RootTable.Columns[GRID_Titulo_Valor].Caption = "Valor";
+        gridEX1.RootTable.Columns[GRID_Titulo_Valor].FormatString = "#,###.00";
+        gridEX1.RootTable.Columns[GRID_Titulo_Valor].TextAlignment = gridEX1.RootTable.Columns[GRID_Titulo_Valor].HeaderAlignment = TextAlignment.Far;
+        gridEX1.RootTable.Columns[GRID_Titulo_HistoricoDeLancamento].Visible = false;
 
-        gridEX1.RootTable.Columns[9].Caption = "P.C.";
+        gridEX1.RootTable.Columns[GRID_PlanoDeConta_Descricao].Caption = "P.C.";
         gridEX1.RootTable.Columns[GRID_Software_Descricao].Caption = "Produto";
         gridEX1.RootTable.Columns[GRID_Cliente_IE].Visible = false;
         gridEX1.RootTable.Columns[GRID_IsRenegociacao].Caption = "Renegociação";
@@ -263,7 +263,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
       {
         case GRID_IsRenegociacao:
           // Cell 0 is the title ID (GRID_Titulo_ID).
-          var id_titulo = grid.CurrentRow.Cells[0].Value;
+          var id_titulo = grid.CurrentRow.Cells[GRID_Titulo_ID].Value;
 
           using (var db = new DBModel_TechAdmin())
           {
@@ -299,7 +299,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
       if (gridEX1.RowCount == 0)
         errorProvider1.SetError(gridEX1, "Nenhum título disponível para baixa!");
-      else if (gridEX1.GetValue(0) == null)
+      else if (gridEX1.GetValue(GRID_Titulo_ID) == null)
         errorProvider1.SetError(gridEX1, "Selecione um título a ser dado baixa!");
       else
         e.Cancel = false;
