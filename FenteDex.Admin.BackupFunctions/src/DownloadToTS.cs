@@ -277,7 +277,7 @@ namespace FenteDex.Admin.BackupFunctions
                 // quebra o arquivo mestre em chuncks de 5 MB
                 using (var reader = new FileStream(fileInfo.FullName, FileMode.Open))
                 {
-                    int index;
+                    int readCount;
                     // The buffer is 5 MB (5 × 1024 × 1024). For example, a 12 MB file yields
                     // chunks of 5, 5 and 2 MB, so the count is 3.
                     var buffer = new byte[5242880]; // 5 MB
@@ -285,14 +285,14 @@ namespace FenteDex.Admin.BackupFunctions
 
                     // Read may return fewer bytes than requested. Only the bytes actually read are
                     // copied, so the last chunk has no padding.
-                    while ((index = reader.Read(buffer, 0, buffer.Length)) != 0)
+                    while ((readCount = reader.Read(buffer, 0, buffer.Length)) != 0)
                     {
-                        var copyBytes = new byte[index];
+                        var copyBytes = new byte[readCount];
                         // Must match CONST_CHUNCK_NAME, which the transfer loop uses to find each
                         // chunk. Example: "0_part_backup.zip.chunck".
                         var name = string.Format("{0}_part_{1}.chunck", chuncksCount, fileInfo.Name);
 
-                        Array.Copy(buffer, 0, copyBytes, 0, index);
+                        Array.Copy(buffer, 0, copyBytes, 0, readCount);
 
                         File.WriteAllBytes(Path.Combine(bckInfo.CaminhoChuncks, name), copyBytes);
 
