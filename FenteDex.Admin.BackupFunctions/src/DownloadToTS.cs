@@ -290,7 +290,7 @@ namespace FenteDex.Admin.BackupFunctions
                         var copyBytes = new byte[readCount];
                         // Must match CONST_CHUNCK_NAME, which the transfer loop uses to find each
                         // chunk. Example: "0_part_backup.zip.chunck".
-                        var name = string.Format("{0}_part_{1}.chunck", chuncksCount, fileInfo.Name);
+                        var name = string.Format(CONST_CHUNCK_NAME, chuncksCount, fileInfo.Name);
 
                         Array.Copy(buffer, 0, copyBytes, 0, readCount);
 
