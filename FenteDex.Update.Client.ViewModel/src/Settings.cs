@@ -71,18 +71,18 @@ namespace FenteDex.Update.Client.ViewModel
         /// </summary>
         public override BaseSettings Save()
         {
-            string pwdIsDecrypted = string.Empty;
+            string plainPwd = string.Empty;
 
             try
             {
-                pwdIsDecrypted = Cripto.DoDecryption(this.Pwd);
+                plainPwd = Cripto.DoDecryption(this.Pwd);
             }
             catch
             {
-                pwdIsDecrypted = this.Pwd;
+                plainPwd = this.Pwd;
             }
 
-            this.Pwd = Cripto.DoEncryption(pwdIsDecrypted);
+            this.Pwd = Cripto.DoEncryption(plainPwd);
 
             base.Save();
 
