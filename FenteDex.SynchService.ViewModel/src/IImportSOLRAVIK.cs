@@ -453,7 +453,7 @@ namespace FenteDex.SynchService.ViewModel
                     }
                 }
             }
-            ((DbContext)model).SaveChanges();
+            model.SaveChanges();
 
             // Only Código is returned. The printers the schedule was queued for are not included.
             return new { IdRegister = 21, IdSynch = idSynch, Return = result.Código };
@@ -476,7 +476,7 @@ namespace FenteDex.SynchService.ViewModel
                 Resources.SetIdentity(model, "Bombas", result.ID);
 
                 model.Bombas.AddOrUpdate(a => a.Código, result);
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 return new { IdRegister = 18, IdSynch = idSynch, Return = result.Código };
             }
@@ -498,29 +498,29 @@ namespace FenteDex.SynchService.ViewModel
         {
             try
             {
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM [C008_Brindes_ProdutosAssociados] WHERE C007_ID = {0}", result.C007_ID);
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM [R007_C007_Clientes] WHERE C007_ID = {0}", result.C007_ID);
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM [R008_C007_FP] WHERE C007_ID = {0}", result.C007_ID);
+                model.Database.ExecuteSqlCommand("DELETE FROM [C008_Brindes_ProdutosAssociados] WHERE C007_ID = {0}", result.C007_ID);
+                model.Database.ExecuteSqlCommand("DELETE FROM [R007_C007_Clientes] WHERE C007_ID = {0}", result.C007_ID);
+                model.Database.ExecuteSqlCommand("DELETE FROM [R008_C007_FP] WHERE C007_ID = {0}", result.C007_ID);
                 // Children are marked Added because the rows they match were just deleted. Marking
                 // them Modified would target rows that no longer exist.
                 foreach (var item in result.C008_Brindes_ProdutosAssociados)
                 {
-                    ((DbContext)model).Entry(item).State = EntityState.Added;
+                    model.Entry(item).State = EntityState.Added;
                 }
                 foreach (var item in result.R007_C007_Clientes)
                 {
-                    ((DbContext)model).Entry(item).State = EntityState.Added;
+                    model.Entry(item).State = EntityState.Added;
                 }
                 foreach (var item in result.R008_C007_FP)
                 {
-                    ((DbContext)model).Entry(item).State = EntityState.Added;
+                    model.Entry(item).State = EntityState.Added;
                 }
 
                 Resources.SetIdentity(model, "C007_Brindes", result.C007_ID);
 
                 model.C007_Brindes.AddOrUpdate(a => a.C007_ID, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 return new { IdRegister = 17, IdSynch = idSynch, Return = result.C007_ID };
             }
@@ -540,7 +540,7 @@ namespace FenteDex.SynchService.ViewModel
         private object CartaoIdentifid(DBModel model, C004_CartoesIdentFID result, string idSynch)
         {
             model.C004_CartoesIdentFID.AddOrUpdate(a => a.C004_ID, result);
-            ((DbContext)model).SaveChanges();
+            model.SaveChanges();
 
             // This acknowledgement reports IdRegister 14.
             return new { IdRegister = 14, IdSynch = idSynch, Return = result.C004_ID };
@@ -572,15 +572,15 @@ namespace FenteDex.SynchService.ViewModel
                     result.Código = count;
                 }
 
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM [R011_Cartao_TEF] WHERE ID_Cartao = {0}", result.Código);
+                model.Database.ExecuteSqlCommand("DELETE FROM [R011_Cartao_TEF] WHERE ID_Cartao = {0}", result.Código);
                 foreach (var item in result.R011_Cartao_TEF)
                 {
-                    ((DbContext)model).Entry(item).State = EntityState.Added;
+                    model.Entry(item).State = EntityState.Added;
                 }
 
                 Resources.SetIdentity(model, "Cartões de Crédito", result.Código);
                 model.Cartões_de_Crédito.AddOrUpdate(a => a.Código, result);
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
                 // The reseed also runs in finally, so on success it runs twice.
                 Resources.ReseedIdentity(model, "Cartões de Crédito");
 
@@ -624,13 +624,13 @@ namespace FenteDex.SynchService.ViewModel
                     result.Código = code;
                 }
 
-                ((DbContext)model).Database.ExecuteSqlCommand("DISABLE TRIGGER __Produtos_Update_ID ON Produtos");
+                model.Database.ExecuteSqlCommand("DISABLE TRIGGER __Produtos_Update_ID ON Produtos");
 
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM [Dependentes] WHERE Cliente = {0}", result.Código);
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM [C013_CartoesFidelidade] WHERE C013_IDCliente = {0}", result.Código);
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM [Clientes - Valores Personalizados] WHERE Cliente = {0}", result.Código);
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM [C001_Clientes_DiasDeFaturamento] WHERE IDCliente = {0}", result.Código);
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM [C011_Clientes_AutorizadosDownloadXML] WHERE Cliente_Id = {0}", result.Código);
+                model.Database.ExecuteSqlCommand("DELETE FROM [Dependentes] WHERE Cliente = {0}", result.Código);
+                model.Database.ExecuteSqlCommand("DELETE FROM [C013_CartoesFidelidade] WHERE C013_IDCliente = {0}", result.Código);
+                model.Database.ExecuteSqlCommand("DELETE FROM [Clientes - Valores Personalizados] WHERE Cliente = {0}", result.Código);
+                model.Database.ExecuteSqlCommand("DELETE FROM [C001_Clientes_DiasDeFaturamento] WHERE IDCliente = {0}", result.Código);
+                model.Database.ExecuteSqlCommand("DELETE FROM [C011_Clientes_AutorizadosDownloadXML] WHERE Cliente_Id = {0}", result.Código);
 
                 // Free-text and document fields are normalised before saving so local rows follow
                 // one format whatever the sender used.
@@ -663,7 +663,7 @@ namespace FenteDex.SynchService.ViewModel
                 if (result.Clientes___Valores_Personalizados.Count > 0)
                     foreach (var item in result.Clientes___Valores_Personalizados)
                     {
-                        ((DbContext)model).Entry(item).State = EntityState.Added;
+                        model.Entry(item).State = EntityState.Added;
                         item.Cliente = result.Código;
                     }
                 else result.Clientes___Valores_Personalizados = null;
@@ -671,7 +671,7 @@ namespace FenteDex.SynchService.ViewModel
                 if (result.C013_CartoesFidelidade.Count > 0)
                     foreach (var item in result.C013_CartoesFidelidade)
                     {
-                        ((DbContext)model).Entry(item).State = EntityState.Added;
+                        model.Entry(item).State = EntityState.Added;
                         item.C013_IDCliente = result.Código;
                     }
                 else result.C013_CartoesFidelidade = null;
@@ -679,7 +679,7 @@ namespace FenteDex.SynchService.ViewModel
                 if (result.Dependentes.Count > 0)
                     foreach (var item in result.Dependentes)
                     {
-                        ((DbContext)model).Entry(item).State = EntityState.Added;
+                        model.Entry(item).State = EntityState.Added;
                         item.Cliente = result.Código;
 
                         // A numeric Veículo value is reformatted as CPF when the client's CPF is a
@@ -698,14 +698,14 @@ namespace FenteDex.SynchService.ViewModel
                 if (result.C001_Clientes_DiasDeFaturamento.Count > 0)
                     foreach (var item in result.C001_Clientes_DiasDeFaturamento)
                     {
-                        ((DbContext)model).Entry(item).State = EntityState.Added;
+                        model.Entry(item).State = EntityState.Added;
                     }
                 else result.C001_Clientes_DiasDeFaturamento = null;
 
                 if (result.C011_Clientes_AutorizadosDownloadXML.Count > 0)
                     foreach (var item in result.C011_Clientes_AutorizadosDownloadXML)
                     {
-                        ((DbContext)model).Entry(item).State = EntityState.Added;
+                        model.Entry(item).State = EntityState.Added;
                     }
                 else result.C011_Clientes_AutorizadosDownloadXML = null;
 
@@ -714,9 +714,9 @@ namespace FenteDex.SynchService.ViewModel
 
                 model.Clientes.AddOrUpdate(a => a.Código, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
-                ((DbContext)model).Database.ExecuteSqlCommand("ENABLE TRIGGER __Produtos_Update_ID ON Produtos");
+                model.Database.ExecuteSqlCommand("ENABLE TRIGGER __Produtos_Update_ID ON Produtos");
 
                 return new { IdRegister = 7, IdSynch = idSynch, Return = result.Código };
             }
@@ -726,7 +726,7 @@ namespace FenteDex.SynchService.ViewModel
             }
             finally
             {
-                ((DbContext)model).Database.ExecuteSqlCommand("ENABLE TRIGGER __Produtos_Update_ID ON Produtos");
+                model.Database.ExecuteSqlCommand("ENABLE TRIGGER __Produtos_Update_ID ON Produtos");
             }
         }
 
@@ -744,7 +744,7 @@ namespace FenteDex.SynchService.ViewModel
             if (banco != null)
             {
                 result.Bancos = banco;
-                ((DbContext)model).Entry(result.Bancos).State = EntityState.Modified;
+                model.Entry(result.Bancos).State = EntityState.Modified;
             }
 
             result.Telefone1 = FenteDex.Framework.Infra.Extensions.Extensions.ToPhone(result.Telefone1);
@@ -752,7 +752,7 @@ namespace FenteDex.SynchService.ViewModel
             result.Telefone3 = FenteDex.Framework.Infra.Extensions.Extensions.ToPhone(result.Telefone3);
 
             model.Contas_Correntes.AddOrUpdate(a => a.Código, result);
-            ((DbContext)model).SaveChanges();
+            model.SaveChanges();
 
             return new { IdRegister = 5, IdSynch = idSynch, Return = result.Código };
         }
@@ -789,7 +789,7 @@ namespace FenteDex.SynchService.ViewModel
             result.FAX = FenteDex.Framework.Infra.Extensions.Extensions.ToPhone(result.FAX);
 
             model.Factory.AddOrUpdate(a => a.Código, result);
-            ((DbContext)model).SaveChanges();
+            model.SaveChanges();
 
             return new { IdRegister = 10, IdSynch = idSynch, Return = result.Código };
         }
@@ -804,7 +804,7 @@ namespace FenteDex.SynchService.ViewModel
 
                 model.Feriados.AddOrUpdate(a => a.Código, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 // This acknowledgement reports IdRegister 1.
                 return new { IdRegister = 1, IdSynch = idSynch, Return = result.Código };
@@ -859,7 +859,7 @@ namespace FenteDex.SynchService.ViewModel
 
                 model.Fornecedores.AddOrUpdate(a => a.Código, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 return new { IdRegister = 8, IdSynch = idSynch, Return = result.Código };
             }
@@ -904,7 +904,7 @@ namespace FenteDex.SynchService.ViewModel
                     // Cargos identity to normal before the employee is written.
                     Resources.SetIdentity(model, "Cargos", (int)result.Cargo);
                     model.Cargos.AddOrUpdate(a => a.Código, result.Cargos);
-                    ((DbContext)model).SaveChanges();
+                    model.SaveChanges();
                     Resources.ReseedIdentity(model, "Cargos");
 
                 }
@@ -913,7 +913,7 @@ namespace FenteDex.SynchService.ViewModel
                 if (cargo != null)
                 {
                     result.Cargos = cargo;
-                    ((DbContext)model).Entry(result.Cargos).State = EntityState.Modified;
+                    model.Entry(result.Cargos).State = EntityState.Modified;
                 }
 
                 result.Cidade = FenteDex.Framework.Infra.Extensions.Extensions.RemoveSymbolsDiacritics(result.Cidade);
@@ -930,7 +930,7 @@ namespace FenteDex.SynchService.ViewModel
 
                 model.Funcionários.AddOrUpdate(a => a.Código, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 return new { IdRegister = 9, IdSynch = idSynch, Return = result.Código };
             }
@@ -956,7 +956,7 @@ namespace FenteDex.SynchService.ViewModel
 
                 model.Modelo___Boletos_Bancários.AddOrUpdate(a => a.Código, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 return new { IdRegister = 11, IdSynch = idSynch, Return = result.Código };
             }
@@ -979,7 +979,7 @@ namespace FenteDex.SynchService.ViewModel
 
                 model.Modelo___Notas_Fiscais.AddOrUpdate(a => a.Código, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 return new { IdRegister = 3, IdSynch = idSynch, Return = result.Código };
             }
@@ -997,7 +997,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             model.Plano_de_Contas.AddOrUpdate(a => a.Código, result);
 
-            ((DbContext)model).SaveChanges();
+            model.SaveChanges();
 
             return new { IdRegister = 2, IdSynch = idSynch, Return = result.Código };
         }
@@ -1010,7 +1010,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             try
             {
-                ((DbContext)model).Database.ExecuteSqlCommand("DISABLE TRIGGER __Produtos_Update_ID ON Produtos");
+                model.Database.ExecuteSqlCommand("DISABLE TRIGGER __Produtos_Update_ID ON Produtos");
 
                 // All three lookups run before any insert. The "missing" branches then create
                 // exactly the entities that were not found.
@@ -1024,14 +1024,14 @@ namespace FenteDex.SynchService.ViewModel
                     // on the unit text.
                     result.C003_UnidadesDeMedida.C003_ID = 0;
                     model.C003_UnidadesDeMedida.AddOrUpdate(a => a.C003_Unidade, result.C003_UnidadesDeMedida);
-                    ((DbContext)model).SaveChanges();
+                    model.SaveChanges();
                 }
 
                 if (grupo == null)
                 {
                     Resources.SetIdentity(model, "Grupos", (int)result.Grupo);
                     model.Grupos.AddOrUpdate(a => a.Código, result.Grupos);
-                    ((DbContext)model).SaveChanges();
+                    model.SaveChanges();
                     Resources.ReseedIdentity(model, "Grupos");
                 }
 
@@ -1039,7 +1039,7 @@ namespace FenteDex.SynchService.ViewModel
                 {
                     Resources.SetIdentity(model, "SubGrupos", (int)result.SubGrupo);
                     model.SubGrupos.AddOrUpdate(a => a.Código, result.SubGrupos);
-                    ((DbContext)model).SaveChanges();
+                    model.SaveChanges();
                     Resources.ReseedIdentity(model, "SubGrupos");
                 }
 
@@ -1048,36 +1048,36 @@ namespace FenteDex.SynchService.ViewModel
                 if (um != null)
                 {
                     result.C003_UnidadesDeMedida = um;
-                    ((DbContext)model).Entry(result.C003_UnidadesDeMedida).State = EntityState.Modified;
+                    model.Entry(result.C003_UnidadesDeMedida).State = EntityState.Modified;
                 }
 
                 if (grupo != null)
                 {
                     result.Grupos = grupo;
-                    ((DbContext)model).Entry(result.Grupos).State = EntityState.Modified;
+                    model.Entry(result.Grupos).State = EntityState.Modified;
                 }
 
                 if (subgrupo != null)
                 {
                     result.SubGrupos = subgrupo;
-                    ((DbContext)model).Entry(result.SubGrupos).State = EntityState.Modified;
+                    model.Entry(result.SubGrupos).State = EntityState.Modified;
                 }
 
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM R001_ProdutosComercializados_CFOP WHERE IDProduto = {0}", result.Código);
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM C010_Produtos_TabelaDePara_UnidadesDeMedida WHERE IDProduto = {0}", result.Código);
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM ProdutosCompostos WHERE IDProduto = {0}", result.Código);
+                model.Database.ExecuteSqlCommand("DELETE FROM R001_ProdutosComercializados_CFOP WHERE IDProduto = {0}", result.Código);
+                model.Database.ExecuteSqlCommand("DELETE FROM C010_Produtos_TabelaDePara_UnidadesDeMedida WHERE IDProduto = {0}", result.Código);
+                model.Database.ExecuteSqlCommand("DELETE FROM ProdutosCompostos WHERE IDProduto = {0}", result.Código);
 
                 foreach (var item in result.R001_ProdutosComercializados_CFOP)
                 {
-                    ((DbContext)model).Entry(item).State = EntityState.Added;
+                    model.Entry(item).State = EntityState.Added;
                 }
                 foreach (var item in result.C010_Produtos_TabelaDePara_UnidadesDeMedida)
                 {
-                    ((DbContext)model).Entry(item).State = EntityState.Added;
+                    model.Entry(item).State = EntityState.Added;
                 }
                 foreach (var item in result.ProdutosCompostos)
                 {
-                    ((DbContext)model).Entry(item).State = EntityState.Added;
+                    model.Entry(item).State = EntityState.Added;
                 }
 
                 Produtos prod = model.Produtos.FirstOrDefault(a => a.Código == result.Código);
@@ -1104,7 +1104,7 @@ namespace FenteDex.SynchService.ViewModel
 
                 model.Produtos.AddOrUpdate(a => a.Código, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 // Like the other handlers, this returns an IdRegister/IdSynch object. That object
                 // is what gets posted back.
@@ -1119,7 +1119,7 @@ namespace FenteDex.SynchService.ViewModel
                 Resources.ReseedIdentity(model, "Grupos");
                 Resources.ReseedIdentity(model, "SubGrupos");
                 Resources.ReseedIdentity(model, "Produtos");
-                ((DbContext)model).Database.ExecuteSqlCommand("ENABLE TRIGGER __Produtos_Update_ID ON Produtos");
+                model.Database.ExecuteSqlCommand("ENABLE TRIGGER __Produtos_Update_ID ON Produtos");
             }
         }
 
@@ -1131,18 +1131,18 @@ namespace FenteDex.SynchService.ViewModel
         {
             try
             {
-                ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM TabelaReguaMedicao_Valores WHERE Tabela = {0}", result.Codigo);
+                model.Database.ExecuteSqlCommand("DELETE FROM TabelaReguaMedicao_Valores WHERE Tabela = {0}", result.Codigo);
 
                 foreach (var item in result.TabelaReguaMedicao_Valores)
                 {
-                    ((DbContext)model).Entry(item).State = EntityState.Added;
+                    model.Entry(item).State = EntityState.Added;
                 }
 
                 Resources.SetIdentity(model, "TabelaReguaMedicao", result.Codigo);
 
                 model.TabelaReguaMedicao.AddOrUpdate(a => a.Codigo, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 return new { IdRegister = 4, IdSynch = idSynch, Return = result.Codigo };
             }
@@ -1164,7 +1164,7 @@ namespace FenteDex.SynchService.ViewModel
         {
             try
             {
-                ((DbContext)model).Database.ExecuteSqlCommand("DISABLE TRIGGER __Tanques_Update_ProdutoLink ON Tanques");
+                model.Database.ExecuteSqlCommand("DISABLE TRIGGER __Tanques_Update_ProdutoLink ON Tanques");
 
                 Tanques tnk = model.Tanques.FirstOrDefault(a => a.Código == result.Código);
                 if (tnk != null)                
@@ -1176,7 +1176,7 @@ namespace FenteDex.SynchService.ViewModel
 
                 model.Tanques.AddOrUpdate(a => a.Código, result);
 
-                ((DbContext)model).SaveChanges();
+                model.SaveChanges();
 
                 return new { IdRegister = 16, IdSynch = idSynch, Return = result.Código };
             }
@@ -1187,7 +1187,7 @@ namespace FenteDex.SynchService.ViewModel
             finally
             {
                 Resources.ReseedIdentity(model, "Tanques");
-                ((DbContext)model).Database.ExecuteSqlCommand("ENABLE TRIGGER __Tanques_Update_ProdutoLink ON Tanques");
+                model.Database.ExecuteSqlCommand("ENABLE TRIGGER __Tanques_Update_ProdutoLink ON Tanques");
             }
         }
 
@@ -1198,17 +1198,17 @@ namespace FenteDex.SynchService.ViewModel
         private object Turnos(DBModel model, Turnos result, string idSynch, string[] IDFuncionarios)
         {
             model.Turnos.AddOrUpdate(a => a.Código, result);
-            ((DbContext)model).SaveChanges();
+            model.SaveChanges();
 
-            ((DbContext)model).Database.ExecuteSqlCommand("DELETE FROM R013_ControleTurnoPorFuncionario WHERE IDCaixa = {0}", result.Código);
+            model.Database.ExecuteSqlCommand("DELETE FROM R013_ControleTurnoPorFuncionario WHERE IDCaixa = {0}", result.Código);
 
             foreach (var item in IDFuncionarios)
             {
                 // Null or empty employee ids are skipped rather than inserted.
                 if (!string.IsNullOrEmpty(item))
-                    ((DbContext)model).Database.ExecuteSqlCommand("INSERT INTO R013_ControleTurnoPorFuncionario (IDFuncionario,IDCaixa) VALUES ({0}, {1})", item, result.Código);
+                    model.Database.ExecuteSqlCommand("INSERT INTO R013_ControleTurnoPorFuncionario (IDFuncionario,IDCaixa) VALUES ({0}, {1})", item, result.Código);
             }
-            ((DbContext)model).SaveChanges();
+            model.SaveChanges();
             // This acknowledgement reports IdRegister 20.
             return new { IdRegister = 20, IdSynch = idSynch, Return = result.Código };
         }
