@@ -32,7 +32,7 @@ namespace FenteDex.SynchService.ViewModel
         #region Sonda
         private IList DescontinuidadeEncerrante(DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
             // Only rows with no export stamp are picked, highest L004_ID first, capped at TakeMax
             // per batch.
             var dadosEnum = model.L004_IntervencoesTecnicasEmBombas.Where(b => b.SynchExport_Stamp == null).OrderByDescending(b => b.L004_ID).Take(TakeMax);
@@ -60,10 +60,10 @@ namespace FenteDex.SynchService.ViewModel
                 // Every Synch_ID is followed by ConstDelSynch, so the list ends with a trailing
                 // delimiter. For example, IDs 7 and 9 give "7" + ConstDelSynch + "9" +
                 // ConstDelSynch.
-                cc.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
             }
             // An empty batch leaves id as an empty string.
-            id = cc.ToString();
+            id = ids.ToString();
             return dados.ToList();
         } 
         #endregion

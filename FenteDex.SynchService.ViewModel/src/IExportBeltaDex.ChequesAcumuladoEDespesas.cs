@@ -15,7 +15,7 @@ namespace FenteDex.SynchService.ViewModel {
 		/// </summary> <param name="model">Model Pdv.</param> <param name="id">ID</param>
 		/// <returns>Record.</returns>
 		private IList MovimentacaoChequesAcumulado( DBModel model,  ref string id ) {			
-			StringBuilder cc = new StringBuilder( );
+			StringBuilder ids = new StringBuilder( );
 			// Only rows with a null SynchExport_Stamp are unexported; ordering precedes Take so
 			// the batch of at most TakeMax rows is the same on each query, starting from the
 			// highest CPF_CGC.
@@ -41,9 +41,9 @@ namespace FenteDex.SynchService.ViewModel {
 			foreach ( var item in result ) { 
 				// Every identifier, including the last, is followed by the delimiter, so two rows
 				// give "A;B;" when ConstDelSynch is ";". No rows give an empty id.
-				cc.AppendFormat( "{0}{1}", item.CPF_CGC, Base.ConstDelSynch );
+				ids.AppendFormat( "{0}{1}", item.CPF_CGC, Base.ConstDelSynch );
 			}
-			id = cc.ToString( );
+			id = ids.ToString( );
 
 			return result.ToList( );
 		}
@@ -54,7 +54,7 @@ namespace FenteDex.SynchService.ViewModel {
         /// <returns>Record.</returns>
         private IList Despesas(DBModel model, ref string id)
         {
-            var cc = new StringBuilder();
+            var ids = new StringBuilder();
 			// Same batching as above, keyed by Código, while the exported identifier is Synch_ID.
 			var query = model.Despesas
 				.Where( a => a.SynchExport_Stamp == null )
@@ -74,9 +74,9 @@ namespace FenteDex.SynchService.ViewModel {
 				b.Valor
 			} ).ToList( );
 			foreach ( var item in result ) { 
-				cc.AppendFormat( "{0}{1}", item.Synch_ID, Base.ConstDelSynch );
+				ids.AppendFormat( "{0}{1}", item.Synch_ID, Base.ConstDelSynch );
 			}		
-			id = cc.ToString( );
+			id = ids.ToString( );
 			return result.ToList( );
         }
 	}

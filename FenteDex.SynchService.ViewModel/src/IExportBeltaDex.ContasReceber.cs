@@ -18,7 +18,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList ContasReceber(DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
             // Take(5000) runs before the ordering, so the database picks any 5000 unexported rows
             // and only that subset is sorted by Código descending before TakeMax applies; with
             // more than 5000 pending rows the highest codes are not guaranteed to be chosen.
@@ -123,11 +123,11 @@ namespace FenteDex.SynchService.ViewModel
             // final empty piece.
             foreach (var s in resultados)
             {
-                cc.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
             }
             // When no entries are pending, id becomes an empty string and the returned list is
             // empty.
-            id = cc.ToString();
+            id = ids.ToString();
             // Because of this ToList call, the caller gets a separate copy, not the list the
             // identifiers were built from, though both hold the same items in the same order.
             return resultados.ToList();

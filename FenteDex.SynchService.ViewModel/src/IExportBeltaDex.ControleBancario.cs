@@ -26,7 +26,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList ControleBancario(DBModel model, ref string id)
         {
-            var cc = new StringBuilder();
+            var ids = new StringBuilder();
 
             // Ordering by Código before Take keeps the batch deterministic, so repeated runs pick
             // the lowest unsent codes first.
@@ -67,11 +67,11 @@ namespace FenteDex.SynchService.ViewModel
             
             foreach (var item in rows)
             {
-                cc.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
             }
 
             // With no pending rows, id becomes an empty string and the list is empty.
-            id = cc.ToString();
+            id = ids.ToString();
             return rows.ToList();
         }
         #endregion

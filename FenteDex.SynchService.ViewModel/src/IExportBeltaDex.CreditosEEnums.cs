@@ -17,7 +17,7 @@ namespace FenteDex.SynchService.ViewModel {
         /// Synch_ID values, each followed by the delimiter, into id.
         /// </summary>
         private IList Creditos(DBModel model, ref string id) {
-            var cc = new StringBuilder();
+            var ids = new StringBuilder();
             // Only rows never exported (SynchExport_Stamp is null) are picked, newest Código
             // first, and at most TakeMax of them. With TakeMax = 100 and 250 pending rows, the 100
             // highest codes go now and the older ones wait for later passes.
@@ -31,11 +31,11 @@ namespace FenteDex.SynchService.ViewModel {
                 // Every id, the last one included, is followed by Base.ConstDelSynch, so the
                 // string always ends with the delimiter. For two rows the result is "id1" +
                 // delimiter + "id2" + delimiter; with no pending rows it is an empty string.
-                cc.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
             }
             // id is a ref parameter, so the caller gets the delimited id list through it as well
             // as the record list through the return value.
-            id = cc.ToString();
+            id = ids.ToString();
             // This runs the deferred query again rather than reusing credc, so the entities
             // returned are read separately from the ids written to id.
             return cred.ToList();

@@ -22,7 +22,7 @@ namespace FenteDex.SynchService.ViewModel {
         /// empty and id becomes an empty string.
         /// </summary>
         private IList CreditosRecebidos(ModelPdv.DBModel model, ref string id) {
-            var cc = new StringBuilder();
+            var ids = new StringBuilder();
             // Only rows with a null SynchExport_Stamp are picked, so the same rows come back on
             // each call until something sets that stamp.
             var query = model.Créditos_Recebidos.Where(a => a.SynchExport_Stamp == null)
@@ -69,10 +69,10 @@ namespace FenteDex.SynchService.ViewModel {
             // Every ID, the last one included, is followed by the delimiter, so a split on it
             // leaves a trailing empty entry.
             foreach (var jsonData in ret) {
-                cc.AppendFormat("{0}{1}", jsonData.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", jsonData.Synch_ID, Base.ConstDelSynch);
             }
 
-            id = cc.ToString();
+            id = ids.ToString();
             // ToList builds a second list over the same objects, so later changes to it leave ret
             // as it was.
             return ret.ToList();

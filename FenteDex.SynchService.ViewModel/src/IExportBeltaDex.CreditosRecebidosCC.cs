@@ -15,7 +15,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private System.Collections.IList CreditosRecebidosCC(Model.DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
             // Filter, order and Take stay in one query, so the database picks the TakeMax newest
             // unstamped movements by IDMovimento.
             IQueryable<Model.CreditosRecebidos_CC> c_CC = model.CreditosRecebidos_CC.Where(a => a.SynchExport_Stamp == null).OrderByDescending(a => a.IDMovimento)
@@ -66,10 +66,10 @@ namespace FenteDex.SynchService.ViewModel
             // delimiters, and an empty batch gives an empty string.
             foreach (var i in rows)
             {
-                cc.AppendFormat("{0}{1}", i.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", i.Synch_ID, Base.ConstDelSynch);
             }
             // id is assigned even when nothing is found, so callers always get a value back.
-            id = cc.ToString();
+            id = ids.ToString();
             // ToList copies the projected rows into a new list that satisfies the non-generic
             // IList return type.
             return rows.ToList();

@@ -13,7 +13,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList Ecf(ModelPdv.DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
 
             // Only rows with no SynchExport_Stamp qualify. Sorting by Código descending before
             // Take means the highest codes go first, so when more than TakeMax rows are pending,
@@ -114,10 +114,10 @@ namespace FenteDex.SynchService.ViewModel
             // delimiter ";" the result is "7;9;".
             foreach (var q in result)
             {
-                cc.AppendFormat("{0}{1}", q.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", q.Synch_ID, Base.ConstDelSynch);
             }
             // When no rows are pending, id becomes an empty string and an empty list is returned.
-            id = cc.ToString();
+            id = ids.ToString();
             return result.ToList();
         }
     }

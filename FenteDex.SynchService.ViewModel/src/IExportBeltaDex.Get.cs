@@ -13,7 +13,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         System.Collections.IList MovimentacaoCheques(ModelPdv.DBModel model, ref string id)
         {
-            var cc = new System.Text.StringBuilder();
+            var ids = new System.Text.StringBuilder();
             // Only rows with a null SynchExport_Stamp are taken, so a batch stays eligible on
             // every call until it is stamped.
             var rows = model.Movimentações_em_Cheques
@@ -100,9 +100,9 @@ namespace FenteDex.SynchService.ViewModel
             {
                 // The id order matches the list order, so id entries line up with the returned
                 // records by position.
-                cc.AppendFormat("{0}{1}", xx.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", xx.Synch_ID, Base.ConstDelSynch);
             }
-            id = cc.ToString();
+            id = ids.ToString();
             // Calling ToList again returns a new list holding the same projected objects.
             return rows.ToList();
         }

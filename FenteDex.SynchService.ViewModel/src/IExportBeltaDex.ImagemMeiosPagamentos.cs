@@ -19,7 +19,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList ImagemMeiosPagamentos(DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
             // Only rows with no SynchExport_Stamp qualify. Highest T011_ID comes first and at most
             // TakeMax rows are taken, so a backlog larger than TakeMax is drained over several
             // calls.
@@ -62,9 +62,9 @@ namespace FenteDex.SynchService.ViewModel
             {
                 // The delimiter follows every id, including the last. For example, ids 5 and 9
                 // give "5", delimiter, "9", delimiter.
-                cc.AppendFormat("{0}{1}", Item.Synch_ID, Base.ConstDelSynch); 
+                ids.AppendFormat("{0}{1}", Item.Synch_ID, Base.ConstDelSynch); 
             }
-            id = cc.ToString();
+            id = ids.ToString();
             return rows.ToList();
         }
 

@@ -11,17 +11,17 @@ namespace FenteDex.SynchService.ViewModel {
         /// ";" is the delimiter. An empty table gives an empty list and an empty id.
         /// </summary>
         private IList LacresUtilizados(DBModel model, ref string id) {
-            var cc = new StringBuilder();
+            var ids = new StringBuilder();
             var result = model.L005_LacresUtilizadosEmBombas.Where(a => a.SynchExport_Stamp == null).OrderByDescending(a => a.L005_ID).Take(TakeMax);
             // ToList runs the query once, so the returned rows and the ids in id always come from
             // the same read.
             var lists = result.Select(b => new { b.Synch_ID, b.IDBomba, b.L005_Data, b.L005_ID, b.L005_Numero, b.S001_ID, b.L005_Hora, b.L004_ID, b.L005_DataTroca, b.L005_NumeroTroca }).ToList();
 
             foreach (var item in lists) {
-                cc.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
             }
 
-            id = cc.ToString();
+            id = ids.ToString();
             return lists.ToList();
         }
 
@@ -29,15 +29,15 @@ namespace FenteDex.SynchService.ViewModel {
         /// Same contract as LacresUtilizados, over removed seals ordered by L014_ID.
         /// </summary>
         private IList LacresRemovidos(DBModel model, ref string id) {
-            var cc = new StringBuilder();
+            var ids = new StringBuilder();
             var result = model.L014_LacresRemovidosEmBombas.Where(a => a.SynchExport_Stamp == null).OrderByDescending(a => a.L014_ID).Take(TakeMax);
             var lists = result.Select(b => new { b.Synch_ID, b.IDBomba, b.L004_ID, b.L014_Data, b.L014_ID, b.L014_Numero, b.S001_ID, b.L014_Hora }).ToList();
 
             foreach (var item in lists) {
-                cc.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", item.Synch_ID, Base.ConstDelSynch);
             }
 
-            id = cc.ToString();
+            id = ids.ToString();
             return lists.ToList();
         }
     }

@@ -16,7 +16,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList MapaResumo(DBModel model, ref string id)
         {
-            var cc = new StringBuilder();
+            var ids = new StringBuilder();
             // Only rows with no SynchExport_Stamp are taken. Ordering by CodigoPK descending means
             // the newest TakeMax rows go first, so the older backlog waits for later calls.
             var pending = model.Mapa_Resumo.Where(a => a.SynchExport_Stamp == null ).OrderByDescending(a => a.CodigoPK).Take(TakeMax);
@@ -82,9 +82,9 @@ namespace FenteDex.SynchService.ViewModel
             // give "5" + delimiter + "7" + delimiter.
             foreach (var s in rows)
             {
-                cc.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
             }
-            id = cc.ToString();
+            id = ids.ToString();
 
             return rows;
         }

@@ -15,7 +15,7 @@ namespace FenteDex.SynchService.ViewModel
         #region Métodos Privados
         private IList MeiosPgto(DBModel model, ref string id)
         {
-            var cc = new StringBuilder();
+            var ids = new StringBuilder();
             // Only entries with no export stamp are taken, newest T001_ID first and capped at
             // TakeMax, so a backlog drains over several runs, newest first. ToList runs the query
             // once, so the id string and the returned rows describe the same batch.
@@ -51,11 +51,11 @@ namespace FenteDex.SynchService.ViewModel
             {
                 // Every id is followed by the delimiter, the last one too. Ids 5 and 7 give "5",
                 // delimiter, "7", delimiter.
-                cc.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
             }
 
             // An empty batch sets id to an empty string.
-            id = cc.ToString();
+            id = ids.ToString();
             return lista.ToList();
         }                
 

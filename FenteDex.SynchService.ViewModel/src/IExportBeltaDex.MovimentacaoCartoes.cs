@@ -16,7 +16,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList MovimentacaoCartoes(DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
 
             // Only rows whose SynchExport_Stamp is still null are picked, so the same rows come
             // back on every call until that stamp is set.
@@ -96,10 +96,10 @@ namespace FenteDex.SynchService.ViewModel
                 // The delimiter is appended after every id, including the last, so the string ends
                 // with the delimiter whenever the batch is not empty. For example, ids 7 and 9
                 // give "7", delimiter, "9", delimiter.
-                cc.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
             }
 
-            id = cc.ToString();
+            id = ids.ToString();
             // rows is already a materialised list, so this returns a copy with the same rows in the
             // same order as the ids in the string.
             return rows.ToList();

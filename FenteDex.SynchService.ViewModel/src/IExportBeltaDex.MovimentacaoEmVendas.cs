@@ -13,7 +13,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList MovimentacaoEmVendas(DBModel model, ref string id)
         {
-            var cc = new StringBuilder();
+            var ids = new StringBuilder();
             var vendas = (from a in model.Movimentações_em_Vendas
                           where a.SynchExport_Stamp == null
                           orderby a.Código descending
@@ -38,9 +38,9 @@ namespace FenteDex.SynchService.ViewModel
                           }).Take(TakeMax).ToList();
 
             foreach (var s in vendas)
-                cc.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
 
-            id = cc.ToString();
+            id = ids.ToString();
 
             return vendas;
         }

@@ -15,7 +15,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private System.Collections.IList MovimentacaoEmVendasAutomacao(FenteDex.SynchService.ModelPdv.DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
             var rows = (from a in model.Movimentações_em_Vendas___Automação
                        where a.SynchExport_Stamp == null
                        orderby a.Código descending
@@ -52,9 +52,9 @@ namespace FenteDex.SynchService.ViewModel
             // empty.
             foreach (var s in rows)
             {
-                cc.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", s.Synch_ID, Base.ConstDelSynch);
             }
-            id = cc.ToString();
+            id = ids.ToString();
             // The list already materialized by the query is copied, so the returned rows match the
             // ids exactly.
             return rows.ToList();

@@ -19,7 +19,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList SaldoPrincipalClientes(DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
 
             // Filter before Take: only records whose SynchExport_Stamp is still null are
             // candidates, and at most TakeMax of them are read, highest Código first. With 500
@@ -128,9 +128,9 @@ namespace FenteDex.SynchService.ViewModel
             // id is "42d17d". Anything that splits id must tolerate the trailing empty segment.
             foreach (var s in lSaldoPrincipal)
             {
-                cc.AppendFormat("{0}{1}", s.Código, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", s.Código, Base.ConstDelSynch);
             }
-            id = cc.ToString();
+            id = ids.ToString();
 
             // ToList is applied to a list that already exists, so the caller gets a new copy
             // holding the same element references, exposed through the non-generic IList. Because

@@ -21,7 +21,7 @@ namespace FenteDex.SynchService.ViewModel
         /// </summary>
         private IList SaldoPrincipalProdutos(DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
 
             // Take(5000) runs before the sort, so the descending order by Código and the TakeMax
             // cut apply only to those first 5000 unsent rows, not to every unsent product; which
@@ -102,10 +102,10 @@ namespace FenteDex.SynchService.ViewModel
                 // Each code is followed by Base.ConstDelSynch, including the last one, so with
                 // codes 12 and 7 the result is "12" + delimiter + "7" + delimiter, and a reader
                 // splitting it gets a trailing empty entry.
-                cc.AppendFormat("{0}{1}", p.Código, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", p.Código, Base.ConstDelSynch);
             }
             // Any value passed in through id is replaced, not appended to.
-            id = cc.ToString();
+            id = ids.ToString();
             // ToList copies the already materialised list, so the caller gets a list separate from
             // the one used to build id.
             return produtos.ToList();

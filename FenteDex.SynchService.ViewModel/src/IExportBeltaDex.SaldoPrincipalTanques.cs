@@ -15,7 +15,7 @@ namespace FenteDex.SynchService.ViewModel
        /// </summary>
        private IList SaldoPrincipalTanques(DBModel model, ref string id)
         {
-            StringBuilder cc = new StringBuilder();
+            StringBuilder ids = new StringBuilder();
             // Only rows with no export stamp are taken, highest Código first, capped at TakeMax
             // per call.
             var pending = (from a in model.Tanques
@@ -66,9 +66,9 @@ namespace FenteDex.SynchService.ViewModel
             {
                 // Each code is followed by the delimiter, so the list ends with one; with no rows
                 // id becomes an empty string.
-                cc.AppendFormat("{0}{1}", a.Código, Base.ConstDelSynch);
+                ids.AppendFormat("{0}{1}", a.Código, Base.ConstDelSynch);
             }
-            id = cc.ToString();
+            id = ids.ToString();
             return rows.ToList();
         }
     }
