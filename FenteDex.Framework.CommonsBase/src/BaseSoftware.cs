@@ -36,7 +36,7 @@ namespace FenteDex.Framework.CommonsBase
         {
             get
             {
-                using (var App = GetContextModel())
+                using (var db = GetContextModel())
                 {
                     // The list is filled on first access and cached for the life of this instance,
                     // so permission or user changes made after that are not seen until a new
@@ -46,11 +46,11 @@ namespace FenteDex.Framework.CommonsBase
                         // Users with permission for "PDV_TEF_CarteiraDigitalCancelamento", plus
                         // active administrators, may authorize a wallet cancellation. Disabled
                         // logins are always left out.
-                        var permissoes = App.S005_PermissoesParaRecursos.Where(e => e.S004_Recursos.S004_Descricao == "PDV_TEF_CarteiraDigitalCancelamento").Select(s => s.S001_ID).ToList();
+                        var permissoes = db.S005_PermissoesParaRecursos.Where(e => e.S004_Recursos.S004_Descricao == "PDV_TEF_CarteiraDigitalCancelamento").Select(s => s.S001_ID).ToList();
                         // Each item carries the user name in Text and the stored password value in
                         // Value. TestLogin and SaveAuditoria match on Text only and compare the
                         // password separately.
-                        _listaUsuario = App.S001_LoginInfo.Where(a => !a.S001_IsDesativado && (a.S001_IsAdministrador || permissoes.Contains(a.S001_ID))).Select(s => new Proxy_ListItem() { Text = s.S001_NomeDeUsuario, Value = s.S001_Senha }).ToList();
+                        _listaUsuario = db.S001_LoginInfo.Where(a => !a.S001_IsDesativado && (a.S001_IsAdministrador || permissoes.Contains(a.S001_ID))).Select(s => new Proxy_ListItem() { Text = s.S001_NomeDeUsuario, Value = s.S001_Senha }).ToList();
                     }
 
                     return _listaUsuario;
@@ -69,13 +69,13 @@ namespace FenteDex.Framework.CommonsBase
         /// </summary>
         public void ComprovantePagamento_Tef(Proxy_Transacoes objPgto)
         {
-            using (var App = GetContextModel())
+            using (var db = GetContextModel())
             {
                 // A missing or sentinel movement time is replaced with the database clock, so the
                 // receipt always shows a real time. The caller's object is changed in place.
                 if (objPgto.DataHoraMov == null || objPgto.DataHoraMov == DateTime.MinValue || objPgto.DataHoraMov == DateTime.MaxValue)
                 {
-                    objPgto.DataHoraMov = App.GetDateTimeDataBase();
+                    objPgto.DataHoraMov = db.GetDateTimeDataBase();
                 }
 
                 // In queued mode the receipt is stored as plain text. "{Guilhotina}" marks where
@@ -102,7 +102,7 @@ namespace FenteDex.Framework.CommonsBase
                     sbInformation.AppendLine(objPgto.ViaEstabelecimento);
 
                     //Salvo para linux imprimir
-                    App.T039_SolicitacoesGerais.Add(new T039_SolicitacoesGerais()
+                    db.T039_SolicitacoesGerais.Add(new T039_SolicitacoesGerais()
                     {
                         T039_DataHora = DateTime.Now,
                         T039_Estacao = Environment.MachineName,
@@ -114,7 +114,7 @@ namespace FenteDex.Framework.CommonsBase
                     });
                     // The queued request is saved right away. Failures here are not caught, so a
                     // database error reaches the caller, unlike the direct printing path.
-                    App.SaveChanges();
+                    db.SaveChanges();
                 }
                 else
                 {
@@ -246,19 +246,19 @@ namespace FenteDex.Framework.CommonsBase
         /// </summary>
         public void ComprovantePagamento_Wallet(Proxy_Transacoes objPgto, string sViaComprovante = "")
         {
-            using (var App = GetContextModel())
+            using (var db = GetContextModel())
             {
                 // Same fallback as in ComprovantePagamento_Tef: a missing or sentinel movement
                 // time becomes the database time.
                 if (objPgto.DataHoraMov == null || objPgto.DataHoraMov == DateTime.MinValue || objPgto.DataHoraMov == DateTime.MaxValue)
                 {
-                    objPgto.DataHoraMov = App.GetDateTimeDataBase();
+                    objPgto.DataHoraMov = db.GetDateTimeDataBase();
                 }
 
                 if (SettingFileStatic.Config_DigitalWallet_IsPrintByTheClient)
                 {
                     //Salvo para linux imprimir
-                    App.T039_SolicitacoesGerais.Add(new T039_SolicitacoesGerais()
+                    db.T039_SolicitacoesGerais.Add(new T039_SolicitacoesGerais()
                     {
                         T039_DataHora = DateTime.Now,
                         T039_Estacao = Environment.MachineName,
@@ -269,7 +269,7 @@ namespace FenteDex.Framework.CommonsBase
                         T039_EscPos_Tipo = ((int)enum_EscPos_Tipo.ComprovanteTef).ToString()
                     });
                     // As in the TEF receipt, a queuing failure is not caught here.
-                    App.SaveChanges();
+                    db.SaveChanges();
                 }
                 else
                 {
@@ -307,7 +307,7 @@ namespace FenteDex.Framework.CommonsBase
         /// </summary>
         public void ComprovanteQrCode_Tef(string qrCode, decimal valor, bool isValidatePrint = false)
         {
-            using (var App = GetContextModel())
+            using (var db = GetContextModel())
             {
                 // Unlike the receipt methods, this try also covers the queuing path, so database
                 // errors while queuing are swallowed too.
@@ -324,7 +324,7 @@ namespace FenteDex.Framework.CommonsBase
                         if (SettingFileStatic.Config_DigitalWallet_IsPrintByTheClient)
                         {
                             //Salvo para linux imprimir
-                            App.T039_SolicitacoesGerais.Add(new T039_SolicitacoesGerais()
+                            db.T039_SolicitacoesGerais.Add(new T039_SolicitacoesGerais()
                             {
                                 T039_DataHora = DateTime.Now,
                                 T039_Estacao = Environment.MachineName,
@@ -335,7 +335,7 @@ namespace FenteDex.Framework.CommonsBase
                                 T039_EscPos_IDRef = DateTime.Now.ToString("ddMMyyyyHHmmssfff"),
                                 T039_EscPos_Tipo = ((int)enum_EscPos_Tipo.ComprovanteQrCodeTef).ToString()
                             });
-                            App.SaveChanges();
+                            db.SaveChanges();
                         }
                         else
                         {
@@ -371,13 +371,13 @@ namespace FenteDex.Framework.CommonsBase
         /// </summary>
         public void ComprovanteQrCode_Wallet(Proxy_Transacoes objPgto, Proxy_Parametro objParams, bool isValidatePrint = false)
         {
-            using (var App = GetContextModel())
+            using (var db = GetContextModel())
             {
                 // The date fallback runs before the try, so a database failure here reaches the
                 // caller.
                 if (objPgto.DataHoraMov == null || objPgto.DataHoraMov == DateTime.MinValue || objPgto.DataHoraMov == DateTime.MaxValue)
                 {
-                    objPgto.DataHoraMov = App.GetDateTimeDataBase();
+                    objPgto.DataHoraMov = db.GetDateTimeDataBase();
                 }
 
                 try
@@ -393,7 +393,7 @@ namespace FenteDex.Framework.CommonsBase
                         if (SettingFileStatic.Config_DigitalWallet_IsPrintByTheClient)
                         {
                             //Salvo para linux imprimir
-                            App.T039_SolicitacoesGerais.Add(new T039_SolicitacoesGerais()
+                            db.T039_SolicitacoesGerais.Add(new T039_SolicitacoesGerais()
                             {
                                 T039_DataHora = DateTime.Now,
                                 T039_Estacao = Environment.MachineName,
@@ -404,7 +404,7 @@ namespace FenteDex.Framework.CommonsBase
                                 T039_EscPos_IDRef = DateTime.Now.ToString("ddMMyyyyHHmmssfff"),
                                 T039_EscPos_Tipo = ((int)enum_EscPos_Tipo.ComprovanteQrCodeTef).ToString()
                             });
-                            App.SaveChanges();
+                            db.SaveChanges();
                         }
                         else
                         {
@@ -442,13 +442,13 @@ namespace FenteDex.Framework.CommonsBase
         /// <returns>Lista de objeto do tipo Transações</returns>
         public List<Proxy_Transacoes> GetTransacoes(DateTime DataInicial, DateTime DataFinal)
         {
-            using (var App = GetContextModel())
+            using (var db = GetContextModel())
             {
                 var itens = new List<Proxy_Transacoes>();
                 // Only cards linked to an integrator (not Nenhuma) are listed. Both ends of the
                 // range compare against midnight, so for a Data_Movimento that carries a time,
                 // anything after 00:00 on DataFinal is left out. Newest codes come first.
-                var lst = App.Movimentacoes_em_Cartoes_de_Credito.Where(a => a.Cartoes_de_Credito.Integradora != (int)enum_DW_Integradora.Nenhum && a.Data_Movimento >= DataInicial.Date && a.Data_Movimento <= DataFinal.Date).OrderByDescending(a => a.Codigo).ToList();
+                var lst = db.Movimentacoes_em_Cartoes_de_Credito.Where(a => a.Cartoes_de_Credito.Integradora != (int)enum_DW_Integradora.Nenhum && a.Data_Movimento >= DataInicial.Date && a.Data_Movimento <= DataFinal.Date).OrderByDescending(a => a.Codigo).ToList();
                 foreach (var item in lst)
                 {
                     Proxy_Transacoes objTransacoes = new Proxy_Transacoes();
@@ -486,7 +486,7 @@ namespace FenteDex.Framework.CommonsBase
                         // invariant "F2" text, for example 12.5 becomes "12.50". If a sale has two
                         // card payments of the same amount, the first match is used. NOLOCK allows
                         // uncommitted rows to be read.
-                        var itemCache = App.Dapper_FirstOrDefault<(string ViaCliente, string BandeiraTef)>("SELECT a.T021_Comprovante,a.T021_BandeiraCapturada FROM T021_DetalheDosMeiosDePagtoUtilizados_Cartao a WITH (NOLOCK) WHERE " + "a.IDVenda = @IDVenda " + "AND a.T021_Valor = @Valor", new { IDVenda = item.Código_Venda, Valor = item.Valor.Value.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) });
+                        var itemCache = db.Dapper_FirstOrDefault<(string ViaCliente, string BandeiraTef)>("SELECT a.T021_Comprovante,a.T021_BandeiraCapturada FROM T021_DetalheDosMeiosDePagtoUtilizados_Cartao a WITH (NOLOCK) WHERE " + "a.IDVenda = @IDVenda " + "AND a.T021_Valor = @Valor", new { IDVenda = item.Código_Venda, Valor = item.Valor.Value.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) });
 
                         objTransacoes.Historico = objTransacoes.eTef.GetEnumDescription() + " [" + item.Cartoes_de_Credito.Descrição + "]";
                         // Only TEF transactions get a ViaCliente. For TechPay the receipt text is
@@ -515,9 +515,9 @@ namespace FenteDex.Framework.CommonsBase
         {
             try
             {
-                using (var App = GetContextModel())
+                using (var db = GetContextModel())
                 {
-                    return App.Empresa.Any();
+                    return db.Empresa.Any();
                 }
             }
             catch
@@ -534,11 +534,11 @@ namespace FenteDex.Framework.CommonsBase
         /// </summary>
         public bool TestLogin(string senha, Proxy_ListItem usuarioSel)
         {
-            using (var App = GetContextModel())
+            using (var db = GetContextModel())
             {
                 var pwd = FenteDex.Framework.Infra.Security.TsCripto.Encriptar(senha);
 
-                var loginInfo = App.S001_LoginInfo.FirstOrDefault(a => a.S001_NomeDeUsuario == usuarioSel.Text && a.S001_Senha == pwd);
+                var loginInfo = db.S001_LoginInfo.FirstOrDefault(a => a.S001_NomeDeUsuario == usuarioSel.Text && a.S001_Senha == pwd);
 
                 return loginInfo != null;
             }
@@ -551,15 +551,15 @@ namespace FenteDex.Framework.CommonsBase
         /// </summary>
         public void SaveAuditoria(Proxy_Transacoes objTransacoes, string senha, Proxy_ListItem usuarioSel)
         {
-            using (var App = GetContextModel())
+            using (var db = GetContextModel())
             {
                 var pwd = FenteDex.Framework.Infra.Security.TsCripto.Encriptar(senha);
 
-                var loginInfo = App.S001_LoginInfo.FirstOrDefault(a => a.S001_NomeDeUsuario == usuarioSel.Text && a.S001_Senha == pwd);
+                var loginInfo = db.S001_LoginInfo.FirstOrDefault(a => a.S001_NomeDeUsuario == usuarioSel.Text && a.S001_Senha == pwd);
 
-                var RECURSO = App.S004_Recursos.FirstOrDefault(a => a.S004_Descricao == "PDV_TEF_CarteiraDigitalCancelamento");
+                var RECURSO = db.S004_Recursos.FirstOrDefault(a => a.S004_Descricao == "PDV_TEF_CarteiraDigitalCancelamento");
                 // If there are no Empresa rows this is null, and empresa.IDEmpresa below throws.
-                var empresa = App.Empresa.FirstOrDefault();
+                var empresa = db.Empresa.FirstOrDefault();
 
                 if (RECURSO != null && loginInfo != null)
                 {
@@ -568,7 +568,7 @@ namespace FenteDex.Framework.CommonsBase
                     // none.
                     string ipAddress = host.AddressList.First(x => x.AddressFamily == AddressFamily.InterNetwork).ToString();
 
-                    App.S007_Auditoria.Add(new S007_Auditoria()
+                    db.S007_Auditoria.Add(new S007_Auditoria()
                     {
                         IDEmpresa = empresa.IDEmpresa,
                         S001_LoginInfo = loginInfo,
@@ -584,7 +584,7 @@ namespace FenteDex.Framework.CommonsBase
                                    $"Nsu: {objTransacoes.NSU}\n" +
                                    $"Data Venda: {objTransacoes.DataHora:dd/MM/yyyy HH:mm:ss}"
                     });
-                    App.SaveChanges();
+                    db.SaveChanges();
                 }
             }
         }
@@ -595,7 +595,7 @@ namespace FenteDex.Framework.CommonsBase
         /// </summary>
         public void SaveCertificate(Proxy_Carteira carteira)
         {
-            using (var App = GetContextModel())
+            using (var db = GetContextModel())
             {
                 var CertificatePath = Path_DW_Certificate;
                 var NewCertificatePath = string.Empty;
@@ -617,7 +617,7 @@ namespace FenteDex.Framework.CommonsBase
                             // the account.
                             AutomationCertificates.GenerateCertificate_Step_3(carteira, ref CertificatePath, out NewCertificatePath, out OtherFilesPaths);
 
-                            var contaCorrente = App.Contas_Correntes.FirstOrDefault(a => a.Codigo == carteira.ContaCorrente.Codigo);
+                            var contaCorrente = db.Contas_Correntes.FirstOrDefault(a => a.Codigo == carteira.ContaCorrente.Codigo);
 
                             if (contaCorrente != null)
                             {
@@ -627,7 +627,7 @@ namespace FenteDex.Framework.CommonsBase
                                 // example "pfx".
                                 contaCorrente.DigitalCertificateExtension = NewCertificatePath.Right(3);
 
-                                App.SaveChanges();
+                                db.SaveChanges();
                             }
                         }
                         catch
@@ -639,7 +639,7 @@ namespace FenteDex.Framework.CommonsBase
 
                 // Step 3 already saves when it succeeds, so in that case this second SaveChanges
                 // usually has nothing left to write.
-                App.SaveChanges();
+                db.SaveChanges();
 
                 // Removes the temporary files the generator reported. Files that can't be removed
                 // are left in place. On failure or for other banks the list stays empty.
