@@ -208,8 +208,8 @@ namespace FenteDex.Framework.CommonsBase
                                     // Here the text is split on Environment.NewLine ("\r\n" on
                                     // Windows), not on single characters as above. Text with bare
                                     // '\n' therefore prints as one unsplit line.
-                                    var viaCliente = displayText.Split(Environment.NewLine, StringSplitOptions.None);
-                                    foreach (var item in viaCliente)
+                                    var displayLines = displayText.Split(Environment.NewLine, StringSplitOptions.None);
+                                    foreach (var item in displayLines)
                                     {
                                         buffer = buffer.AddBytes(item + "\n");
                                     }
@@ -448,8 +448,8 @@ namespace FenteDex.Framework.CommonsBase
                 // Only cards linked to an integrator (not Nenhuma) are listed. Both ends of the
                 // range compare against midnight, so for a Data_Movimento that carries a time,
                 // anything after 00:00 on DataFinal is left out. Newest codes come first.
-                var lst = db.Movimentacoes_em_Cartoes_de_Credito.Where(a => a.Cartoes_de_Credito.Integradora != (int)enum_DW_Integradora.Nenhum && a.Data_Movimento >= DataInicial.Date && a.Data_Movimento <= DataFinal.Date).OrderByDescending(a => a.Codigo).ToList();
-                foreach (var item in lst)
+                var movimentacoes = db.Movimentacoes_em_Cartoes_de_Credito.Where(a => a.Cartoes_de_Credito.Integradora != (int)enum_DW_Integradora.Nenhum && a.Data_Movimento >= DataInicial.Date && a.Data_Movimento <= DataFinal.Date).OrderByDescending(a => a.Codigo).ToList();
+                foreach (var item in movimentacoes)
                 {
                     Proxy_Transacoes objTransacoes = new Proxy_Transacoes();
                     objTransacoes.DataHora = item.Data_Movimento.Value;
@@ -486,12 +486,12 @@ namespace FenteDex.Framework.CommonsBase
                         // invariant "F2" text, for example 12.5 becomes "12.50". If a sale has two
                         // card payments of the same amount, the first match is used. NOLOCK allows
                         // uncommitted rows to be read.
-                        var itemCache = db.Dapper_FirstOrDefault<(string ViaCliente, string BandeiraTef)>("SELECT a.T021_Comprovante,a.T021_BandeiraCapturada FROM T021_DetalheDosMeiosDePagtoUtilizados_Cartao a WITH (NOLOCK) WHERE " + "a.IDVenda = @IDVenda " + "AND a.T021_Valor = @Valor", new { IDVenda = item.Código_Venda, Valor = item.Valor.Value.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) });
+                        var detalheCartao = db.Dapper_FirstOrDefault<(string ViaCliente, string BandeiraTef)>("SELECT a.T021_Comprovante,a.T021_BandeiraCapturada FROM T021_DetalheDosMeiosDePagtoUtilizados_Cartao a WITH (NOLOCK) WHERE " + "a.IDVenda = @IDVenda " + "AND a.T021_Valor = @Valor", new { IDVenda = item.Código_Venda, Valor = item.Valor.Value.ToString("F2", System.Globalization.CultureInfo.InvariantCulture) });
 
                         objTransacoes.Historico = objTransacoes.eTef.GetEnumDescription() + " [" + item.Cartoes_de_Credito.Descrição + "]";
                         // Only TEF transactions get a ViaCliente. For TechPay the receipt text is
                         // left unset.
-                        objTransacoes.ViaCliente = itemCache.ViaCliente;
+                        objTransacoes.ViaCliente = detalheCartao.ViaCliente;
                     }
                     else if (objTransacoes.eIntegradora == enum_DW_Integradora.Techpay)
                     {
