@@ -133,7 +133,7 @@ namespace FenteDex.Framework.CommonsBase
         {
             StringBuilder sbRetorno = new StringBuilder();
             sFileName = string.Empty;
-            string sNameFile = string.Empty;
+            string sRequestFileName = string.Empty;
 
             Console.Write(new Chilkat.Global().UnlockBundle("CHILKAT_UNLOCK_CODE"));
 
@@ -152,7 +152,7 @@ namespace FenteDex.Framework.CommonsBase
 
                     case enum_DW_Bancos.sicredi:
                         sFileName = GetNameFile(enum_Certificate.eCertificadoRequisicaoAssinaturaCertificado, (enum_DW_Bancos)carteira.eBanco, enum_DW_StepsCertificates.Step1);
-                        sNameFile = sFileName;
+                        sRequestFileName = sFileName;
                         // Skipped when the signing request already exists, so a rerun keeps the
                         // key pair the bank may already have signed; IsCertificateRenew forces a
                         // new pair and overwrites both files.
@@ -184,9 +184,9 @@ namespace FenteDex.Framework.CommonsBase
                         }
                         // Runs even when nothing was generated, so CertificateSignRequest is
                         // filled from the existing request file on every call for this bank;
-                        // sNameFile keeps the request name because sFileName is reassigned to the
+                        // sRequestFileName keeps the request name because sFileName is reassigned to the
                         // key file inside the block.
-                        GetCertificate_Info(sPath, sNameFile, carteira);
+                        GetCertificate_Info(sPath, sRequestFileName, carteira);
                         break;
 
                     case enum_DW_Bancos.eSicredRedecam:
