@@ -37,14 +37,13 @@ public class IBanco_Bradesco : IBanco
     string url => _bank.IsHomologacao ? "https://qrpix-h.bradesco.com.br/v2" : (string.IsNullOrEmpty(_carteira.ContaCorrente.UrlPix) ? "https://qrpix.bradesco.com.br/v2" : _carteira.ContaCorrente.UrlPix);
     string chave_dict_homolog => "BRADESCO_SANDBOX_PIX_KEY";
     /// <summary>
-    /// Matches by bank and Pix operator, the same wallet as _carteira. A new certificate object is
-    /// built on every read.
+    /// Read from _carteira, the bank's Pix wallet. A new certificate object is built on every read.
     /// </summary>
     X509Certificate2 certificado
     {
         get
         {
-            var getCarteira = _bank.TechPay.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == id);
+            var getCarteira = _carteira;
             if (getCarteira?.ContaCorrente != null)
                 return new X509Certificate2(getCarteira.ContaCorrente.DigitalCertificate, getCarteira.ContaCorrente.DigitalCertificateSenha, X509KeyStorageFlags.Exportable);
 
@@ -149,7 +148,7 @@ public class IBanco_Brasil : IBanco
     {
         get
         {
-            var getCarteira = _bank.TechPay.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == id);
+            var getCarteira = _carteira;
             if (getCarteira?.ContaCorrente != null)
                 return new X509Certificate2(getCarteira.ContaCorrente.DigitalCertificate, getCarteira.ContaCorrente.DigitalCertificateSenha, X509KeyStorageFlags.Exportable);
 

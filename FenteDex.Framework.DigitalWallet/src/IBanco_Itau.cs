@@ -89,10 +89,6 @@ namespace FenteDex.Framework.DigitalWallet
         {
             get
             {
-                // This lookup filters on bank and Pix operator, so it picks the same
-                // wallet as _carteira.
-                var _carteira = _bank.TechPay?.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == this.id);
-
                 // A new certificate object is built from the stored bytes and password on every
                 // read.
                 return (_carteira?.ContaCorrente?.DigitalCertificate != null) ? new X509Certificate2(_carteira.ContaCorrente.DigitalCertificate, _carteira.ContaCorrente.DigitalCertificateSenha) : null;

@@ -81,8 +81,6 @@ namespace FenteDex.Framework.DigitalWallet
         {
             get
             {
-                var _carteira = _bank.TechPay.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == this.id);
-
                 // The certificate is built whenever the account exists, not only when certificate
                 // bytes are present, and is exportable.
                 return (_carteira?.ContaCorrente != null) ? new X509Certificate2(_carteira.ContaCorrente.DigitalCertificate, _carteira.ContaCorrente.DigitalCertificateSenha, X509KeyStorageFlags.Exportable) : null;

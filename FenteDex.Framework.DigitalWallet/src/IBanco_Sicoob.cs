@@ -84,9 +84,6 @@ namespace FenteDex.Framework.DigitalWallet
         {
             get
             {
-                // Filters on bank and Pix operator, matching the wallet held in _carteira.
-                var _carteira = _bank.TechPay.FirstOrDefault(a => a.eOperadora == enum_DW_Operadoras.pix && a.eBanco == this.id);
-
                 // Built on every read, for any existing account, even without certificate bytes.
                 return (_carteira?.ContaCorrente != null) ? new X509Certificate2(_carteira.ContaCorrente.DigitalCertificate, _carteira.ContaCorrente.DigitalCertificateSenha, X509KeyStorageFlags.Exportable) : null;
             }
