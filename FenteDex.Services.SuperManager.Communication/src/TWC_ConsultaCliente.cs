@@ -71,7 +71,7 @@ namespace FenteDex.Services.SuperManager.Communication
                     // Anything else, including a value that is not a number, repeats the question.
                     if (int.TryParse(received.ValueReceived, out opcaoMenu) && opcaoMenu > 0 && opcaoMenu <= 2)
                     {
-                        if (int.Parse(received.ValueReceived) == 1)
+                        if (opcaoMenu == 1)
                         {
                             send.IdAnsher = (int)EnumAnsher.CpfCnpj;
                         }

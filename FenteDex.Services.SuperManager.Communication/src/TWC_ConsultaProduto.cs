@@ -66,9 +66,9 @@ namespace FenteDex.Services.SuperManager.Communication
                 case (int)EnumAnsher.Perg1Combustivel2Produto:
                     if (int.TryParse(lastReceived.ValueReceived, out opcao) && opcao > 0 && opcao <= 2)
                     {
-                        if (int.Parse(lastReceived.ValueReceived) == 1)
+                        if (opcao == 1)
                             retorno.IdAnsher = (int)EnumAnsher.Bico;
-                        else if (int.Parse(lastReceived.ValueReceived) == 2)
+                        else if (opcao == 2)
                             retorno.IdAnsher = (int)EnumAnsher.Perg1CodProduto2CodBarra;
                     }
                     else
@@ -84,9 +84,9 @@ namespace FenteDex.Services.SuperManager.Communication
                 case (int)EnumAnsher.Perg1CodProduto2CodBarra:
                     if (int.TryParse(lastReceived.ValueReceived, out opcao) && opcao > 0 && opcao <= 2)
                     {
-                        if (int.Parse(lastReceived.ValueReceived) == 1)
+                        if (opcao == 1)
                             retorno.IdAnsher = (int)EnumAnsher.CodigoProduto;
-                        else if (int.Parse(lastReceived.ValueReceived) == 2)
+                        else if (opcao == 2)
                             retorno.IdAnsher = (int)EnumAnsher.Perg1CodBarras2DigitarCod;
                     }
                     else
@@ -98,9 +98,9 @@ namespace FenteDex.Services.SuperManager.Communication
                 case (int)EnumAnsher.Perg1CodBarras2DigitarCod:
                     if (int.TryParse(lastReceived.ValueReceived, out opcao) && opcao > 0 && opcao <= 2)
                     {
-                        if (int.Parse(lastReceived.ValueReceived) == 1)
+                        if (opcao == 1)
                             retorno.IdAnsher = (int)EnumAnsher.CodigoBarra;
-                        else if (int.Parse(lastReceived.ValueReceived) == 2)
+                        else if (opcao == 2)
                             retorno.IdAnsher = (int)EnumAnsher.CodigoBarraDigitado;
                     }
                     else
