@@ -460,7 +460,7 @@ namespace FenteDex.Services.Dfe.Communication
                 NomeMunicipioOrigem = t023.T023_Municipio_Emissao,
                 NomeMunicipioInicial = t023.T023_Municipio_InicioServico,
                 NomeMunicipioFinal = t023.T023_Municipio_FinalServico,
-                DetalhesRetirada = string.IsNullOrEmpty(t023.T023_DetalheRetirada?.Trim()) ? null : t023.T023_DetalheRetirada.Trim(),
+                DetalhesRetirada = string.IsNullOrWhiteSpace(t023.T023_DetalheRetirada) ? null : t023.T023_DetalheRetirada.Trim(),
                 Modal = t023.T022_CT_Modal.T022_IDModal.Value.ToString("00"),
                 RetiraNoDestino = (t023.T023_IsRecebedorRetira.Value) ? "0" : "1",
                 TipoServico = t023.T023_IDServico.Value.ToString(),
