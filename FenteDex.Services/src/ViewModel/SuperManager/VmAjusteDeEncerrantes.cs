@@ -66,17 +66,18 @@ namespace FenteDex.Services.ViewModel.SuperManager
             Bombas bombas = cm.Bombas.FirstOrDefault(b => b.Codigo == item.Bico);
             bombas.Código_Automação = item.Codigo_Automacao;
 
-            if (double.Parse(item.Encerrante_Ajuste, CultureInfo.InvariantCulture) != item.Ultimo_Encerrante)
+            // Encerrante_Ajuste is held with a dot separator, so it is parsed with the
+            // invariant culture.
+            double encerranteAjuste = double.Parse(item.Encerrante_Ajuste, CultureInfo.InvariantCulture);
+            if (encerranteAjuste != item.Ultimo_Encerrante)
             {
-              // Encerrante_Ajuste is held with a dot separator, so it is parsed with the
-              // invariant culture.
-              bombas.Último_Encerrante = double.Parse(item.Encerrante_Ajuste, CultureInfo.InvariantCulture);
+              bombas.Último_Encerrante = encerranteAjuste;
 
               // The newest automation movement for the nozzle (highest Codigo) gets the same
               // total, so the next fueling read starts from the corrected value.
               Movimentacoes_em_Vendas_Automacao abs = cm.Movimentacoes_em_Vendas_Automacao.Where(m => m.Bombas.Codigo == item.Bico).OrderByDescending(m => m.Codigo).FirstOrDefault();
               if (abs != null)
-                abs.Encerrante = double.Parse(item.Encerrante_Ajuste, CultureInfo.InvariantCulture);
+                abs.Encerrante = encerranteAjuste;
             }
           }
           // One SaveChanges for all edited nozzles, so the changes are sent together.
