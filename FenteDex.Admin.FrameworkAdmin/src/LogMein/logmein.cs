@@ -270,12 +270,12 @@ namespace FenteDex.Admin.FrameworkAdmin.LogMein
                     atendimento.C003_ID = cliente?.C003_ID;
                     if (cliente != null)
                     {
-                        atendimento.T007_ClienteCNPJ = cliente?.C003_CNPJ_CPF;
-                        atendimento.T007_ClienteNome = cliente?.C003_RazaoSocial;
-                        atendimento.T007_IsSobDemanda = cliente?.C003_IsSuporteSobDemanda ?? false;
-                        atendimento.T007_ClienteCidade = cliente?.R001_Enderecos_EntidadesDeRelacimentos
+                        atendimento.T007_ClienteCNPJ = cliente.C003_CNPJ_CPF;
+                        atendimento.T007_ClienteNome = cliente.C003_RazaoSocial;
+                        atendimento.T007_IsSobDemanda = cliente.C003_IsSuporteSobDemanda;
+                        atendimento.T007_ClienteCidade = cliente.R001_Enderecos_EntidadesDeRelacimentos
                                                        .FirstOrDefault(c => c.R001_IsEnderecoCobranca == false)?.C002_Enderecos.C001_Municipios.C001_Nome + " - " +
-                                                cliente?.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault(c => c.R001_IsEnderecoCobranca == false)?.C002_Enderecos.C001_Municipios.S001_Sigla;
+                                                cliente.R001_Enderecos_EntidadesDeRelacimentos.FirstOrDefault(c => c.R001_IsEnderecoCobranca == false)?.C002_Enderecos.C001_Municipios.S001_Sigla;
                     }
 
                     if (atendimento.T007_IsSobDemanda)
