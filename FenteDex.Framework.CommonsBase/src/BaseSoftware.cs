@@ -738,9 +738,8 @@ namespace FenteDex.Framework.CommonsBase
 
                     if (!string.IsNullOrEmpty(objPgto.Chave))
                     {
-                        // contaBase is null when objParams or TechPay is null. With a Pix key
-                        // present, this line would then throw.
-                        contaBase = contaBase.Where(a => a.ChaveDict == objPgto.Chave || a.ContaCorrente.ChavePix == objPgto.Chave).ToList();
+                        // contaBase is null when objParams or TechPay is null, and then stays null.
+                        contaBase = contaBase?.Where(a => a.ChaveDict == objPgto.Chave || a.ContaCorrente.ChavePix == objPgto.Chave).ToList();
                     }
 
                     break;

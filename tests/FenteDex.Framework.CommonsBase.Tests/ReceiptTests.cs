@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
 using FenteDex.Framework.InfraStandard.Proxy;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
@@ -78,6 +79,23 @@ namespace FenteDex.Framework.CommonsBase.Tests
             Assert.Equal(((int)enum_EscPos_Tipo.ComprovanteTef).ToString(), request.T039_EscPos_Tipo);
             Assert.Contains("VIA CLIENTE\nVISA CREDITO\nAPROVADO\n", request.T039_EscPos_Espelho.Replace("\r\n", "\n"));
             Assert.Contains("{Guilhotina}\nVIA ESTABELECIMENTO\nNSU 123456", request.T039_EscPos_Espelho.Replace("\r\n", "\n"));
+            context.T039_SolicitacoesGerais.Remove(request);
+            context.SaveChanges();
+        }
+
+        [Fact]
+        public void PixQrCode_WithAKeyButNoParameters_IsQueuedInT039()
+        {
+            var settings = _database.UseSettings();
+            settings.Config_DigitalWallet_IsPrintByTheClient = true;
+            var pix = new Proxy_Transacoes { eOperadora = enum_DW_Operadoras.pix, Chave = "posto@example.com", QrCode = "00020126PIXQR", DataHoraMov = new DateTime(2024, 5, 10, 8, 0, 0) };
+
+            new BaseSoftware().ComprovanteQrCode_Wallet(pix, null);
+
+            using var context = new ContextModel(new BaseController().ConnectionString);
+            var request = context.T039_SolicitacoesGerais.Single();
+            Assert.Equal("00020126PIXQR", request.T039_EscPos_QrCode);
+            Assert.DoesNotContain("Dados Bancarios", request.T039_EscPos_Espelho);
             context.T039_SolicitacoesGerais.Remove(request);
             context.SaveChanges();
         }
