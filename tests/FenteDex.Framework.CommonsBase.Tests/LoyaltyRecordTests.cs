@@ -1,7 +1,13 @@
+using System.Net;
+using System.Net.Sockets;
+using FenteDex.Framework.CommonsBase.Integracoes.Fidelidade;
 using FenteDex.Framework.InfraStandard.Commons.Converters;
+using FenteDex.Framework.InfraStandard.Commons.Enumerators;
+using FenteDex.Framework.InfraStandard.Proxy;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.InfraStandard.Proxy.Utilitarios;
 using FenteDex.Framework.Model;
+using Microsoft.EntityFrameworkCore;
 using Xunit;
 
 namespace FenteDex.Framework.CommonsBase.Tests
@@ -49,6 +55,46 @@ namespace FenteDex.Framework.CommonsBase.Tests
                 Assert.Null(record.Cliente.Nome);
                 Assert.Equal(("1", 5.899f, 30f), record.Itens.Select(i => (i.Codigo, i.ValorUnitario, i.Qtde)).Single());
             }
+        }
+
+        [Fact]
+        public void ClubGasPriceSync_ReturnsTheCodesOfTheProductsItSent()
+        {
+            _database.UseSettings();
+            new BaseController().GetSysConfig<string>("ClubGas_Cnpj", "11222333000181", BaseController.enum_SysConfig.DFe, "11222333000181");
+            using var context = new BaseController().GetContextModel();
+            context.Database.ExecuteSqlRaw($@"INSERT INTO [Produtos] ([Código], [Descrição], Valor_Venda, Arquivo_Morto, IDANP, IsSomenteDeUsoInterno, IAT, IPPT, CST_Entrada, CST_Saida,
+                 TipoTributacao_PISCOFINS, OrigemDaCompra, MargemDeLucro, IsCombustivel, PISCOFINS_CST_Entrada, PISCOFINS_CST_Saida, TipoDeItemParaSPEDFISCAL, ValorDePauta,
+                 TaxaDoICMSDePauta, NCM, BonificacaoBrinde_Tipo, BonificacaoBrinde_Qtde, BonificacaoBrinde_Pontos, BonificacaoBrinde_IsPermitir, AL_IBS, AL_CBS, AL_IS,
+                 COFINS_CST_Entrada, COFINS_CST_Saida, CodigoDeBarra, BalancaCB_CasasDecimais, IsBalancaCB_Qtde, IsBalancaCB_Valor, IsPermitirAlterarPVEmEntradaNF, CEST,
+                 Codigo_PlacarEletronico, IsOcultarLMC, IsForcaVendaCodigoBarra, IsConverterParaUnidadeTributavelVendaPorDFe, Synch_ID)
+              VALUES ('77', 'ETANOL', 4.199, 0, '810101001', 0, 'A', 'T', '60', '60', '1', 0, 0, 1, '04', '04', '00', 0, 0, '22071000', '', 0, 0, 0, 0, 0, 0, '04', '04',
+                      '', 0, 0, 0, 0, '', 1, 0, 0, 0, '{Guid.NewGuid()}');
+              INSERT INTO [Tanques] ([Código], IDCombustivel, Desativado, Qtde_Vendida, OrigemDaCompra, MargemDeLucro, Synch_ID) VALUES ('77', '77', 0, 0, 0, 0, '{Guid.NewGuid()}');
+              INSERT INTO [Clientes] ([Código], Numero, IsValorPersonalizadoSetaBico, CPF, CGC) VALUES ('000077', '1', 0, '', '11222333000181');
+              INSERT INTO [Clientes - Valores Personalizados] (Cliente, Produto, TipoFP, TipoValor, Valor) VALUES ('000077', '77', '*', 2, -0.1)");
+            // The ClubGas server answers true to the price list.
+            var free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            var port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            using var server = new HttpListener();
+            server.Prefixes.Add($"http://127.0.0.1:{port}/");
+            server.Start();
+            var answered = Task.Run(() =>
+            {
+                var call = server.GetContext();
+                using (var writer = new StreamWriter(call.Response.OutputStream))
+                    writer.Write("true");
+                return call.Request.Url.AbsolutePath;
+            });
+            BaseController.SrvTS.Clear();
+            BaseController.SrvTS.Add(new Proxy_WsUrl { Url = $"http://127.0.0.1:{port}" });
+
+            var ids = new IFidelidade_ClubGas(enum_ServiceOrApp.Service_DFe).SincronizaDados(context);
+
+            Assert.Equal("/updateprecos", answered.Result);
+            Assert.Equal(new[] { "77" }, ids);
         }
     }
 }

@@ -108,7 +108,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                 // only non-positive amounts and turns any positive one into 0, so a discount is
                 // carried as a negative value; for example TipoValor 0 with Valor -5 on a price of
                 // 6.00 gives 6.00 * (-5 / 100) = -0.30.
-                string query = "SELECT (SELECT TOP(1) CNPJ FROM [Empresa] WITH (NOLOCK)) Cnpj,0 Acrescimo,'' Aplicativo,'' IdProduto,0 Qtde,ISNULL(preco.Desconto, 0) Desconto,p.Descrição Combustivel,p.IDANP IdAnp,p.Valor_Venda Valor " +
+                string query = "SELECT (SELECT TOP(1) CNPJ FROM [Empresa] WITH (NOLOCK)) Cnpj,0 Acrescimo,'' Aplicativo,p.Código IdProduto,0 Qtde,ISNULL(preco.Desconto, 0) Desconto,p.Descrição Combustivel,p.IDANP IdAnp,p.Valor_Venda Valor " +
                                "FROM [Produtos] p WITH (NOLOCK) " +
                                "INNER JOIN [Tanques] t WITH (NOLOCK) ON p.Código = t.IDCombustivel " +
                                "INNER JOIN (SELECT cvp.Produto ,CASE cvp.TipoValor WHEN 0 THEN (CASE WHEN cvp.Valor > 0 THEN 0 ELSE (p.Valor_Venda * (cvp.Valor / 100)) END)\t\t\t   /* Taxa A/D (%)   */ " + Environment.NewLine +
@@ -120,7 +120,7 @@ namespace FenteDex.Framework.CommonsBase.Integracoes.Fidelidade
                                "INNER JOIN [Clientes] c WITH (NOLOCK) ON cvp.Cliente = c.Código " +
                                "WHERE (cvp.TipoFP = '*') AND (p.IsCombustivel = 1)AND (ISNULL(p.IDANP, '') <> '')AND ((c.CPF + c.CGC) = @Cnpj) AND (cvp.Produto = p.Código)) preco ON p.Código = preco.Produto " +
                                "WHERE (p.DataApp_Stamp IS NULL) AND (ISNULL(p.IDANP, '') <> '') AND (p.Arquivo_Morto = 0) AND (t.Desativado = 0) " +
-                               "GROUP BY p.IDANP,p.Descrição,p.Valor_Venda,preco.Desconto";
+                               "GROUP BY p.Código,p.IDANP,p.Descrição,p.Valor_Venda,preco.Desconto";
 
                 #endregion [ Query ]
 
