@@ -326,17 +326,11 @@ namespace FenteDex.Services.Dfe.Communication
             // Items come from the invoice request id, not from the movement's item list.
             var products = GetProducts(DbContext, t008.T008_IDNF);
 
-            decimal auxValorTributos;
-            auxValorTributos = 0;
-            // The approximate tax value is computed once from the whole movement and declared on
-            // the first item; the other items carry zero.
-            GetValorAproxImposto(t008.NotasFiscais_Movimentos, DbContext, ref auxValorTributos);
-
             foreach (var item in products)
             {
                 var impostoProd = new Sat_M
                 {
-                    ValorTributos = (produtos.Count == 0 ? auxValorTributos : 0m).FormatValue(2)
+                    ValorTributos = item.vTotTrib.FormatValue(2)
                 };
 
                 string vRateioDesconto = string.Empty;

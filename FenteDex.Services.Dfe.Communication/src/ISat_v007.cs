@@ -249,14 +249,9 @@ namespace FenteDex.Services.Dfe.Communication
 
             //Se o documento fiscal for: 59 – CF-e-SAT, 
             //o “Valor aproximado dos tributos do item” é o somatório dos tributos totais incidentes no item. Poderá ser informado o “Valor aproximado dos tributos do item” do Campo 17 da NF-e/NFC-e.
-            var valorAproxSn = 0.00M;
-            // The invoice-level approximate tax value is fetched once and declared on the first
-            // item; the other items carry zero.
-            GetValorAproxImposto(t008.NotasFiscais_Movimentos, DbContext, ref valorAproxSn);
-
             foreach (var item in itens)
             {
-                var impostoProd = new Sat_M { ValorTributos = (produtos.Count == 0 ? valorAproxSn : 0m).FormatValue() };
+                var impostoProd = new Sat_M { ValorTributos = item.vTotTrib.FormatValue() };
 
                 var vDesc = string.Empty;
                 var vOutro = string.Empty;

@@ -303,18 +303,11 @@ namespace FenteDex.Services.Dfe.Communication
 
             #endregion [ Declarações ]
 
-            // Filled once by reference from the whole movement, not from the item. The whole value
-            // GetValorAproxImposto gives for the movement is declared on the first item and the
-            // other items carry zero.
-            var valorAproxSn = 0m;
-
-            GetValorAproxImposto(t008.NotasFiscais_Movimentos, DbContext, ref valorAproxSn);
-
             foreach (var item in listaDeProdutos)
             {
                 var imposto = new Sat_M
                 {
-                    ValorTributos = (produtos.Count == 0 ? valorAproxSn : 0m).FormatValue(2)
+                    ValorTributos = item.vTotTrib.FormatValue(2)
                 };
 
                 #region [ Local Variables ]

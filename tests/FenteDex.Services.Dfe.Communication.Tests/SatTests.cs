@@ -68,14 +68,18 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         }
 
         /// <summary>
-        /// A sale of two items with approximate taxes of 3.00 and 2.00 queued for the SAT: the CF-e
-        /// the device issues declares the sale's 5.00 once over its items, not on every item.
+        /// A sale of two items with approximate taxes of 3.00 and 2.00 queued for the SAT, in each
+        /// layout (0.06, 0.07, 0.08): the CF-e the device issues declares each item's own tax.
         /// </summary>
-        [Fact]
-        public void SatManager_DeclaresTheSalesApproximateTaxOnce()
+        [Theory]
+        [InlineData(1)]
+        [InlineData(2)]
+        [InlineData(3)]
+        public void SatManager_DeclaresEachItemsApproximateTax(int layout)
         {
-            const int idNf = 800;
+            var idNf = 809 + layout;
             var device = NewDevice();
+            BaseController.SettingFileStatic.Config_Dfe_Sat_VersaoLayout = layout;
             var manager = new Manager(true);
             try
             {
@@ -97,7 +101,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
 
                 var resposta = (RespostaVenda)XmlHandler.UnSerializer(File.ReadAllText(file), typeof(RespostaVenda));
                 Assert.Equal(2, resposta.Venda.Sat.Produtos.Count);
-                Assert.Equal(5.00m, resposta.Venda.Sat.Produtos.Sum(p => decimal.Parse(p.Imposto.ValorTributos, System.Globalization.CultureInfo.InvariantCulture)));
+                Assert.Equal(new[] { "3.00", "2.00" }, resposta.Venda.Sat.Produtos.Select(p => p.Imposto.ValorTributos));
             }
             finally
             {
