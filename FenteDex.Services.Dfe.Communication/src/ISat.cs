@@ -861,7 +861,7 @@ namespace FenteDex.Services.Dfe.Communication
       //Verificar se é uma nova serie, criar uma nova modelo.
       if (t008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais.Serie != args.Sat_Fiscal.Sat_Canc.Sat.Identificacao.NumeroSerieSAT)
       {
-        t008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais = Get_ModeloNF(context, args.Sat_Fiscal.Sat_Envio.Sat.Identificacao.NumeroSerieSAT);
+        t008.NotasFiscais_Movimentos.Modelo_Notas_Fiscais = Get_ModeloNF(context, args.Sat_Fiscal.Sat_Canc.Sat.Identificacao.NumeroSerieSAT);
       }
 
       //Atualizar informações do evento.

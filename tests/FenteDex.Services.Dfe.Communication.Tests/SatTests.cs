@@ -2,6 +2,7 @@ using FenteDex.Framework.CommonsBase;
 using FenteDex.Framework.DFe;
 using FenteDex.Framework.DFe.Sat;
 using FenteDex.Framework.InfraStandard.Commons;
+using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
 using Microsoft.EntityFrameworkCore;
@@ -102,6 +103,65 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 var resposta = (RespostaVenda)XmlHandler.UnSerializer(File.ReadAllText(file), typeof(RespostaVenda));
                 Assert.Equal(2, resposta.Venda.Sat.Produtos.Count);
                 Assert.Equal(new[] { "3.00", "2.00" }, resposta.Venda.Sat.Produtos.Select(p => p.Imposto.ValorTributos));
+            }
+            finally
+            {
+                AutorizacaoTests.Stop(manager);
+                BaseController.SettingFileStatic.Config_Dfe_Sat_Fabricante = 0;
+                using (var context = new ContextModel(new BaseController().ConnectionString))
+                    context.T008_Nfe_Solicitacoes.Where(t => t.T008_IDNF == idNf).ExecuteDelete();
+                Directory.Delete(device, true);
+            }
+        }
+
+        /// <summary>
+        /// A SAT sale cancelled at the station, on a device whose serial (900004019) is not the
+        /// model's series (1): the device cancels its last CF-e and the service keeps the
+        /// cancellation's key on the event (T027).
+        /// </summary>
+        [Fact]
+        public void SatManager_CancelsTheLastSale_OnADeviceOfAnotherSeries()
+        {
+            const int idNf = 803;
+            var device = NewDevice();
+            var manager = new Manager(true);
+            try
+            {
+                SeedSat(idNf);
+                manager.StartTask();
+                var file = Path.Combine(XmlTools.GetPathXml(Documento.SAiDE, BaseController.SettingFileStatic.Config_Dfe_PastaXml, "", "Resp"), $"{Documento.SAiDE}_{idNf}.xml");
+                for (var until = DateTime.Now.AddSeconds(60); !File.Exists(file) && DateTime.Now < until;) Thread.Sleep(300);
+                AutorizacaoTests.Stop(manager);
+
+                // Storing the return draws the QR image (host limit): the sale's return is written here.
+                var resposta = (RespostaVenda)XmlHandler.UnSerializer(File.ReadAllText(file), typeof(RespostaVenda));
+                var chave = resposta.ChaveConsulta[3..];
+                using (var context = new ContextModel(new BaseController().ConnectionString))
+                {
+                    context.T008_Nfe_Solicitacoes.Where(t => t.T008_IDNF == idNf).ExecuteDelete();
+                    context.T009_Nfe_Retornos.Add(new T009_Nfe_Retornos
+                    {
+                        T009_IDNF = idNf, T009_ChaveAcesso = chave, T009_Protocolo = "", T009_Modelo = "59", T009_DataHora_Retorno = DateTime.Now,
+                        T009_DataHora_Solicitacao = DateTime.Now, T009_NumeroImpressoes = 1, T009_XML_Zip = resposta.Xml.Compress_FileToDB()
+                    });
+                    context.T027_EventosNFe.Add(new T027_EventosNFe { T027_ChaveAcesso = chave, T027_Tipo = "110111", T027_Sequencial = 1, T027_dhEvento = DateTime.Now, T027_xTExto = "Venda lancada em duplicidade pelo caixa" });
+                    context.T008_Nfe_Solicitacoes.Add(new T008_Nfe_Solicitacoes { T008_IDNF = idNf, T008_Tipo = 1, T008_Estacao = "CAIXA01", T008_DataHora = DateTime.Now, T008_Modelo = "59", T008_ChaveAcesso = chave });
+                    context.SaveChanges();
+                }
+
+                manager = new Manager(true);
+                manager.StartTask();
+                T027_EventosNFe evento = null;
+                for (var until = DateTime.Now.AddSeconds(60); evento?.T027_ChaveAcessoCancelamento == null && DateTime.Now < until;)
+                {
+                    Thread.Sleep(300);
+                    using var context = new ContextModel(new BaseController().ConnectionString);
+                    evento = context.T027_EventosNFe.AsNoTracking().Single(e => e.T027_ChaveAcesso == chave);
+                }
+                AutorizacaoTests.Stop(manager);
+
+                Assert.NotNull(evento.T027_ChaveAcessoCancelamento);
+                Assert.NotEqual(chave, evento.T027_ChaveAcessoCancelamento);
             }
             finally
             {
