@@ -1205,9 +1205,10 @@ public class AppWindow : Form
 							w_tef.Close();
 						}
 
-						// The response becomes the acquirer's own IntPos object, replacing the
-						// request fields. Any dialog error then overwrites the operator text.
-						obj.ObjIntPos = w_tef._Transacao.Base.Adquirente?.mIntPos;
+						// The response is the acquirer's IntPos object. When the dialog failed before an
+						// acquirer reply was created, the request's own object carries the error back.
+						// Any dialog error then overwrites the operator text.
+						obj.ObjIntPos = w_tef._Transacao.Base.Adquirente?.mIntPos ?? (string.IsNullOrEmpty(w_tef._Transacao.strError) ? null : obj.ObjIntPos);
 						if (!string.IsNullOrEmpty(w_tef._Transacao.strError))
 						{
 							obj.ObjIntPos._030_TextoOperador = w_tef._Transacao.strError;
@@ -1281,7 +1282,7 @@ public class AppWindow : Form
 						w_tef.Close();
 					}
 
-					obj.ObjIntPos = w_tef._Transacao.Base.Adquirente.mIntPos;
+					obj.ObjIntPos = w_tef._Transacao.Base.Adquirente?.mIntPos ?? (string.IsNullOrEmpty(w_tef._Transacao.strError) ? null : obj.ObjIntPos);
 					if (!string.IsNullOrEmpty(w_tef._Transacao.strError))
 					{
 						obj.ObjIntPos._030_TextoOperador = w_tef._Transacao.strError;
@@ -1341,7 +1342,7 @@ public class AppWindow : Form
 						w_tef.Close();
 					}
 
-					obj.ObjIntPos = w_tef._Transacao.Base.Adquirente.mIntPos;
+					obj.ObjIntPos = w_tef._Transacao.Base.Adquirente?.mIntPos ?? (string.IsNullOrEmpty(w_tef._Transacao.strError) ? null : obj.ObjIntPos);
 					if (!string.IsNullOrEmpty(w_tef._Transacao.strError))
 					{
 						obj.ObjIntPos._030_TextoOperador = w_tef._Transacao.strError;
