@@ -95,22 +95,13 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                     context.T011_ImagemDosMeiosDePagtoUtilizados.Single(t => t.IDVenda == 9000 + idNf).T011_Valor = 100;
                     context.SaveChanges();
                 }
-                manager.StartTask();
-                var file = Path.Combine(XmlTools.GetPathXml(Documento.SAiDE, BaseController.SettingFileStatic.Config_Dfe_PastaXml, "", "Resp"), $"{Documento.SAiDE}_{idNf}.xml");
-                for (var until = DateTime.Now.AddSeconds(60); !File.Exists(file) && DateTime.Now < until;) Thread.Sleep(300);
-                AutorizacaoTests.Stop(manager);
-
-                var resposta = (RespostaVenda)XmlHandler.UnSerializer(File.ReadAllText(file), typeof(RespostaVenda));
+                var resposta = IssuedSale(manager, idNf);
                 Assert.Equal(2, resposta.Venda.Sat.Produtos.Count);
                 Assert.Equal(new[] { "3.00", "2.00" }, resposta.Venda.Sat.Produtos.Select(p => p.Imposto.ValorTributos));
             }
             finally
             {
-                AutorizacaoTests.Stop(manager);
-                BaseController.SettingFileStatic.Config_Dfe_Sat_Fabricante = 0;
-                using (var context = new ContextModel(new BaseController().ConnectionString))
-                    context.T008_Nfe_Solicitacoes.Where(t => t.T008_IDNF == idNf).ExecuteDelete();
-                Directory.Delete(device, true);
+                Release(manager, device, idNf);
             }
         }
 
@@ -128,13 +119,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             try
             {
                 SeedSat(idNf);
-                manager.StartTask();
-                var file = Path.Combine(XmlTools.GetPathXml(Documento.SAiDE, BaseController.SettingFileStatic.Config_Dfe_PastaXml, "", "Resp"), $"{Documento.SAiDE}_{idNf}.xml");
-                for (var until = DateTime.Now.AddSeconds(60); !File.Exists(file) && DateTime.Now < until;) Thread.Sleep(300);
-                AutorizacaoTests.Stop(manager);
-
-                // Storing the return draws the QR image (host limit): the sale's return is written here.
-                var resposta = (RespostaVenda)XmlHandler.UnSerializer(File.ReadAllText(file), typeof(RespostaVenda));
+                var resposta = IssuedSale(manager, idNf);
                 var chave = resposta.ChaveConsulta[3..];
                 using (var context = new ContextModel(new BaseController().ConnectionString))
                 {
@@ -165,15 +150,33 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             }
             finally
             {
-                AutorizacaoTests.Stop(manager);
-                BaseController.SettingFileStatic.Config_Dfe_Sat_Fabricante = 0;
-                using (var context = new ContextModel(new BaseController().ConnectionString))
-                    context.T008_Nfe_Solicitacoes.Where(t => t.T008_IDNF == idNf).ExecuteDelete();
-                Directory.Delete(device, true);
+                Release(manager, device, idNf);
             }
         }
 
         /// <summary>A fresh copy of the SAT stand-in (its numbering starts at 1), set as the station's device.</summary>
+        /// <summary>
+        /// Runs the SAT manager until the device's answer for the sale is in the Resp folder, and reads it there:
+        /// storing the return draws the QR image (host limit).
+        /// </summary>
+        private static RespostaVenda IssuedSale(Manager manager, int idNf)
+        {
+            manager.StartTask();
+            var file = Path.Combine(XmlTools.GetPathXml(Documento.SAiDE, BaseController.SettingFileStatic.Config_Dfe_PastaXml, "", "Resp"), $"{Documento.SAiDE}_{idNf}.xml");
+            for (var until = DateTime.Now.AddSeconds(60); !File.Exists(file) && DateTime.Now < until;) Thread.Sleep(300);
+            AutorizacaoTests.Stop(manager);
+            return (RespostaVenda)XmlHandler.UnSerializer(File.ReadAllText(file), typeof(RespostaVenda));
+        }
+
+        private static void Release(Manager manager, string device, int idNf)
+        {
+            AutorizacaoTests.Stop(manager);
+            BaseController.SettingFileStatic.Config_Dfe_Sat_Fabricante = 0;
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                context.T008_Nfe_Solicitacoes.Where(t => t.T008_IDNF == idNf).ExecuteDelete();
+            Directory.Delete(device, true);
+        }
+
         private static string NewDevice()
         {
             var device = Path.Combine(Path.GetTempPath(), "fentedex-sat-" + Guid.NewGuid().ToString("N"));
