@@ -321,6 +321,7 @@ namespace FenteDex.Services.View.Backup
             {
                 FenteDex.Framework.CommonsBase.BaseController.SettingFileStatic.Config_Bkp_ConfiguredSystem = false;
                 FenteDex.Framework.CommonsBase.BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
+                MessageBox.Show(ex.FullMessage());
             }
 
 

@@ -454,6 +454,9 @@ public partial class FrmMain : Form
         if (ValidateFormFields())
         {
             SaveInformationBackupConfigurations();
+            // A failed save has shown its error and left the system not configured.
+            if (!SettingFileStatic.Config_Bkp_ConfiguredSystem)
+                return;
 
             lblCompanyName.Text = SettingFileStatic.Config_Bkp_CompanyName;
             lblCompanyCNPJ.Text = SettingFileStatic.Config_Bkp_CompanyCnpj;
