@@ -556,6 +556,8 @@ namespace FenteDex.Admin.Bases.UC.Grid
 
                     using (PrintDialog printDialog = new PrintDialog())
                     {
+                        // Given first: assigning the document replaces the dialog's printer settings with its own.
+                        printDialog.Document = pdfViewer.PrintDocument;
                         int pageCount = pdfViewer.PageCount;
                         printDialog.AllowPrintToFile = true;
                         printDialog.AllowSomePages = true;
@@ -566,7 +568,6 @@ namespace FenteDex.Admin.Bases.UC.Grid
                         printDialog.PrinterSettings.MinimumPage = 1;
                         if (printDialog.ShowDialog() == DialogResult.OK)
                         {
-                            printDialog.Document = pdfViewer.PrintDocument;
                             printDialog.Document.Print();
                         }
                     }
