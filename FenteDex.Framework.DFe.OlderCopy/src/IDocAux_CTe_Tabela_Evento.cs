@@ -1,6 +1,8 @@
 using org.pdfclown.documents;
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using FenteDex.Framework.DFe.Blocos;
 using FenteDex.Framework.DFe.Elementos;
 using FenteDex.Framework.DFe.Graphics;
@@ -45,16 +47,28 @@ namespace FenteDex.Framework.DFe
             public CTe_BlocoTabelaEventos(DanfeViewModel viewModel, Estilo estilo) : base(estilo)
             {
                 ViewModel = viewModel ?? throw new ArgumentNullException("viewModel");
+                this.Tabela = new Tabela(Utils.OrientacaoA4.Contains(ViewModel.Orientacao), this.Estilo);
+                this.CabecalhoBloco = new CabecalhoBloco(this.Estilo, "EVENTOS", AlinhamentoHorizontal.Esquerda);
+                this.Tabela.ComColuna(0f, AlinhamentoHorizontal.Esquerda, 0, false, new string[] { "EVENTO" })
+                    .ComColuna(8f, AlinhamentoHorizontal.Centro, 0, false, new string[] { "SEQ." })
+                    .ComColuna(18f, AlinhamentoHorizontal.Centro, 0, false, new string[] { "PROTOCOLO" })
+                    .ComColuna(18f, AlinhamentoHorizontal.Centro, 0, false, new string[] { "DATA/HORA REGISTRO" })
+                    ;
+                this.Tabela.AjustarLarguraColunas();
+                foreach (var item in ViewModel.Vm_CTe.Eventos)
+                {
+                    this.Tabela.AdicionarLinha(new List<string>
+                    {
+                       string.IsNullOrWhiteSpace(item.Correcao) ? item.TipoEvento + " - " + item.Descricao : item.TipoEvento + " - " + item.Descricao + ": " + item.Correcao,
+                       item.SequenciaEvento.ToString(), item.Protocolo, Formatador.FormatarDataHora(item.DataHoraRecibimento)
+                    });
+                }
             }
 
             #endregion
 
             #region Metodos
 
-            /// <summary>
-            /// Tabela and CabecalhoBloco are never assigned in this class, so this draw throws
-            /// unless they are set elsewhere.
-            /// </summary>
             public override void Draw(Gfx gfx, bool PossuiContorno, Document danfe)
             {
                 base.Draw(gfx, PossuiContorno, danfe);
