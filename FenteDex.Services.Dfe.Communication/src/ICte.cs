@@ -1209,6 +1209,8 @@ public class ICte : ServiceController, IService
                 {
                     msg.Append($"\nChave Acesso: de {t009.T009_ChaveAcesso} para {cteRoot.CTe.Dados.Id.Substring(3)}");
                     cteRoot.CTe.Dados.Id = "CTe" + t009.T009_ChaveAcesso;
+                    // The old signature no longer matches the new key, so it is dropped before signing again.
+                    cteRoot.CTe.Signature = null;
                     cteRoot.CTe.Dados.Identificacao.TipoEmissao = t009.T009_ChaveAcesso.Substring(34, 1);
                     // A justification is kept only for offline contingency emission (type "9").
                     if (cteRoot.CTe.Dados.Identificacao.TipoEmissao != "9")

@@ -235,6 +235,20 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.Contains("<longitude>-49.2</longitude>", Serializar(new MDF.infLocalDescarrega { CEP = "80000000", Longitude = "-49.2" }));
         }
 
+        /// <summary>A signed CT-e read and written again keeps its XML signature under the CTe element.</summary>
+        [Fact]
+        public void Signed_CTe_keeps_its_signature_through_the_model()
+        {
+            var proc = (CT.CTeProc_Root)new System.Xml.Serialization.XmlSerializer(typeof(CT.CTeProc_Root)).Deserialize(new StringReader(new IDocAux_CTe().Xml(StatusXML.Autorizacao)));
+
+            var doc = new XmlDocument();
+            doc.LoadXml(Serializar(proc));
+            var assinatura = doc.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl);
+            Assert.Equal(1, assinatura.Count);
+            Assert.Equal("CTe", assinatura[0].ParentNode.LocalName);
+            Assert.Equal("u9jVh2x+Rqh+6w+6HhUD4AyUezY=", ((XmlElement)assinatura[0]).GetElementsByTagName("DigestValue", SignedXml.XmlDsigNamespaceUrl)[0].InnerText);
+        }
+
         private static string Serializar<T>(T obj)
         {
             var sw = new StringWriter();

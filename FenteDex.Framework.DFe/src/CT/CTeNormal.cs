@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml;
 using System.Xml.Serialization;
 
 namespace FenteDex.Framework.DFe.CT
@@ -127,10 +128,8 @@ namespace FenteDex.Framework.DFe.CT
         [XmlElement("infCTeSupl")]
         public CTeInfSupl InfSuplementar { get; set; }
 
-        /// <summary>
-        /// No attribute is set, so the signature serializes as an element named Signature holding
-        /// plain text, not a nested XML signature tree.
-        /// </summary>
-        public string Signature { get; set; }
+        // The XML signature of the document, kept as it came.
+        [XmlAnyElement("Signature", Namespace = "http://www.w3.org/2000/09/xmldsig#")]
+        public XmlElement Signature { get; set; }
     }
 }
