@@ -249,6 +249,19 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.Equal("u9jVh2x+Rqh+6w+6HhUD4AyUezY=", ((XmlElement)assinatura[0]).GetElementsByTagName("DigestValue", SignedXml.XmlDsigNamespaceUrl)[0].InnerText);
         }
 
+        /// <summary>A GTV event with several transport value documents keeps all of them.</summary>
+        [Fact]
+        public void CTe_GTV_event_keeps_every_transport_value_document()
+        {
+            const string evento = "<eventoCTe versao=\"4.00\" xmlns=\"http://www.portalfiscal.inf.br/cte\"><infEvento Id=\"ID1100174126121122233300018157001000000601123456789001\"><tpEvento>110170</tpEvento>" +
+                "<detEvento versaoEvento=\"4.00\"><evGTV><descEvento>Informacoes da GTV</descEvento><infGTV><nDoc>101</nDoc><id>A1</id></infGTV><infGTV><nDoc>102</nDoc><id>A2</id></infGTV></evGTV></detEvento></infEvento></eventoCTe>";
+            var lido = (CT.eventoCTe)new System.Xml.Serialization.XmlSerializer(typeof(CT.eventoCTe)).Deserialize(new StringReader(evento));
+
+            var xml = Serializar(lido);
+            Assert.Contains("<nDoc>101</nDoc>", xml);
+            Assert.Contains("<nDoc>102</nDoc>", xml);
+        }
+
         private static string Serializar<T>(T obj)
         {
             var sw = new StringWriter();

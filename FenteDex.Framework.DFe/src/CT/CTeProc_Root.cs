@@ -330,7 +330,7 @@ namespace FenteDex.Framework.DFe.CT
         /// Informações do Documento de Transporte de Valores - 1-300
         /// </summary>
         [XmlElement("infGTV")]
-        public detEventoCT_Gtv_Info Informacoes { get; set; }
+        public List<detEventoCT_Gtv_Info> Informacoes { get; set; }
     }
 
     /// <summary>
