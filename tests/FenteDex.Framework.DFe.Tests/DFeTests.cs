@@ -262,6 +262,19 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.Contains("<nDoc>102</nDoc>", xml);
         }
 
+        /// <summary>The CT-e OS tax group keeps its total tributes and its fiscal note.</summary>
+        [Fact]
+        public void CTeOS_tax_group_keeps_total_tributes_and_fiscal_note()
+        {
+            const string cteOs = "<CTeOS xmlns=\"http://www.portalfiscal.inf.br/cte\"><infCte Id=\"CTe41261211222333000181670010000006011234567890\" versao=\"4.00\">" +
+                "<imp><ICMS /><vTotTrib>12.34</vTotTrib><infAdFisco>NOTA DO FISCO</infAdFisco></imp></infCte></CTeOS>";
+            var lido = (CT.CTeRootOS)new System.Xml.Serialization.XmlSerializer(typeof(CT.CTeRootOS)).Deserialize(new StringReader(cteOs));
+
+            var xml = Serializar(lido);
+            Assert.Contains("<vTotTrib>12.34</vTotTrib>", xml);
+            Assert.Contains("<infAdFisco>NOTA DO FISCO</infAdFisco>", xml);
+        }
+
         private static string Serializar<T>(T obj)
         {
             var sw = new StringWriter();

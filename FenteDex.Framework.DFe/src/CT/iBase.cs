@@ -557,15 +557,15 @@ namespace FenteDex.Framework.DFe.CT
     }
 
     /// <summary>
-    /// Only ICMSUFFim is public here.
+    /// Tax fields that ImpostoOS inherits.
     /// </summary>
     public class BaseImposto
     {
         [XmlElement("vTotTrib")]
-        string ValorTotalTributos { get; set; }
+        public string ValorTotalTributos { get; set; }
 
         [XmlElement("infAdFisco")]
-        string InformacoesAdicionaisFisco { get; set; }
+        public string InformacoesAdicionaisFisco { get; set; }
 
         [XmlElement("ICMSUFFim")]
         public ICMSUFFim ICMSUFFim { get; set; }
