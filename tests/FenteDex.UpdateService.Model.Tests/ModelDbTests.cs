@@ -1,6 +1,7 @@
 using System;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
+using System.Data.Entity.Migrations;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -77,6 +78,29 @@ namespace FenteDex.UpdateService.Model.Tests
                 Assert.Equal(new byte[] { 1, 2, 3 }, chunk.S010_Data);
                 Assert.Equal(chunk.S010_Position, chunk.S005_Releases_Anexos.S005_Size);
                 Assert.Equal(new DateTime(2021, 10, 5, 13, 30, 0), chunk.S005_Releases_Anexos.S004_Releases.S004_DateRelease);
+            }
+        }
+
+        /// <summary>The migrations of 047 run by a DbMigrator on a database of a stand-in of their own.</summary>
+        static DbMigrator Migrator(SqlServerStub server) => new DbMigrator(new Configuration
+        {
+            TargetDatabase = new DbConnectionInfo($"data source=127.0.0.1,{server.Port};initial catalog=Migrated;user id=sa;password=stub;Encrypt=false", "System.Data.SqlClient")
+        });
+
+        [Fact]
+        public void The_first_migration_stores_an_attachment_under_its_file_name()
+        {
+            using (var server = new SqlServerStub())
+            {
+                Migrator(server).Update("201501051310588_Initial");
+
+                using (var connection = new SqlConnection($"data source=127.0.0.1,{server.Port};initial catalog=Migrated;user id=sa;password=stub;Encrypt=false"))
+                {
+                    connection.Open();
+                    new SqlCommand(@"INSERT INTO upd.S004_Releases VALUES ('6f9619ff-8b86-d011-b42d-00c04fc964ff', 6, 'BeltaDex', '6.1.19', 19, '2021-10-05');
+                        INSERT INTO upd.S005_Releases_Anexos (S004_Id, S005_Tipo, S005_NomeAnexo, S005_Anexo) VALUES ('6f9619ff-8b86-d011-b42d-00c04fc964ff', 'EXE', 'setup.exe', 0x010203)", connection).ExecuteNonQuery();
+                    Assert.Equal("setup.exe", new SqlCommand("SELECT S005_NomeAnexo FROM upd.S005_Releases_Anexos", connection).ExecuteScalar());
+                }
             }
         }
 

@@ -47,9 +47,9 @@ namespace FenteDex.UpdateService.Model.Migrations
                     {
                         S005_Id = c.Int(nullable: false, identity: true),
                         S004_Id = c.Guid(nullable: false),
-                        S005_NomeArquivo = c.String(nullable: false, maxLength: 3),
-                        S005_Caminho = c.String(nullable: false, maxLength: 100),
-                        S005_Arquivo = c.Binary(nullable: false),
+                        S005_Tipo = c.String(nullable: false, maxLength: 3),
+                        S005_NomeAnexo = c.String(nullable: false, maxLength: 100),
+                        S005_Anexo = c.Binary(nullable: false),
                     })
                 .PrimaryKey(t => t.S005_Id)
                 .ForeignKey("upd.S004_Releases", t => t.S004_Id)
