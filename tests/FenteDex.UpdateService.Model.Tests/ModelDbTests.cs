@@ -105,6 +105,20 @@ namespace FenteDex.UpdateService.Model.Tests
         }
 
         [Fact]
+        public void The_shipped_database_is_rolled_back_past_the_removal_of_the_old_telemetry_table()
+        {
+            using (var server = new SqlServerStub())
+            {
+                server.CreateDatabase("Migrated", UpdateServiceDatabase.Script);
+                var migrator = Migrator(server);
+
+                migrator.Update("201811281319154_SoapData");
+
+                Assert.Equal("201811281319154_SoapData", migrator.GetDatabaseMigrations().First());
+            }
+        }
+
+        [Fact]
         public void A_client_that_is_still_referenced_cannot_be_deleted()
         {
             int clientId;

@@ -15,6 +15,23 @@ namespace FenteDex.UpdateService.Model.Migrations
         
         public override void Down()
         {
+            CreateTable(
+                "dbo.L005_ReleasesTelemetry",
+                c => new
+                    {
+                        C003_Id = c.Int(nullable: false),
+                        L005_IdProduto = c.Guid(nullable: false),
+                        L005_VersaoProduto = c.String(nullable: false, maxLength: 15),
+                        L005_BuildProduto = c.Int(nullable: false),
+                        L005_DataLiberacao = c.DateTime(nullable: false),
+                        L005_DataValidade = c.DateTime(nullable: false),
+                        L005_SaldoLiberacao = c.Int(nullable: false),
+                        L005_CriticidadeRelease = c.DateTime(nullable: false),
+                        L005_PrazoAtualizacao = c.Int(),
+                        C003Entity_C003_ID = c.Int(),
+                    })
+                .PrimaryKey(t => new { t.C003_Id, t.L005_IdProduto, t.L005_VersaoProduto, t.L005_BuildProduto, t.L005_DataLiberacao });
+            
             CreateIndex("dbo.L005_ReleasesTelemetry", "C003Entity_C003_ID");
             AddForeignKey("dbo.L005_ReleasesTelemetry", "C003Entity_C003_ID", "dbo.C003_EntidadesDeRelacionamentos", "C003_ID");
         }
