@@ -183,22 +183,9 @@ namespace FenteDex.DatabaseConversion.ViewModel
                 Sql.Append("   ('6.102') AS cfop_fora, ");
                 Sql.Append("   (CASE WHEN t.registrador_fiscal  = 'II' THEN 1 ELSE 0 END) as isento, ");
                 Sql.Append("   (CASE WHEN t.registrador_fiscal  = 'FF' THEN 1 ELSE 0 END) as substituicao,");
-                // This list hard-codes the codes that Grupos derives by alphabetical order
-                // starting at 2; if a category is added, removed or renamed, the two stop
-                // agreeing, and a category not listed yields a NULL group.
-                Sql.Append("   (CASE ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'ACESSÓRIOS' THEN '2' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'ADITIVOS' THEN '3' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'DIVERSOS' THEN '4' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'EQUIPAMENTOS' THEN '5' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'EXTINTORES' THEN '6' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'FILTROS' THEN '7' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'GRAXAS' THEN '8' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'LIMPEZA' THEN '9' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'LUBRIFICANTES' THEN '10' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'PEÇAS' THEN '11' ");
-                Sql.Append("     WHEN i.denominacao_categoria = 'PROTETORES' THEN '12' ");
-                Sql.Append("   END) AS grupo ");
+                // The code that Grupos gives the category: 1 plus the number of category names up
+                // to this one in alphabetical order, fuel categories left out as there.
+                Sql.Append("   (SELECT COUNT(DISTINCT g.denominacao_categoria) + 1 FROM item AS g WHERE g.denominacao_categoria NOT LIKE 'COMBUS%' AND g.denominacao_categoria <= i.denominacao_categoria) AS grupo ");
                 Sql.Append("FROM ");
                 Sql.Append("   item AS i INNER JOIN tipo_tributacao_ecf AS t ");
                 Sql.Append("ON ");

@@ -195,5 +195,25 @@ namespace FenteDex.DatabaseConversion.ViewModel.Tests
 
             Assert.Equal("AGUA", Assert.Single(rows.Rows.Cast<System.Data.DataRow>())["nome"]);
         }
+
+        [Fact]
+        public void Petros_products_get_the_code_Grupos_gives_their_category()
+        {
+            Execute("master", "CREATE DATABASE Petros");
+            Execute("Petros", @"CREATE TABLE tipo_tributacao_ecf (id_tipo_tributacao_ecf int, aliquota nvarchar(5), registrador_fiscal nvarchar(2));
+                INSERT INTO tipo_tributacao_ecf VALUES (1, 'FF', 'FF');
+                CREATE TABLE item (codigo nvarchar(14), codigo_original nvarchar(14), descricao nvarchar(60), sigla_unidade nvarchar(6), preco money,
+                    denominacao_categoria nvarchar(30), id_tipo_tributacao_ecf int);
+                INSERT INTO item VALUES ('1', '7891234567895', 'AGUA', 'UN', 2, 'BEBIDAS', 1), ('2', '7890000000017', 'DETERGENTE', 'UN', 3, 'LIMPEZA', 1)");
+            var grupos = new System.Data.DataTable();
+            var produtos = new System.Data.DataTable();
+            using (var adapter = new SqlDataAdapter(new IModel_Petros().Grupos, $"data source=127.0.0.1,{server.Port};initial catalog=Petros;user id=sa;password=stub"))
+                adapter.Fill(grupos);
+            using (var adapter = new SqlDataAdapter(new IModel_Petros().Produtos, $"data source=127.0.0.1,{server.Port};initial catalog=Petros;user id=sa;password=stub"))
+                adapter.Fill(produtos);
+
+            var bebidas = grupos.Rows.Cast<System.Data.DataRow>().Single(g => (string)g["nome"] == "BEBIDAS")["codigo"].ToString();
+            Assert.Equal(bebidas, produtos.Rows.Cast<System.Data.DataRow>().Single(p => (string)p["nome"] == "AGUA")["grupo"].ToString());
+        }
     }
 }
