@@ -1042,7 +1042,7 @@ public class ICte : ServiceController, IService
                                 
                                 if (!t009Xml.Contains("Signature"))
                                 {
-                                    t009Xml = XmlTools.Sign(t009Xml, this.Certificado, "infNFe", "NFe", this.IsCertificateBD);
+                                    t009Xml = XmlTools.Sign(t009Xml, this.Certificado, "infCte", "CTe", this.IsCertificateBD);
                                     retorno.T009_XML_Zip = ZipFile.Compress_FileToDB(t009Xml);
                                 }
 
@@ -1216,8 +1216,8 @@ public class ICte : ServiceController, IService
                     if (cteRoot.CTe.Dados.Identificacao.TipoEmissao != "9")
                         cteRoot.CTe.Dados.Identificacao.JustificativaContingencia = null;
 
-                    var xmlStr = XmlHandler.DoSerializer(cteRoot, "http://www.portalfiscal.inf.br/nfe");                   
-                    xmlStr = XmlTools.Sign(xmlStr, this.Certificado, "infCTe", "CTe", this.IsCertificateBD);
+                    var xmlStr = XmlHandler.DoSerializer(cteRoot, "http://www.portalfiscal.inf.br/cte");                   
+                    xmlStr = XmlTools.Sign(xmlStr, this.Certificado, "infCte", "CTe", this.IsCertificateBD);
 
                     t009.T009_XML_Zip = XmlTools.SaveXmlToDisk(ZipFile.Compress_FileToDB(xmlStr), consSitCTe.XmlRetorno, t009.T009_ChaveAcesso, BaseController.SettingFileStatic.Config_Dfe_PastaXml, consSitCTe.versao, this.DocXml.Doc);
                 }

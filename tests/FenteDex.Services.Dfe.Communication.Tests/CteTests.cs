@@ -1,4 +1,7 @@
+using System.Reflection;
+using System.Xml.Linq;
 using FenteDex.Framework.CommonsBase;
+using FenteDex.Framework.DFe;
 using FenteDex.Framework.InfraStandard.Commons.Extensions;
 using FenteDex.Framework.InfraStandard.Model;
 using FenteDex.Framework.Model;
@@ -25,9 +28,66 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         public void Manager_SendsAQueuedCTe_AndTheSefazAuthorizesIt_ThenCancelsIt()
         {
             const int idNf = 601;
+            var chave = Autoriza(idNf);
+
+            Assert.NotNull(chave);
+            Assert.Equal(Station.Cnpj, chave.Substring(6, 14));
+            Assert.Equal(idNf, int.Parse(chave.Substring(25, 9)));
+
+            var cancelamento = Cancela(idNf, chave);
+
+            Assert.Equal(_station.Sefaz.Canceladas[chave], cancelamento.T027_Protocolo);
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                Assert.Contains($"<nProt>{cancelamento.T027_Protocolo}</nProt>", context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf).Get_T009_XML_Str());
+        }
+
+        /// <summary>
+        /// A cancelled CT-e whose stored XML carries another key than its return row (T009), e.g. a
+        /// random code changed after it was built: the check of stored documents (ICte.Outros) asks
+        /// the SEFAZ for the return's key and, syncing the status, gives the XML that key and signs it
+        /// again as a CT-e (infCte, in the CT-e namespace, with its signature in the CTe).
+        /// </summary>
+        [Fact]
+        public void Outros_GivesAStoredCTeTheReturnsKey_AndSignsItAgain()
+        {
+            const int idNf = 602;
+            var chave = Autoriza(idNf);
+            Assert.NotNull(Cancela(idNf, chave));
+
+            var outraChave = chave.Substring(0, 35) + "98765432" + chave.Substring(43);
             using (var context = new ContextModel(new BaseController().ConnectionString))
             {
-                context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "57", Descrição = "CT-e", Modelo = "57", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
+                var t009 = context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf);
+                t009.T009_XML_Zip = t009.Get_T009_XML_Str().Replace($"Id=\"CTe{chave}\"", $"Id=\"CTe{outraChave}\"").Compress_FileToDB();
+                t009.T009_dtVerificacao = null;
+                context.SaveChanges();
+            }
+
+            // The check runs once a minute on a schedule shared by every ICte (SefazTime 0, VerificacaoDados 1):
+            // it is made due now.
+            typeof(ICte).GetField("_MaintenceDateControl", BindingFlags.Static | BindingFlags.NonPublic)
+                .SetValue(null, new Dictionary<int, DateTime> { [0] = DateTime.Now, [1] = DateTime.Now.AddMinutes(-2) });
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                new ICte(context, Documento.CTe, ICte.Version.v400).Outros(context);
+
+            XNamespace cte = "http://www.portalfiscal.inf.br/cte";
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                var xml = XElement.Parse(context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf).Get_T009_XML_Str());
+                Assert.Equal("CTe" + chave, (string)xml.Element(cte + "CTe")?.Element(cte + "infCte")?.Attribute("Id"));
+                Assert.NotNull(xml.Element(cte + "CTe").Element(XNamespace.Get("http://www.w3.org/2000/09/xmldsig#") + "Signature"));
+            }
+        }
+
+        /// <summary>
+        /// Seeds a road freight of the station (CT-e, model 57, number idNf) queued for authorization
+        /// and runs the Manager up to the SEFAZ's authorization of its key, which it returns.
+        /// </summary>
+        private string Autoriza(int idNf)
+        {
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                if (!context.Modelo_Notas_Fiscais.Any(m => m.Codigo == "57")) context.Modelo_Notas_Fiscais.Add(new Modelo_Notas_Fiscais { Codigo = "57", Descrição = "CT-e", Modelo = "57", Serie = "1", SubSerie = "", IsNFEletronica = true, QtdeCopiasNFe = 0, TipoPrazoCancelamento = "H", PrazoCancelamento = 24 });
                 if (!context.S010_CFOP.Any(c => c.S010_ID == "5.353")) context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.353", S010_Descricao = "Prestacao de servico de transporte", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true });
                 var cliente = new NotasFiscais_Clientes
                 {
@@ -54,12 +114,16 @@ namespace FenteDex.Services.Dfe.Communication.Tests
 
             // Storing the authorized CT-e draws its QR image (QRCode.cs, System.Drawing), a host limit here:
             // the job is followed up to the SEFAZ's authorization of the key the request carries.
-            var chave = AutorizacaoTests.RunManagerUntil(context => _station.Sefaz.Autorizadas.Keys.ToArray().FirstOrDefault(k => k.Substring(20, 2) == "57"), idNf, false);
+            var autorizadas = _station.Sefaz.Autorizadas.Keys.ToArray();
+            return AutorizacaoTests.RunManagerUntil(context => _station.Sefaz.Autorizadas.Keys.ToArray().FirstOrDefault(k => k.Substring(20, 2) == "57" && !autorizadas.Contains(k)), idNf, false);
+        }
 
-            Assert.NotNull(chave);
-            Assert.Equal(Station.Cnpj, chave.Substring(6, 14));
-            Assert.Equal(idNf, int.Parse(chave.Substring(25, 9)));
-
+        /// <summary>
+        /// Stores the authorized CT-e's return row and queues its cancellation (T027 type 110111, request
+        /// type 1); runs the Manager up to the event's protocol and returns the event.
+        /// </summary>
+        private T027_EventosNFe Cancela(int idNf, string chave)
+        {
             // Its return row is written as the storage writes it, with the XML the Manager saved on disk.
             using (var context = new ContextModel(new BaseController().ConnectionString))
             {
@@ -74,11 +138,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 context.SaveChanges();
             }
 
-            var cancelamento = AutorizacaoTests.RunManagerUntil(context => context.T027_EventosNFe.AsNoTracking().FirstOrDefault(e => e.T027_ChaveAcesso == chave && e.T027_Protocolo != null), idNf);
-
-            Assert.Equal(_station.Sefaz.Canceladas[chave], cancelamento.T027_Protocolo);
-            using (var context = new ContextModel(new BaseController().ConnectionString))
-                Assert.Contains($"<nProt>{cancelamento.T027_Protocolo}</nProt>", context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf).Get_T009_XML_Str());
+            return AutorizacaoTests.RunManagerUntil(context => context.T027_EventosNFe.AsNoTracking().FirstOrDefault(e => e.T027_ChaveAcesso == chave && e.T027_Protocolo != null), idNf);
         }
     }
 }
