@@ -1355,8 +1355,6 @@ namespace FenteDex.Services.Dfe.Communication
                 }
                 else if (tipoModal.T022_IDModal == (int)enmCTeModal.Rodoviario)// Rodoviário
                 {
-                    // The collection orders built here are not attached to the road modal; only
-                    // the RNTRC registration is sent.
                     List<OrdemColeta> list = new();
                     foreach (var ocField in tipoModal.T043_CT_Modal_InfAdicionais)
                     {
@@ -1379,7 +1377,8 @@ namespace FenteDex.Services.Dfe.Communication
 
                     cte.InformacoesCargaNormal.InformacoesModal.ModalTransporte = new ModalRodoviarioNormal
                     {
-                        Registro = tipoModal.T022_Rodoviario_Rntc
+                        Registro = tipoModal.T022_Rodoviario_Rntc,
+                        OrdensColeta = list
                     };
                 }
 

@@ -1426,6 +1426,7 @@ namespace FenteDex.Services.Dfe.Communication
                         cte.InformacoesCargaNormal.InformacoesModal.ModalTransporte = new ModalRodoviarioNormal
                         {
                             Registro = modal.T022_Rodoviario_Rntc,
+                            OrdensColeta = lstCollectOrder,
                         };
                         break;
                     default:

@@ -42,6 +42,27 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         }
 
         /// <summary>
+        /// A road freight whose road modal has a collection order (T043: series, number, date and
+        /// issuer): the CT-e the SEFAZ authorizes carries it in its road modal (rodo/occ).
+        /// </summary>
+        [Fact]
+        public void Manager_SendsTheRoadModalsCollectionOrders()
+        {
+            const int idNf = 603;
+            var chave = Autoriza(idNf, new T043_CT_Modal_InfAdicionais
+            {
+                T043_Rodoviario_Serie = "1", T043_Rodoviario_Numero = "4512", T043_Rodoviario_DataEmissao = DateTime.Today,
+                T043_Rodoviario_CNPJ = "11.444.777/0001-61", T043_Rodoviario_IE = "9876543210", T043_Rodoviario_UF = "PR"
+            });
+
+            Assert.NotNull(chave);
+            XNamespace cte = "http://www.portalfiscal.inf.br/cte";
+            var occ = XElement.Parse(_station.Sefaz.Autorizadas[chave].xml).Descendants(cte + "rodo").Single().Element(cte + "occ");
+            Assert.Equal("4512", (string)occ?.Element(cte + "nOcc"));
+            Assert.Equal("11444777000161", (string)occ.Element(cte + "emiOcc").Element(cte + "CNPJ"));
+        }
+
+        /// <summary>
         /// A cancelled CT-e whose stored XML carries another key than its return row (T009), e.g. a
         /// random code changed after it was built: the check of stored documents (ICte.Outros) asks
         /// the SEFAZ for the return's key and, syncing the status, gives the XML that key and signs it
@@ -80,10 +101,11 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         }
 
         /// <summary>
-        /// Seeds a road freight of the station (CT-e, model 57, number idNf) queued for authorization
-        /// and runs the Manager up to the SEFAZ's authorization of its key, which it returns.
+        /// Seeds a road freight of the station (CT-e, model 57, number idNf, with the given collection
+        /// orders of its road modal) queued for authorization and runs the Manager up to the SEFAZ's
+        /// authorization of its key, which it returns.
         /// </summary>
-        private string Autoriza(int idNf)
+        private string Autoriza(int idNf, params T043_CT_Modal_InfAdicionais[] ordensColeta)
         {
             using (var context = new ContextModel(new BaseController().ConnectionString))
             {
@@ -102,7 +124,7 @@ namespace FenteDex.Services.Dfe.Communication.Tests
                 context.NotasFiscais_Movimentos.Add(movimento);
                 context.T023_CTe.Add(new T023_CTe
                 {
-                    NotasFiscais_Movimentos = movimento, T022_CT_Modal = new T022_CT_Modal { T022_IDModal = 1, T022_Data = DateTime.Today, T022_Rodoviario_Rntc = "12345678" }, T023_Uf_Emissao = "PR", T023_Municipio_Emissao = "Curitiba", T023_Uf_InicioServico = "PR", T023_Municipio_InicioServico = "Curitiba",
+                    NotasFiscais_Movimentos = movimento, T022_CT_Modal = new T022_CT_Modal { T022_IDModal = 1, T022_Data = DateTime.Today, T022_Rodoviario_Rntc = "12345678", T043_CT_Modal_InfAdicionais = ordensColeta.ToList() }, T023_Uf_Emissao = "PR", T023_Municipio_Emissao = "Curitiba", T023_Uf_InicioServico = "PR", T023_Municipio_InicioServico = "Curitiba",
                     T023_Uf_FinalServico = "PR", T023_Municipio_FinalServico = "Curitiba", T023_IDServico = 0, T023_IsRecebedorRetira = false, T023_DetalheRetirada = "",
                     T023_IsIndicadorCteGlobalizado = false, T023_Tomador_ID = "3 - Destinatario", T023_Tomador_Indicador = "9 - Nao contribuinte", T023_PrevisaoData = 0, T023_PrevisaoHora = 0,
                     T023_Servicos_CstIcms = "00 - ICMS Normal", T023_Servicos_Aliq_Icms = 12, T023_Servicos_Aliq_ReducaoBc = 0,
