@@ -345,7 +345,7 @@ namespace FenteDex.Framework.Automacao
             if (!string.IsNullOrEmpty(statusBicos))
             {
                 for (int i = 0; i < statusBicos.Length; i++)
-                    retorno.Append(statusBicos.Substring(i, 1).Contains(CaracterErro) ? CaracterErro : "D");
+                    retorno.Append(statusBicos.Substring(i, 1).Equals(CaracterErro) ? CaracterErro : "D");
             }
 
             return retorno.ToString();

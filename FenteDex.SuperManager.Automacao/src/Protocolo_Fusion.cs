@@ -323,7 +323,7 @@ namespace FenteDex.SuperManager.Automacao
             {
                 for (var i = 0; i < bicos.Length; i++)
                 {
-                    status.Append(bicos.Substring(i, 1).Contains(CaracterErro) ? CaracterErro : "D");
+                    status.Append(bicos.Substring(i, 1).Equals(CaracterErro) ? CaracterErro : "D");
                 }
             }
             return status.ToString();

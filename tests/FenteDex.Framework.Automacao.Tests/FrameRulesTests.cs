@@ -5,7 +5,7 @@ namespace FenteDex.Framework.Automacao.Tests;
 
 /// <summary>
 /// The framing rules every CBC command and reply rests on: checksum, reply checks, error codes
-/// and the decimal code of a fueling.
+/// and the decimal code of a fueling; and how a Fusion lane status reads.
 /// </summary>
 public class FrameRulesTests
 {
@@ -39,6 +39,13 @@ public class FrameRulesTests
     public void A_pump_state_reply_with_a_stray_closing_parenthesis_keeps_its_nozzles()
     {
         Assert.Equal("'04','05',", _cbc.RetornaBicosEmAbastecimento("(0412345605654321))"));
+    }
+
+    [Fact]
+    public void A_Fusion_lane_status_reads_each_position_as_working_since_Fusion_has_no_error_mark()
+    {
+        var fusion = new Protocolo_Fusion(enum_Automacao_SmModelo.FUSION, 1, "127.0.0.1");
+        Assert.Equal("DDDD", fusion.RetornaStringStatus("(0412345605654321)"));
     }
 
     [Theory]
