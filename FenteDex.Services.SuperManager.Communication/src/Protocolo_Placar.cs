@@ -198,10 +198,9 @@ namespace FenteDex.Services.SuperManager.Communication
         {
             try
             {
-                // Rounds to 3 places, strips the comma separator and right-pads to 4 digits. With
-                // a comma culture, 2.5 gives "2,5", then "25", then "2500". The result depends on
-                // the current culture.
-                var venda = Math.Round(value.Valor_Venda.Value, 3).ToString().Replace(",", string.Empty).PadRight(4, '0');
+                // Rounds to 3 places, writes it with a dot whatever the culture, strips the dot and
+                // right-pads to 4 digits: 2.5 gives "2.5", then "25", then "2500".
+                var venda = Math.Round(value.Valor_Venda.Value, 3).ToString(System.Globalization.CultureInfo.InvariantCulture).Replace(".", string.Empty).PadRight(4, '0');
 
                 SendCommand(string.Format(SetValuesDisplay.Cmd, value.Codigo_PlacarEletronico, venda), SetValuesDisplay.Timeout);
 

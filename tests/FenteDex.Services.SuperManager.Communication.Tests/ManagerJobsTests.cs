@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using FenteDex.Framework.InfraStandard.Model;
@@ -93,6 +95,28 @@ public class ManagerJobsTests : IClassFixture<Station>
         Assert.Equal("DISPLAY_CAMPO1=5899", Encoding.ASCII.GetString(_station.Board.Receive(ref from)).TrimEnd());
         Assert.Equal("PONTO_CAMPO=1,4", Encoding.ASCII.GetString(_station.Board.Receive(ref from)).TrimEnd());
         _station.WaitFor(c => c.Configuracoes_do_PDV_Automacao.AsNoTracking().Single(o => o.Comando == "PE_DISPLAY").MsgRetorno, m => m == "Sucesso!!!");
+    }
+
+    [Fact]
+    public void The_price_board_gets_the_price_digits_under_a_culture_with_a_dot_separator()
+    {
+        using var board = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+        board.Client.ReceiveTimeout = 30000;
+        var placar = new Protocolo_Placar();
+        placar.OpenPorts(((IPEndPoint)board.Client.LocalEndPoint).Port, "127.0.0.1");
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        try
+        {
+            placar.Alter_ValuesDisplay(new Produtos { Valor_Venda = 5.899m, Codigo_PlacarEletronico = 1 });
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        IPEndPoint from = null;
+
+        Assert.Equal("DISPLAY_CAMPO1=5899", Encoding.ASCII.GetString(board.Receive(ref from)).TrimEnd());
     }
 
     [Theory]
