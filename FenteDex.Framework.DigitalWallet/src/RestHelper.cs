@@ -335,11 +335,12 @@ namespace FenteDex.Framework.DigitalWallet
                 request.ContentLength = dataToSend.Length;
 
 
-                // Getting the request stream may wait up to 10 seconds. Past that,
-                // CommunicateSrvException reports the URL path.
+                // Getting the request stream may wait up to 10 seconds. Past that, the request is
+                // aborted and CommunicateSrvException reports the URL path.
                 var taskRequest = request.BeginGetRequestStream(null, default);
                 if (!taskRequest.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(10)))
                 {
+                    request.Abort();
                     throw new CommunicateSrvException($"Servidor sem resposta\nURL: {request.Address.AbsolutePath}");
                 }
                 using (var requestStream = request.EndGetRequestStream(taskRequest))
@@ -356,10 +357,11 @@ namespace FenteDex.Framework.DigitalWallet
         private string WsGetResponse(HttpWebRequest request)
         {
             var task = request.BeginGetResponse(null, default);
-            // The response waits up to 10 seconds. On a timeout an empty string is returned, not
-            // an exception, and the request is not aborted here.
+            // The response waits up to 10 seconds. On a timeout the request is aborted and an empty
+            // string is returned, not an exception.
             if (!task.AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(10)))
             {
+                request.Abort();
                 return "";
             }
             using (var response = (HttpWebResponse)request.EndGetResponse(task))
