@@ -1,5 +1,7 @@
 using System.Data.Entity.Infrastructure;
+using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
 using FenteDex.Admin.ContextModel.Backup;
 using FenteDex.Tests;
 using Xunit;
@@ -52,6 +54,17 @@ namespace FenteDex.Admin.ContextModel.Tests
                 InitialData.InsertU001Data(db);
                 Assert.Equal(1, db.U001_Usuarios.Count());
             }
+        }
+
+        [Fact]
+        public void A_download_request_keeps_its_fields_through_a_data_contract_serializer()
+        {
+            var serializer = new DataContractSerializer(typeof(L004_Solicitacoes_Download));
+            var stream = new MemoryStream();
+            serializer.WriteObject(stream, new L004_Solicitacoes_Download { C001_Cliente_ID = 7, L004_Informacao = "Pendente", L004_PosicaoChunck = 3 });
+            stream.Position = 0;
+            var request = (L004_Solicitacoes_Download)serializer.ReadObject(stream);
+            Assert.Equal(new object[] { 7, "Pendente", 3 }, new object[] { request.C001_Cliente_ID, request.L004_Informacao, request.L004_PosicaoChunck });
         }
     }
 }
