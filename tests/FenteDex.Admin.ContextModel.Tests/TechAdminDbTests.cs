@@ -46,5 +46,21 @@ namespace FenteDex.Admin.ContextModel.Tests
                 Assert.Equal("Clientes", client.C004_GruposDeRelacionamento.C004_Descricao);
             }
         }
+
+        [Fact]
+        public void A_unit_saved_on_another_context_is_deleted_through_DbFenteDex()
+        {
+            var unit = new C018_UnidadeMedida { C018_Unidade = "KG", C018_Descricao = "Quilograma" };
+            using (var db = new DBModel_TechAdmin())
+            {
+                db.C018_UnidadeMedida.Add(unit);
+                db.SaveChanges();
+            }
+
+            DbFenteDex.Delete(unit);
+
+            using (var db = new DBModel_TechAdmin())
+                Assert.False(db.C018_UnidadeMedida.Any(u => u.C018_ID == unit.C018_ID));
+        }
     }
 }

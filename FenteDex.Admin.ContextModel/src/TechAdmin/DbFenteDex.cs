@@ -51,8 +51,8 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
                 }
         }
         /// <summary>
-        /// Removes the model in its own ReadCommitted transaction; the model must be attachable to
-        /// this new context.
+        /// Removes the model in its own ReadCommitted transaction; the model is attached to this new
+        /// context first, so it must not be tracked by another one.
         /// </summary>
         public static void Delete<T>(T model) where T : class
         {
@@ -60,6 +60,7 @@ namespace FenteDex.Admin.ContextModel.TechAdmin
             using (var transaction = oDb.Database.BeginTransaction(IsolationLevel.ReadCommitted))
                 try
                 {
+                    oDb.Set<T>().Attach(model);
                     oDb.Set<T>().Remove(model);
                     oDb.SaveChanges();
                     transaction.Commit();
