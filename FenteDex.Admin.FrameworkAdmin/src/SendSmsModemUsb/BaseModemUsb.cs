@@ -59,9 +59,10 @@ namespace FenteDex.Admin.FrameworkAdmin.SendSmsModemUsb
             {
                 do
                 {
-                    // Any gap longer than 300 ms between chunks ends the read. A slow modem reply
-                    // therefore raises an exception rather than blocking forever.
-                    if (ReceiveNow.WaitOne(300, false))
+                    // Any gap longer than 60 s between chunks ends the read, so the confirmation
+                    // of a sent message, which comes after the network takes it, still arrives;
+                    // a modem that never answers raises an exception rather than blocking forever.
+                    if (ReceiveNow.WaitOne(60000, false))
                     {
                         var data = _serial.ReadExisting();
                         buffer += data;
