@@ -105,6 +105,26 @@ namespace FenteDex.UpdateService.Model.Tests
         }
 
         [Fact]
+        public void The_sefaz_services_table_remade_by_its_migrations_stores_a_long_endpoint_address()
+        {
+            using (var server = new SqlServerStub())
+            {
+                server.CreateDatabase("Migrated", UpdateServiceDatabase.Script);
+                var migrator = Migrator(server);
+                migrator.Update("201710241203366_AddColumnC026_Inspected");
+                migrator.Update();
+
+                using (var connection = new SqlConnection($"data source=127.0.0.1,{server.Port};initial catalog=Migrated;user id=sa;password=stub;Encrypt=false"))
+                {
+                    connection.Open();
+                    new SqlCommand(@"INSERT INTO dbo.S020_ServicosSefaz (S020_UF, S020_Modelo, S020_Ambiente, S020_Servico, S020_Url, S020_VersaoLayout, S020_Desativado, S020_HasHeader)
+                        VALUES ('SP', '55', 2, 'NFeAutorizacao', 'https://homologacao.nfe.fazenda.sp.gov.br/ws/nfeautorizacao4.asmx', '4.00', 0, 0)", connection).ExecuteNonQuery();
+                    Assert.Equal(400, new SqlCommand("SELECT CHARACTER_MAXIMUM_LENGTH FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'S020_ServicosSefaz' AND COLUMN_NAME = 'S020_Url'", connection).ExecuteScalar());
+                }
+            }
+        }
+
+        [Fact]
         public void The_shipped_database_is_rolled_back_past_the_removal_of_the_old_telemetry_table()
         {
             using (var server = new SqlServerStub())

@@ -14,12 +14,12 @@ namespace FenteDex.UpdateService.Model.Migrations
                 c => new
                     {
                         S020_Id = c.Int(nullable: false, identity: true),
-                        S020_Ambiente = c.String(nullable: false, maxLength: 78),
+                        S020_UF = c.String(nullable: false, maxLength: 78),
                         S020_Modelo = c.String(nullable: false, maxLength: 2),
-                        S020_TipoAplicacao = c.Int(nullable: false),
-                        S020_Url = c.String(nullable: false, maxLength: 30),
-                        S020_Url_QrCode = c.String(nullable: false, maxLength: 400),
-                        S020_Uf = c.String(nullable: false, maxLength: 5),
+                        S020_Ambiente = c.Int(nullable: false),
+                        S020_Servico = c.String(nullable: false, maxLength: 30),
+                        S020_Url = c.String(nullable: false, maxLength: 400),
+                        S020_VersaoLayout = c.String(nullable: false, maxLength: 5),
                     })
                 .PrimaryKey(t => t.S020_Id);
             
