@@ -121,8 +121,9 @@ namespace FenteDex.DatabaseConversion.ViewModel
                 Sql.Append("    observacao AS obs, ");
                 Sql.Append("    (NULL)AS fax ");
                 Sql.Append("FROM ");
-                // The inner join drops every customer whose id_municipio has no row in municipio.
-                Sql.Append("    cliente c INNER JOIN municipio m ");
+                // The left join keeps a customer whose id_municipio has no row in municipio; its
+                // cidade and uf come back null.
+                Sql.Append("    cliente c LEFT JOIN municipio m ");
                 Sql.Append("ON ");
                 Sql.Append("    c.id_municipio = m.id_municipio ");
 

@@ -215,5 +215,22 @@ namespace FenteDex.DatabaseConversion.ViewModel.Tests
             var bebidas = grupos.Rows.Cast<System.Data.DataRow>().Single(g => (string)g["nome"] == "BEBIDAS")["codigo"].ToString();
             Assert.Equal(bebidas, produtos.Rows.Cast<System.Data.DataRow>().Single(p => (string)p["nome"] == "AGUA")["grupo"].ToString());
         }
+
+        [Fact]
+        public void Petros_customers_with_no_city_or_an_unknown_one_are_read()
+        {
+            Execute("master", "CREATE DATABASE PetrosClientes");
+            Execute("PetrosClientes", @"CREATE TABLE municipio (id_municipio int, nome nvarchar(40), sigla_uf nvarchar(2));
+                INSERT INTO municipio VALUES (1, 'SAO PAULO', 'SP');
+                CREATE TABLE cliente (codigo int, nome nvarchar(60), cnpj_cpf nvarchar(18), num_rg nvarchar(18), nascimento datetime, celular nvarchar(15),
+                    data_cadastro datetime, bairro nvarchar(30), cep nvarchar(9), complemento nvarchar(30), logradouro nvarchar(60), numero nvarchar(10),
+                    telefone nvarchar(15), inscricao_estadual nvarchar(18), fantasia_codinome nvarchar(60), observacao nvarchar(60), id_municipio int);
+                INSERT INTO cliente (codigo, nome, id_municipio) VALUES (1, 'ANA', 1), (2, 'JOAO', NULL), (3, 'RITA', 9)");
+            var clientes = new System.Data.DataTable();
+            using (var adapter = new SqlDataAdapter(new IModel_Petros().Clientes, $"data source=127.0.0.1,{server.Port};initial catalog=PetrosClientes;user id=sa;password=stub"))
+                adapter.Fill(clientes);
+
+            Assert.Equal(new[] { "ANA SAO PAULO", "JOAO ", "RITA " }, clientes.Rows.Cast<System.Data.DataRow>().Select(c => c["nome"] + " " + c["cidade"]).OrderBy(c => c));
+        }
     }
 }
