@@ -85,5 +85,17 @@ namespace FenteDex.Services.Tests
             Assert.All(queued, a => Assert.False(a.T010_IsInutilizado));
             Assert.Contains("já existente", vm.TextMessage);
         }
+
+        [Fact]
+        public void Inutilizacao_WhenTheSaveFails_ReportsNoResultAndKeepsTheNumber()
+        {
+            // No model NFE999 exists, so saving its number breaks the model's foreign key.
+            var vm = new VmInutilizacao { IsUnico = true, ModeloNFe = "NFE999 => NF-e Serie 9 [Mod: 55] [Serie: 9]", FaixaInicial = 40 };
+
+            vm.SaveSolicitation.Execute(null);
+
+            Assert.Empty(vm.TextMessage);
+            Assert.Equal(40, vm.FaixaInicial);
+        }
     }
 }

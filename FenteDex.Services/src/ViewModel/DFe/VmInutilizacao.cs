@@ -153,11 +153,12 @@ namespace FenteDex.Services.ViewModel.DFe
             {
               try { transaction.Rollback(); }
               catch { }
+              throw;
             }
           }
         }
 
-        // The range is cleared after each request so the same numbers are not submitted twice by
+        // The range is cleared after each saved request so the same numbers are not submitted twice by
         // accident.
         FaixaInicial = 0; FaixaFinal = 0;
 
