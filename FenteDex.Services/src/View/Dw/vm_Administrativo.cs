@@ -155,11 +155,14 @@ namespace FenteDex.Services.View.Dw {
             _timerAdm = new Timer(DoWorkAdm, null, TimeSpan.FromSeconds(0), TimeSpan.FromSeconds(2));
           }
         } else {
-          // A receipt print failure is ignored here, so the reprint is still reported as
-          // successful.
+          // A receipt failure that reaches here (database, print queue or opening the printer) is
+          // shown as an error and the screen stays open, instead of reporting the reprint as done.
           try {
             Software.ComprovantePagamento_Wallet(TransacaoSelecionada, "Via de Reimpressao");
-          } catch { }
+          } catch (Exception E) {
+            Messenger.Default.Send<ErrorHandlingMessage>(new ErrorHandlingMessage(E.Message), this);
+            return;
+          }
           ShowMessageUser("Reimpressão realizado com Sucesso!", MessageBoxImage.Information, enum_DW_ProcessoLog.Concluido);
           _Cancelar();
         }
