@@ -169,7 +169,7 @@ namespace FenteDex.Services.View.Backup
 
         #region Salvando Config.
 
-        private void SaveInformationBackupCloudConfigurations()
+        private bool SaveInformationBackupCloudConfigurations()
         {
             try
             {
@@ -203,11 +203,14 @@ namespace FenteDex.Services.View.Backup
                 LoadInformationBackupConfigurations();
 
                 LoadInformationBackupCloudConfigurations();
+                return true;
             }
             catch (Exception ex)
             {
                 FenteDex.Framework.CommonsBase.BaseController.SettingFileStatic.Config_Bkp_ConfiguredSystem = false;
                 FenteDex.Framework.CommonsBase.BaseController.SettingFile_Save(enum_ServiceOrApp.Service_Backup);
+                MessageBox.Show(ex.FullMessage());
+                return false;
             }
         }
         private void SaveInformationBackupConfigurations()

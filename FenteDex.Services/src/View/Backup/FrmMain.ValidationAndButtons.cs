@@ -271,7 +271,9 @@ public partial class FrmMain : Form
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            SaveInformationBackupCloudConfigurations();
+            // A failed save has shown its error.
+            if (!SaveInformationBackupCloudConfigurations())
+                return;
             MessageBox.Show(@"Configurações salva com sucesso!" +
                             "\nAs novas configurações só serão aplicadas após a execução do próximo envio de backup para as nuvens.",
                 backupBase.NameApp_BM, MessageBoxButtons.OK, MessageBoxIcon.Information);
