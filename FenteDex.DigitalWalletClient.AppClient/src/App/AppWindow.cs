@@ -611,12 +611,17 @@ public class AppWindow : Form
 			{
 				Service_StartOnStop(enum_StartOnStop.Stop);
 
-				window_Main w_main = new window_Main(enum_ServiceOrApp.App_DigitalWalletClient);
-				_ = w_main.ShowDialog();
+				try
+				{
+					window_Main w_main = new window_Main(enum_ServiceOrApp.App_DigitalWalletClient);
+					_ = w_main.ShowDialog();
 
-				Fill(true);
-
-				Service_StartOnStop();
+					Fill(true);
+				}
+				finally
+				{
+					Service_StartOnStop();
+				}
 			}
 		}
 		catch (Exception ex)
