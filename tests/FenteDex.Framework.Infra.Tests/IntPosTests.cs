@@ -60,6 +60,19 @@ namespace FenteDex.Framework.Infra.Tests
         }
 
         [Fact]
+        public void WholeAmounts_ReadBackAsWritten()
+        {
+            var intPos = new IntPos(_dir);
+            intPos.ObjIntPos = new IntPos_File { _000_Header = enum_intpos_types.Transacao, _003_ValorTotal = 100m, _020_ValorParcela = [50] };
+
+            intPos.Write(enum_intpos_path.Req);
+            intPos.Read(enum_intpos_path.Req);
+
+            Assert.Equal(100m, intPos.ObjIntPos._003_ValorTotal);
+            Assert.Equal(new[] { 50.0 }, intPos.ObjIntPos._020_ValorParcela);
+        }
+
+        [Fact]
         public void Response_IsReadIntoTheFields()
         {
             var intPos = new IntPos(_dir);

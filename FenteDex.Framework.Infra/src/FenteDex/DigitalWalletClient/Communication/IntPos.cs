@@ -333,7 +333,7 @@ namespace FenteDex.DigitalWalletClient.Communication
             foreach (T item in list)
             {
                 index++;
-                sbrFile.AppendLine(string.Format("{0} = {1}", description.Description.Replace("XXX", index.ToString("000")), item.ToString()));
+                sbrFile.AppendLine(string.Format("{0} = {1}", description.Description.Replace("XXX", index.ToString("000")), item is double || item is decimal ? string.Format("{0:0.00##}", item) : item.ToString()));
             }
         }
 
@@ -416,9 +416,10 @@ namespace FenteDex.DigitalWalletClient.Communication
                             else
                             if (prop.PropertyType == typeof(decimal?))
                             {
-                                // Decimal values are written with ToString in the current culture,
-                                // not in the implied two-decimal form that Read_Convert accepts.
-                                sbrFile.AppendLine(string.Format("{0} = {1}", description.Description, (prop.GetValue(ObjIntPos).ToString())));
+                                // Decimal values are written in the current culture with at least
+                                // two decimals, so a whole amount keeps its separator and
+                                // Read_Convert does not take its last two digits as cents.
+                                sbrFile.AppendLine(string.Format("{0} = {1:0.00##}", description.Description, prop.GetValue(ObjIntPos)));
                             }
                             else if (prop.PropertyType == typeof(double?))
                             {
