@@ -1532,6 +1532,8 @@ namespace FenteDex.Services.Dfe.Communication
                         // the row's key and emission type and signed again, because the old
                         // signature covers the old Id.
                         nfefiscal.MDFe.Dados.Id = "MDFe" + t009.T009_ChaveAcesso;
+                        // The old signature no longer matches the new key, so it is dropped before signing again.
+                        nfefiscal.MDFe.Signature = null;
                         nfefiscal.MDFe.Dados.Identificacao.TipoEmissao = t009.T009_ChaveAcesso.Substring(34, 1);
 
                         string XmlGen = XmlHandler.DoSerializer(nfefiscal, "http://www.portalfiscal.inf.br/mdfe");

@@ -249,6 +249,20 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.Equal("u9jVh2x+Rqh+6w+6HhUD4AyUezY=", ((XmlElement)assinatura[0]).GetElementsByTagName("DigestValue", SignedXml.XmlDsigNamespaceUrl)[0].InnerText);
         }
 
+        /// <summary>A signed MDF-e read and written again keeps its XML signature under the MDFe element.</summary>
+        [Fact]
+        public void Signed_MDFe_keeps_its_signature_through_the_model()
+        {
+            var proc = (MDF.MDFeProc_Root)new System.Xml.Serialization.XmlSerializer(typeof(MDF.MDFeProc_Root)).Deserialize(new StringReader(new IDocAux_MDFe().Xml(StatusXML.Autorizacao)));
+
+            var doc = new XmlDocument();
+            doc.LoadXml(Serializar(proc));
+            var assinatura = doc.GetElementsByTagName("Signature", SignedXml.XmlDsigNamespaceUrl);
+            Assert.Equal(1, assinatura.Count);
+            Assert.Equal("MDFe", assinatura[0].ParentNode.LocalName);
+            Assert.Equal("qIvkC+a+XsYnYyuMTbE3cgzFTUk=", ((XmlElement)assinatura[0]).GetElementsByTagName("DigestValue", SignedXml.XmlDsigNamespaceUrl)[0].InnerText);
+        }
+
         /// <summary>A GTV event with several transport value documents keeps all of them.</summary>
         [Fact]
         public void CTe_GTV_event_keeps_every_transport_value_document()

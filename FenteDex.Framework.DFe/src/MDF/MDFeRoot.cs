@@ -1,10 +1,11 @@
 using System;
+using System.Xml;
 using System.Xml.Serialization;
 
 namespace FenteDex.Framework.DFe.MDF
 {
     /// <summary>
-    /// Signed manifest root: the body, supplementary QR data, and signature text.
+    /// Signed manifest root: the body, supplementary QR data, and the XML signature.
     /// </summary>
     [Serializable]
     [XmlRoot("MDFe", Namespace = "http://www.portalfiscal.inf.br/mdfe")]
@@ -16,9 +17,8 @@ namespace FenteDex.Framework.DFe.MDF
         [XmlElement("infMDFeSupl")]
         public MDFeInfSupl InfSuplementar { get; set; }
 
-        /// <summary>
-        /// Untyped string element; it does not model the signature structure.
-        /// </summary>
-        public string Signature { get; set; }
+        // The XML signature of the document, kept as it came.
+        [XmlAnyElement("Signature", Namespace = "http://www.w3.org/2000/09/xmldsig#")]
+        public XmlElement Signature { get; set; }
     }
 }
