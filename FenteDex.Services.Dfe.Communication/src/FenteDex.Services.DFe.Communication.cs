@@ -488,7 +488,7 @@ namespace FenteDex.Services.Dfe.Communication
                                     });
                                     break;
                                 case (int)Enums.TipoReg.INFTERM_DESCARREGAMENTO:
-                                    (aquaviario as ModalAquaviario).InfTerminalDescarregamento.Add(new InfTerminal()
+                                    (aquaviario as ModalAquaviario).InfTerminalDescarregamento.Add(new InfTerminalDescarreg()
                                     {
                                         CodigoTerminal = item.T043_Aquaviario_Identificacao,
                                         NomeTerminal = item.T043_Aquaviario_Nome

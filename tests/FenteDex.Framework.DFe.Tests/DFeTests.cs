@@ -233,6 +233,11 @@ namespace FenteDex.Framework.DFe.Tests
             Assert.Contains("<idUnidTranspVazia>U1</idUnidTranspVazia>", Serializar(new MDF.InfUnidTranspVazia { IdentificacaoUnidadeCarga = "U1", TipoUnidadeCarga = "1" }));
             Assert.Contains("<infEntregaParcial>", Serializar(new MDF.InfCTe { InfEntregaParcial = new[] { new MDF.InfCTe_InfEntregaParcial { QtdeTotal = "2" } }.ToList() }));
             Assert.Contains("<longitude>-49.2</longitude>", Serializar(new MDF.infLocalDescarrega { CEP = "80000000", Longitude = "-49.2" }));
+
+            var aquav = (MDF.ModalAquaviario)new System.Xml.Serialization.XmlSerializer(typeof(MDF.ModalAquaviario)).Deserialize(new StringReader(
+                "<ModalAquaviario><infTermDescarreg><cTermDescarreg>T2</cTermDescarreg><xTermDescarreg>CAIS 2</xTermDescarreg></infTermDescarreg></ModalAquaviario>"));
+            Assert.Equal("T2", aquav.InfTerminalDescarregamento.Single().CodigoTerminal);
+            Assert.Contains("<xTermDescarreg>CAIS 2</xTermDescarreg>", Serializar(aquav));
         }
 
         /// <summary>A signed CT-e read and written again keeps its XML signature under the CTe element.</summary>

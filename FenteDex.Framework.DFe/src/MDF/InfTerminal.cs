@@ -3,7 +3,7 @@ using System.Xml.Serialization;
 namespace FenteDex.Framework.DFe.MDF
 {
     /// <summary>
-    /// Terminal code and name.
+    /// Loading terminal code and name.
     /// </summary>
     public class InfTerminal
     {
@@ -11,6 +11,18 @@ namespace FenteDex.Framework.DFe.MDF
         public string CodigoTerminal { get; set; }
 
         [XmlElement("xTermCarreg")]
+        public string NomeTerminal { get; set; }
+    }
+
+    /// <summary>
+    /// Unloading terminal code and name.
+    /// </summary>
+    public class InfTerminalDescarreg
+    {
+        [XmlElement("cTermDescarreg")]
+        public string CodigoTerminal { get; set; }
+
+        [XmlElement("xTermDescarreg")]
         public string NomeTerminal { get; set; }
     }
 }

@@ -35,15 +35,11 @@ namespace FenteDex.Framework.DFe.MDF
         [XmlElement("tpNav")]
         public string TipoNavegacao { get; set; }
 
-        /// <summary>
-        /// Loading and unloading terminals use the same type, so the element names inside stay
-        /// cTermCarreg and xTermCarreg for both.
-        /// </summary>
         [XmlElement("infTermCarreg")]
         public List<InfTerminal> InfTerminalCarregamento { get; set; }
 
         [XmlElement("infTermDescarreg")]
-        public List<InfTerminal> InfTerminalDescarregamento { get; set; }
+        public List<InfTerminalDescarreg> InfTerminalDescarregamento { get; set; }
 
         [XmlElement("infEmbComb")]
         public List<InfEmbComb> InfEmbarcacaoComboio { get; set; }
