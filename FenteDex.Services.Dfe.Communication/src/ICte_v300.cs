@@ -1560,7 +1560,7 @@ namespace FenteDex.Services.Dfe.Communication
             var tpEmis = parameters.CTe_Fiscal.CTe.Dados.Identificacao.TipoEmissao != "1";
 
             // Obtem a url do qr code da sefaz
-            return $"{UrlConsulta}?{QRCode.GetUrlQrCode_CTe(chNFe, tpAmb, tpEmis)}";
+            return $"{UrlConsulta}?{QRCode.GetUrlQrCode_CTe(chNFe, tpAmb, tpEmis, Certificado)}";
         }
     }
 }

@@ -1619,7 +1619,7 @@ namespace FenteDex.Services.Dfe.Communication
             string ambiente = BaseController.SettingFileStatic.Config_Dfe_Ambiente.ToString();
 
 
-            return UrlConsulta + "?" + Utils.QRCode.GetUrlQrCode_CTe(chave, ambiente, (parameters.CTe_Fiscal.CTe.Dados.Identificacao.TipoEmissao != "1"));
+            return UrlConsulta + "?" + Utils.QRCode.GetUrlQrCode_CTe(chave, ambiente, (parameters.CTe_Fiscal.CTe.Dados.Identificacao.TipoEmissao != "1"), this.Certificado);
         }
         #endregion
     }

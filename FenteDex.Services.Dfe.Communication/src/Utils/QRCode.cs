@@ -135,10 +135,9 @@ namespace FenteDex.Services.Dfe.Communication.Utils
     }
 
     /// <summary>
-    /// Only the offline form gets "sign", and that is a SHA-1 hex of the access key alone, not a
-    /// certificate signature.
+    /// Only the offline form gets "sign": the access key signed with the certificate (RSA-SHA1, Base64).
     /// </summary>
-    public static string GetUrlQrCode_CTe(string chave_acesso, string tipo_ambiente, bool IsOffline)
+    public static string GetUrlQrCode_CTe(string chave_acesso, string tipo_ambiente, bool IsOffline, X509Certificate2 certificate)
 		{
 			if(!IsOffline)
 			{
@@ -149,7 +148,7 @@ namespace FenteDex.Services.Dfe.Communication.Utils
 			return
 				$"chCTe=" + chave_acesso +
 				$"&tpAmb=" + tipo_ambiente +
-				$"&sign=" + Sha1Hash(chave_acesso);
+				$"&sign=" + SignStr(chave_acesso, certificate);
 		}
 
 		/// <summary>
