@@ -469,7 +469,12 @@ namespace FenteDex.Services.Dfe.Communication
                         NomeEmbarcacao = t024.T022_CT_Modal.T022_Aquaviario_NomeEmbarcacao,
                         NumeroViagem = t024.T022_CT_Modal.T022_Aquaviario_NumeroViagem,
                         PortoTransbordo = t024.T022_CT_Modal.T022_Aquaviario_PortoTransbordo,
-                        TipoNavegacao = t024.T022_CT_Modal.T022_Aquaviario_TipoNavegacao
+                        TipoNavegacao = t024.T022_CT_Modal.T022_Aquaviario_TipoNavegacao,
+                        InfTerminalCarregamento = new List<InfTerminal>(),
+                        InfTerminalDescarregamento = new List<InfTerminalDescarreg>(),
+                        InfEmbarcacaoComboio = new List<InfEmbComb>(),
+                        InfUnidadeCarga = new List<InfUnidCargaVazia>(),
+                        InfUnidadeTransporte = new List<InfUnidTranspVazia>()
                     };
 
                     // Only records with a register type go into the water modal, each into the
@@ -535,7 +540,8 @@ namespace FenteDex.Services.Dfe.Communication
                             Origem = t024.T022_CT_Modal.T022_Ferroviario_UF_Orig,
                             Prefixo = t024.T022_CT_Modal.T022_Ferroviario_PrefixoTrem,
                             QtdeVagoesCarregados = t024.T022_CT_Modal.T022_Ferroviario_QtdeVagoes.ToString(),
-                        }
+                        },
+                        InfVagoes = new List<InfVagao>()
                     };
 
                     //Informações dos vagões do modal
