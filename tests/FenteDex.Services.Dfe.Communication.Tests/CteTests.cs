@@ -39,6 +39,10 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             Assert.Equal(_station.Sefaz.Canceladas[chave], cancelamento.T027_Protocolo);
             using (var context = new ContextModel(new BaseController().ConnectionString))
                 Assert.Contains($"<nProt>{cancelamento.T027_Protocolo}</nProt>", context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf).Get_T009_XML_Str());
+            // The cancellation merged into the stored CT-e keeps its own signature.
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                Assert.All(XElement.Parse(context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf).Get_T009_XML_Str()).Descendants(XName.Get("eventoCTe", "http://www.portalfiscal.inf.br/cte")),
+                    evento => Assert.NotNull(evento.Element(XName.Get("Signature", "http://www.w3.org/2000/09/xmldsig#"))));
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Xml;
 using System.Xml.Serialization;
 
 namespace FenteDex.Framework.DFe.CT
@@ -80,9 +81,10 @@ namespace FenteDex.Framework.DFe.CT
         public infEventoCT infEvento { get; set; }
 
         /// <summary>
-        /// Plain text element.
+        /// The authority's XML signature of the response, kept as it came.
         /// </summary>
-        public string Signature { get; set; }
+        [XmlAnyElement("Signature", Namespace = "http://www.w3.org/2000/09/xmldsig#")]
+        public XmlElement Signature { get; set; }
 
         /// <summary>
         /// Not marked XmlIgnore, so this is also serialized as an XmlRetorno element.

@@ -5,7 +5,7 @@ using System.Xml.Serialization;
 namespace FenteDex.Framework.DFe.CT
 {
     /// <summary>
-    /// infEvento names its namespace explicitly, while Signature inherits the root's cte namespace.
+    /// infEvento names its namespace explicitly; Signature is the XML signature, in its own namespace.
     /// </summary>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlRootAttribute(ElementName = "eventoCTe", Namespace = "http://www.portalfiscal.inf.br/cte")]
@@ -19,11 +19,9 @@ namespace FenteDex.Framework.DFe.CT
         [System.Xml.Serialization.XmlElement("infEvento", Namespace = "http://www.portalfiscal.inf.br/cte")]
         public infEventoCT infEvento { get; set; }
 
-        /// <summary>
-        /// Without an attribute this binds only to a Signature element in the cte namespace. A
-        /// signature in the XML-DSig namespace is not mapped here.
-        /// </summary>
-        public string Signature { get; set; }
+        // The XML signature of the event, kept as it came.
+        [XmlAnyElement("Signature", Namespace = "http://www.w3.org/2000/09/xmldsig#")]
+        public XmlElement Signature { get; set; }
 
         #endregion
     }

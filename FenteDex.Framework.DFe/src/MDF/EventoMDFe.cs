@@ -1,3 +1,4 @@
+using System.Xml;
 using System.Xml.Serialization;
 
 namespace FenteDex.Framework.DFe.MDF
@@ -25,7 +26,8 @@ namespace FenteDex.Framework.DFe.MDF
         /// <summary>
         /// Assinatura do evento
         /// </summary>
-        public string Signature { get; set; }
+        [XmlAnyElement("Signature", Namespace = "http://www.w3.org/2000/09/xmldsig#")]
+        public XmlElement Signature { get; set; }
         #endregion
     }
 
