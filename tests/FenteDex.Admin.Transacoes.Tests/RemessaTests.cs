@@ -85,6 +85,29 @@ namespace FenteDex.Admin.Transacoes.Tests
         }
 
         [Fact]
+        public void An_account_stored_without_its_hyphen_has_its_last_digit_as_the_check_digit_in_the_remittance()
+        {
+            PastaBoletos();
+            var conta = Cadastro.ContaBB();
+            conta.C035_Conta = "678901";
+            var titulo = new T003_Titulos
+            {
+                T003_ID = 42, T003_ValorDocumento = 150m, T003_DataHora_Movimento = new DateTime(2026, 11, 20),
+                T003_DataVectoBoleto = new DateTime(2026, 12, 10)
+            };
+            titulo.R014_TitulosXClienteXSoftware.Add(new R014_TitulosXClienteXSoftware
+            {
+                C003_EntidadesDeRelacionamentos = Cadastro.Entidade("11.222.333/0001-81", "Posto Exemplo Ltda")
+            });
+            var anexos = new List<string>();
+
+            new BoletoAdmin().GeraTitulos(new List<T003_Titulos> { titulo }, conta, Cadastro.Empresa(), anexos);
+
+            // Account 67890, check digit 1: as for "67890-1".
+            Assert.Equal("000000067890" + "1", Campo(File.ReadAllLines(anexos.Single())[0], 59, 71));
+        }
+
+        [Fact]
         public void An_account_without_CNAB_240_gets_the_400_layout_with_one_type_7_record_per_title()
         {
             PastaBoletos();

@@ -427,8 +427,8 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
         /// <summary>
         /// Agency and account are split at the first hyphen when it is past position 0, so "1234-5"
-        /// gives "1234" and "5". An agency without one gets digit "0". An account without one keeps
-        /// its whole text and its first character becomes DigitoConta.
+        /// gives "1234" and "5". An agency without one gets digit "0". An account without one has
+        /// its last digit as DigitoConta, so "123456" gives "12345" and "6".
         /// </summary>
         private ContaBancaria GetContaBancaria_Emissor(C035_ContasBancarias conta)
         {
@@ -436,9 +436,9 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
             var contaBancariaEmissorInfo = new ContaBancaria
             {
                 Agencia = conta.C035_Agencia.Substring(0, (conta.C035_Agencia.IndexOf('-') > 0 ? conta.C035_Agencia.IndexOf('-') : conta.C035_Agencia.Length)),
-                Conta = conta.C035_Conta.Substring(0, (conta.C035_Conta.IndexOf('-') > 0 ? conta.C035_Conta.IndexOf('-') : conta.C035_Conta.Length)),
+                Conta = conta.C035_Conta.Substring(0, (conta.C035_Conta.IndexOf('-') > 0 ? conta.C035_Conta.IndexOf('-') : conta.C035_Conta.Length - 1)),
                 DigitoAgencia = (conta.C035_Agencia.IndexOf('-') > 0 ? conta.C035_Agencia.Substring(conta.C035_Agencia.IndexOf('-') + 1, 1) : "0"),
-                DigitoConta = conta.C035_Conta.Substring(conta.C035_Conta.IndexOf('-') + 1, 1),
+                DigitoConta = conta.C035_Conta.Substring((conta.C035_Conta.IndexOf('-') > 0 ? conta.C035_Conta.IndexOf('-') + 1 : conta.C035_Conta.Length - 1), 1),
                 TipoCarteiraPadrao = TipoCarteira.CarteiraCobrancaSimples,
                 TipoFormaCadastramento = TipoFormaCadastramento.ComRegistro,
                 TipoImpressaoBoleto = TipoImpressaoBoleto.Empresa,
