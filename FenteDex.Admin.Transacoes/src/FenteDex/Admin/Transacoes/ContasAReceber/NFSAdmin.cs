@@ -225,6 +225,26 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
 
             var response = this.WS_NFSeEnviarLoteRps(reqestXml, dadosServico, cert.GetCertificate(emp.C014_Certificado, emp.C014_CertificadoSenha), syncrequest: true);
 
+            // Each invoice goes on the bill of its RPS (numbered from the counter on, in list order),
+            // stored with the response holding it alone, as GeraDanfe reads it. The counter then
+            // moves past the batch, as after a single send.
+            foreach (var comp in response.ListaNfse.CompNfse)
+            {
+                var respInf = comp.Nfse.InfNfse;
+                var xmlRetorno = XmlHandler.DoSerializer(new NFSe_Root1 { EnviarLoteRpsSincronoResposta = new NFSe_EnviarLoteRpsSincronoResposta { ListaNfse = new NFSe_tcListaNfse { CompNfse = new List<NFSe_tcCompNfse> { comp } } } }, String.Empty);
+                var titulo = t003[Int32.Parse(respInf.DeclaracaoPrestacaoServico.InfDeclaracaoPrestacaoServico.Rps.IdentificacaoRps.Numero) - emp.C014_UltimoNumeroNFSe - 1];
+                titulo.R015_T003xT017.Add(new R015_T003xT017() { T017_NotaFiscalServicoEletronica = new T017_NotaFiscalServicoEletronica
+                {
+                    T017_Protocolo = respInf.Id,
+                    T017_DataEnvio = DateTime.Parse(respInf.DataEmissao),
+                    T017_CodigoVerificacao = respInf.CodigoVerificacao,
+                    T017_NumeroNF = Int32.Parse(respInf.Numero),
+                    T017_Serie = emp.C014_SerieNF,
+                    T017_XmlZip = ZipFile.Compress_FileToDB(xmlRetorno),
+                } });
+            }
+            emp.C014_UltimoNumeroNFSe += t003.Count;
+
             return true;
         }
 
