@@ -270,6 +270,27 @@ namespace FenteDex.Admin.Transacoes
 			// Transmitir NFSe ao servidor do município
 			var retorno = WS_NFSeEnviarLoteRps(xmlRequest, servicedata, certificado.GetCertificate(emp.C014_Certificado, emp.C014_CertificadoSenha), true);
 
+			// Each invoice goes on the title of its RPS (numbered in list order up to the counter,
+			// which the batch has advanced), stored with the response holding it alone, as GeraDanfe
+			// reads it.
+			foreach (var comp in retorno.ListaNfse.CompNfse)
+			{
+				NFSe_tcInfNfse t017 = comp.Nfse.InfNfse;
+				var xmlFinal = XmlHandler.DoSerializer(new NFSe_Root1() { EnviarLoteRpsSincronoResposta = new NFSe_EnviarLoteRpsSincronoResposta() { ListaNfse = new NFSe_tcListaNfse() { CompNfse = new List<NFSe_tcCompNfse>() { comp } } } }, String.Empty);
+				t003[Int32.Parse(t017.DeclaracaoPrestacaoServico.InfDeclaracaoPrestacaoServico.Rps.IdentificacaoRps.Numero) - emp.C014_UltimoNumeroNFSe + t003.Count - 1].R015_T003xT017.Add(new R015_T003xT017()
+				{
+					T017_NotaFiscalServicoEletronica = new T017_NotaFiscalServicoEletronica()
+					{
+						T017_Protocolo = t017.Id,
+						T017_DataEnvio = DateTime.Parse(t017.DataEmissao),
+						T017_CodigoVerificacao = t017.CodigoVerificacao,
+						T017_NumeroNF = Int32.Parse(t017.Numero),
+						T017_Serie = emp.C014_SerieNF,
+						T017_XmlZip = xmlFinal.Compress_FileToDB()
+					}
+				});
+			}
+
 			return true;
 		}
 
