@@ -3,7 +3,9 @@
 // signed GerarNfseEnvio (ABRASF 2.03 RPS) or CancelarNfseEnvio. It checks the gateway account, the signature and
 // the RPS (provider, service value, RPS number not used before), issues NFS-e numbered from 1 per provider and
 // cancels issued ones; it answers XML in the gateway's namespace with the root GerarNfseResposta (the root the
-// callers read for both answers), listing errors in ListaMensagemRetorno. State lives in memory.
+// callers read for both answers), listing errors in ListaMensagemRetorno. At its root it takes the synchronous
+// batch (SOAP action EnviarLoteRpsSincrono, the XML of an EnviarLoteRpsSincronoEnvio in the body): it issues each
+// RPS of the lot as a single one and answers EnviarLoteRpsSincronoResposta in a SOAP body. State lives in memory.
 // Usage: dotnet NfseGateway.dll [port (8096)]
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
@@ -22,10 +24,11 @@ HttpStub.Serve(port, (path, body) =>
     XElement reply;
     try
     {
-        var request = JsonNode.Parse(body)!;
+        var request = path == "/" ? null : JsonNode.Parse(body)!;
         var service = path.Split('/', StringSplitOptions.RemoveEmptyEntries).ElementAtOrDefault(1);
         lock (issued)
-            reply = string.IsNullOrEmpty((string?)request["usuario"]) || string.IsNullOrEmpty((string?)request["senha"]) ? Error("E157", "Usuário ou senha do gateway não informados.")
+            reply = request == null ? Batch(body)
+                : string.IsNullOrEmpty((string?)request["usuario"]) || string.IsNullOrEmpty((string?)request["senha"]) ? Error("E157", "Usuário ou senha do gateway não informados.")
                 : service == "gerar" ? Issue((string)request["xml"]!)
                 : service == "cancelar" ? Cancel((string)request["xml"]!)
                 : Error("E999", $"Serviço {service} inexistente.");
@@ -58,9 +61,21 @@ XElement Issue(string xml)
             new XElement(ns + "Numero", numero),
             new XElement(ns + "CodigoVerificacao", Guid.NewGuid().ToString("N")[..8].ToUpperInvariant()),
             new XElement(ns + "DataEmissao", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss")),
-            new XElement(ns + "ValoresNfse", valores!.Elements()), declaracao));
+            new XElement(ns + "ValoresNfse", valores!.Elements()),
+            new XElement(ns + "PrestadorServico", new XElement(ns + "IdentificacaoPrestador", inf.Element(ns + "Prestador")!.Elements())), declaracao));
     issued[(cnpj, numero)] = (nfse, false);
     return Answer(new XElement(ns + "ListaNfse", new XElement(ns + "CompNfse", nfse)));
+}
+
+// Each RPS of the lot is issued as a single one; the answer lists their NFS-e, or the errors when any RPS has one.
+XElement Batch(string xml)
+{
+    var answers = XDocument.Parse(xml).Descendants(ns + "ListaRps").Elements(ns + "Rps")
+        .Select(rps => Issue(new XElement(ns + "GerarNfseEnvio", rps).ToString(SaveOptions.DisableFormatting))).ToList();
+    var errors = answers.Elements(ns + "ListaMensagemRetorno").Elements().ToList();
+    XNamespace soap = "http://schemas.xmlsoap.org/soap/envelope/";
+    return new XElement(soap + "Envelope", new XElement(soap + "Body", new XElement(ns + "EnviarLoteRpsSincronoResposta",
+        errors.Count > 0 ? new XElement(ns + "ListaMensagemRetorno", errors) : new XElement(ns + "ListaNfse", answers.Elements(ns + "ListaNfse").Elements()))));
 }
 
 XElement Cancel(string xml)
