@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -223,6 +224,42 @@ namespace FenteDex.Admin.Transacoes.Tests
                 using (var db = new DBModel_TechAdmin())
                     Assert.Equal(new[] { (1, true), (1, true) }, db.T003_Titulos.Find(t003).R015_T003xT017
                         .Select(r => (r.T017_NotaFiscalServicoEletronica.T017_NumeroNF, r.T017_NotaFiscalServicoEletronica.T017_IsCancelada)).OrderBy(n => n.Item2));
+            }
+        }
+
+        [Fact]
+        public void An_NFSe_batch_gives_each_title_its_own_NFSe_and_DANFSe_and_moves_the_RPS_counter_past_it()
+        {
+            RemessaTests.PastaBoletos();
+            using (var gateway = new StubProcess("NfseGateway"))
+            {
+                var emp = new C014_Empresa
+                {
+                    C003_EntidadesDeRelacionamentos = Cadastro.Entidade("00.000.000/0001-91", "FenteDex Sistemas", cliente: false),
+                    C014_Certificado = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Empresa.pfx")), C014_CertificadoSenha = "1234",
+                    C014_IM = "12345", C014_CNAE = "6203-1/00", C014_ListaServicoNFSe = "01.05", C014_AliquotaISS = 3, C014_SerieNF = "1",
+                    C014_CodigoTributacaoMunicipio_ISS = "0105", C014_UltimoNumeroNFSe = 41, C014_WS_NFSe = $"http://127.0.0.1:{gateway.Port}"
+                };
+                var titulos = new[] { 200m, 300m }.Select(valor => new T003_Titulos
+                {
+                    C012_PlanosDeContas = new C012_PlanosDeContas { C012_PC = "300.001.0001", C012_Descricao = "Mensalidades" },
+                    T003_ValorDocumento = valor, T003_NossoNumero = "12345670000000050", T003_DataProcessamento = new DateTime(2026, 11, 21),
+                    T003_Data_Competencia = new DateTime(2026, 12, 1), T003_DataHora_Movimento = new DateTime(2026, 11, 20),
+                    R014_TitulosXClienteXSoftware = { new R014_TitulosXClienteXSoftware { R014_IsClientePadrao = true, C003_EntidadesDeRelacionamentos = Cadastro.Entidade("33.444.555/0001-00", "Posto"),
+                        C006_SoftwaresComercializados = new C006_SoftwaresComercializados { C006_Descricao = "Sistema - BeltaDex" } } }
+                }).ToList();
+
+                // The lot's RPS 42 and 43 are signed and sent at once (the certificate's expiry notice closed as a user would);
+                // each title gets the NFS-e of its own RPS, with its DANFSe.
+                List<string> anexos;
+                using (var aviso = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    aviso.Tick += (s, e) => { foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList()) f.Close(); };
+                    aviso.Start();
+                    anexos = new ContasAReceber.NFSAdmin().GerarLote(titulos, emp, 7);
+                }
+                Assert.Equal(new[] { 1, 2 }, titulos.Select(t => t.R015_T003xT017.Single().T017_NotaFiscalServicoEletronica.T017_NumeroNF));
+                Assert.Equal((43, 2), (emp.C014_UltimoNumeroNFSe, anexos.Count(File.Exists)));
             }
         }
     

@@ -5,10 +5,12 @@ namespace FenteDex.Admin.Transacoes
 	using System.IO;
 	using System.Linq;
 	using System.Net;
+	using System.Reflection;
 	using System.Security.Cryptography.X509Certificates;
 	using System.Text;
 	using System.Web.Services.Protocols;
 	using System.Xml.Linq;
+	using System.Xml.Serialization;
 	using FenteDex.Admin.ContextModel.TechAdmin;
 	using FenteDex.Admin.FrameworkAdmin;
 	using FenteDex.Admin.FrameworkAdmin.Library;
@@ -453,17 +455,18 @@ namespace FenteDex.Admin.Transacoes
 
 		private T PostRequest<T>(string requestbody, X509Certificate2 certificate, FenteDex.Framework.InfraStandard.DataContract.ServicoSefaz servicedata)
 		{
-			// The response is located by an element named after the type T. An empty envelope
-			// returns default(T), which is null for these response classes.
+			// The response is located by the XML root name of T in any namespace, and its namespaces
+			// are stripped, as for the gateway's other replies, since the response classes carry
+			// none. An empty envelope returns default(T), which is null for these response classes.
 			var envelope = SOAPHelper.PostSoapRequest(requestbody, certificate, servicedata.url, servicedata.SoapAction, servicedata.TargetNS);
 			if (String.IsNullOrEmpty(envelope) == false)
 			{
 				try
 				{
 					var xroot = XElement.Parse(envelope);
-					var xresult = xroot.Descendants(typeof(T).Name.GetXName(Documento.NFSe)).FirstOrDefault();
+					var xresult = xroot.Descendants().FirstOrDefault(e => e.Name.LocalName == typeof(T).GetCustomAttribute<XmlRootAttribute>().ElementName);
 					if (xresult == null) throw new InvalidCastException("Não foi retornado uma resposta da SEFAZ...");
-					var response = xresult.ToString();
+					var response = xresult.ToString().RemoveAllNamespaces();
 
 					var retObj = (T)XmlHandler.UnSerializer(response, typeof(T));
 
@@ -550,10 +553,11 @@ namespace FenteDex.Admin.Transacoes
 						MakeXml_RPS(c003, emp, item.T003_ValorDocumento, item.T003_DataHora_Movimento, true)
 					}
 				};
-				var xmlRps = XmlHandler.DoSerializer(xmlListaRps, String.Empty);
+				// Each RPS is signed on its own in the batch's namespace, so its signature still holds there.
+				var xmlRps = XmlHandler.DoSerializer(xmlListaRps, "http://www.nfse-gateway.example/files/nfse.xsd");
 				var xmlRoot = XmlTools.Sign(xmlRps, emp.C014_Certificado, emp.C014_CertificadoSenha, "InfDeclaracaoPrestacaoServico", "Rps");
 
-				var listaRpsResult = (NFSe_tcLoteRpsLst)XmlHandler.UnSerializer(xmlRoot, typeof(NFSe_tcLoteRpsLst));
+				var listaRpsResult = (NFSe_tcLoteRpsLst)new XmlSerializer(typeof(NFSe_tcLoteRpsLst), "http://www.nfse-gateway.example/files/nfse.xsd").Deserialize(new StringReader(xmlRoot));
 				foreach (var rps in listaRpsResult.Rps) ListaRps.Rps.Add(rps);
 			}
 
@@ -575,7 +579,7 @@ namespace FenteDex.Admin.Transacoes
 			};
 
 			var xmlRequest = XmlHandler.DoSerializer(data, "http://www.nfse-gateway.example/files/nfse.xsd");
-			return XmlTools.Sign(xmlRequest, emp.C014_Certificado, emp.C014_CertificadoSenha, "LoteRps", "EnviarLoteRpsEnvio");
+			return XmlTools.Sign(xmlRequest, emp.C014_Certificado, emp.C014_CertificadoSenha, "LoteRps", "EnviarLoteRpsSincronoEnvio");
 		}
 
 		private void GeraDanfe_LoadDataBase(FenteDex.Framework.DFe.Modelo.DanfeViewModel model, C014_Empresa emp, T003_Titulos t003)

@@ -385,14 +385,14 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 try
                 {
                     var doc = XElement.Parse(xmlretorno);
-                    // The response element is looked up by the name of the type T in the NFPS
-                    // namespace. If that type is renamed, the match fails and the error below is
-                    // thrown.
-                    var element = doc.Descendants(typeof(T).Name.GetXName(Documento.NFSe)).FirstOrDefault();
+                    // The response element is looked up by the XML root name of T in any namespace,
+                    // and its namespaces are stripped, as for the gateway's other replies, since the
+                    // response classes carry none. If it is missing, the error below is thrown.
+                    var element = doc.Descendants().FirstOrDefault(e => e.Name.LocalName == typeof(T).GetCustomAttribute<XmlRootAttribute>().ElementName);
                     if (element == null)
                         throw new InvalidCastException("Não foi retornado uma resposta da SEFAZ...");
 
-                    var xmlRetornaTratado = element.ToString();
+                    var xmlRetornaTratado = XmlHandler.RemoveAllNamespaces(element.ToString());
 
                     var retorno = (T)XmlHandler.UnSerializer(xmlRetornaTratado, typeof(T));
 
@@ -490,11 +490,12 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
                 };
 
                 // Each RPS is serialized, signed on its own and deserialized back into an object,
-                // so every RPS keeps its individual signature inside the batch. The whole batch is
-                // then signed again as LoteRps.
-                var xmlAssinar = XmlHandler.DoSerializer(itemRPS, String.Empty);
+                // so every RPS keeps its individual signature inside the batch. It is signed in the
+                // batch's namespace, so the signature still holds there. The whole batch is then
+                // signed again as LoteRps.
+                var xmlAssinar = XmlHandler.DoSerializer(itemRPS, "http://www.nfse-gateway.example/files/nfse.xsd");
                 var xmlassinado = XmlTools.Sign(xmlAssinar, emp.C014_Certificado, emp.C014_CertificadoSenha, "InfDeclaracaoPrestacaoServico", "Rps");
-                var xmlRecibo = (NFSe_tcLoteRpsLst)XmlHandler.UnSerializer(xmlassinado, typeof(NFSe_tcLoteRpsLst));
+                var xmlRecibo = (NFSe_tcLoteRpsLst)new XmlSerializer(typeof(NFSe_tcLoteRpsLst), "http://www.nfse-gateway.example/files/nfse.xsd").Deserialize(new StringReader(xmlassinado));
 
                 emp.C014_UltimoNumeroNFSe++;
                 // ADICIONA NA LISTA QUE SERA ENVIADA
@@ -522,7 +523,7 @@ namespace FenteDex.Admin.Transacoes.ContasAReceber
             };
 
             var xmlLoteAssinar = XmlHandler.DoSerializer(request, "http://www.nfse-gateway.example/files/nfse.xsd");
-            return XmlTools.Sign(xmlLoteAssinar, emp.C014_Certificado, emp.C014_CertificadoSenha, "LoteRps", "EnviarLoteRpsEnvio");
+            return XmlTools.Sign(xmlLoteAssinar, emp.C014_Certificado, emp.C014_CertificadoSenha, "LoteRps", "EnviarLoteRpsSincronoEnvio");
         }
 
         private void GeraDanfe_LoadDataBase(DanfeViewModel model, C014_Empresa emp, T003_Titulos t003)
