@@ -242,6 +242,11 @@ namespace FenteDex.Framework.DigitalWallet
                 // HttpWebRequest can send it.
                 WsSetRequest(request, dataToSend);
                 var response = WsGetResponse(request);
+                if (response == null)
+                {
+                    // 204 No Content: a success with no body to read.
+                    return default;
+                }
                 if (response.IsNullOrDefault())
                 {
                     // An empty reply, including a reply timeout, which returns an empty string,
@@ -375,7 +380,7 @@ namespace FenteDex.Framework.DigitalWallet
                 }
                 using (var responseStream = response.GetResponseStream())
                 {
-                    if (responseStream == default)
+                    if (responseStream == default || response.StatusCode == HttpStatusCode.NoContent)
                     {
                         return default;
                     }
