@@ -299,8 +299,8 @@ namespace FenteDex.Framework.DigitalWallet
         private TResp WsReturnJson<TResp>(string response)
         {
             // Non-generic System types, such as string or int, are converted directly rather than
-            // parsed as JSON.
-            if (!typeof(TResp).IsGenericType && typeof(TResp).FullName.StartsWith("System."))
+            // parsed as JSON; arrays, such as string[] or int[], are parsed.
+            if (!typeof(TResp).IsGenericType && !typeof(TResp).IsArray && typeof(TResp).FullName.StartsWith("System."))
             {
                 return (TResp)Convert.ChangeType(response, typeof(TResp));
             }

@@ -59,5 +59,14 @@ namespace FenteDex.Framework.DigitalWallet.Tests
         {
             Assert.Null(_rest.Ws_Request<string, object>(enum_Verbs.DELETE, enum_ContentTypeWs.Json, _url + "vazio"));
         }
+
+        /// <summary>
+        /// A JSON array of strings is parsed into the array, not converted as a plain value.
+        /// </summary>
+        [Fact]
+        public void JsonArrayOfStrings_IsParsed()
+        {
+            Assert.Equal(new[] { "a", "b" }, _rest.Ws_Request<string[], object>(enum_Verbs.GET, enum_ContentTypeWs.Json, _url + "lista"));
+        }
     }
 }
