@@ -1040,7 +1040,10 @@ public class ICte : ServiceController, IService
                                     dbContext.Entry(retorno).Reload();
                                 }    
                                 
-                                if (!t009Xml.Contains("Signature"))
+                                // The stored XML is read again, as the updates above may have merged the
+                                // protocol and events into it; those events carry their own signatures.
+                                t009Xml = retorno.Get_T009_XML_Str();
+                                if (XElement.Parse(t009Xml).DescendantsAndSelf(XName.Get("CTe", NamespacesDFe.SchemasDFeCte)).FirstOrDefault()?.Element(XName.Get("Signature", "http://www.w3.org/2000/09/xmldsig#")) == null)
                                 {
                                     t009Xml = XmlTools.Sign(t009Xml, this.Certificado, "infCte", "CTe", this.IsCertificateBD);
                                     retorno.T009_XML_Zip = ZipFile.Compress_FileToDB(t009Xml);

@@ -105,6 +105,42 @@ namespace FenteDex.Services.Dfe.Communication.Tests
         }
 
         /// <summary>
+        /// A cancelled CT-e stored unsigned and without its cancellation: the check of stored documents
+        /// merges the SEFAZ's protocol and cancellation into it and signs that merged XML.
+        /// </summary>
+        [Fact]
+        public void Outros_SignsAnUnsignedStoredCTe_WithTheEventsTheSefazGives()
+        {
+            const int idNf = 604;
+            var chave = Autoriza(idNf);
+            var cancelamento = Cancela(idNf, chave);
+
+            XNamespace cte = "http://www.portalfiscal.inf.br/cte", ds = "http://www.w3.org/2000/09/xmldsig#";
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                var t009 = context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf);
+                var xml = XElement.Parse(t009.Get_T009_XML_Str());
+                xml.Descendants(ds + "Signature").Remove();
+                xml.Descendants(cte + "procEventoCTe").Remove();
+                t009.T009_XML_Zip = xml.ToString(SaveOptions.DisableFormatting).Compress_FileToDB();
+                t009.T009_dtVerificacao = null;
+                context.SaveChanges();
+            }
+
+            typeof(ICte).GetField("_MaintenceDateControl", BindingFlags.Static | BindingFlags.NonPublic)
+                .SetValue(null, new Dictionary<int, DateTime> { [0] = DateTime.Now, [1] = DateTime.Now.AddMinutes(-2) });
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+                new ICte(context, Documento.CTe, ICte.Version.v400).Outros(context);
+
+            using (var context = new ContextModel(new BaseController().ConnectionString))
+            {
+                var xml = XElement.Parse(context.T009_Nfe_Retornos.Single(t => t.T009_IDNF == idNf).Get_T009_XML_Str());
+                Assert.Contains(xml.Descendants(cte + "nProt"), p => p.Value == cancelamento.T027_Protocolo);
+                Assert.NotNull(xml.Element(cte + "CTe")?.Element(ds + "Signature"));
+            }
+        }
+
+        /// <summary>
         /// Seeds a road freight of the station (CT-e, model 57, number idNf, with the given collection
         /// orders of its road modal) queued for authorization and runs the Manager up to the SEFAZ's
         /// authorization of its key, which it returns.
