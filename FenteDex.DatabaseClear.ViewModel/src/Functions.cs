@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Text.RegularExpressions;
 
 namespace FenteDex.DatabaseClear.ViewModel
 {
@@ -8,8 +9,8 @@ namespace FenteDex.DatabaseClear.ViewModel
     {
         /// <summary>
         /// With IsReturn set, the first column of the last row read is returned as text, or empty
-        /// if there are no rows. Otherwise the text is split on every "GO", even inside names, and
-        /// each piece runs separately.
+        /// if there are no rows. Otherwise the text is split on each "GO" that stands alone between
+        /// blanks, and each non-blank piece runs separately.
         /// </summary>
         public static string ExecuteCommand(SqlConnection tsContext, SqlTransaction tsTransaction, string sql, bool IsReturn = false)
         {
@@ -38,8 +39,9 @@ namespace FenteDex.DatabaseClear.ViewModel
                 }
                 else
                 {
-                    foreach (string strCmd in sql.Split(new string[] { "GO" }, StringSplitOptions.None))
+                    foreach (string strCmd in Regex.Split(sql, @"(?<=^|\s)GO(?=\s|$)"))
                     {
+                        if (string.IsNullOrWhiteSpace(strCmd)) continue;
                         cmd.CommandText = strCmd;
                         cmd.ExecuteNonQuery();
                     }

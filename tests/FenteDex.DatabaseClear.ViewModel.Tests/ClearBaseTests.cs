@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.Linq;
@@ -77,6 +78,25 @@ namespace FenteDex.DatabaseClear.ViewModel.Tests
                 Assert.Equal(0, Convert.ToInt32(Scalar("Posto", $"SELECT COUNT(*) FROM {table}")));
             Assert.Equal(new[] { "[Abastecimentos]", "[Itens]", "[Vendas]" }, job.TabelasClear.Select(t => t.Table));
             Assert.Equal(new[] { 2, 1, 1 }, job.TabelasClear.Select(t => t.Qtde));
+        }
+
+        [Fact]
+        public void A_table_whose_name_holds_GO_is_emptied()
+        {
+            Scalar("master", "CREATE DATABASE PostoGoias");
+            Scalar("PostoGoias", "CREATE TABLE [ICMS_GO] (ID int PRIMARY KEY); INSERT INTO [ICMS_GO] VALUES (1);");
+
+            var job = new ClearBase();
+            job.FileCommon.Servidor = $"127.0.0.1,{server.Port}";
+            job.FileCommon.Usuario = "sa";
+            job.FileCommon.Senha = "stub";
+            job.FileCommon.BancoDados = "PostoGoias";
+            job.Tabelas = new List<objTables> { new objTables { Table = "[ICMS_GO]" } };
+
+            job.ApagaBase();
+
+            Assert.Equal("Processo concluído com sucesso...", job.Info_Linha1);
+            Assert.Equal(0, Convert.ToInt32(Scalar("PostoGoias", "SELECT COUNT(*) FROM [ICMS_GO]")));
         }
 
         [Fact]
