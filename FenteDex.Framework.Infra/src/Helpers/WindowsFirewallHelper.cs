@@ -58,9 +58,10 @@ public class WindowsFirewallHelper
         IPGlobalProperties properties = IPGlobalProperties.GetIPGlobalProperties();
         TcpConnectionInformation[] connections = properties.GetActiveTcpConnections();
 
-        // Only established TCP connections are checked; a port that is merely listening, or in use
-        // by UDP, still counts as free here.
-        return connections.All(tcpi => tcpi.LocalEndPoint.Port != port);
+        // TCP connections and TCP listeners are checked; a port in use only by UDP still counts as
+        // free here.
+        return connections.All(tcpi => tcpi.LocalEndPoint.Port != port)
+            && properties.GetActiveTcpListeners().All(ep => ep.Port != port);
     }
 
     /// <summary>
@@ -97,15 +98,15 @@ public class WindowsFirewallHelper
     {
         try
         {
-            // The port is treated as taken only if a TCP connection to the first address returned
-            // for localhost succeeds; every exception path returns true.
+            // The port is treated as taken only if a TCP connection to the first IPv4 address
+            // returned for localhost succeeds; every exception path returns true.
             System.Net.Sockets.Socket socket = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
 
             //conecta a socket  
-            IPAddress ip = Dns.GetHostAddresses("localhost")[0];
+            IPAddress ip = Dns.GetHostAddresses("localhost").First(a => a.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork);
 
-            // The first resolved address may be IPv6 (::1), which this IPv4 socket cannot connect
-            // to, throwing a SocketException and therefore returning true.
+            // The first IPv4 address is taken, because localhost may resolve to IPv6 (::1) first,
+            // which this IPv4 socket cannot connect to.
             socket.Connect(ip, port);
 
             //Se conseguiu conectar quer dizer que não está livre, retorna falso  
