@@ -176,7 +176,7 @@ namespace FenteDex.Framework.Infra
                 Name = AppData.Name,
                 MachineName = Environment.MachineName,
                 Version = AppData.Version,
-                GuidProduct = entryAssembly.GetType().GUID,
+                GuidProduct = AppData.Id == null ? Guid.Empty : new Guid(AppData.Id),
                 IsDisabled = false,
                 Mensagem = mensagem,
                 ModuleBackup = moduleBackup
