@@ -324,8 +324,8 @@ namespace FenteDex.Framework.DFe
         }
 
         /// <summary>
-        /// Resource name is "{namespace}.Schemas.{folder}.{schemaname}.xsd". CTeOs has no folder,
-        /// so the name gets an empty segment, the stream is null and StreamReader throws.
+        /// Resource name is "{namespace}.Schemas.{folder}.{schemaname}.xsd". CTeOs shares the CTe
+        /// folder.
         /// </summary>
         public static StringReader GetXmlSchema(string schemaname, Documento schema)
         {
@@ -343,6 +343,7 @@ namespace FenteDex.Framework.DFe
                         break;
                     }
                 case Documento.CTe:
+                case Documento.CTeOs:
                     {
                         schemasName = "CT";
                         break;
@@ -433,6 +434,7 @@ namespace FenteDex.Framework.DFe
                         break;
                     }
                 case Documento.CTe:
+                case Documento.CTeOs:
                     {
                         schemasName = "CT";
                         break;

@@ -352,9 +352,9 @@ namespace FenteDex.Framework.DFe
         }
 
         /// <summary>
-        /// Reads an embedded schema named Schemas.{format}.{schemaname}.xsd. Types with no format,
-        /// such as CTeOs, build a name with an empty segment; a missing resource gives a null
-        /// stream, and the StreamReader constructor then throws.
+        /// Reads an embedded schema named Schemas.{format}.{schemaname}.xsd. CTeOs shares the CTe
+        /// schemas; a missing resource gives a null stream, and the StreamReader constructor then
+        /// throws.
         /// </summary>
         public static StringReader GetXmlSchema(string schemaname, Documento schema)
         {
@@ -368,6 +368,7 @@ namespace FenteDex.Framework.DFe
                     format = "NF";
                     break;
                 case Documento.CTe:
+                case Documento.CTeOs:
                     format = "CT";
                     break;
                 case Documento.MDFe:
@@ -435,6 +436,7 @@ namespace FenteDex.Framework.DFe
                     format = "NF";
                     break;
                 case Documento.CTe:
+                case Documento.CTeOs:
                     format = "CT";
                     break;
                 case Documento.MDFe:
