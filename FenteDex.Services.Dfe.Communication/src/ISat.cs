@@ -448,7 +448,7 @@ namespace FenteDex.Services.Dfe.Communication
 
       Expression<Func<T009_Nfe_Retornos, bool>> expressionToFind = r => r.T009_ChaveAcesso == T009.T009_ChaveAcesso;
       // Only keys stored more than once form a group here.
-      var chavesRepetidas = dbContext.T009_Nfe_Retornos.Where(expressionToFind).GroupBy(a => a.T009_ChaveAcesso).Where(a => a.Count() > 1).ToList();
+      var chavesRepetidas = dbContext.T009_Nfe_Retornos.Where(expressionToFind).AsEnumerable().GroupBy(a => a.T009_ChaveAcesso).Where(a => a.Count() > 1).ToList();
 
       if (chavesRepetidas.Any())
       {
@@ -475,12 +475,12 @@ namespace FenteDex.Services.Dfe.Communication
         if (xmlContent.Elements(ExtensionsUsage.GetXName("CFe", Documento.Sat)).Any())
         {
           bAdicionar = true;
-          settInties.CFe = XmlHandler.UnSerializer(szXml.ToString(), typeof(Sat_Root_Envio)) as Sat_Root_Envio;
+          settInties.CFe = XmlHandler.UnSerializer(xmlContent.Element(ExtensionsUsage.GetXName("CFe", Documento.Sat)).ToString(), typeof(Sat_Root_Envio)) as Sat_Root_Envio;
         }
         else if (xmlContent.Elements(ExtensionsUsage.GetXName("CFeCanc", Documento.Sat)).Any())
         {
           bAdicionar = true;
-          settInties.CFeCanc = XmlHandler.UnSerializer(szXml.ToString(), typeof(Sat_Root_Cancelamento)) as Sat_Root_Cancelamento;
+          settInties.CFeCanc = XmlHandler.UnSerializer(xmlContent.Element(ExtensionsUsage.GetXName("CFeCanc", Documento.Sat)).ToString(), typeof(Sat_Root_Cancelamento)) as Sat_Root_Cancelamento;
         }
 
         if (bAdicionar)
@@ -1859,6 +1859,7 @@ namespace FenteDex.Services.Dfe.Communication
           };
 
           dbContext.NotasFiscais_Clientes.Add(insertCliente);
+          dbContext.SaveChanges();
 
           if (T009.NotasFiscais_Movimentos != null)
           {

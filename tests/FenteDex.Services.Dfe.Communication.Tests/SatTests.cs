@@ -154,6 +154,61 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             }
         }
 
+        /// <summary>
+        /// A CF-e of 2 x 25.00 of oil with a 1.00 discount, sold to a CPF that has no invoice customer
+        /// yet (the station knows it only as a credit client), imported by the XML assistant: the
+        /// note is linked to the invoice customer it creates.
+        /// </summary>
+        [Fact]
+        public void SatImport_LinksTheNoteToTheNewCustomer()
+        {
+            var codigo = ImportCoupon(820, "000820");
+            using var context = new ContextModel(new BaseController().ConnectionString);
+            Assert.Equal("111.222.333-96", context.NotasFiscais_Movimentos.Include(n => n.NotasFiscais_Clientes).Single(n => n.Codigo == codigo).NotasFiscais_Clientes?.CPF_CNPJ);
+        }
+
+        /// <summary>Imports the coupon above, numbered nCFe, and gives back the note's code.</summary>
+        private static int ImportCoupon(int idNf, string nCFe)
+        {
+            AutorizacaoTests.SeedNFe(idNf);
+            var id = $"CFe4124051122233300018159900000401{nCFe}1234560";
+            var xml = $"<infSat><CFe><infCFe Id=\"{id}\" versao=\"0.08\"><ide><cUF>41</cUF><cNF>123456</cNF><mod>59</mod><nserieSAT>900004019</nserieSAT><nCFe>{nCFe}</nCFe>"
+                + "<dEmi>20240510</dEmi><hEmi>140255</hEmi><cDV>0</cDV><tpAmb>2</tpAmb><CNPJ>16716114000172</CNPJ><signAC>x</signAC><numeroCaixa>001</numeroCaixa></ide>"
+                + $"<emit><CNPJ>{Station.Cnpj}</CNPJ><xNome>Posto Teste Ltda</xNome><IE>1234567890</IE></emit><dest><CPF>11122233396</CPF><xNome>Joao de Teste</xNome></dest>"
+                + "<det nItem=\"1\"><prod><cProd>100</cProd><xProd>OLEO LUBRIFICANTE 1L</xProd><CFOP>5102</CFOP><uCom>UN</uCom><qCom>2.0000</qCom><vUnCom>25.00</vUnCom><vProd>50.00</vProd>"
+                + "<indRegra>A</indRegra><vDesc>1.00</vDesc><vItem>49.00</vItem></prod><imposto><ICMS><ICMS00><Orig>0</Orig><CST>00</CST><pICMS>18.00</pICMS><vICMS>8.82</vICMS></ICMS00></ICMS>"
+                + "<PIS><PISNT><CST>04</CST></PISNT></PIS><COFINS><COFINSNT><CST>04</CST></COFINSNT></COFINS></imposto></det><total><ICMSTot><vICMS>8.82</vICMS><vProd>50.00</vProd><vDesc>1.00</vDesc>"
+                + "<vPIS>0.00</vPIS><vCOFINS>0.00</vCOFINS><vPISST>0.00</vPISST><vCOFINSST>0.00</vCOFINSST><vOutro>0.00</vOutro></ICMSTot><vCFe>49.00</vCFe></total>"
+                + "<pgto><MP><cMP>01</cMP><vMP>49.00</vMP></MP><vTroco>0.00</vTroco></pgto><infAdic /></infCFe></CFe></infSat>";
+            var settings = BaseController.SettingFileStatic;
+            settings.Config_Dfe_Sat_Fabricante = 1;
+            settings.Config_Dfe_Sat_CodigoAtivacao = "12345678";
+            settings.Config_Dfe_Sat_VersaoLayout = 3;
+            try
+            {
+                using var context = new ContextModel(new BaseController().ConnectionString);
+                if (!context.S010_CFOP.Any(c => c.S010_ID == "5.656"))
+                    context.S010_CFOP.Add(new S010_CFOP { S010_ID = "5.656", S010_Descricao = "Venda de combustivel", S010_Aplicacao = "", S010_Tipo = "S", S010_Origem = "E", S010_IsPodeUtilizar = true, S010_IsVenda = true });
+                if (!context.Clientes.Any(c => c.CPF == "111.222.333-96"))
+                    context.Clientes.Add(new Clientes { Codigo = "000820", Numero = "", CPF = "111.222.333-96" });
+                if (!context.Impressoras_Fiscais.Any(e => !e.Desativado))
+                    context.Impressoras_Fiscais.Add(new Impressoras_Fiscais { Marca = "", Modelo = "", Tipo = "", MFAdicional = "", NumeroUsuario = "", VersaoFirmware = "", DataHoraSB = "", NumeroSequencial = "", MapaBits_AliquotasISS = "" });
+                context.SaveChanges();
+                var item = new InconsistentData
+                {
+                    AccessKey = id[3..], Modelo = "59", Serie = "900004019", Numero = idNf, Date = DateTime.Now, Xml = xml, CFeRoot = (Sat_Root)XmlHandler.UnSerializer(xml, typeof(Sat_Root)),
+                    FailedOnStep00 = true, FailedOnStep01 = true, FailedOnStep02 = true, FailedOnStep03 = true, FailedOnStep04 = true, FailedOnStep05 = true, FailedOnStep06 = true
+                };
+                var orphans = new System.Collections.ObjectModel.ObservableCollection<OrphanProduct> { new OrphanProduct { Id = "100", Description = "OLEO LUBRIFICANTE 1L", IdTS = "100" } };
+                new ISat(context).AssistenteXml_InsertXml(context, null, item, orphans, new System.Collections.ObjectModel.ObservableCollection<InconsistentData>());
+                return item.Id;
+            }
+            finally
+            {
+                settings.Config_Dfe_Sat_Fabricante = 0;
+            }
+        }
+
         /// <summary>A fresh copy of the SAT stand-in (its numbering starts at 1), set as the station's device.</summary>
         /// <summary>
         /// Runs the SAT manager until the device's answer for the sale is in the Resp folder, and reads it there:
