@@ -1809,7 +1809,7 @@ namespace FenteDex.Services.Dfe.Communication
         ValorOutrasDespesasAcessorias = xnf.CFe.Sat.Total.ICMSTot.vOutro.ToDecimal(),
         ValorSeguro = 0,
         ValorTotalDaNota = xnf.CFe.Sat.Total.vCFe.ToDecimal(),
-        ValorTotalDosProdutos = xnf.CFe.Sat.Total.vCFe.ToDecimal(),
+        ValorTotalDosProdutos = xnf.CFe.Sat.Produtos.Sum(a => a.Produto.vProd.ToDecimal()),
         IsDenegada = false,
         IsEmissaoPropria = true,
         CodigoAleatorio = xnf.CFe.Sat.Identificacao.CodigoNf,

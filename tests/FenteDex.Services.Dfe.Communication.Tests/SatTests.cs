@@ -167,6 +167,18 @@ namespace FenteDex.Services.Dfe.Communication.Tests
             Assert.Equal("111.222.333-96", context.NotasFiscais_Movimentos.Include(n => n.NotasFiscais_Clientes).Single(n => n.Codigo == codigo).NotasFiscais_Clientes?.CPF_CNPJ);
         }
 
+        /// <summary>
+        /// The same coupon imported: the note's product total is the items' 50.00, not the 49.00 paid,
+        /// so the check against its sales rows finds them equal.
+        /// </summary>
+        [Fact]
+        public void SatImport_KeepsTheItemsTotalAsTheProductTotal()
+        {
+            var codigo = ImportCoupon(821, "000821");
+            using var context = new ContextModel(new BaseController().ConnectionString);
+            Assert.Equal(50m, context.NotasFiscais_Movimentos.Single(n => n.Codigo == codigo).ValorTotalDosProdutos);
+        }
+
         /// <summary>Imports the coupon above, numbered nCFe, and gives back the note's code.</summary>
         private static int ImportCoupon(int idNf, string nCFe)
         {
