@@ -251,6 +251,10 @@ namespace FenteDex.Admin.Transacoes.Tests
 
                 // The lot's RPS 42 and 43 are signed and sent at once (the certificate's expiry notice closed as a user would);
                 // each title gets the NFS-e of its own RPS, with its DANFSe.
+                // Mono can post the HTTP reply's work to the thread's WinForms context, which the send blocks while it waits for that reply
+                // (up to 60 s, then an empty answer); so this thread gets no WinForms context.
+                System.Windows.Forms.WindowsFormsSynchronizationContext.AutoInstall = false;
+                System.Threading.SynchronizationContext.SetSynchronizationContext(null);
                 List<string> anexos;
                 using (var aviso = new System.Windows.Forms.Timer { Interval = 200 })
                 {
